@@ -1,0 +1,36 @@
+/// <summary>
+/// Log calls are removed at compile time unless ENABLE_LOG is defined; warnings and errors go to
+/// console 13.
+/// </summary>
+public class ACon 
+{
+    [System.Diagnostics.Conditional("ENABLE_LOG")]
+    public static void Log( string message )
+    {
+    }
+
+    [System.Diagnostics.Conditional("ENABLE_LOG")]
+    public static  void Log( string format, params object[] args)
+    {
+    }
+
+    public static  void LogWarning( string message )
+    {
+        Core.Debug.LogWarning( 13, message );
+    }
+
+    public static  void LogWarning( string format, params object[] args)
+    {
+        Core.Debug.LogWarning( 13, string.Format(format, args) );
+    }
+
+    public static  void LogError( string message )
+    {       
+        Core.Debug.LogError( 13, message ); 
+    }
+
+    public static  void LogError( string format, params object[] args)
+    {       
+        Core.Debug.LogError( 13, string.Format(format, args) ); 
+    }
+}

@@ -1,0 +1,9 @@
+using QuavaRix;
+using QuavaRix.Blueprint;
+
+internal class AchieveData
+{
+	private QuavaRix.Blueprint.Achievement achievementRef;
+
+	private AchievementState state;
+}

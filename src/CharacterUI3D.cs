@@ -1,0 +1,6 @@
+public enum CharacterUI3D
+{
+	ActionCue,
+	QuestCue,
+	RewardCue
+}

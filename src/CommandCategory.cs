@@ -1,0 +1,8 @@
+public enum CommandCategory
+{
+	Hacks,
+	System,
+	Analysis,
+	Shortcuts,
+	Misc
+}

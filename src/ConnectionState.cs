@@ -1,0 +1,6 @@
+public enum ConnectionState
+{
+	Disconnected,
+	Connected,
+	Connecting
+}

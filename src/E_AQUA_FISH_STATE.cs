@@ -1,0 +1,8 @@
+public enum E_AQUA_FISH_STATE
+{
+	NONE,
+	IDLE,
+	RUN,
+	APPEAR,
+	DISAPPEAR
+}

@@ -1,0 +1,91 @@
+/// <summary>
+/// INVALID is 0, so an unset field reads as no state.
+/// </summary>
+public enum E_CHARACTER_STATE
+{
+	INVALID,
+	IDLE,
+	WELCOME,
+	IDLE_FOR_EMOTION,
+	IDLE_LOOK_AT,
+	WALK,
+	RUN,
+	TURN,
+	FOLLOW,
+	STEP_AWAY,
+	SIT_IDLE,
+	/// <summary>
+	/// START, IDLE and END triples describe enter, hold and exit phases of one pose.
+	/// </summary>
+	SIT_START,
+	SIT_END,
+	LIE_IDLE,
+	LIE_START,
+	LIE_END,
+	PLAY_IDLE,
+	PLAY_START,
+	PLAY_END,
+	/// <summary>
+	/// NPLAY set adds READY and HOLD phases before its start.
+	/// </summary>
+	NPLAY_READY,
+	NPLAY_HOLD,
+	NPLAY_IDLE,
+	NPLAY_START,
+	NPLAY_END,
+	GIVE,
+	RECEIVE,
+	TALKING,
+	PHONE_RING,
+	PHONE_ANSWER,
+	PICK_UP,
+	PLAY_ANIM,
+	CHANGE_PART,
+	STORAGE,
+	EQUIP,
+	EQUIP_RELEASE,
+	ENTER_WARP,
+	OPEN_DOOR,
+	TRAIN_GET_ON,
+	TRAIN_RUN,
+	TRAIN_GET_OFF,
+	TRAIN_DESTROYED,
+	SAILOR_ROWING,
+	HAIR_CUT,
+	BEAUTY_WAIT,
+	LEVEL_UP,
+	AX_STRIKE,
+	SHAKE_TREE,
+	DIG_UP_RELIC,
+	DIG_UP_FLOWER,
+	TREE_SAWING,
+	FEED_LIVESTOCK,
+	PICK_UP_LETTER,
+	WATERING_CROP,
+	KICK_WILDANIMAL,
+	/// <summary>
+	/// Sea and pond fishing use separate phase sets; keep them apart when adding steps.
+	/// </summary>
+	FISHING_CANCEL,
+	FISHING_CASTING,
+	/// <summary>
+	/// Casting that runs the animation without a real cast.
+	/// </summary>
+	FISHING_PSEUDO_CASTING,
+	FISHING_HOLD,
+	FISHING_SHAKE,
+	FISHING_FIGHT,
+	FISHING_LOOPING,
+	FISHING_LOOPING_TAKE,
+	FISHING_STRIKE,
+	FISHING_NICE,
+	FISHING_STORAGE,
+	POND_FISHING_CANCEL,
+	POND_FISHING_CAST,
+	POND_FISHING_CATCH,
+	POND_FISHING_HOLD,
+	POND_FISHING_RELEASE,
+	POND_FISHING_PULL,
+	POND_FISHING_NICE,
+	SAILOR_IDLE
+}

@@ -1,0 +1,39 @@
+/// <summary>
+/// DEFAULT is 0 and means no emotion playing.
+/// </summary>
+public enum E_EMOTION_STATE
+{
+	DEFAULT,
+	SMILE,
+	JOY,
+	ANGRY,
+	SAD,
+	CONFUSION,
+	QUESTION,
+	BORING,
+	PAIN,
+	LONELINESS,
+	YES,
+	NO,
+	LAUGHTER,
+	ROLLING,
+	KISS,
+	HANDKISS,
+	PRETTY,
+	GREETING,
+	BOW,
+	FRUSTRATION,
+	SHY,
+	THINK,
+	TEASE,
+	SCARE,
+	SURPRISE,
+	APPLAUD,
+	APOLOGY,
+	LOVE,
+	LIMPID,
+	SERIOUS,
+	GO,
+	BLESS,
+	CLASH
+}

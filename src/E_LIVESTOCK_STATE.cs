@@ -1,0 +1,10 @@
+public enum E_LIVESTOCK_STATE
+{
+	NONE,
+	IDLE,
+	WALK,
+	RUN,
+	HUNGRY,
+	PRODUCED,
+	HARVEST
+}

@@ -1,0 +1,40 @@
+/// <summary>
+/// Steps of a scripted scene; order matters if values are stored as numbers in scene data.
+/// </summary>
+public enum E_MOVIE_ACTION
+{
+	Player_MoveTo,
+	Player_Emotion,
+	Npc_MoveTo,
+	Npc_SetPosition,
+	Npc_Train,
+	Npc_Emotion,
+	Npc_Disappear,
+	Camera_Zoom,
+	Camera_Player,
+	Camera_Npc,
+	Camera_LookAt,
+	Camera_Angle,
+	TalkAndWait,
+	SpeakAndWait,
+	Speak,
+	Wait_ForSecond,
+	Wait_PlayerArrive,
+	Wait_NpcArrive,
+	Player_LookCamera,
+	Npc_LookCamera,
+	Camera_Speed,
+	ShopOpen,
+	Npc_Style,
+	Npc_Anim,
+	Camera_Shake,
+	Effect_Load,
+	Effect_Unload,
+	Npc_Enter_Building,
+	Camera_SetPositionAndZoom,
+	Player_SetPosition,
+	Camera_ZoomSpeed,
+	Camera_LookUp,
+	Touch_Guide,
+	Move_Outdoor
+}

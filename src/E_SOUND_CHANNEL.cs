@@ -1,0 +1,6 @@
+public enum E_SOUND_CHANNEL
+{
+	BGM,
+	AMBIENCE,
+	UI
+}

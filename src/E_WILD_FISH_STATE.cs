@@ -1,0 +1,8 @@
+public enum E_WILD_FISH_STATE
+{
+	NONE,
+	IDLE,
+	RUN,
+	APPEAR,
+	DISAPPEAR
+}

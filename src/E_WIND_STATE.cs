@@ -1,0 +1,5 @@
+public enum E_WIND_STATE
+{
+	Idle,
+	Blow
+}

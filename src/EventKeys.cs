@@ -1,0 +1,150 @@
+/// <summary>
+/// Payload keys grouped in numbered ranges: 10 general, 16 fields, 70 payment, 80 client info, 100
+/// IDs, 200 Ref keys.
+/// </summary>
+public enum EventKeys
+{
+	None = 0,
+	Total = 10,
+	Delta,
+	/// <summary>
+	/// Obsolete keys keep their slot so later values do not shift.
+	/// </summary>
+	[System.Obsolete]
+	AvatarUsedDelta,
+	[System.Obsolete]
+	MannequinUsedDelta,
+	Count,
+	TotalPrice,
+	/// <summary>
+	/// Pinned to 16; the values between TotalPrice and SlotNo stay unused.
+	/// </summary>
+	SlotNo = 16,
+	BoxNo,
+	CellNo,
+	LineNo,
+	Capacity,
+	Grade,
+	Rank,
+	FishHabitat,
+	Weight,
+	Result,
+	Msg,
+	Auto,
+	Level,
+	Random,
+	Gender,
+	State,
+	Cond1,
+	Cond2,
+	Cond3,
+	BingoAction,
+	Old,
+	New,
+	Name,
+	Coin,
+	Dia,
+	Heart,
+	ExpireAt,
+	Message,
+	Step,
+	OpenAt,
+	Title,
+	Notice,
+	Cost,
+	Category,
+	Period,
+	Socket,
+	Token,
+	Action,
+	Type,
+	Exp,
+	Round,
+	/// <summary>
+	/// Payment keys start at 70; additions above must stay below it.
+	/// </summary>
+	MarketCode = 70,
+	OrderID,
+	ReceiptData,
+	Signature,
+	CustomData,
+	Phase,
+	ProductID,
+	IsPaid,
+	FirstPaid,
+	/// <summary>
+	/// Client and session keys start at 80.
+	/// </summary>
+	Source = 80,
+	Origin,
+	Ver,
+	OS,
+	Model,
+	LastSeqNo,
+	TownRelation,
+	SceneEvent,
+	NetSend,
+	GUIView,
+	UIState,
+	PlayerState,
+	/// <summary>
+	/// ID keys start at 100.
+	/// </summary>
+	TownID = 100,
+	AvatarID,
+	ResidentID,
+	CategoryID,
+	MissionID,
+	MailID,
+	TraderID,
+	SenderID,
+	HanderID,
+	GapartyID,
+	PosyID,
+	PackageID,
+	BlockBoardID,
+	[System.Obsolete]
+	MannequinID,
+	GiftID,
+	/// <summary>
+	/// Ref keys start at 200 and name data records.
+	/// </summary>
+	SourceRef = 200,
+	CropRef,
+	RanchRef,
+	ArtifactRef,
+	LivestockRef,
+	FactoryRef,
+	StuffRef,
+	EquipmentRef,
+	FurnitureRef,
+	FishRef,
+	DwellerRef,
+	TreeRef,
+	HouseRef,
+	ShopRef,
+	SlotBuildingRef,
+	AquariumRef,
+	BeautyShopRef,
+	WarehouseRef,
+	AchievementRef,
+	AdvertRef,
+	HairRef,
+	HairColorRef,
+	FaceRef,
+	SkinColorRef,
+	ClothRef,
+	TicketRef,
+	QuestRef,
+	PaymentRef,
+	RandomSetRef,
+	MailRef,
+	SpecialtyRef,
+	SpecialtyMakerRef,
+	DwellerGroupRef,
+	SaleItemRef,
+	MoneyAccumulationEventRef,
+	GuildShopRef,
+	GoalAchieveEventRef,
+	FashionContestRef
+}

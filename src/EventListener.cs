@@ -1,0 +1,7 @@
+/// <summary>
+/// Handlers receive each event; the bool reports whether it was handled.
+/// </summary>
+public interface EventListener
+{
+	bool OnMessage(EventBase msg);
+}

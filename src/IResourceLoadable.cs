@@ -1,0 +1,7 @@
+public interface IResourceLoadable
+{
+	/// <summary>
+	/// userData is an opaque object that the implementation casts back itself.
+	/// </summary>
+	void OnLoadScheduledResource(object userData);
+}

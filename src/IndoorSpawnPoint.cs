@@ -1,0 +1,17 @@
+using UnityEngine;
+using QuavaRix;
+
+/// <summary>
+/// Editor-only marker drawn as a red sphere with a half-unit facing ray.
+/// </summary>
+public class IndoorSpawnPoint : MonoBehaviour
+{
+    void OnDrawGizmos()
+    {
+        Gizmos.color = Color.red;
+        Gizmos.DrawSphere(transform.position, 0.1f);
+        Gizmos.color = Color.red;
+        Vector3 direction = transform.TransformDirection(Vector3.forward) * 0.5f;
+        Gizmos.DrawRay(transform.position, direction);
+    }
+}

@@ -1,0 +1,146 @@
+using UnityEngine;
+using System;
+using System.Collections;
+
+/// <summary>
+/// Flies a labelled icon to a fixed point; both branches store a position, so the target is never
+/// tracked.
+/// </summary>
+public class MagnetRaftPoint : MonoBehaviour
+{
+	Vector3 startPosition	= Vector3.zero;
+	Vector3 targetPosition	= Vector3.zero;
+	Vector3 cp1				= Vector3.zero;
+	
+	public Transform targetObj = null;
+	public LeanTweenType accelCurveType = LeanTweenType.linear;
+	public float speed			= 1f;
+	public float rotationSpeed	= 1f;
+	public Vector3 controlPointOffset1 = Vector3.zero;
+	public string value = string.Empty;
+	public long fxID = 0;
+	public AnimationCurve scaleCurve = null;
+	public float scaleSpeed = 1f;
+	public float startDelayInSec = 0f;
+	public float finalizeTimeOffset = 0f;
+
+	Transform iconTransform = null;
+	Core.Action finalizeHandler = null;
+	
+	//
+	// MonoBehaviour Functions
+	//
+	void Start()
+	{
+		iconTransform = transform.Find("Icon");
+		StartCoroutine(Play());
+	}
+	
+	void OnDestroy()
+	{
+		if ( fxID != 0 ) {
+			AssetChangesetManager.Instance.UnassignFX(fxID);
+			fxID = 0;
+		}
+	}
+	
+	//
+	// Animation Functions
+	//
+	IEnumerator Play()
+	{
+		if ( startDelayInSec > 0f ) {
+			transform.Find("Icon").gameObject.SetActive(false);
+			transform.Find("Label").gameObject.SetActive(false);
+			transform.Find("Sprite").gameObject.SetActive(false);
+			
+			yield return new WaitForSeconds(startDelayInSec);
+		}
+		
+		if ( targetObj == null ) {
+			MainHUDWidget hud = WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+			if ( hud != null ) {
+				startPosition = transform.position;
+				// The heart target position is taken once here; if the HUD moves during the flight
+				// the icon lands at the old spot.
+				targetPosition = hud.GetMoney().GetHeartTarget().position;
+				cp1 = startPosition + controlPointOffset1;
+			}
+			else {
+				// Finalizing without a HUD still runs the sound and handler before destruction.
+				yield return StartCoroutine(DoFinalize(0f));
+				yield break;
+			}
+		}
+		else {
+			startPosition = transform.position;
+			targetPosition = targetObj.position;
+			cp1 = startPosition + controlPointOffset1;
+		}
+		
+		iconTransform.gameObject.SetActive(true);
+		transform.Find("Label").gameObject.SetActive(true);
+		
+		UISpriteAnimation spriteAnim = transform.Find("Sprite").GetComponent<UISpriteAnimation>();
+		spriteAnim.gameObject.SetActive(true);
+		spriteAnim.Play();
+		
+		// 등장.
+		float t = 0f;
+		while ( true ) {
+			t = Mathf.Clamp01(t + Time.deltaTime * scaleSpeed);
+			
+			float scale = scaleCurve.Evaluate(t);
+			iconTransform.localScale = new Vector3(scale, scale, scale);
+			
+			yield return null;
+			// Breaking after the yield gives the full-scale frame one render before the flight.
+			if ( t == 1f ) break;
+		}
+		
+		// 이동.
+		t = 0f;
+		while ( true ) {
+			t = Mathf.Clamp01(t + (Time.deltaTime * speed));
+			float posTweenedTime = MathFunctions.TweenCurve(accelCurveType, 0f, 1f, t);
+			// Rotation eases in cubically, so at t = 0.5 it reaches 0.125 × rotationSpeed degrees.
+			float scaleTweenedTime = MathFunctions.TweenCurve(LeanTweenType.easeInCubic, 0f, 1f, t);
+			
+			Vector3 targetPos = MathFunctions.GetPointOnBezierCurve(startPosition, cp1, targetPosition, posTweenedTime);
+			transform.position = targetPos;
+			iconTransform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, scaleTweenedTime * rotationSpeed));
+			
+			// Ending at 1 − |finalizeTimeOffset| leaves that many seconds for the arrival before
+			// destruction.
+			if (t >= 1f - (Mathf.Abs(finalizeTimeOffset)))
+				break;
+			yield return null;
+		}
+		
+		yield return StartCoroutine(DoFinalize(Mathf.Abs(finalizeTimeOffset)));
+	}
+	
+	//
+	// Public Functions
+	//
+	public void SetFinalizeHandler(Core.Action handler)
+	{
+		finalizeHandler = handler;
+	}
+	
+	private IEnumerator DoFinalize(float destroyDelay)
+	{
+		SoundManager.Instance.PlayUI(-1, "2D-Asset-Arrive", 0.2f);
+		
+		if ( fxID != 0 ) {
+			AssetChangesetManager.Instance.UnassignFX(fxID);
+			fxID = 0;
+		}
+		
+		if ( finalizeHandler != null )
+			finalizeHandler();
+		
+		yield return new WaitForSeconds(destroyDelay);
+		GameObject.Destroy(gameObject);
+	}
+}

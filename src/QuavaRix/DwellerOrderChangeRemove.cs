@@ -1,0 +1,101 @@
+namespace QuavaRix {
+	using System;
+	using Thrift;
+	using Thrift.Collections;
+	using Thrift.Protocol;
+	using Thrift.Transport;
+	
+	
+	/// <summary>
+	/// Names the order group to remove by its reference only.
+	/// </summary>
+	public class DwellerOrderChangeRemove : TBase
+	{
+
+		private int _DwellerGroupRef;
+
+		public int DwellerGroupRef
+		{
+			get
+			{
+				return _DwellerGroupRef;
+			}
+			set
+			{
+				// Setting the reference marks it for writing, including a value of 0. A reference
+				// that was never set is omitted, and readers then see 0.
+				__isset.DwellerGroupRef = true;
+				this._DwellerGroupRef = value;
+			}
+		}
+
+
+		public void Read (TProtocol ip)
+		{
+			ip.IncrementRecursionDepth();
+			try
+			{
+				TField field;
+				ip.ReadStructBegin();
+				while (true)
+				{
+					field = ip.ReadFieldBegin();
+					if (field.Type == TType.Stop) { 
+						break;
+					}
+					switch (field.ID)
+					{
+						case 1:
+							if (field.Type == TType.I32) {
+								DwellerGroupRef = ip.ReadI32();
+							} else { 
+								TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						default: 
+							TProtocolUtil.Skip(ip, field.Type);
+							break;
+					}
+					ip.ReadFieldEnd();
+				}
+				ip.ReadStructEnd();
+			}
+			finally
+			{
+				ip.DecrementRecursionDepth();
+			}
+		}
+
+		public void Write(TProtocol op)
+		{
+			op.IncrementRecursionDepth();
+			try
+			{
+				TStruct struc = new TStruct("DwellerOrderChangeRemove");
+				op.WriteStructBegin(struc);
+				TField field = new TField();
+				if (__isset.DwellerGroupRef) {
+					field.Name = "DwellerGroupRef";
+					field.Type = TType.I32;
+					field.ID = 1;
+					op.WriteFieldBegin(field);
+					op.WriteI32(DwellerGroupRef);
+					op.WriteFieldEnd();
+				}
+				op.WriteFieldStop();
+				op.WriteStructEnd();
+			}
+			finally
+			{
+				op.DecrementRecursionDepth();
+			}
+		}
+
+		struct Isset {
+			public bool DwellerGroupRef;
+		}
+		Isset __isset;
+
+	}
+
+}

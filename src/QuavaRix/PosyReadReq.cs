@@ -1,0 +1,101 @@
+using System;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace QuavaRix
+{
+  /// <summary>
+  /// Asks for the details of the gift numbered PosyNo. Its layout is a single I32 at ID 1, the same
+  /// as PosyItemCollectReq.
+  /// </summary>
+  public class PosyReadReq : ReqBase
+  {
+    private int _PosyNo;
+
+    public int PosyNo
+    {
+      get
+      {
+        return _PosyNo;
+      }
+      set
+      {
+        __isset.PosyNo = true;
+        this._PosyNo = value;
+      }
+    }
+
+
+    private Isset __isset;
+    [Serializable]
+    private struct Isset {
+      public bool PosyNo;
+    }
+
+    public void Read (TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop) { 
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32) {
+                // A non-I32 value under ID 1 is skipped, so PosyNo stays 0 and unset.
+                PosyNo = ip.ReadI32();
+              } else { 
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default: 
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op) {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("PosyReadReq");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        // PosyNo goes out only if it was assigned, and a value of 0 is sent when assigned.
+        if (__isset.PosyNo) {
+          field.Name = "PosyNo";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32(PosyNo);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+
+  }
+
+}

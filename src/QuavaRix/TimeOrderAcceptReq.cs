@@ -1,0 +1,98 @@
+using System;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace QuavaRix
+{
+  /// <summary>
+  /// Request to accept the timed order named by TimeOrderRef.
+  /// </summary>
+  public class TimeOrderAcceptReq : ReqBase, Thrift.Protocol.TBase
+  {
+    private int _TimeOrderRef;
+
+    // isset
+    struct Isset {
+      public bool TimeOrderRef;
+    }
+    private Isset __isset;
+
+    public int TimeOrderRef {
+      get {
+        return _TimeOrderRef;
+      }
+      set {
+        // Assigning the property, even to 0, marks the field for sending.
+        __isset.TimeOrderRef = true;
+        this._TimeOrderRef = value;
+      }
+    }
+
+
+    public void Read (TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop) { 
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32) {
+                TimeOrderRef = ip.ReadI32();
+              } else { 
+                // A field 1 with the wrong wire type is skipped and TimeOrderRef stays unset.
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default: 
+              // Unknown fields are skipped for compatibility with other schema versions.
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("TimeOrderAcceptReq");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        // An unassigned ref is omitted from the message, not sent as 0.
+        if (__isset.TimeOrderRef) {
+          field.Name = "TimeOrderRef";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32(TimeOrderRef);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

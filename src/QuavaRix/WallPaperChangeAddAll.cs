@@ -1,0 +1,103 @@
+using System;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace QuavaRix
+{
+	/// <summary>
+	/// Change entry naming one furniture reference. Field 1 is written only once FurnitureRef has
+	/// been assigned.
+	/// </summary>
+	public class WallPaperChangeAddAll : TBase
+	{
+		private int _FurnitureRef;
+		private Isset __isset;
+
+		public int FurnitureRef
+		{
+			get
+			{
+				return _FurnitureRef;
+			}
+			set
+			{
+				// Assigning any value, including 0, marks the field for sending.
+				__isset.FurnitureRef = true;
+				this._FurnitureRef = value;
+			}
+		}
+
+
+		public void Read (TProtocol ip)
+		{
+			ip.IncrementRecursionDepth();
+			try
+			{
+				TField field;
+				ip.ReadStructBegin();
+				while (true)
+				{
+					field = ip.ReadFieldBegin();
+					if (field.Type == TType.Stop) { 
+						break;
+					}
+					switch (field.ID)
+					{
+						case 1:
+							if (field.Type == TType.I32) {
+								FurnitureRef = ip.ReadI32();
+							} else { 
+								// A mismatched wire type is skipped, so FurnitureRef keeps its
+								// default and stays unset.
+								TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						default: 
+							// Unknown field IDs are skipped, letting newer senders add fields
+							// without breaking this reader.
+							TProtocolUtil.Skip(ip, field.Type);
+							break;
+					}
+					ip.ReadFieldEnd();
+				}
+				ip.ReadStructEnd();
+			}
+			finally
+			{
+				ip.DecrementRecursionDepth();
+			}
+		}
+
+		public void Write(TProtocol op)
+		{
+			op.IncrementRecursionDepth();
+			try
+			{
+				TStruct struc = new TStruct("WallPaperChangeAddAll");
+				op.WriteStructBegin(struc);
+				TField field = new TField();
+				if (__isset.FurnitureRef) {
+					field.Name = "FurnitureRef";
+					field.Type = TType.I32;
+					field.ID = 1;
+					op.WriteFieldBegin(field);
+					op.WriteI32(FurnitureRef);
+					op.WriteFieldEnd();
+				}
+				op.WriteFieldStop();
+				op.WriteStructEnd();
+			}
+			finally
+			{
+				op.DecrementRecursionDepth();
+			}
+		}
+
+		struct Isset {
+			public bool FurnitureRef;
+		}
+	}
+
+}

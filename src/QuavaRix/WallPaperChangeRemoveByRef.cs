@@ -1,0 +1,99 @@
+using System;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace QuavaRix
+{
+	/// <summary>
+	/// Change entry removing by furniture reference. Field 1 is written only once assigned.
+	/// </summary>
+	public class WallPaperChangeRemoveByRef : TBase
+	{
+		private int _FurnitureRef;
+		private Isset __isset;
+
+		public int FurnitureRef
+		{
+			get
+			{
+				return _FurnitureRef;
+			}
+			set
+			{
+				// Any assigned value, 0 included, marks the field present.
+				__isset.FurnitureRef = true;
+				this._FurnitureRef = value;
+			}
+		}
+
+
+		public void Read (TProtocol ip)
+		{
+			ip.IncrementRecursionDepth();
+			try
+			{
+				TField field;
+				ip.ReadStructBegin();
+				while (true)
+				{
+					field = ip.ReadFieldBegin();
+					if (field.Type == TType.Stop) { 
+						break;
+					}
+					switch (field.ID)
+					{
+						case 1:
+							if (field.Type == TType.I32) {
+								FurnitureRef = ip.ReadI32();
+							} else { 
+								// A wrong wire type is skipped and the reference stays unset.
+								TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						default: 
+							TProtocolUtil.Skip(ip, field.Type);
+							break;
+					}
+					ip.ReadFieldEnd();
+				}
+				ip.ReadStructEnd();
+			}
+			finally
+			{
+				ip.DecrementRecursionDepth();
+			}
+		}
+
+		public void Write(TProtocol op)
+		{
+			op.IncrementRecursionDepth();
+			try
+			{
+				TStruct struc = new TStruct("WallPaperChangeRemoveByRef");
+				op.WriteStructBegin(struc);
+				TField field = new TField();
+				if (__isset.FurnitureRef) {
+					field.Name = "FurnitureRef";
+					field.Type = TType.I32;
+					field.ID = 1;
+					op.WriteFieldBegin(field);
+					op.WriteI32(FurnitureRef);
+					op.WriteFieldEnd();
+				}
+				op.WriteFieldStop();
+				op.WriteStructEnd();
+			}
+			finally
+			{
+				op.DecrementRecursionDepth();
+			}
+		}
+
+		struct Isset {
+			public bool FurnitureRef;
+		}
+	}
+
+}

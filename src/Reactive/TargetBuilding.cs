@@ -1,0 +1,46 @@
+using UnityEngine;
+using BehaviorTree;
+using Core;
+using Core.Common;
+
+namespace Reactive
+{
+    /// <summary>
+    /// Building target given by its instance id.
+    /// </summary>
+    public class TargetBuilding : TargetBase
+    {
+        public long instanceID;
+        private string instanceIDExpr;
+
+        public TargetBuilding(string instanceIDExpr) : base(Targets.Building)
+        {
+            this.instanceIDExpr = instanceIDExpr;
+        }
+
+        /// <summary>
+        /// A fixed id has no expression, so ExprToValue leaves it unchanged.
+        /// </summary>
+        public TargetBuilding(long instanceID) : base(Targets.Building)
+        {
+            this.instanceID = instanceID;
+        }
+
+        public override void ExprToValue(Blackboard blackboard)
+        {
+            if (!string.IsNullOrEmpty(instanceIDExpr))
+            {
+                instanceID = (blackboard.GetValueFromExpr(instanceIDExpr, 3) as LongValue).Value;
+            }
+        }
+
+        /// <summary>
+        /// Copies only the expression, so a target made from a fixed id comes out with instanceID
+        /// 0.
+        /// </summary>
+        public override TargetBase Clone()
+        {
+            return new TargetBuilding(instanceIDExpr);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TLunarActions : MonoBehaviour
+{
+    /// <summary>
+    /// Empty; calling this has no effect.
+    /// </summary>
+    public void ShowDevConsole()
+    {
+    }
+}

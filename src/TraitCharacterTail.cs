@@ -1,0 +1,8 @@
+using UnityEngine ;
+
+/// <summary>
+/// Names the animation set that this tail uses.
+/// </summary>
+public class TraitCharacterTail : MonoBehaviour {
+	public string animSetName ;
+}

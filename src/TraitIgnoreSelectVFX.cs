@@ -1,0 +1,7 @@
+using UnityEngine ;
+
+/// <summary>
+/// Marker component with no behaviour.
+/// </summary>
+public class TraitIgnoreSelectVFX : MonoBehaviour {
+}

@@ -1,0 +1,3 @@
+using Core;
+using QuavaRix.Blueprint;
+using UnityEngine;

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.IO;
+using UnityEngine;
+using Core;
+
+public class UnityTextResource : IResource
+{
+	private MemoryStream stream;
+
+
+	private TextAsset OpenTextAsset(string path)
+	{
+		int pos = path.LastIndexOf(".");
+		if (pos != -1)
+		{
+			path = path.Remove(pos);
+		}
+		path = path.Replace("\\", "/");
+		TextAsset tvar = Resources.Load(path) as TextAsset;
+		return tvar;
+	}
+
+	public Stream Open(string path)
+	{
+		TextAsset tvar = OpenTextAsset(path);
+		if (tvar == null)
+		{
+			return null;
+		}
+
+		// Encoding.ASCII replaces every non-ASCII character with '?', so these bytes can differ
+		// from the asset's raw contents.
+		this.stream = new MemoryStream(Encoding.ASCII.GetBytes(tvar.text));
+		return this.stream;
+	}
+
+	public string OpenText(string path)
+	{
+		TextAsset tvar = OpenTextAsset(path);
+		// A missing asset gives an empty string rather than null, unlike Open.
+		return tvar == null ? System.String.Empty : tvar.text;
+	}
+
+	public void Close()
+	{
+		if (this.stream != null)
+		{
+			this.stream = null;
+		}
+	}
+}
