@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Core;
 using QuavaRix;
-using QuavaRix.Dump;
 using UnityEngine;
 
 public static partial class Jobs

@@ -4,12 +4,6 @@ using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
 
-public enum UIAllCategoryTab
-{
-    Cloth=0,
-    Furniture=1,
-    Field = 2,
-}
 
 /// <summary>
 /// Collection popup with three category tabs; each tab keeps its own selected sub-tab index, so

@@ -2,7 +2,6 @@ using System.IO;
 
 using Core.Utility;
 
-using Con;
 using Blueprint = QuavaRix.Blueprint;
 
 /// <summary>

@@ -1,12 +1,7 @@
 using System;
 using UnityEngine;
-using NodeCanvas.Framework;
-using NodeCanvas.Variables;
-using ParadoxNotion.Design;
 using QuavaRix;
-using QuavaRix.Fusion;
 using QuavaRix.Blueprint;
-using CaptureAndSaveLib;
 
 /// <summary>
 /// Cabinet bag cell showing one clothing item. An empty cell (null Data) hides the icon and

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using NodeCanvas.Framework;
-using NodeCanvas.Variables;
-using ParadoxNotion.Design;
 using QuavaRix;
-using QuavaRix.Fusion;
 using QuavaRix.Blueprint;
-using CaptureAndSaveLib;
 
 /// <summary>
 /// Bag cell for the equip screen. It shows either an item or one of three take-off buttons,

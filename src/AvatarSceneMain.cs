@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Core;
 using QuavaRix;
-using Logic;
 
 /// <summary>
 /// Avatar creation scene: sets up managers and lets the player turn the avatar by dragging

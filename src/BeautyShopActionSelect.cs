@@ -1,7 +1,6 @@
 using QuavaRix.Blueprint;
 using Core;
 using QuavaRix;
-using QuavaRix.QuestParam;
 
 /// <summary>
 /// Default tap action on a beauty shop: shows build progress or completes construction.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using Pathfinding.Serialization;
 using System;
 
 public class BingoTooltipWidget : PopupBaseTooltip

@@ -1,24 +1,11 @@
 using UnityEngine;
 using System;
 using QuavaRix;
-using Bowhead;
 
 /// <summary>
 /// Which side of the bubble the tail points from; it also sets the offset applied when the bubble
 /// is pushed back inside the screen.
 /// </summary>
-public enum Pivot
-{
-	TopLeft,
-	Top,
-	TopRight,
-	Left,
-	Center,
-	Right,
-	BottomLeft,
-	Bottom,
-	BottomRight,
-}
 
 public class BubbleWidget : WidgetBase
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using QuavaRix.Helper;
 
 /// <summary>
 /// Popup previewing the next grade of a shop or beauty shop; SetTargetInfo must run before the view

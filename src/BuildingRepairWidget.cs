@@ -2,7 +2,6 @@ using UnityEngine;
 
 using QuavaRix;
 using QuavaRix.Blueprint;
-using QuavaRix.Helper;
 
 
 /// <summary>

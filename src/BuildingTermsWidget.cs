@@ -1,6 +1,5 @@
 using QuavaRix;
 using QuavaRix.Blueprint;
-using QuavaRix.Helper;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using QuavaRix.Helper;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,22 +1,9 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using CustomTable;
 
 
 //CameraState ApplyPreset
-public enum E_CAMERA_STATE
-{
-    None = 0,
-    SceneChange,
-    OutdoorInit,
-    OutdoorEnter,
-    Outdoor,
-    Indoor,
-	IndoorInit,
-	
-	TownArrive,
-}
 
 [ExecuteInEditMode]
 public class CameraController : MonoBehaviour

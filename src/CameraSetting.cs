@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Logic;
-using Logic.NonSkill;
 
 [System.Serializable]
 public class CameraSetting

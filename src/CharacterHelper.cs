@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Core;
 using QuavaRix.Blueprint;
-using QuavaRix.Blueprint.Common;
 using UnityEngine;
 
 public static class CharacterHelper

@@ -1,5 +1,4 @@
 using Core;
-using FxAndAudioInfo;
 using QuavaRix.Blueprint;
 using UnityEngine;
 

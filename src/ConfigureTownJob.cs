@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using QuavaRix;
 using Core;
-using Common.Log;
 
 /// <summary>
 /// Loads a town from a server bag in stages, yielding a frame between them, and raises the scene

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Names;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;

@@ -4,21 +4,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Core;
-using Asset;
 
 /// <summary>
 /// Flags enum: values are powers of two so several reasons can be OR-ed into one pending state and
 /// tested with a mask.
 /// </summary>
-public enum DeliveryPotDirtyReason
-{
-	None = 0,
-	LevelUp = 1,
-	SceneChanged = 2,
-	DragonAdd = 4,
-	DragonLeave = 8,
-	DragonCall = 16,
-}
 
 /// <summary>
 /// Outdoor pot prop for boat orders; shows a level lock until the boat-order permit level, a

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using Asset;
 
 /// <summary>
 /// Shows one paper and one dragon per boat record; record key K uses slot K-1, so keys must start

@@ -1,5 +1,4 @@
 using BehaviorTree;
-using Stat;
 using Talkative;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Core;
-using Logic;
 
 using Object = UnityEngine.Object;
 using UniRx;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine; 
-using Core.UI;
 using QuavaRix.Blueprint;
 using QuavaRix;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Kosher;
 
 // facility
 public class FacilityController : OutdoorGridObjectController

@@ -5,12 +5,6 @@ using QuavaRix.Blueprint;
 //
 // 시설 데이터
 //
-public enum FacilityBuildState
-{
-    Prepare,
-    Building,
-    Complete
-}
 
 public enum FacilityPlAction // Player Action
 {

@@ -1,5 +1,4 @@
 using Core;
-using QuavaRix.Define;
 using UnityEngine;
 
 /// <summary>

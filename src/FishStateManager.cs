@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using QuavaRix.Define;
 using Core;
 
 public class FishStateManager : StateManager

@@ -1,4 +1,3 @@
-using fastJSON;
 using QuavaRix.Blueprint;
 using System;
 using System.Collections;

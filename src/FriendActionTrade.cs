@@ -1,7 +1,6 @@
 using QuavaRix.Blueprint;
 using Core;
 using QuavaRix;
-using QuavaRix.QuestParam;
 
 /// <summary>
 /// Trade with a visitor; only offered in the player's own town.

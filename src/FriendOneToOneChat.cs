@@ -1,7 +1,6 @@
 using QuavaRix.Blueprint;
 using Core;
 using QuavaRix;
-using QuavaRix.QuestParam;
 
 /// <summary>
 /// One-to-one chat request to another avatar.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Holds the image, capture and ad helpers and builds profile picture URLs.

@@ -1,7 +1,6 @@
 using System.Collections;
 
 using Core;
-using Common.Log;
 
 /// <summary>
 /// Static shortcuts over the job manager queue. Push methods defer work to a later frame, Run

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using Core;
-using Common.Log;
 
 /// <summary>
 /// Main-thread job queue driven by a coroutine. Jobs are written to one queue while the other is

@@ -12,7 +12,7 @@ using Action = Core.Action;
 /// record in DataManager is written before the scene controller is created, moved or destroyed.
 /// Controllers read their state from that record.
 /// </summary>
-public static class Jobs
+public static partial class Jobs
 {
     /// <summary>
     /// Applies farm plot changes in list order. Each entry is handled by the first non-null

@@ -4,13 +4,7 @@ using System.Collections.Generic;
 using QuavaRix;
 using UnityEngine;
 using Talkative;
-using ProudNetSrc;
-using ProudNetSrc.Serialize;
-using Proud;
-using Framewrok.ProudNetwork;
 using UnityEngine.SceneManagement;
-using QuavaRix.Data;
-using UI.Widget;
 
 
 public static partial class Jobs

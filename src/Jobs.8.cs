@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
-using Core.NGUI;
 using QuavaRix.Blueprint;
 
 public static partial class Jobs {

@@ -1,4 +1,3 @@
-using Common.Log;
 
 public static partial class Jobs
 {

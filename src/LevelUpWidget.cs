@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
-using QuavaRix.MyAvatar;
 using QuavaRix.Blueprint;
 
 /// <summary>

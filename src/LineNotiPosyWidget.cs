@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using QuavaRix.MyAvatar.ComplexCommand;
 
 /// <summary>
 /// Notice of a gift sent between two users; fades while a chat notice is on screen.

@@ -1,4 +1,3 @@
-using DG.Tweening;
 using QuavaRix.Blueprint;
 using System;
 using System.Globalization;

@@ -1,6 +1,4 @@
-using CasualSystem.Application;
 using BehaviorTree;
-using Talk;
 /// <summary>
 /// Script-facing boolean and comparison methods; an unknown method name falls through to the base
 /// class.

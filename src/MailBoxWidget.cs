@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using QuavaRix;
-using LitJson;
-using ZNPlugins.Blackboard;
 using QuavaRix.Blueprint;
 
 public class MailBoxWidget : PopupBaseType1

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using QuavaRix.Blueprint;
-using ProudNetSrc;
 
 /// <summary>
 /// Left-side HUD panel for a visited town: supply counters (water, feed, letter paper, package

@@ -1,8 +1,4 @@
-using CasualSystem.Application;
 using BehaviorTree;
-using Talk;
-using Hotfire.Unity;
-using Hotfire.Resource;
 /// <summary>
 /// Script-facing integer and float arithmetic helpers; unknown methods fall through to the base
 /// class.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
-using Time = ProudNet.Time;
 
 /// <summary>
 /// Client-side profile of the signed-in player. The Set* methods replace whole sections from server

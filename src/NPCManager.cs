@@ -5,7 +5,6 @@ using UnityEngine;
 
 using QuavaRix.Blueprint;
 using Reactive;
-using CharacterMove;
 
 public class NPCManager : ManagerBase<NPCManager>, EventListener
 {

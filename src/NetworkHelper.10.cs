@@ -1,6 +1,4 @@
 using Core;
-using Json;
-using Service;
 using QuavaRix;
 using System;
 using UnityEngine;

@@ -2,11 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Talkative;
-using Talkative.Log;
-using Talkative.Journalism;
 using Core;
 using QuavaRix;
-using ArrayExtension;
 
 public static partial class NetworkHelper
 {

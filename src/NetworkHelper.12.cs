@@ -4,7 +4,6 @@ using System;
 using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using ProudNetSrc.Serialize;
 
 public static partial class NetworkHelper
 {

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using QuavaRix;
-using Framework.Utils.Extensions;
 
-using Jobs = FriendPieceAction.Jobs;
-using FriendPiece;
 
 /// <summary>
 /// 网路操作的帮助

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using QuavaRix.Extension;
 using UnityEngine;
 
 public static partial class NetworkHelper

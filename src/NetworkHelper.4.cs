@@ -1,10 +1,7 @@
 using System;
 using Core;
-using R2D;
-using Schtools;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using QuavaRix.Formula;
 using UnityEngine;
 
 /// <summary>

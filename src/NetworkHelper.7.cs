@@ -1,9 +1,7 @@
 using Core;
-using Pathfinding.ClipperLib;
 using QuavaRix;
 using System.Collections.Generic;
 using UnityEngine;
-using Game;
 
 /// <summary>
 /// 서버 연결해 주는 함수래퍼

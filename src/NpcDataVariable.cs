@@ -1,7 +1,4 @@
-using CasualSystem.Application;
 using BehaviorTree;
-using Talk;
-using Blueprint;
 using QuavaRix.Blueprint;
 
 /// <summary>

@@ -1,8 +1,4 @@
-using CasualSystem.Application;
 using BehaviorTree;
-using Talk;
-using Hotfire.Unity;
-using Hotfire.Resource;
 public class NpcManagerVariable : BlackboardVariableBase
 {
     public NpcManagerVariable() : base(BehaviorTree.BComplexType.NpcManager)

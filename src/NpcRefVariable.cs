@@ -1,8 +1,5 @@
 using QuavaRix.Blueprint;
-using Blueprint;
-using CasualSystem.Application;
 using BehaviorTree;
-using Talk;
 
 /// <summary>
 /// This wraps a blueprint Npc record. The parameterless instance has no npcRef and only serves as a

@@ -4,12 +4,7 @@ using System.Collections;
 using QuavaRix;
 using System.Collections.Generic;
 using System;
-using GameData;
 using QuavaRix.Blueprint;
-using QuavaRix.Defines;
-using GameLogic;
-using QuavaRix.Serializable;
-using MapTool;
 
 
 /// <summary>

@@ -1,5 +1,3 @@
-using ClientCommon;
-using MovementEffects;
 using QuavaRix;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using QuavaRix;
 using QuavaRix.Blueprint;
-using ClientCommon;
 
 public class PackageData
 {

@@ -1,8 +1,5 @@
-using CasualSystem.Application;
 using BehaviorTree;
-using Blueprint;
 using UnityEngine;
-using Talk;
 /// <summary>
 /// This has no methods of its own yet. The talk argument is not stored.
 /// </summary>

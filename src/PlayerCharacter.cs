@@ -3,7 +3,6 @@ using Core;
 using Pathfinding;
 using Reactive;
 using QuavaRix.Blueprint;
-using QuavaRix.Def;
 using UnityEngine;
 
 /// <summary>

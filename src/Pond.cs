@@ -1,7 +1,5 @@
 using UnityEngine;
-using GameData;
 using QuavaRix.Blueprint;
-using QuavaRix.Defines;
 
 /// <summary>
 /// Tags the object as a pond for identity lookups.

@@ -1,6 +1,4 @@
-using LogicSRPG.Serialize;
 using UnityEngine;
-using QuavaRix.Define;
 using QuavaRix.Blueprint;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QuavaRix.Define;
 using Core;
 
 public class PondFishStateManager : StateManager

@@ -1,6 +1,5 @@
 using UnityEngine;
 using QuavaRix.Blueprint;
-using QuavaRix.Defines;
 
 /// <summary>
 /// Shows a lock icon over the fishing pond while the resident level is below the fishing permit

@@ -1,7 +1,5 @@
 using UnityEngine;
-using GameData;
 using QuavaRix.Blueprint;
-using QuavaRix.Defines;
 
 /// <summary>
 /// Shows a lock icon over the post box while the resident level is below the advert paper permit

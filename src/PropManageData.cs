@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Con;
 using QuavaRix.Blueprint;
 using Tree = QuavaRix.Blueprint.Tree;
 

@@ -1,7 +1,5 @@
-using Prime31;
 using QuavaRix.Blueprint;
 using UnityEngine;
-using EventType = QuavaRix.Messaging.EventType;
 
 /// <summary>
 /// Reused scroll-view cell; UpdateData rebinds it to a new item, so every flag and view that a

@@ -1,6 +1,5 @@
 using QuavaRix.Blueprint;
 using Core;
-using NET.Data;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

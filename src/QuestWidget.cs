@@ -2,11 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using QuavaRix.Protocol;
-using QuavaRix.Protocol.Game;
-using QuavaRix.Protocol.Game.Farm;
-using QuavaRix.Protocol.Game.Quest;
-using QuavaRix.Protocol.Game.Shop;
 
 /// <summary>
 /// Quest widget.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using QuavaRix;
-using QuavaRix.Defines;
 
 /// <summary>
 /// One raft that sails in along enterPath, waits anchored and leaves along leavePath, offset below

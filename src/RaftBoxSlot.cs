@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
-using QuavaRix.Protocol;
-using QuavaRix.Protocol.Game.Shipping;
 using QuavaRix.Blueprint;
 
 public class RaftBoxSlot : MonoBehaviour {

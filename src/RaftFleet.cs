@@ -1,5 +1,4 @@
 using QuavaRix;
-using QuavaRix.Defines;
 using System;
 using System.Collections;
 using System.Collections.Generic;

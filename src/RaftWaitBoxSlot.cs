@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using QuavaRix.Protocol;
 
 public class RaftWaitBoxSlot : MonoBehaviour {
 	public RaftColumn column;

@@ -9,7 +9,6 @@ using System.Text;
 using xxHashSharp;
 using UnityEngine.Profiling;
 using QuavaRix.Blueprint;
-using Talkative.LoadAssets;
 
 public static class ResourceHelper
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using Core;
 using System;
 using System.Collections.Generic;
-using QuavaRix.Route;
 
 public class ShortCutHelper
 {

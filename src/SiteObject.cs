@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Component;
 using System.Collections.Generic;
-using Component.GameLogic;
 
 [RequireComponent(typeof(TraitTimeTrigger))]
 [RequireComponent(typeof(TraitDelayLoading))]

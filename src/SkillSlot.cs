@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using PathologicalGames;
 
 
 /// <summary>

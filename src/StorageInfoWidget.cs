@@ -3,7 +3,6 @@ using QuavaRix.Blueprint;
 using UnityEngine;
 using System.Collections.Generic;
 
-using StringTable = Schema.StringTable;
 
 /// <summary>
 /// Tooltip gauge that animates storage fill as items arrive, showing seeds or stuff one at a time

@@ -1,6 +1,4 @@
-using CasualSystem.Application;
 using BehaviorTree;
-using Talk;
 using System.Text;
 using System.Collections.Specialized;
 

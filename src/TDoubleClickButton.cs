@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataContracts;
-using CommonFunc;
 
 /// <summary>
 /// Swaps the click list of a UIEventTrigger or UIButton for its own, so the first tap opens a

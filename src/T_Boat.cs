@@ -6,7 +6,6 @@ using System.Collections.Generic;
 
 using Reactive;
 using QuavaRix;
-using TalkType = QuavaRix.ConditionData.Type;
 
 public class T_Boat : TutorialBase, ICutscene {
   public T_Boat(): base(){}

@@ -6,7 +6,6 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
 using Reactive;
-using Bleach;
 
 
 public partial class T_House : TutorialBase, ICutscene

@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using Simple.Action;
 using Core;
 using Reactive;
-using Bleach;
 
 /// <summary>
 /// First meeting: stages Wiz and Pierre near the player, plays the greetings and leaves Pierre at

@@ -5,7 +5,6 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
 using Reactive;
-using Bleach;
 
 public class T_OrderBoard : TutorialBase, ICutscene
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using QuavaRix.Blueprint;
-using QuavaRix.Api;
 
 /// <summary>
 /// Tooltip for a tapped resident, placed beside the target and closed after about two seconds or

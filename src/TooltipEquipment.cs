@@ -1,6 +1,5 @@
 using UnityEngine;
 using QuavaRix.Blueprint;
-using QuavaRix.Api;
 
 /// <summary>
 /// Tooltip for an equipment item with an optional Equip or Sell action, sized from the rows it

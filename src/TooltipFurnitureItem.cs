@@ -1,6 +1,5 @@
 using UnityEngine;
 using QuavaRix.Blueprint;
-using QuavaRix.Api;
 
 /// <summary>
 /// Furniture tooltip showing name and interior points, hidden after one second.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using QuavaRix.Blueprint;
-using QuavaRix.Api;
 
 /// <summary>
 /// Shows the house's interior points, counting from the old value to the current one, then hiding

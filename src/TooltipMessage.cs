@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Core;
-using QuavaRix.Api;
 
 /// <summary>
 /// Short text tooltip with an optional sub-line that can refresh every second, closed on timeout or

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QuavaRix.Api;
 using QuavaRix.Blueprint;
 
 /// <summary>

@@ -1,6 +1,4 @@
-using CasualSystem.Application;
 using BehaviorTree;
-using Talk;
 
 /// <summary>
 /// Holds two to five values. Slots not passed to the constructor stay null.

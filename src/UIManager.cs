@@ -5,7 +5,6 @@ using Core;
 using BehaviorTree;
 using QuavaRix;
 using QuavaRix.Blueprint;
-using ProudNet;
 
 public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, IUpdatable
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using Facebook.Unity;
 using QuavaRix;
 using QuavaRix.Blueprint;
 

@@ -3,7 +3,6 @@ using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
-using AComponent;
 
 /// <summary>
 /// Input state for placing a new or stored outdoor item. It spawns a preview controller with

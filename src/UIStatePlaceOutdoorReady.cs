@@ -1,9 +1,4 @@
 using UnityEngine;
-using Proto.PropReward;
-using MasterData.Converter;
-using MasterData.Table;
-using UI;
-using ServerData;
 
 public class UIStatePlaceOutdoorReady : UIStateBase
 {

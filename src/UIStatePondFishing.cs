@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using Core;
 using QuavaRix;
-using QuavaRix.Message;
 using QuavaRix.Blueprint;
 
 /// <summary>

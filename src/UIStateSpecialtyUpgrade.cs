@@ -1,6 +1,5 @@
 using UnityEngine;
 using Core;
-using QuavaRix.Client;
 
 
 /// <summary>

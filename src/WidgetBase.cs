@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Protocols;
 using QuavaRix;
 using Core;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocols;
 using QuavaRix;
 using Core;
 

@@ -582,11 +582,6 @@ namespace QuavaRix {
 
   #region PackageRead.Req
 
-  public class PackageReadReq : ReqBase
-  {
-    public int PackageNo { get; set; }
-  }
-
   #endregion
   #region PackageRead.Ack
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using BehaviorTree;
 using Core;
-using Core.Common;
 
 namespace Reactive
 {

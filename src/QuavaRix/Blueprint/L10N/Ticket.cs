@@ -3,7 +3,6 @@ using Thrift;
 using Thrift.Collections;
 using Thrift.Protocol;
 using Thrift.Transport;
-using QuavaRix.Utility.Event;
 
 namespace QuavaRix.Blueprint.L10N
 {
