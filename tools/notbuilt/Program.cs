@@ -42,10 +42,10 @@ while (projects.Count > 0) {
   var name = Path.GetFileNameWithoutExtension(ready);
   var refs = bcl.Concat(Packages(ready)).Concat(Regex.Matches(File.ReadAllText(ready), "<ProjectReference Include=\"[^\"]*[/\\\\]([^/\\\\\"]+)\\.csproj\"").Select(m => stubRefs[m.Groups[1].Value]));
   var c = CSharpCompilation.Create(name, Sources(Path.GetDirectoryName(ready)).Select(Parse), refs, opts);
-  foreach (var d in c.GetDiagnostics().Where(d => d.Severity == DiagnosticSeverity.Error)) { ok = false; Console.WriteLine($"{name}: {d}"); }
+  foreach (var d in c.GetDiagnostics().Where(d => d.Severity == DiagnosticSeverity.Error)) { ok = false; if (mode != "diag" || filter == "" || d.ToString().Contains(filter)) Console.WriteLine($"{name}: {d}"); }
   stubRefs[name] = c.ToMetadataReference();
 }
-if (!ok) { Console.Error.WriteLine("the stand-in projects do not compile"); return 1; }
+if (!ok) { Console.Error.WriteLine("the stand-in projects do not compile"); if (mode != "diag") return 1; }
 
 var gameProj = File.ReadAllText("src/Game.csproj");
 var included = Regex.Matches(gameProj, "<Compile Include=\"\\.\\./stubs/([^/\"]+)/\\*\\*/\\*\\.cs\"").SelectMany(m => Sources(Path.Combine("stubs", m.Groups[1].Value))).ToList();
