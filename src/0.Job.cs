@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using Core;
 using QuavaRix;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public static partial class Jobs
 {

@@ -1,6 +1,7 @@
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// One achievement row: progress gauge, reward preview, collect button and step stars.

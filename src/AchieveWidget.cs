@@ -1,6 +1,7 @@
 using System.Collections;
 using QuavaRix;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Lists every achievement of the player's avatar and scrolls to the first one whose reward can be

@@ -1,5 +1,6 @@
 using QuavaRix;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Owns one spawned animal object. It is built, loaded and placed in the constructor, and torn down

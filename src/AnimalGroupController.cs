@@ -1,3 +1,4 @@
+using AnimalData = QuavaRix.AnimalData;
 using System.Collections.Generic;
 using UnityEngine;
 using QuavaRix.Blueprint;

@@ -59,7 +59,7 @@ public class AppBlueprintStorage
 		// languages log an unsupported error and return the id.
 		foreach (Language lang in System.Enum.GetValues(typeof(Language)))
 		{
-			if (lang == Language.All)
+			if (lang == Language.System)
 				continue;
 
 			if (!Locale.IsSupportedLanguage(lang))

@@ -1,3 +1,4 @@
+using AquariumData = QuavaRix.AquariumData;
 using UnityEngine;
 
 public class AquariumActionEnter : TargetActionBase

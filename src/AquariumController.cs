@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
 
 
 

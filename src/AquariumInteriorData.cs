@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Fish = QuavaRix.Fish;
 
 public class AquariumInteriorData : InteriorData
 {

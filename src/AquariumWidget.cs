@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Fish = QuavaRix.Fish;
 
 /// <summary>
 /// Popup listing the aquarium's fish split into sea and river tabs, with selling per slot.

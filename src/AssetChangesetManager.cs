@@ -3,6 +3,8 @@ using Core;
 using QuavaRix;
 using System.Collections.Generic;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 // UI change in sequence
 public class AssetChangesetManager : ManagerBase<AssetChangesetManager>, IUpdatable
@@ -663,7 +665,7 @@ public class AssetChangesetManager : ManagerBase<AssetChangesetManager>, IUpdata
                 {
                     // A missing bag list or bag type leaves the change unapplied without any
                     // error.
-                    var myClothBagData = myAvatar.ClothBagList?.Find((ClothBag bag) => { return bag.ClothBagType == change.ClothBagChangeCapacity.ClothBagType; });
+                    var myClothBagData = myAvatar.ClothBagList?.Find((QuavaRix.ClothBag bag) => { return bag.ClothBagType == change.ClothBagChangeCapacity.ClothBagType; });
                     if (myClothBagData != null)
                     {
                         myClothBagData.ClothBagRef = change.ClothBagChangeCapacity.NewClothBagRef;

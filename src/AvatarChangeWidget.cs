@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Popup for rebuilding the player's base look: hair with hair colour on tab 0, face with skin

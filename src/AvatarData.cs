@@ -1,6 +1,7 @@
 using System;
 using QuavaRix;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class AvatarData
 {

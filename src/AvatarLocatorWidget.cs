@@ -1,5 +1,7 @@
 using QuavaRix;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Marker that follows a character, showing its nickname, a direction arrow when it is off-screen,

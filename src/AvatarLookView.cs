@@ -1,5 +1,6 @@
 using UnityEngine;
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
 
 
 public class AvatarLookView : MonoBehaviour

@@ -5,6 +5,9 @@ using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
+using Blueprint = QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 public class AvatarMaker : MonoBehaviour
 {

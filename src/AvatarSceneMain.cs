@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Core;
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Avatar creation scene: sets up managers and lets the player turn the avatar by dragging

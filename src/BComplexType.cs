@@ -1,5 +1,6 @@
 using System;
 
+namespace BehaviorTree;
 /// <summary>
 /// Starts at 9; values below belong to other type codes, so do not renumber.
 /// </summary>

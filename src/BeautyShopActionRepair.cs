@@ -38,7 +38,7 @@ public class BeautyShopActionRepair : TargetActionBase
                     }
                 }
 
-                BeautyShop beautyShopData2 = BlueprintStorage.Instance.Tables.BeautyShop[inputTarget.identity.refID];
+                QuavaRix.Blueprint.BeautyShop beautyShopData2 = BlueprintStorage.Instance.Tables.BeautyShop[inputTarget.identity.refID];
 
                 // 현재 건물이 완전한 상태의 경우 업그레이드를 허용하지 않는다. 
                 if (beautyShopData2.Dummy == false)
@@ -55,8 +55,8 @@ public class BeautyShopActionRepair : TargetActionBase
                 else
                 {
                     // 다음 레벨의 빌딩이 있으면 업그레이드.
-                    BeautyShop nextBeautyShopRef = null;
-                    foreach (KeyValuePair<int, BeautyShop> element in BlueprintStorage.Instance.Tables.BeautyShop.Records)
+                    QuavaRix.Blueprint.BeautyShop nextBeautyShopRef = null;
+                    foreach (KeyValuePair<int, QuavaRix.Blueprint.BeautyShop> element in BlueprintStorage.Instance.Tables.BeautyShop.Records)
                     {
                         if (beautyShopData2.GroupID == element.Value.GroupID && element.Value.Grade == (beautyShopData2.Grade + 1))
                         {
@@ -91,8 +91,8 @@ public class BeautyShopActionRepair : TargetActionBase
 
         // Run looks the next grade up again from the shop data rather than reusing what
         // UpdateTarget found.
-        BeautyShop nextBeautyShopRef = null;
-        foreach (KeyValuePair<int, BeautyShop> element in BlueprintStorage.Instance.Tables.BeautyShop.Records)
+        QuavaRix.Blueprint.BeautyShop nextBeautyShopRef = null;
+        foreach (KeyValuePair<int, QuavaRix.Blueprint.BeautyShop> element in BlueprintStorage.Instance.Tables.BeautyShop.Records)
         {
             if (beautyShopData.BeautyShopRef.GroupID == element.Value.GroupID && element.Value.Grade == (beautyShopData.BeautyShopRef.Grade + 1))
             {

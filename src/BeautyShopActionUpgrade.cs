@@ -40,7 +40,7 @@ public class BeautyShopActionUpgrade : TargetActionBase
                 }
 
                 // 현재 건물이 불완전 상태인 경우 업그레이드 허용하지 않는다. 
-                BeautyShop beautyShopDataRef = BlueprintStorage.Instance.Tables.BeautyShop[inputTarget.identity.refID];
+                QuavaRix.Blueprint.BeautyShop beautyShopDataRef = BlueprintStorage.Instance.Tables.BeautyShop[inputTarget.identity.refID];
                 // Dummy entries are incomplete buildings; those go through the repair action
                 // instead.
                 if (beautyShopDataRef.Dummy == true)
@@ -49,7 +49,7 @@ public class BeautyShopActionUpgrade : TargetActionBase
                 }
 
                 // 다음 레벨의 빌딩이 있으면 업그레이드 가능.
-                foreach (KeyValuePair<int, BeautyShop> element in BlueprintStorage.Instance.Tables.BeautyShop.Records)
+                foreach (KeyValuePair<int, QuavaRix.Blueprint.BeautyShop> element in BlueprintStorage.Instance.Tables.BeautyShop.Records)
                 {
                     // The next grade is the record with the same GroupID and Grade one higher,
                     // e.g. grade 2 looks for grade 3.

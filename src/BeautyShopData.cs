@@ -4,7 +4,7 @@ using System;
 
 public class BeautyShopData : BuildingData
 {
-	public BeautyShop BeautyShopRef
+	public QuavaRix.Blueprint.BeautyShop BeautyShopRef
 	{
 		get;
 		private set;

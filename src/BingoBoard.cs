@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 [RequireComponent(typeof(TraitTouchable))]
 public class BingoBoard : MonoBehaviour, EventListener

@@ -3,11 +3,12 @@ using QuavaRix.Blueprint;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class BingoLineSlot : MonoBehaviour
 {
     public GameObject backGround;
-    public BingoLine bingoLine;
+    public QuavaRix.BingoLine bingoLine;
 
     const string bgSpriteName = "Main_ContentBg_InBallo3224";
 
@@ -37,7 +38,7 @@ public class BingoLineSlot : MonoBehaviour
         }
     }
 
-    public void UpdateSlot(BingoLine bingoLine, UIScrollView scrollView, EventDelegate onClickRewardSlot)
+    public void UpdateSlot(QuavaRix.BingoLine bingoLine, UIScrollView scrollView, EventDelegate onClickRewardSlot)
     {
         this.bingoLine = bingoLine;
 

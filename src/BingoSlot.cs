@@ -3,6 +3,8 @@ using QuavaRix.Blueprint;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 public class BingoSlot : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using QuavaRix.Blueprint;
-using QuavaRix.Thrift;
 using BehaviorTree;
 
 /// <summary>

@@ -479,12 +479,12 @@ public class BlueprintStorage
 		CylarixHubMain.Instance.InitIAB(ids.ToArray());
 	}
 
-	public WareHouse GetNextWarehouse( bool isSeed, int grade)
+	public QuavaRix.Blueprint.WareHouse GetNextWarehouse( bool isSeed, int grade)
 	{
-		WareHouse next = null;
+		QuavaRix.Blueprint.WareHouse next = null;
 
 		var nextWarehouseDic = Instance.Tables.WareHouse.Records;
-		StuffType type = isSeed ? StuffType.Seed : StuffType.Stuff; 
+		StuffType type = isSeed ? StuffType.Silo : StuffType.Barn; 
 
 		foreach (var pair in nextWarehouseDic)
 		{
@@ -499,9 +499,9 @@ public class BlueprintStorage
 		return next;
 	}
 
-	public Specialty GetNextSpecialty(int groupID, int grade)
+	public QuavaRix.Blueprint.Specialty GetNextSpecialty(int groupID, int grade)
 	{
-		Specialty next = null;
+		QuavaRix.Blueprint.Specialty next = null;
 		
 		var nextSpecialtyDic = Instance.Tables.Specialty.Records;
 		

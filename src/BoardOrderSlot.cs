@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Color = UnityEngine.Color;
 
 public class BoardOrderSlot : MonoBehaviour
 {

@@ -2,6 +2,7 @@ using System.Collections;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
 
 public partial class BoardOrderWidget : PopupBaseType1
 {

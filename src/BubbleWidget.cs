@@ -1,6 +1,9 @@
 using UnityEngine;
 using System;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Which side of the bubble the tail points from; it also sets the offset applied when the bubble
@@ -72,7 +75,7 @@ public class BubbleWidget : WidgetBase
 			LeanTween.scale(this.gameObject, new Vector3(0.01f, 0.01f, 0.01f), 0.25f)
 				.setUseEstimatedTime(true)
 				.setEase(LeanTweenType.easeInExpo)
-				.setOnComplete(this.Deactive);
+				.setOnComplete((System.Action)this.Deactive);
 			return false;
 		}
         else 

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Construction scene: holds the footprint occupied, lowers the model, sends workers in, raises it,

@@ -3,6 +3,7 @@ using QuavaRix;
 
 using System;
 using System.Collections.Generic;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Base controller for all building kinds: owns the visible object or the construction scene, the

@@ -2,6 +2,7 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using System.Collections.Generic;
 using UnityEngine;
+using Shop = QuavaRix.Blueprint.Shop;
 
 /// <summary>
 /// Registry of building controllers keyed by instance id; each kind has at most one placeholder
@@ -240,8 +241,8 @@ public class BuildingManager : ManagerBase<BuildingManager>, EventListener
                 {
                     if (type == IdentifierType.BeautyShop)
                     {
-                        BeautyShop Buildata = BlueprintStorage.Instance.Tables.BeautyShop[entry.Value.GetGameObject().GetComponent<Identity>().refID];
-                        BeautyShop newData = BlueprintStorage.Instance.Tables.BeautyShop[refID];
+                        QuavaRix.Blueprint.BeautyShop Buildata = BlueprintStorage.Instance.Tables.BeautyShop[entry.Value.GetGameObject().GetComponent<Identity>().refID];
+                        QuavaRix.Blueprint.BeautyShop newData = BlueprintStorage.Instance.Tables.BeautyShop[refID];
 
                         if(Buildata != null && newData != null)
                         {

@@ -10,7 +10,7 @@ using QuavaRix.Blueprint;
 public class BuildingRepairWidget : PopupBaseType1 
 {
     private long slotBuildingId;
-    private SlotBuilding nextSlotBuildingRef;
+    private QuavaRix.Blueprint.SlotBuilding nextSlotBuildingRef;
     
     protected override void Start()
     {
@@ -21,7 +21,7 @@ public class BuildingRepairWidget : PopupBaseType1
     public void SetTargetInfo(long slotBuildingId, int buildngRefID)
     {
         this.slotBuildingId = slotBuildingId;
-        SlotBuilding prevRef = BlueprintStorage.Instance.Tables.SlotBuilding[buildngRefID];
+        QuavaRix.Blueprint.SlotBuilding prevRef = BlueprintStorage.Instance.Tables.SlotBuilding[buildngRefID];
         // Every record is scanned with no break, so if several share the type and the next grade,
         // the last one enumerated wins; with none, the reference stays null and the view and
         // repair do nothing.

@@ -8,7 +8,7 @@ using UnityEngine;
 public class BuildingTermsWidget : PopupBaseType1
 {
 	private QuavaRix.Blueprint.Shop shopRef;
-	private BeautyShop beautyShopRef;
+	private QuavaRix.Blueprint.BeautyShop beautyShopRef;
 
 	protected override void Start()
 	{

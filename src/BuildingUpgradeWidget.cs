@@ -3,6 +3,9 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
 using System.Collections.Generic;
+using Shop = QuavaRix.Blueprint.Shop;
+using House = QuavaRix.Blueprint.House;
+using Aquarium = QuavaRix.Blueprint.Aquarium;
 
 /// <summary>
 /// Upgrade popup for one building: shows current versus next grade, the cost, materials and level
@@ -29,7 +32,7 @@ public class BuildingUpgradeWidget : PopupBaseType1 {
 	Shop nextShopRef = null;
 	House nextHouseRef = null;
 	Aquarium nextAquarium = null;
-	BeautyShop nextBeautyShop = null;
+	QuavaRix.Blueprint.BeautyShop nextBeautyShop = null;
 	int upgradeCoin = 0;
 
 	protected override void Start() {
@@ -244,7 +247,7 @@ public class BuildingUpgradeWidget : PopupBaseType1 {
 	}
 
 	void ResetLayoutBeautyShop() {
-		BeautyShop currentRef = BlueprintStorage.Instance.Tables.BeautyShop[buildingRefId];
+		QuavaRix.Blueprint.BeautyShop currentRef = BlueprintStorage.Instance.Tables.BeautyShop[buildingRefId];
 		// Beauty shops are matched within the same GroupID, so different lines do not cross over.
 		foreach (var item in BlueprintStorage.Instance.Tables.BeautyShop.Records) {
 			if (currentRef.GroupID == item.Value.GroupID 

@@ -4,6 +4,7 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
 using System.Collections.Generic;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Limited-time offer popup. The price comes from the avatar's matching sale item, and a countdown

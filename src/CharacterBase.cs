@@ -6,7 +6,7 @@ using QuavaRix.Blueprint;
 using Pathfinding;
 using Core;
 
-public abstract class CharacterBase : PhysicalObject, EventListener, IResourceLoadable
+public abstract partial class CharacterBase : PhysicalObject, EventListener, IResourceLoadable
 {
 	#region override
 	public NetMode NetMode { get; set; }
@@ -674,7 +674,7 @@ public abstract class CharacterBase : PhysicalObject, EventListener, IResourceLo
 		humanAnim.Stop();
 	}
 
-	public float ChangeCharacterAnimation(string animName, bool reset, bool allowSameAnim = false)
+	public float ChangeCharacterAnimation(string animName, bool reset = false, bool allowSameAnim = false)
 	{
 		return ChangeCharacterAnimation(string.Empty, animName, reset, allowSameAnim);
 	}
@@ -694,7 +694,7 @@ public abstract class CharacterBase : PhysicalObject, EventListener, IResourceLo
         return 0.0f;
     }
 
-	public float ChangeCharacterAnimation(string prefix, string animName, bool reset, bool allowSameAnim = false)
+	public float ChangeCharacterAnimation(string prefix, string animName, bool reset = false, bool allowSameAnim = false)
 	{
         if (!humanAnim)
         {
@@ -777,7 +777,7 @@ public abstract class CharacterBase : PhysicalObject, EventListener, IResourceLo
 		return 0;
 	}
 	
-	public float ChangeItemAnimation(Socket socket, string animName, bool reset)
+	public float ChangeItemAnimation(Socket socket, string animName, bool reset = false)
 	{
         if (IsPartLoadingScheduled(socket))
         {
@@ -969,7 +969,7 @@ public abstract class CharacterBase : PhysicalObject, EventListener, IResourceLo
 	/// Both targets collapse to the current position, so Move returns at once from the next frame
 	/// on.
 	/// </summary>
-	public void StopMove(bool lookAtCamera)
+	public void StopMove(bool lookAtCamera = false)
 	{
 		targetPosition = currentPosition;
         targetPositionOrigin = currentPosition;
@@ -995,7 +995,7 @@ public abstract class CharacterBase : PhysicalObject, EventListener, IResourceLo
         }
 	}
 
-	public void StopPathMove(bool lookAtCamera)
+	public void StopPathMove(bool lookAtCamera = false)
 	{
 		StopMove(lookAtCamera);
 		OnTargetCanceled();
@@ -1011,7 +1011,7 @@ public abstract class CharacterBase : PhysicalObject, EventListener, IResourceLo
 	/// The tolerant check also takes WALK and a 0.05 distance. The strict check needs an idle state
 	/// and 0.0001. Both need the facing to be within 1 degree.
 	/// </summary>
-	public bool IsArrived(bool tolerant)
+	public bool IsArrived(bool tolerant = false)
 	{
 		if (pathRequested == true)
 		{
@@ -1828,7 +1828,7 @@ public abstract class CharacterBase : PhysicalObject, EventListener, IResourceLo
 		MoveTo(targetPos, stopDistance, false, actionOnTargetReached, null);
 	}
 
-	public bool ReleasePropAndDoAction(Vector3 targetPos, Core.Action actionHandler, ReleasePropOptions options = ReleasePropOptions.None)
+	public bool ReleasePropAndDoAction(Vector3 targetPos, Core.Action actionHandler = null, ReleasePropOptions options = ReleasePropOptions.None)
 	{
 		bool sendSync = ((options & ReleasePropOptions.SendSync) != 0);
 		bool mandatoryRelease = ((options & ReleasePropOptions.MandatoryRelease) != 0);

@@ -268,7 +268,7 @@ public static class CharacterHelper
         }
     }
 
-    public static void ChangeHairAndHairColor(CharacterBase character, int equipmentRefID, QuavaRix.Color color1, QuavaRix.Color color2, QuavaRix.Color color3, QuavaRix.Color rimColor, float rimPower, bool playAnim)
+    public static void ChangeHairAndHairColor(CharacterBase character, int equipmentRefID, QuavaRix.Color color1, QuavaRix.Color color2, QuavaRix.Color color3, QuavaRix.Color rimColor, float rimPower, bool playAnim = true)
     {
         // Zero and negative ids mean "no item" and are ignored without a warning.
         if (equipmentRefID <= 0)
@@ -367,7 +367,7 @@ public static class CharacterHelper
     /// Re-applies every socket in the outfit; only the socket equal to playAnimSocket plays its
     /// change animation, and Socket.Undefined plays none.
     /// </summary>
-    public static void ApplyOutfit(CharacterAppearenceData appearenceData, CharacterBase character, Socket playAnimSocket)
+    public static void ApplyOutfit(CharacterAppearenceData appearenceData, CharacterBase character, Socket playAnimSocket = Socket.Undefined)
     {
         if (appearenceData.Outfit == null)
         {
@@ -589,12 +589,12 @@ public static class CharacterHelper
         ApplyOutfit(npcData.appearence, npcData.npc, playAnim ? itemRef.Socket : Socket.Undefined);
     }
 
-    public static void EquipTool(CharacterBase character, Equipment equipmentRef, bool playAnim)
+    public static void EquipTool(CharacterBase character, Equipment equipmentRef, bool playAnim = true)
     {
         character.ChangeSocketItem(equipmentRef.Socket, equipmentRef, playAnim);
     }
 
-    public static void UnequipTool(CharacterBase character, bool playAnim)
+    public static void UnequipTool(CharacterBase character, bool playAnim = true)
     {
         CharacterBase.EquipmentResource equippedTool = character.GetEquippedTool();
         if (equippedTool != null)

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Sea-fishing success state: shows the caught fish in the left hand, then for the local player

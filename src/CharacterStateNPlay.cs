@@ -4,6 +4,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// First step of a shared prop action: starts the prop effect and plays this occupant's ready clip,
@@ -117,7 +119,7 @@ public class CharacterStateNPlayHold : CharacterState
     /// Unhold(true) does nothing: canceled stays true, so a later change out of this state frees
     /// the prop and calls cancelHandler.
     /// </summary>
-    public void Unhold(bool cancel)
+    public void Unhold(bool cancel = false)
     {
         if (!cancel)
         {

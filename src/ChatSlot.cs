@@ -1,6 +1,9 @@
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// One chat list row, reused for different messages.

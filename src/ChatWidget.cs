@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Sliding chat panel with a global tab (index 0) and a town tab (index 1); each tab keeps its own

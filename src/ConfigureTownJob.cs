@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using QuavaRix;
 using Core;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Loads a town from a server bag in stages, yielding a frame between them, and raises the scene

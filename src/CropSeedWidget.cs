@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Blueprint = QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// A widget to choose one of the crop items.

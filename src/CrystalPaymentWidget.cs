@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Blueprint = QuavaRix.Blueprint;
 
 /// <summary>
 /// A class that displays crystal payments.

@@ -7,6 +7,7 @@ using Nettention.Proud;
 using BehaviorTree;
 
 using Talkative;
+using Blueprint = QuavaRix.Blueprint;
 
 public class DataManager : ManagerBase<DataManager>
 {

@@ -1,6 +1,5 @@
 using System;
 using QuavaRix.Blueprint;
-using QuavaRix.Thrift;
 using UnityEngine;
 using BehaviorTree;
 

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Core;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Flags enum: values are powers of two so several reasons can be OR-ed into one pending state and

@@ -59,7 +59,7 @@ public class DeliveryPotUnbroken : MonoBehaviour
 		// Papers are refreshed only when a storage change timestamp differs from the saved one.
 		if(avatarData.StuffStorage.ChangedAt != lastStuffChangedAt || avatarData.SeedStorage.ChangedAt != lastSeedChangedAt)
 		{
-			foreach(KeyValuePair<int, Boat> pair in BlueprintStorage.Instance.Tables.Boat.Records)
+			foreach(KeyValuePair<int, QuavaRix.Blueprint.Boat> pair in BlueprintStorage.Instance.Tables.Boat.Records)
 			{
 				int index = pair.Key - 1;
 				BoatData data = ManagerBase<DataManager>.Instance.GetBoatData(pair.Value.ID);
@@ -141,7 +141,7 @@ public class DeliveryPotUnbroken : MonoBehaviour
 	{
 		this.avatarData = avatarData;
 
-		foreach(KeyValuePair<int, Boat> pair in BlueprintStorage.Instance.Tables.Boat.Records)
+		foreach(KeyValuePair<int, QuavaRix.Blueprint.Boat> pair in BlueprintStorage.Instance.Tables.Boat.Records)
 		{
 			int index = pair.Key - 1;
 			BoatData data = ManagerBase<DataManager>.Instance.GetBoatData(pair.Value.ID);

@@ -57,7 +57,7 @@ public class DialogManager : ManagerBase<DialogManager>, EventListener, IUpdatab
         WorldEventManager.Instance.AddEventListener(this);
         // Talkative reads its clock through this getter, so its timers follow Unity's scaled game
         // time.
-        Talkative.Time.SetTimeGetter(() => UnityEngine.Time.time);
+        Talkative.DialogTime.SetTimeGetter(() => UnityEngine.Time.time);
     }
 
     public override void Start()

@@ -181,7 +181,7 @@ public class DialogWidget : WidgetBase
 		else if (talker != null && talker.instanceID.idType == IdentifierType.Npc)
 		{
 			name = BlueprintStorage.Instance.Tables.Npc[talker.refID].Name;
-			Dweller dweller = BlueprintStorage.Instance.Tables.Dweller[talker.refID];
+			QuavaRix.Blueprint.Dweller dweller = BlueprintStorage.Instance.Tables.Dweller[talker.refID];
 			if (dweller != null)
 			{
 				name = name + "_" + dweller.Grade.ToString();

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using QuavaRix.Blueprint;
 using QuavaRix;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Display-shop panel for one furniture slot: shows price, owned count and level and fame locks,

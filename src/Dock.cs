@@ -1,6 +1,7 @@
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Outdoor dock prop: level lock from the Dock slot building limit and a locator for raft orders

@@ -115,7 +115,7 @@ public class DownloadSceneMain : MonoBehaviour
                             widget.questionText = StringUtil.GetAppUIString("ABProgress_Confirm", string.Format("{0}MB", (downloadSize * 10 / 1024 / 1024) / 10.0f));
 
                             // Waits until the one-button question has any answer before going on.
-                            while (widget.result == QuestionAnswerType.None)
+                            while (widget.result == QuestionResult.None)
                             {
                                 yield return null;
                             }

@@ -6,6 +6,9 @@ using System;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Per-slot boat view. Shows one dock slot as locked by level, buildable, loading boxes (send) or
@@ -14,7 +17,7 @@ using Core;
 public class DragonBoat : MonoBehaviour
 {
     public int dragonBoatIndex;
-    Boat boatTableData;
+    QuavaRix.Blueprint.Boat boatTableData;
     private Dictionary<int, BoatData> boatDic;
     private BoatData boat;
     private bool isLockKey;
@@ -53,7 +56,7 @@ public class DragonBoat : MonoBehaviour
     /// isInit makes the first slide-in tween run with zero duration, so the boat appears in place
     /// on opening instead of sailing in.
     /// </summary>
-    public void SetBoatData(int index, Boat data, bool isMove, bool isInit)
+    public void SetBoatData(int index, QuavaRix.Blueprint.Boat data, bool isMove, bool isInit)
     {
         this.isInit = isInit;
         boatDic = DataManager.Instance.GetBoatList();
@@ -123,7 +126,7 @@ public class DragonBoat : MonoBehaviour
         }
     }
 
-    public void SetBoatData(int index, Boat data, bool isMove)
+    public void SetBoatData(int index, QuavaRix.Blueprint.Boat data, bool isMove)
     {
         SetBoatData(index, data, isMove, false);
     }

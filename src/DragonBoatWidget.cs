@@ -4,6 +4,7 @@ using QuavaRix.Blueprint;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Handles press-and-hold on one boat box slot; it shows the reward item when one is set, otherwise
@@ -386,7 +387,7 @@ public class DragonBoatWidget : PopupBaseType1 {
 		int itemID = selectedCell.itemInfo.ItemRef;
 		GameObject obj = null;
 		long selectObjID = 0;
-		QuavaRix.Blueprint.FactoryRecipe factoryRef = QuavaRix.Blueprint.BlueprintStorage.Instance.Tables.FactoryRecipe[itemID];
+		QuavaRix.Blueprint.FactoryRecipe factoryRef = BlueprintStorage.Instance.Tables.FactoryRecipe[itemID];
 		if (factoryRef != null ) {
 			List<long> factoryRefIDList = ManagerBase<DataManager>.Instance.GetFactoryIDFromType(factoryRef.Type);
 			// Picks the first factory holding a finished product; when there is none, obj ends up
@@ -426,7 +427,7 @@ public class DragonBoatWidget : PopupBaseType1 {
 				ManagerBase<UIManager>.Instance.ChangeState ( new UIStatePlaceOutdoorReady () );
 			}
 		}
-		else if( QuavaRix.Blueprint.BlueprintStorage.Instance.Tables.Crop.Records.ContainsKey(itemID) ) {
+		else if( BlueprintStorage.Instance.Tables.Crop.Records.ContainsKey(itemID) ) {
 			FarmController farmController = ManagerBase<FarmManager>.Instance.GetExistCropFarmController(itemID);
 			if( farmController != null) {
 				obj = farmController.GetGameObject();
@@ -456,7 +457,7 @@ public class DragonBoatWidget : PopupBaseType1 {
 				ManagerBase<UIManager>.Instance.ChangeState ( new UIStatePlaceOutdoorReady () );
 			}
 		}
-		else if( QuavaRix.Blueprint.BlueprintStorage.Instance.Tables.Stuff[itemID].Name.Contains("Stuff_Specialty") ){
+		else if( BlueprintStorage.Instance.Tables.Stuff[itemID].Name.Contains("Stuff_Specialty") ){
 			if( ManagerBase<DataManager>.Instance.GetSpecialtyMakerList().Count > 0 ) {
 				Dictionary<long, SpecialtyMakerData> dayliyMakerList = ManagerBase<DataManager>.Instance.GetSpecialtyMakerList();
 				// Prefers a maker of this item that has a product ready; otherwise keeps the last
@@ -488,10 +489,10 @@ public class DragonBoatWidget : PopupBaseType1 {
 			}
 		}
 		else {
-			if( QuavaRix.Blueprint.BlueprintStorage.Instance.Tables.Stuff[itemID].Name.Contains("Stuff_fruit") ){
+			if( BlueprintStorage.Instance.Tables.Stuff[itemID].Name.Contains("Stuff_fruit") ){
 				// Trees are searched only when the item's stuff type is Silo and trees exist;
 				// otherwise the placement tab opens.
-				if( ManagerBase<DataManager>.Instance.GetTrees().Count > 0 && QuavaRix.Blueprint.BlueprintStorage.Instance.Tables.Stuff[itemID].Type == QuavaRix.Blueprint.StuffType.Silo ) {
+				if( ManagerBase<DataManager>.Instance.GetTrees().Count > 0 && BlueprintStorage.Instance.Tables.Stuff[itemID].Type == QuavaRix.Blueprint.StuffType.Silo ) {
 					Dictionary<long, TreeData> trees = ManagerBase<DataManager>.Instance.GetTrees();
 					foreach(long id in trees.Keys) {
 						TreeController tree = ManagerBase<TreeManager>.Instance.FindController(id);
@@ -583,7 +584,7 @@ public class DragonBoatWidget : PopupBaseType1 {
 	/// </summary>
 	bool IsLiveStock(int itemID)
 	{
-		Dictionary<int, QuavaRix.Blueprint.Livestock> livestockList = QuavaRix.Blueprint.BlueprintStorage.Instance.Tables.Livestock.Records;
+		Dictionary<int, QuavaRix.Blueprint.Livestock> livestockList = BlueprintStorage.Instance.Tables.Livestock.Records;
 		foreach( KeyValuePair<int, QuavaRix.Blueprint.Livestock> refData in livestockList ) {
 			if( refData.Value.Product.ItemRef == itemID ) {
 				return true;

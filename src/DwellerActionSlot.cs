@@ -1,5 +1,6 @@
 using UnityEngine;
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// One resident slot with four exclusive states, Owned, Empty, Unlockable and Locked; each Update

@@ -17,7 +17,7 @@ public class DwellerOrderSlot : UIReuseScrollViewCell
     const string redBar = "Bar_Inbg6";
 
     private DwellerData dwellerData;
-    private Dweller dwellerRef;
+    private QuavaRix.Blueprint.Dweller dwellerRef;
 
     /// <summary>
     /// Set while building the view and consumed in Update, so the timer coroutine starts from
@@ -53,7 +53,7 @@ public class DwellerOrderSlot : UIReuseScrollViewCell
         }
     }
 
-    private void SetNpcRef (Dweller dwellerRef)
+    private void SetNpcRef (QuavaRix.Blueprint.Dweller dwellerRef)
     {
         Npc npcRef = BlueprintStorage.Instance.Tables.Npc[dwellerRef.ID];
         UITexture tempTex = transform.Find("Face").GetComponent<UITexture>();
@@ -77,7 +77,7 @@ public class DwellerOrderSlot : UIReuseScrollViewCell
         transform.Find("Owned/B").gameObject.SetActive(dwellerData.DwellerRef.Grade == DwellerGradeType.B);
 
         // At most one order per resident group is used: the first whose group matches.
-        DwellerOrder orderObj = ManagerBase<DataManager>.Instance.GetTown().DwellerOrders.Find(obj => obj.DwellerGroupRef == dwellerData.DwellerRef.GroupID);
+        QuavaRix.DwellerOrder orderObj = ManagerBase<DataManager>.Instance.GetTown().DwellerOrders.Find(obj => obj.DwellerGroupRef == dwellerData.DwellerRef.GroupID);
         // No order means the order button; a due order shows reward; a pending one shows skip and
         // timer. Exactly one phase is visible.
         transform.Find("Order").gameObject.SetActive(orderObj == null);

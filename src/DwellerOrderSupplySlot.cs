@@ -3,6 +3,7 @@ using System.Collections;
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// One specialty item in the supply popup; press shows a tooltip after a hold, a downward drag

@@ -4,6 +4,7 @@ using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Popup where items are placed into a resident's order slots and sent, or, in reward mode, where
@@ -56,7 +57,7 @@ public class DwellerOrderSupplyWidget : PopupBaseType1
             prevChilds[i] = null;
         }
 
-        Dweller dwellerRef = BlueprintStorage.Instance.Tables.Dweller[dwellerRefId];
+        QuavaRix.Blueprint.Dweller dwellerRef = BlueprintStorage.Instance.Tables.Dweller[dwellerRefId];
 
         List<Stuff> specialtyItems = new List<Stuff>();
         foreach (KeyValuePair<int, QuavaRix.Blueprint.DwellerOrder> keyValue in BlueprintStorage.Instance.Tables.DwellerOrder.Records)

@@ -6,6 +6,9 @@ using Core;
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 public class EquipmentCategorySlot : UIReuseScrollViewCell
 {

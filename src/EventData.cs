@@ -2,6 +2,11 @@ using System;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using AttendanceBasic = QuavaRix.AttendanceBasic;
+using BannerEvent = QuavaRix.BannerEvent;
+using GoalItemEvent = QuavaRix.GoalItemEvent;
+using GoalAchieveEvent = QuavaRix.GoalAchieveEvent;
+using GoalAchieveEventStep = QuavaRix.GoalAchieveEventStep;
 
 /// <summary>
 /// EventInfo is the event definition and AvatarEventInfo the player's progress; both are cast

@@ -1472,7 +1472,7 @@ public class EventLogManager : ManagerBase<EventLogManager>
             else if (item.AquariumChangeState != null)
             {
                 var state = item.AquariumChangeState;
-                if (state.State == QuavaRix.BuildingState.Normal)
+                if (state.State == QuavaRix.AquariumState.Normal)
                     aquariumRefID = state.AquariumRef;
             }
         }
@@ -1504,7 +1504,7 @@ public class EventLogManager : ManagerBase<EventLogManager>
 			else if (item.SlotBuildingChangeState != null)
 			{
 				var state = item.SlotBuildingChangeState;
-				if (state.State == QuavaRix.BuildingState.Normal)
+				if (state.State == QuavaRix.SlotBuildingState.Normal)
 					slotBuildingRef = state.SlotBuildingRef;
 			}
 		}
@@ -1537,7 +1537,7 @@ public class EventLogManager : ManagerBase<EventLogManager>
             if (item.BeautyShopChangeState != null)
             {
                 var state = item.BeautyShopChangeState;
-                if (state.State == QuavaRix.BuildingState.Normal)
+                if (state.State == QuavaRix.BeautyShopState.Normal)
                 {
                     beautyShopRefID = state.BeautyShopRef;
                     beautyShopGrade = BlueprintStorage.Instance.Tables.BeautyShop[beautyShopRefID].Grade;

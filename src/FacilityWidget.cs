@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using QuavaRix;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 public class FacilityWidget : PopupBaseType1
 {

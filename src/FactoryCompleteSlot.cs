@@ -1,5 +1,6 @@
 using QuavaRix;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class FactoryCompleteSlot : MonoBehaviour 
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
 
 
 /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Factory = QuavaRix.Blueprint.Factory;
 
 /// <summary>
 /// Holds one placed building's identity, position, build timing and capacity; its production queue

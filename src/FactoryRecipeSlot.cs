@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 // 하나의 제조슬롯
 

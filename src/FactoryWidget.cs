@@ -5,6 +5,9 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 public class FactoryWidget : PopupBaseType1 {
 

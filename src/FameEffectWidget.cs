@@ -2,6 +2,8 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using System.Collections.Generic;
 using UnityEngine;
+using Blueprint = QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Popup shown after a fame rank change: compares the current rank with oldFameRef to pick title,

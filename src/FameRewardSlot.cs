@@ -2,6 +2,7 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using System.Collections.Generic;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 public class FameRewardSlot : MonoBehaviour
 {

@@ -2,6 +2,7 @@ using System;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Farm = QuavaRix.Blueprint.Farm;
 
 /// <summary>
 /// One crop plot: blueprint, position, the planted crop and when it becomes harvestable.

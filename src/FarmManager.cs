@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Keeps every farm controller keyed by FarmID, including at most one temporary controller under

@@ -1,5 +1,6 @@
 using UnityEngine;
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Plot view object: the model is loaded lazily by TraitDelayLoading and switches between its "on"

@@ -1,3 +1,4 @@
+using ArtifactData = QuavaRix.ArtifactData;
 using UnityEngine;
 
 public class FieldDecoManager : ManagerBase<FieldDecoManager>, EventListener

@@ -1,6 +1,8 @@
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Color = UnityEngine.Color;
 
 
 /// <summary>

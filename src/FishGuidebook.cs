@@ -1,6 +1,7 @@
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 [RequireComponent(typeof(TraitTouchable))]
 public class FishGuidebook : MonoBehaviour, EventListener {

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
+using Fish = QuavaRix.Blueprint.Fish;
 
 /// <summary>
 /// One leaf of the guidebook: the back side shows a fish's name, icon and floats, the front side

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Fish = QuavaRix.Blueprint.Fish;
 
 /// <summary>
 /// Flip-page book: paper i carries fish i-1 on its front and fish i on its back, so each fish is

@@ -2,6 +2,8 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using System.Collections.Generic;
 using UnityEngine;
+using Fish = QuavaRix.Blueprint.Fish;
+using Aquarium = QuavaRix.Blueprint.Aquarium;
 
 public class FishingResultWidget : PopupBaseType1
 {

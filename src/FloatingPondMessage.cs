@@ -2,6 +2,8 @@ using System;
 using QuavaRix;
 using UnityEngine;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Pond HUD that shows the current alert and runs auto-fishing, which needs PondFishingAuto

@@ -1,3 +1,4 @@
+using ArtifactData = QuavaRix.ArtifactData;
 using UnityEngine;
 using QuavaRix.Blueprint;
 

@@ -45,7 +45,7 @@ public class FriendActionTrade : TargetActionBase
         {
             short slotNo = -1;
 
-            RoadShop roadShopData = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
+            QuavaRix.RoadShop roadShopData = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
 
             // Slots are numbered from 1 to Capacity; the first number not used by an existing item
             // is taken, e.g. items in 1 and 2 with capacity 4 give slot 3.

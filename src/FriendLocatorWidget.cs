@@ -4,6 +4,8 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
 using System;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Floating name tag that follows one visiting friend's character, switching between full name,

@@ -7,6 +7,8 @@ using Core;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Popup with a recommendation/search tab and an invite tab for sharing a link and social-login

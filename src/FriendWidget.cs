@@ -10,6 +10,7 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 
 using Thrift;
+using Vector3 = UnityEngine.Vector3;
 public class FriendWidget : PopupBaseSlideV
 {
     bool IsLeaveTown;

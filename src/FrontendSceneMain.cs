@@ -1,6 +1,6 @@
 using Core;
 using QuavaRix;
-using System;
+using DateTime = System.DateTime; using String = System.String; using TimeSpan = System.TimeSpan; // not all of System: its IObservable and IObserver clash with UniRx's
 using System.Collections;
 using System.Collections.Generic;
 using UniRx;

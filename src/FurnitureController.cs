@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Controller for one placed furniture piece: owns its scene object and keeps its footprint

@@ -102,7 +102,7 @@ public static class GUIUtil
 	}
 	
 	// middle 0,0인 ui 스크린 좌표로환산됩니다.
-	public static Vector2 UIWorldToUIScreenPoint(Vector3 uiWorldPos)
+	public static Vector2 UIWorldToUIScreenPoint(this Vector3 uiWorldPos)
 	{
 		Vector3 actualScreenPos = 
 			ManagerBase<WidgetManager>.Instance.GetCamera().WorldToScreenPoint(uiWorldPos);
@@ -462,7 +462,7 @@ public static class GUIUtil
 		anim.gameObject.SetActive(false);
 	}
     
-	public static void SetEquipmentGrade(UISprite sprite, QuavaRix.Blueprint.EquipmentGrade grade)
+	public static void SetEquipmentGrade(this UISprite sprite, QuavaRix.Blueprint.EquipmentGrade grade)
 	{
 		string spriteName = string.Empty;
 		

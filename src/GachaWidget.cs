@@ -170,7 +170,7 @@ public class GachaWidget : PopupBaseType1
 
         // Cost is keyed by the next pick number, PickCount + 1, so the table needs a row for every
         // pick count that still shows Start.
-        var gachaCost = QuavaRix.Blueprint.BlueprintStorage.Instance.Tables.GachaCost[avatarData.Gacha.PickCount + 1];
+        var gachaCost = BlueprintStorage.Instance.Tables.GachaCost[avatarData.Gacha.PickCount + 1];
         List<TicketItemData> ticketItems = new List<TicketItemData>();
         avatarData.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Gacha, ticketItems);
 
@@ -438,7 +438,7 @@ public class GachaWidget : PopupBaseType1
             return;
         }
 
-        var gachaCost = QuavaRix.Blueprint.BlueprintStorage.Instance.Tables.GachaCost[avatarData.Gacha.PickCount + 1];
+        var gachaCost = BlueprintStorage.Instance.Tables.GachaCost[avatarData.Gacha.PickCount + 1];
         List<TicketItemData> ticketItems = new List<TicketItemData>();
         avatarData.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Gacha, ticketItems);
 

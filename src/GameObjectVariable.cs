@@ -1,6 +1,5 @@
 using UnityEngine;
 using QuavaRix.Blueprint;
-using QuavaRix.Thrift;
 using BehaviorTree;
 
 /// <summary>

@@ -2,6 +2,7 @@
 
 using System.Collections.Generic;
 using QuavaRix;
+using Blueprint = QuavaRix.Blueprint;
 
 /// <summary>
 /// Lookup table of sixteen fence pieces, filled once per instance and never changed by this class.

@@ -7,6 +7,9 @@ using QuavaRix.Blueprint;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Singleton owner of the town grid and the current interior grid. Outdoor and indoor cells are

@@ -1,5 +1,4 @@
 using QuavaRix.Blueprint;
-using QuavaRix.Thrift;
 using UnityEngine;
 using BehaviorTree;
 

@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Blueprint = QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 public class HouseInterior : MonoBehaviour
 {

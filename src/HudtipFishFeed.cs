@@ -46,7 +46,7 @@ public class HudtipFishFeed : PopupBaseTooltip {
             string time;
             if (isMaxCount)
             {
-                time = Blueprint.StringUtil.GetUIString("HudFishFeed_MaxCount");
+                time = StringUtil.GetUIString("HudFishFeed_MaxCount");
                 timeT.GetComponent<UISprite>().spriteName = "Main_ContentBg_InBallo5Off";
             }
             else
@@ -54,7 +54,7 @@ public class HudtipFishFeed : PopupBaseTooltip {
                 // Remaining time = last feed + cooldown - server now; this can go negative once
                 // the cooldown has passed.
                 var span = avatarData.AquariumFeed.AquariumFishFeedLastUpdateAt + Blueprint.BlueprintStorage.Const.FeedCoolTime - ManagerBase<NetworkManager>.Instance.Now;
-                time = Blueprint.StringUtil.GetShortTimeSpanString(span, false);
+                time = StringUtil.GetShortTimeSpanString(span, false);
                 timeT.GetComponent<UISprite>().spriteName = "Main_ContentBg_InBallo5";
             }
 

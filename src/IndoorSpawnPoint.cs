@@ -1,5 +1,7 @@
 using UnityEngine;
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Editor-only marker drawn as a red sphere with a half-unit facing ray.

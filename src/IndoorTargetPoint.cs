@@ -1,5 +1,7 @@
 using UnityEngine;
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Editor-only marker drawn as a yellow sphere with a half-unit ray along the facing.

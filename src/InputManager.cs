@@ -62,7 +62,7 @@ public class InputManager : ManagerBase<InputManager>, IUpdatable
         raycastLayerMask = layerMask;
     }
 
-    public bool AddInputListener(InputListener listener, bool high)
+    public bool AddInputListener(InputListener listener, bool high = false)
     {
         if (listeners.Contains(listener) == false)
         {

@@ -1,6 +1,5 @@
 using System;
 using BehaviorTree;
-using QuavaRix.Thrift;
 
 /// <summary>
 /// 行为树InstanceID变量

@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Collections;
 using Pathfinding;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /////////////////////////////////////////////// class AnimalObject
 

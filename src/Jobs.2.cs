@@ -3,6 +3,7 @@ using QuavaRix;
 using Nettention.Proud;
 using System.Collections;
 using System.Collections.Generic;
+using Blueprint = QuavaRix.Blueprint;
 
 
 

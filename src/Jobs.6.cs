@@ -270,7 +270,7 @@ public static partial class Jobs
     /// Bulk-loads trees. Each tree is spawned straight into its current state, with no sprout
     /// animation.
     /// </summary>
-    public static IEnumerator ApplyTreeList(List<Tree> treeList)
+    public static IEnumerator ApplyTreeList(List<QuavaRix.Tree> treeList)
     {
         foreach (var tree in treeList)
         {

@@ -435,7 +435,7 @@ public static partial class Jobs
 
     public static IEnumerator ApplyRoadShopChange(List<RoadShopChangeBase> changes)
     {
-        RoadShop roadShop = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
+        QuavaRix.RoadShop roadShop = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
         RoadShopWidget roadShopWidget = ManagerBase<WidgetManager>.Instance.GetWidget<RoadShopWidget>("RoadShop Widget");
 
         if (roadShopWidget != null && ManagerBase<WidgetManager>.Instance.IsWidgetActive("RoadShop Widget"))

@@ -4,6 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
+using Advert = QuavaRix.Advert;
 
 public static partial class Jobs {
     /// <summary>
@@ -531,7 +533,7 @@ public static partial class Jobs {
         yield break;
     }
 
-    public static IEnumerator SetRaft(Raft raft) {
+    public static IEnumerator SetRaft(QuavaRix.Raft raft) {
         var raftData = DataManager.Instance.SetRaft(raft);
         raftData.SetInitialRaftState();
         var ctrl = BuildingManager.Instance.FindSlotBuildingControllerByType(SlotBuildingType.Dock);
@@ -541,7 +543,7 @@ public static partial class Jobs {
     }
 
     
-    public static IEnumerator SetBoatList(List<Boat> boatList) {
+    public static IEnumerator SetBoatList(List<QuavaRix.Boat> boatList) {
         foreach (var boat in boatList) {
             DataManager.Instance.AddBoatList(boat);
         }

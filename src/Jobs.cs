@@ -6,10 +6,12 @@ using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public static partial class Jobs
 {
-    public static IEnumerator ApplyAnimalList(List<Animal> animalList)
+    public static IEnumerator ApplyAnimalList(List<QuavaRix.Animal> animalList)
     {
         // The whole animal list is replaced: stored data is cleared first and every animal is
         // re-created from the server list.
@@ -572,7 +574,7 @@ public static partial class Jobs
                         MyAvatarData avatarData = ManagerBase<DataManager>.Instance.GetMyAvatar();
                         if (avatarData.ClothBagList != null)
                         {
-                            ClothBag clothBag = avatarData.ClothBagList == null ? null : avatarData.ClothBagList.Find(a => a.ClothBagType == changeCount.ClothBagType);
+                            QuavaRix.ClothBag clothBag = avatarData.ClothBagList == null ? null : avatarData.ClothBagList.Find(a => a.ClothBagType == changeCount.ClothBagType);
                             if (clothBag != null)
                             {
                                 ClothBagItem clothBagItem = clothBag.ItemList == null ? null : clothBag.ItemList.Find(a => a.EquipmentRef == changeCount.EquipmentRef);

@@ -3,6 +3,7 @@ using UnityEngine;
 using System;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
 
 
 /// <summary>

@@ -3,6 +3,7 @@ using UnityEngine;
 using System;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Controller for a player letter on the indoor or outdoor grid. It takes a 1x1 cell facing south,

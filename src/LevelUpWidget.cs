@@ -2,6 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Factory = QuavaRix.Blueprint.Factory;
+using Ranch = QuavaRix.Blueprint.Ranch;
+using Farm = QuavaRix.Blueprint.Farm;
 
 /// <summary>
 /// Level-up popup with two grids: buildings, items and props newly opened at this level, and the

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Short notice that another user won an item from a prize draw; hides itself after 5 seconds.

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Notice of a gift sent between two users; fades while a chat notice is on screen.

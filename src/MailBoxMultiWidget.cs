@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Mail = QuavaRix.Mail;
 
 /// <summary>
 /// Popup that lists every reward in one letter and collects them all at once.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
 
 public class MailBoxWidget : PopupBaseType1
 {

@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class MainHUDWidget : WidgetBase , EventListener
 {

@@ -3,6 +3,14 @@ using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Mail = QuavaRix.Mail;
+using Advert = QuavaRix.Advert;
+using Achievement = QuavaRix.Achievement;
+using BannerEvent = QuavaRix.BannerEvent;
+using GoalItemEvent = QuavaRix.GoalItemEvent;
+using GoalAchieveEvent = QuavaRix.GoalAchieveEvent;
+using AttendanceBasic = QuavaRix.AttendanceBasic;
+using AvatarPreference = QuavaRix.AvatarPreference;
 
 /// <summary>
 /// Client-side profile of the signed-in player. The Set* methods replace whole sections from server
@@ -46,7 +54,7 @@ public class MyAvatarData : AvatarData
 
     #endregion
 
-    public RandomBox RandomBox { get; set; }
+    public QuavaRix.RandomBox RandomBox { get; set; }
 
     public ArtifactInfo ArtifactInfo { get; set; }
 
@@ -83,7 +91,7 @@ public class MyAvatarData : AvatarData
 
     public List<GachaChangePick> GachaNoti { get; set; }
 
-    public Tutorial Tutorial { get; set; }
+    public QuavaRix.Tutorial Tutorial { get; set; }
 
     public short NicknameChangeCount { get; set; }
 
@@ -170,17 +178,17 @@ public class MyAvatarData : AvatarData
     // 테마 상점 - 뽑기 포인트 누적치 
     public short ThemeShopPickPoint { get; set; }
 
-    public List<Survey> SurveyList { get; set; }
+    public List<QuavaRix.Survey> SurveyList { get; set; }
 
     /// <summary>
     /// Replaces the profile sections from a server snapshot. Adverts, achievements, cloth cabinet
     /// items, beauty purchases and fame changes fall back to empty lists on null. Market options,
     /// cloth bags, records, collections and surveys keep a null as given.
     /// </summary>
-    public void SetMyData(Bingo bingo, Tutorial tutorial, short gameFriendCount, string greeting, LoginFreq loginFreq, List<Mail> mailList, List<Advert> adverts, List<Achievement> achieves, List<MarketOption> marketOptionList, List<AvatarPreference> avatarPreferenceList,
+    public void SetMyData(Bingo bingo, QuavaRix.Tutorial tutorial, short gameFriendCount, string greeting, LoginFreq loginFreq, List<Mail> mailList, List<Advert> adverts, List<Achievement> achieves, List<MarketOption> marketOptionList, List<AvatarPreference> avatarPreferenceList,
         short nicknameChangeCount, int chatChannelRef, bool outfitOriginReplaced, AvatarSpecialBoardOrder avatarSpecialBoardOrder, AvatarSpecialtyMakerHandInfo handInfo, long facebookFriendListChecksum,
         int facebookFriendRewardRef, AvatarFishingGrade avatarFishingGrade, List<int> outfitBeautyBoughtList,List<QuavaRix.ClothBag> clothBagList,ClothRecord clothRecord, QuavaRix.ClothCollection clothCollection, List<ClothCabinetItem> clothCabinetItemList,
-        FurnitureRecord furnitureRecord, QuavaRix.FurnitureCollection furnitureCollection, ArtifactRecord artifactRecord,AvatarFame avatarFame, List<FameChangeBase> fameChangeList, List<Survey> surveyList, List<BoardOrderItem> boardOrderItemList,QuavaRix.Gacha gacha)
+        FurnitureRecord furnitureRecord, QuavaRix.FurnitureCollection furnitureCollection, ArtifactRecord artifactRecord,AvatarFame avatarFame, List<FameChangeBase> fameChangeList, List<QuavaRix.Survey> surveyList, List<BoardOrderItem> boardOrderItemList,QuavaRix.Gacha gacha)
     {
         LoginFreq = loginFreq;
         FishingGrade = avatarFishingGrade;
@@ -318,7 +326,7 @@ public class MyAvatarData : AvatarData
     /// non-null, so a null argument keeps the previous storage and its items.
     /// </summary>
     public void SetMyAssetData(AvatarMoney money, SiloInfo seedInfo, BarnInfo stuffInfo, FurnitureInfo furnitureInfo,
-        ArtifactInfo artifactInfo, List<SpecialtyItem> specialtyItems, List<TicketItem> ticketList, RandomBox randomBox,LetterPaperInfo letterPaperInfo, FarmWaterBucketInfo farmWaterBucketInfo, AquariumFishFeedInfo aquariumFishFeedInfo, FishKeepnet keepnet)
+        ArtifactInfo artifactInfo, List<SpecialtyItem> specialtyItems, List<TicketItem> ticketList, QuavaRix.RandomBox randomBox,LetterPaperInfo letterPaperInfo, FarmWaterBucketInfo farmWaterBucketInfo, AquariumFishFeedInfo aquariumFishFeedInfo, FishKeepnet keepnet)
     {
         // 돈
         if (money != null)

@@ -5,6 +5,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Profile pop-up for the local player or another avatar: level, fame, greeting, nickname change

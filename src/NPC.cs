@@ -135,7 +135,7 @@ public class NPC : CharacterBase
     /// </summary>
     void CheckForFollow(PhysicalObject target)
     {
-        if (GetEmotionState() != CharacterState.Type.None)
+        if (GetEmotionState() != E_EMOTION_STATE.DEFAULT)
             return;
 
         switch (GetCurrentCharacterState())
@@ -209,7 +209,7 @@ public class NPC : CharacterBase
             return;
         }
 
-        if (GetEmotionState() != CharacterState.Type.None)
+        if (GetEmotionState() != E_EMOTION_STATE.DEFAULT)
             return;
 
         switch (GetCurrentCharacterState())
@@ -253,7 +253,7 @@ public class NPC : CharacterBase
             return;
         }
 
-        if (GetEmotionState() != CharacterState.Type.None)
+        if (GetEmotionState() != E_EMOTION_STATE.DEFAULT)
             return;
 
         switch (GetCurrentCharacterState())
@@ -389,7 +389,7 @@ public class NPC : CharacterBase
 
         // An idle-for-emotion state has nothing left to wait for once the emotion ends, so drop
         // back to plain idle.
-        if (GetEmotionState() == CharacterState.Type.None && GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE_FOR_EMOTION)
+        if (GetEmotionState() == E_EMOTION_STATE.DEFAULT && GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE_FOR_EMOTION)
         {
             ChangeState(new CharacterStateIdle());
         }
@@ -624,7 +624,7 @@ public class NPC : CharacterBase
         {
             // The teleport-link flag tells the spawn helper whether this NPC is the one travelling
             // with the player.
-            SceneHelper.ExtractPositionFromSpawnPoint( ManagerBase<DataManager>.Instance.IsOutdoor(), this.characterSize, this.playerCharacter.teleportLink == this.gameObject, isForLocation == false, 
+            SceneHelper.ExtractPositionFromSpawnPoint( ManagerBase<DataManager>.Instance.IsOutdoor(), characterSize, this.playerCharacter.teleportLink == this.gameObject, isForLocation == false, 
                                                        position, eulerAngles, out pos2D, out height, out angle);
         }
         else

@@ -1,3 +1,4 @@
+using NamePlateData = QuavaRix.NamePlateData;
 using UnityEngine;
 using QuavaRix.Blueprint;
 

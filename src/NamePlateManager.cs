@@ -1,3 +1,4 @@
+using NamePlateData = QuavaRix.NamePlateData;
 using System.Collections.Generic;
 using QuavaRix.Blueprint;
 using UnityEngine;

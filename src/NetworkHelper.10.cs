@@ -3,6 +3,8 @@ using QuavaRix;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public static partial class NetworkHelper
 {

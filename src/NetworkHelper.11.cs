@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using Talkative;
 using Core;
 using QuavaRix;
+using Blueprint = QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
 
 public static partial class NetworkHelper
 {
@@ -745,7 +747,7 @@ public static partial class NetworkHelper
 								
                 // Shown only after the trade is accepted, naming the trader by the nickname the
                 // caller passed in.
-                JobHelper.Push(() => ManagerBase<WidgetManager>.Instance.AlertWithString(Talkative.AlertMessageType.Info, StringUtil.GetUIString("Trade_RegistSuccess", nickname)));
+                JobHelper.Push(() => ManagerBase<WidgetManager>.Instance.AlertWithString(AlertMessageType.Info, StringUtil.GetUIString("Trade_RegistSuccess", nickname)));
                 JobHelper.Push(() => ManagerBase<EventLogManager>.Instance.OnRoadShopItemSellTrade(storageItemRefId, count, traderId, tradeItemRef, tradeItemCount, slotNo, assetArgs));
             }
 			else

@@ -4,6 +4,8 @@ using System;
 using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public static partial class NetworkHelper
 {

@@ -3,6 +3,8 @@ using QuavaRix;
 using Core;
 using System;
 using System.Collections.Generic;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public static partial class NetworkHelper
 {

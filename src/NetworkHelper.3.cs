@@ -3,6 +3,9 @@ using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
+using AvatarPreference = QuavaRix.AvatarPreference;
 
 public static partial class NetworkHelper
 {

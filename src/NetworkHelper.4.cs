@@ -3,6 +3,8 @@ using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// 서버통신 매크로

@@ -2,6 +2,7 @@ using Core;
 using QuavaRix;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
 
 public static partial class NetworkHelper
 {

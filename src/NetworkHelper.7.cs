@@ -2,6 +2,9 @@ using Core;
 using QuavaRix;
 using System.Collections.Generic;
 using UnityEngine;
+using Blueprint = QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// 서버 연결해 주는 함수래퍼

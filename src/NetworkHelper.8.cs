@@ -3,6 +3,8 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public static partial class NetworkHelper
 {

@@ -46,7 +46,7 @@ public static partial class NetworkHelper
 			EquipmentRef = equipmentRef,
 		}).
 			Ack<QuavaRix.ClothCabinetItemAddAck> (delegate(QuavaRix.ClothCabinetItemAddAck a, NetJobContext context) {
-			if (a.Result == QuavaRix.ClothCabinetItemAddResult.Success) {
+			if (a.Result == QuavaRix.ClothCabinetResult.Success) {
 				JobHelper.PushIf (a.ClothCabinetChangeList, Jobs.ApplyClothCabinetItems (a.ClothCabinetChangeList));
 				JobHelper.PushIf (a.ClothBagChangeList, Jobs.ApplyClothBagItems (a.ClothBagChangeList));
 				// equipHandler is queued only on success, after both storages are updated.
@@ -64,7 +64,7 @@ public static partial class NetworkHelper
 			EquipmentRef = equipmentRef,
 		}).
 			Ack<QuavaRix.ClothCabinetItemRemoveAck> (delegate(QuavaRix.ClothCabinetItemRemoveAck a, NetJobContext context) {
-			if (a.Result == QuavaRix.ClothCabinetItemRemoveResult.Success) {
+			if (a.Result == QuavaRix.ClothCabinetResult.Success) {
 				JobHelper.PushIf (a.ClothCabinetChangeList, Jobs.ApplyClothCabinetItems (a.ClothCabinetChangeList));
 				JobHelper.PushIf (a.ClothBagChangeList, Jobs.ApplyClothBagItems (a.ClothBagChangeList));
 				JobHelper.Push(equipHandler);
@@ -106,7 +106,7 @@ public static partial class NetworkHelper
 				Pos = pos,
 		}).
 			Ack<QuavaRix.PackageAddAck> (delegate(QuavaRix.PackageAddAck _, NetJobContext context) {
-			if (_.Result == QuavaRix.PackageAddResult.Success) {
+			if (_.Result == QuavaRix.PackageResult.Success) {
 				JobHelper.PushIf (_.PackageChangeList, Jobs.ApplyPackageChange (_.PackageChangeList));
 				// The silo, barn and ticket changes are combined into one set and applied with
 				// Push rather than PushIf, so this step runs even when all three lists are empty.
@@ -137,7 +137,7 @@ public static partial class NetworkHelper
 				PackageNo = packageNo,
 		}).
 			Ack<QuavaRix.PackageReadAck> (delegate(QuavaRix.PackageReadAck _, NetJobContext context) {
-			if (_.Result == QuavaRix.PackageReadResult.Success) {
+			if (_.Result == QuavaRix.PackageResult.Success) {
 				JobHelper.PushIf (_.PackageChangeList, Jobs.ApplyPackageChange (_.PackageChangeList));
 				// The package view opens only if the reply carries a detail. A read with no detail
 				// just updates the package list.
@@ -158,7 +158,7 @@ public static partial class NetworkHelper
 			PackageNo = packageNo,
 		}).
 			Ack<QuavaRix.PackageRemoveAck> (delegate(QuavaRix.PackageRemoveAck a, NetJobContext context) {
-			if (a.Result == QuavaRix.PackageRemoveResult.Success) {
+			if (a.Result == QuavaRix.PackageResult.Success) {
 				JobHelper.PushIf(a.PackageChangeList, Jobs.ApplyPackageChange(a.PackageChangeList));
 				JobHelper.Push (delegate() {
 					EventLogManager.Instance.OnPackageRemove(packageNo);
@@ -178,7 +178,7 @@ public static partial class NetworkHelper
 			PackageNo = packageNo,
 		}).
 			Ack<QuavaRix.PackageItemCollectAck> (delegate(QuavaRix.PackageItemCollectAck a, NetJobContext context) {
-			if (a.Result == QuavaRix.PackageItemCollectResult.Success) {
+			if (a.Result == QuavaRix.PackageResult.Success) {
 				JobHelper.PushIf (a.PackageChangeList, Jobs.ApplyPackageChange (a.PackageChangeList));
 				AssetArgs assetArgs = AssetArgs.New().Set(a.SiloChangeList).Set(a.BarnChangeList).
 					SetSiloFxID(storageFxID).SetBarnFxID(storageFxID);

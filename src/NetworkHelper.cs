@@ -246,7 +246,7 @@ public static partial class NetworkHelper
         .Ack<QuavaRix.AvatarPreviewAck>((ack, context) =>
         {
             // Any result other than Success is ignored with no message.
-            if (ack.Result == QuavaRix.AvatarPreviewResult.Success)
+            if (ack.Result == QuavaRix.PreviewResult.Success)
             {
                 JobHelper.Push(Jobs.ApplyAvatarSocialInfo(avatarId, ack.Preview));
             }

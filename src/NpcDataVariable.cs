@@ -4,7 +4,7 @@ using QuavaRix.Blueprint;
 /// <summary>
 /// This wraps a live NpcData for scripts. The private constructor leaves npcData unset.
 /// </summary>
-public class NpcDataVariable : BlackboardVariableBase
+public partial class NpcDataVariable : BlackboardVariableBase
 {
     private NpcDataVariable() : base()
     {

@@ -5,7 +5,7 @@ using BehaviorTree;
 /// This wraps a blueprint Npc record. The parameterless instance has no npcRef and only serves as a
 /// factory through New.
 /// </summary>
-public class NpcRefVariable : BlackboardVariableBase
+public partial class NpcRefVariable : BlackboardVariableBase
 {
     public NpcRefVariable() : base(BComplexType.NpcRef)
     {

@@ -1,6 +1,8 @@
 using UnityEngine;
 using QuavaRix.Blueprint;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class ObjectLocatorWidget : WidgetBase
 {

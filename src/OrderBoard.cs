@@ -5,6 +5,7 @@ using QuavaRix;
 using System.Collections.Generic;
 using System;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 
 /// <summary>

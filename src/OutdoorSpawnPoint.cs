@@ -1,5 +1,7 @@
 using UnityEngine;
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Outdoor spawn marker; gizmo colour shows the entry kind: yellow town, blue building, green

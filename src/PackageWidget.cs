@@ -3,6 +3,8 @@ using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Popup for a single parcel. It runs in read mode for a received parcel (collect, delete, visit
@@ -116,7 +118,7 @@ public class PackageWidget : PopupBaseType1
         time.gameObject.SetActive(true);
         {
             // The written time is set once. Only the auto-delete countdown below keeps refreshing.
-            time.Find("WroteAt").GetComponent<UILabel>().text = Core.StringUtil.GetPastTimeSpanString(NetworkManager.Instance.Now, packageDetail.SendAt);    
+            time.Find("WroteAt").GetComponent<UILabel>().text = StringUtil.GetPastTimeSpanString(NetworkManager.Instance.Now, packageDetail.SendAt);    
             StartCoroutine(UpdateAutoDeleteTime(time.Find("DeleteAt").GetComponent<UILabel>()));
         }
 
@@ -168,7 +170,7 @@ public class PackageWidget : PopupBaseType1
             if (totalSec <= 0)
                 break;
 
-            label.text = StringUtil.GetUIString("Letter_AutoDeleteAfter", Core.StringUtil.GetShortTimeSpanString(System.TimeSpan.FromSeconds(totalSec)));
+            label.text = StringUtil.GetUIString("Letter_AutoDeleteAfter", StringUtil.GetShortTimeSpanString(System.TimeSpan.FromSeconds(totalSec)));
             yield return new WaitForSecondsRealtime(1f);
         }
 
@@ -499,7 +501,7 @@ public class PackageWidget : PopupBaseType1
         if(pkgData.ItemState == PackageItemState.Uncollected)
         {
             QuestionWidget widget = ManagerBase<WidgetManager>.Instance.ShowWidget("Question Widget") as QuestionWidget;
-            widget.questionText = Core.StringUtil.GetUIString("HudParcel_Warning_Delete");
+            widget.questionText = StringUtil.GetUIString("HudParcel_Warning_Delete");
             widget.resultCallback = 
                 GOAction<QuestionResult>.New(base.gameObject).OnLive((QuestionResult result)=>{
                     if(result == QuestionResult.Yes)

@@ -109,7 +109,7 @@ public class PlayerCharacter : CharacterBase, InputListener
             case MoveType.UserControlled:
                 // An idle-for-emotion state with no emotion left would stay stuck, so it drops
                 // back to plain idle.
-                if (GetEmotionState() == E_EMOTION_STATE.NONE && GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE_FOR_EMOTION)
+                if (GetEmotionState() == E_EMOTION_STATE.DEFAULT && GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE_FOR_EMOTION)
                 {
                     ChangeState(new CharacterStateIdle(), false);
                 }
@@ -458,7 +458,7 @@ public class PlayerCharacter : CharacterBase, InputListener
         // Dialogs do not interrupt an emotion or a phone call.
         if (widgetContentEvent == E_WIDGET_EVENT.NPC_DIALOG_OPEN)
         {
-            if (GetEmotionState() != E_EMOTION_STATE.NONE)
+            if (GetEmotionState() != E_EMOTION_STATE.DEFAULT)
                 return false;
 
             if (GetCurrentCharacterState() == E_CHARACTER_STATE.PHONE_ANSWER)

@@ -5,9 +5,11 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 
-public class PlayerLocalData
+public class PlayerLocalData : LocalSavingProperty
 {
     public enum Key
     {

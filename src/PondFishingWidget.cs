@@ -4,6 +4,9 @@ using System.Collections.Generic;
 using System;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 public class PondFishingWidget : PopupBaseType1 {
     public GameObject rankSlotPrefab;

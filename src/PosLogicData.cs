@@ -1,6 +1,7 @@
 using UnityEngine;
 using QuavaRix.Blueprint;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Placement data of a grid object: current grid cell and facing, plus origin values kept for

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Stores a 2D logic position plus a height. The world position is derived from these on demand.
 /// </summary>
-public class PosVariable : BlackboardVariableBase
+public partial class PosVariable : BlackboardVariableBase
 {
     private PosVariable() : base()
     {

@@ -1,6 +1,8 @@
 using System;
 using UnityEngine;
 using QuavaRix;
+using Blueprint = QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 public class PropStoreLookView : MonoBehaviour 
 {

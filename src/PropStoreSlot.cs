@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using QuavaRix;
+using Blueprint = QuavaRix.Blueprint;
 
 public class PropStoreSlot : UIReuseScrollViewCell 
 {

@@ -3,6 +3,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
+using Blueprint = QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Stages the lucky-draw reveal: a character plays clip "01", then steps 2 to 4 for each reward,

@@ -3,6 +3,10 @@ using UnityEngine;
 using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Factory = QuavaRix.Blueprint.Factory;
+using Facility = QuavaRix.Blueprint.Facility;
+using Farm = QuavaRix.Blueprint.Farm;
+using Ranch = QuavaRix.Blueprint.Ranch;
 
 
 
@@ -379,7 +383,7 @@ public class QuestInfoWidget : PopupBaseTooltip
                 texture = ResourceHelper.GetPropIconTextureByName(ranch.BundleNumber, ranch.Exterior);
                 break;
             case GuideIconType.Livestock:
-                Livestock livestock = BlueprintStorage.Instance.Tables.Livestock[refId];
+                QuavaRix.Blueprint.Livestock livestock = BlueprintStorage.Instance.Tables.Livestock[refId];
                 texture = ResourceHelper.GetItemIconTextureByName(livestock.Name);
                 break;
             default:

@@ -245,14 +245,14 @@ public class QuestManager : ManagerBase<QuestManager>, IUpdatable
     /// counted in the barn, everything else in seed storage. An order with no open boxes returns
     /// false.
     /// </summary>
-    public bool CanTimeOrderSupply(TimeOrder timeOrder)
+    public bool CanTimeOrderSupply(QuavaRix.TimeOrder timeOrder)
     {
         foreach (var box in timeOrder.BoxList)
         {
             if (box.BoxState == TimeOrderBoxState.Closed)
                 continue;
 
-            var stuffRecord = QuavaRix.Blueprint.BlueprintStorage.Instance.Tables.Stuff[box.ItemRef];
+            var stuffRecord = BlueprintStorage.Instance.Tables.Stuff[box.ItemRef];
             var have = stuffRecord.Type == QuavaRix.Blueprint.StuffType.Barn ? DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(box.ItemRef) : DataManager.Instance.GetMyAvatar().SeedStorage.FindItemByRefID(box.ItemRef);
             if (box.ItemCount <= have)
                 return true;
@@ -444,7 +444,7 @@ public class QuestManager : ManagerBase<QuestManager>, IUpdatable
     /// <summary>
     /// A time order whose reference is unknown is ignored, and the existing TimeOrderData is kept.
     /// </summary>
-    public void FillTimeOrderData(TimeOrder timeOrder)
+    public void FillTimeOrderData(QuavaRix.TimeOrder timeOrder)
     {
         if (timeOrder == null)
             return;
@@ -831,7 +831,7 @@ public class QuestManager : ManagerBase<QuestManager>, IUpdatable
         string reward;
         int haveCount;
         quest.GetActionData(quest.currentActionId, out reward, out stuffId, out needCount, out personal);
-        var stuffRecord = QuavaRix.Blueprint.BlueprintStorage.Instance.Tables.Stuff[stuffId];
+        var stuffRecord = BlueprintStorage.Instance.Tables.Stuff[stuffId];
         if (stuffRecord.Type == QuavaRix.Blueprint.StuffType.Barn)
         {
             haveCount = DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(stuffId);

@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Blueprint = QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Quest widget.
@@ -59,7 +61,7 @@ public class QuestWidget : PopupBaseSlideH {
 			return;
 		}
 		
-		TimeOrder timeOrder = ManagerBase<QuestManager>.Instance.TimeOrderData.TimeOrder;
+		QuavaRix.TimeOrder timeOrder = ManagerBase<QuestManager>.Instance.TimeOrderData.TimeOrder;
 		
 		Transform slots = GOHelper.FindChild(view, "Slots").transform;
 		Transform slot = slots.FindChild(TimeOrderSlot);

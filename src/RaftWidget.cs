@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Pop-up for loading goods into the raft's three rows of boxes. Each box has BoxNo = row * 10 +
@@ -1076,7 +1077,7 @@ public class RaftWidget : PopupBaseType1
 	/// </summary>
 	private bool IsLiveStock(int itemID)
 	{
-		foreach(KeyValuePair<int, Livestock> pair in BlueprintStorage.Instance.Tables.Livestock.Records)
+		foreach(KeyValuePair<int, QuavaRix.Blueprint.Livestock> pair in BlueprintStorage.Instance.Tables.Livestock.Records)
 		{
 			if(pair.Value.Product.ItemRef == itemID)
 			{

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Core;
 using QuavaRix;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// RanchConstruction

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Core;
 using QuavaRix.Blueprint;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
 
 public class RanchController : OutdoorGridObjectController
 {

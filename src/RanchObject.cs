@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
 
 [RequireComponent(typeof(TraitTimeTrigger))]
 [RequireComponent(typeof(TraitDelayLoading))]

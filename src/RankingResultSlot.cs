@@ -1,6 +1,7 @@
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// One row in the ranking results list: shows a finished round's category, rank and crown, and lets

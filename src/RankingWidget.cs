@@ -5,6 +5,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Pop-up for daily/all-time category rankings, the fame ranking and the weekly hall of fame;
@@ -44,7 +46,7 @@ public class RankingWidget : PopupBaseType1 {
     private RankingCategory currentCategory;
 
     private FameRanking fameRankingData;
-    private FameHall fameHallData;
+    private QuavaRix.FameHall fameHallData;
     private int currentFameHallIndex;
     private Ranking rankingData;
     private float myRankSlotPosY = 0;

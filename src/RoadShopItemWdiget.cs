@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 public class RoadShopItemWidget : PopupBaseType1
 {

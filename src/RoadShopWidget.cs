@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using QuavaRix.Blueprint;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Stall screen for the current town. A town ID of -1 selects the computer-run stall, whose items
@@ -309,7 +310,7 @@ public class RoadShopWidget :PopupBaseType1
     // 공지 갱신
     public void UpdateNotice()
     {
-        RoadShop roadShop = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
+        QuavaRix.RoadShop roadShop = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
         if (roadShop != null)
         {
             if (string.IsNullOrEmpty(roadShop.Notice))

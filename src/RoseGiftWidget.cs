@@ -1,6 +1,7 @@
 using UnityEngine;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Popup for rose gifts: read mode shows a received gift with collect and visit actions, write mode

@@ -1,3 +1,4 @@
+using ArtifactData = QuavaRix.ArtifactData;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

@@ -3,6 +3,7 @@ using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using AvatarPreference = QuavaRix.AvatarPreference;
 
 /// <summary>
 /// Settings popup with support, settings, notification and account tabs; preference edits are
@@ -166,7 +167,7 @@ public class SettingWidget : PopupBaseType1
         int index = 0;
         foreach(KeyValuePair<AvatarPreferenceType, bool> entry in savedPreferences)
         {
-            AvatarPreference preference = BlueprintStorage.Instance.Tables.AvatarPreference[entry.Key];
+            QuavaRix.Blueprint.AvatarPreference preference = BlueprintStorage.Instance.Tables.AvatarPreference[entry.Key];
             if(!preference.Push) continue; // no have a child widget;
             if(preference.Type == AvatarPreferenceType.OneToOneChatPropose) continue; // no have a child widget;
 

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Controller for a placed shop: picks scaffolding or the finished building by build state, and

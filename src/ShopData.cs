@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DataTable;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Shop = QuavaRix.Blueprint.Shop;
 
 /// <summary>
 /// A shop building that holds the items currently on display and when that display list expires.

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Controller for a shop interior that shows the building's display items in the "SocketDisplay"

@@ -13,8 +13,8 @@ public class Silo : MonoBehaviour, EventListener
 	/// Starts at tick zero, so the first change of stuff storage always passes the check.
 	/// </summary>
 	private DateTime lastUpdate = new DateTime(0);
-	private WareHouse curStorageRef;
-	private WareHouse nextStorageRef;
+	private QuavaRix.Blueprint.WareHouse curStorageRef;
+	private QuavaRix.Blueprint.WareHouse nextStorageRef;
 
 	void Awake()
 	{

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Popup for opening a locked site: shows up to three required materials, lets the player buy any

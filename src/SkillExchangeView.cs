@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Exchange panel: the player picks a material, sets a quantity with the spinner and trades it for

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 
 /// <summary>
@@ -64,7 +65,7 @@ public class SkillSlot : MonoBehaviour {
 			// Uses the lowest LevLimit across all trees; the row is dimmed until the avatar
 			// reaches it. 9999 only acts as the starting minimum.
 			short levelLimit = 9999;
-			foreach (KeyValuePair<int, Tree> item in BlueprintStorage.Instance.Tables.Tree.Records)
+			foreach (KeyValuePair<int, QuavaRix.Blueprint.Tree> item in BlueprintStorage.Instance.Tables.Tree.Records)
 			{
 				if (item.Value.LevLimit < levelLimit)
 				{

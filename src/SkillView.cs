@@ -5,6 +5,7 @@ using UnityEngine;
 using QuavaRix.Blueprint;
 using QuavaRix;
 using Core;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// 스킬보드 팝업 - 메뉴

@@ -35,9 +35,9 @@ public class SlotBuildingActionRepair : TargetActionBase
                     }
                 }
 
-                SlotBuilding nextBuildingRef = null;
-                SlotBuilding currBuildingRef = BlueprintStorage.Instance.Tables.SlotBuilding[inputTarget.identity.refID];
-                foreach (System.Collections.Generic.KeyValuePair<int, SlotBuilding> element in BlueprintStorage.Instance.Tables.SlotBuilding.Records)
+                QuavaRix.Blueprint.SlotBuilding nextBuildingRef = null;
+                QuavaRix.Blueprint.SlotBuilding currBuildingRef = BlueprintStorage.Instance.Tables.SlotBuilding[inputTarget.identity.refID];
+                foreach (System.Collections.Generic.KeyValuePair<int, QuavaRix.Blueprint.SlotBuilding> element in BlueprintStorage.Instance.Tables.SlotBuilding.Records)
                 {
                     // Type must match as well as GroupID, since groups alone do not identify the
                     // next grade here.

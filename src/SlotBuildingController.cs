@@ -2,6 +2,8 @@ using UnityEngine;
 using System;
 using QuavaRix.Blueprint;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Controller for a build slot: scaffolding, waiting and finished states, plus a help marker shown

@@ -11,7 +11,7 @@ public class SlotBuildingData : BuildingData
 {
     public SlotBuildingData() { }
     
-    public SlotBuilding BuildingRef { get; private set; }
+    public QuavaRix.Blueprint.SlotBuilding BuildingRef { get; private set; }
     public DateTime BuildAt { get; private set; }
     public SlotBuildingState BuildingState { get; private set; }
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Popup that upgrades a specialty maker to the next grade of its group, listing up to three

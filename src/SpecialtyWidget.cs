@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Popup for a specialty maker: shows the product with a countdown and lets visitors offer help,

@@ -84,7 +84,7 @@ public class StateManager
     /// Returns false without touching the state when the same ID is requested and reset is false;
     /// nextState must not be null.
     /// </summary>
-    public bool ChangeState(StateBase nextState, bool reset)
+    public bool ChangeState(StateBase nextState, bool reset = false)
     {
         if (currentState != null && currentState.ID == nextState.ID &&!reset)
         {

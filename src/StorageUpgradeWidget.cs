@@ -5,6 +5,7 @@ using System.Linq;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Popup for upgrading the silo (isSeed) or barn to the next warehouse grade. Materials are always
@@ -12,8 +13,8 @@ using UnityEngine;
 /// </summary>
 public class StorageUpgradeWidget : PopupBaseType1
 {
-	private WareHouse curStorageRef;
-	private WareHouse nextStorageRef;
+	private QuavaRix.Blueprint.WareHouse curStorageRef;
+	private QuavaRix.Blueprint.WareHouse nextStorageRef;
 
 	private bool upgradable = false;
 	StorageStuffData matStorageData;

@@ -1,5 +1,6 @@
 using System;
 using QuavaRix;
+using Blueprint = QuavaRix.Blueprint;
 
 /// <summary>
 /// Row model for one theme set cell; IsCompletePiece is passed in by the caller.

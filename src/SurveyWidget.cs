@@ -19,7 +19,7 @@ public class SurveyWidget : PopupBaseType1 {
 		this.childView = this.transform.Find ("Child");
 
 
-		List<Survey> surveyList = ManagerBase<DataManager>.Instance.GetMyAvatar().SurveyList;
+		List<QuavaRix.Survey> surveyList = ManagerBase<DataManager>.Instance.GetMyAvatar().SurveyList;
 
 		if (surveyList != null && surveyList.Count > 0) {
 			foreach (var item in surveyList) {

@@ -3,6 +3,8 @@ using System.Collections;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Walks the player to the post box, opens the ad paper and has them tap the first ad slot.

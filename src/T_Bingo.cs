@@ -3,6 +3,7 @@ using System.Collections;
 using Reactive;
 using System.Collections.Generic;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
 
 public class T_Bingo : TutorialBase , ICutscene
 {

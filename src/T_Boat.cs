@@ -6,6 +6,8 @@ using System.Collections.Generic;
 
 using Reactive;
 using QuavaRix;
+using Blueprint = QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 public class T_Boat : TutorialBase, ICutscene {
   public T_Boat(): base(){}

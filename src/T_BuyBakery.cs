@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using Reactive;
 using QuavaRix;
+using Blueprint = QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class T_BuyBakery : TutorialBase, ICutscene {
   GameObject bakerySpot;

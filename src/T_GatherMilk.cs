@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
 using Reactive;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Tutorial step that moves the player outdoors next to the ranch, then loops until no livestock on

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
 using Reactive;
+using Vector3 = UnityEngine.Vector3;
 
 public class T_GreetJames : TutorialBase, ICutscene
 {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
 using Reactive;
+using Vector2 = UnityEngine.Vector2;
 
 public class T_HarvestCrop : TutorialBase, ICutscene
 {

@@ -6,6 +6,8 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
 using Reactive;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 
 public partial class T_House : TutorialBase, ICutscene

@@ -5,6 +5,7 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
 using Reactive;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// First meeting: stages Wiz and Pierre near the player, plays the greetings and leaves Pierre at

@@ -5,6 +5,8 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
 using Reactive;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class T_OrderBoard : TutorialBase, ICutscene
 {

@@ -5,6 +5,7 @@ using QuavaRix;
 using QuavaRix.Blueprint;
 using Core;
 using Reactive;
+using Vector3 = UnityEngine.Vector3;
 
 public class T_PondFishing : TutorialBase, ICutscene
 {

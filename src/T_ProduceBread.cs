@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Tutorial step that walks the player through baking bread at the bakery, then closes the step on

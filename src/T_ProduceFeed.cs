@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Tutorial step for mixing cow feed at the forage mixer; skipped entirely if any cow feed is

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Tutorial step that has the player spend crystals until at least three livestock at the ranch

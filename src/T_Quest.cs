@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Tutorial step that opens the main quest through the quest widget and its talk button.

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Tutorial that walks the player through opening the theme shop, picking a set with a ticket if
@@ -30,7 +31,7 @@ public class T_ThemeShop : TutorialBase, ICutscene {
     }
 
 	public IEnumerator Play() {
-        Tutorial tutorial = BlueprintStorage.Instance.Tables.Tutorial[ManagerBase<CutsceneManager>.Instance.GetTutorialIndex(this)];
+        QuavaRix.Blueprint.Tutorial tutorial = BlueprintStorage.Instance.Tables.Tutorial[ManagerBase<CutsceneManager>.Instance.GetTutorialIndex(this)];
         // With no ticket cost configured the tutorial cannot check ownership, so it ends without
         // saving it as closed.
         if (tutorial.Ticket == null || tutorial.Ticket.Count == 0) {

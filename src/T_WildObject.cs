@@ -5,6 +5,8 @@ using QuavaRix.Blueprint;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public partial class T_WildObject : TutorialBase, ICutscene {
     public bool GetPlayerSpawnPointOnGameStart(out Vector3 pos, out Vector3 eulerAngles) {

@@ -3,6 +3,8 @@ using UnityEngine;
 using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Shows a marker at the screen edge pointing toward attachTo while that target is off screen and

@@ -35,7 +35,7 @@ public class TicketShopSlot : MonoBehaviour
             transform.Find("Child/Button/Icon").GetComponent<UITexture>().mainTexture = texture;
             transform.Find("Child/Button/Icon/Value").GetComponent<UILabel>().text = slot.CostTicketQty.ToString();
 
-            QuavaRix.TicketData myTicketData = ManagerBase<DataManager>.Instance.GetMyAvatar().Ticket;
+            TicketData myTicketData = ManagerBase<DataManager>.Instance.GetMyAvatar().Ticket;
             // A missing ticket store or a missing entry counts as zero owned.
             int eventTicketQty = (myTicketData == null || myTicketData.GetItem(ticket.ID) == null) ? 0 : myTicketData.GetItem(ticket.ID).Count;
 

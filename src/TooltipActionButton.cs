@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using BlueprintHelper = QuavaRix.Blueprint.BlueprintExtensions;
+using BlueprintHelper = BlueprintExtensions;
 
 public class TooltipActionButton : PopupBaseTooltip
 {
@@ -20,7 +20,7 @@ public class TooltipActionButton : PopupBaseTooltip
 	protected override void OnUpdateView()
 	{
 		// Crop IDs are checked first; a refID with no Crop row is looked up as a Stuff item.
-		var crop = QuavaRix.Blueprint.BlueprintStorage.Instance.Tables.Crop[refID];
+		var crop = BlueprintStorage.Instance.Tables.Crop[refID];
 		if (crop != null)
 		{
 			viewTransform.Find("Name").GetComponent<UILabel>().text = crop.L10N().ExtName;
@@ -38,7 +38,7 @@ public class TooltipActionButton : PopupBaseTooltip
 		}
 		else
 		{
-			var stuff = QuavaRix.Blueprint.BlueprintStorage.Instance.Tables.Stuff[refID];
+			var stuff = BlueprintStorage.Instance.Tables.Stuff[refID];
 			if (stuff == null)
 				return;
 

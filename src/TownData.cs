@@ -107,7 +107,7 @@ public class TownData
         private set;
     }
 
-    public RoadShop RoadShop
+    public QuavaRix.RoadShop RoadShop
     {
         get;
         set;

@@ -1,5 +1,7 @@
 using UnityEngine;
 using QuavaRix;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Train that brings the player in, stops, and departs, carrying them to another town when an auth

@@ -1,5 +1,6 @@
 using UnityEngine ;
 using QuavaRix ;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Base class for furniture approach points. The defaults provide no points and never allow an

@@ -3,6 +3,7 @@ using Core;
 using System.Collections.Generic ;
 using QuavaRix ;
 using UnityEngine ;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// A group of sockets that counts as one seat for occupancy.

@@ -1,5 +1,6 @@
 using System;
 using QuavaRix;
+using Blueprint = QuavaRix.Blueprint;
 
 public class TreeData
 {

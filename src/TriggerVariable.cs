@@ -4,7 +4,7 @@ using BehaviorTree;
 /// Exposes how many times a dialog trigger has fired. The private constructor leaves triggerStatus
 /// unset.
 /// </summary>
-public class TriggerVariable : BlackboardVariableBase
+public partial class TriggerVariable : BlackboardVariableBase
 {
     private TriggerVariable() : base()
     {

@@ -4,6 +4,7 @@ using Core;
 using System.Text;
 
 using QuavaRix.Blueprint;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Popup that dresses the avatar in a shop garment for preview and buys it with hearts or crystals.

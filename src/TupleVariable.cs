@@ -3,7 +3,7 @@ using BehaviorTree;
 /// <summary>
 /// Holds two to five values. Slots not passed to the constructor stay null.
 /// </summary>
-public class TupleVariable : BlackboardVariableBase
+public partial class TupleVariable : BlackboardVariableBase
 {
     private TupleVariable() : base()
     {

@@ -3,6 +3,8 @@ using UnityEngine;
 using System.Collections;
 using QuavaRix;
 using UnityEngine.UI;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Shared constants and HUD helpers for tutorials. The showHud flags record which HUD buttons a
@@ -46,6 +48,7 @@ public abstract class TutorialBase  : NTAgentHelper
 	public const int ItemRefID_CowFeed = 20122;
 	// 목장 시설
 	public const int PropRefID_Farm = 1009;
+	public const int PropRefID_Ranch = RanchRefID;
 
 
 	// 빵집 튜토리얼 id
@@ -156,7 +159,7 @@ public abstract class TutorialBase  : NTAgentHelper
 		if (GameManager.CurrentScene != GameManager.SceneType.Dev) {
 
 			string filename = string.Format("Movie/{0}.prefab", name);
-			GameObject prefab = ResourceHelper.LoadPrefab(QuavaRix.E_BUNDLE_TYPE.GameData, -1, filename);
+			GameObject prefab = ResourceHelper.LoadPrefab(E_BUNDLE_TYPE.GameData, -1, filename);
 
 			if (prefab == null) {
 				yield break;
@@ -180,7 +183,7 @@ public abstract class TutorialBase  : NTAgentHelper
 		// Dev Scene 이 아닐경우
 		if (GameManager.CurrentScene != GameManager.SceneType.Dev) {
 			string filename = string.Format("Movie/{0}.prefab", name);
-			GameObject prefab = ResourceHelper.LoadPrefab(QuavaRix.E_BUNDLE_TYPE.GameData, -1, filename);
+			GameObject prefab = ResourceHelper.LoadPrefab(E_BUNDLE_TYPE.GameData, -1, filename);
 
 			if (prefab == null) {
 				return;

@@ -5,6 +5,8 @@ using QuavaRix;
 using Reactive;
 using UnityEngine;
 using Core;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 //오픈 튜토리얼
 public class T_RailroadCrossing : TutorialBase, ICutscene

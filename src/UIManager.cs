@@ -5,6 +5,8 @@ using Core;
 using BehaviorTree;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, IUpdatable
 {

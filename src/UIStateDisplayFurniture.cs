@@ -1,6 +1,8 @@
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
+using House = QuavaRix.Blueprint.House;
 
 public class UIStateDisplayFurniture : UIStateBase
 {

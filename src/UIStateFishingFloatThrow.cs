@@ -3,6 +3,7 @@ using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Casts a fishing float. The player walks to the water's edge and casts, and a countdown gauge is

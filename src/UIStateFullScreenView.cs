@@ -2,6 +2,7 @@ using System;
 using Core;
 using QuavaRix;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Shows a full-screen UI and swallows every touch begin while active.

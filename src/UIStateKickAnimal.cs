@@ -2,6 +2,7 @@ using System;
 using Core;
 using QuavaRix;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Walks to within 3 units of a wild animal and kicks it. Touch input is blocked, and the zoom from

@@ -3,6 +3,8 @@ using UnityEngine;
 using System.Collections;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Base for moving and placing objects; keeps the overlay camera active and scrolls the camera when

@@ -2,6 +2,7 @@ using QuavaRix.Blueprint;
 using QuavaRix;
 using Core;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Scroll cell for one furniture entry. Holding it for more than 0.3 s shows a tooltip, and

@@ -4,6 +4,8 @@ using UnityEngine;
 using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class UIStatePlaceIndoorEtc : UIStatePlaceBase
 {

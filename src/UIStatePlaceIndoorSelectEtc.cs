@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 public class UIStatePlaceIndoorSelectEtc : UIStatePlaceBase
 {

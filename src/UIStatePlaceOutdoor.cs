@@ -3,6 +3,8 @@ using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Input state for placing a new or stored outdoor item. It spawns a preview controller with
@@ -1021,7 +1023,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
     {
         if (targetInstance.idType == IdentifierType.Livestock)
         {
-            Livestock animal = BlueprintStorage.Instance.Tables.Livestock[targetRefId];
+            QuavaRix.Blueprint.Livestock animal = BlueprintStorage.Instance.Tables.Livestock[targetRefId];
             switch (animal.Type)
             {
             case RanchType.Egg:

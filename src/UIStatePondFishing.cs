@@ -4,6 +4,7 @@ using System.Collections;
 using Core;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Drives one pond-fishing attempt: cast, wait for a bite, then a reel phase where holding Pull

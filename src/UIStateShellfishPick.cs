@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Collects shellfish one target at a time. Each selected target is locked while it is queued and

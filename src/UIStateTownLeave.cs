@@ -6,6 +6,7 @@ using Pathfinding;
 
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Leaves the current town: DS auth first, then TS auth with the address that DS returned.

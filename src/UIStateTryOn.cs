@@ -1,5 +1,6 @@
 using QuavaRix;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Mode for trying on shop clothes. A horizontal drag turns the player character.

@@ -1,3 +1,4 @@
+using AquariumData = QuavaRix.AquariumData;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using QuavaRix;
+using Blueprint = QuavaRix.Blueprint;
 
 public class VisitorData
 {

@@ -43,7 +43,7 @@ public class WarehouseActionSelect : TargetActionBase
 
         if (ManagerBase<DataManager>.Instance.IsInMyTown())
         {
-            WareHouse wareHouseRef = BlueprintStorage.Instance.Tables.WareHouse[context.inputTarget.identity.refID];
+            QuavaRix.Blueprint.WareHouse wareHouseRef = BlueprintStorage.Instance.Tables.WareHouse[context.inputTarget.identity.refID];
             if (wareHouseRef != null)
             {
                 // Silo maps to tab 0, every other warehouse type to tab 1.

@@ -1,5 +1,7 @@
 using UnityEngine;
 using QuavaRix;
+using Vector3 = UnityEngine.Vector3;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Exit trigger; floor 0 leaves the interior, other floors do nothing on warp.

@@ -7,7 +7,7 @@ using Core;
 /// Base widget. Show and Hide only record a request; Update carries it out. While isBusy is set, a
 /// hide waits until SetIdle.
 /// </summary>
-public class WidgetBase : MonoBehaviour
+public class WidgetBase : Widget
 {
     public string widgetID;
 

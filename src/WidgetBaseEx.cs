@@ -1,6 +1,7 @@
 using UnityEngine;
 using QuavaRix;
 using Core;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Expand and shrink widget. Subclasses carry out reqState in UpdateWidgetState, which runs every

@@ -3,8 +3,9 @@ using UnityEngine;
 using BehaviorTree;
 using QuavaRix;
 using QuavaRix.Blueprint;
+using Vector3 = UnityEngine.Vector3;
 
-public class WorldSceneVariable : BlackboardVariableBase
+public partial class WorldSceneVariable : BlackboardVariableBase
 {
     public WorldSceneVariable() : base(BComplexType.WorldScene)
     {

@@ -11,7 +11,7 @@ namespace CData
   /// <summary>
   /// Thrift struct: a width by height grid carried as a flat list of signed bytes.
   /// </summary>
-  public class GridByteData : TBase
+  public partial class GridByteData : TBase
   {
     private int _Width;
     private int _Height;

@@ -198,7 +198,7 @@ public class TimeOrder : Thrift.Protocol.TBase
               if (field.Type == Thrift.Protocol.TType.Struct) {
                 // A new RewardItem replaces any earlier reference instead of being filled in
                 // place.
-                EquipmentReward = new QuavaRix.Blueprint.RewardItem();
+                EquipmentReward = new RewardItem();
                 EquipmentReward.Read(ip);
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
@@ -206,7 +206,7 @@ public class TimeOrder : Thrift.Protocol.TBase
               break;
             case 6:
               if (field.Type == Thrift.Protocol.TType.Struct) {
-                FurnitureReward = new QuavaRix.Blueprint.RewardItem();
+                FurnitureReward = new RewardItem();
                 FurnitureReward.Read(ip);
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);

@@ -260,7 +260,7 @@ public class Tree : Thrift.Protocol.TBase
               if (field.Type == Thrift.Protocol.TType.Struct) {
                 // A fresh GrSize replaces the old reference rather than updating it. Code still
                 // holding the previous object keeps the old values.
-                Area = new QuavaRix.Blueprint.GrSize();
+                Area = new QuavaRix.GrSize();
                 Area.Read(ip);
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
@@ -268,7 +268,7 @@ public class Tree : Thrift.Protocol.TBase
               break;
             case 3:
               if (field.Type == Thrift.Protocol.TType.Struct) {
-                PivotOffset = new QuavaRix.Blueprint.Vector2f();
+                PivotOffset = new QuavaRix.Vector2f();
                 PivotOffset.Read(ip);
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);

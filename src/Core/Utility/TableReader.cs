@@ -156,7 +156,7 @@ namespace Core.Utility
             foreach (PropertyInfo info in properties)
             {
                 // Read-only properties are skipped.
-                if (info.CanWrite)
+                if (info.GetSetMethod() != null)
                 {
                     TableResult result = LoadTableMember(path, tables, info.PropertyType, loadTableMethod, ref table);
                     if (result == TableResult.OK)

@@ -1193,7 +1193,7 @@ namespace QuavaRix.Blueprint.L10N
 	/// </summary>
 	public class PushString : Thrift.Protocol.TBase, Thrift.Protocol.TAbstractBase
 	{
-		private global::QuavaRix.Blueprint.L10N.PushStringType _ID;
+		private global::QuavaRix.Blueprint.PushStringType _ID;
 		private string _Text;
 		private global::QuavaRix.Blueprint.L10N.PushString.Isset __isset;
 		
@@ -1201,7 +1201,7 @@ namespace QuavaRix.Blueprint.L10N
 		}
 		
 		[global::ProtoBuf.ProtoPrimaryKeyAttribute]
-		public global::QuavaRix.Blueprint.L10N.PushStringType ID
+		public global::QuavaRix.Blueprint.PushStringType ID
 		{
 			get
 			{
@@ -1247,7 +1247,7 @@ namespace QuavaRix.Blueprint.L10N
 								// The wire value is cast straight to PushStringType with no range
 								// check, so an integer outside the declared enum members still
 								// lands in ID and is written back unchanged by Write.
-								ID = (global::QuavaRix.Blueprint.L10N.PushStringType)ip.ReadI32();
+								ID = (global::QuavaRix.Blueprint.PushStringType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}

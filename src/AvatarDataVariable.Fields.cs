@@ -1,0 +1,7 @@
+/// <summary>
+/// The state of AvatarDataVariable that its other half reads.
+/// </summary>
+public partial class AvatarDataVariable
+{
+    private MyAvatarData avatarData;
+}

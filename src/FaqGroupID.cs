@@ -1,0 +1,7 @@
+/// <summary>
+/// FAQ groups that screens link to, named by their group ID.
+/// </summary>
+public enum FaqGroupID
+{
+	_19 = 19,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The state of NpcDataVariable that its other half reads.
+/// </summary>
+public partial class NpcDataVariable
+{
+    private NpcData npcData;
+}

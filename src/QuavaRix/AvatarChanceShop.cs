@@ -1,0 +1,129 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class AvatarChanceShop : TBase
+  {
+    private DateTime _ExpireAt;
+    private int _SaleItemRef;
+
+    public DateTime ExpireAt
+    {
+      get
+      {
+        return _ExpireAt;
+      }
+      set
+      {
+        __isset.ExpireAt = true;
+        this._ExpireAt = value;
+      }
+    }
+
+    public int SaleItemRef
+    {
+      get
+      {
+        return _SaleItemRef;
+      }
+      set
+      {
+        __isset.SaleItemRef = true;
+        this._SaleItemRef = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool ExpireAt;
+      public bool SaleItemRef;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I64)
+              {
+                ExpireAt = new DateTime(ip.ReadI64());
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.I32)
+              {
+                SaleItemRef = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("AvatarChanceShop");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.ExpireAt)
+        {
+          field.Name = "ExpireAt";
+          field.Type = TType.I64;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI64(ExpireAt.Ticks);
+          op.WriteFieldEnd();
+        }
+        if (__isset.SaleItemRef)
+        {
+          field.Name = "SaleItemRef";
+          field.Type = TType.I32;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          op.WriteI32(SaleItemRef);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

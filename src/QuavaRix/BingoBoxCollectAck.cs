@@ -1,0 +1,249 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class BingoBoxCollectAck : AckBase, TBase
+  {
+    private BingoResult _Result;
+    private List<BingoChangeBase> _BingoChangeList;
+    private List<AvatarLevelChangeBase> _LevelChangeList;
+    private List<AvatarMoneyChangeBase> _MoneyChangeList;
+
+    public BingoResult Result
+    {
+      get
+      {
+        return _Result;
+      }
+      set
+      {
+        __isset.Result = true;
+        this._Result = value;
+      }
+    }
+
+    public List<BingoChangeBase> BingoChangeList
+    {
+      get
+      {
+        return _BingoChangeList;
+      }
+      set
+      {
+        __isset.BingoChangeList = true;
+        this._BingoChangeList = value;
+      }
+    }
+
+    public List<AvatarLevelChangeBase> LevelChangeList
+    {
+      get
+      {
+        return _LevelChangeList;
+      }
+      set
+      {
+        __isset.LevelChangeList = true;
+        this._LevelChangeList = value;
+      }
+    }
+
+    public List<AvatarMoneyChangeBase> MoneyChangeList
+    {
+      get
+      {
+        return _MoneyChangeList;
+      }
+      set
+      {
+        __isset.MoneyChangeList = true;
+        this._MoneyChangeList = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool Result;
+      public bool BingoChangeList;
+      public bool LevelChangeList;
+      public bool MoneyChangeList;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                Result = (BingoResult)ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.List)
+              {
+                {
+                  BingoChangeList = new List<BingoChangeBase>();
+                  TList _list1 = ip.ReadListBegin();
+                  for (int _i1 = 0; _i1 < _list1.Count; ++_i1)
+                  {
+                    BingoChangeBase _elem1 = new BingoChangeBase();
+                    _elem1.Read(ip);
+                    BingoChangeList.Add(_elem1);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.List)
+              {
+                {
+                  LevelChangeList = new List<AvatarLevelChangeBase>();
+                  TList _list2 = ip.ReadListBegin();
+                  for (int _i2 = 0; _i2 < _list2.Count; ++_i2)
+                  {
+                    AvatarLevelChangeBase _elem2 = new AvatarLevelChangeBase();
+                    _elem2.Read(ip);
+                    LevelChangeList.Add(_elem2);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 4:
+              if (field.Type == TType.List)
+              {
+                {
+                  MoneyChangeList = new List<AvatarMoneyChangeBase>();
+                  TList _list3 = ip.ReadListBegin();
+                  for (int _i3 = 0; _i3 < _list3.Count; ++_i3)
+                  {
+                    AvatarMoneyChangeBase _elem3 = new AvatarMoneyChangeBase();
+                    _elem3.Read(ip);
+                    MoneyChangeList.Add(_elem3);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("BingoBoxCollectAck");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.Result)
+        {
+          field.Name = "Result";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32((int)Result);
+          op.WriteFieldEnd();
+        }
+        if (BingoChangeList != null && __isset.BingoChangeList)
+        {
+          field.Name = "BingoChangeList";
+          field.Type = TType.List;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, BingoChangeList.Count));
+            foreach (BingoChangeBase _iter4 in BingoChangeList)
+            {
+              _iter4.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (LevelChangeList != null && __isset.LevelChangeList)
+        {
+          field.Name = "LevelChangeList";
+          field.Type = TType.List;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, LevelChangeList.Count));
+            foreach (AvatarLevelChangeBase _iter5 in LevelChangeList)
+            {
+              _iter5.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (MoneyChangeList != null && __isset.MoneyChangeList)
+        {
+          field.Name = "MoneyChangeList";
+          field.Type = TType.List;
+          field.ID = 4;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, MoneyChangeList.Count));
+            foreach (AvatarMoneyChangeBase _iter6 in MoneyChangeList)
+            {
+              _iter6.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

@@ -1,0 +1,122 @@
+namespace QuavaRix.Blueprint
+{
+	public class ClothBag : Thrift.Protocol.TBase
+	{
+		private int _ID;
+		private int _Capacity;
+
+		public ClothBag() {
+		}
+
+		public int ID
+		{
+			get
+			{
+				return _ID;
+			}
+			set
+			{
+				__isset.ID = true;
+				this._ID = value;
+			}
+		}
+
+		public int Capacity
+		{
+			get
+			{
+				return _Capacity;
+			}
+			set
+			{
+				__isset.Capacity = true;
+				this._Capacity = value;
+			}
+		}
+
+
+		private Isset __isset;
+		private struct Isset {
+			public bool ID;
+			public bool Capacity;
+		}
+
+		public void Read (Thrift.Protocol.TProtocol ip)
+		{
+			ip.IncrementRecursionDepth();
+			try
+			{
+				Thrift.Protocol.TField field;
+				ip.ReadStructBegin();
+				while (true)
+				{
+					field = ip.ReadFieldBegin();
+					if (field.Type == Thrift.Protocol.TType.Stop) { 
+						break;
+					}
+					switch (field.ID)
+					{
+						case 1:
+							if (field.Type == Thrift.Protocol.TType.I32) {
+								ID = ip.ReadI32();
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 2:
+							if (field.Type == Thrift.Protocol.TType.I32) {
+								Capacity = ip.ReadI32();
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						default: 
+							Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							break;
+					}
+					ip.ReadFieldEnd();
+				}
+				ip.ReadStructEnd();
+			}
+			finally
+			{
+				ip.DecrementRecursionDepth();
+			}
+		}
+
+		public void Write(Thrift.Protocol.TProtocol op)
+		{
+			op.IncrementRecursionDepth();
+			try
+			{
+				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ClothBag");
+				op.WriteStructBegin(struc);
+				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
+				if (__isset.ID) {
+					field.Name = "ID";
+					field.Type = Thrift.Protocol.TType.I32;
+					field.ID = 1;
+					op.WriteFieldBegin(field);
+					op.WriteI32(ID);
+					op.WriteFieldEnd();
+				}
+				if (__isset.Capacity) {
+					field.Name = "Capacity";
+					field.Type = Thrift.Protocol.TType.I32;
+					field.ID = 2;
+					op.WriteFieldBegin(field);
+					op.WriteI32(Capacity);
+					op.WriteFieldEnd();
+				}
+				op.WriteFieldStop();
+				op.WriteStructEnd();
+			}
+			finally
+			{
+				op.DecrementRecursionDepth();
+			}
+		}
+
+	}
+
+}

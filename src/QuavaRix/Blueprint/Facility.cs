@@ -1,0 +1,517 @@
+namespace QuavaRix.Blueprint
+{
+	public class Facility : Thrift.Protocol.TBase
+	{
+		private int _ID;
+		private string _Exterior;
+		private GrSize _Area;
+		private Vector2f _PivotOffset;
+		private short _LevLimit;
+		private int _MaxQty;
+		private int _PriceCoin;
+		private int _PriceCrystal;
+		private int _PriceHeart;
+		private short _SortingOrder;
+		private MaterialItem _Material1;
+		private MaterialItem _Material2;
+		private MaterialItem _Material3;
+		private int _BundleNumber;
+		private int _FieldPoint;
+
+		public Facility() {
+		}
+
+		public int ID
+		{
+			get
+			{
+				return _ID;
+			}
+			set
+			{
+				__isset.ID = true;
+				this._ID = value;
+			}
+		}
+
+		public string Exterior
+		{
+			get
+			{
+				return _Exterior;
+			}
+			set
+			{
+				__isset.Exterior = true;
+				this._Exterior = value;
+			}
+		}
+
+		public GrSize Area
+		{
+			get
+			{
+				return _Area;
+			}
+			set
+			{
+				__isset.Area = true;
+				this._Area = value;
+			}
+		}
+
+		public Vector2f PivotOffset
+		{
+			get
+			{
+				return _PivotOffset;
+			}
+			set
+			{
+				__isset.PivotOffset = true;
+				this._PivotOffset = value;
+			}
+		}
+
+		public short LevLimit
+		{
+			get
+			{
+				return _LevLimit;
+			}
+			set
+			{
+				__isset.LevLimit = true;
+				this._LevLimit = value;
+			}
+		}
+
+		public int MaxQty
+		{
+			get
+			{
+				return _MaxQty;
+			}
+			set
+			{
+				__isset.MaxQty = true;
+				this._MaxQty = value;
+			}
+		}
+
+		public int PriceCoin
+		{
+			get
+			{
+				return _PriceCoin;
+			}
+			set
+			{
+				__isset.PriceCoin = true;
+				this._PriceCoin = value;
+			}
+		}
+
+		public int PriceCrystal
+		{
+			get
+			{
+				return _PriceCrystal;
+			}
+			set
+			{
+				__isset.PriceCrystal = true;
+				this._PriceCrystal = value;
+			}
+		}
+
+		public int PriceHeart
+		{
+			get
+			{
+				return _PriceHeart;
+			}
+			set
+			{
+				__isset.PriceHeart = true;
+				this._PriceHeart = value;
+			}
+		}
+
+		public short SortingOrder
+		{
+			get
+			{
+				return _SortingOrder;
+			}
+			set
+			{
+				__isset.SortingOrder = true;
+				this._SortingOrder = value;
+			}
+		}
+
+		public MaterialItem Material1
+		{
+			get
+			{
+				return _Material1;
+			}
+			set
+			{
+				__isset.Material1 = true;
+				this._Material1 = value;
+			}
+		}
+
+		public MaterialItem Material2
+		{
+			get
+			{
+				return _Material2;
+			}
+			set
+			{
+				__isset.Material2 = true;
+				this._Material2 = value;
+			}
+		}
+
+		public MaterialItem Material3
+		{
+			get
+			{
+				return _Material3;
+			}
+			set
+			{
+				__isset.Material3 = true;
+				this._Material3 = value;
+			}
+		}
+
+		public int BundleNumber
+		{
+			get
+			{
+				return _BundleNumber;
+			}
+			set
+			{
+				__isset.BundleNumber = true;
+				this._BundleNumber = value;
+			}
+		}
+
+		public int FieldPoint
+		{
+			get
+			{
+				return _FieldPoint;
+			}
+			set
+			{
+				__isset.FieldPoint = true;
+				this._FieldPoint = value;
+			}
+		}
+
+
+		private Isset __isset;
+		private struct Isset {
+			public bool ID;
+			public bool Exterior;
+			public bool Area;
+			public bool PivotOffset;
+			public bool LevLimit;
+			public bool MaxQty;
+			public bool PriceCoin;
+			public bool PriceCrystal;
+			public bool PriceHeart;
+			public bool SortingOrder;
+			public bool Material1;
+			public bool Material2;
+			public bool Material3;
+			public bool BundleNumber;
+			public bool FieldPoint;
+		}
+
+		public void Read (Thrift.Protocol.TProtocol ip)
+		{
+			ip.IncrementRecursionDepth();
+			try
+			{
+				Thrift.Protocol.TField field;
+				ip.ReadStructBegin();
+				while (true)
+				{
+					field = ip.ReadFieldBegin();
+					if (field.Type == Thrift.Protocol.TType.Stop) { 
+						break;
+					}
+					switch (field.ID)
+					{
+						case 1:
+							if (field.Type == Thrift.Protocol.TType.I32) {
+								ID = ip.ReadI32();
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 2:
+							if (field.Type == Thrift.Protocol.TType.String) {
+								Exterior = ip.ReadString();
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 3:
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								Area = new GrSize();
+								Area.Read(ip);
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 4:
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								PivotOffset = new Vector2f();
+								PivotOffset.Read(ip);
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 5:
+							if (field.Type == Thrift.Protocol.TType.I16) {
+								LevLimit = ip.ReadI16();
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 6:
+							if (field.Type == Thrift.Protocol.TType.I32) {
+								MaxQty = ip.ReadI32();
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 7:
+							if (field.Type == Thrift.Protocol.TType.I32) {
+								PriceCoin = ip.ReadI32();
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 8:
+							if (field.Type == Thrift.Protocol.TType.I32) {
+								PriceCrystal = ip.ReadI32();
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 9:
+							if (field.Type == Thrift.Protocol.TType.I32) {
+								PriceHeart = ip.ReadI32();
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 10:
+							if (field.Type == Thrift.Protocol.TType.I16) {
+								SortingOrder = ip.ReadI16();
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 11:
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								Material1 = new MaterialItem();
+								Material1.Read(ip);
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 12:
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								Material2 = new MaterialItem();
+								Material2.Read(ip);
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 13:
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								Material3 = new MaterialItem();
+								Material3.Read(ip);
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 14:
+							if (field.Type == Thrift.Protocol.TType.I32) {
+								BundleNumber = ip.ReadI32();
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						case 15:
+							if (field.Type == Thrift.Protocol.TType.I32) {
+								FieldPoint = ip.ReadI32();
+							} else { 
+								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							}
+							break;
+						default: 
+							Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
+							break;
+					}
+					ip.ReadFieldEnd();
+				}
+				ip.ReadStructEnd();
+			}
+			finally
+			{
+				ip.DecrementRecursionDepth();
+			}
+		}
+
+		public void Write(Thrift.Protocol.TProtocol op)
+		{
+			op.IncrementRecursionDepth();
+			try
+			{
+				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("Facility");
+				op.WriteStructBegin(struc);
+				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
+				if (__isset.ID) {
+					field.Name = "ID";
+					field.Type = Thrift.Protocol.TType.I32;
+					field.ID = 1;
+					op.WriteFieldBegin(field);
+					op.WriteI32(ID);
+					op.WriteFieldEnd();
+				}
+				if (Exterior != null && __isset.Exterior) {
+					field.Name = "Exterior";
+					field.Type = Thrift.Protocol.TType.String;
+					field.ID = 2;
+					op.WriteFieldBegin(field);
+					op.WriteString(Exterior);
+					op.WriteFieldEnd();
+				}
+				if (Area != null && __isset.Area) {
+					field.Name = "Area";
+					field.Type = Thrift.Protocol.TType.Struct;
+					field.ID = 3;
+					op.WriteFieldBegin(field);
+					Area.Write(op);
+					op.WriteFieldEnd();
+				}
+				if (PivotOffset != null && __isset.PivotOffset) {
+					field.Name = "PivotOffset";
+					field.Type = Thrift.Protocol.TType.Struct;
+					field.ID = 4;
+					op.WriteFieldBegin(field);
+					PivotOffset.Write(op);
+					op.WriteFieldEnd();
+				}
+				if (__isset.LevLimit) {
+					field.Name = "LevLimit";
+					field.Type = Thrift.Protocol.TType.I16;
+					field.ID = 5;
+					op.WriteFieldBegin(field);
+					op.WriteI16(LevLimit);
+					op.WriteFieldEnd();
+				}
+				if (__isset.MaxQty) {
+					field.Name = "MaxQty";
+					field.Type = Thrift.Protocol.TType.I32;
+					field.ID = 6;
+					op.WriteFieldBegin(field);
+					op.WriteI32(MaxQty);
+					op.WriteFieldEnd();
+				}
+				if (__isset.PriceCoin) {
+					field.Name = "PriceCoin";
+					field.Type = Thrift.Protocol.TType.I32;
+					field.ID = 7;
+					op.WriteFieldBegin(field);
+					op.WriteI32(PriceCoin);
+					op.WriteFieldEnd();
+				}
+				if (__isset.PriceCrystal) {
+					field.Name = "PriceCrystal";
+					field.Type = Thrift.Protocol.TType.I32;
+					field.ID = 8;
+					op.WriteFieldBegin(field);
+					op.WriteI32(PriceCrystal);
+					op.WriteFieldEnd();
+				}
+				if (__isset.PriceHeart) {
+					field.Name = "PriceHeart";
+					field.Type = Thrift.Protocol.TType.I32;
+					field.ID = 9;
+					op.WriteFieldBegin(field);
+					op.WriteI32(PriceHeart);
+					op.WriteFieldEnd();
+				}
+				if (__isset.SortingOrder) {
+					field.Name = "SortingOrder";
+					field.Type = Thrift.Protocol.TType.I16;
+					field.ID = 10;
+					op.WriteFieldBegin(field);
+					op.WriteI16(SortingOrder);
+					op.WriteFieldEnd();
+				}
+				if (Material1 != null && __isset.Material1) {
+					field.Name = "Material1";
+					field.Type = Thrift.Protocol.TType.Struct;
+					field.ID = 11;
+					op.WriteFieldBegin(field);
+					Material1.Write(op);
+					op.WriteFieldEnd();
+				}
+				if (Material2 != null && __isset.Material2) {
+					field.Name = "Material2";
+					field.Type = Thrift.Protocol.TType.Struct;
+					field.ID = 12;
+					op.WriteFieldBegin(field);
+					Material2.Write(op);
+					op.WriteFieldEnd();
+				}
+				if (Material3 != null && __isset.Material3) {
+					field.Name = "Material3";
+					field.Type = Thrift.Protocol.TType.Struct;
+					field.ID = 13;
+					op.WriteFieldBegin(field);
+					Material3.Write(op);
+					op.WriteFieldEnd();
+				}
+				if (__isset.BundleNumber) {
+					field.Name = "BundleNumber";
+					field.Type = Thrift.Protocol.TType.I32;
+					field.ID = 14;
+					op.WriteFieldBegin(field);
+					op.WriteI32(BundleNumber);
+					op.WriteFieldEnd();
+				}
+				if (__isset.FieldPoint) {
+					field.Name = "FieldPoint";
+					field.Type = Thrift.Protocol.TType.I32;
+					field.ID = 15;
+					op.WriteFieldBegin(field);
+					op.WriteI32(FieldPoint);
+					op.WriteFieldEnd();
+				}
+				op.WriteFieldStop();
+				op.WriteStructEnd();
+			}
+			finally
+			{
+				op.DecrementRecursionDepth();
+			}
+		}
+
+	}
+
+}

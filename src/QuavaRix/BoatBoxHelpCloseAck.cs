@@ -1,0 +1,453 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class BoatBoxHelpCloseAck : AckBase, TBase
+  {
+    private BoatResult _Result;
+    private List<FameChangeBase> _FameChangeList;
+    private List<AchievementChangeBase> _AchievementChangeList;
+    private List<BoatChangeBase> _BoatChangeList;
+    private List<GoalItemEventChangeBase> _GoalItemEventChangeList;
+    private List<GoalAchieveEventChangeBase> _GoalAchieveEventChangeList;
+    private List<SideQuestChangeBase> _SideQuestChangeList;
+    private List<MainQuestChangeBase> _MainQuestChangeList;
+
+    public BoatResult Result
+    {
+      get
+      {
+        return _Result;
+      }
+      set
+      {
+        __isset.Result = true;
+        this._Result = value;
+      }
+    }
+
+    public List<FameChangeBase> FameChangeList
+    {
+      get
+      {
+        return _FameChangeList;
+      }
+      set
+      {
+        __isset.FameChangeList = true;
+        this._FameChangeList = value;
+      }
+    }
+
+    public List<AchievementChangeBase> AchievementChangeList
+    {
+      get
+      {
+        return _AchievementChangeList;
+      }
+      set
+      {
+        __isset.AchievementChangeList = true;
+        this._AchievementChangeList = value;
+      }
+    }
+
+    public List<BoatChangeBase> BoatChangeList
+    {
+      get
+      {
+        return _BoatChangeList;
+      }
+      set
+      {
+        __isset.BoatChangeList = true;
+        this._BoatChangeList = value;
+      }
+    }
+
+    public List<GoalItemEventChangeBase> GoalItemEventChangeList
+    {
+      get
+      {
+        return _GoalItemEventChangeList;
+      }
+      set
+      {
+        __isset.GoalItemEventChangeList = true;
+        this._GoalItemEventChangeList = value;
+      }
+    }
+
+    public List<GoalAchieveEventChangeBase> GoalAchieveEventChangeList
+    {
+      get
+      {
+        return _GoalAchieveEventChangeList;
+      }
+      set
+      {
+        __isset.GoalAchieveEventChangeList = true;
+        this._GoalAchieveEventChangeList = value;
+      }
+    }
+
+    public List<SideQuestChangeBase> SideQuestChangeList
+    {
+      get
+      {
+        return _SideQuestChangeList;
+      }
+      set
+      {
+        __isset.SideQuestChangeList = true;
+        this._SideQuestChangeList = value;
+      }
+    }
+
+    public List<MainQuestChangeBase> MainQuestChangeList
+    {
+      get
+      {
+        return _MainQuestChangeList;
+      }
+      set
+      {
+        __isset.MainQuestChangeList = true;
+        this._MainQuestChangeList = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool Result;
+      public bool FameChangeList;
+      public bool AchievementChangeList;
+      public bool BoatChangeList;
+      public bool GoalItemEventChangeList;
+      public bool GoalAchieveEventChangeList;
+      public bool SideQuestChangeList;
+      public bool MainQuestChangeList;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                Result = (BoatResult)ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.List)
+              {
+                {
+                  FameChangeList = new List<FameChangeBase>();
+                  TList _list1 = ip.ReadListBegin();
+                  for (int _i1 = 0; _i1 < _list1.Count; ++_i1)
+                  {
+                    FameChangeBase _elem1 = new FameChangeBase();
+                    _elem1.Read(ip);
+                    FameChangeList.Add(_elem1);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.List)
+              {
+                {
+                  AchievementChangeList = new List<AchievementChangeBase>();
+                  TList _list2 = ip.ReadListBegin();
+                  for (int _i2 = 0; _i2 < _list2.Count; ++_i2)
+                  {
+                    AchievementChangeBase _elem2 = new AchievementChangeBase();
+                    _elem2.Read(ip);
+                    AchievementChangeList.Add(_elem2);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 4:
+              if (field.Type == TType.List)
+              {
+                {
+                  BoatChangeList = new List<BoatChangeBase>();
+                  TList _list3 = ip.ReadListBegin();
+                  for (int _i3 = 0; _i3 < _list3.Count; ++_i3)
+                  {
+                    BoatChangeBase _elem3 = new BoatChangeBase();
+                    _elem3.Read(ip);
+                    BoatChangeList.Add(_elem3);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 5:
+              if (field.Type == TType.List)
+              {
+                {
+                  GoalItemEventChangeList = new List<GoalItemEventChangeBase>();
+                  TList _list4 = ip.ReadListBegin();
+                  for (int _i4 = 0; _i4 < _list4.Count; ++_i4)
+                  {
+                    GoalItemEventChangeBase _elem4 = new GoalItemEventChangeBase();
+                    _elem4.Read(ip);
+                    GoalItemEventChangeList.Add(_elem4);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 6:
+              if (field.Type == TType.List)
+              {
+                {
+                  GoalAchieveEventChangeList = new List<GoalAchieveEventChangeBase>();
+                  TList _list5 = ip.ReadListBegin();
+                  for (int _i5 = 0; _i5 < _list5.Count; ++_i5)
+                  {
+                    GoalAchieveEventChangeBase _elem5 = new GoalAchieveEventChangeBase();
+                    _elem5.Read(ip);
+                    GoalAchieveEventChangeList.Add(_elem5);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 7:
+              if (field.Type == TType.List)
+              {
+                {
+                  SideQuestChangeList = new List<SideQuestChangeBase>();
+                  TList _list6 = ip.ReadListBegin();
+                  for (int _i6 = 0; _i6 < _list6.Count; ++_i6)
+                  {
+                    SideQuestChangeBase _elem6 = new SideQuestChangeBase();
+                    _elem6.Read(ip);
+                    SideQuestChangeList.Add(_elem6);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 8:
+              if (field.Type == TType.List)
+              {
+                {
+                  MainQuestChangeList = new List<MainQuestChangeBase>();
+                  TList _list7 = ip.ReadListBegin();
+                  for (int _i7 = 0; _i7 < _list7.Count; ++_i7)
+                  {
+                    MainQuestChangeBase _elem7 = new MainQuestChangeBase();
+                    _elem7.Read(ip);
+                    MainQuestChangeList.Add(_elem7);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("BoatBoxHelpCloseAck");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.Result)
+        {
+          field.Name = "Result";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32((int)Result);
+          op.WriteFieldEnd();
+        }
+        if (FameChangeList != null && __isset.FameChangeList)
+        {
+          field.Name = "FameChangeList";
+          field.Type = TType.List;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, FameChangeList.Count));
+            foreach (FameChangeBase _iter8 in FameChangeList)
+            {
+              _iter8.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (AchievementChangeList != null && __isset.AchievementChangeList)
+        {
+          field.Name = "AchievementChangeList";
+          field.Type = TType.List;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, AchievementChangeList.Count));
+            foreach (AchievementChangeBase _iter9 in AchievementChangeList)
+            {
+              _iter9.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (BoatChangeList != null && __isset.BoatChangeList)
+        {
+          field.Name = "BoatChangeList";
+          field.Type = TType.List;
+          field.ID = 4;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, BoatChangeList.Count));
+            foreach (BoatChangeBase _iter10 in BoatChangeList)
+            {
+              _iter10.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (GoalItemEventChangeList != null && __isset.GoalItemEventChangeList)
+        {
+          field.Name = "GoalItemEventChangeList";
+          field.Type = TType.List;
+          field.ID = 5;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, GoalItemEventChangeList.Count));
+            foreach (GoalItemEventChangeBase _iter11 in GoalItemEventChangeList)
+            {
+              _iter11.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (GoalAchieveEventChangeList != null && __isset.GoalAchieveEventChangeList)
+        {
+          field.Name = "GoalAchieveEventChangeList";
+          field.Type = TType.List;
+          field.ID = 6;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, GoalAchieveEventChangeList.Count));
+            foreach (GoalAchieveEventChangeBase _iter12 in GoalAchieveEventChangeList)
+            {
+              _iter12.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (SideQuestChangeList != null && __isset.SideQuestChangeList)
+        {
+          field.Name = "SideQuestChangeList";
+          field.Type = TType.List;
+          field.ID = 7;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, SideQuestChangeList.Count));
+            foreach (SideQuestChangeBase _iter13 in SideQuestChangeList)
+            {
+              _iter13.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (MainQuestChangeList != null && __isset.MainQuestChangeList)
+        {
+          field.Name = "MainQuestChangeList";
+          field.Type = TType.List;
+          field.ID = 8;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, MainQuestChangeList.Count));
+            foreach (MainQuestChangeBase _iter14 in MainQuestChangeList)
+            {
+              _iter14.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

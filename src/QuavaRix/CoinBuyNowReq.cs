@@ -1,0 +1,129 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class CoinBuyNowReq : ReqBase, TBase
+  {
+    private int _Coin;
+    private int _CostCrystal;
+
+    public int Coin
+    {
+      get
+      {
+        return _Coin;
+      }
+      set
+      {
+        __isset.Coin = true;
+        this._Coin = value;
+      }
+    }
+
+    public int CostCrystal
+    {
+      get
+      {
+        return _CostCrystal;
+      }
+      set
+      {
+        __isset.CostCrystal = true;
+        this._CostCrystal = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool Coin;
+      public bool CostCrystal;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                Coin = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.I32)
+              {
+                CostCrystal = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("CoinBuyNowReq");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.Coin)
+        {
+          field.Name = "Coin";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32(Coin);
+          op.WriteFieldEnd();
+        }
+        if (__isset.CostCrystal)
+        {
+          field.Name = "CostCrystal";
+          field.Type = TType.I32;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          op.WriteI32(CostCrystal);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

@@ -1,0 +1,164 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class DecoItemAddReq : ReqBase, TBase
+  {
+    private QuavaRix.Blueprint.Direction _Direction;
+    private int _FurnitureRef;
+    private GrPos3 _Pos;
+
+    public QuavaRix.Blueprint.Direction Direction
+    {
+      get
+      {
+        return _Direction;
+      }
+      set
+      {
+        __isset.Direction = true;
+        this._Direction = value;
+      }
+    }
+
+    public int FurnitureRef
+    {
+      get
+      {
+        return _FurnitureRef;
+      }
+      set
+      {
+        __isset.FurnitureRef = true;
+        this._FurnitureRef = value;
+      }
+    }
+
+    public GrPos3 Pos
+    {
+      get
+      {
+        return _Pos;
+      }
+      set
+      {
+        __isset.Pos = true;
+        this._Pos = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool Direction;
+      public bool FurnitureRef;
+      public bool Pos;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                Direction = (QuavaRix.Blueprint.Direction)ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.I32)
+              {
+                FurnitureRef = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.Struct)
+              {
+                Pos = new GrPos3();
+                Pos.Read(ip);
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("DecoItemAddReq");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.Direction)
+        {
+          field.Name = "Direction";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32((int)Direction);
+          op.WriteFieldEnd();
+        }
+        if (__isset.FurnitureRef)
+        {
+          field.Name = "FurnitureRef";
+          field.Type = TType.I32;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          op.WriteI32(FurnitureRef);
+          op.WriteFieldEnd();
+        }
+        if (Pos != null && __isset.Pos)
+        {
+          field.Name = "Pos";
+          field.Type = TType.Struct;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          Pos.Write(op);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

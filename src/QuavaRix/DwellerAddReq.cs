@@ -1,0 +1,95 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class DwellerAddReq : ReqBase, TBase
+  {
+    private int _DwellerRef;
+
+    public int DwellerRef
+    {
+      get
+      {
+        return _DwellerRef;
+      }
+      set
+      {
+        __isset.DwellerRef = true;
+        this._DwellerRef = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool DwellerRef;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                DwellerRef = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("DwellerAddReq");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.DwellerRef)
+        {
+          field.Name = "DwellerRef";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32(DwellerRef);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class DwellerOrderTimeSkipAck : AckBase, TBase
+  {
+    private DwellerOrderResult _Result;
+    private List<AvatarMoneyChangeBase> _MoneyChangeList;
+    private List<DwellerOrderChangeBase> _DwellerOrderChangeList;
+
+    public DwellerOrderResult Result
+    {
+      get
+      {
+        return _Result;
+      }
+      set
+      {
+        __isset.Result = true;
+        this._Result = value;
+      }
+    }
+
+    public List<AvatarMoneyChangeBase> MoneyChangeList
+    {
+      get
+      {
+        return _MoneyChangeList;
+      }
+      set
+      {
+        __isset.MoneyChangeList = true;
+        this._MoneyChangeList = value;
+      }
+    }
+
+    public List<DwellerOrderChangeBase> DwellerOrderChangeList
+    {
+      get
+      {
+        return _DwellerOrderChangeList;
+      }
+      set
+      {
+        __isset.DwellerOrderChangeList = true;
+        this._DwellerOrderChangeList = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool Result;
+      public bool MoneyChangeList;
+      public bool DwellerOrderChangeList;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                Result = (DwellerOrderResult)ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.List)
+              {
+                {
+                  MoneyChangeList = new List<AvatarMoneyChangeBase>();
+                  TList _list1 = ip.ReadListBegin();
+                  for (int _i1 = 0; _i1 < _list1.Count; ++_i1)
+                  {
+                    AvatarMoneyChangeBase _elem1 = new AvatarMoneyChangeBase();
+                    _elem1.Read(ip);
+                    MoneyChangeList.Add(_elem1);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.List)
+              {
+                {
+                  DwellerOrderChangeList = new List<DwellerOrderChangeBase>();
+                  TList _list2 = ip.ReadListBegin();
+                  for (int _i2 = 0; _i2 < _list2.Count; ++_i2)
+                  {
+                    DwellerOrderChangeBase _elem2 = new DwellerOrderChangeBase();
+                    _elem2.Read(ip);
+                    DwellerOrderChangeList.Add(_elem2);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("DwellerOrderTimeSkipAck");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.Result)
+        {
+          field.Name = "Result";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32((int)Result);
+          op.WriteFieldEnd();
+        }
+        if (MoneyChangeList != null && __isset.MoneyChangeList)
+        {
+          field.Name = "MoneyChangeList";
+          field.Type = TType.List;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, MoneyChangeList.Count));
+            foreach (AvatarMoneyChangeBase _iter3 in MoneyChangeList)
+            {
+              _iter3.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (DwellerOrderChangeList != null && __isset.DwellerOrderChangeList)
+        {
+          field.Name = "DwellerOrderChangeList";
+          field.Type = TType.List;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, DwellerOrderChangeList.Count));
+            foreach (DwellerOrderChangeBase _iter4 in DwellerOrderChangeList)
+            {
+              _iter4.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

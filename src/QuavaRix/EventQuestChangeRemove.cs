@@ -1,0 +1,95 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class EventQuestChangeRemove : TBase
+  {
+    private int _EventQuestRef;
+
+    public int EventQuestRef
+    {
+      get
+      {
+        return _EventQuestRef;
+      }
+      set
+      {
+        __isset.EventQuestRef = true;
+        this._EventQuestRef = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool EventQuestRef;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                EventQuestRef = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("EventQuestChangeRemove");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.EventQuestRef)
+        {
+          field.Name = "EventQuestRef";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32(EventQuestRef);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

@@ -1,0 +1,95 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class FacebookAccountRegisterAck : AckBase, TBase
+  {
+    private FacebookResult _Result;
+
+    public FacebookResult Result
+    {
+      get
+      {
+        return _Result;
+      }
+      set
+      {
+        __isset.Result = true;
+        this._Result = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool Result;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                Result = (FacebookResult)ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("FacebookAccountRegisterAck");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.Result)
+        {
+          field.Name = "Result";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32((int)Result);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

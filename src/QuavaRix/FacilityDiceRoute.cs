@@ -1,0 +1,197 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class FacilityDiceRoute : RouteBase, TBase
+  {
+    private long _ActorId;
+    private long _FacilityId;
+    private int _Number;
+    private long _SyncId;
+
+    public long ActorId
+    {
+      get
+      {
+        return _ActorId;
+      }
+      set
+      {
+        __isset.ActorId = true;
+        this._ActorId = value;
+      }
+    }
+
+    public long FacilityId
+    {
+      get
+      {
+        return _FacilityId;
+      }
+      set
+      {
+        __isset.FacilityId = true;
+        this._FacilityId = value;
+      }
+    }
+
+    public int Number
+    {
+      get
+      {
+        return _Number;
+      }
+      set
+      {
+        __isset.Number = true;
+        this._Number = value;
+      }
+    }
+
+    public long SyncId
+    {
+      get
+      {
+        return _SyncId;
+      }
+      set
+      {
+        __isset.SyncId = true;
+        this._SyncId = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool ActorId;
+      public bool FacilityId;
+      public bool Number;
+      public bool SyncId;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I64)
+              {
+                ActorId = ip.ReadI64();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.I64)
+              {
+                FacilityId = ip.ReadI64();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.I32)
+              {
+                Number = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 4:
+              if (field.Type == TType.I64)
+              {
+                SyncId = ip.ReadI64();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("FacilityDiceRoute");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.ActorId)
+        {
+          field.Name = "ActorId";
+          field.Type = TType.I64;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI64(ActorId);
+          op.WriteFieldEnd();
+        }
+        if (__isset.FacilityId)
+        {
+          field.Name = "FacilityId";
+          field.Type = TType.I64;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          op.WriteI64(FacilityId);
+          op.WriteFieldEnd();
+        }
+        if (__isset.Number)
+        {
+          field.Name = "Number";
+          field.Type = TType.I32;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          op.WriteI32(Number);
+          op.WriteFieldEnd();
+        }
+        if (__isset.SyncId)
+        {
+          field.Name = "SyncId";
+          field.Type = TType.I64;
+          field.ID = 4;
+          op.WriteFieldBegin(field);
+          op.WriteI64(SyncId);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class FactoryCapacityUpgradeAck : AckBase, TBase
+  {
+    private FactoryResult _Result;
+    private List<AvatarMoneyChangeBase> _MoneyChangeList;
+    private short _Capacity;
+
+    public FactoryResult Result
+    {
+      get
+      {
+        return _Result;
+      }
+      set
+      {
+        __isset.Result = true;
+        this._Result = value;
+      }
+    }
+
+    public List<AvatarMoneyChangeBase> MoneyChangeList
+    {
+      get
+      {
+        return _MoneyChangeList;
+      }
+      set
+      {
+        __isset.MoneyChangeList = true;
+        this._MoneyChangeList = value;
+      }
+    }
+
+    public short Capacity
+    {
+      get
+      {
+        return _Capacity;
+      }
+      set
+      {
+        __isset.Capacity = true;
+        this._Capacity = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool Result;
+      public bool MoneyChangeList;
+      public bool Capacity;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                Result = (FactoryResult)ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.List)
+              {
+                {
+                  MoneyChangeList = new List<AvatarMoneyChangeBase>();
+                  TList _list1 = ip.ReadListBegin();
+                  for (int _i1 = 0; _i1 < _list1.Count; ++_i1)
+                  {
+                    AvatarMoneyChangeBase _elem1 = new AvatarMoneyChangeBase();
+                    _elem1.Read(ip);
+                    MoneyChangeList.Add(_elem1);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.I16)
+              {
+                Capacity = ip.ReadI16();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("FactoryCapacityUpgradeAck");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.Result)
+        {
+          field.Name = "Result";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32((int)Result);
+          op.WriteFieldEnd();
+        }
+        if (MoneyChangeList != null && __isset.MoneyChangeList)
+        {
+          field.Name = "MoneyChangeList";
+          field.Type = TType.List;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, MoneyChangeList.Count));
+            foreach (AvatarMoneyChangeBase _iter2 in MoneyChangeList)
+            {
+              _iter2.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (__isset.Capacity)
+        {
+          field.Name = "Capacity";
+          field.Type = TType.I16;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          op.WriteI16(Capacity);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

@@ -1,0 +1,163 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class FactoryChangeState : TBase
+  {
+    private int _FactoryNo;
+    private DateTime _BuildAt;
+    private FactoryState _State;
+
+    public int FactoryNo
+    {
+      get
+      {
+        return _FactoryNo;
+      }
+      set
+      {
+        __isset.FactoryNo = true;
+        this._FactoryNo = value;
+      }
+    }
+
+    public DateTime BuildAt
+    {
+      get
+      {
+        return _BuildAt;
+      }
+      set
+      {
+        __isset.BuildAt = true;
+        this._BuildAt = value;
+      }
+    }
+
+    public FactoryState State
+    {
+      get
+      {
+        return _State;
+      }
+      set
+      {
+        __isset.State = true;
+        this._State = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool FactoryNo;
+      public bool BuildAt;
+      public bool State;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                FactoryNo = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.I64)
+              {
+                BuildAt = new DateTime(ip.ReadI64());
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.I32)
+              {
+                State = (FactoryState)ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("FactoryChangeState");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.FactoryNo)
+        {
+          field.Name = "FactoryNo";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32(FactoryNo);
+          op.WriteFieldEnd();
+        }
+        if (__isset.BuildAt)
+        {
+          field.Name = "BuildAt";
+          field.Type = TType.I64;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          op.WriteI64(BuildAt.Ticks);
+          op.WriteFieldEnd();
+        }
+        if (__isset.State)
+        {
+          field.Name = "State";
+          field.Type = TType.I32;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          op.WriteI32((int)State);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

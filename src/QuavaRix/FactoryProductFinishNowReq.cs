@@ -1,0 +1,163 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class FactoryProductFinishNowReq : ReqBase, TBase
+  {
+    private int _CostCrystalSum;
+    private int _FactoryNo;
+    private long _ProductNo;
+
+    public int CostCrystalSum
+    {
+      get
+      {
+        return _CostCrystalSum;
+      }
+      set
+      {
+        __isset.CostCrystalSum = true;
+        this._CostCrystalSum = value;
+      }
+    }
+
+    public int FactoryNo
+    {
+      get
+      {
+        return _FactoryNo;
+      }
+      set
+      {
+        __isset.FactoryNo = true;
+        this._FactoryNo = value;
+      }
+    }
+
+    public long ProductNo
+    {
+      get
+      {
+        return _ProductNo;
+      }
+      set
+      {
+        __isset.ProductNo = true;
+        this._ProductNo = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool CostCrystalSum;
+      public bool FactoryNo;
+      public bool ProductNo;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                CostCrystalSum = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.I32)
+              {
+                FactoryNo = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.I64)
+              {
+                ProductNo = ip.ReadI64();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("FactoryProductFinishNowReq");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.CostCrystalSum)
+        {
+          field.Name = "CostCrystalSum";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32(CostCrystalSum);
+          op.WriteFieldEnd();
+        }
+        if (__isset.FactoryNo)
+        {
+          field.Name = "FactoryNo";
+          field.Type = TType.I32;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          op.WriteI32(FactoryNo);
+          op.WriteFieldEnd();
+        }
+        if (__isset.ProductNo)
+        {
+          field.Name = "ProductNo";
+          field.Type = TType.I64;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          op.WriteI64(ProductNo);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

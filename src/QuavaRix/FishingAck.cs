@@ -1,0 +1,453 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class FishingAck : AckBase, TBase
+  {
+    private FishResult _Result;
+    private List<AchievementChangeBase> _AchievementChangeList;
+    private List<AvatarFishingChangeBase> _AvatarFishingChangeList;
+    private List<BingoChangeBase> _BingoChangeList;
+    private List<FishBookChangeBase> _FishBookChangeList;
+    private List<FishKeepnetChangeBase> _FishKeepnetChangeList;
+    private List<MainQuestChangeBase> _MainQuestChangeList;
+    private List<BarnChangeBase> _BarnChangeList;
+
+    public FishResult Result
+    {
+      get
+      {
+        return _Result;
+      }
+      set
+      {
+        __isset.Result = true;
+        this._Result = value;
+      }
+    }
+
+    public List<AchievementChangeBase> AchievementChangeList
+    {
+      get
+      {
+        return _AchievementChangeList;
+      }
+      set
+      {
+        __isset.AchievementChangeList = true;
+        this._AchievementChangeList = value;
+      }
+    }
+
+    public List<AvatarFishingChangeBase> AvatarFishingChangeList
+    {
+      get
+      {
+        return _AvatarFishingChangeList;
+      }
+      set
+      {
+        __isset.AvatarFishingChangeList = true;
+        this._AvatarFishingChangeList = value;
+      }
+    }
+
+    public List<BingoChangeBase> BingoChangeList
+    {
+      get
+      {
+        return _BingoChangeList;
+      }
+      set
+      {
+        __isset.BingoChangeList = true;
+        this._BingoChangeList = value;
+      }
+    }
+
+    public List<FishBookChangeBase> FishBookChangeList
+    {
+      get
+      {
+        return _FishBookChangeList;
+      }
+      set
+      {
+        __isset.FishBookChangeList = true;
+        this._FishBookChangeList = value;
+      }
+    }
+
+    public List<FishKeepnetChangeBase> FishKeepnetChangeList
+    {
+      get
+      {
+        return _FishKeepnetChangeList;
+      }
+      set
+      {
+        __isset.FishKeepnetChangeList = true;
+        this._FishKeepnetChangeList = value;
+      }
+    }
+
+    public List<MainQuestChangeBase> MainQuestChangeList
+    {
+      get
+      {
+        return _MainQuestChangeList;
+      }
+      set
+      {
+        __isset.MainQuestChangeList = true;
+        this._MainQuestChangeList = value;
+      }
+    }
+
+    public List<BarnChangeBase> BarnChangeList
+    {
+      get
+      {
+        return _BarnChangeList;
+      }
+      set
+      {
+        __isset.BarnChangeList = true;
+        this._BarnChangeList = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool Result;
+      public bool AchievementChangeList;
+      public bool AvatarFishingChangeList;
+      public bool BingoChangeList;
+      public bool FishBookChangeList;
+      public bool FishKeepnetChangeList;
+      public bool MainQuestChangeList;
+      public bool BarnChangeList;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                Result = (FishResult)ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.List)
+              {
+                {
+                  AchievementChangeList = new List<AchievementChangeBase>();
+                  TList _list1 = ip.ReadListBegin();
+                  for (int _i1 = 0; _i1 < _list1.Count; ++_i1)
+                  {
+                    AchievementChangeBase _elem1 = new AchievementChangeBase();
+                    _elem1.Read(ip);
+                    AchievementChangeList.Add(_elem1);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.List)
+              {
+                {
+                  AvatarFishingChangeList = new List<AvatarFishingChangeBase>();
+                  TList _list2 = ip.ReadListBegin();
+                  for (int _i2 = 0; _i2 < _list2.Count; ++_i2)
+                  {
+                    AvatarFishingChangeBase _elem2 = new AvatarFishingChangeBase();
+                    _elem2.Read(ip);
+                    AvatarFishingChangeList.Add(_elem2);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 4:
+              if (field.Type == TType.List)
+              {
+                {
+                  BingoChangeList = new List<BingoChangeBase>();
+                  TList _list3 = ip.ReadListBegin();
+                  for (int _i3 = 0; _i3 < _list3.Count; ++_i3)
+                  {
+                    BingoChangeBase _elem3 = new BingoChangeBase();
+                    _elem3.Read(ip);
+                    BingoChangeList.Add(_elem3);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 5:
+              if (field.Type == TType.List)
+              {
+                {
+                  FishBookChangeList = new List<FishBookChangeBase>();
+                  TList _list4 = ip.ReadListBegin();
+                  for (int _i4 = 0; _i4 < _list4.Count; ++_i4)
+                  {
+                    FishBookChangeBase _elem4 = new FishBookChangeBase();
+                    _elem4.Read(ip);
+                    FishBookChangeList.Add(_elem4);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 6:
+              if (field.Type == TType.List)
+              {
+                {
+                  FishKeepnetChangeList = new List<FishKeepnetChangeBase>();
+                  TList _list5 = ip.ReadListBegin();
+                  for (int _i5 = 0; _i5 < _list5.Count; ++_i5)
+                  {
+                    FishKeepnetChangeBase _elem5 = new FishKeepnetChangeBase();
+                    _elem5.Read(ip);
+                    FishKeepnetChangeList.Add(_elem5);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 7:
+              if (field.Type == TType.List)
+              {
+                {
+                  MainQuestChangeList = new List<MainQuestChangeBase>();
+                  TList _list6 = ip.ReadListBegin();
+                  for (int _i6 = 0; _i6 < _list6.Count; ++_i6)
+                  {
+                    MainQuestChangeBase _elem6 = new MainQuestChangeBase();
+                    _elem6.Read(ip);
+                    MainQuestChangeList.Add(_elem6);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 8:
+              if (field.Type == TType.List)
+              {
+                {
+                  BarnChangeList = new List<BarnChangeBase>();
+                  TList _list7 = ip.ReadListBegin();
+                  for (int _i7 = 0; _i7 < _list7.Count; ++_i7)
+                  {
+                    BarnChangeBase _elem7 = new BarnChangeBase();
+                    _elem7.Read(ip);
+                    BarnChangeList.Add(_elem7);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("FishingAck");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.Result)
+        {
+          field.Name = "Result";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32((int)Result);
+          op.WriteFieldEnd();
+        }
+        if (AchievementChangeList != null && __isset.AchievementChangeList)
+        {
+          field.Name = "AchievementChangeList";
+          field.Type = TType.List;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, AchievementChangeList.Count));
+            foreach (AchievementChangeBase _iter8 in AchievementChangeList)
+            {
+              _iter8.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (AvatarFishingChangeList != null && __isset.AvatarFishingChangeList)
+        {
+          field.Name = "AvatarFishingChangeList";
+          field.Type = TType.List;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, AvatarFishingChangeList.Count));
+            foreach (AvatarFishingChangeBase _iter9 in AvatarFishingChangeList)
+            {
+              _iter9.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (BingoChangeList != null && __isset.BingoChangeList)
+        {
+          field.Name = "BingoChangeList";
+          field.Type = TType.List;
+          field.ID = 4;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, BingoChangeList.Count));
+            foreach (BingoChangeBase _iter10 in BingoChangeList)
+            {
+              _iter10.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (FishBookChangeList != null && __isset.FishBookChangeList)
+        {
+          field.Name = "FishBookChangeList";
+          field.Type = TType.List;
+          field.ID = 5;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, FishBookChangeList.Count));
+            foreach (FishBookChangeBase _iter11 in FishBookChangeList)
+            {
+              _iter11.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (FishKeepnetChangeList != null && __isset.FishKeepnetChangeList)
+        {
+          field.Name = "FishKeepnetChangeList";
+          field.Type = TType.List;
+          field.ID = 6;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, FishKeepnetChangeList.Count));
+            foreach (FishKeepnetChangeBase _iter12 in FishKeepnetChangeList)
+            {
+              _iter12.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (MainQuestChangeList != null && __isset.MainQuestChangeList)
+        {
+          field.Name = "MainQuestChangeList";
+          field.Type = TType.List;
+          field.ID = 7;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, MainQuestChangeList.Count));
+            foreach (MainQuestChangeBase _iter13 in MainQuestChangeList)
+            {
+              _iter13.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (BarnChangeList != null && __isset.BarnChangeList)
+        {
+          field.Name = "BarnChangeList";
+          field.Type = TType.List;
+          field.ID = 8;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, BarnChangeList.Count));
+            foreach (BarnChangeBase _iter14 in BarnChangeList)
+            {
+              _iter14.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class FriendPaper : TBase
+  {
+    private List<FriendPaperItem> _ItemList;
+    private short _PageNo;
+    private DateTime _ExpireAt;
+
+    public List<FriendPaperItem> ItemList
+    {
+      get
+      {
+        return _ItemList;
+      }
+      set
+      {
+        __isset.ItemList = true;
+        this._ItemList = value;
+      }
+    }
+
+    public short PageNo
+    {
+      get
+      {
+        return _PageNo;
+      }
+      set
+      {
+        __isset.PageNo = true;
+        this._PageNo = value;
+      }
+    }
+
+    public DateTime ExpireAt
+    {
+      get
+      {
+        return _ExpireAt;
+      }
+      set
+      {
+        __isset.ExpireAt = true;
+        this._ExpireAt = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool ItemList;
+      public bool PageNo;
+      public bool ExpireAt;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.List)
+              {
+                {
+                  ItemList = new List<FriendPaperItem>();
+                  TList _list1 = ip.ReadListBegin();
+                  for (int _i1 = 0; _i1 < _list1.Count; ++_i1)
+                  {
+                    FriendPaperItem _elem1 = new FriendPaperItem();
+                    _elem1.Read(ip);
+                    ItemList.Add(_elem1);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.I16)
+              {
+                PageNo = ip.ReadI16();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.I64)
+              {
+                ExpireAt = new DateTime(ip.ReadI64());
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("FriendPaper");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (ItemList != null && __isset.ItemList)
+        {
+          field.Name = "ItemList";
+          field.Type = TType.List;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, ItemList.Count));
+            foreach (FriendPaperItem _iter2 in ItemList)
+            {
+              _iter2.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (__isset.PageNo)
+        {
+          field.Name = "PageNo";
+          field.Type = TType.I16;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          op.WriteI16(PageNo);
+          op.WriteFieldEnd();
+        }
+        if (__isset.ExpireAt)
+        {
+          field.Name = "ExpireAt";
+          field.Type = TType.I64;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          op.WriteI64(ExpireAt.Ticks);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

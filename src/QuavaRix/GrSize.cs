@@ -1,0 +1,231 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class GrSize : TBase
+  {
+    private int _Width;
+    private int _Height;
+    private int _X;
+    private int _Y;
+    private int _Z;
+
+    public int Width
+    {
+      get
+      {
+        return _Width;
+      }
+      set
+      {
+        __isset.Width = true;
+        this._Width = value;
+      }
+    }
+
+    public int Height
+    {
+      get
+      {
+        return _Height;
+      }
+      set
+      {
+        __isset.Height = true;
+        this._Height = value;
+      }
+    }
+
+    public int X
+    {
+      get
+      {
+        return _X;
+      }
+      set
+      {
+        __isset.X = true;
+        this._X = value;
+      }
+    }
+
+    public int Y
+    {
+      get
+      {
+        return _Y;
+      }
+      set
+      {
+        __isset.Y = true;
+        this._Y = value;
+      }
+    }
+
+    public int Z
+    {
+      get
+      {
+        return _Z;
+      }
+      set
+      {
+        __isset.Z = true;
+        this._Z = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool Width;
+      public bool Height;
+      public bool X;
+      public bool Y;
+      public bool Z;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                Width = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.I32)
+              {
+                Height = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.I32)
+              {
+                X = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 4:
+              if (field.Type == TType.I32)
+              {
+                Y = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 5:
+              if (field.Type == TType.I32)
+              {
+                Z = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("GrSize");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.Width)
+        {
+          field.Name = "Width";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32(Width);
+          op.WriteFieldEnd();
+        }
+        if (__isset.Height)
+        {
+          field.Name = "Height";
+          field.Type = TType.I32;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          op.WriteI32(Height);
+          op.WriteFieldEnd();
+        }
+        if (__isset.X)
+        {
+          field.Name = "X";
+          field.Type = TType.I32;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          op.WriteI32(X);
+          op.WriteFieldEnd();
+        }
+        if (__isset.Y)
+        {
+          field.Name = "Y";
+          field.Type = TType.I32;
+          field.ID = 4;
+          op.WriteFieldBegin(field);
+          op.WriteI32(Y);
+          op.WriteFieldEnd();
+        }
+        if (__isset.Z)
+        {
+          field.Name = "Z";
+          field.Type = TType.I32;
+          field.ID = 5;
+          op.WriteFieldBegin(field);
+          op.WriteI32(Z);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

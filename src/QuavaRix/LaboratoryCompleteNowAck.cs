@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class LaboratoryCompleteNowAck : AckBase, TBase
+  {
+    private LaboratoryResult _Result;
+    private List<LaboratoryChangeBase> _LaboratoryChangeList;
+    private List<AvatarMoneyChangeBase> _MoneyChangeList;
+
+    public LaboratoryResult Result
+    {
+      get
+      {
+        return _Result;
+      }
+      set
+      {
+        __isset.Result = true;
+        this._Result = value;
+      }
+    }
+
+    public List<LaboratoryChangeBase> LaboratoryChangeList
+    {
+      get
+      {
+        return _LaboratoryChangeList;
+      }
+      set
+      {
+        __isset.LaboratoryChangeList = true;
+        this._LaboratoryChangeList = value;
+      }
+    }
+
+    public List<AvatarMoneyChangeBase> MoneyChangeList
+    {
+      get
+      {
+        return _MoneyChangeList;
+      }
+      set
+      {
+        __isset.MoneyChangeList = true;
+        this._MoneyChangeList = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool Result;
+      public bool LaboratoryChangeList;
+      public bool MoneyChangeList;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                Result = (LaboratoryResult)ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.List)
+              {
+                {
+                  LaboratoryChangeList = new List<LaboratoryChangeBase>();
+                  TList _list1 = ip.ReadListBegin();
+                  for (int _i1 = 0; _i1 < _list1.Count; ++_i1)
+                  {
+                    LaboratoryChangeBase _elem1 = new LaboratoryChangeBase();
+                    _elem1.Read(ip);
+                    LaboratoryChangeList.Add(_elem1);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.List)
+              {
+                {
+                  MoneyChangeList = new List<AvatarMoneyChangeBase>();
+                  TList _list2 = ip.ReadListBegin();
+                  for (int _i2 = 0; _i2 < _list2.Count; ++_i2)
+                  {
+                    AvatarMoneyChangeBase _elem2 = new AvatarMoneyChangeBase();
+                    _elem2.Read(ip);
+                    MoneyChangeList.Add(_elem2);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("LaboratoryCompleteNowAck");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.Result)
+        {
+          field.Name = "Result";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32((int)Result);
+          op.WriteFieldEnd();
+        }
+        if (LaboratoryChangeList != null && __isset.LaboratoryChangeList)
+        {
+          field.Name = "LaboratoryChangeList";
+          field.Type = TType.List;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, LaboratoryChangeList.Count));
+            foreach (LaboratoryChangeBase _iter3 in LaboratoryChangeList)
+            {
+              _iter3.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (MoneyChangeList != null && __isset.MoneyChangeList)
+        {
+          field.Name = "MoneyChangeList";
+          field.Type = TType.List;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, MoneyChangeList.Count));
+            foreach (AvatarMoneyChangeBase _iter4 in MoneyChangeList)
+            {
+              _iter4.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

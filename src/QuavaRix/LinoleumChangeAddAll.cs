@@ -1,0 +1,95 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class LinoleumChangeAddAll : TBase
+  {
+    private int _FurnitureRef;
+
+    public int FurnitureRef
+    {
+      get
+      {
+        return _FurnitureRef;
+      }
+      set
+      {
+        __isset.FurnitureRef = true;
+        this._FurnitureRef = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool FurnitureRef;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                FurnitureRef = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("LinoleumChangeAddAll");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.FurnitureRef)
+        {
+          field.Name = "FurnitureRef";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32(FurnitureRef);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

@@ -1,0 +1,249 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class LivestockFeedPutAck : AckBase, TBase
+  {
+    private LivestockResult _Result;
+    private List<BarnChangeBase> _BarnChangeList;
+    private List<LivestockChangeBase> _LivestockChangeList;
+    private List<MainQuestChangeBase> _MainQuestChangeList;
+
+    public LivestockResult Result
+    {
+      get
+      {
+        return _Result;
+      }
+      set
+      {
+        __isset.Result = true;
+        this._Result = value;
+      }
+    }
+
+    public List<BarnChangeBase> BarnChangeList
+    {
+      get
+      {
+        return _BarnChangeList;
+      }
+      set
+      {
+        __isset.BarnChangeList = true;
+        this._BarnChangeList = value;
+      }
+    }
+
+    public List<LivestockChangeBase> LivestockChangeList
+    {
+      get
+      {
+        return _LivestockChangeList;
+      }
+      set
+      {
+        __isset.LivestockChangeList = true;
+        this._LivestockChangeList = value;
+      }
+    }
+
+    public List<MainQuestChangeBase> MainQuestChangeList
+    {
+      get
+      {
+        return _MainQuestChangeList;
+      }
+      set
+      {
+        __isset.MainQuestChangeList = true;
+        this._MainQuestChangeList = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool Result;
+      public bool BarnChangeList;
+      public bool LivestockChangeList;
+      public bool MainQuestChangeList;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                Result = (LivestockResult)ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.List)
+              {
+                {
+                  BarnChangeList = new List<BarnChangeBase>();
+                  TList _list1 = ip.ReadListBegin();
+                  for (int _i1 = 0; _i1 < _list1.Count; ++_i1)
+                  {
+                    BarnChangeBase _elem1 = new BarnChangeBase();
+                    _elem1.Read(ip);
+                    BarnChangeList.Add(_elem1);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.List)
+              {
+                {
+                  LivestockChangeList = new List<LivestockChangeBase>();
+                  TList _list2 = ip.ReadListBegin();
+                  for (int _i2 = 0; _i2 < _list2.Count; ++_i2)
+                  {
+                    LivestockChangeBase _elem2 = new LivestockChangeBase();
+                    _elem2.Read(ip);
+                    LivestockChangeList.Add(_elem2);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 4:
+              if (field.Type == TType.List)
+              {
+                {
+                  MainQuestChangeList = new List<MainQuestChangeBase>();
+                  TList _list3 = ip.ReadListBegin();
+                  for (int _i3 = 0; _i3 < _list3.Count; ++_i3)
+                  {
+                    MainQuestChangeBase _elem3 = new MainQuestChangeBase();
+                    _elem3.Read(ip);
+                    MainQuestChangeList.Add(_elem3);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("LivestockFeedPutAck");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.Result)
+        {
+          field.Name = "Result";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32((int)Result);
+          op.WriteFieldEnd();
+        }
+        if (BarnChangeList != null && __isset.BarnChangeList)
+        {
+          field.Name = "BarnChangeList";
+          field.Type = TType.List;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, BarnChangeList.Count));
+            foreach (BarnChangeBase _iter4 in BarnChangeList)
+            {
+              _iter4.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (LivestockChangeList != null && __isset.LivestockChangeList)
+        {
+          field.Name = "LivestockChangeList";
+          field.Type = TType.List;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, LivestockChangeList.Count));
+            foreach (LivestockChangeBase _iter5 in LivestockChangeList)
+            {
+              _iter5.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        if (MainQuestChangeList != null && __isset.MainQuestChangeList)
+        {
+          field.Name = "MainQuestChangeList";
+          field.Type = TType.List;
+          field.ID = 4;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.Struct, MainQuestChangeList.Count));
+            foreach (MainQuestChangeBase _iter6 in MainQuestChangeList)
+            {
+              _iter6.Write(op);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

@@ -1,0 +1,164 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class NamePlateChangeMove : TBase
+  {
+    private int _NamePlateNo;
+    private GrPos _Pos;
+    private QuavaRix.Blueprint.Direction _Direction;
+
+    public int NamePlateNo
+    {
+      get
+      {
+        return _NamePlateNo;
+      }
+      set
+      {
+        __isset.NamePlateNo = true;
+        this._NamePlateNo = value;
+      }
+    }
+
+    public GrPos Pos
+    {
+      get
+      {
+        return _Pos;
+      }
+      set
+      {
+        __isset.Pos = true;
+        this._Pos = value;
+      }
+    }
+
+    public QuavaRix.Blueprint.Direction Direction
+    {
+      get
+      {
+        return _Direction;
+      }
+      set
+      {
+        __isset.Direction = true;
+        this._Direction = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool NamePlateNo;
+      public bool Pos;
+      public bool Direction;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                NamePlateNo = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.Struct)
+              {
+                Pos = new GrPos();
+                Pos.Read(ip);
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.I32)
+              {
+                Direction = (QuavaRix.Blueprint.Direction)ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("NamePlateChangeMove");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.NamePlateNo)
+        {
+          field.Name = "NamePlateNo";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32(NamePlateNo);
+          op.WriteFieldEnd();
+        }
+        if (Pos != null && __isset.Pos)
+        {
+          field.Name = "Pos";
+          field.Type = TType.Struct;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          Pos.Write(op);
+          op.WriteFieldEnd();
+        }
+        if (__isset.Direction)
+        {
+          field.Name = "Direction";
+          field.Type = TType.I32;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          op.WriteI32((int)Direction);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

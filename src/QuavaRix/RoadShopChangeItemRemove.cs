@@ -1,0 +1,95 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class RoadShopChangeItemRemove : TBase
+  {
+    private short _SlotNo;
+
+    public short SlotNo
+    {
+      get
+      {
+        return _SlotNo;
+      }
+      set
+      {
+        __isset.SlotNo = true;
+        this._SlotNo = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool SlotNo;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I16)
+              {
+                SlotNo = ip.ReadI16();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("RoadShopChangeItemRemove");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.SlotNo)
+        {
+          field.Name = "SlotNo";
+          field.Type = TType.I16;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI16(SlotNo);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

@@ -1,0 +1,265 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class SpecialtyMakerChangeState : TBase
+  {
+    private int _SpecialtyMakerNo;
+    private DateTime _FinishAt;
+    private bool _HanderAccept;
+    private long _HanderId;
+    private short _ProductCount;
+    private int _ProductRef;
+
+    public int SpecialtyMakerNo
+    {
+      get
+      {
+        return _SpecialtyMakerNo;
+      }
+      set
+      {
+        __isset.SpecialtyMakerNo = true;
+        this._SpecialtyMakerNo = value;
+      }
+    }
+
+    public DateTime FinishAt
+    {
+      get
+      {
+        return _FinishAt;
+      }
+      set
+      {
+        __isset.FinishAt = true;
+        this._FinishAt = value;
+      }
+    }
+
+    public bool HanderAccept
+    {
+      get
+      {
+        return _HanderAccept;
+      }
+      set
+      {
+        __isset.HanderAccept = true;
+        this._HanderAccept = value;
+      }
+    }
+
+    public long HanderId
+    {
+      get
+      {
+        return _HanderId;
+      }
+      set
+      {
+        __isset.HanderId = true;
+        this._HanderId = value;
+      }
+    }
+
+    public short ProductCount
+    {
+      get
+      {
+        return _ProductCount;
+      }
+      set
+      {
+        __isset.ProductCount = true;
+        this._ProductCount = value;
+      }
+    }
+
+    public int ProductRef
+    {
+      get
+      {
+        return _ProductRef;
+      }
+      set
+      {
+        __isset.ProductRef = true;
+        this._ProductRef = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool SpecialtyMakerNo;
+      public bool FinishAt;
+      public bool HanderAccept;
+      public bool HanderId;
+      public bool ProductCount;
+      public bool ProductRef;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.I32)
+              {
+                SpecialtyMakerNo = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.I64)
+              {
+                FinishAt = new DateTime(ip.ReadI64());
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == TType.Bool)
+              {
+                HanderAccept = ip.ReadBool();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 4:
+              if (field.Type == TType.I64)
+              {
+                HanderId = ip.ReadI64();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 5:
+              if (field.Type == TType.I16)
+              {
+                ProductCount = ip.ReadI16();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 6:
+              if (field.Type == TType.I32)
+              {
+                ProductRef = ip.ReadI32();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("SpecialtyMakerChangeState");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.SpecialtyMakerNo)
+        {
+          field.Name = "SpecialtyMakerNo";
+          field.Type = TType.I32;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteI32(SpecialtyMakerNo);
+          op.WriteFieldEnd();
+        }
+        if (__isset.FinishAt)
+        {
+          field.Name = "FinishAt";
+          field.Type = TType.I64;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          op.WriteI64(FinishAt.Ticks);
+          op.WriteFieldEnd();
+        }
+        if (__isset.HanderAccept)
+        {
+          field.Name = "HanderAccept";
+          field.Type = TType.Bool;
+          field.ID = 3;
+          op.WriteFieldBegin(field);
+          op.WriteBool(HanderAccept);
+          op.WriteFieldEnd();
+        }
+        if (__isset.HanderId)
+        {
+          field.Name = "HanderId";
+          field.Type = TType.I64;
+          field.ID = 4;
+          op.WriteFieldBegin(field);
+          op.WriteI64(HanderId);
+          op.WriteFieldEnd();
+        }
+        if (__isset.ProductCount)
+        {
+          field.Name = "ProductCount";
+          field.Type = TType.I16;
+          field.ID = 5;
+          op.WriteFieldBegin(field);
+          op.WriteI16(ProductCount);
+          op.WriteFieldEnd();
+        }
+        if (__isset.ProductRef)
+        {
+          field.Name = "ProductRef";
+          field.Type = TType.I32;
+          field.ID = 6;
+          op.WriteFieldBegin(field);
+          op.WriteI32(ProductRef);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

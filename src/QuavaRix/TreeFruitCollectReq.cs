@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class TreeFruitCollectReq : ReqBase, TBase
+  {
+    private List<int> _TreeNoList;
+
+    public List<int> TreeNoList
+    {
+      get
+      {
+        return _TreeNoList;
+      }
+      set
+      {
+        __isset.TreeNoList = true;
+        this._TreeNoList = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool TreeNoList;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.List)
+              {
+                {
+                  TreeNoList = new List<int>();
+                  TList _list1 = ip.ReadListBegin();
+                  for (int _i1 = 0; _i1 < _list1.Count; ++_i1)
+                  {
+                    int _elem1 = ip.ReadI32();
+                    TreeNoList.Add(_elem1);
+                  }
+                  ip.ReadListEnd();
+                }
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("TreeFruitCollectReq");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (TreeNoList != null && __isset.TreeNoList)
+        {
+          field.Name = "TreeNoList";
+          field.Type = TType.List;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          {
+            op.WriteListBegin(new TList(TType.I32, TreeNoList.Count));
+            foreach (int _iter2 in TreeNoList)
+            {
+              op.WriteI32(_iter2);
+            }
+            op.WriteListEnd();
+          }
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

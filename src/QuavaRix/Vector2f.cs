@@ -1,0 +1,129 @@
+using System;
+using Thrift.Protocol;
+
+namespace QuavaRix
+{
+  public class Vector2f : TBase
+  {
+    private float _X;
+    private float _Y;
+
+    public float X
+    {
+      get
+      {
+        return _X;
+      }
+      set
+      {
+        __isset.X = true;
+        this._X = value;
+      }
+    }
+
+    public float Y
+    {
+      get
+      {
+        return _Y;
+      }
+      set
+      {
+        __isset.Y = true;
+        this._Y = value;
+      }
+    }
+
+    private Isset __isset;
+    private struct Isset
+    {
+      public bool X;
+      public bool Y;
+    }
+
+    public void Read(TProtocol ip)
+    {
+      ip.IncrementRecursionDepth();
+      try
+      {
+        TField field;
+        ip.ReadStructBegin();
+        while (true)
+        {
+          field = ip.ReadFieldBegin();
+          if (field.Type == TType.Stop)
+          {
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == TType.Double)
+              {
+                X = (float)ip.ReadDouble();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == TType.Double)
+              {
+                Y = (float)ip.ReadDouble();
+              }
+              else
+              {
+                TProtocolUtil.Skip(ip, field.Type);
+              }
+              break;
+            default:
+              TProtocolUtil.Skip(ip, field.Type);
+              break;
+          }
+          ip.ReadFieldEnd();
+        }
+        ip.ReadStructEnd();
+      }
+      finally
+      {
+        ip.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(TProtocol op)
+    {
+      op.IncrementRecursionDepth();
+      try
+      {
+        TStruct struc = new TStruct("Vector2f");
+        op.WriteStructBegin(struc);
+        TField field = new TField();
+        if (__isset.X)
+        {
+          field.Name = "X";
+          field.Type = TType.Double;
+          field.ID = 1;
+          op.WriteFieldBegin(field);
+          op.WriteDouble(X);
+          op.WriteFieldEnd();
+        }
+        if (__isset.Y)
+        {
+          field.Name = "Y";
+          field.Type = TType.Double;
+          field.ID = 2;
+          op.WriteFieldBegin(field);
+          op.WriteDouble(Y);
+          op.WriteFieldEnd();
+        }
+        op.WriteFieldStop();
+        op.WriteStructEnd();
+      }
+      finally
+      {
+        op.DecrementRecursionDepth();
+      }
+    }
+  }
+}

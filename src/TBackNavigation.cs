@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Marks an object that answers the back key. The enabled ones form a stack in the order they were
+/// enabled; the back key sends OnNavigateBack to the top one only, so one press closes one layer.
+/// The scene's main object sits at the bottom and handles the key when nothing else is open.
+/// </summary>
+public class TBackNavigation : MonoBehaviour
+{
+	static List<TBackNavigation> stack = new List<TBackNavigation>();
+
+	void OnEnable()
+	{
+		stack.Remove(this);
+		stack.Add(this);
+	}
+
+	void OnDisable()
+	{
+		stack.Remove(this);
+	}
+
+	public static void OnPressBackKey()
+	{
+		for (int i = stack.Count - 1; i >= 0; --i)
+		{
+			TBackNavigation top = stack[i];
+			if (top == null || !top.gameObject.activeInHierarchy)
+			{
+				stack.RemoveAt(i);
+				continue;
+			}
+			top.SendMessage("OnNavigateBack", SendMessageOptions.DontRequireReceiver);
+			return;
+		}
+	}
+}

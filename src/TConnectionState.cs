@@ -1,0 +1,7 @@
+/// <summary>
+/// Connection states by their older names: a released connection is a disconnected one.
+/// </summary>
+public static class TConnectionState
+{
+	public const ConnectionState RELEASE = ConnectionState.Disconnected;
+}

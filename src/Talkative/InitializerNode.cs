@@ -1,0 +1,9 @@
+namespace Talkative
+{
+    /// <summary>
+    /// Steps run once when a talk loads its dialog resources.
+    /// </summary>
+    public class InitializerNode : Node
+    {
+    }
+}

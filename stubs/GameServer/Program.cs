@@ -1,0 +1,19 @@
+// Stand-in for the game's servers: starts them on 127.0.0.1 and serves until stopped.
+using System;
+using System.Threading;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        int port = args.Length > 0 ? int.Parse(args[0]) : GameServer.DefaultPort;
+        using (var server = new GameServer())
+        {
+            server.Start(port);
+            Console.WriteLine("GameServer: entry meta at " + server.EntryMetaUrl + ", DS on " + server.DsPort + ", TS on " + server.TsPort);
+            var stop = new ManualResetEvent(false);
+            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+            stop.WaitOne();
+        }
+    }
+}

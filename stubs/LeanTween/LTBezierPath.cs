@@ -1,0 +1,4 @@
+// Stands in for the LeanTween library: a bezier path type; the game only names it.
+public class LTBezierPath
+{
+}

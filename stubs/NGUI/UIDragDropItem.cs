@@ -1,0 +1,78 @@
+// Stands in for NGUI's UIDragDropItem: an item that is dragged (or a clone of it, cloneOnDrag) and dropped
+// on a surface.
+using UnityEngine;
+
+public class UIDragDropItem : MonoBehaviour
+{
+	public enum Restriction { None, Horizontal, Vertical, PressAndHold }
+
+	public Restriction restriction = Restriction.None;
+	public bool cloneOnDrag = false;
+	public float pressAndHoldDelay = 1f;
+	public bool interactable = true;
+
+	protected Transform mTrans;
+	protected Transform mParent;
+	protected bool mDragging = false;
+	protected UIRoot mRoot;
+
+	protected virtual void Start() { mTrans = transform; }
+	protected virtual void Update() { }
+
+	/// <summary>
+	/// Starts a drag: of a clone when cloneOnDrag (the clone gets OnClone with this object), or of this
+	/// object, moved under the drag root.
+	/// </summary>
+	public virtual UIDragDropItem StartDragging()
+	{
+		if (!interactable || mDragging) return null;
+		if (cloneOnDrag)
+		{
+			GameObject clone = NGUITools.AddChild(transform.parent.gameObject, gameObject);
+			clone.transform.localPosition = transform.localPosition;
+			UIDragDropItem item = clone.GetComponent<UIDragDropItem>();
+			item.cloneOnDrag = false;
+			item.mTrans = clone.transform;
+			item.OnClone(gameObject);
+			item.mDragging = true;
+			item.OnDragDropStart();
+			return item;
+		}
+		mDragging = true;
+		OnDragDropStart();
+		return this;
+	}
+
+	protected virtual void OnClone(GameObject original) { }
+
+	protected virtual void OnDragDropStart()
+	{
+		if (mTrans == null) mTrans = transform;
+		mParent = mTrans.parent;
+		mRoot = NGUITools.FindInParents<UIRoot>(mParent);
+		if (UIDragDropRoot.root != null) mTrans.SetParent(UIDragDropRoot.root, true);
+	}
+
+	protected virtual void OnDrag(Vector2 delta)
+	{
+		if (!mDragging) return;
+		if (restriction == Restriction.Horizontal) delta.y = 0f;
+		else if (restriction == Restriction.Vertical) delta.x = 0f;
+		OnDragDropMove(delta);
+	}
+
+	protected virtual void OnDragDropMove(Vector2 delta) { mTrans.localPosition += new Vector3(delta.x, delta.y, 0f); }
+
+	protected virtual void OnDragEnd()
+	{
+		if (!mDragging) return;
+		mDragging = false;
+		OnDragDropRelease(UICamera.hoveredObject);
+	}
+
+	protected virtual void OnDragDropRelease(GameObject surface)
+	{
+		if (cloneOnDrag || mTrans == null) return;
+		if (mParent != null) mTrans.SetParent(mParent, true);
+	}
+}

@@ -1,0 +1,263 @@
+// Stand-in for the game engine's (UnityEngine) GameObject: active state, name, tag, layer, components, messages, Find.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal static readonly List<GameObject> s_All = new List<GameObject>();
+        internal readonly List<Component> m_Components = new List<Component>();
+        internal bool m_ActiveSelf = true;
+        internal int m_SceneHandle;
+        readonly Transform m_Transform;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, false) { }
+        public GameObject(string name, params Type[] components) : this(name, false)
+        {
+            foreach (var t in components) AddComponent(t);
+        }
+        // An asset (a prefab from Resources or a bundle) is in no scene: never active, never found.
+        internal GameObject(string name, bool asset)
+        {
+            this.name = name;
+            m_Transform = new Transform { m_GameObject = this };
+            m_Components.Add(m_Transform);
+            m_IsAsset = asset;
+            m_SceneHandle = asset ? 0 : SceneManagement.SceneManager.CurrentHandle;
+            if (!asset) lock (PlayerLoop.Gate) s_All.Add(this);
+        }
+        internal readonly bool m_IsAsset;
+
+        public Transform transform => m_Transform;
+        public GameObject gameObject => this;
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+        public bool isStatic { get; set; }
+        public SceneManagement.Scene scene => SceneManagement.SceneManager.SceneOf(transform.root.gameObject.m_SceneHandle);
+
+        public bool activeSelf => m_ActiveSelf;
+        public bool activeInHierarchy
+        {
+            get
+            {
+                for (Transform t = m_Transform; t != null; t = t.m_Parent)
+                    if (!t.gameObject.m_ActiveSelf || t.gameObject.m_IsAsset) return false;
+                return !m_Destroyed;
+            }
+        }
+        public bool active { get => activeInHierarchy; set => SetActive(value); }
+        public void SetActive(bool value)
+        {
+            if (m_ActiveSelf == value || m_Destroyed) return;
+            m_ActiveSelf = value;
+            ActivateTree();
+        }
+        public bool CompareTag(string tag) => this.tag == tag;
+
+        // Runs Awake/OnEnable/OnDisable of every behaviour below whose active state changed.
+        internal void ActivateTree()
+        {
+            foreach (var c in m_Components.ToArray())
+                if (c is MonoBehaviour mb) mb.UpdateActivation();
+            foreach (var child in m_Transform.m_Children.ToArray())
+                child.gameObject.ActivateTree();
+        }
+
+        internal void DestroyTree(bool detach)
+        {
+            if (m_Destroyed) return;
+            foreach (var child in m_Transform.m_Children.ToArray())
+                child.gameObject.DestroyTree(false);
+            foreach (var c in m_Components.ToArray())
+                if (c is MonoBehaviour mb) mb.Teardown();
+            foreach (var c in m_Components) c.m_Destroyed = true;
+            m_Destroyed = true;
+            if (detach && m_Transform.m_Parent != null) m_Transform.m_Parent.m_Children.Remove(m_Transform);
+            lock (PlayerLoop.Gate) s_All.Remove(this);
+        }
+
+        // ---- components ----
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+        public Component AddComponent(Type componentType)
+        {
+            if (componentType == typeof(Transform)) return m_Transform;
+            var c = (Component)Activator.CreateInstance(componentType, true);
+            c.m_GameObject = this;
+            m_Components.Add(c);
+            foreach (var attr in componentType.GetCustomAttributes<RequireComponent>(true))
+                foreach (var req in new[] { attr.m_Type0, attr.m_Type1, attr.m_Type2 })
+                    if (req != null && GetComponent(req) == null && !req.IsAbstract) AddComponent(req);
+            if (c is MonoBehaviour mb) mb.UpdateActivation();
+            return c;
+        }
+
+        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+        public Component GetComponent(Type type)
+        {
+            foreach (var c in m_Components)
+                if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
+            return null;
+        }
+        public Component GetComponent(string type)
+        {
+            foreach (var c in m_Components)
+                if (!c.m_Destroyed && c.GetType().Name == type) return c;
+            return null;
+        }
+        public T[] GetComponents<T>() => GetComponentsIn<T>(false, false, false).ToArray();
+        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponentsIn<T>(false, false, false)); }
+        public Component[] GetComponents(Type type) => Array.ConvertAll(GetComponentsIn<object>(false, false, false, type).ToArray(), o => (Component)o);
+
+        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            var l = GetComponentsIn<T>(true, false, includeInactive, null, true);
+            return l.Count > 0 ? l[0] : default;
+        }
+        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            var l = GetComponentsIn<object>(true, false, includeInactive, type, true);
+            return l.Count > 0 ? (Component)l[0] : null;
+        }
+        public T[] GetComponentsInChildren<T>() => GetComponentsIn<T>(true, false, false).ToArray();
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => GetComponentsIn<T>(true, false, includeInactive).ToArray();
+        public void GetComponentsInChildren<T>(List<T> results) => GetComponentsInChildren(false, results);
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(GetComponentsIn<T>(true, false, includeInactive)); }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) =>
+            Array.ConvertAll(GetComponentsIn<object>(true, false, includeInactive, type).ToArray(), o => (Component)o);
+
+        public T GetComponentInParent<T>()
+        {
+            var l = GetComponentsIn<T>(false, true, false, null, true);
+            return l.Count > 0 ? l[0] : default;
+        }
+        public Component GetComponentInParent(Type type)
+        {
+            var l = GetComponentsIn<object>(false, true, false, type, true);
+            return l.Count > 0 ? (Component)l[0] : null;
+        }
+        public T[] GetComponentsInParent<T>() => GetComponentsIn<T>(false, true, false).ToArray();
+        public T[] GetComponentsInParent<T>(bool includeInactive) => GetComponentsIn<T>(false, true, includeInactive).ToArray();
+
+        List<T> GetComponentsIn<T>(bool children, bool parents, bool includeInactive, Type type = null, bool firstOnly = false)
+        {
+            type = type ?? typeof(T);
+            var result = new List<T>();
+            void Collect(GameObject go, bool checkActive)
+            {
+                if (firstOnly && result.Count > 0) return;
+                if (checkActive && !includeInactive && !go.activeInHierarchy) return;
+                foreach (var c in go.m_Components)
+                    if (!c.m_Destroyed && type.IsInstanceOfType(c))
+                    {
+                        result.Add((T)(object)c);
+                        if (firstOnly) return;
+                    }
+                if (children)
+                    foreach (var child in go.m_Transform.m_Children)
+                        if (!child.gameObject.m_Destroyed) Collect(child.gameObject, true);
+            }
+            if (parents)
+            {
+                for (Transform t = m_Transform; t != null; t = t.m_Parent)
+                {
+                    if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
+                    foreach (var c in t.gameObject.m_Components)
+                        if (!c.m_Destroyed && type.IsInstanceOfType(c)) { result.Add((T)(object)c); if (firstOnly) return result; }
+                }
+                return result;
+            }
+            Collect(this, children);
+            return result;
+        }
+
+        // ---- messages ----
+        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            if (!Deliver(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            bool any = false;
+            for (Transform t = m_Transform; t != null; t = t.m_Parent) any |= Deliver(t.gameObject, methodName, value);
+            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            bool any = false;
+            void Walk(GameObject go)
+            {
+                if (!go.activeInHierarchy) return;
+                any |= Deliver(go, methodName, parameter);
+                foreach (var child in go.m_Transform.m_Children.ToArray()) Walk(child.gameObject);
+            }
+            Walk(this);
+            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+        }
+
+        static bool Deliver(GameObject go, string methodName, object value)
+        {
+            bool any = false;
+            foreach (var c in go.m_Components.ToArray())
+            {
+                if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
+                MethodInfo m = MonoBehaviour.FindMethod(c.GetType(), methodName, value);
+                if (m == null) continue;
+                any = true;
+                try { m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value }); }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            }
+            return any;
+        }
+
+        // ---- find ----
+        public static GameObject Find(string name)
+        {
+            foreach (var go in All())
+            {
+                if (go.m_Destroyed || !go.activeInHierarchy) continue;
+                if (name.Contains("/"))
+                {
+                    string path = name.TrimStart('/');
+                    int slash = path.IndexOf('/');
+                    if (go.m_Transform.m_Parent == null && go.name == path.Substring(0, slash))
+                    {
+                        var t = go.m_Transform.Find(path.Substring(slash + 1));
+                        if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                    }
+                }
+                else if (go.name == name) return go;
+            }
+            return null;
+        }
+        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            foreach (var go in All())
+                if (!go.m_Destroyed && go.activeInHierarchy && go.tag == tag) return go;
+            return null;
+        }
+        public static GameObject[] FindGameObjectsWithTag(string tag) =>
+            Array.FindAll(All(), go => !go.m_Destroyed && go.activeInHierarchy && go.tag == tag);
+        internal static GameObject[] All() { lock (PlayerLoop.Gate) return s_All.ToArray(); }
+
+        public static GameObject CreatePrimitive(PrimitiveType type)
+        {
+            var go = new GameObject(type.ToString());
+            go.AddComponent<MeshFilter>();
+            go.AddComponent<MeshRenderer>();
+            return go;
+        }
+    }
+
+    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+}
