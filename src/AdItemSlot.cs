@@ -37,7 +37,7 @@ public class AdItemSlot : MonoBehaviour
 		transform.Find("Texture").GetComponent<UITexture>().mainTexture = ResourceHelper.GetItemIconTextureByName(name);
 		Transform SellerView = base.transform.Find("On/Seller");
 		SellerView.Find("Name").GetComponent<UILabel>().text = this.adProductInfo.adProduct.Nickname;
-		Debug.Log("AdProductInfo State : " + this.adProductInfo.adProduct.State);
+		UnityEngine.Debug.Log("AdProductInfo State : " + this.adProductInfo.adProduct.State);
 		// Only two of the four help icons reflect the seller's state flags; 1 and 4 are always
 		// hidden.
 		bool flag = (this.adProductInfo.adProduct.State & FriendState.RaftHelp) != FriendState.None;

@@ -186,7 +186,7 @@ public class AnimalGroupController : ObjectController
         foreach (var iter in delayedAnimals.Values)
         {
             // Unexposed site.
-            if(iter.State == E_ANIMAL_STATE.UNEXPOSED)
+            if(iter.State == AnimalData.AnimalState.NotYet)
                 continue;
  
             ManagerBase<AnimalManager>.Instance.CreateController(iter);

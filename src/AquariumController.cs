@@ -119,7 +119,7 @@ public class AquariumController : BuildingController
 			
 			// With no build effect, the data's wait flags pick the stage: under construction,
 			// waiting for completion, or finished with widgets.
-			if((lData.BuildState == BuildingBuildState.NOEFFECT) || (lData.BuildState == BuildingBuildState.FIRSTPLACE)) {
+			if((lData.BuildState == BuildingBuildState.NONE) || (lData.BuildState == BuildingBuildState.FIRSTPLACE)) {
 				
 				if(lData.IsWaitForBuild()) {
 					CreateCreatureCtrl(false);

@@ -4,5 +4,6 @@
 public enum AssetBundleBuildType
 {
 	BuiltIn,
-	Full
+	Full,
+	OTA
 }

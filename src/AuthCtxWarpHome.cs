@@ -114,7 +114,7 @@ public class AuthCtxWarpHome : IAuthContext
             // for many frames.
             ManagerBase<NetworkManager>.Instance.ReleaseAuthSessions();
 
-            IxnelixAdapter.TraceRoleLogin(po.AvatarBag.AvatarMoney.Crystal);
+            FunplusAdapter.TraceRoleLogin(po.AvatarBag.AvatarMoney.Crystal);
             JobHelper.Run(Jobs.ApplyMyData(po.AvatarBag, townID));
 
             var job = new ConfigureTownJob(townID, po.TownBag, true, null);

@@ -737,7 +737,7 @@ public class AvatarManager : ManagerBase<AvatarManager>, EventListener
     /// currently shown. It relies on an Identity existing afterwards; if the prefab spawn failed,
     /// Identity may be null here.
     /// </summary>
-    public void PlaceAvatar(AvatarData avatarData, bool onTrain, bool onBalloon)
+    public void PlaceAvatar(AvatarData avatarData, bool onTrain = false, bool onBalloon = false)
     {
         if (avatarData.Position.interiorID == DataManager.Instance.GetWorldScene().InteriorID)
         {

@@ -57,7 +57,7 @@ public class AvatarSceneMain : MonoBehaviour, EventListener, InputListener
         yield return null;
         
         GameManager.Scene.EnvironmentController.ApplyEnvironment(E_SKY_STATE.SceneAvatar);
-        IxnelixAdapter.TraceRoleBuildWait();
+        FunplusAdapter.TraceRoleBuildWait();
     }
 
     public void BackToFrontmenu()

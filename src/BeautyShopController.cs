@@ -116,7 +116,7 @@ public class BeautyShopController : BuildingController
         }
         else
         {
-            GameObject go = ResourceHelper.CreateBuilding((int)E_BUNDLE_TYPE.BUILDING
+            GameObject go = ResourceHelper.CreateBuilding(-1
                 , "+Building", GameManager.Scene.BuildingGroup.transform);
             buildingObject = GOHelper.GetComponent<BuildingObject>(go);
 
@@ -129,7 +129,7 @@ public class BeautyShopController : BuildingController
                     // 건물 건설대기 상태일 경우. 
                     CreateCreatureCtrl(false);
 
-                    buildingObject.SetResourceInfo((int)E_BUNDLE_TYPE.BUILDING, ResouceNameCheck(lData.BeautyShopRef.Area), 
+                    buildingObject.SetResourceInfo(-1, ResouceNameCheck(lData.BeautyShopRef.Area), 
                         true, true, true);
                     
                     buildingObject.SetBuildingStatus(lData.BuildAt, lData.BuildingId);
@@ -139,7 +139,7 @@ public class BeautyShopController : BuildingController
                     // 건물이 완공되었을 경우.
                     RemoveCreatureCtrl();
 
-                    buildingObject.SetResourceInfo((int)E_BUNDLE_TYPE.BUILDING, ResouceNameCheck(lData.BeautyShopRef.Area) + "_Done", false, true, true);
+                    buildingObject.SetResourceInfo(-1, ResouceNameCheck(lData.BeautyShopRef.Area) + "_Done", false, true, true);
 
                 }
                 else
@@ -157,7 +157,7 @@ public class BeautyShopController : BuildingController
 				// Lobby or town scene loading -> complete to build
 				RemoveCreatureCtrl();
 
-                buildingObject.SetResourceInfo((int)E_BUNDLE_TYPE.BUILDING, ResouceNameCheck(lData.BeautyShopRef.Area) + "_Done", false, true, true);
+                buildingObject.SetResourceInfo(-1, ResouceNameCheck(lData.BeautyShopRef.Area) + "_Done", false, true, true);
                 // Loads the finished exterior shown by COMPLETEAUTO plus the plain
                 // under-construction prop.
                 buildingObject.AddConstruction(ResouceNameCheck(lData.BeautyShopRef.Area));

@@ -231,7 +231,7 @@ public class BuildingConstruction : FieldObject
 		Vector3 destPos = transform.position + (sourcePos - transform.position).normalized * distanceToMove;
 
 		// spawn
-		ctrl.Spawn((int)E_BUNDLE_TYPE.CHARACTERS, "lemur01", "lemur", true
+		ctrl.Spawn(-1, "lemur01", "lemur", true
 			, MathFunctions.GetLogicPosByPhysicPos(true, destPos));
 		ctrl.SetAnimWalk("jump_walk01", 2.0f);
 
@@ -305,9 +305,9 @@ public class BuildingConstruction : FieldObject
 		}
 		
 		// animate
-		creature.EquipSocketItem(socket1, (int)E_BUNDLE_TYPE.PROPS, tool1);
+		creature.EquipSocketItem(socket1, -1, tool1);
 		// Tools 3 and 4 leave the second tool and socket empty.
-		creature.EquipSocketItem(socket2, (int)E_BUNDLE_TYPE.PROPS, tool2);
+		creature.EquipSocketItem(socket2, -1, tool2);
 		
 		creature.PlayAnimation(animName);
 	}

@@ -66,7 +66,7 @@ public class BuildingData : ILockable
 		Direction = direction;
 	}
 
-	public void Lock(bool locked)
+	public void Lock(bool locked = true)
 	{
 		Locked = locked;
 	}

@@ -415,7 +415,7 @@ public class BuildingObject : OverlayObject
     System.Collections.IEnumerator RemoveConstruct()
     {
         SceneHelper.SelectVFX.PlayAnim(this.modelObject);
-        yield return new WaitForSeconds(this.collisionSpace);
+        yield return new WaitForSeconds(collisionSpace);
 
         this.constructObject.transform.Find("SRT").gameObject.SetActive(false);
 
@@ -451,7 +451,7 @@ public class BuildingObject : OverlayObject
     /// </summary>
     System.Collections.IEnumerator RemoveCompleteConstruct()
     {
-        yield return new WaitForSeconds(this.collisionSpace);
+        yield return new WaitForSeconds(collisionSpace);
         SceneHelper.SelectVFX.PlayAnim(this.modelObject);
 
         var scale1st = this.constructObject.transform.localScale.x;

@@ -209,7 +209,7 @@ public class CharacterAppearenceData
         Socket targetSocket = (Socket)equipmentRef.ClearParts;
         foreach (Socket socket in Enum.GetValues(typeof(Socket)))
         {
-            if (socket == Socket.None)
+            if (socket == Socket.Undefined)
                 continue;
 
             if ((targetSocket & socket) != socket)

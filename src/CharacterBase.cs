@@ -1624,7 +1624,7 @@ public abstract partial class CharacterBase : PhysicalObject, EventListener, IRe
 	
 	#region state_interface
 	
-	public void TurnTo(Vector3 targetPosition, Core.Action completeHandler, Core.Action cancelHandler)
+	public void TurnTo(Vector3 targetPosition, Core.Action completeHandler = null, Core.Action cancelHandler = null)
 	{
 		float targetAngle = MathFunctions.GetTargetAngle( this,
 													 MathFunctions.GetLogicPosByPhysicPos(ManagerBase<DataManager>.Instance.IsOutdoor(), targetPosition));
@@ -1647,7 +1647,7 @@ public abstract partial class CharacterBase : PhysicalObject, EventListener, IRe
 		}
 	}
 	
-	public void TurnTo(float angle, Core.Action completeHandler, Core.Action cancelHandler)
+	public void TurnTo(float angle, Core.Action completeHandler = null, Core.Action cancelHandler = null)
 	{
 		ChangeState(new CharacterStateTurn(angle, completeHandler, cancelHandler), true);
 	}
@@ -2160,8 +2160,8 @@ public abstract partial class CharacterBase : PhysicalObject, EventListener, IRe
 		}, onCanceled);
 	}
 
-	public void MoveAndTurnToward(Vector3 position, float angle, bool turnToBackward,
-		Core.Action actionOnTargetReached, Core.Action actionOnCanceled = null)
+	public void MoveAndTurnToward(Vector3 position, float angle, bool turnToBackward = false,
+		Core.Action actionOnTargetReached = null, Core.Action actionOnCanceled = null)
 	{
 		MoveTo(position, 0.0f, false, () => {
 			ChangeState(new CharacterStateTurn(
@@ -2949,7 +2949,7 @@ public abstract partial class CharacterBase : PhysicalObject, EventListener, IRe
 		
 		if (renderers == null)
 		{
-			Debug.LogWarning("No Skinned Mesh Renderer");
+			UnityEngine.Debug.LogWarning("No Skinned Mesh Renderer");
 			return;
 		}
 		
@@ -3073,8 +3073,8 @@ public abstract partial class CharacterBase : PhysicalObject, EventListener, IRe
                                                         this.traitVisible,
                                                         socketType,
                                                         this.ImmediatePartsLoading ?
-                                                        ResourceManager.SchedulePolicy.PolicyImmediate :
-                                                        ResourceManager.SchedulePolicy.PolicyLocationBase);
+                                                        ResourceManager.SchedulePolicy.None :
+                                                        ResourceManager.SchedulePolicy.Default);
             }
             return;
         }
@@ -3220,8 +3220,8 @@ public abstract partial class CharacterBase : PhysicalObject, EventListener, IRe
                                                         this.traitVisible,
                                                         socketType,
                                                         this.ImmediatePartsLoading ?
-                                                        ResourceManager.SchedulePolicy.PolicyImmediate :
-                                                        ResourceManager.SchedulePolicy.PolicyLocationBase);
+                                                        ResourceManager.SchedulePolicy.None :
+                                                        ResourceManager.SchedulePolicy.Default);
             }
             return;
         }

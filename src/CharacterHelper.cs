@@ -284,18 +284,18 @@ public static class CharacterHelper
         }
 
         character.ChangeParts(
-            socket: itemRef.Socket,
-            equipment: itemRef,
+            socketType: itemRef.Socket,
+            equipmentRef: itemRef,
             color1: color1.ToUnityRGB(),
             color2: color2.ToUnityRGB(),
             color3: color3.ToUnityRGB(),
             rimColor: rimColor.ToUnityRGB(),
             rimPower: rimPower,
-            animSetName: itemRef.AnimSet,
+            animSet: itemRef.AnimSet,
             playAnim: playAnim);
     }
 
-    public static void ChangeOutfit(CharacterBase character, int equipmentRefID, Color skinTintColor, Color rimColor, float rimPower, bool playAnim)
+    public static void ChangeOutfit(CharacterBase character, int equipmentRefID, Color skinTintColor, Color rimColor, float rimPower, bool playAnim = true)
     {
         if (equipmentRefID <= 0)
         {
@@ -321,14 +321,14 @@ public static class CharacterHelper
                 break;
             default:
                 character.ChangeParts(
-                    socket: itemRef.Socket,
-                    equipment: itemRef,
+                    socketType: itemRef.Socket,
+                    equipmentRef: itemRef,
                     color1: skinTintColor,
                     color2: Color.magenta,
                     color3: Color.magenta,
                     rimColor: rimColor,
                     rimPower: rimPower,
-                    animSetName: itemRef.AnimSet,
+                    animSet: itemRef.AnimSet,
                     playAnim: playAnim);
                 break;
         }
@@ -350,14 +350,14 @@ public static class CharacterHelper
                 break;
             default:
                 character.ChangeParts(
-                    socket: socket,
-                    equipment: null,
+                    socketType: socket,
+                    equipmentRef: null,
                     color1: Color.magenta,
                     color2: Color.magenta,
                     color3: Color.magenta,
                     rimColor: Color.magenta,
                     rimPower: 0.0f,
-                    animSetName: string.Empty,
+                    animSet: string.Empty,
                     playAnim: false);
                 break;
         }
@@ -524,7 +524,7 @@ public static class CharacterHelper
         }
     }
 
-    public static void ExpressEmotion(CharacterBase character, QuavaRix.Blueprint.Emotion emotionRef, bool lookAtCamera)
+    public static void ExpressEmotion(CharacterBase character, QuavaRix.Blueprint.Emotion emotionRef, bool lookAtCamera = false)
     {
         E_EMOTION_STATE emotionState = CharacterHelper.GetEmotionState(emotionRef.State);
         CharacterHelper.ExpressEmotion(
@@ -546,7 +546,7 @@ public static class CharacterHelper
         }
     }
 
-    public static void ExpressPlayerEmotion(QuavaRix.Blueprint.Emotion emotionRef, GameObject emotionTarget, bool lookAtCamera)
+    public static void ExpressPlayerEmotion(QuavaRix.Blueprint.Emotion emotionRef, GameObject emotionTarget, bool lookAtCamera = false)
     {
         PlayerCharacter playerCharacter = ManagerBase<AvatarManager>.Instance.GetPlayerCharacter();
         // Set before the emotion plays so the player state can use the target.

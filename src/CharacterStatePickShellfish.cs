@@ -8,9 +8,9 @@ using UnityEngine;
 /// </summary>
 public class CharacterStatePickShellfish : CharacterState {
     private ShellfishController shellfishCtrl;
-    private Action afterActionHandler;
+    private Core.Action afterActionHandler;
 
-    public CharacterStatePickShellfish(ShellfishController shellfishCtrl, Action afterActionHandler) : base(E_CHARACTER_STATE.PICK_UP)
+    public CharacterStatePickShellfish(ShellfishController shellfishCtrl, Core.Action afterActionHandler) : base(E_CHARACTER_STATE.PICK_UP)
     {
         this.shellfishCtrl = shellfishCtrl;
         this.afterActionHandler = afterActionHandler;

@@ -20,7 +20,7 @@ public class CharacterStateTalking : CharacterState
     {
         // Only animType 1 plays talk; every other value idles.
         character.ChangeCharacterAnimation(animType == 1 ? "talk01" : "idle01", reset, false);
-        character.StopMove(stopAnimation:false);
+        character.StopMove(lookAtCamera:false);
     }
 
     public override IEnumerator Run()

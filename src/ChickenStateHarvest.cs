@@ -11,7 +11,7 @@ public class ChickenStateHarvest : LivestockState
 	{
 		livestock.SetOutfit(2);
 		// Waits out the one-shot clip, then re-evaluates state from produceAt.
-		float length = livestock.ChangeAnimation("complete01", wrapMode: false);
+		float length = livestock.ChangeAnimation("complete01", reset: false);
 		yield return new StateWaitForSeconds(length);
 		livestock.UpdateState(forced: true);
 	}

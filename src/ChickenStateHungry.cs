@@ -9,6 +9,6 @@ public class ChickenStateHungry : LivestockState
 	{
 		livestock.SetOutfit(0);
 		// A random start offset keeps several hungry chickens out of step.
-		livestock.ChangeAnimation("hungry01", wrapMode: false, UnityEngine.Random.Range(0f, 0.8f));
+		livestock.ChangeAnimation("hungry01", reset: false, UnityEngine.Random.Range(0f, 0.8f));
 	}
 }

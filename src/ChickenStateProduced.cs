@@ -9,6 +9,6 @@ public class ChickenStateProduced : LivestockState
 	{
 		livestock.SetOutfit(1);
 		// Outfit 1 shows the product; the random offset keeps animals out of step.
-		livestock.ChangeAnimation("produce01", wrapMode: false, UnityEngine.Random.Range(0f, 0.8f));
+		livestock.ChangeAnimation("produce01", reset: false, UnityEngine.Random.Range(0f, 0.8f));
 	}
 }

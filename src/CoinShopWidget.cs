@@ -184,7 +184,7 @@ public class CoinShopWidget : PopupBaseType1 {
 
 	private void OnNavigateBack() {
 		if(waitPanel.IsPlaying()) {
-			Debug.Log("WaitPanel Play");
+			UnityEngine.Debug.Log("WaitPanel Play");
 			return;
 		}
 		OnClickClose();

@@ -80,7 +80,7 @@ public class CowObject : LivestockObject
 				RanchController ranchController = ManagerBase<RanchManager>.Instance.FindController(ranchNo);
 				if (ranchController != null)
 				{
-					Vector2 targetPosition = ranchController.GetEmptyGridPos(instanceID, isInside: true, currentPosition);
+					Vector2 targetPosition = ranchController.GetEmptyGridPos(instanceID, checkLineOfWalk: true, currentPosition);
 					UpdateTargetPosition(targetPosition);
 					ChangeState(new CowStateWalk());
 					// Skips the 1 s wait so a new target is chosen as soon as the walk ends.

@@ -17,7 +17,7 @@ public class CowStateHarvest : LivestockState
 	{
 		livestock.SetOutfit(1);
 		livestock.SetEye(3);
-		length = livestock.ChangeAnimation("complete01", wrapMode: false);
+		length = livestock.ChangeAnimation("complete01", reset: false);
 	}
 
 	/// <summary>

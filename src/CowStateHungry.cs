@@ -10,6 +10,6 @@ public class CowStateHungry : LivestockState
 		livestock.SetOutfit(0);
 		livestock.SetEye(2);
 		// A random start offset keeps several hungry cows out of step.
-		livestock.ChangeAnimation("hungry01", wrapMode: false, UnityEngine.Random.Range(0f, 0.8f));
+		livestock.ChangeAnimation("hungry01", reset: false, UnityEngine.Random.Range(0f, 0.8f));
 	}
 }

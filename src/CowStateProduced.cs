@@ -10,6 +10,6 @@ public class CowStateProduced : LivestockState
 		// Outfit 0 during produce; outfit 1 is shown only at harvest.
 		livestock.SetOutfit(0);
 		livestock.SetEye(3);
-		livestock.ChangeAnimation("produce01", wrapMode: false, UnityEngine.Random.Range(0f, 0.8f));
+		livestock.ChangeAnimation("produce01", reset: false, UnityEngine.Random.Range(0f, 0.8f));
 	}
 }

@@ -24,7 +24,7 @@ public class CreatureObject : FieldObject
         }
     }
 
-    private CreatureStateManager stateManager;
+    private CreatureStateManager states;
     private Animation anim;
 
     private string idleClip = string.Empty;
@@ -53,10 +53,19 @@ public class CreatureObject : FieldObject
         get { return idleIndex; }
     }
 
-    protected override void Awake()
+    /// <summary>
+    /// Made on first use, so a creature can be given a state before its first frame.
+    /// </summary>
+    private CreatureStateManager StateMachine
     {
-        base.Awake();
-        stateManager = new CreatureStateManager(this);
+        get
+        {
+            if (states == null)
+            {
+                states = new CreatureStateManager(this);
+            }
+            return states;
+        }
     }
 
     /// <summary>
@@ -141,7 +150,7 @@ public class CreatureObject : FieldObject
 
     public void ChangeState(CreatureState state)
     {
-        stateManager.ChangeState(state, true);
+        StateMachine.ChangeState(state, true);
     }
 
     public void ChangeState(IEnumerator routine, int tag)
@@ -151,7 +160,7 @@ public class CreatureObject : FieldObject
 
     public int GetCurrentStateTag()
     {
-        return stateManager.GetCurrentStateTag();
+        return StateMachine.GetCurrentStateTag();
     }
 
     /// <summary>
@@ -193,7 +202,7 @@ public class CreatureObject : FieldObject
 
     private void Update()
     {
-        stateManager.Update();
+        StateMachine.Update();
 
         if (DistanceToStop > 0.0001f)
         {

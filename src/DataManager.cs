@@ -1004,7 +1004,7 @@ public class DataManager : ManagerBase<DataManager>
             if (shoptData != null)
             {
                 Blueprint.ShopType shopType = (Blueprint.ShopType)shoptData.ShopRef.ShopType;
-                if (shopType == Blueprint.ShopType.ClothShop)
+                if (shopType == Blueprint.ShopType.EquipmentShop)
                 {
                     return shoptData.DpExpireAt;
                 }
@@ -2165,7 +2165,7 @@ public class DataManager : ManagerBase<DataManager>
                 localData.SetData(PlayerLocalData.Key.AvatarLoc_InMyTown, true);
                 // The building type is stored as its enum name and the ID separately, so both are
                 // needed to rebuild the InstanceID.
-                localData.SetData(PlayerLocalData.Key.AvatarLoc_BuildingIDType, GetWorldScene().BuildingID.idType.ToString());
+                localData.SetData(PlayerLocalData.Key.AvatarLoc_BuildingType, GetWorldScene().BuildingID.idType.ToString());
                 localData.SetData(PlayerLocalData.Key.AvatarLoc_BuildingID, GetWorldScene().BuildingID.id);
                 localData.SetData(PlayerLocalData.Key.AvatarLoc_Position, character.currentPosition);
                 localData.SetData(PlayerLocalData.Key.AvatarLoc_Angle, character.currentAngle);

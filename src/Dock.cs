@@ -114,7 +114,7 @@ public class Dock : MonoBehaviour, EventListener
 
 		// Only rafts in the Playing state can raise or lower the mark; otherwise the last mark
 		// stays.
-		if( rftData.State != RaftState.Playing ) {
+		if( rftData.State != QuavaRix.RaftState.Playing ) {
 			return;
 		}
 

@@ -81,7 +81,7 @@ public class DockActionShipStuff : TargetActionBase
         }
 
         // Sleep: the owner sees the waiting screen, a visitor gets a no-raft notice.
-        if (raftData.State == RaftState.Sleep)
+        if (raftData.State == QuavaRix.RaftState.Waiting)
         {
             if (ManagerBase<DataManager>.Instance.IsInMyTown())
             {

@@ -529,7 +529,7 @@ public class DragonBoat : MonoBehaviour
     public void FinishMoveForReward()
     {
         FinishTweenMove();
-        Debug.Log("FinishMoveForReward");
+        UnityEngine.Debug.Log("FinishMoveForReward");
         // After the reward boat leaves, the slot is redrawn with isMove so the next state slides
         // in.
         UpdateDragonBoatInfo(true);
@@ -537,7 +537,7 @@ public class DragonBoat : MonoBehaviour
 
     public void FinishTweenMove()
     {
-        Debug.Log("FinishMoveInView");
+        UnityEngine.Debug.Log("FinishMoveInView");
         isLockKey= false;
         // The tween component is destroyed so a later Begin on the same object creates a new one
         // and the old onFinished handlers do not pile up.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using QuavaRix.Blueprint;
+using DwellerActionState = QuavaRix.DwellerActionState;
 
 /// <summary>
 /// Popup with tabs for owned dwellers, grade missions and timed action slots; tab GameObjects under

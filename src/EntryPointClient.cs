@@ -118,8 +118,8 @@ public class EntryPointClient
                             {
                                 GameManager.Account.NewShardID = true;
 
-                                IxnelixAdapter.SetLoginUser(GameManager.Account.UserID.ToString());
-                                IxnelixAdapter.UpdateUserInfo();
+                                FunplusAdapter.SetLoginUser(GameManager.Account.UserID.ToString());
+                                FunplusAdapter.UpdateUserInfo();
                             }
 
                             var                 dispatchServer = new TLNet_ServerAddr(dispatchIp, dispatchPort);

@@ -4,8 +4,9 @@ using UnityEngine;
 /// <summary>
 /// Applies the environment of a sky state: its setting becomes currentSetting (read by props for
 /// their luminance) and its weather and winds go to the weather and wind controllers beside this
-/// one. While dynamicSkyEnabled, it follows the sky manager's current sky state; updateNow asks
-/// for the current state to be applied again on the next frame.
+/// one. The sky manager applies each new sky state while dynamicSkyEnabled; a scene that shows a
+/// fixed sky turns it off and applies its own. updateNow asks for the current state to be applied
+/// again on the next frame.
 /// </summary>
 public class EnvironmentController : MonoBehaviour
 {
@@ -42,15 +43,6 @@ public class EnvironmentController : MonoBehaviour
 
     void Update()
     {
-        if (dynamicSkyEnabled && ManagerBase<SkyManager>.Instance != null)
-        {
-            E_SKY_STATE skyState = ManagerBase<SkyManager>.Instance.GetCurrentSkyState();
-            if (skyState != currentState)
-            {
-                ApplyEnvironment(skyState);
-                return;
-            }
-        }
         if (updateNow)
         {
             ApplyEnvironment(currentState);

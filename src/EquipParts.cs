@@ -167,7 +167,7 @@ public class EquipParts : MonoBehaviour {
 		
 		foreach (Socket s in Enum.GetValues(typeof(Socket)))
 		{
-			if (s == Socket.None){
+			if (s == Socket.Undefined){
 				continue;
 			}
 			socketTransforms.Add(s, null);
@@ -353,7 +353,7 @@ public class EquipParts : MonoBehaviour {
 		TraitCharacterAttachment tca = newObject.GetComponent<TraitCharacterAttachment>();
 		if( tca != null )
 		{
-			if( tca.socket != Socket.None )
+			if( tca.socket != Socket.Undefined )
 			{
 				newObject.transform.parent = socketTransforms[tca.socket];
 			}

@@ -17,8 +17,8 @@ public class FarmController : OutdoorGridObjectController
     instanceID = new InstanceID(IdentifierType.Farm, farmData.FarmID);
     lData = farmData;
 
-    pData = new PosLogicData(isOutdoor: true, pos: farmData.GridPos, dir: farmData.Direction);
-    pData.SetSizeOffset(size: farmData.FarmRef.Area, offset: farmData.FarmRef.PivotOffset);
+    pData = new PosLogicData(isOutdoor: true, gridPos: farmData.GridPos, direction: farmData.Direction);
+    pData.SetSizeOffset(areaSize: farmData.FarmRef.Area, pivotOffset: farmData.FarmRef.PivotOffset);
 
     // A FarmID of 0 marks the temporary controller used before the server assigns an ID, so it is
     // not registered as a prop.
@@ -226,12 +226,12 @@ public class FarmController : OutdoorGridObjectController
 
   protected override void OnUnsetGridOccupant()
   {
-    ManagerBase<GridSystem>.Instance.UnsetOccupied(isOutdoor: pData.IsOutdoor, pivotGrid: pData.GridPos, dir: pData.Direction, pivotOffset: pData.PivotOffset, area: pData.AreaSize, gridOccupant: GridOccupants.Farm);
+    ManagerBase<GridSystem>.Instance.UnsetOccupied(outdoor: pData.IsOutdoor, gridPos: pData.GridPos, direction: pData.Direction, pivotOffset: pData.PivotOffset, areaSize: pData.AreaSize, occupant: GridOccupants.Farm);
   }
 
   protected override void OnSetGridOccupant()
   {
-    ManagerBase<GridSystem>.Instance.SetOccupied(isOutdoor: pData.IsOutdoor, pivotGrid: pData.GridPos, dir: pData.Direction, pivotOffset: pData.PivotOffset, area: pData.AreaSize, gridOccupant: GridOccupants.Farm);
+    ManagerBase<GridSystem>.Instance.SetOccupied(outdoor: pData.IsOutdoor, gridPos: pData.GridPos, direction: pData.Direction, pivotOffset: pData.PivotOffset, areaSize: pData.AreaSize, occupant: GridOccupants.Farm);
   }
 
   protected override void OnChangeOverlayRenderMode(bool overlayOn)

@@ -15,12 +15,12 @@ public class FieldDecoController : OutdoorGridObjectController
     instanceID = new InstanceID(IdentifierType.FieldDeco, fieldDecoData.ArtifactID);
     this.lData = fieldDecoData;
 
-    pData = new PosLogicData(isOutdoor: true, pos: fieldDecoData.GridPos, dir: fieldDecoData.Direction);
+    pData = new PosLogicData(isOutdoor: true, gridPos: fieldDecoData.GridPos, direction: fieldDecoData.Direction);
     // The reference area is narrowed to short for the grid size, so dimensions must fit in a
     // short.
     pData.SetSizeOffset(
-      size: new QuavaRix.GrSize { Width = (short)fieldDecoData.ArtifactRef.Area.X, Height = (short)fieldDecoData.ArtifactRef.Area.Y },
-      offset: fieldDecoData.ArtifactRef.PivotOffset);
+      areaSize: new QuavaRix.GrSize { Width = (short)fieldDecoData.ArtifactRef.Area.X, Height = (short)fieldDecoData.ArtifactRef.Area.Y },
+      pivotOffset: fieldDecoData.ArtifactRef.PivotOffset);
 
     Spawn();
   }
@@ -96,13 +96,13 @@ public class FieldDecoController : OutdoorGridObjectController
   {
     // The model's own per-cell grids are released along with the footprint area.
     fieldDecoObject.UnsetGridOccupied();
-    ManagerBase<GridSystem>.Instance.UnsetOccupied(isOutdoor: pData.IsOutdoor, pivotGrid: pData.GridPos, dir: pData.Direction, pivotOffset: pData.PivotOffset, area: pData.AreaSize, gridOccupant: GridOccupants.Prop);
+    ManagerBase<GridSystem>.Instance.UnsetOccupied(outdoor: pData.IsOutdoor, gridPos: pData.GridPos, direction: pData.Direction, pivotOffset: pData.PivotOffset, areaSize: pData.AreaSize, occupant: GridOccupants.Prop);
   }
 
   protected override void OnSetGridOccupant()
   {
     fieldDecoObject.SetGridOccupied();
-    ManagerBase<GridSystem>.Instance.SetOccupied(isOutdoor: pData.IsOutdoor, pivotGrid: pData.GridPos, dir: pData.Direction, pivotOffset: pData.PivotOffset, area: pData.AreaSize, gridOccupant: GridOccupants.Prop);
+    ManagerBase<GridSystem>.Instance.SetOccupied(outdoor: pData.IsOutdoor, gridPos: pData.GridPos, direction: pData.Direction, pivotOffset: pData.PivotOffset, areaSize: pData.AreaSize, occupant: GridOccupants.Prop);
   }
 
   protected override void OnLoad()

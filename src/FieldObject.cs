@@ -22,4 +22,12 @@ public class FieldObject : PhysicalObject
     {
         SetAngle(MathFunctions.GetAngleFromDirection(direction));
     }
+
+    /// <summary>
+    /// The grid direction the object faces now.
+    /// </summary>
+    public QuavaRix.Blueprint.Direction GetDirection()
+    {
+        return MathFunctions.GetDirectionFromAngle(currentAngle);
+    }
 }

@@ -239,7 +239,7 @@ public class FishObject : FieldObject
 	/// Returns how long the caller may wait: a full clip length for looping clips, else the length
 	/// less the 0.3 s cross-fade.
 	/// </summary>
-	public float ChangeAnimation(string animName, bool reset)
+	public float ChangeAnimation(string animName, bool reset = false)
 	{
 		currentAnimName = animName;
 

@@ -18,7 +18,7 @@ public class Fishingrod : MonoBehaviour
     private Transform fishingrodRoot  = null;
     private Transform corkObject      = null;
 
-    private FishHabitat habitat  = null;
+    private FishHabitat habitat  = FishHabitat.River;
 
     private FishFlockController flockController  = null;
 

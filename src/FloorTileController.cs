@@ -1,6 +1,7 @@
 using ArtifactData = QuavaRix.ArtifactData;
 using UnityEngine;
 using QuavaRix.Blueprint;
+using GrSize = QuavaRix.GrSize;
 
 /**
  * 마당의 바닥 타일, 펜스, 수로 데이터 클래스

@@ -35,8 +35,8 @@ public class FrontendSceneMain : MonoBehaviour
         GameManager.Awake(this);        
 
         Rect safeArea = GUIUtil.GetSafeArea();
-        Debug.LogFormat("Screen: {0},{1},{2},{3}", 0, 0, Screen.width, Screen.height);
-        Debug.LogFormat("SafeArea: {0},{1},{2},{3}", safeArea.xMin, safeArea.yMin, safeArea.xMax, safeArea.yMax);
+        UnityEngine.Debug.LogFormat("Screen: {0},{1},{2},{3}", 0, 0, Screen.width, Screen.height);
+        UnityEngine.Debug.LogFormat("SafeArea: {0},{1},{2},{3}", safeArea.xMin, safeArea.yMin, safeArea.xMax, safeArea.yMax);
 
         // The ID, URL and tester code input panels all start hidden.
         inputID.gameObject.SetActive(false);

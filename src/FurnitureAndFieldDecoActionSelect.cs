@@ -4,6 +4,7 @@ using Core;
 
 using QuavaRix.Blueprint;
 using UnityEngine;
+using FacilityState = QuavaRix.FacilityState;
 
 /// <summary>
 /// Handles furniture, mannequins, field decorations and facilities; it can show a tooltip and start

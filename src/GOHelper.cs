@@ -226,7 +226,7 @@ public static class GOHelper
     /// Moves the object's materials to the transparent queue (shifted by the offset) so that alpha
     /// can fade them; DisableAlpha puts them back.
     /// </summary>
-    public static void EnableAlpha(GameObject go, int queueOffset)
+    public static void EnableAlpha(GameObject go, int queueOffset = 0)
     {
         foreach (Renderer renderer in go.GetComponentsInChildren<Renderer>(true))
         {

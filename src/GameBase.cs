@@ -11,6 +11,8 @@ public enum RaftState : int
 	AnchoredTimeOut = 3,
 	Arriving = 4,
 	Departing = 5,
+	Insert = 6,
+	Restock = 7,
 }
 
 public enum PayloadPaymentType : int

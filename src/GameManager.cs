@@ -100,7 +100,8 @@ public static partial class GameManager
 
     /// <summary>
     /// A manager is registered once, however often the start scene registers again; its mask is the
-    /// set of scene types it serves. Registration order is wake and start order.
+    /// set of scene types it serves. Registration order is wake and start order. A manager
+    /// registered after the scene main woke, for the scene type of the scene, wakes at once.
     /// </summary>
     public static void RegisterManager(global::SceneType sceneMask, IManager manager)
     {
@@ -112,6 +113,10 @@ public static partial class GameManager
             }
         }
         managers.Add(new ManagerEntry { sceneMask = sceneMask, manager = manager });
+        if (SceneMain != null)
+        {
+            WakeManagers();
+        }
     }
 
     public static bool IsMapToolMode()

@@ -1825,7 +1825,7 @@ public class GridSystem : ManagerBase<GridSystem>
     /// Returns the nearest droppable, unoccupied cell, or null when there is none. Ties keep no
     /// guaranteed order because List.Sort is unstable.
     /// </summary>
-    public Grid SearchLetterDroppableGrid(bool outdoor, int gridX, int gridY)
+    public Grid SearchLetterDroppableGrid(bool outdoor = true, int gridX = 0, int gridY = 0)
     {
         List<Grid> grids = new List<Grid>(outdoorGrids.Count / 2);
         Grid currentGrid = GetGrid(outdoor, gridX, gridY);

@@ -31,11 +31,11 @@ public class GroundDeco : PoolableComponent
         // only on the first load.
         if(isPooled)
         {
-            Debug.Log("GroundDeco.OnLoadPool:Early");
+            UnityEngine.Debug.Log("GroundDeco.OnLoadPool:Early");
         }
         else
         {
-            Debug.Log("GroundDeco.OnLoadPool:Delay");
+            UnityEngine.Debug.Log("GroundDeco.OnLoadPool:Delay");
 
             // Lighting comes from the current environment only outdoors, because indoor scenes
             // keep the prefab's values.

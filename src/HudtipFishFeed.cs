@@ -39,7 +39,7 @@ public class HudtipFishFeed : PopupBaseTooltip {
         // ends.
         while (!ManagerBase<DataManager>.Instance.IsInMyTown())
         {
-            bool isMaxCount = avatarData.AquariumFeed.AquariumFishFeedCount >= Blueprint.BlueprintStorage.Const.MaxFeedCount;
+            bool isMaxCount = avatarData.AquariumFeed.AquariumFishFeedCount >= BlueprintStorage.Const.MaxFeedCount;
 
             var timeT = viewTransform.Find("Frame/Inner1/Button");
 
@@ -53,7 +53,7 @@ public class HudtipFishFeed : PopupBaseTooltip {
             {
                 // Remaining time = last feed + cooldown - server now; this can go negative once
                 // the cooldown has passed.
-                var span = avatarData.AquariumFeed.AquariumFishFeedLastUpdateAt + Blueprint.BlueprintStorage.Const.FeedCoolTime - ManagerBase<NetworkManager>.Instance.Now;
+                var span = avatarData.AquariumFeed.AquariumFishFeedLastUpdateAt + BlueprintStorage.Const.FeedCoolTime - ManagerBase<NetworkManager>.Instance.Now;
                 time = StringUtil.GetShortTimeSpanString(span, false);
                 timeT.GetComponent<UISprite>().spriteName = "Main_ContentBg_InBallo5";
             }

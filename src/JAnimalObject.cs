@@ -333,7 +333,7 @@ public class AnimalObject : FieldObject
 		return (E_ANIMAL_STATE)(state != null ? state.ID : (int)E_ANIMAL_STATE.IDLE);
 	}
 
-	public void EnqueueChangeState(AnimalState state, bool reset)
+	public void EnqueueChangeState(AnimalState state, bool reset = false)
 	{
 		GetComponent<TraitCoroutineQ>().Enqueue( delegate { this.ChangeState(state, reset); } );
 	}

@@ -443,7 +443,7 @@ public static partial class Jobs
 
                     if (aquariumInteriorCtr != null)
                     {
-                        aquariumInteriorCtr.SpawnHelper(state.Habitat);
+                        aquariumInteriorCtr.SpawnHelper((QuavaRix.Blueprint.FishHabitat)state.Habitat);
                     }
 
                     if (aquariumController != null)
@@ -464,7 +464,7 @@ public static partial class Jobs
 
                     if (aquariumInteriorCtr != null)
                     {
-                        aquariumInteriorCtr.SpawnHelper(state.Habitat);
+                        aquariumInteriorCtr.SpawnHelper((QuavaRix.Blueprint.FishHabitat)state.Habitat);
                     }
 
                     if (aquariumController != null)

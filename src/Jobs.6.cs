@@ -6,6 +6,7 @@ using Core;
 using QuavaRix.Blueprint;
 using UnityEngine;
 using Action = Core.Action;
+using Posy = QuavaRix.Posy;
 
 /// <summary>
 /// Static coroutines that apply server-sent lists and change lists to the local town. The data
@@ -140,7 +141,7 @@ public static partial class Jobs
         // Measures only the creation loop. The grid rebuild that follows is not part of the logged
         // time.
         var duration = DateTime.Now - beginTime;
-        Debug.Log("Create FloorTile #" + fieldDecoList.Count + " " + duration.TotalMilliseconds + "ms");
+        UnityEngine.Debug.Log("Create FloorTile #" + fieldDecoList.Count + " " + duration.TotalMilliseconds + "ms");
         // One full rebuild after all tiles exist. The per-type ChangeFloorGrid is used only for
         // single changes.
         ManagerBase<FloorTileManager>.Instance.ChangeAllFloorGrid();

@@ -150,7 +150,7 @@ public static partial class Jobs
 
                 // The placement sound plays only for ranches in the PREVIEW state, which is the
                 // player's own placement preview.
-                if (ranchData.RanchState == RanchState.PREVIEW)
+                if (ranchData.RanchState == RanchState.WaitForBuild)
                 {
                     ManagerBase<SoundManager>.Instance.PlayGameObject(-1, "3D-Construction-Select", .8f, false, ranchCtrl.GetGameObject());
                 }

@@ -13,7 +13,7 @@ public class LivestockController : OutdoorGridObjectController
 	{
 		instanceID = new InstanceID(IdentifierType.Livestock, data.AnimalNo);
 		lData = data;
-		pData = new PosLogicData(movable: true, data.GridPos);
+		pData = new PosLogicData(true, data.GridPos, QuavaRix.Blueprint.Direction.Undefined);
 		pData.SetSizeOffset(new QuavaRix.GrSize
 		{
 			Width = 1,
@@ -43,7 +43,7 @@ public class LivestockController : OutdoorGridObjectController
 		return (!(livestockObject != null)) ? null : livestockObject.gameObject;
 	}
 
-	public void UpdateState(bool forced)
+	public void UpdateState(bool forced = false)
 	{
 		if (livestockObject != null)
 		{

@@ -242,7 +242,7 @@ public class LivestockObject : OverlayObject {
     }
   }
 
-  public float ChangeAnimation(string animName, bool reset, float normalizedTime = 0)
+  public float ChangeAnimation(string animName, bool reset = false, float normalizedTime = 0)
   {
     if (modelAnim == null)
       return 0;
@@ -276,14 +276,14 @@ public class LivestockObject : OverlayObject {
   /// Queued so the change runs only after the model is loaded and in order with other queued
   /// updates.
   /// </summary>
-  public void EnqueueChangeState(LivestockState state, bool reset) {
+  public void EnqueueChangeState(LivestockState state, bool reset = false) {
     GetComponent<TraitCoroutineQ>().Enqueue(() => 
         {
         ChangeState(state, reset);
         });
   }
 
-  protected void ChangeState(LivestockState state, bool reset) {
+  protected void ChangeState(LivestockState state, bool reset = false) {
     stateManager.ChangeState(state, reset);
   }
 

@@ -25,7 +25,7 @@ public class MagnetEquipment : MonoBehaviour
     public bool rewardEffect;
 
     private Transform iconTransform;
-    private Action finalizeHandler;
+    private Core.Action finalizeHandler;
     private bool stopEffect;
 
     //=========================================================================
@@ -154,7 +154,7 @@ public class MagnetEquipment : MonoBehaviour
         yield return StartCoroutine(DoFinalize(Mathf.Abs(finalizeTimeOffset)));
     }
     //=========================================================================
-    public void SetFinalizeHandler(Action handler)
+    public void SetFinalizeHandler(Core.Action handler)
     {
         this.finalizeHandler = handler;
     }

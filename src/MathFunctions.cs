@@ -82,6 +82,29 @@ public static partial class MathFunctions
         return 0f;
     }
 
+    /// <summary>
+    /// As above, but the colliders of ignoreObject (and of its children) are passed over, so an
+    /// object does not stand on itself.
+    /// </summary>
+    public static float GetRaycastHeightByLogicPos(bool isOutdoor, Vector2 logicPos, int layerMask, GameObject ignoreObject)
+    {
+        float height = 0f;
+        bool found = false;
+        foreach (RaycastHit hit in Physics.RaycastAll(GetWorldPhysicPosByLogicPos(isOutdoor, logicPos, RaycastTop), Vector3.down, RaycastRange, layerMask))
+        {
+            if (ignoreObject != null && hit.collider.transform.IsChildOf(ignoreObject.transform))
+            {
+                continue;
+            }
+            if (!found || hit.point.y > height)
+            {
+                height = hit.point.y;
+                found = true;
+            }
+        }
+        return height;
+    }
+
     public static float GetRaycastHeightByGridPos(bool isOutdoor, GridPos gridPos, int layerMask)
     {
         return GetRaycastHeightByLogicPos(isOutdoor, GetLogicPosByGridPos(gridPos), layerMask);

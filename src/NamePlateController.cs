@@ -1,6 +1,7 @@
 using NamePlateData = QuavaRix.NamePlateData;
 using UnityEngine;
 using QuavaRix.Blueprint;
+using GrSize = QuavaRix.GrSize;
 
 /**
  * 팻말 데이터 클래스

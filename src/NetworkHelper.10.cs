@@ -126,7 +126,7 @@ public static partial class NetworkHelper
         });
         c.Ack<FishingGradeRewardCollectAck>((_, context) =>
         {
-            if (_.Result == FishingGradeRewardCollectionResult.OK)
+            if (_.Result == FishingGradeResult.Success)
             {
                 JobHelper.PushIf(_.AvatarFishingChangeList, Jobs.ApplyFishingChanges(_.AvatarFishingChangeList));
                 JobHelper.PushIf(_.TicketChangeList, Jobs.AcquireAssets(position, AssetArgs.New().Set(_.TicketChangeList), false));

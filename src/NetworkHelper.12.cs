@@ -733,7 +733,7 @@ public static partial class NetworkHelper
         ctx.Ack<SpecialtyMakerAddAck>(
             (a, context) =>
             {
-                if (a.Result == SpecialtyMakerResult.Ok)
+                if (a.Result == SpecialtyResult.Success)
                 {
                     // Building a maker consumes specialty stock, so the specialty changes are
                     // applied before the maker appears.
@@ -774,7 +774,7 @@ public static partial class NetworkHelper
         ctx.Ack<SpecialtyMakerRemoveAck>(
             (a, context) =>
             {
-                if (a.Result == SpecialtyMakerResult.Ok)
+                if (a.Result == SpecialtyResult.Success)
                 {
                     AssetArgs assetArgs = AssetArgs.New().Set(a.SpecialtyChangeList);                        
                     JobHelper.Push(Jobs.ApplyAssets(assetArgs));
@@ -811,7 +811,7 @@ public static partial class NetworkHelper
         ctx.Ack<SpecialtyMakerMoveAck>(
             (a, context) =>
             {
-                if (a.Result == SpecialtyMakerResult.Ok)
+                if (a.Result == SpecialtyResult.Success)
                 {
                     JobHelper.PushIf(a.SpecialtyMakerChangeList, Jobs.ApplySpecialtyMakerChange(a.SpecialtyMakerChangeList));
                 }
@@ -838,7 +838,7 @@ public static partial class NetworkHelper
         ctx.Ack<SpecialtyMakerHanderTargetAck>(
             (a, context) =>
             {
-                if (a.Result == SpecialtyMakerResult.Ok)
+                if (a.Result == SpecialtyResult.Success)
                 {
                     JobHelper.PushIf(a.SpecialtyMakerChangeList, Jobs.ApplySpecialtyMakerChange(a.SpecialtyMakerChangeList));
                 }
@@ -859,7 +859,7 @@ public static partial class NetworkHelper
         ctx.Ack<SpecialtyMakerHandAck>(
             (_, context) =>
             {
-                if (_.Result == SpecialtyMakerResult.Ok)
+                if (_.Result == SpecialtyResult.Success)
                 {                    
                     AssetArgs assetArgs = AssetArgs.New()
                         .Set(_.MoneyChangeList);

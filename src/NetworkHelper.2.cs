@@ -118,7 +118,7 @@ public static partial class NetworkHelper
 	public static void SendFurnitureCollectionReward(int collectionRefID, GOAction equipHandler) { 
 		NetJobContext c = ManagerBase<NetworkManager>.Instance.SendToTS(new FurnitureCollectionRewardCollectReq(){CollectionRef = collectionRefID});
 		c.Ack<FurnitureCollectionRewardCollectAck>((a,context)=>{
-			if(a.Result == FurnitureCollectionRewardCollectResult.Success) {
+			if(a.Result == FurnitureCollectionResult.Success) {
 				// Rewards are shown acquiring from the origin, since no screen position is passed
 				// to this method.
 				JobHelper.PushIf(a.MoneyChangeList, Jobs.AcquireAssets(Vector2.zero, AssetArgs.New().Set(a.MoneyChangeList), false));
@@ -543,7 +543,7 @@ public static partial class NetworkHelper
 				// Stage tracing happens only when a tutorial is closed successfully.
 				if(state == TutorialState.Closed) {
 					JobHelper.Push(()=>{
-						IxnelixAdapter.TraceNewStages(tutorialRef);
+						FunplusAdapter.TraceNewStages(tutorialRef);
 					});
 				}
 
@@ -574,7 +574,7 @@ public static partial class NetworkHelper
 	public static void SendBingoBoxCollect(short boxNo, QuavaRix.Blueprint.BingoAction action, int goalValue, long coinFxID, long expFxID) {
 		NetJobContext c = ManagerBase<NetworkManager>.Instance.SendToTS(new BingoBoxCollectReq(){BoxNo = boxNo});
 		c.Ack<BingoBoxCollectAck>((a,context)=>{
-			if(a.Result == BingoAckResult.Success) {
+			if(a.Result == BingoResult.Success) {
 
 				JobHelper.Push(Jobs.ApplyBingoChange(a.BingoChangeList));
 

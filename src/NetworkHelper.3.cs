@@ -122,7 +122,7 @@ public static partial class NetworkHelper
         });
     }
 
-    public static void SendFishing(int fishingFloatRefID, QuavaRix.Blueprint.FishHabitat habitat, Action ackHandler, Action errorHandler)
+    public static void SendFishing(int fishingFloatRefID, QuavaRix.Blueprint.FishHabitat habitat, Core.Action ackHandler, Core.Action errorHandler)
     {
         // The town ID is read when the request is sent, not in the reply, so the event log records
         // the town the player was in when casting.
@@ -451,14 +451,14 @@ public static partial class NetworkHelper
         });
     }
 
-    public static void SendTicketItemBuyNow(int ticketRef, int count, Action nextFun)
+    public static void SendTicketItemBuyNow(int ticketRef, int count, Core.Action nextFun)
     {
         TicketItemBuyNowReq payload = new TicketItemBuyNowReq();
         payload.TicketRef = ticketRef;
         payload.Count = count;
         ManagerBase<NetworkManager>.Instance.SendToTS(payload).Ack<TicketItemBuyNowAck>((TicketItemBuyNowAck a, NetJobContext context) =>
         {
-            if (a.Result == TicketItemResult.Success)
+            if (a.Result == TicketResult.Success)
             {
                 AssetArgs assetArgs = AssetArgs.New()
                     .Set(a.MoneyChangeList)
@@ -484,7 +484,7 @@ public static partial class NetworkHelper
         payload.RandomBoxRef = randomBoxRef;
         ManagerBase<NetworkManager>.Instance.SendToTS(payload).Ack<RandomBoxOpenAck>((RandomBoxOpenAck a, NetJobContext context) =>
         {
-            if (a.Result == RandomBoxOpenResult.Success)
+            if (a.Result == RandomBoxResult.Success)
             {
                 AssetArgs assetArgs = AssetArgs.New()
                     .Set(a.TicketChangeList)
@@ -508,7 +508,7 @@ public static partial class NetworkHelper
         RandomBoxRewardCollectReq payload = new RandomBoxRewardCollectReq();
         ManagerBase<NetworkManager>.Instance.SendToTS(payload).Ack<RandomBoxRewardCollectAck>((RandomBoxRewardCollectAck _, NetJobContext context) =>
         {
-            if (_.Result == RandomBoxRewardCollectResult.Success)
+            if (_.Result == RandomBoxResult.Success)
             {
 
                 JobHelper.Push(() =>
@@ -537,7 +537,7 @@ public static partial class NetworkHelper
         payload.CostCrystal = costCrystal;
         ManagerBase<NetworkManager>.Instance.SendToTS(payload).Ack<RandomBoxCoolTimeSkipAck>((RandomBoxCoolTimeSkipAck _, NetJobContext context) =>
         {
-            if (_.Result == RandomBoxCoolTimeSkipResult.Success)
+            if (_.Result == RandomBoxResult.Success)
             {
                 AssetArgs assetArgs = AssetArgs.New()
                     .Set(_.MoneyChangeList)
@@ -563,7 +563,7 @@ public static partial class NetworkHelper
         NetJobContext c = ManagerBase<NetworkManager>.Instance.SendToTS(payload);
         c.Ack < MarketReviewRewardCollectAck>((MarketReviewRewardCollectAck _, NetJobContext context) =>
         {
-            if (_.Result == MarketReviewRewardCollectResult.Success)
+            if (_.Result == MarketReviewResult.Success)
             {
                 // Money is applied straight to the avatar and not through AssetArgs, so no acquire
                 // effect plays.
@@ -603,7 +603,7 @@ public static partial class NetworkHelper
         });
     }
 
-    public static void SendTicketShopItemBuy(Vector2 position, int itemRef, Action nextFun)
+    public static void SendTicketShopItemBuy(Vector2 position, int itemRef, Core.Action nextFun)
     {
         TicketShopItemBuyReq payload = new TicketShopItemBuyReq();
         payload.ItemRef = itemRef;
@@ -711,7 +711,7 @@ public static partial class NetworkHelper
         });
     }
 
-    public static void SendAquariumUpgrade(int aquariumRefID, Action nextFun)
+    public static void SendAquariumUpgrade(int aquariumRefID, Core.Action nextFun)
     {
         AquariumUpgradeReq payload = new AquariumUpgradeReq();
         payload.AquariumRef = aquariumRefID;

@@ -88,7 +88,7 @@ public static partial class NetworkHelper
 	/// The deco entry is looked up before the request is sent, while it is still in the local list,
 	/// so its ItemRef is still available for the log after the ack's change list has been applied.
 	/// </summary>
-	public static void SendDecoItemRemove(long decoId, Action nextFun)
+	public static void SendDecoItemRemove(long decoId, Core.Action nextFun)
 	{
 		HouseData house = ((ManagerBase<DataManager>)(object)ManagerBase<DataManager>.Instance).GetHouse();
 		// Find returns null when no entry has this ItemNo; the success log job then dereferences
@@ -219,7 +219,7 @@ public static partial class NetworkHelper
 	/// Clears the house interior. The furniture returned to the player arrives in
 	/// FurnitureChangeList.
 	/// </summary>
-	public static void SendHouseInteriorRemoveAll(Action ackHandler)
+	public static void SendHouseInteriorRemoveAll(Core.Action ackHandler)
 	{
 		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new HouseInteriorRemoveAllReq()).Ack((Action<HouseInteriorRemoveAllAck, NetJobContext>)delegate(HouseInteriorRemoveAllAck a, NetJobContext context)
 		{
@@ -251,7 +251,7 @@ public static partial class NetworkHelper
 	/// Covers every floor tile with one linoleum ref in a single request; the server returns the
 	/// resulting tile changes.
 	/// </summary>
-	public static void SendLinoleumAddAll(int linoleumRef, Action ackHandler)
+	public static void SendLinoleumAddAll(int linoleumRef, Core.Action ackHandler)
 	{
 		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LinoleumAddAllReq
 		{
@@ -282,7 +282,7 @@ public static partial class NetworkHelper
 	/// Removes every floor tile of the given linoleum ref. It follows the same apply, handler,
 	/// widget-refresh order as SendLinoleumAddAll.
 	/// </summary>
-	public static void SendLinoleumRemoveByRef(int linoleumRef, Action ackHandler)
+	public static void SendLinoleumRemoveByRef(int linoleumRef, Core.Action ackHandler)
 	{
 		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LinoleumRemoveByRefReq
 		{
@@ -312,7 +312,7 @@ public static partial class NetworkHelper
 	/// <summary>
 	/// Wallpaper counterpart of SendLinoleumAddAll.
 	/// </summary>
-	public static void SendWallPaperAddAll(int wallpaperRef, Action ackHandler)
+	public static void SendWallPaperAddAll(int wallpaperRef, Core.Action ackHandler)
 	{
 		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new WallPaperAddAllReq
 		{
@@ -342,7 +342,7 @@ public static partial class NetworkHelper
 	/// <summary>
 	/// Wallpaper counterpart of SendLinoleumRemoveByRef.
 	/// </summary>
-	public static void SendWallPaperRemoveByRef(int wallpaperRef, Action ackHandler)
+	public static void SendWallPaperRemoveByRef(int wallpaperRef, Core.Action ackHandler)
 	{
 		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new WallPaperRemoveByRefReq
 		{
@@ -372,7 +372,7 @@ public static partial class NetworkHelper
 	/// <summary>
 	/// Partition counterpart of SendLinoleumRemoveByRef.
 	/// </summary>
-	public static void SendPartitionRemoveByRef(int partitionRef, Action ackHandler)
+	public static void SendPartitionRemoveByRef(int partitionRef, Core.Action ackHandler)
 	{
 		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new PartitionRemoveByRefReq
 		{
@@ -485,7 +485,7 @@ public static partial class NetworkHelper
 	/// <summary>
 	/// nextFun runs on both outcomes, after the letter change or the warning.
 	/// </summary>
-	public static void SendLetterRemove(int letterNo, Action nextFun)
+	public static void SendLetterRemove(int letterNo, Core.Action nextFun)
 	{
 		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LetterRemoveReq
 		{
@@ -588,7 +588,7 @@ public static partial class NetworkHelper
 	/// Feeds the listed animals. assetBasket supplies display data for the consumed feed, merged
 	/// with the barn changes.
 	/// </summary>
-	public static void SendLivestockFeedPut(AssetBasketData assetBasket, int ranchRefID, List<RanchLiveStock> targetList, Action ackHandler)
+	public static void SendLivestockFeedPut(AssetBasketData assetBasket, int ranchRefID, List<RanchLiveStock> targetList, Core.Action ackHandler)
 	{
 		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LivestockFeedPutReq
 		{

@@ -373,7 +373,7 @@ public static partial class NetworkHelper
 			SendToTS (new QuavaRix.ChanceShopOpenReq{
 				SaleItemRef = chanceShopRef,
 		}).
-			Ack (delegate(object payload, NetJobContext context) {
+			Ack ((NetJobHandler)delegate(object payload, NetJobContext context) {
 			// This handler takes an untyped payload and casts it. The cast throws if the reply is
 			// of another type.
 			QuavaRix.ChanceShopOpenAck a = (QuavaRix.ChanceShopOpenAck)payload;

@@ -1100,7 +1100,7 @@ public class LaboratoryActionSelect : TargetActionBase
             // A null result (no LaboratoryData for this ID) is treated like a finished lab and
             // opens the Skill widget, so the else branch may assume LaboratoryData is not null.
             if (LaboratoryData == null ||
-                LaboratoryData.BuildingState == BuildingState.COMPLETE)
+                LaboratoryData.BuildingState == QuavaRix.LaboratoryState.Normal)
             {
                 PlayTouchVFX();
                 ManagerBase<UIManager>.Instance.ChangeToGUIView<SkillWidget>("Skill Widget", GUIViewOption.Default, null);

@@ -230,7 +230,7 @@ public class PondFishObject : FieldObject
 		}
 	}
 
-	public float ChangeAnimation(string animName, bool reset)
+	public float ChangeAnimation(string animName, bool reset = false)
 	{
 		currentAnimName = animName;
 

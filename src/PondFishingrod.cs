@@ -69,7 +69,7 @@ public class PondFishingrod : MonoBehaviour
         AttachCorkToRod();
     }
 
-    public void DropCork(Vector3 position, GameObject fishingSpotFX)
+    public void DropCork(Vector3 position, GameObject fishingSpotFX = null)
     {
         this.fishingSpotFX = fishingSpotFX;
         Vector3 cork_target_pos = position;

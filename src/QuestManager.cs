@@ -325,7 +325,7 @@ public class QuestManager : ManagerBase<QuestManager>, IUpdatable
     /// Replaces the current main quest. An unknown refId logs an error and returns null, leaving
     /// the previous main quest in place.
     /// </summary>
-    public MainQuestData FillMainQuestData(int refId, MainQuestState state, int action, int value1, int value2, int value3)
+    public MainQuestData FillMainQuestData(int refId, MainQuestState state, int action = 1, int value1 = 0, int value2 = 0, int value3 = 0)
     {
         var questref = BlueprintStorage.Instance.Tables.MainQuest[refId];
         if (questref == null)
@@ -366,7 +366,7 @@ public class QuestManager : ManagerBase<QuestManager>, IUpdatable
     /// <summary>
     /// Replaces the current side quest, with the same rules as the main quest.
     /// </summary>
-    public SideQuestData FillSideQuestData(int refId, SideQuestState state, int action, int value1)
+    public SideQuestData FillSideQuestData(int refId, SideQuestState state, int action = 1, int value1 = 0)
     {
         var questref = BlueprintStorage.Instance.Tables.SideQuest[refId];
         if (questref == null)
@@ -403,7 +403,7 @@ public class QuestManager : ManagerBase<QuestManager>, IUpdatable
     /// Builds the local data for an event quest. addAt records the local receive time, not a server
     /// value.
     /// </summary>
-    public EventQuestData FillEventQuestData(int refId, EventQuestState state, NpcOrder npcOrder, int action, int value1, int value2)
+    public EventQuestData FillEventQuestData(int refId, EventQuestState state, NpcOrder npcOrder, int action = 1, int value1 = 0, int value2 = 0)
     {
         var eventQuest = BlueprintStorage.Instance.Tables.EventQuest[refId];
         if (eventQuest == null)

@@ -65,11 +65,15 @@ public class RaftData
     }
 
     /// <summary>
-    /// Stage the raft fleet plays next; the dock picks it up on its next check.
+    /// Stage the raft fleet plays next; the dock picks it up on its next check. A new raft (Insert)
+    /// or a restocked one (Restock) sails in; any other stage asked for keeps the current one.
     /// </summary>
     public void SetNextRaftState(global::RaftState next)
     {
-        RaftState = next;
+        if (next == global::RaftState.Insert || next == global::RaftState.Restock)
+        {
+            RaftState = global::RaftState.Arriving;
+        }
         SetDirty();
     }
 

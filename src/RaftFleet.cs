@@ -136,7 +136,7 @@ public class RaftFleet : MonoBehaviour, EventListener
                         NetworkHelper.SendRaftClose(0, 0, true);
                     }
 
-                    if (raftData.State == QuavaRix.RaftState.Closed
+                    if (raftData.State == QuavaRix.RaftState.Waiting
                         && raftData.WillOpenAt < ManagerBase<NetworkManager>.Instance.Now
                         && raftData.RaftState != RaftState.NoneTimeOut)
                     {

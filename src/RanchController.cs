@@ -439,7 +439,7 @@ public class RanchController : OutdoorGridObjectController
         return lemurs;
     }
 
-    public void CreateCreatureCtrl(bool forceSpawn)
+    public void CreateCreatureCtrl(bool forceSpawn = false)
     {
         // Workers are made once; a second call keeps the existing set.
         if (lemurs != null && lemurs.Count > 0) return;

@@ -106,7 +106,7 @@ public static class ResourceHelper
     /// <summary>
     /// 리소스를 로드해서 인스턴스를 생성
     /// </summary>
-    static public GameObject SpawnPrefab(E_BUNDLE_TYPE bundleType, string resourceName, Transform parent)
+    static public GameObject SpawnPrefab(E_BUNDLE_TYPE bundleType, string resourceName, Transform parent = null)
     {
         // Passes bundle number -1. The loader handles its meaning.
         return SpawnPrefab(bundleType, -1, resourceName, parent);

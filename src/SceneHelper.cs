@@ -329,7 +329,7 @@ public static class SceneHelper
 	public static void BackToFrontendMenu()
 	{
 		LCon.Log("SCENE_BEFORE_CHANGING (@BackToFrontendMenu)");
-		IxnelixAdapter.TraceLogout();
+		FunplusAdapter.TraceLogout();
 
 		// Reset state machine.
 		ManagerBase<UIManager>.Instance.ChangeState(new UIStateIdle());

@@ -288,7 +288,7 @@ public class SettingWidget : PopupBaseType1
 
     public void OnClickCSInquire()
     {
-        IxnelixAdapter.OpenConversation();
+        FunplusAdapter.OpenConversation();
     }
 
     public void OnClickDeveloperSetting()

@@ -43,7 +43,7 @@ public class ShellfishSpawnController : ObjectController
 
 		foreach (KeyValuePair<InstanceID, ShellfishData> kvp in shellfishes)
 		{
-			if (kvp.Value.State == ShellfishData.eState.NONE)
+			if (kvp.Value.State == ShellfishData.ShellfishState.NotYet)
 				continue;
 
 			ManagerBase<ShellfishManager>.Instance.CreateController(kvp.Value);

@@ -147,7 +147,7 @@ public class ShopController : BuildingController
             TraitCoroutineQ q = GOHelper.GetComponent<TraitCoroutineQ>(obj);
             // End
 
-            if (lData.BuildState == BuildingBuildState.SPAWNSTATE || lData.BuildState == BuildingBuildState.FIRSTPLACE)
+            if (lData.BuildState == BuildingBuildState.NONE || lData.BuildState == BuildingBuildState.FIRSTPLACE)
 			{
 				// Each finished state removes the construction creature; only scaffolding keeps
 				// one.

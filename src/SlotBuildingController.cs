@@ -99,7 +99,7 @@ public class SlotBuildingController : BuildingController
 
             // In spawn or first place, what is shown follows the slot's own progress, not the
             // build effect state.
-            if (lData.BuildState == BuildingBuildState.SPAWNSTATE || lData.BuildState == BuildingBuildState.FIRSTPLACE)
+            if (lData.BuildState == BuildingBuildState.NONE || lData.BuildState == BuildingBuildState.FIRSTPLACE)
             {
 				if (lData.IsWaitForBuild())
 				{

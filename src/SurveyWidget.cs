@@ -59,7 +59,7 @@ public class SurveyWidget : PopupBaseType1 {
 
     public void OnClickFeedback()
     {
-		IxnelixAdapter.OpenConversation ();
+		FunplusAdapter.OpenConversation ();
         UIManager.Instance.ChangeToBasicState();
     }
 

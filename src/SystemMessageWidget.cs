@@ -103,7 +103,7 @@ public class SystemMessageWidget: PopupBaseType1
 		if (!IsExpanded()) {
 			return;
 		}
-		IxnelixAdapter.OpenConversation();
+		FunplusAdapter.OpenConversation();
 		Hide();
 	}
 

@@ -51,6 +51,10 @@ public enum SystemResultCode
 	EntryMeta_Failed						= 1400,
 
 	//----------------------------------
+	// 5. Funplus
+	Funplus_InitFailed						= 1450,
+
+	//----------------------------------
 	// 6. EntryPoint
 	EntryPoint_NetworkFailed				= 1500,
 	/// <summary>

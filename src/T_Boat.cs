@@ -6,6 +6,7 @@ using System.Collections.Generic;
 
 using Reactive;
 using QuavaRix;
+using TalkType = QuavaRix.ConditionData.Type;
 using Blueprint = QuavaRix.Blueprint;
 using Vector3 = UnityEngine.Vector3;
 

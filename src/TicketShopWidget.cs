@@ -8,7 +8,7 @@ public class TicketShopWidget : PopupBaseType1
     public GameObject slotPrefab;
     public UIGrid slotGrid;
 
-	public Action nextFunc = null;
+	public Core.Action nextFunc = null;
     public TicketShopType ShopType{ get; set; }
 
 	protected override void Start()

@@ -10,7 +10,7 @@ using Vector3 = UnityEngine.Vector3;
 /// Shared constants and HUD helpers for tutorials. The showHud flags record which HUD buttons a
 /// tutorial has revealed.
 /// </summary>
-public abstract class TutorialBase  : NTAgentHelper 
+public abstract partial class TutorialBase  : NTAgentHelper 
 {
 	public static Vector3 NpcTownPos1 = new Vector3(-16f, 0f, 49f);
 	public static Vector3 NpcTownPos2 = new Vector3(-45f, 0f, 46f);

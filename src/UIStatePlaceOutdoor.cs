@@ -905,10 +905,10 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
                     DiamondShopWidget diamondLackWidget = ManagerBase<UIManager>.Instance.ShowDiamondShopWidget() as DiamondShopWidget;
                     if (diamondLackWidget != null)
                     {
-                        diamondLackWidget.ackHandler = new Action(() =>
+                        diamondLackWidget.ackHandler = new Core.Action(() =>
                             {
                             });
-                        diamondLackWidget.cancelHandler = new Action(() =>
+                        diamondLackWidget.cancelHandler = new Core.Action(() =>
                             {
                                 CancelPlace();
                             });
@@ -1076,10 +1076,10 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
                         DiamondShopWidget diamondLackWidget = ManagerBase<UIManager>.Instance.ShowDiamondShopWidget() as DiamondShopWidget;
                         if (diamondLackWidget != null)
                         {
-                            diamondLackWidget.ackHandler = new Action(() =>
+                            diamondLackWidget.ackHandler = new Core.Action(() =>
                                 {
                                 });
-                            diamondLackWidget.cancelHandler = new Action(() =>
+                            diamondLackWidget.cancelHandler = new Core.Action(() =>
                                 {
                                     CancelPlace();
                                 });

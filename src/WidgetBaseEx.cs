@@ -170,7 +170,7 @@ public class WidgetBaseEx : WidgetBase
 
     protected virtual void UpdateWidgetState()
     {
-        Debug.Log("Override!");
+        UnityEngine.Debug.Log("Override!");
     }
 
     protected sealed override void Update()
@@ -185,7 +185,7 @@ public class WidgetBaseEx : WidgetBase
     protected virtual void OnEndShrink() { }
     protected virtual void OnUpdateView()
     {
-        Debug.LogWarning("Override!");
+        UnityEngine.Debug.LogWarning("Override!");
     }
 
     protected virtual void OnUpdateState()

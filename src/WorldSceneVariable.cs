@@ -163,7 +163,7 @@ public partial class WorldSceneVariable : BlackboardVariableBase
         foreach (Direction dir in Enum.GetValues(typeof(Direction)))
         {
             // DIRECTION_NONE is skipped because it gives no offset to probe.
-            if (dir == Direction.DIRECTION_NONE)
+            if (dir == Direction.Undefined)
             {
                 continue;
             }

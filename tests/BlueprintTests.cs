@@ -1,18 +1,16 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Core.Utility;
 using QuavaRix.Blueprint;
 using Xunit;
 
 public class BlueprintTests
 {
-    // The tables shipped in the "GameData" bundle folder, found upwards from the test's folder.
-    static string Shipped(string sub)
+    // The tables shipped in the "GameData" bundle folder of the repository.
+    static string Shipped(string sub, [CallerFilePath] string here = "")
     {
-        string dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "data", "AssetBundles")))
-            dir = Path.GetDirectoryName(dir);
-        return Path.Combine(dir, "data", "AssetBundles", "GameData", "Blueprints", sub);
+        return Path.Combine(Path.GetDirectoryName(here), "..", "data", "AssetBundles", "GameData", "Blueprints", sub);
     }
 
     static TableReader<FileResource> Reader()

@@ -25,6 +25,7 @@ public class CoreTests
     [Fact]
     public void ManagersOfTheCurrentSceneTypeWakeStartAndUpdate()
     {
+        GameManager.SetCurrentSceneType(SceneType.None);
         GameManager.RegisterManager(SceneType.Town, TownA.Instance);
         GameManager.RegisterManager(SceneType.Outdoor, OutdoorA.Instance);
         GameManager.RegisterManager(SceneType.FrontendMenu, MenuA.Instance);
@@ -50,6 +51,7 @@ public class CoreTests
     [Fact]
     public void SceneChangesUnloadAndPutManagersToSleep()
     {
+        GameManager.SetCurrentSceneType(SceneType.None);
         GameManager.RegisterManager(SceneType.Town, TownB.Instance);
         GameManager.RegisterManager(SceneType.Indoor, IndoorB.Instance);
 
@@ -72,5 +74,13 @@ public class CoreTests
         GameManager.SetCurrentSceneType(SceneType.TownIdle);
         Assert.Equal(2, TownB.Instance.awake);
         Assert.Equal(1, IndoorB.Instance.awake);
+    }
+
+    [Fact]
+    public void ConfigComesFromTheShippedDistributionSettings()
+    {
+        Assert.StartsWith("http://127.0.0.1:", GameConfig.GetEntryMetaUrl());
+        Assert.Equal(DistroTargetType.LocalDevelopment, GameConfig.Build.DistroTarget);
+        Assert.Equal(1, GameConfig.GetApplicationVersion().Protocol);
     }
 }

@@ -25,7 +25,7 @@ public class DialogTests
 
     static DialogResource Load()
     {
-        return new DialogResource("DialogTests", Xml);
+        return new DialogResource(Xml);
     }
 
     [Fact]

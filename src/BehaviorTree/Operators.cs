@@ -61,9 +61,11 @@ namespace BehaviorTree
         /// </summary>
         public static OpResult AddNumber(Blackboard blackboard, IBValue lhs, IBValue rhs, int sign, out IBValue result, string expr, ref string errorMessage)
         {
-            int type = System.Math.Max(NumberType(lhs), NumberType(rhs));
+            int lhsType = NumberType(lhs);
+            int rhsType = NumberType(rhs);
+            int type = System.Math.Max(lhsType, rhsType);
             result = Const.Null;
-            if (NumberType(lhs) < 0 || NumberType(rhs) < 0)
+            if (lhsType < 0 || rhsType < 0)
             {
                 errorMessage = expr + ": not numbers: " + lhs + ", " + rhs;
                 return OpResult.TypeError;

@@ -6,7 +6,7 @@ namespace QuavaRix
 {
   public class AchievementRewardCollectAck : AckBase, TBase
   {
-    private RoadShopResult _Result;
+    private AchievementResult _Result;
     private List<AchievementChangeBase> _AchievementChangeList;
     private List<MailChangeBase> _MailChangeList;
     private List<ArtifactChangeBase> _ArtifactChangeList;
@@ -18,7 +18,7 @@ namespace QuavaRix
     private List<SiloChangeBase> _SiloChangeList;
     private List<TicketChangeBase> _TicketChangeList;
 
-    public RoadShopResult Result
+    public AchievementResult Result
     {
       get
       {
@@ -196,7 +196,7 @@ namespace QuavaRix
             case 1:
               if (field.Type == TType.I32)
               {
-                Result = (RoadShopResult)ip.ReadI32();
+                Result = (AchievementResult)ip.ReadI32();
               }
               else
               {

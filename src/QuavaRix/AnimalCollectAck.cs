@@ -6,7 +6,7 @@ namespace QuavaRix
 {
   public class AnimalCollectAck : AckBase, TBase
   {
-    private RoadShopResult _Result;
+    private AnimalResult _Result;
     private List<AchievementChangeBase> _AchievementChangeList;
     private List<AnimalChangeBase> _AnimalChangeList;
     private List<BingoChangeBase> _BingoChangeList;
@@ -15,7 +15,7 @@ namespace QuavaRix
     private List<AvatarMoneyChangeBase> _MoneyChangeList;
     private List<SiloChangeBase> _SiloChangeList;
 
-    public RoadShopResult Result
+    public AnimalResult Result
     {
       get
       {
@@ -151,7 +151,7 @@ namespace QuavaRix
             case 1:
               if (field.Type == TType.I32)
               {
-                Result = (RoadShopResult)ip.ReadI32();
+                Result = (AnimalResult)ip.ReadI32();
               }
               else
               {

@@ -5,10 +5,10 @@ namespace QuavaRix
 {
   public class AquariumChangeFishTankState : TBase
   {
-    private int _Habitat;
+    private FishTank.FishTankHabitat _Habitat;
     private long _HelperId;
 
-    public int Habitat
+    public FishTank.FishTankHabitat Habitat
     {
       get
       {
@@ -60,7 +60,7 @@ namespace QuavaRix
             case 1:
               if (field.Type == TType.I32)
               {
-                Habitat = ip.ReadI32();
+                Habitat = (FishTank.FishTankHabitat)ip.ReadI32();
               }
               else
               {
@@ -105,7 +105,7 @@ namespace QuavaRix
           field.Type = TType.I32;
           field.ID = 1;
           op.WriteFieldBegin(field);
-          op.WriteI32(Habitat);
+          op.WriteI32((int)Habitat);
           op.WriteFieldEnd();
         }
         if (__isset.HelperId)

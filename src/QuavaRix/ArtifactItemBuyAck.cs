@@ -6,12 +6,12 @@ namespace QuavaRix
 {
   public class ArtifactItemBuyAck : AckBase, TBase
   {
-    private ArtifactResult _Result;
+    private QuavaRix.Result _Result;
     private List<AvatarMoneyChangeBase> _MoneyChangeList;
     private List<TicketChangeBase> _TicketChangeList;
     private List<ArtifactChangeBase> _ArtifactChangeList;
 
-    public ArtifactResult Result
+    public QuavaRix.Result Result
     {
       get
       {
@@ -91,7 +91,7 @@ namespace QuavaRix
             case 1:
               if (field.Type == TType.I32)
               {
-                Result = (ArtifactResult)ip.ReadI32();
+                Result = (QuavaRix.Result)ip.ReadI32();
               }
               else
               {

@@ -5,9 +5,9 @@ namespace QuavaRix
 {
   public class AvatarPreferenceUpdateAck : AckBase, TBase
   {
-    private RoadShopResult _Result;
+    private AvatarPreferenceUpdateResult _Result;
 
-    public RoadShopResult Result
+    public AvatarPreferenceUpdateResult Result
     {
       get
       {
@@ -45,7 +45,7 @@ namespace QuavaRix
             case 1:
               if (field.Type == TType.I32)
               {
-                Result = (RoadShopResult)ip.ReadI32();
+                Result = (AvatarPreferenceUpdateResult)ip.ReadI32();
               }
               else
               {

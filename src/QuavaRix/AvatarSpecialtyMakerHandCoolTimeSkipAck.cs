@@ -6,11 +6,11 @@ namespace QuavaRix
 {
   public class AvatarSpecialtyMakerHandCoolTimeSkipAck : AckBase, TBase
   {
-    private RoadShopResult _Result;
+    private SpecialtyResult _Result;
     private AvatarSpecialtyMakerHandInfo _HandInfo;
     private List<AvatarMoneyChangeBase> _MoneyChangeList;
 
-    public RoadShopResult Result
+    public SpecialtyResult Result
     {
       get
       {
@@ -76,7 +76,7 @@ namespace QuavaRix
             case 1:
               if (field.Type == TType.I32)
               {
-                Result = (RoadShopResult)ip.ReadI32();
+                Result = (SpecialtyResult)ip.ReadI32();
               }
               else
               {

@@ -55,5 +55,9 @@ namespace QuavaRix
         op.DecrementRecursionDepth();
       }
     }
+
+    public enum Type
+    {
+    }
   }
 }

@@ -8,7 +8,7 @@ namespace QuavaRix
     private bool _Cond1;
     private bool _Cond2;
     private int _EventQuestRef;
-    private int _NpcOrder;
+    private QuavaRix.Blueprint.NpcOrder _NpcOrder;
     private EventQuestState _State;
     private int _Value1;
     private int _Value2;
@@ -52,7 +52,7 @@ namespace QuavaRix
       }
     }
 
-    public int NpcOrder
+    public QuavaRix.Blueprint.NpcOrder NpcOrder
     {
       get
       {
@@ -163,9 +163,10 @@ namespace QuavaRix
               }
               break;
             case 4:
-              if (field.Type == TType.I32)
+              if (field.Type == TType.Struct)
               {
-                NpcOrder = ip.ReadI32();
+                NpcOrder = new QuavaRix.Blueprint.NpcOrder();
+                NpcOrder.Read(ip);
               }
               else
               {
@@ -251,13 +252,13 @@ namespace QuavaRix
           op.WriteI32(EventQuestRef);
           op.WriteFieldEnd();
         }
-        if (__isset.NpcOrder)
+        if (NpcOrder != null && __isset.NpcOrder)
         {
           field.Name = "NpcOrder";
-          field.Type = TType.I32;
+          field.Type = TType.Struct;
           field.ID = 4;
           op.WriteFieldBegin(field);
-          op.WriteI32(NpcOrder);
+          NpcOrder.Write(op);
           op.WriteFieldEnd();
         }
         if (__isset.State)

@@ -6,7 +6,7 @@ namespace QuavaRix
   public class EventQuestChangeAdd : TBase
   {
     private int _EventQuestRef;
-    private int _NpcOrder;
+    private QuavaRix.Blueprint.NpcOrder _NpcOrder;
 
     public int EventQuestRef
     {
@@ -21,7 +21,7 @@ namespace QuavaRix
       }
     }
 
-    public int NpcOrder
+    public QuavaRix.Blueprint.NpcOrder NpcOrder
     {
       get
       {
@@ -68,9 +68,10 @@ namespace QuavaRix
               }
               break;
             case 2:
-              if (field.Type == TType.I32)
+              if (field.Type == TType.Struct)
               {
-                NpcOrder = ip.ReadI32();
+                NpcOrder = new QuavaRix.Blueprint.NpcOrder();
+                NpcOrder.Read(ip);
               }
               else
               {
@@ -108,13 +109,13 @@ namespace QuavaRix
           op.WriteI32(EventQuestRef);
           op.WriteFieldEnd();
         }
-        if (__isset.NpcOrder)
+        if (NpcOrder != null && __isset.NpcOrder)
         {
           field.Name = "NpcOrder";
-          field.Type = TType.I32;
+          field.Type = TType.Struct;
           field.ID = 2;
           op.WriteFieldBegin(field);
-          op.WriteI32(NpcOrder);
+          NpcOrder.Write(op);
           op.WriteFieldEnd();
         }
         op.WriteFieldStop();

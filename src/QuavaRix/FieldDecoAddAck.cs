@@ -6,13 +6,13 @@ namespace QuavaRix
 {
   public class FieldDecoAddAck : AckBase, TBase
   {
-    private RoadShopResult _Result;
+    private QuavaRix.Result _Result;
     private List<ArtifactChangeBase> _ArtifactChangeList;
     private List<FieldPointChangeBase> _FieldPointChangeList;
     private List<FieldDecoChangeBase> _FieldDecoChangeList;
     private List<MainQuestChangeBase> _MainQuestChangeList;
 
-    public RoadShopResult Result
+    public QuavaRix.Result Result
     {
       get
       {
@@ -106,7 +106,7 @@ namespace QuavaRix
             case 1:
               if (field.Type == TType.I32)
               {
-                Result = (RoadShopResult)ip.ReadI32();
+                Result = (QuavaRix.Result)ip.ReadI32();
               }
               else
               {

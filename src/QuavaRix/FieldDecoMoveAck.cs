@@ -6,10 +6,10 @@ namespace QuavaRix
 {
   public class FieldDecoMoveAck : AckBase, TBase
   {
-    private RoadShopResult _Result;
+    private QuavaRix.Result _Result;
     private List<FieldDecoChangeBase> _FieldDecoChangeList;
 
-    public RoadShopResult Result
+    public QuavaRix.Result Result
     {
       get
       {
@@ -61,7 +61,7 @@ namespace QuavaRix
             case 1:
               if (field.Type == TType.I32)
               {
-                Result = (RoadShopResult)ip.ReadI32();
+                Result = (QuavaRix.Result)ip.ReadI32();
               }
               else
               {

@@ -6,12 +6,12 @@ namespace QuavaRix
 {
   public class FieldDecoRemoveAck : AckBase, TBase
   {
-    private RoadShopResult _Result;
+    private QuavaRix.Result _Result;
     private List<ArtifactChangeBase> _ArtifactChangeList;
     private List<FieldPointChangeBase> _FieldPointChangeList;
     private List<FieldDecoChangeBase> _FieldDecoChangeList;
 
-    public RoadShopResult Result
+    public QuavaRix.Result Result
     {
       get
       {
@@ -91,7 +91,7 @@ namespace QuavaRix
             case 1:
               if (field.Type == TType.I32)
               {
-                Result = (RoadShopResult)ip.ReadI32();
+                Result = (QuavaRix.Result)ip.ReadI32();
               }
               else
               {

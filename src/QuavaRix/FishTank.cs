@@ -5,9 +5,21 @@ namespace QuavaRix
 {
   public class FishTank : TBase
   {
+    private FishTank.FishTankHabitat _Habitat;
     private long _HelperId;
-    private int _Habitat;
-    private int _FishTankHabitat;
+
+    public FishTank.FishTankHabitat Habitat
+    {
+      get
+      {
+        return _Habitat;
+      }
+      set
+      {
+        __isset.Habitat = true;
+        this._Habitat = value;
+      }
+    }
 
     public long HelperId
     {
@@ -22,38 +34,11 @@ namespace QuavaRix
       }
     }
 
-    public int Habitat
-    {
-      get
-      {
-        return _Habitat;
-      }
-      set
-      {
-        __isset.Habitat = true;
-        this._Habitat = value;
-      }
-    }
-
-    public int FishTankHabitat
-    {
-      get
-      {
-        return _FishTankHabitat;
-      }
-      set
-      {
-        __isset.FishTankHabitat = true;
-        this._FishTankHabitat = value;
-      }
-    }
-
     private Isset __isset;
     private struct Isset
     {
-      public bool HelperId;
       public bool Habitat;
-      public bool FishTankHabitat;
+      public bool HelperId;
     }
 
     public void Read(TProtocol ip)
@@ -73,9 +58,9 @@ namespace QuavaRix
           switch (field.ID)
           {
             case 1:
-              if (field.Type == TType.I64)
+              if (field.Type == TType.I32)
               {
-                HelperId = ip.ReadI64();
+                Habitat = (FishTank.FishTankHabitat)ip.ReadI32();
               }
               else
               {
@@ -83,19 +68,9 @@ namespace QuavaRix
               }
               break;
             case 2:
-              if (field.Type == TType.I32)
+              if (field.Type == TType.I64)
               {
-                Habitat = ip.ReadI32();
-              }
-              else
-              {
-                TProtocolUtil.Skip(ip, field.Type);
-              }
-              break;
-            case 3:
-              if (field.Type == TType.I32)
-              {
-                FishTankHabitat = ip.ReadI32();
+                HelperId = ip.ReadI64();
               }
               else
               {
@@ -124,31 +99,22 @@ namespace QuavaRix
         TStruct struc = new TStruct("FishTank");
         op.WriteStructBegin(struc);
         TField field = new TField();
-        if (__isset.HelperId)
-        {
-          field.Name = "HelperId";
-          field.Type = TType.I64;
-          field.ID = 1;
-          op.WriteFieldBegin(field);
-          op.WriteI64(HelperId);
-          op.WriteFieldEnd();
-        }
         if (__isset.Habitat)
         {
           field.Name = "Habitat";
           field.Type = TType.I32;
-          field.ID = 2;
+          field.ID = 1;
           op.WriteFieldBegin(field);
-          op.WriteI32(Habitat);
+          op.WriteI32((int)Habitat);
           op.WriteFieldEnd();
         }
-        if (__isset.FishTankHabitat)
+        if (__isset.HelperId)
         {
-          field.Name = "FishTankHabitat";
-          field.Type = TType.I32;
-          field.ID = 3;
+          field.Name = "HelperId";
+          field.Type = TType.I64;
+          field.ID = 2;
           op.WriteFieldBegin(field);
-          op.WriteI32(FishTankHabitat);
+          op.WriteI64(HelperId);
           op.WriteFieldEnd();
         }
         op.WriteFieldStop();
@@ -158,6 +124,12 @@ namespace QuavaRix
       {
         op.DecrementRecursionDepth();
       }
+    }
+
+    public enum FishTankHabitat
+    {
+      River = 0,
+      Sea = 1,
     }
   }
 }

@@ -5,13 +5,10 @@ namespace QuavaRix
 {
   public class GrSize : TBase
   {
-    private int _Width;
-    private int _Height;
-    private int _X;
-    private int _Y;
-    private int _Z;
+    private short _Width;
+    private short _Height;
 
-    public int Width
+    public short Width
     {
       get
       {
@@ -24,7 +21,7 @@ namespace QuavaRix
       }
     }
 
-    public int Height
+    public short Height
     {
       get
       {
@@ -37,53 +34,11 @@ namespace QuavaRix
       }
     }
 
-    public int X
-    {
-      get
-      {
-        return _X;
-      }
-      set
-      {
-        __isset.X = true;
-        this._X = value;
-      }
-    }
-
-    public int Y
-    {
-      get
-      {
-        return _Y;
-      }
-      set
-      {
-        __isset.Y = true;
-        this._Y = value;
-      }
-    }
-
-    public int Z
-    {
-      get
-      {
-        return _Z;
-      }
-      set
-      {
-        __isset.Z = true;
-        this._Z = value;
-      }
-    }
-
     private Isset __isset;
     private struct Isset
     {
       public bool Width;
       public bool Height;
-      public bool X;
-      public bool Y;
-      public bool Z;
     }
 
     public void Read(TProtocol ip)
@@ -103,9 +58,9 @@ namespace QuavaRix
           switch (field.ID)
           {
             case 1:
-              if (field.Type == TType.I32)
+              if (field.Type == TType.I16)
               {
-                Width = ip.ReadI32();
+                Width = ip.ReadI16();
               }
               else
               {
@@ -113,39 +68,9 @@ namespace QuavaRix
               }
               break;
             case 2:
-              if (field.Type == TType.I32)
+              if (field.Type == TType.I16)
               {
-                Height = ip.ReadI32();
-              }
-              else
-              {
-                TProtocolUtil.Skip(ip, field.Type);
-              }
-              break;
-            case 3:
-              if (field.Type == TType.I32)
-              {
-                X = ip.ReadI32();
-              }
-              else
-              {
-                TProtocolUtil.Skip(ip, field.Type);
-              }
-              break;
-            case 4:
-              if (field.Type == TType.I32)
-              {
-                Y = ip.ReadI32();
-              }
-              else
-              {
-                TProtocolUtil.Skip(ip, field.Type);
-              }
-              break;
-            case 5:
-              if (field.Type == TType.I32)
-              {
-                Z = ip.ReadI32();
+                Height = ip.ReadI16();
               }
               else
               {
@@ -177,46 +102,19 @@ namespace QuavaRix
         if (__isset.Width)
         {
           field.Name = "Width";
-          field.Type = TType.I32;
+          field.Type = TType.I16;
           field.ID = 1;
           op.WriteFieldBegin(field);
-          op.WriteI32(Width);
+          op.WriteI16(Width);
           op.WriteFieldEnd();
         }
         if (__isset.Height)
         {
           field.Name = "Height";
-          field.Type = TType.I32;
+          field.Type = TType.I16;
           field.ID = 2;
           op.WriteFieldBegin(field);
-          op.WriteI32(Height);
-          op.WriteFieldEnd();
-        }
-        if (__isset.X)
-        {
-          field.Name = "X";
-          field.Type = TType.I32;
-          field.ID = 3;
-          op.WriteFieldBegin(field);
-          op.WriteI32(X);
-          op.WriteFieldEnd();
-        }
-        if (__isset.Y)
-        {
-          field.Name = "Y";
-          field.Type = TType.I32;
-          field.ID = 4;
-          op.WriteFieldBegin(field);
-          op.WriteI32(Y);
-          op.WriteFieldEnd();
-        }
-        if (__isset.Z)
-        {
-          field.Name = "Z";
-          field.Type = TType.I32;
-          field.ID = 5;
-          op.WriteFieldBegin(field);
-          op.WriteI32(Z);
+          op.WriteI16(Height);
           op.WriteFieldEnd();
         }
         op.WriteFieldStop();

@@ -6,12 +6,12 @@ namespace QuavaRix
 {
   public class NamePlateAddAck : AckBase, TBase
   {
-    private NamePlateResult _Result;
+    private QuavaRix.Result _Result;
     private List<ArtifactChangeBase> _ArtifactChangeList;
     private List<FieldPointChangeBase> _FieldPointChangeList;
     private List<NamePlateChangeBase> _NamePlateChangeList;
 
-    public NamePlateResult Result
+    public QuavaRix.Result Result
     {
       get
       {
@@ -91,7 +91,7 @@ namespace QuavaRix
             case 1:
               if (field.Type == TType.I32)
               {
-                Result = (NamePlateResult)ip.ReadI32();
+                Result = (QuavaRix.Result)ip.ReadI32();
               }
               else
               {

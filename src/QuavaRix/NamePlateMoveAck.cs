@@ -6,10 +6,10 @@ namespace QuavaRix
 {
   public class NamePlateMoveAck : AckBase, TBase
   {
-    private NamePlateResult _Result;
+    private QuavaRix.Result _Result;
     private List<NamePlateChangeBase> _NamePlateChangeList;
 
-    public NamePlateResult Result
+    public QuavaRix.Result Result
     {
       get
       {
@@ -61,7 +61,7 @@ namespace QuavaRix
             case 1:
               if (field.Type == TType.I32)
               {
-                Result = (NamePlateResult)ip.ReadI32();
+                Result = (QuavaRix.Result)ip.ReadI32();
               }
               else
               {

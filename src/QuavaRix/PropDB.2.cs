@@ -1,5 +1,10 @@
 namespace QuavaRix
 {
+    public enum AchievementResult
+    {
+        Success = 0,
+    }
+
     public enum AchievementState
     {
         Complete = 0,
@@ -7,6 +12,11 @@ namespace QuavaRix
     }
 
     public enum AdvertResult
+    {
+        Success = 0,
+    }
+
+    public enum AnimalResult
     {
         Success = 0,
     }
@@ -37,6 +47,11 @@ namespace QuavaRix
     }
 
     public enum AvatarGreetingChangeResult
+    {
+        Success = 0,
+    }
+
+    public enum AvatarPreferenceUpdateResult
     {
         Success = 0,
     }
@@ -156,12 +171,6 @@ namespace QuavaRix
     {
         Supplying = 0,
         SupplyDone = 1,
-    }
-
-    public enum BuildingState
-    {
-        Normal = 0,
-        COMPLETE = 1,
     }
 
     public enum ChanceShopResult
@@ -385,6 +394,11 @@ namespace QuavaRix
     }
 
     public enum OutfitBeautyReplaceResult
+    {
+        Success = 0,
+    }
+
+    public enum Result
     {
         Success = 0,
     }

@@ -184,6 +184,7 @@ namespace QuavaRix
     public enum LaboratoryResult
     {
         Success = 0,
+        Ok = 0,
         BadLaboratoryGrade = 1,
         BadLaboratoryGroupRef = 2,
         BadLaboratoryRef = 3,
@@ -266,6 +267,7 @@ namespace QuavaRix
     public enum LivestockResult
     {
         Success = 0,
+        Ok = 0,
         BadAvatarLevel = 1,
         BadCrystalCost = 2,
         BadItemRef = 3,
@@ -308,6 +310,7 @@ namespace QuavaRix
     public enum MainQuestResult
     {
         Success = 0,
+        OK = 0,
         BadMainQuestRef = 1,
         BadMainQuestState = 2,
         BadTownId = 3,
@@ -465,6 +468,7 @@ namespace QuavaRix
     public enum NpcTownRoadShopResult
     {
         Success = 0,
+        Ok = 0,
         BadTownId = 1,
         BadTownPermit = 2,
         AlreadyHasFurniture = 3,
@@ -589,6 +593,7 @@ namespace QuavaRix
     public enum PondFishingContestResult
     {
         Success = 0,
+        OK = 0,
         BadAvatarLevel = 1,
         BadTownId = 2,
         BadTownPermit = 3,
@@ -638,6 +643,7 @@ namespace QuavaRix
     public enum PosyResult
     {
         Success = 0,
+        OK = 0,
         BadRoseBuy = 1,
         BadRoseSell = 2,
         BadRoseShopData = 3,
@@ -807,6 +813,7 @@ namespace QuavaRix
     public enum RoadShopResult
     {
         Success = 0,
+        Ok = 0,
         BadTownId = 1,
         BadTownPermit = 2,
         BadSlotNo = 3,
@@ -937,6 +944,7 @@ namespace QuavaRix
     public enum SideQuestResult
     {
         Success = 0,
+        OK = 0,
         BadTownId = 1,
         BadTownPermit = 2,
         BadAvatarLevel = 3,
@@ -989,6 +997,7 @@ namespace QuavaRix
     public enum SkillResult
     {
         Success = 0,
+        Ok = 0,
         BadTownId = 1,
         BadTownPermit = 2,
         BadSkillType = 3,
@@ -1055,12 +1064,14 @@ namespace QuavaRix
     public enum SpecialtyMakerHanderTargetType
     {
         Any = 0,
+        None = 0,
         Friend = 1,
     }
 
     public enum SpecialtyResult
     {
         Success = 0,
+        OK = 0,
         AlreadyHand = 1,
         AlreadyHanderAccepted = 2,
         BadCrystalCost = 3,
@@ -1103,6 +1114,8 @@ namespace QuavaRix
     public enum TSAccountAuthResult
     {
         Success = 0,
+        Succeed = 0,
+        OK = 0,
         UnderMaintenance = 1,
         BadClientVersion = 2,
         BadMarketType = 3,
@@ -1175,6 +1188,7 @@ namespace QuavaRix
     public enum TimeOrderResult
     {
         Success = 0,
+        OK = 0,
         BadTownId = 1,
         BadTownPermit = 2,
         AllBoxNotClosed = 3,
@@ -1238,6 +1252,7 @@ namespace QuavaRix
     public enum TreeResult
     {
         Success = 0,
+        OK = 0,
         BadCrystalCost = 1,
         BadLevLimit = 2,
         BadTreeNo = 3,

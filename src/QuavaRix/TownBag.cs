@@ -32,7 +32,7 @@ namespace QuavaRix
     private List<Letter> _LetterList;
     private List<NamePlate> _NamePlateList;
     private List<Package> _PackageList;
-    private List<int> _PosyList;
+    private List<Posy> _PosyList;
     private Raft _Raft;
     private RealTimeNotice _RealTimeNotice;
     private List<Shellfish> _ShellfishList;
@@ -384,7 +384,7 @@ namespace QuavaRix
       }
     }
 
-    public List<int> PosyList
+    public List<Posy> PosyList
     {
       get
       {
@@ -1053,11 +1053,12 @@ namespace QuavaRix
               if (field.Type == TType.List)
               {
                 {
-                  PosyList = new List<int>();
+                  PosyList = new List<Posy>();
                   TList _list18 = ip.ReadListBegin();
                   for (int _i18 = 0; _i18 < _list18.Count; ++_i18)
                   {
-                    int _elem18 = ip.ReadI32();
+                    Posy _elem18 = new Posy();
+                    _elem18.Read(ip);
                     PosyList.Add(_elem18);
                   }
                   ip.ReadListEnd();
@@ -1604,10 +1605,10 @@ namespace QuavaRix
           field.ID = 27;
           op.WriteFieldBegin(field);
           {
-            op.WriteListBegin(new TList(TType.I32, PosyList.Count));
-            foreach (int _iter39 in PosyList)
+            op.WriteListBegin(new TList(TType.Struct, PosyList.Count));
+            foreach (Posy _iter39 in PosyList)
             {
-              op.WriteI32(_iter39);
+              _iter39.Write(op);
             }
             op.WriteListEnd();
           }

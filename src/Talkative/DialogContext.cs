@@ -36,7 +36,7 @@ namespace Talkative
         /// <summary>
         /// Trigger and initializer scripts report in their own FlowControl codes.
         /// </summary>
-        public bool IsSystemScript { get; private set; }
+        internal bool IsSystemScript { get; private set; }
 
         internal Stack<NodeState> States { get; private set; }
 

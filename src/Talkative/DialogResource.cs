@@ -8,16 +8,14 @@ namespace Talkative
     /// </summary>
     public class DialogResource
     {
-        public string Name { get; private set; }
         public Node Root { get; private set; }
         public List<TriggerNode> Triggers { get; private set; }
         public List<InitializerNode> Initializers { get; private set; }
 
-        public DialogResource(string name, string xml)
+        public DialogResource(string xml)
         {
             XMLReader reader = new XMLReader();
             reader.Parse(xml);
-            Name = name;
             Root = Node.Create(reader.GetRootNode(), null);
             Triggers = new List<TriggerNode>();
             Initializers = new List<InitializerNode>();

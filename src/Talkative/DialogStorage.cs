@@ -29,7 +29,7 @@ namespace Talkative
         /// </summary>
         public DialogResource LoadFromString(string xml, string name)
         {
-            DialogResource resource = new DialogResource(name, xml);
+            DialogResource resource = new DialogResource(xml);
             dialogs[name] = resource;
             return resource;
         }

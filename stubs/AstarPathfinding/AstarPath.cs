@@ -11,13 +11,17 @@ public class AstarPath : MonoBehaviour
 
     public AstarData astarData = new AstarData();
 
-    // Made on first use when the scene has none.
+    // Made on first use, and kept across scene loads with its graphs (the game adds and removes them).
     public static AstarPath active
     {
         get
         {
             if (instance == null)
-                instance = new GameObject("AstarPath").AddComponent<AstarPath>();
+            {
+                GameObject go = new GameObject("AstarPath");
+                DontDestroyOnLoad(go);
+                instance = go.AddComponent<AstarPath>();
+            }
             return instance;
         }
     }

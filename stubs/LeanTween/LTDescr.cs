@@ -44,7 +44,9 @@ public class LTDescr
         if (delay > 0f)
         {
             delay -= dt;
-            return false;
+            if (delay > 0f)
+                return false;
+            dt = -delay;
         }
         if (!started)
         {

@@ -10,25 +10,16 @@ namespace UnityEngine
     {
         readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
         public float length { get; set; }
-        public float frameRate { get; set; } = 30f;
         public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; } = true;
-        public bool empty => length <= 0f;
-        public Bounds localBounds { get; set; }
         public AnimationEvent[] events { get => m_Events.ToArray(); set { m_Events.Clear(); if (value != null) m_Events.AddRange(value); } }
         public void AddEvent(AnimationEvent evt) => m_Events.Add(evt);
-        public void SampleAnimation(GameObject go, float time) { }
     }
 
     public class AnimationEvent
     {
         public string functionName { get; set; }
-        public string stringParameter { get; set; }
-        public float floatParameter { get; set; }
         public int intParameter { get; set; }
-        public Object objectReferenceParameter { get; set; }
         public float time { get; set; }
-        public AnimationState animationState { get; internal set; }
     }
 
     public class AnimationState
@@ -49,7 +40,6 @@ namespace UnityEngine
             set => m_StartTime = speed != 0f ? Time.time - value / speed : Time.time;
         }
         public float normalizedTime { get => length > 0f ? time / length : 1f; set => time = value * length; }
-        public AnimationBlendMode blendMode { get; set; }
         public int layer { get; set; }
         internal bool Playing
         {
@@ -61,8 +51,6 @@ namespace UnityEngine
                 return time < length;
             }
         }
-        public void AddMixingTransform(Transform mix) { }
-        public void AddMixingTransform(Transform mix, bool recursive) { }
     }
 
     public class Animation : Behaviour, IEnumerable
@@ -72,9 +60,7 @@ namespace UnityEngine
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool animatePhysics { get; set; }
         public AnimationCullingType cullingType { get; set; }
-        public Bounds localBounds { get; set; }
         public bool isPlaying { get { foreach (var s in m_States) if (s.Playing) return true; return false; } }
 
         public AnimationState this[string name] => StateFor(name);
@@ -86,8 +72,6 @@ namespace UnityEngine
             RemoveClip(newName);
             m_States.Add(new AnimationState { clip = clip, name = newName, m_Owner = this, wrapMode = clip != null ? clip.wrapMode : WrapMode.Default });
         }
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame) => AddClip(clip, newName);
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame) => AddClip(clip, newName);
         public void RemoveClip(string clipName) => m_States.RemoveAll(s => s.name == clipName);
         public void RemoveClip(AnimationClip clip) => m_States.RemoveAll(s => s.clip == clip);
 
@@ -105,7 +89,6 @@ namespace UnityEngine
         }
 
         public bool Play() => Play(clip != null ? clip.name : null, PlayMode.StopSameLayer);
-        public bool Play(PlayMode mode) => Play(clip != null ? clip.name : null, mode);
         public bool Play(string animation) => Play(animation, PlayMode.StopSameLayer);
         public bool Play(string animation, PlayMode mode)
         {
@@ -117,24 +100,9 @@ namespace UnityEngine
             s.time = 0f;
             return true;
         }
-        public void CrossFade(string animation) => Play(animation);
         public void CrossFade(string animation, float fadeLength) => Play(animation);
-        public void CrossFade(string animation, float fadeLength, PlayMode mode) => Play(animation, mode);
-        public AnimationState CrossFadeQueued(string animation) => PlayQueued(animation);
-        public AnimationState CrossFadeQueued(string animation, float fadeLength) => PlayQueued(animation);
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) => PlayQueued(animation);
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode) => PlayQueued(animation);
-        public AnimationState PlayQueued(string animation) => PlayQueued(animation, QueueMode.CompleteOthers);
-        public AnimationState PlayQueued(string animation, QueueMode queue) => PlayQueued(animation, queue, PlayMode.StopSameLayer);
-        public AnimationState PlayQueued(string animation, QueueMode queue, PlayMode mode) => Play(animation, mode) ? StateFor(animation) : null;
-        public void Blend(string animation) => Play(animation);
-        public void Blend(string animation, float targetWeight) => Play(animation);
-        public void Blend(string animation, float targetWeight, float fadeLength) => Play(animation);
         public void Stop() { foreach (var s in m_States) { s.enabled = false; s.m_StartTime = -1f; } }
         public void Stop(string name) { var s = m_States.Find(x => x.name == name); if (s != null) { s.enabled = false; s.m_StartTime = -1f; } }
-        public void Rewind() { foreach (var s in m_States) s.time = 0f; }
-        public void Rewind(string name) { var s = m_States.Find(x => x.name == name); if (s != null) s.time = 0f; }
-        public void Sample() { }
         public bool IsPlaying(string name) => m_States.Find(x => x.name == name)?.Playing ?? false;
         public IEnumerator GetEnumerator() => m_States.ToArray().GetEnumerator();
     }
@@ -142,33 +110,9 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
-        public float speed { get; set; } = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public bool applyRootMotion { get; set; }
-        public AnimatorCullingMode cullingMode { get; set; }
-        public string currentState { get; private set; }
-        public void Play(string stateName) => currentState = stateName;
-        public void Play(string stateName, int layer) => currentState = stateName;
-        public void Play(string stateName, int layer, float normalizedTime) => currentState = stateName;
-        public void CrossFade(string stateName, float transitionDuration) => currentState = stateName;
-        public void SetTrigger(string name) => m_Params[name] = true;
-        public void ResetTrigger(string name) => m_Params.Remove(name);
-        public void SetBool(string name, bool value) => m_Params[name] = value;
-        public bool GetBool(string name) => m_Params.TryGetValue(name, out var v) && v is bool b && b;
-        public void SetInteger(string name, int value) => m_Params[name] = value;
-        public int GetInteger(string name) => m_Params.TryGetValue(name, out var v) && v is int i ? i : 0;
-        public void SetFloat(string name, float value) => m_Params[name] = value;
-        public float GetFloat(string name) => m_Params.TryGetValue(name, out var v) && v is float f ? f : 0f;
-        public void Rebind() { }
-        public void Update(float deltaTime) { }
     }
-
-    public class RuntimeAnimatorController : Object { }
 
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-    public enum AnimationBlendMode { Blend = 0, Additive = 1 }
     public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1, BasedOnClipBounds = 2, BasedOnUserBounds = 3 }
-    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
 }

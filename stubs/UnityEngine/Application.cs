@@ -29,16 +29,8 @@ namespace UnityEngine
         }
 
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
         public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
         public static bool isPlaying { get; internal set; } = true;
-        public static bool isFocused => true;
-        public static string version { get; set; } = "1.0.0";
-        public static string unityVersion => "2017.4.0f1";
-        public static string productName { get; set; } = "Game";
-        public static string companyName { get; set; } = "Company";
-        public static string identifier { get; set; } = "com.company.game";
-        public static string bundleIdentifier => identifier;
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
@@ -46,11 +38,6 @@ namespace UnityEngine
         public static string dataPath => gameDataPath;
         public static string streamingAssetsPath => Path.Combine(gameDataPath, "StreamingAssets");
         public static string persistentDataPath => Folder("GAME_PERSISTENT_DIR", "persistent");
-        public static string temporaryCachePath => Folder("GAME_CACHE_DIR", "cache");
-        public static int levelCount => SceneManagement.SceneManager.sceneCountInBuildSettings;
-        public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
-        public static int loadedLevel => SceneManagement.SceneManager.GetActiveScene().buildIndex;
-        public static event Action<string, string, LogType> logMessageReceived;
 
         internal static string Folder(string env, string name)
         {
@@ -63,10 +50,6 @@ namespace UnityEngine
         public static void Quit() { PlayerLoop.QuitRequested = true; }
         public static void OpenURL(string url) { }
         public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
-        public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
-        public static AsyncOperation LoadLevelAsync(string name) => SceneManagement.SceneManager.LoadSceneAsync(name);
-        public static void LoadLevelAdditive(string name) => SceneManagement.SceneManager.LoadScene(name, SceneManagement.LoadSceneMode.Additive);
-        public static bool CanStreamedLevelBeLoaded(string levelName) => true;
     }
 
     public enum RuntimePlatform

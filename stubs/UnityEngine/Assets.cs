@@ -13,7 +13,6 @@ namespace UnityEngine
         byte[] m_Bytes;
 
         public TextAsset() { m_Bytes = new byte[0]; }
-        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(string file, bool fromFile) { m_File = file; }
         internal static TextAsset FromFile(string file) => new TextAsset(file, true);
 
@@ -35,14 +34,6 @@ namespace UnityEngine
         internal static readonly List<ScriptableObject> s_Instances = new List<ScriptableObject>();
 
         public ScriptableObject() { s_Instances.Add(this); }
-
-        public static ScriptableObject CreateInstance(string className)
-        {
-            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-                foreach (var t in a.GetTypes())
-                    if (t.Name == className && typeof(ScriptableObject).IsAssignableFrom(t)) return CreateInstance(t);
-            return null;
-        }
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
@@ -88,18 +79,10 @@ namespace UnityEngine
         }
 
         public static AssetBundle LoadFromFile(string path) => Open(path);
-        public static AssetBundle LoadFromFile(string path, uint crc) => Open(path);
-        public static AssetBundle LoadFromFile(string path, uint crc, ulong offset) => Open(path);
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path) => AssetBundleCreateRequest.Done(Open(path));
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc) => AssetBundleCreateRequest.Done(Open(path));
         public static AssetBundle LoadFromMemory(byte[] binary) => OpenFromBytes(binary);
-        public static AssetBundle LoadFromMemory(byte[] binary, uint crc) => OpenFromBytes(binary);
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) => AssetBundleCreateRequest.Done(OpenFromBytes(binary));
         // Bytes of a bundle are its name (what the stand-in server sends for a bundle).
         static AssetBundle OpenFromBytes(byte[] binary) => binary == null ? null : Open(Encoding.UTF8.GetString(binary).Trim());
-        public static AssetBundle[] GetAllLoadedAssetBundles() => new List<AssetBundle>(s_Loaded.Values).ToArray();
 
-        public bool isStreamedSceneAssetBundle => false;
 
         string Locate(string assetName)
         {
@@ -137,32 +120,17 @@ namespace UnityEngine
         }
 
         public bool Contains(string name) => !m_Destroyed && Locate(name) != null;
-        public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
-        public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
         public Object LoadAsset(string name, Type type)
         {
             if (m_Destroyed || string.IsNullOrEmpty(name)) return null;
             string f = Locate(name);
             return f == null ? null : AssetFiles.Make(f, type ?? typeof(Object));
         }
-        public AssetBundleRequest LoadAssetAsync(string name) => LoadAssetAsync(name, typeof(Object));
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object => LoadAssetAsync(name, typeof(T));
         public AssetBundleRequest LoadAssetAsync(string name, Type type)
         {
             var r = new AssetBundleRequest { asset = LoadAsset(name, type) };
             r.Complete();
             return r;
-        }
-        public Object[] LoadAllAssets() => LoadAllAssets(typeof(Object));
-        public Object[] LoadAllAssets(Type type)
-        {
-            var list = new List<Object>();
-            foreach (var f in Directory.GetFiles(m_Dir, "*", SearchOption.AllDirectories))
-            {
-                var o = AssetFiles.Make(f, type);
-                if (o != null) list.Add(o);
-            }
-            return list.ToArray();
         }
         // Names as the engine gives them: "assets/abs/<bundle>/<path in the folder>", lower case.
         public string[] GetAllAssetNames()
@@ -182,12 +150,5 @@ namespace UnityEngine
     public class AssetBundleRequest : AsyncOperation
     {
         public Object asset { get; internal set; }
-        public Object[] allAssets => asset != null ? new[] { asset } : new Object[0];
-    }
-
-    public class AssetBundleCreateRequest : AsyncOperation
-    {
-        public AssetBundle assetBundle { get; internal set; }
-        internal static AssetBundleCreateRequest Done(AssetBundle b) { var r = new AssetBundleCreateRequest { assetBundle = b }; r.Complete(); return r; }
     }
 }

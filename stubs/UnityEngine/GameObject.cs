@@ -35,8 +35,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool isStatic { get; set; }
-        public SceneManagement.Scene scene => SceneManagement.SceneManager.SceneOf(transform.root.gameObject.m_SceneHandle);
 
         public bool activeSelf => m_ActiveSelf;
         public bool activeInHierarchy
@@ -48,7 +46,6 @@ namespace UnityEngine
                 return !m_Destroyed;
             }
         }
-        public bool active { get => activeInHierarchy; set => SetActive(value); }
         public void SetActive(bool value)
         {
             if (m_ActiveSelf == value || m_Destroyed) return;
@@ -75,8 +72,8 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb) mb.Teardown();
             foreach (var c in m_Components) c.m_Destroyed = true;
             m_Destroyed = true;
-            if (detach && m_Transform.m_Parent != null) m_Transform.m_Parent.m_Children.Remove(m_Transform);
-            lock (PlayerLoop.Gate) s_All.Remove(this);
+            if (detach && m_Transform.m_Parent != null) m_Transform.m_Parent.m_Children.RemoveAll(x => ReferenceEquals(x, m_Transform));
+            lock (PlayerLoop.Gate) s_All.RemoveAll(x => ReferenceEquals(x, this));
         }
 
         // ---- components ----
@@ -109,7 +106,6 @@ namespace UnityEngine
         }
         public T[] GetComponents<T>() => GetComponentsIn<T>(false, false, false).ToArray();
         public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponentsIn<T>(false, false, false)); }
-        public Component[] GetComponents(Type type) => Array.ConvertAll(GetComponentsIn<object>(false, false, false, type).ToArray(), o => (Component)o);
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
@@ -117,30 +113,14 @@ namespace UnityEngine
             var l = GetComponentsIn<T>(true, false, includeInactive, null, true);
             return l.Count > 0 ? l[0] : default;
         }
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            var l = GetComponentsIn<object>(true, false, includeInactive, type, true);
-            return l.Count > 0 ? (Component)l[0] : null;
-        }
         public T[] GetComponentsInChildren<T>() => GetComponentsIn<T>(true, false, false).ToArray();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => GetComponentsIn<T>(true, false, includeInactive).ToArray();
-        public void GetComponentsInChildren<T>(List<T> results) => GetComponentsInChildren(false, results);
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(GetComponentsIn<T>(true, false, includeInactive)); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) =>
-            Array.ConvertAll(GetComponentsIn<object>(true, false, includeInactive, type).ToArray(), o => (Component)o);
 
         public T GetComponentInParent<T>()
         {
             var l = GetComponentsIn<T>(false, true, false, null, true);
             return l.Count > 0 ? l[0] : default;
         }
-        public Component GetComponentInParent(Type type)
-        {
-            var l = GetComponentsIn<object>(false, true, false, type, true);
-            return l.Count > 0 ? (Component)l[0] : null;
-        }
-        public T[] GetComponentsInParent<T>() => GetComponentsIn<T>(false, true, false).ToArray();
         public T[] GetComponentsInParent<T>(bool includeInactive) => GetComponentsIn<T>(false, true, includeInactive).ToArray();
 
         List<T> GetComponentsIn<T>(bool children, bool parents, bool includeInactive, Type type = null, bool firstOnly = false)
@@ -174,33 +154,12 @@ namespace UnityEngine
             Collect(this, children);
             return result;
         }
-
-        // ---- messages ----
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!Deliver(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = false;
-            for (Transform t = m_Transform; t != null; t = t.m_Parent) any |= Deliver(t.gameObject, methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = false;
-            void Walk(GameObject go)
-            {
-                if (!go.activeInHierarchy) return;
-                any |= Deliver(go, methodName, parameter);
-                foreach (var child in go.m_Transform.m_Children.ToArray()) Walk(child.gameObject);
-            }
-            Walk(this);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
 
         static bool Deliver(GameObject go, string methodName, object value)
@@ -238,7 +197,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (var go in All())
@@ -249,15 +207,7 @@ namespace UnityEngine
             Array.FindAll(All(), go => !go.m_Destroyed && go.activeInHierarchy && go.tag == tag);
         internal static GameObject[] All() { lock (PlayerLoop.Gate) return s_All.ToArray(); }
 
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            var go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
-            go.AddComponent<MeshRenderer>();
-            return go;
-        }
     }
 
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         internal bool m_Awoken, m_EnableCalled, m_Started, m_StartQueued;
 
-        public bool useGUILayout { get; set; } = true;
         public static void print(object message) => Debug.Log(message);
 
         // ---- messages ----
@@ -109,7 +108,6 @@ namespace UnityEngine
             c.m_MethodName = methodName;
             return c;
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
         public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopRoutines(this, c => c.m_Root == routine);
         public void StopCoroutine(Coroutine routine) { if (routine != null) PlayerLoop.StopRoutines(this, c => c == routine); }
         public void StopCoroutine(string methodName) => PlayerLoop.StopRoutines(this, c => c.m_MethodName == methodName);

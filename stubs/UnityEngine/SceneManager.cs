@@ -12,22 +12,12 @@ namespace UnityEngine.SceneManagement
     {
         internal int m_Handle;
         internal Scene(int handle) { m_Handle = handle; }
-
-        public int handle => m_Handle;
         public string name => SceneManager.Info(m_Handle)?.name;
-        public string path => name;
-        public int buildIndex => SceneManager.Info(m_Handle)?.buildIndex ?? -1;
-        public bool isLoaded => SceneManager.Info(m_Handle)?.loaded ?? false;
-        public bool IsValid() => SceneManager.Info(m_Handle) != null;
-        public int rootCount => GetRootGameObjects().Length;
         public GameObject[] GetRootGameObjects()
         {
             int h = m_Handle;
             return Array.FindAll(GameObject.All(), go => !go.m_Destroyed && go.transform.parent == null && go.m_SceneHandle == h);
         }
-
-        public static bool operator ==(Scene a, Scene b) => a.m_Handle == b.m_Handle;
-        public static bool operator !=(Scene a, Scene b) => a.m_Handle != b.m_Handle;
         public override bool Equals(object other) => other is Scene s && s.m_Handle == m_Handle;
         public override int GetHashCode() => m_Handle;
     }
@@ -60,34 +50,10 @@ namespace UnityEngine.SceneManagement
             int i = s_Registered.FindIndex(r => r.name == name);
             if (i >= 0) s_Registered[i] = (name, build); else s_Registered.Add((name, build));
         }
-
-        public static int sceneCount { get { int n = 0; foreach (var s in s_Scenes) if (s.Key > 0 && s.Value.loaded) n++; return n; } }
-        public static int sceneCountInBuildSettings => s_Registered.Count;
         public static Scene GetActiveScene() => new Scene(s_Active);
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded) return false;
-            var old = GetActiveScene();
-            s_Active = scene.m_Handle;
-            activeSceneChanged?.Invoke(old, scene);
-            return true;
-        }
-        public static Scene GetSceneByName(string name)
-        {
-            foreach (var s in s_Scenes) if (s.Key > 0 && s.Value.loaded && s.Value.name == name) return new Scene(s.Key);
-            return new Scene(0);
-        }
-        public static Scene GetSceneAt(int index)
-        {
-            int n = 0;
-            foreach (var s in s_Scenes) if (s.Key > 0 && s.Value.loaded && n++ == index) return new Scene(s.Key);
-            return new Scene(0);
-        }
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
         public static void LoadScene(string sceneName, LoadSceneMode mode) => s_Queue.Add((sceneName, mode, null));
-        public static void LoadScene(int sceneBuildIndex) => LoadScene(NameOf(sceneBuildIndex), LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => LoadScene(NameOf(sceneBuildIndex), mode);
         public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
@@ -96,6 +62,11 @@ namespace UnityEngine.SceneManagement
             return op;
         }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(NameOf(sceneBuildIndex), mode);
+        public static Scene GetSceneByName(string name)
+        {
+            foreach (var s in s_Scenes) if (s.Key > 0 && s.Value.loaded && s.Value.name == name) return new Scene(s.Key);
+            return new Scene(0);
+        }
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
             var op = new AsyncOperation();

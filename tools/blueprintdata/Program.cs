@@ -19,6 +19,7 @@ static class Program
         var tables = new BlueprintTables();
         Seed(tables);
         var app = new L10NAppBlueprintTables();
+        SeedApp(app);
         Write(tables, Path.Combine(data, "AssetBundles", "GameData", "Blueprints"));
         Write(tables.L10N, Path.Combine(data, "AssetBundles", "GameData", "Blueprints", "en"));
         Write(app, Path.Combine(data, "Resources", "AppBlueprints", "en"));
@@ -78,7 +79,7 @@ static class Program
 
         t.UserLevel = new UserLevelTable { Records = new Dictionary<int, UserLevel>() };
         for (short lv = 1; lv <= 10; lv++)
-            t.UserLevel.Records.Add(lv, new UserLevel { Lv = lv, Exp = lv * 100, Coin = lv * 50 });
+            t.UserLevel.Records.Add(lv, new UserLevel { Exp = lv * 100, Coin = lv * 50 });
 
         // The parts offered at avatar creation: hair, face and body of each gender (AvatarMaker),
         // with the IDs that ShopInteriorController takes as the base parts.
@@ -97,6 +98,20 @@ static class Program
         t.HairColor.Records.Add(1, new HairColor { ID = 1, ColorR = Rgb(90, 60, 40), ColorG = Rgb(70, 45, 30), ColorB = Rgb(50, 30, 20), RimColor = Rgb(200, 160, 120), RimPower = 2f, GUIColor = Rgb(90, 60, 40), AvatarMaker = true, HueSortKey = 1 });
         t.SkinColor = new SkinColorTable { Records = new Dictionary<int, SkinColor>() };
         t.SkinColor.Records.Add(1, new SkinColor { ID = 1, BaseColor = Rgb(255, 224, 200), RimColor = Rgb(255, 200, 180), RimPower = 2f, GUIColor = Rgb(255, 224, 200), Shop = true });
+    }
+
+    // The texts the start shows before the game's own tables are loaded.
+    static void SeedApp(L10NAppBlueprintTables app)
+    {
+        app.AppUIString = new QuavaRix.Blueprint.L10N.AppUIStringTable { Records = new Dictionary<string, QuavaRix.Blueprint.L10N.AppUIString>() };
+        foreach (var s in new (string, string)[] {
+            ("ABProgress_CheckSum", "Checking game data..."), ("ABProgress_Confirm", "Download {0} of game data?"),
+            ("ABProgress_DownloadSum", "Downloading {0} / {1}"), ("Question_ApplicationQuit", "Quit the game?") })
+            app.AppUIString.Records.Add(s.Item1, new QuavaRix.Blueprint.L10N.AppUIString { Text = s.Item2 });
+        for (int i = 1; i <= 5; i++)
+            app.AppUIString.Records.Add("ABProgress_Download" + i, new QuavaRix.Blueprint.L10N.AppUIString { Text = "Downloading... {0}%" });
+        app.SystemString = new QuavaRix.Blueprint.L10N.SystemStringTable { Records = new Dictionary<string, QuavaRix.Blueprint.L10N.SystemString>() };
+        app.SystemString.Records.Add("EntryPoint_UnderMaintenance", new QuavaRix.Blueprint.L10N.SystemString { Key = "EntryPoint_UnderMaintenance", Text = "The game is under maintenance until {0}." });
     }
 
     static QuavaRix.Color Rgb(short r, short g, short b)

@@ -2,29 +2,10 @@ namespace QuavaRix.Blueprint
 {
 	public class BoardOrderLevel : Thrift.Protocol.TBase
 	{
-		private short _Lv;
 
 		public BoardOrderLevel() {
 		}
 
-		public short Lv
-		{
-			get
-			{
-				return _Lv;
-			}
-			set
-			{
-				__isset.Lv = true;
-				this._Lv = value;
-			}
-		}
-
-
-		private Isset __isset;
-		private struct Isset {
-			public bool Lv;
-		}
 
 		public void Read (Thrift.Protocol.TProtocol ip)
 		{
@@ -41,13 +22,6 @@ namespace QuavaRix.Blueprint
 					}
 					switch (field.ID)
 					{
-						case 1:
-							if (field.Type == Thrift.Protocol.TType.I16) {
-								Lv = ip.ReadI16();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
 						default: 
 							Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							break;
@@ -69,15 +43,6 @@ namespace QuavaRix.Blueprint
 			{
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("BoardOrderLevel");
 				op.WriteStructBegin(struc);
-				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.Lv) {
-					field.Name = "Lv";
-					field.Type = Thrift.Protocol.TType.I16;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI16(Lv);
-					op.WriteFieldEnd();
-				}
 				op.WriteFieldStop();
 				op.WriteStructEnd();
 			}

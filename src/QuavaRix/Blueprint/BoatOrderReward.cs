@@ -2,23 +2,9 @@ namespace QuavaRix.Blueprint
 {
 	public class BoatOrderReward : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private int _RewardItemId;
 
 		public BoatOrderReward() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public int RewardItemId
@@ -37,7 +23,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool RewardItemId;
 		}
 
@@ -57,13 +42,6 @@ namespace QuavaRix.Blueprint
 					switch (field.ID)
 					{
 						case 1:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								RewardItemId = ip.ReadI32();
 							} else { 
@@ -92,18 +70,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("BoatOrderReward");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (__isset.RewardItemId) {
 					field.Name = "RewardItemId";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteI32(RewardItemId);
 					op.WriteFieldEnd();

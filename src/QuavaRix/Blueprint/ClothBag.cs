@@ -2,23 +2,9 @@ namespace QuavaRix.Blueprint
 {
 	public class ClothBag : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private int _Capacity;
 
 		public ClothBag() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public int Capacity
@@ -37,7 +23,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool Capacity;
 		}
 
@@ -57,13 +42,6 @@ namespace QuavaRix.Blueprint
 					switch (field.ID)
 					{
 						case 1:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Capacity = ip.ReadI32();
 							} else { 
@@ -92,18 +70,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ClothBag");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (__isset.Capacity) {
 					field.Name = "Capacity";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Capacity);
 					op.WriteFieldEnd();

@@ -2,7 +2,6 @@ namespace QuavaRix.Blueprint
 {
 	public class DeviceCapOptOut : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private DeviceCapabilityType _Capability;
 		private MatchTarget _MatchTarget1;
 		private string _MatchValue1;
@@ -15,19 +14,6 @@ namespace QuavaRix.Blueprint
 		private MatchOperation _MatchOp3;
 
 		public DeviceCapOptOut() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public DeviceCapabilityType Capability
@@ -163,7 +149,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool Capability;
 			public bool MatchTarget1;
 			public bool MatchValue1;
@@ -193,75 +178,68 @@ namespace QuavaRix.Blueprint
 					{
 						case 1:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
+								Capability = (DeviceCapabilityType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
 						case 2:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								Capability = (DeviceCapabilityType)ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 3:
-							if (field.Type == Thrift.Protocol.TType.I32) {
 								MatchTarget1 = (MatchTarget)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 4:
+						case 3:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								MatchValue1 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 5:
+						case 4:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								MatchOp1 = (MatchOperation)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 6:
+						case 5:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								MatchTarget2 = (MatchTarget)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 7:
+						case 6:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								MatchValue2 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 8:
+						case 7:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								MatchOp2 = (MatchOperation)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 9:
+						case 8:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								MatchTarget3 = (MatchTarget)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 10:
+						case 9:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								MatchValue3 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 11:
+						case 10:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								MatchOp3 = (MatchOperation)ip.ReadI32();
 							} else { 
@@ -290,18 +268,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("DeviceCapOptOut");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (__isset.Capability) {
 					field.Name = "Capability";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)Capability);
 					op.WriteFieldEnd();
@@ -309,7 +279,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.MatchTarget1) {
 					field.Name = "MatchTarget1";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)MatchTarget1);
 					op.WriteFieldEnd();
@@ -317,7 +287,7 @@ namespace QuavaRix.Blueprint
 				if (MatchValue1 != null && __isset.MatchValue1) {
 					field.Name = "MatchValue1";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 4;
+					field.ID = 3;
 					op.WriteFieldBegin(field);
 					op.WriteString(MatchValue1);
 					op.WriteFieldEnd();
@@ -325,7 +295,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.MatchOp1) {
 					field.Name = "MatchOp1";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)MatchOp1);
 					op.WriteFieldEnd();
@@ -333,7 +303,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.MatchTarget2) {
 					field.Name = "MatchTarget2";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 6;
+					field.ID = 5;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)MatchTarget2);
 					op.WriteFieldEnd();
@@ -341,7 +311,7 @@ namespace QuavaRix.Blueprint
 				if (MatchValue2 != null && __isset.MatchValue2) {
 					field.Name = "MatchValue2";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 7;
+					field.ID = 6;
 					op.WriteFieldBegin(field);
 					op.WriteString(MatchValue2);
 					op.WriteFieldEnd();
@@ -349,7 +319,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.MatchOp2) {
 					field.Name = "MatchOp2";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 8;
+					field.ID = 7;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)MatchOp2);
 					op.WriteFieldEnd();
@@ -357,7 +327,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.MatchTarget3) {
 					field.Name = "MatchTarget3";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 9;
+					field.ID = 8;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)MatchTarget3);
 					op.WriteFieldEnd();
@@ -365,7 +335,7 @@ namespace QuavaRix.Blueprint
 				if (MatchValue3 != null && __isset.MatchValue3) {
 					field.Name = "MatchValue3";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 10;
+					field.ID = 9;
 					op.WriteFieldBegin(field);
 					op.WriteString(MatchValue3);
 					op.WriteFieldEnd();
@@ -373,7 +343,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.MatchOp3) {
 					field.Name = "MatchOp3";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 11;
+					field.ID = 10;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)MatchOp3);
 					op.WriteFieldEnd();

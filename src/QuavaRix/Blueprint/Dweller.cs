@@ -13,7 +13,7 @@ namespace QuavaRix.Blueprint
 		private int _MissionID2;
 		private int _MissionID3;
 		private int _DwellerOrderSlotCount;
-		private int _DwellerOrderStuff;
+		private System.Collections.Generic.List<int> _DwellerOrderStuff;
 
 		public Dweller() {
 		}
@@ -161,7 +161,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public int DwellerOrderStuff
+		public System.Collections.Generic.List<int> DwellerOrderStuff
 		{
 			get
 			{
@@ -284,8 +284,18 @@ namespace QuavaRix.Blueprint
 							}
 							break;
 						case 12:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								DwellerOrderStuff = ip.ReadI32();
+							if (field.Type == Thrift.Protocol.TType.List) {
+								{
+									DwellerOrderStuff = new System.Collections.Generic.List<int>();
+									Thrift.Protocol.TList _list1 = ip.ReadListBegin();
+									for( int _i2 = 0; _i2 < _list1.Count; ++_i2)
+									{
+										int _elem3;
+										_elem3 = ip.ReadI32();
+										DwellerOrderStuff.Add(_elem3);
+									}
+									ip.ReadListEnd();
+								}
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
@@ -400,12 +410,19 @@ namespace QuavaRix.Blueprint
 					op.WriteI32(DwellerOrderSlotCount);
 					op.WriteFieldEnd();
 				}
-				if (__isset.DwellerOrderStuff) {
+				if (DwellerOrderStuff != null && __isset.DwellerOrderStuff) {
 					field.Name = "DwellerOrderStuff";
-					field.Type = Thrift.Protocol.TType.I32;
+					field.Type = Thrift.Protocol.TType.List;
 					field.ID = 12;
 					op.WriteFieldBegin(field);
-					op.WriteI32(DwellerOrderStuff);
+					{
+						op.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.I32, DwellerOrderStuff.Count));
+						foreach (int _iter4 in DwellerOrderStuff)
+						{
+							op.WriteI32(_iter4);
+						}
+						op.WriteListEnd();
+					}
 					op.WriteFieldEnd();
 				}
 				op.WriteFieldStop();

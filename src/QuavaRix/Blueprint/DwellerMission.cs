@@ -4,12 +4,12 @@ namespace QuavaRix.Blueprint
 	{
 		private int _ID;
 		private int _EquipmentReward;
-		private int _Box1;
-		private int _Box2;
-		private int _Box3;
-		private int _Box4;
-		private int _Box5;
-		private int _Box6;
+		private MaterialItem _Box1;
+		private MaterialItem _Box2;
+		private MaterialItem _Box3;
+		private MaterialItem _Box4;
+		private MaterialItem _Box5;
+		private MaterialItem _Box6;
 
 		public DwellerMission() {
 		}
@@ -40,7 +40,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public int Box1
+		public MaterialItem Box1
 		{
 			get
 			{
@@ -53,7 +53,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public int Box2
+		public MaterialItem Box2
 		{
 			get
 			{
@@ -66,7 +66,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public int Box3
+		public MaterialItem Box3
 		{
 			get
 			{
@@ -79,7 +79,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public int Box4
+		public MaterialItem Box4
 		{
 			get
 			{
@@ -92,7 +92,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public int Box5
+		public MaterialItem Box5
 		{
 			get
 			{
@@ -105,7 +105,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public int Box6
+		public MaterialItem Box6
 		{
 			get
 			{
@@ -161,43 +161,49 @@ namespace QuavaRix.Blueprint
 							}
 							break;
 						case 3:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								Box1 = ip.ReadI32();
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								Box1 = new MaterialItem();
+								Box1.Read(ip);
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
 						case 4:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								Box2 = ip.ReadI32();
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								Box2 = new MaterialItem();
+								Box2.Read(ip);
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
 						case 5:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								Box3 = ip.ReadI32();
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								Box3 = new MaterialItem();
+								Box3.Read(ip);
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
 						case 6:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								Box4 = ip.ReadI32();
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								Box4 = new MaterialItem();
+								Box4.Read(ip);
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
 						case 7:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								Box5 = ip.ReadI32();
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								Box5 = new MaterialItem();
+								Box5.Read(ip);
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
 						case 8:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								Box6 = ip.ReadI32();
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								Box6 = new MaterialItem();
+								Box6.Read(ip);
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
@@ -240,52 +246,52 @@ namespace QuavaRix.Blueprint
 					op.WriteI32(EquipmentReward);
 					op.WriteFieldEnd();
 				}
-				if (__isset.Box1) {
+				if (Box1 != null && __isset.Box1) {
 					field.Name = "Box1";
-					field.Type = Thrift.Protocol.TType.I32;
+					field.Type = Thrift.Protocol.TType.Struct;
 					field.ID = 3;
 					op.WriteFieldBegin(field);
-					op.WriteI32(Box1);
+					Box1.Write(op);
 					op.WriteFieldEnd();
 				}
-				if (__isset.Box2) {
+				if (Box2 != null && __isset.Box2) {
 					field.Name = "Box2";
-					field.Type = Thrift.Protocol.TType.I32;
+					field.Type = Thrift.Protocol.TType.Struct;
 					field.ID = 4;
 					op.WriteFieldBegin(field);
-					op.WriteI32(Box2);
+					Box2.Write(op);
 					op.WriteFieldEnd();
 				}
-				if (__isset.Box3) {
+				if (Box3 != null && __isset.Box3) {
 					field.Name = "Box3";
-					field.Type = Thrift.Protocol.TType.I32;
+					field.Type = Thrift.Protocol.TType.Struct;
 					field.ID = 5;
 					op.WriteFieldBegin(field);
-					op.WriteI32(Box3);
+					Box3.Write(op);
 					op.WriteFieldEnd();
 				}
-				if (__isset.Box4) {
+				if (Box4 != null && __isset.Box4) {
 					field.Name = "Box4";
-					field.Type = Thrift.Protocol.TType.I32;
+					field.Type = Thrift.Protocol.TType.Struct;
 					field.ID = 6;
 					op.WriteFieldBegin(field);
-					op.WriteI32(Box4);
+					Box4.Write(op);
 					op.WriteFieldEnd();
 				}
-				if (__isset.Box5) {
+				if (Box5 != null && __isset.Box5) {
 					field.Name = "Box5";
-					field.Type = Thrift.Protocol.TType.I32;
+					field.Type = Thrift.Protocol.TType.Struct;
 					field.ID = 7;
 					op.WriteFieldBegin(field);
-					op.WriteI32(Box5);
+					Box5.Write(op);
 					op.WriteFieldEnd();
 				}
-				if (__isset.Box6) {
+				if (Box6 != null && __isset.Box6) {
 					field.Name = "Box6";
-					field.Type = Thrift.Protocol.TType.I32;
+					field.Type = Thrift.Protocol.TType.Struct;
 					field.ID = 8;
 					op.WriteFieldBegin(field);
-					op.WriteI32(Box6);
+					Box6.Write(op);
 					op.WriteFieldEnd();
 				}
 				op.WriteFieldStop();

@@ -2,7 +2,6 @@ namespace QuavaRix.Blueprint
 {
 	public class FacialExpr : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private string _ExprID;
 		private string _Name;
 		private int _ReferenceID;
@@ -17,19 +16,6 @@ namespace QuavaRix.Blueprint
 		private System.Collections.Generic.List<float> _MouthDeltas;
 
 		public FacialExpr() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public string ExprID
@@ -191,7 +177,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool ExprID;
 			public bool Name;
 			public bool ReferenceID;
@@ -222,55 +207,48 @@ namespace QuavaRix.Blueprint
 					switch (field.ID)
 					{
 						case 1:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								ExprID = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 3:
+						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								Name = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 4:
+						case 3:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								ReferenceID = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 5:
+						case 4:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								NextExprID = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 6:
+						case 5:
 							if (field.Type == Thrift.Protocol.TType.Bool) {
 								EyeLoop = ip.ReadBool();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 7:
+						case 6:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								EyeIdleIndex = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 8:
+						case 7:
 							if (field.Type == Thrift.Protocol.TType.List) {
 								{
 									EyeIndexes = new System.Collections.Generic.List<int>();
@@ -287,7 +265,7 @@ namespace QuavaRix.Blueprint
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 9:
+						case 8:
 							if (field.Type == Thrift.Protocol.TType.List) {
 								{
 									EyeDeltas = new System.Collections.Generic.List<float>();
@@ -305,21 +283,21 @@ namespace QuavaRix.Blueprint
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 10:
+						case 9:
 							if (field.Type == Thrift.Protocol.TType.Bool) {
 								MouthLoop = ip.ReadBool();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 11:
+						case 10:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								MouthIdleIndex = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 12:
+						case 11:
 							if (field.Type == Thrift.Protocol.TType.List) {
 								{
 									MouthIndexes = new System.Collections.Generic.List<int>();
@@ -336,7 +314,7 @@ namespace QuavaRix.Blueprint
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 13:
+						case 12:
 							if (field.Type == Thrift.Protocol.TType.List) {
 								{
 									MouthDeltas = new System.Collections.Generic.List<float>();
@@ -376,18 +354,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("FacialExpr");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (ExprID != null && __isset.ExprID) {
 					field.Name = "ExprID";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteString(ExprID);
 					op.WriteFieldEnd();
@@ -395,7 +365,7 @@ namespace QuavaRix.Blueprint
 				if (Name != null && __isset.Name) {
 					field.Name = "Name";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteString(Name);
 					op.WriteFieldEnd();
@@ -403,7 +373,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.ReferenceID) {
 					field.Name = "ReferenceID";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 4;
+					field.ID = 3;
 					op.WriteFieldBegin(field);
 					op.WriteI32(ReferenceID);
 					op.WriteFieldEnd();
@@ -411,7 +381,7 @@ namespace QuavaRix.Blueprint
 				if (NextExprID != null && __isset.NextExprID) {
 					field.Name = "NextExprID";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					op.WriteString(NextExprID);
 					op.WriteFieldEnd();
@@ -419,7 +389,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.EyeLoop) {
 					field.Name = "EyeLoop";
 					field.Type = Thrift.Protocol.TType.Bool;
-					field.ID = 6;
+					field.ID = 5;
 					op.WriteFieldBegin(field);
 					op.WriteBool(EyeLoop);
 					op.WriteFieldEnd();
@@ -427,7 +397,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.EyeIdleIndex) {
 					field.Name = "EyeIdleIndex";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 7;
+					field.ID = 6;
 					op.WriteFieldBegin(field);
 					op.WriteI32(EyeIdleIndex);
 					op.WriteFieldEnd();
@@ -435,7 +405,7 @@ namespace QuavaRix.Blueprint
 				if (EyeIndexes != null && __isset.EyeIndexes) {
 					field.Name = "EyeIndexes";
 					field.Type = Thrift.Protocol.TType.List;
-					field.ID = 8;
+					field.ID = 7;
 					op.WriteFieldBegin(field);
 					{
 						op.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.I32, EyeIndexes.Count));
@@ -450,7 +420,7 @@ namespace QuavaRix.Blueprint
 				if (EyeDeltas != null && __isset.EyeDeltas) {
 					field.Name = "EyeDeltas";
 					field.Type = Thrift.Protocol.TType.List;
-					field.ID = 9;
+					field.ID = 8;
 					op.WriteFieldBegin(field);
 					{
 						op.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.I32, EyeDeltas.Count));
@@ -466,7 +436,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.MouthLoop) {
 					field.Name = "MouthLoop";
 					field.Type = Thrift.Protocol.TType.Bool;
-					field.ID = 10;
+					field.ID = 9;
 					op.WriteFieldBegin(field);
 					op.WriteBool(MouthLoop);
 					op.WriteFieldEnd();
@@ -474,7 +444,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.MouthIdleIndex) {
 					field.Name = "MouthIdleIndex";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 11;
+					field.ID = 10;
 					op.WriteFieldBegin(field);
 					op.WriteI32(MouthIdleIndex);
 					op.WriteFieldEnd();
@@ -482,7 +452,7 @@ namespace QuavaRix.Blueprint
 				if (MouthIndexes != null && __isset.MouthIndexes) {
 					field.Name = "MouthIndexes";
 					field.Type = Thrift.Protocol.TType.List;
-					field.ID = 12;
+					field.ID = 11;
 					op.WriteFieldBegin(field);
 					{
 						op.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.I32, MouthIndexes.Count));
@@ -497,7 +467,7 @@ namespace QuavaRix.Blueprint
 				if (MouthDeltas != null && __isset.MouthDeltas) {
 					field.Name = "MouthDeltas";
 					field.Type = Thrift.Protocol.TType.List;
-					field.ID = 13;
+					field.ID = 12;
 					op.WriteFieldBegin(field);
 					{
 						op.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.I32, MouthDeltas.Count));

@@ -5,10 +5,8 @@ namespace QuavaRix.Blueprint
 		private int _ID;
 		private string _Name;
 		private FactoryType _Type;
-		private string _Exterior;
 		private GrSize _Area;
 		private Vector2f _PivotOffset;
-		private short _Capacity;
 		private short _DefaultSlot;
 		private short _LevLimit1;
 		private int _Price1;
@@ -67,19 +65,6 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public string Exterior
-		{
-			get
-			{
-				return _Exterior;
-			}
-			set
-			{
-				__isset.Exterior = true;
-				this._Exterior = value;
-			}
-		}
-
 		public GrSize Area
 		{
 			get
@@ -103,19 +88,6 @@ namespace QuavaRix.Blueprint
 			{
 				__isset.PivotOffset = true;
 				this._PivotOffset = value;
-			}
-		}
-
-		public short Capacity
-		{
-			get
-			{
-				return _Capacity;
-			}
-			set
-			{
-				__isset.Capacity = true;
-				this._Capacity = value;
 			}
 		}
 
@@ -320,10 +292,8 @@ namespace QuavaRix.Blueprint
 			public bool ID;
 			public bool Name;
 			public bool Type;
-			public bool Exterior;
 			public bool Area;
 			public bool PivotOffset;
-			public bool Capacity;
 			public bool DefaultSlot;
 			public bool LevLimit1;
 			public bool Price1;
@@ -378,13 +348,6 @@ namespace QuavaRix.Blueprint
 							}
 							break;
 						case 4:
-							if (field.Type == Thrift.Protocol.TType.String) {
-								Exterior = ip.ReadString();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 5:
 							if (field.Type == Thrift.Protocol.TType.Struct) {
 								Area = new GrSize();
 								Area.Read(ip);
@@ -392,7 +355,7 @@ namespace QuavaRix.Blueprint
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 6:
+						case 5:
 							if (field.Type == Thrift.Protocol.TType.Struct) {
 								PivotOffset = new Vector2f();
 								PivotOffset.Read(ip);
@@ -400,112 +363,105 @@ namespace QuavaRix.Blueprint
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 7:
-							if (field.Type == Thrift.Protocol.TType.I16) {
-								Capacity = ip.ReadI16();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 8:
+						case 6:
 							if (field.Type == Thrift.Protocol.TType.I16) {
 								DefaultSlot = ip.ReadI16();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 9:
+						case 7:
 							if (field.Type == Thrift.Protocol.TType.I16) {
 								LevLimit1 = ip.ReadI16();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 10:
+						case 8:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Price1 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 11:
+						case 9:
 							if (field.Type == Thrift.Protocol.TType.I16) {
 								LevLimit2 = ip.ReadI16();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 12:
+						case 10:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Price2 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 13:
+						case 11:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								FieldPointLimit1 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 14:
+						case 12:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								FieldPointLimit2 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 15:
+						case 13:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Slot1 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 16:
+						case 14:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Slot2 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 17:
+						case 15:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Slot3 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 18:
+						case 16:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Slot4 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 19:
+						case 17:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Slot5 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 20:
+						case 18:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Slot6 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 21:
+						case 19:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Slot7 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 22:
+						case 20:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								BundleNumber = ip.ReadI32();
 							} else { 
@@ -558,18 +514,10 @@ namespace QuavaRix.Blueprint
 					op.WriteI32((int)Type);
 					op.WriteFieldEnd();
 				}
-				if (Exterior != null && __isset.Exterior) {
-					field.Name = "Exterior";
-					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 4;
-					op.WriteFieldBegin(field);
-					op.WriteString(Exterior);
-					op.WriteFieldEnd();
-				}
 				if (Area != null && __isset.Area) {
 					field.Name = "Area";
 					field.Type = Thrift.Protocol.TType.Struct;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					Area.Write(op);
 					op.WriteFieldEnd();
@@ -577,23 +525,15 @@ namespace QuavaRix.Blueprint
 				if (PivotOffset != null && __isset.PivotOffset) {
 					field.Name = "PivotOffset";
 					field.Type = Thrift.Protocol.TType.Struct;
-					field.ID = 6;
+					field.ID = 5;
 					op.WriteFieldBegin(field);
 					PivotOffset.Write(op);
-					op.WriteFieldEnd();
-				}
-				if (__isset.Capacity) {
-					field.Name = "Capacity";
-					field.Type = Thrift.Protocol.TType.I16;
-					field.ID = 7;
-					op.WriteFieldBegin(field);
-					op.WriteI16(Capacity);
 					op.WriteFieldEnd();
 				}
 				if (__isset.DefaultSlot) {
 					field.Name = "DefaultSlot";
 					field.Type = Thrift.Protocol.TType.I16;
-					field.ID = 8;
+					field.ID = 6;
 					op.WriteFieldBegin(field);
 					op.WriteI16(DefaultSlot);
 					op.WriteFieldEnd();
@@ -601,7 +541,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.LevLimit1) {
 					field.Name = "LevLimit1";
 					field.Type = Thrift.Protocol.TType.I16;
-					field.ID = 9;
+					field.ID = 7;
 					op.WriteFieldBegin(field);
 					op.WriteI16(LevLimit1);
 					op.WriteFieldEnd();
@@ -609,7 +549,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Price1) {
 					field.Name = "Price1";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 10;
+					field.ID = 8;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Price1);
 					op.WriteFieldEnd();
@@ -617,7 +557,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.LevLimit2) {
 					field.Name = "LevLimit2";
 					field.Type = Thrift.Protocol.TType.I16;
-					field.ID = 11;
+					field.ID = 9;
 					op.WriteFieldBegin(field);
 					op.WriteI16(LevLimit2);
 					op.WriteFieldEnd();
@@ -625,7 +565,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Price2) {
 					field.Name = "Price2";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 12;
+					field.ID = 10;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Price2);
 					op.WriteFieldEnd();
@@ -633,7 +573,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.FieldPointLimit1) {
 					field.Name = "FieldPointLimit1";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 13;
+					field.ID = 11;
 					op.WriteFieldBegin(field);
 					op.WriteI32(FieldPointLimit1);
 					op.WriteFieldEnd();
@@ -641,7 +581,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.FieldPointLimit2) {
 					field.Name = "FieldPointLimit2";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 14;
+					field.ID = 12;
 					op.WriteFieldBegin(field);
 					op.WriteI32(FieldPointLimit2);
 					op.WriteFieldEnd();
@@ -649,7 +589,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Slot1) {
 					field.Name = "Slot1";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 15;
+					field.ID = 13;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Slot1);
 					op.WriteFieldEnd();
@@ -657,7 +597,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Slot2) {
 					field.Name = "Slot2";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 16;
+					field.ID = 14;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Slot2);
 					op.WriteFieldEnd();
@@ -665,7 +605,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Slot3) {
 					field.Name = "Slot3";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 17;
+					field.ID = 15;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Slot3);
 					op.WriteFieldEnd();
@@ -673,7 +613,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Slot4) {
 					field.Name = "Slot4";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 18;
+					field.ID = 16;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Slot4);
 					op.WriteFieldEnd();
@@ -681,7 +621,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Slot5) {
 					field.Name = "Slot5";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 19;
+					field.ID = 17;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Slot5);
 					op.WriteFieldEnd();
@@ -689,7 +629,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Slot6) {
 					field.Name = "Slot6";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 20;
+					field.ID = 18;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Slot6);
 					op.WriteFieldEnd();
@@ -697,7 +637,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Slot7) {
 					field.Name = "Slot7";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 21;
+					field.ID = 19;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Slot7);
 					op.WriteFieldEnd();
@@ -705,7 +645,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.BundleNumber) {
 					field.Name = "BundleNumber";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 22;
+					field.ID = 20;
 					op.WriteFieldBegin(field);
 					op.WriteI32(BundleNumber);
 					op.WriteFieldEnd();

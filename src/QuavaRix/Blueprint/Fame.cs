@@ -4,7 +4,7 @@ namespace QuavaRix.Blueprint
 	{
 		private int _ID;
 		private string _FameIcon;
-		private int _IconCount;
+		private string _IconCount;
 		private string _FrameID;
 		private int _UpScore;
 		private int _DownScore;
@@ -40,7 +40,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public int IconCount
+		public string IconCount
 		{
 			get
 			{
@@ -161,8 +161,8 @@ namespace QuavaRix.Blueprint
 							}
 							break;
 						case 3:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								IconCount = ip.ReadI32();
+							if (field.Type == Thrift.Protocol.TType.String) {
+								IconCount = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
@@ -251,12 +251,12 @@ namespace QuavaRix.Blueprint
 					op.WriteString(FameIcon);
 					op.WriteFieldEnd();
 				}
-				if (__isset.IconCount) {
+				if (IconCount != null && __isset.IconCount) {
 					field.Name = "IconCount";
-					field.Type = Thrift.Protocol.TType.I32;
+					field.Type = Thrift.Protocol.TType.String;
 					field.ID = 3;
 					op.WriteFieldBegin(field);
-					op.WriteI32(IconCount);
+					op.WriteString(IconCount);
 					op.WriteFieldEnd();
 				}
 				if (FrameID != null && __isset.FrameID) {

@@ -2,24 +2,10 @@ namespace QuavaRix.Blueprint
 {
 	public class FamePaymentBonus : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private int _Percent;
 		private int _Fame;
 
 		public FamePaymentBonus() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public int Percent
@@ -51,7 +37,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool Percent;
 			public bool Fame;
 		}
@@ -73,19 +58,12 @@ namespace QuavaRix.Blueprint
 					{
 						case 1:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
-							if (field.Type == Thrift.Protocol.TType.I32) {
 								Percent = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 3:
+						case 2:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Fame = ip.ReadI32();
 							} else { 
@@ -114,18 +92,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("FamePaymentBonus");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (__isset.Percent) {
 					field.Name = "Percent";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Percent);
 					op.WriteFieldEnd();
@@ -133,7 +103,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Fame) {
 					field.Name = "Fame";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Fame);
 					op.WriteFieldEnd();

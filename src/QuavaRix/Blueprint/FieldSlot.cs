@@ -2,24 +2,10 @@ namespace QuavaRix.Blueprint
 {
 	public class FieldSlot : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private FieldSlotType _Type;
 		private int _ReferenceID;
 
 		public FieldSlot() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public FieldSlotType Type
@@ -51,7 +37,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool Type;
 			public bool ReferenceID;
 		}
@@ -73,19 +58,12 @@ namespace QuavaRix.Blueprint
 					{
 						case 1:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
-							if (field.Type == Thrift.Protocol.TType.I32) {
 								Type = (FieldSlotType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 3:
+						case 2:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								ReferenceID = ip.ReadI32();
 							} else { 
@@ -114,18 +92,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("FieldSlot");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (__isset.Type) {
 					field.Name = "Type";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)Type);
 					op.WriteFieldEnd();
@@ -133,7 +103,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.ReferenceID) {
 					field.Name = "ReferenceID";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteI32(ReferenceID);
 					op.WriteFieldEnd();

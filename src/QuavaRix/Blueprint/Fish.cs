@@ -5,7 +5,6 @@ namespace QuavaRix.Blueprint
 		private int _ID;
 		private string _Name;
 		private FishHabitat _Habitat;
-		private short _Grade;
 		private int _FishRarity;
 		private int _FishingFloatIcon1;
 		private int _FishingFloatIcon2;
@@ -50,19 +49,6 @@ namespace QuavaRix.Blueprint
 			{
 				__isset.Habitat = true;
 				this._Habitat = value;
-			}
-		}
-
-		public short Grade
-		{
-			get
-			{
-				return _Grade;
-			}
-			set
-			{
-				__isset.Grade = true;
-				this._Grade = value;
 			}
 		}
 
@@ -124,7 +110,6 @@ namespace QuavaRix.Blueprint
 			public bool ID;
 			public bool Name;
 			public bool Habitat;
-			public bool Grade;
 			public bool FishRarity;
 			public bool FishingFloatIcon1;
 			public bool FishingFloatIcon2;
@@ -168,34 +153,27 @@ namespace QuavaRix.Blueprint
 							}
 							break;
 						case 4:
-							if (field.Type == Thrift.Protocol.TType.I16) {
-								Grade = ip.ReadI16();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 5:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								FishRarity = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 6:
+						case 5:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								FishingFloatIcon1 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 7:
+						case 6:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								FishingFloatIcon2 = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 8:
+						case 7:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								FishingFloatIcon3 = ip.ReadI32();
 							} else { 
@@ -248,18 +226,10 @@ namespace QuavaRix.Blueprint
 					op.WriteI32((int)Habitat);
 					op.WriteFieldEnd();
 				}
-				if (__isset.Grade) {
-					field.Name = "Grade";
-					field.Type = Thrift.Protocol.TType.I16;
-					field.ID = 4;
-					op.WriteFieldBegin(field);
-					op.WriteI16(Grade);
-					op.WriteFieldEnd();
-				}
 				if (__isset.FishRarity) {
 					field.Name = "FishRarity";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					op.WriteI32(FishRarity);
 					op.WriteFieldEnd();
@@ -267,7 +237,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.FishingFloatIcon1) {
 					field.Name = "FishingFloatIcon1";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 6;
+					field.ID = 5;
 					op.WriteFieldBegin(field);
 					op.WriteI32(FishingFloatIcon1);
 					op.WriteFieldEnd();
@@ -275,7 +245,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.FishingFloatIcon2) {
 					field.Name = "FishingFloatIcon2";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 7;
+					field.ID = 6;
 					op.WriteFieldBegin(field);
 					op.WriteI32(FishingFloatIcon2);
 					op.WriteFieldEnd();
@@ -283,7 +253,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.FishingFloatIcon3) {
 					field.Name = "FishingFloatIcon3";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 8;
+					field.ID = 7;
 					op.WriteFieldBegin(field);
 					op.WriteI32(FishingFloatIcon3);
 					op.WriteFieldEnd();

@@ -2,7 +2,6 @@ namespace QuavaRix.Blueprint
 {
 	public class FishGrade : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private int _FishID;
 		private short _Grade;
 		private int _CoinPerTime;
@@ -10,19 +9,6 @@ namespace QuavaRix.Blueprint
 		private int _StuffReward;
 
 		public FishGrade() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public int FishID
@@ -93,7 +79,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool FishID;
 			public bool Grade;
 			public bool CoinPerTime;
@@ -118,40 +103,33 @@ namespace QuavaRix.Blueprint
 					{
 						case 1:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
-							if (field.Type == Thrift.Protocol.TType.I32) {
 								FishID = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 3:
+						case 2:
 							if (field.Type == Thrift.Protocol.TType.I16) {
 								Grade = ip.ReadI16();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 4:
+						case 3:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								CoinPerTime = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 5:
+						case 4:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								CrystalReward = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 6:
+						case 5:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								StuffReward = ip.ReadI32();
 							} else { 
@@ -180,18 +158,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("FishGrade");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (__isset.FishID) {
 					field.Name = "FishID";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteI32(FishID);
 					op.WriteFieldEnd();
@@ -199,7 +169,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Grade) {
 					field.Name = "Grade";
 					field.Type = Thrift.Protocol.TType.I16;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteI16(Grade);
 					op.WriteFieldEnd();
@@ -207,7 +177,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.CoinPerTime) {
 					field.Name = "CoinPerTime";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 4;
+					field.ID = 3;
 					op.WriteFieldBegin(field);
 					op.WriteI32(CoinPerTime);
 					op.WriteFieldEnd();
@@ -215,7 +185,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.CrystalReward) {
 					field.Name = "CrystalReward";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					op.WriteI32(CrystalReward);
 					op.WriteFieldEnd();
@@ -223,7 +193,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.StuffReward) {
 					field.Name = "StuffReward";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 6;
+					field.ID = 5;
 					op.WriteFieldBegin(field);
 					op.WriteI32(StuffReward);
 					op.WriteFieldEnd();

@@ -12,7 +12,6 @@ namespace QuavaRix.Blueprint
 		private MaterialItem _Material1;
 		private MaterialItem _Material2;
 		private MaterialItem _Material3;
-		private int _InteriorPoint;
 		private string _BGM;
 		private int _LinoleumID;
 		private int _WallPaperID;
@@ -154,19 +153,6 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public int InteriorPoint
-		{
-			get
-			{
-				return _InteriorPoint;
-			}
-			set
-			{
-				__isset.InteriorPoint = true;
-				this._InteriorPoint = value;
-			}
-		}
-
 		public string BGM
 		{
 			get
@@ -271,7 +257,6 @@ namespace QuavaRix.Blueprint
 			public bool Material1;
 			public bool Material2;
 			public bool Material3;
-			public bool InteriorPoint;
 			public bool BGM;
 			public bool LinoleumID;
 			public bool WallPaperID;
@@ -372,55 +357,48 @@ namespace QuavaRix.Blueprint
 							}
 							break;
 						case 11:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								InteriorPoint = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 12:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								BGM = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 13:
+						case 12:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								LinoleumID = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 14:
+						case 13:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								WallPaperID = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 15:
+						case 14:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								LinoleumSlotCount = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 16:
+						case 15:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								WallPaperSlotCount = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 17:
+						case 16:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								BundleNumber = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 18:
+						case 17:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								GroupID = ip.ReadI32();
 							} else { 
@@ -529,18 +507,10 @@ namespace QuavaRix.Blueprint
 					Material3.Write(op);
 					op.WriteFieldEnd();
 				}
-				if (__isset.InteriorPoint) {
-					field.Name = "InteriorPoint";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 11;
-					op.WriteFieldBegin(field);
-					op.WriteI32(InteriorPoint);
-					op.WriteFieldEnd();
-				}
 				if (BGM != null && __isset.BGM) {
 					field.Name = "BGM";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 12;
+					field.ID = 11;
 					op.WriteFieldBegin(field);
 					op.WriteString(BGM);
 					op.WriteFieldEnd();
@@ -548,7 +518,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.LinoleumID) {
 					field.Name = "LinoleumID";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 13;
+					field.ID = 12;
 					op.WriteFieldBegin(field);
 					op.WriteI32(LinoleumID);
 					op.WriteFieldEnd();
@@ -556,7 +526,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.WallPaperID) {
 					field.Name = "WallPaperID";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 14;
+					field.ID = 13;
 					op.WriteFieldBegin(field);
 					op.WriteI32(WallPaperID);
 					op.WriteFieldEnd();
@@ -564,7 +534,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.LinoleumSlotCount) {
 					field.Name = "LinoleumSlotCount";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 15;
+					field.ID = 14;
 					op.WriteFieldBegin(field);
 					op.WriteI32(LinoleumSlotCount);
 					op.WriteFieldEnd();
@@ -572,7 +542,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.WallPaperSlotCount) {
 					field.Name = "WallPaperSlotCount";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 16;
+					field.ID = 15;
 					op.WriteFieldBegin(field);
 					op.WriteI32(WallPaperSlotCount);
 					op.WriteFieldEnd();
@@ -580,7 +550,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.BundleNumber) {
 					field.Name = "BundleNumber";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 17;
+					field.ID = 16;
 					op.WriteFieldBegin(field);
 					op.WriteI32(BundleNumber);
 					op.WriteFieldEnd();
@@ -588,7 +558,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.GroupID) {
 					field.Name = "GroupID";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 18;
+					field.ID = 17;
 					op.WriteFieldBegin(field);
 					op.WriteI32(GroupID);
 					op.WriteFieldEnd();

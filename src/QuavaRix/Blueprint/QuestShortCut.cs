@@ -2,7 +2,6 @@ namespace QuavaRix.Blueprint
 {
 	public class QuestShortCut : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private QuestShortCutType _A1ShortCut1;
 		private string _A1ShortCutParam1;
 		private QuestShortCutType _A1ShortCut2;
@@ -26,19 +25,6 @@ namespace QuavaRix.Blueprint
 		private string _NpcSetting;
 
 		public QuestShortCut() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public QuestShortCutType A1ShortCut1
@@ -317,7 +303,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool A1ShortCut1;
 			public bool A1ShortCutParam1;
 			public bool A1ShortCut2;
@@ -358,152 +343,145 @@ namespace QuavaRix.Blueprint
 					{
 						case 1:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
-							if (field.Type == Thrift.Protocol.TType.I32) {
 								A1ShortCut1 = (QuestShortCutType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 3:
+						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								A1ShortCutParam1 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 4:
+						case 3:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								A1ShortCut2 = (QuestShortCutType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 5:
+						case 4:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								A1ShortCutParam2 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 6:
+						case 5:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								A1ShortCut3 = (QuestShortCutType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 7:
+						case 6:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								A1ShortCutParam3 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 8:
+						case 7:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								A2ShortCut1 = (QuestShortCutType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 9:
+						case 8:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								A2ShortCutParam1 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 10:
+						case 9:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								A2ShortCut2 = (QuestShortCutType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 11:
+						case 10:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								A2ShortCutParam2 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 12:
+						case 11:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								A2ShortCut3 = (QuestShortCutType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 13:
+						case 12:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								A2ShortCutParam3 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 14:
+						case 13:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								A3ShortCut1 = (QuestShortCutType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 15:
+						case 14:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								A3ShortCutParam1 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 16:
+						case 15:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								A3ShortCut2 = (QuestShortCutType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 17:
+						case 16:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								A3ShortCutParam2 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 18:
+						case 17:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								A3ShortCut3 = (QuestShortCutType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 19:
+						case 18:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								A3ShortCutParam3 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 20:
+						case 19:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								AlertMessage = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 21:
+						case 20:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								MovieName = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 22:
+						case 21:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								NpcSetting = ip.ReadString();
 							} else { 
@@ -532,18 +510,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("QuestShortCut");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (__isset.A1ShortCut1) {
 					field.Name = "A1ShortCut1";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)A1ShortCut1);
 					op.WriteFieldEnd();
@@ -551,7 +521,7 @@ namespace QuavaRix.Blueprint
 				if (A1ShortCutParam1 != null && __isset.A1ShortCutParam1) {
 					field.Name = "A1ShortCutParam1";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteString(A1ShortCutParam1);
 					op.WriteFieldEnd();
@@ -559,7 +529,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.A1ShortCut2) {
 					field.Name = "A1ShortCut2";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 4;
+					field.ID = 3;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)A1ShortCut2);
 					op.WriteFieldEnd();
@@ -567,7 +537,7 @@ namespace QuavaRix.Blueprint
 				if (A1ShortCutParam2 != null && __isset.A1ShortCutParam2) {
 					field.Name = "A1ShortCutParam2";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					op.WriteString(A1ShortCutParam2);
 					op.WriteFieldEnd();
@@ -575,7 +545,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.A1ShortCut3) {
 					field.Name = "A1ShortCut3";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 6;
+					field.ID = 5;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)A1ShortCut3);
 					op.WriteFieldEnd();
@@ -583,7 +553,7 @@ namespace QuavaRix.Blueprint
 				if (A1ShortCutParam3 != null && __isset.A1ShortCutParam3) {
 					field.Name = "A1ShortCutParam3";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 7;
+					field.ID = 6;
 					op.WriteFieldBegin(field);
 					op.WriteString(A1ShortCutParam3);
 					op.WriteFieldEnd();
@@ -591,7 +561,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.A2ShortCut1) {
 					field.Name = "A2ShortCut1";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 8;
+					field.ID = 7;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)A2ShortCut1);
 					op.WriteFieldEnd();
@@ -599,7 +569,7 @@ namespace QuavaRix.Blueprint
 				if (A2ShortCutParam1 != null && __isset.A2ShortCutParam1) {
 					field.Name = "A2ShortCutParam1";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 9;
+					field.ID = 8;
 					op.WriteFieldBegin(field);
 					op.WriteString(A2ShortCutParam1);
 					op.WriteFieldEnd();
@@ -607,7 +577,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.A2ShortCut2) {
 					field.Name = "A2ShortCut2";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 10;
+					field.ID = 9;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)A2ShortCut2);
 					op.WriteFieldEnd();
@@ -615,7 +585,7 @@ namespace QuavaRix.Blueprint
 				if (A2ShortCutParam2 != null && __isset.A2ShortCutParam2) {
 					field.Name = "A2ShortCutParam2";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 11;
+					field.ID = 10;
 					op.WriteFieldBegin(field);
 					op.WriteString(A2ShortCutParam2);
 					op.WriteFieldEnd();
@@ -623,7 +593,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.A2ShortCut3) {
 					field.Name = "A2ShortCut3";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 12;
+					field.ID = 11;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)A2ShortCut3);
 					op.WriteFieldEnd();
@@ -631,7 +601,7 @@ namespace QuavaRix.Blueprint
 				if (A2ShortCutParam3 != null && __isset.A2ShortCutParam3) {
 					field.Name = "A2ShortCutParam3";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 13;
+					field.ID = 12;
 					op.WriteFieldBegin(field);
 					op.WriteString(A2ShortCutParam3);
 					op.WriteFieldEnd();
@@ -639,7 +609,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.A3ShortCut1) {
 					field.Name = "A3ShortCut1";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 14;
+					field.ID = 13;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)A3ShortCut1);
 					op.WriteFieldEnd();
@@ -647,7 +617,7 @@ namespace QuavaRix.Blueprint
 				if (A3ShortCutParam1 != null && __isset.A3ShortCutParam1) {
 					field.Name = "A3ShortCutParam1";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 15;
+					field.ID = 14;
 					op.WriteFieldBegin(field);
 					op.WriteString(A3ShortCutParam1);
 					op.WriteFieldEnd();
@@ -655,7 +625,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.A3ShortCut2) {
 					field.Name = "A3ShortCut2";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 16;
+					field.ID = 15;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)A3ShortCut2);
 					op.WriteFieldEnd();
@@ -663,7 +633,7 @@ namespace QuavaRix.Blueprint
 				if (A3ShortCutParam2 != null && __isset.A3ShortCutParam2) {
 					field.Name = "A3ShortCutParam2";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 17;
+					field.ID = 16;
 					op.WriteFieldBegin(field);
 					op.WriteString(A3ShortCutParam2);
 					op.WriteFieldEnd();
@@ -671,7 +641,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.A3ShortCut3) {
 					field.Name = "A3ShortCut3";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 18;
+					field.ID = 17;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)A3ShortCut3);
 					op.WriteFieldEnd();
@@ -679,7 +649,7 @@ namespace QuavaRix.Blueprint
 				if (A3ShortCutParam3 != null && __isset.A3ShortCutParam3) {
 					field.Name = "A3ShortCutParam3";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 19;
+					field.ID = 18;
 					op.WriteFieldBegin(field);
 					op.WriteString(A3ShortCutParam3);
 					op.WriteFieldEnd();
@@ -687,7 +657,7 @@ namespace QuavaRix.Blueprint
 				if (AlertMessage != null && __isset.AlertMessage) {
 					field.Name = "AlertMessage";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 20;
+					field.ID = 19;
 					op.WriteFieldBegin(field);
 					op.WriteString(AlertMessage);
 					op.WriteFieldEnd();
@@ -695,7 +665,7 @@ namespace QuavaRix.Blueprint
 				if (MovieName != null && __isset.MovieName) {
 					field.Name = "MovieName";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 21;
+					field.ID = 20;
 					op.WriteFieldBegin(field);
 					op.WriteString(MovieName);
 					op.WriteFieldEnd();
@@ -703,7 +673,7 @@ namespace QuavaRix.Blueprint
 				if (NpcSetting != null && __isset.NpcSetting) {
 					field.Name = "NpcSetting";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 22;
+					field.ID = 21;
 					op.WriteFieldBegin(field);
 					op.WriteString(NpcSetting);
 					op.WriteFieldEnd();

@@ -2,7 +2,6 @@ namespace QuavaRix.Blueprint
 {
 	public class QuestShortCutEventOrder : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private QuestShortCutType _ShortCut1;
 		private string _ShortCutParam1;
 		private QuestShortCutType _ShortCut2;
@@ -11,19 +10,6 @@ namespace QuavaRix.Blueprint
 		private string _ShortCutParam3;
 
 		public QuestShortCutEventOrder() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public QuestShortCutType ShortCut1
@@ -107,7 +93,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool ShortCut1;
 			public bool ShortCutParam1;
 			public bool ShortCut2;
@@ -133,47 +118,40 @@ namespace QuavaRix.Blueprint
 					{
 						case 1:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
-							if (field.Type == Thrift.Protocol.TType.I32) {
 								ShortCut1 = (QuestShortCutType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 3:
+						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								ShortCutParam1 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 4:
+						case 3:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								ShortCut2 = (QuestShortCutType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 5:
+						case 4:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								ShortCutParam2 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 6:
+						case 5:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								ShortCut3 = (QuestShortCutType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 7:
+						case 6:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								ShortCutParam3 = ip.ReadString();
 							} else { 
@@ -202,18 +180,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("QuestShortCutEventOrder");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (__isset.ShortCut1) {
 					field.Name = "ShortCut1";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)ShortCut1);
 					op.WriteFieldEnd();
@@ -221,7 +191,7 @@ namespace QuavaRix.Blueprint
 				if (ShortCutParam1 != null && __isset.ShortCutParam1) {
 					field.Name = "ShortCutParam1";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteString(ShortCutParam1);
 					op.WriteFieldEnd();
@@ -229,7 +199,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.ShortCut2) {
 					field.Name = "ShortCut2";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 4;
+					field.ID = 3;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)ShortCut2);
 					op.WriteFieldEnd();
@@ -237,7 +207,7 @@ namespace QuavaRix.Blueprint
 				if (ShortCutParam2 != null && __isset.ShortCutParam2) {
 					field.Name = "ShortCutParam2";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					op.WriteString(ShortCutParam2);
 					op.WriteFieldEnd();
@@ -245,7 +215,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.ShortCut3) {
 					field.Name = "ShortCut3";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 6;
+					field.ID = 5;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)ShortCut3);
 					op.WriteFieldEnd();
@@ -253,7 +223,7 @@ namespace QuavaRix.Blueprint
 				if (ShortCutParam3 != null && __isset.ShortCutParam3) {
 					field.Name = "ShortCutParam3";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 7;
+					field.ID = 6;
 					op.WriteFieldBegin(field);
 					op.WriteString(ShortCutParam3);
 					op.WriteFieldEnd();

@@ -2,7 +2,6 @@ namespace QuavaRix.Blueprint
 {
 	public class RaftOrder : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private int _Line1CoinPml;
 		private int _Line1RaftPointPml;
 		private int _Line2CoinPml;
@@ -12,19 +11,6 @@ namespace QuavaRix.Blueprint
 		private int _HelperRewardHeart;
 
 		public RaftOrder() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public int Line1CoinPml
@@ -121,7 +107,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool Line1CoinPml;
 			public bool Line1RaftPointPml;
 			public bool Line2CoinPml;
@@ -148,47 +133,40 @@ namespace QuavaRix.Blueprint
 					{
 						case 1:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
+								Line1CoinPml = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
 						case 2:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								Line1CoinPml = ip.ReadI32();
+								Line1RaftPointPml = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
 						case 3:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								Line1RaftPointPml = ip.ReadI32();
+								Line2CoinPml = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
 						case 4:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								Line2CoinPml = ip.ReadI32();
+								Line2RaftPointPml = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
 						case 5:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								Line2RaftPointPml = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 6:
-							if (field.Type == Thrift.Protocol.TType.I32) {
 								Line3RaftPointPml = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 7:
+						case 6:
 							if (field.Type == Thrift.Protocol.TType.Struct) {
 								Line3RewardTicket = new RewardItem();
 								Line3RewardTicket.Read(ip);
@@ -196,7 +174,7 @@ namespace QuavaRix.Blueprint
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 8:
+						case 7:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								HelperRewardHeart = ip.ReadI32();
 							} else { 
@@ -225,18 +203,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("RaftOrder");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (__isset.Line1CoinPml) {
 					field.Name = "Line1CoinPml";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Line1CoinPml);
 					op.WriteFieldEnd();
@@ -244,7 +214,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Line1RaftPointPml) {
 					field.Name = "Line1RaftPointPml";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Line1RaftPointPml);
 					op.WriteFieldEnd();
@@ -252,7 +222,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Line2CoinPml) {
 					field.Name = "Line2CoinPml";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 4;
+					field.ID = 3;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Line2CoinPml);
 					op.WriteFieldEnd();
@@ -260,7 +230,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Line2RaftPointPml) {
 					field.Name = "Line2RaftPointPml";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Line2RaftPointPml);
 					op.WriteFieldEnd();
@@ -268,7 +238,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Line3RaftPointPml) {
 					field.Name = "Line3RaftPointPml";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 6;
+					field.ID = 5;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Line3RaftPointPml);
 					op.WriteFieldEnd();
@@ -276,7 +246,7 @@ namespace QuavaRix.Blueprint
 				if (Line3RewardTicket != null && __isset.Line3RewardTicket) {
 					field.Name = "Line3RewardTicket";
 					field.Type = Thrift.Protocol.TType.Struct;
-					field.ID = 7;
+					field.ID = 6;
 					op.WriteFieldBegin(field);
 					Line3RewardTicket.Write(op);
 					op.WriteFieldEnd();
@@ -284,7 +254,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.HelperRewardHeart) {
 					field.Name = "HelperRewardHeart";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 8;
+					field.ID = 7;
 					op.WriteFieldBegin(field);
 					op.WriteI32(HelperRewardHeart);
 					op.WriteFieldEnd();

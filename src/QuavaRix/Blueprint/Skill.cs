@@ -2,7 +2,6 @@ namespace QuavaRix.Blueprint
 {
 	public class Skill : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private SkillType _SkillType;
 		private short _SkillLevel;
 		private int _Exp;
@@ -12,19 +11,6 @@ namespace QuavaRix.Blueprint
 		private int _TimeBoostPml;
 
 		public Skill() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public SkillType SkillType
@@ -121,7 +107,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool SkillType;
 			public bool SkillLevel;
 			public bool Exp;
@@ -148,40 +133,33 @@ namespace QuavaRix.Blueprint
 					{
 						case 1:
 							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
-							if (field.Type == Thrift.Protocol.TType.I32) {
 								SkillType = (SkillType)ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 3:
+						case 2:
 							if (field.Type == Thrift.Protocol.TType.I16) {
 								SkillLevel = ip.ReadI16();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 4:
+						case 3:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Exp = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 5:
+						case 4:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								CostCoin = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 6:
+						case 5:
 							if (field.Type == Thrift.Protocol.TType.Struct) {
 								CostTicket = new RewardItem();
 								CostTicket.Read(ip);
@@ -189,14 +167,14 @@ namespace QuavaRix.Blueprint
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 7:
+						case 6:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								ExpBoostPml = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 8:
+						case 7:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								TimeBoostPml = ip.ReadI32();
 							} else { 
@@ -225,18 +203,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("Skill");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (__isset.SkillType) {
 					field.Name = "SkillType";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteI32((int)SkillType);
 					op.WriteFieldEnd();
@@ -244,7 +214,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.SkillLevel) {
 					field.Name = "SkillLevel";
 					field.Type = Thrift.Protocol.TType.I16;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteI16(SkillLevel);
 					op.WriteFieldEnd();
@@ -252,7 +222,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Exp) {
 					field.Name = "Exp";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 4;
+					field.ID = 3;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Exp);
 					op.WriteFieldEnd();
@@ -260,7 +230,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.CostCoin) {
 					field.Name = "CostCoin";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					op.WriteI32(CostCoin);
 					op.WriteFieldEnd();
@@ -268,7 +238,7 @@ namespace QuavaRix.Blueprint
 				if (CostTicket != null && __isset.CostTicket) {
 					field.Name = "CostTicket";
 					field.Type = Thrift.Protocol.TType.Struct;
-					field.ID = 6;
+					field.ID = 5;
 					op.WriteFieldBegin(field);
 					CostTicket.Write(op);
 					op.WriteFieldEnd();
@@ -276,7 +246,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.ExpBoostPml) {
 					field.Name = "ExpBoostPml";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 7;
+					field.ID = 6;
 					op.WriteFieldBegin(field);
 					op.WriteI32(ExpBoostPml);
 					op.WriteFieldEnd();
@@ -284,7 +254,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.TimeBoostPml) {
 					field.Name = "TimeBoostPml";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 8;
+					field.ID = 7;
 					op.WriteFieldBegin(field);
 					op.WriteI32(TimeBoostPml);
 					op.WriteFieldEnd();

@@ -5,7 +5,7 @@ namespace QuavaRix.Blueprint
 		private int _ID;
 		private string _Name;
 		private bool _Activation;
-		private Vector3f _Position;
+		private Vector2f _Position;
 		private System.Collections.Generic.List<RewardItem> _Stuff;
 		private short _LevLimit;
 		private System.Collections.Generic.List<RewardItem> _Ticket;
@@ -52,7 +52,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public Vector3f Position
+		public Vector2f Position
 		{
 			get
 			{
@@ -154,7 +154,7 @@ namespace QuavaRix.Blueprint
 							break;
 						case 4:
 							if (field.Type == Thrift.Protocol.TType.Struct) {
-								Position = new Vector3f();
+								Position = new Vector2f();
 								Position.Read(ip);
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);

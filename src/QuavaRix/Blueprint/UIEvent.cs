@@ -2,26 +2,12 @@ namespace QuavaRix.Blueprint
 {
 	public class UIEvent : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private string _Type;
 		private int _ShowType;
 		private int _EventID;
 		private bool _IsNew;
 
 		public UIEvent() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public string Type
@@ -79,7 +65,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool Type;
 			public bool ShowType;
 			public bool EventID;
@@ -102,34 +87,27 @@ namespace QuavaRix.Blueprint
 					switch (field.ID)
 					{
 						case 1:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								Type = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 3:
+						case 2:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								ShowType = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 4:
+						case 3:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								EventID = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 5:
+						case 4:
 							if (field.Type == Thrift.Protocol.TType.Bool) {
 								IsNew = ip.ReadBool();
 							} else { 
@@ -158,18 +136,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("UIEvent");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (Type != null && __isset.Type) {
 					field.Name = "Type";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteString(Type);
 					op.WriteFieldEnd();
@@ -177,7 +147,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.ShowType) {
 					field.Name = "ShowType";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteI32(ShowType);
 					op.WriteFieldEnd();
@@ -185,7 +155,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.EventID) {
 					field.Name = "EventID";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 4;
+					field.ID = 3;
 					op.WriteFieldBegin(field);
 					op.WriteI32(EventID);
 					op.WriteFieldEnd();
@@ -193,7 +163,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.IsNew) {
 					field.Name = "IsNew";
 					field.Type = Thrift.Protocol.TType.Bool;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					op.WriteBool(IsNew);
 					op.WriteFieldEnd();

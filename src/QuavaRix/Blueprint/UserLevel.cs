@@ -2,7 +2,6 @@ namespace QuavaRix.Blueprint
 {
 	public class UserLevel : Thrift.Protocol.TBase
 	{
-		private short _Lv;
 		private int _Coin;
 		private int _Crystal;
 		private int _Heart;
@@ -13,19 +12,6 @@ namespace QuavaRix.Blueprint
 		private int _Exp;
 
 		public UserLevel() {
-		}
-
-		public short Lv
-		{
-			get
-			{
-				return _Lv;
-			}
-			set
-			{
-				__isset.Lv = true;
-				this._Lv = value;
-			}
 		}
 
 		public int Coin
@@ -135,7 +121,6 @@ namespace QuavaRix.Blueprint
 
 		private Isset __isset;
 		private struct Isset {
-			public bool Lv;
 			public bool Coin;
 			public bool Crystal;
 			public bool Heart;
@@ -162,34 +147,27 @@ namespace QuavaRix.Blueprint
 					switch (field.ID)
 					{
 						case 1:
-							if (field.Type == Thrift.Protocol.TType.I16) {
-								Lv = ip.ReadI16();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Coin = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 3:
+						case 2:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Crystal = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 4:
+						case 3:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Heart = ip.ReadI32();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 5:
+						case 4:
 							if (field.Type == Thrift.Protocol.TType.List) {
 								{
 									StuffReward = new System.Collections.Generic.List<RewardItem>();
@@ -207,7 +185,7 @@ namespace QuavaRix.Blueprint
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 6:
+						case 5:
 							if (field.Type == Thrift.Protocol.TType.List) {
 								{
 									FurnitureReward = new System.Collections.Generic.List<RewardItem>();
@@ -225,7 +203,7 @@ namespace QuavaRix.Blueprint
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 7:
+						case 6:
 							if (field.Type == Thrift.Protocol.TType.List) {
 								{
 									ArtifactReward = new System.Collections.Generic.List<RewardItem>();
@@ -243,7 +221,7 @@ namespace QuavaRix.Blueprint
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 8:
+						case 7:
 							if (field.Type == Thrift.Protocol.TType.List) {
 								{
 									TicketReward = new System.Collections.Generic.List<RewardItem>();
@@ -261,7 +239,7 @@ namespace QuavaRix.Blueprint
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 9:
+						case 8:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								Exp = ip.ReadI32();
 							} else { 
@@ -290,18 +268,10 @@ namespace QuavaRix.Blueprint
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("UserLevel");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.Lv) {
-					field.Name = "Lv";
-					field.Type = Thrift.Protocol.TType.I16;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI16(Lv);
-					op.WriteFieldEnd();
-				}
 				if (__isset.Coin) {
 					field.Name = "Coin";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Coin);
 					op.WriteFieldEnd();
@@ -309,7 +279,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Crystal) {
 					field.Name = "Crystal";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Crystal);
 					op.WriteFieldEnd();
@@ -317,7 +287,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Heart) {
 					field.Name = "Heart";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 4;
+					field.ID = 3;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Heart);
 					op.WriteFieldEnd();
@@ -325,7 +295,7 @@ namespace QuavaRix.Blueprint
 				if (StuffReward != null && __isset.StuffReward) {
 					field.Name = "StuffReward";
 					field.Type = Thrift.Protocol.TType.List;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					{
 						op.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.Struct, StuffReward.Count));
@@ -340,7 +310,7 @@ namespace QuavaRix.Blueprint
 				if (FurnitureReward != null && __isset.FurnitureReward) {
 					field.Name = "FurnitureReward";
 					field.Type = Thrift.Protocol.TType.List;
-					field.ID = 6;
+					field.ID = 5;
 					op.WriteFieldBegin(field);
 					{
 						op.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.Struct, FurnitureReward.Count));
@@ -355,7 +325,7 @@ namespace QuavaRix.Blueprint
 				if (ArtifactReward != null && __isset.ArtifactReward) {
 					field.Name = "ArtifactReward";
 					field.Type = Thrift.Protocol.TType.List;
-					field.ID = 7;
+					field.ID = 6;
 					op.WriteFieldBegin(field);
 					{
 						op.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.Struct, ArtifactReward.Count));
@@ -370,7 +340,7 @@ namespace QuavaRix.Blueprint
 				if (TicketReward != null && __isset.TicketReward) {
 					field.Name = "TicketReward";
 					field.Type = Thrift.Protocol.TType.List;
-					field.ID = 8;
+					field.ID = 7;
 					op.WriteFieldBegin(field);
 					{
 						op.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.Struct, TicketReward.Count));
@@ -385,7 +355,7 @@ namespace QuavaRix.Blueprint
 				if (__isset.Exp) {
 					field.Name = "Exp";
 					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 9;
+					field.ID = 8;
 					op.WriteFieldBegin(field);
 					op.WriteI32(Exp);
 					op.WriteFieldEnd();

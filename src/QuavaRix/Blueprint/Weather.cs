@@ -2,29 +2,10 @@ namespace QuavaRix.Blueprint
 {
 	public class Weather : Thrift.Protocol.TBase
 	{
-		private int _ID;
 
 		public Weather() {
 		}
 
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
-		}
-
-
-		private Isset __isset;
-		private struct Isset {
-			public bool ID;
-		}
 
 		public void Read (Thrift.Protocol.TProtocol ip)
 		{
@@ -41,13 +22,6 @@ namespace QuavaRix.Blueprint
 					}
 					switch (field.ID)
 					{
-						case 1:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
 						default: 
 							Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							break;
@@ -69,15 +43,6 @@ namespace QuavaRix.Blueprint
 			{
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("Weather");
 				op.WriteStructBegin(struc);
-				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				op.WriteFieldStop();
 				op.WriteStructEnd();
 			}

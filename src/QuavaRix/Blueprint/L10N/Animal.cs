@@ -3,7 +3,6 @@ namespace QuavaRix.Blueprint.L10N
 	public class Animal : Thrift.Protocol.TBase
 	{
 		private int _ID;
-		private string _ExtName;
 
 		public Animal() {
 		}
@@ -21,24 +20,10 @@ namespace QuavaRix.Blueprint.L10N
 			}
 		}
 
-		public string ExtName
-		{
-			get
-			{
-				return _ExtName;
-			}
-			set
-			{
-				__isset.ExtName = true;
-				this._ExtName = value;
-			}
-		}
-
 
 		private Isset __isset;
 		private struct Isset {
 			public bool ID;
-			public bool ExtName;
 		}
 
 		public void Read (Thrift.Protocol.TProtocol ip)
@@ -59,13 +44,6 @@ namespace QuavaRix.Blueprint.L10N
 						case 1:
 							if (field.Type == Thrift.Protocol.TType.I32) {
 								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
-							if (field.Type == Thrift.Protocol.TType.String) {
-								ExtName = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
@@ -98,14 +76,6 @@ namespace QuavaRix.Blueprint.L10N
 					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
-				if (ExtName != null && __isset.ExtName) {
-					field.Name = "ExtName";
-					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 2;
-					op.WriteFieldBegin(field);
-					op.WriteString(ExtName);
 					op.WriteFieldEnd();
 				}
 				op.WriteFieldStop();

@@ -2,23 +2,9 @@ namespace QuavaRix.Blueprint.L10N
 {
 	public class AppUIString : Thrift.Protocol.TBase
 	{
-		private string _ID;
 		private string _Text;
 
 		public AppUIString() {
-		}
-
-		public string ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public string Text
@@ -37,7 +23,6 @@ namespace QuavaRix.Blueprint.L10N
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool Text;
 		}
 
@@ -57,13 +42,6 @@ namespace QuavaRix.Blueprint.L10N
 					switch (field.ID)
 					{
 						case 1:
-							if (field.Type == Thrift.Protocol.TType.String) {
-								ID = ip.ReadString();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								Text = ip.ReadString();
 							} else { 
@@ -92,18 +70,10 @@ namespace QuavaRix.Blueprint.L10N
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("AppUIString");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (ID != null && __isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteString(ID);
-					op.WriteFieldEnd();
-				}
 				if (Text != null && __isset.Text) {
 					field.Name = "Text";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteString(Text);
 					op.WriteFieldEnd();

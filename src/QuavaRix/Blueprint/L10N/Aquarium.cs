@@ -2,24 +2,10 @@ namespace QuavaRix.Blueprint.L10N
 {
 	public class Aquarium : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private string _ExtName;
 		private string _Desc;
 
 		public Aquarium() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public string ExtName
@@ -51,7 +37,6 @@ namespace QuavaRix.Blueprint.L10N
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool ExtName;
 			public bool Desc;
 		}
@@ -72,20 +57,13 @@ namespace QuavaRix.Blueprint.L10N
 					switch (field.ID)
 					{
 						case 1:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								ExtName = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 3:
+						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								Desc = ip.ReadString();
 							} else { 
@@ -114,18 +92,10 @@ namespace QuavaRix.Blueprint.L10N
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("Aquarium");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (ExtName != null && __isset.ExtName) {
 					field.Name = "ExtName";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteString(ExtName);
 					op.WriteFieldEnd();
@@ -133,7 +103,7 @@ namespace QuavaRix.Blueprint.L10N
 				if (Desc != null && __isset.Desc) {
 					field.Name = "Desc";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteString(Desc);
 					op.WriteFieldEnd();

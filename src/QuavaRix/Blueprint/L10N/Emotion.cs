@@ -2,25 +2,11 @@ namespace QuavaRix.Blueprint.L10N
 {
 	public class Emotion : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private string _ExtName;
 		private string _MaleSpeak;
 		private string _FemaleSpeak;
 
 		public Emotion() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public string ExtName
@@ -65,7 +51,6 @@ namespace QuavaRix.Blueprint.L10N
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool ExtName;
 			public bool MaleSpeak;
 			public bool FemaleSpeak;
@@ -87,27 +72,20 @@ namespace QuavaRix.Blueprint.L10N
 					switch (field.ID)
 					{
 						case 1:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								ExtName = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 3:
+						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								MaleSpeak = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 4:
+						case 3:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								FemaleSpeak = ip.ReadString();
 							} else { 
@@ -136,18 +114,10 @@ namespace QuavaRix.Blueprint.L10N
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("Emotion");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (ExtName != null && __isset.ExtName) {
 					field.Name = "ExtName";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteString(ExtName);
 					op.WriteFieldEnd();
@@ -155,7 +125,7 @@ namespace QuavaRix.Blueprint.L10N
 				if (MaleSpeak != null && __isset.MaleSpeak) {
 					field.Name = "MaleSpeak";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteString(MaleSpeak);
 					op.WriteFieldEnd();
@@ -163,7 +133,7 @@ namespace QuavaRix.Blueprint.L10N
 				if (FemaleSpeak != null && __isset.FemaleSpeak) {
 					field.Name = "FemaleSpeak";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 4;
+					field.ID = 3;
 					op.WriteFieldBegin(field);
 					op.WriteString(FemaleSpeak);
 					op.WriteFieldEnd();

@@ -4,7 +4,6 @@ namespace QuavaRix.Blueprint.L10N
 	{
 		private int _ID;
 		private string _ExtName;
-		private string _Desc;
 
 		public Equipment() {
 		}
@@ -35,25 +34,11 @@ namespace QuavaRix.Blueprint.L10N
 			}
 		}
 
-		public string Desc
-		{
-			get
-			{
-				return _Desc;
-			}
-			set
-			{
-				__isset.Desc = true;
-				this._Desc = value;
-			}
-		}
-
 
 		private Isset __isset;
 		private struct Isset {
 			public bool ID;
 			public bool ExtName;
-			public bool Desc;
 		}
 
 		public void Read (Thrift.Protocol.TProtocol ip)
@@ -81,13 +66,6 @@ namespace QuavaRix.Blueprint.L10N
 						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								ExtName = ip.ReadString();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 3:
-							if (field.Type == Thrift.Protocol.TType.String) {
-								Desc = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
@@ -128,14 +106,6 @@ namespace QuavaRix.Blueprint.L10N
 					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteString(ExtName);
-					op.WriteFieldEnd();
-				}
-				if (Desc != null && __isset.Desc) {
-					field.Name = "Desc";
-					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 3;
-					op.WriteFieldBegin(field);
-					op.WriteString(Desc);
 					op.WriteFieldEnd();
 				}
 				op.WriteFieldStop();

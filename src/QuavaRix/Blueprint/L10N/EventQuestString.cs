@@ -2,7 +2,6 @@ namespace QuavaRix.Blueprint.L10N
 {
 	public class EventQuestString : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private string _Open;
 		private string _Action1;
 		private string _Action1Close;
@@ -10,19 +9,6 @@ namespace QuavaRix.Blueprint.L10N
 		private string _Action2Close;
 
 		public EventQuestString() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public string Open
@@ -93,7 +79,6 @@ namespace QuavaRix.Blueprint.L10N
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool Open;
 			public bool Action1;
 			public bool Action1Close;
@@ -117,41 +102,34 @@ namespace QuavaRix.Blueprint.L10N
 					switch (field.ID)
 					{
 						case 1:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								Open = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 3:
+						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								Action1 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 4:
+						case 3:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								Action1Close = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 5:
+						case 4:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								Action2 = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 6:
+						case 5:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								Action2Close = ip.ReadString();
 							} else { 
@@ -180,18 +158,10 @@ namespace QuavaRix.Blueprint.L10N
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("EventQuestString");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (Open != null && __isset.Open) {
 					field.Name = "Open";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteString(Open);
 					op.WriteFieldEnd();
@@ -199,7 +169,7 @@ namespace QuavaRix.Blueprint.L10N
 				if (Action1 != null && __isset.Action1) {
 					field.Name = "Action1";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 3;
+					field.ID = 2;
 					op.WriteFieldBegin(field);
 					op.WriteString(Action1);
 					op.WriteFieldEnd();
@@ -207,7 +177,7 @@ namespace QuavaRix.Blueprint.L10N
 				if (Action1Close != null && __isset.Action1Close) {
 					field.Name = "Action1Close";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 4;
+					field.ID = 3;
 					op.WriteFieldBegin(field);
 					op.WriteString(Action1Close);
 					op.WriteFieldEnd();
@@ -215,7 +185,7 @@ namespace QuavaRix.Blueprint.L10N
 				if (Action2 != null && __isset.Action2) {
 					field.Name = "Action2";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					op.WriteString(Action2);
 					op.WriteFieldEnd();
@@ -223,7 +193,7 @@ namespace QuavaRix.Blueprint.L10N
 				if (Action2Close != null && __isset.Action2Close) {
 					field.Name = "Action2Close";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 6;
+					field.ID = 5;
 					op.WriteFieldBegin(field);
 					op.WriteString(Action2Close);
 					op.WriteFieldEnd();

@@ -4,7 +4,6 @@ namespace QuavaRix.Blueprint.L10N
 	{
 		private int _ID;
 		private string _Title;
-		private string _Desc;
 		private string _SubTitle;
 		private string _Info;
 
@@ -34,19 +33,6 @@ namespace QuavaRix.Blueprint.L10N
 			{
 				__isset.Title = true;
 				this._Title = value;
-			}
-		}
-
-		public string Desc
-		{
-			get
-			{
-				return _Desc;
-			}
-			set
-			{
-				__isset.Desc = true;
-				this._Desc = value;
 			}
 		}
 
@@ -81,7 +67,6 @@ namespace QuavaRix.Blueprint.L10N
 		private struct Isset {
 			public bool ID;
 			public bool Title;
-			public bool Desc;
 			public bool SubTitle;
 			public bool Info;
 		}
@@ -117,19 +102,12 @@ namespace QuavaRix.Blueprint.L10N
 							break;
 						case 3:
 							if (field.Type == Thrift.Protocol.TType.String) {
-								Desc = ip.ReadString();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 4:
-							if (field.Type == Thrift.Protocol.TType.String) {
 								SubTitle = ip.ReadString();
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
 							break;
-						case 5:
+						case 4:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								Info = ip.ReadString();
 							} else { 
@@ -174,18 +152,10 @@ namespace QuavaRix.Blueprint.L10N
 					op.WriteString(Title);
 					op.WriteFieldEnd();
 				}
-				if (Desc != null && __isset.Desc) {
-					field.Name = "Desc";
-					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 3;
-					op.WriteFieldBegin(field);
-					op.WriteString(Desc);
-					op.WriteFieldEnd();
-				}
 				if (SubTitle != null && __isset.SubTitle) {
 					field.Name = "SubTitle";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 4;
+					field.ID = 3;
 					op.WriteFieldBegin(field);
 					op.WriteString(SubTitle);
 					op.WriteFieldEnd();
@@ -193,7 +163,7 @@ namespace QuavaRix.Blueprint.L10N
 				if (Info != null && __isset.Info) {
 					field.Name = "Info";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 5;
+					field.ID = 4;
 					op.WriteFieldBegin(field);
 					op.WriteString(Info);
 					op.WriteFieldEnd();

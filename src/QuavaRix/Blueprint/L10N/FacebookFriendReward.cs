@@ -2,23 +2,9 @@ namespace QuavaRix.Blueprint.L10N
 {
 	public class FacebookFriendReward : Thrift.Protocol.TBase
 	{
-		private int _ID;
 		private string _Title;
 
 		public FacebookFriendReward() {
-		}
-
-		public int ID
-		{
-			get
-			{
-				return _ID;
-			}
-			set
-			{
-				__isset.ID = true;
-				this._ID = value;
-			}
 		}
 
 		public string Title
@@ -37,7 +23,6 @@ namespace QuavaRix.Blueprint.L10N
 
 		private Isset __isset;
 		private struct Isset {
-			public bool ID;
 			public bool Title;
 		}
 
@@ -57,13 +42,6 @@ namespace QuavaRix.Blueprint.L10N
 					switch (field.ID)
 					{
 						case 1:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								ID = ip.ReadI32();
-							} else { 
-								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
-							}
-							break;
-						case 2:
 							if (field.Type == Thrift.Protocol.TType.String) {
 								Title = ip.ReadString();
 							} else { 
@@ -92,18 +70,10 @@ namespace QuavaRix.Blueprint.L10N
 				Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("FacebookFriendReward");
 				op.WriteStructBegin(struc);
 				Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-				if (__isset.ID) {
-					field.Name = "ID";
-					field.Type = Thrift.Protocol.TType.I32;
-					field.ID = 1;
-					op.WriteFieldBegin(field);
-					op.WriteI32(ID);
-					op.WriteFieldEnd();
-				}
 				if (Title != null && __isset.Title) {
 					field.Name = "Title";
 					field.Type = Thrift.Protocol.TType.String;
-					field.ID = 2;
+					field.ID = 1;
 					op.WriteFieldBegin(field);
 					op.WriteString(Title);
 					op.WriteFieldEnd();
