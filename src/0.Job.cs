@@ -427,7 +427,7 @@ public static partial class Jobs
                 myAvatar.FishGuidebookNewRecord = newRecord;
                 myAvatar.FishGuidebookStateChanged |= stateChanged;
 
-                ManagerBase<EventLogManager>.Instance.OnFishBookItemRecorded(ManagerBase<DataManager>.Instance.GetTown().ID, newSizeData.ItemRef);
+                ManagerBase<EventLogManager>.Instance.OnFishBookItemRecorded(ManagerBase<DataManager>.Instance.GetTown().ID, (int)newSizeData.ItemRef);
             }
             else if (change.FishBookItemChangeCollectReward != null)
             {

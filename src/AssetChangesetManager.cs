@@ -406,7 +406,7 @@ public class AssetChangesetManager : ManagerBase<AssetChangesetManager>, IUpdata
             magnetComponent.SetItemTexture(ResourceHelper.GetItemIconTextureByName(stuffRef.Name), stuffRef.Type, stuffRef.Rare);
             magnetComponent.value = stuffQtyDelta;
             // StuffType.None shows the widget but assigns no ID and changes no storage.
-            if (stuffRef.Type != StuffType.None)
+            if (stuffRef.Type != StuffType.Undefined)
             {
                 var stuffFxID = ManagerBase<AssetChangesetManager>.Instance.AssignFX();
                 magnetComponent.fxID = stuffFxID;
@@ -484,7 +484,7 @@ public class AssetChangesetManager : ManagerBase<AssetChangesetManager>, IUpdata
             changes.Add(mChange);
             ManagerBase<AssetChangesetManager>.Instance.EnqueueMoneyFX(changes, stuffFxID, 0, 0);
         }
-        if (stuffQtyDelta != 0 && stuffRef.Type != StuffType.None)
+        if (stuffQtyDelta != 0 && stuffRef.Type != StuffType.Undefined)
         {
             if (stuffRef.Type == StuffType.Barn)
             {

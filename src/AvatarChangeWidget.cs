@@ -115,7 +115,7 @@ public class AvatarChangeWidget : PopupBaseSlideH
 	{
 		// This tests the widget's own gender field, not the stored appearance, so Unknown becomes
 		// Female and any other value takes appearence.Gender.
-		if (gender == Gender.Unknown)
+		if (gender == Gender.Undefined)
 			gender = Gender.Female;
 		else
 			gender = appearence.Gender;
@@ -173,7 +173,7 @@ public class AvatarChangeWidget : PopupBaseSlideH
 	/// </summary>
 	public void Reset(Gender gender)
 	{
-		if (gender == Gender.Unknown)
+		if (gender == Gender.Undefined)
 			this.gender = Gender.Female;
 		else
 			this.gender = gender;

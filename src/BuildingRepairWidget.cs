@@ -55,7 +55,7 @@ public class BuildingRepairWidget : PopupBaseType1
         else {
             // The callback is bound to this widget's game object, so it is meant to run only while
             // the popup still exists.
-            ManagerBase<WidgetManager>.Instance.CrystalPayment("CrystalPayment_LackGoods", null, this.nextSlotBuildingRef.Price, 0, GOAction.New(gameObject).OnLive(delegate {
+            ManagerBase<WidgetManager>.Instance.CrystalPayment("CrystalPayment_LackGoods", (QuavaRix.MaterialItem)null, this.nextSlotBuildingRef.Price, 0, GOAction.New(gameObject).OnLive(delegate {
                 SendSlotBuildingUpgrade();
             }), null, 0);
         }

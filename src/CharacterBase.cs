@@ -2027,7 +2027,7 @@ public abstract partial class CharacterBase : PhysicalObject, EventListener, IRe
 		}
 	}
 
-	public void MoveTo(Vector3 targetPos, float stopDistance, bool showMoveTarget, Core.Action actionOnTargetReached, Core.Action actionOnCanceled)
+	public void MoveTo(Vector3 targetPos, float stopDistance, bool showMoveTarget, Core.Action actionOnTargetReached = null, Core.Action actionOnCanceled = null)
 	{
 		// The callbacks are wrapped in GOAction bound to this object, so a handler runs only while
 		// the object is alive.

@@ -499,7 +499,7 @@ public static class CharacterHelper
         }
     }
 
-    public static void ExpressEmotion(CharacterBase character, string emotion, bool lookAt)
+    public static void ExpressEmotion(CharacterBase character, string emotion, bool lookAt = false)
     {
         foreach (KeyValuePair<int, QuavaRix.Blueprint.Emotion> kv in BlueprintStorage.Instance.Tables.Emotion.Records)
         {

@@ -20,7 +20,7 @@ public class ConfigureTownJob : IJob
     private bool visitIndoor;
     private WarpContext warpCtx;
 
-    public ConfigureTownJob(long townID, TownBag townBag, bool visitIndoor, WarpContext warpCtx)
+    public ConfigureTownJob(long townID, TownBag townBag, bool visitIndoor, WarpContext warpCtx = null)
     {
         this.townID = townID;
         this.townBag = townBag;

@@ -29,7 +29,7 @@ public class ConsoleBuffer<T>
     /// <summary>
     /// Every slot starts filled with emptyValue, so the list index is always valid.
     /// </summary>
-    public ConsoleBuffer(int maxLineCount, T emptyValue)
+    public ConsoleBuffer(int maxLineCount, T emptyValue = default(T))
     {
         lines = new List<T>(maxLineCount);
 

@@ -478,7 +478,7 @@ public class CylarixHubMain
                 if(statusCode == 5411)
                 {
                     string msg  = StringUtil.GetAppUIString("HUB_ERROR_5411");
-                    WidgetManager.Instance.SysMessagePopup(SystemMessageWidget.MessageType.Info, msg, 0, 0);
+                    WidgetManager.Instance.SysMessagePopup(SystemMessageWidget.MessageType.Info, msg, 0, 0, null);
                 }
                 else
                 {

@@ -489,7 +489,7 @@ public class DialogManager : ManagerBase<DialogManager>, EventListener, IUpdatab
             if (candidate == null || candidate.identity == null)
                 continue;
 
-            if (candidate.identity.instanceID.idType == IdentifierType.Invalid)
+            if (candidate.identity.instanceID.idType == IdentifierType.Undefined)
                 continue;
 
             if (speakerID != 0)
@@ -701,7 +701,7 @@ public class DialogManager : ManagerBase<DialogManager>, EventListener, IUpdatab
         if (string.IsNullOrEmpty(message))
             return;
 
-        if (chatType == ChatType.BINARY || chatType == ChatType.GLOBAL_SYSTEM)
+        if (chatType == ChatType.GLOBAL || chatType == ChatType.GLOBAL_SYSTEM)
         {
             if (!DataManager.Instance.GetGlobalChat().isLock)
             {

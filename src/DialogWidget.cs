@@ -319,7 +319,7 @@ public class DialogWidget : WidgetBase
 		// A pending item-supply quest or a waiting time order adds one extra page after the text,
 		// used for the quest or order view. The same rule is repeated in UpdateButton, and the two
 		// checks must stay in step.
-		if ((this.questData != null && this.questData.IsOpenable() && this.questData.IsItemSupply(this.questData.currentActionId)) || (this.timeOrder != null && this.timeOrder.TimeOrderState == TimeOrderState.Waiting))
+		if ((this.questData != null && this.questData.IsOpenable() && this.questData.IsItemSupply(this.questData.currentActionId)) || (this.timeOrder != null && this.timeOrder.TimeOrderState == TimeOrderState.Added))
 		{
 			lastPageIndex++;
 		}
@@ -332,7 +332,7 @@ public class DialogWidget : WidgetBase
 		{
 			// A waiting order shows only the order view on the extra page, with maxCharLength left
 			// at 0, so nothing is typed there.
-			if (this.timeOrder.TimeOrderState == TimeOrderState.Waiting)
+			if (this.timeOrder.TimeOrderState == TimeOrderState.Added)
 			{
 				this.timeOrderView.SetActive(true);
 			}
@@ -382,7 +382,7 @@ public class DialogWidget : WidgetBase
 		// This must match the extra-page rule in ShowNewPage, or the buttons will show up on the
 		// wrong page.
 		int lastPageIndex = this.pageTexts.Length - 1;
-		if ((this.questData != null && this.questData.IsOpenable() && this.questData.IsItemSupply(this.questData.currentActionId)) || (this.timeOrder != null && this.timeOrder.TimeOrderState == TimeOrderState.Waiting))
+		if ((this.questData != null && this.questData.IsOpenable() && this.questData.IsItemSupply(this.questData.currentActionId)) || (this.timeOrder != null && this.timeOrder.TimeOrderState == TimeOrderState.Added))
 		{
 			lastPageIndex++;
 		}
@@ -1225,7 +1225,7 @@ public class DialogWidget : WidgetBase
 		this.timeOrderBoxNo = boxNo;
 		QuavaRix.Blueprint.TimeOrder tableData = BlueprintStorage.Instance.Tables.TimeOrder[this.timeOrder.TimeOrderRef];
 		global::QuavaRix.Blueprint.L10N.TimeOrderString timeOrderString = BlueprintStorage.Instance.Tables.L10N.TimeOrderString[tableData.StringID];
-		if (this.timeOrder.TimeOrderState == TimeOrderState.Waiting)
+		if (this.timeOrder.TimeOrderState == TimeOrderState.Added)
 		{
 			this.SetText(timeOrderString.Open);
 			this.SetTimeOrderView();

@@ -170,7 +170,7 @@ public class DisplayFurnitureWidget : PopupBaseSlideH {
         else if (infoFurniture.DisplayShopCoin > ManagerBase<DataManager>.Instance.GetMyAvatar().Money.Coin) {
             // Short on coins: a crystal payment prompt buys on success, and the preview interior
             // is removed straight away whatever the player chooses.
-            ManagerBase<WidgetManager>.Instance.CrystalPayment("CrystalPayment_LackGoods", null, infoFurniture.DisplayShopCoin, 0,
+            ManagerBase<WidgetManager>.Instance.CrystalPayment("CrystalPayment_LackGoods", (QuavaRix.MaterialItem)null, infoFurniture.DisplayShopCoin, 0,
                 GOAction.New(gameObject).OnLive(() => {
                     SendBuyFurnitrue();
                 }));

@@ -84,7 +84,7 @@ public class DragDropEmotionSlot : TDragDropItem
         var avatar = ManagerBase<AvatarManager>.Instance.GetPlayerCharacter();
         CharacterBase target = null;
         Vector2 position = Vector2.zero;
-        if (GameManager.CurrentMode == GameMode.NPC)
+        if (GameManager.CurrentMode == GameMode.Single)
         {
             NPC npc = ManagerBase<NPCManager>.Instance.FindNearestNPC(avatar.currentPosition);
             // A nearby NPC within 3 units becomes the target and the emote is placed at its

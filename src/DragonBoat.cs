@@ -36,7 +36,7 @@ public class DragonBoat : MonoBehaviour
         if(isEnableBuild)
             SendBuildBoat();
         else
-            WidgetManager.Instance.CrystalPayment("CrystalPayment_LackGoods", null, boatTableData.PriceCoin, 0,
+            WidgetManager.Instance.CrystalPayment("CrystalPayment_LackGoods", (QuavaRix.MaterialItem)null, boatTableData.PriceCoin, 0,
                 GOAction.New(gameObject).OnLive(()=>
                     {
                         SendBuildBoat();

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class DwellerCellData : IReuseCellData
 {
-    public DwellerCellData(int index, QuavaRix.Blueprint.Dweller dwellerRef, DwellerData dwellerData)
+    public DwellerCellData(int index, QuavaRix.Blueprint.Dweller dwellerRef, DwellerData dwellerData = null)
     {
         this.Index = index;
         this.DwellerRef = dwellerRef;

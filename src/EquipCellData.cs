@@ -12,7 +12,7 @@ public class EquipCellData : IReuseCellData
     /// <summary>
     /// BagType keeps its default value with this constructor.
     /// </summary>
-    public EquipCellData(int index, QuavaRix.ClothBagItem data)
+    public EquipCellData(int index, QuavaRix.ClothBagItem data = null)
     {
         this.Index = index;
         this.Data = data;

@@ -1224,7 +1224,7 @@ public class EventLogManager : ManagerBase<EventLogManager>
     }
 
     public
-    void OnSpecialtyMakerHanderConfirm(int specialtyMakerRefID, long handerID, bool accept, AssetArgs assetArgs)
+    void OnSpecialtyMakerHanderConfirm(int specialtyMakerRefID, long handerID, bool accept, AssetArgs assetArgs = null)
     {
         const EventSources source = EventSources.SpecialtyMakerHanderConfirm;
         uint seqID = NewSeqID();
@@ -2290,7 +2290,7 @@ public class EventLogManager : ManagerBase<EventLogManager>
     }
 
     public
-    void OnAdvertRewardCollect(int advertRefID, bool result, AssetArgs assetArgs)
+    void OnAdvertRewardCollect(int advertRefID, bool result, AssetArgs assetArgs = null)
     {
         const EventSources source = EventSources.AdvertRewardCollect;
         uint seqID = NewSeqID();

@@ -79,7 +79,7 @@ public class FacilityActionSelect : TargetActionBase
 
             // A finished facility shows its tooltip and reports the action to the main quest. The
             // rest of the method handles facilities still in the building state.
-            if (data.FacilityState != FacilityData.State.Building)
+            if (data.FacilityState != QuavaRix.FacilityState.Wait_For_Build)
             {
                 PlayTouchVFX();
                 ShowItemToolTip(data.FacilityRef.ID, context.identity.instanceID.idType);

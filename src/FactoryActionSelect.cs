@@ -28,7 +28,7 @@ public class FactoryActionSelect : TargetActionBase
 			SetActionRunAsDefault();
 		}
 
-		if( state != ActionState.DISABLED )
+		if( state != ActionState.Unavailable )
 		{
 			context = new UIContextActionButton( inputTarget );
 		}

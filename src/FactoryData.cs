@@ -208,7 +208,7 @@ public class FactoryData : ILockable
     /// <summary>
     /// A plain flag with no reference count: one Lock(false) clears any number of Lock(true) calls.
     /// </summary>
-    public void Lock(bool locked)
+    public void Lock(bool locked = true)
     {
         Locked = locked;
     }

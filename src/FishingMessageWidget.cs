@@ -19,7 +19,7 @@ public class FishingMessageWidget : WidgetBase
 			transform.Find("MSG_" + message.ToString() + "/Aquarium/Sea").gameObject.SetActive(habitat == FishHabitat.Sea);
 			transform.Find("MSG_" + message.ToString() + "/Aquarium/River").gameObject.SetActive(habitat == FishHabitat.River);
 		}
-		if (keepnet.Count > 0 && message == FishingMessage.FishFound)
+		if (keepnet.Count > 0 && message == FishingMessage.FishNetFull)
 		{
 			transform.Find("Yes/O").GetComponent<TLocalizedString>().stringID = "OK";
 		}
@@ -32,7 +32,7 @@ public class FishingMessageWidget : WidgetBase
 		{
 			// For a found fish, the catch result popup opens with the first keepnet fish instead
 			// of the aquarium.
-			if (message == FishingMessage.FishFound)
+			if (message == FishingMessage.FishNetFull)
 			{
 				ManagerBase<UIManager>.Instance.ChangeState(new UIStateFishingResult(keepnet[0].FishRef, keepnet[0].FishGrade, keepnet[0].FishSize));
 				return;

@@ -1,7 +1,8 @@
 /// <summary>
-/// Only member, so BuyItem is 0 and also the default.
+/// BuyItem is 0 and also the default; Shop is 1.
 /// </summary>
 public enum FullScreenUI
 {
 	BuyItem,
+	Shop,
 }

@@ -87,7 +87,7 @@ public class FurnitureAndFieldDecoActionSelect : TargetActionBase
 			break;
 		}
 
-		if( state != ActionState.DISABLED )
+		if( state != ActionState.Unavailable )
 		{
 			context = new UIContextActionButton( inputTarget );
 		}

@@ -419,7 +419,7 @@ public static class GUIUtil
 	/// Keeps the first maxLineCount-1 breaks and joins every later line without a break. AppendLine
 	/// writes Environment.NewLine, which may differ from "\n".
 	/// </summary>
-	public static string ReplaceEnterKeyString(string str, int maxLineCount)
+	public static string ReplaceEnterKeyString(string str, int maxLineCount = 1)
 	{
 		string retStr;
 		int lineCount = Regex.Matches(str, "\n").Count;

@@ -51,7 +51,7 @@ public class GachaSlot : MonoBehaviour
 		// A given-out box shows its grade sprite, formatted to two digits, with its quantity, for
 		// example grade 3 as RandomBox03. Any other state shows the sealed RandomBox07 with a grey
 		// icon and the mark.
-		if (boxState == QuavaRix.GachaBoxState.GivenOut)
+		if (boxState == QuavaRix.GachaBoxState.Opened)
 		{
 			qty.gameObject.SetActive(true);
 			transform.Find("Back").GetComponent<UISprite>().spriteName = "RandomBox" + displayGrade.ToString("D2");

@@ -243,6 +243,10 @@ public static partial class GameConfig
     public static float ChatTalkTime = 5f;
     public static Color ChatTalkTintColor = new Color(0.9f, 0.95f, 1f, 1f);
     public static float TalkInterval = 1f;
+    // A talk near the player checks every TalkTrackingInterval seconds whether the player went
+    // farther than TalkOutOfRangeDistance cells.
+    public static float TalkTrackingInterval = 1f;
+    public static float TalkOutOfRangeDistance = 5f;
     public static float DialogMaxDistance = 10f;
     public static bool PreloadTalkativeResource = false;
 

@@ -1,3 +1,4 @@
+using Gacha = Identity;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -28,7 +28,7 @@ public class HudtipLetter : PopupBaseTooltip
 		var panel = NGUITools.FindInParents<UIPanel>(gameObject);
 		// The backscreen callback is bound to this object, so it does nothing once the tooltip is
 		// destroyed; touches on it do not hide the tooltip.
-		ManagerBase<WidgetManager>.Instance.ShowBackscreen(panel, GOAction.New(this.gameObject).OnLive(() => { Hide(); }), hideOnTouch: false, clearByPanel: true);
+		ManagerBase<WidgetManager>.Instance.ShowBackscreen(panel, GOAction.New(this.gameObject).OnLive(() => { Hide(); }), false, true);
 	}
 
 	protected override void OnBeginShrink()

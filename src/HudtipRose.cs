@@ -18,7 +18,7 @@ public class HudtipRose : PopupBaseTooltip
 	protected override void OnBeginExpand()
 	{
 		var panel = NGUITools.FindInParents<UIPanel>(gameObject);
-		ManagerBase<WidgetManager>.Instance.ShowBackscreen(panel, GOAction.New(this.gameObject).OnLive(() => { Hide(); }), hideOnTouch: false, clearByPanel: true);
+		ManagerBase<WidgetManager>.Instance.ShowBackscreen(panel, GOAction.New(this.gameObject).OnLive(() => { Hide(); }), false, true);
 	}
 
 	protected override void OnBeginShrink()

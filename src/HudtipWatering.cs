@@ -18,7 +18,7 @@ public class HudtipWatering : PopupBaseTooltip
 
 	protected override void OnBeginExpand()
 	{
-		ManagerBase<WidgetManager>.Instance.ShowBackscreen(NGUITools.FindInParents<UIPanel>(gameObject), GOAction.New(this.gameObject).OnLive(() => { Hide(); }), hideOnTouch: false, clearByPanel: true);
+		ManagerBase<WidgetManager>.Instance.ShowBackscreen(NGUITools.FindInParents<UIPanel>(gameObject), GOAction.New(this.gameObject).OnLive(() => { Hide(); }), false, true);
 	}
 
 	protected override void OnBeginShrink()

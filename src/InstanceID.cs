@@ -4,7 +4,7 @@ public struct InstanceID {
 	public IdentifierType idType;
 	public long id;
     
-	public InstanceID (IdentifierType idType, long id) {
+	public InstanceID (IdentifierType idType, long id = Invalid) {
 		this.idType = idType;
 		this.id = id;
 	}

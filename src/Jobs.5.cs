@@ -458,7 +458,7 @@ public static partial class Jobs  {
         yield break;
     }
 
-    public static IEnumerator ErrorMessage(string message, Core.Action<GameObject> closeHandler) {
+    public static IEnumerator ErrorMessage(string message, Core.Action<GameObject> closeHandler = null) {
         DCon.LogWarning(message + " (@OnError)");
 
         switch(ManagerBase<UIManager>.Instance.GetCurrentState())

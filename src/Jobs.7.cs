@@ -99,8 +99,8 @@ public static partial class Jobs
             {
                 Livestock livestock = ranch.LivestockList[livestockIdx];
 
-                LivestockData livestockData = ManagerBase<DataManager>.Instance.AddLivestock((int)ranch.RanchNo, (int)livestock.LivestockNo);
-                livestockData.Set((int)livestock.LivestockNo, livestock.LivestockRef, livestock.RanchNo, livestock.ProduceAt);
+                LivestockData livestockData = ManagerBase<DataManager>.Instance.AddLivestock((int)ranch.RanchNo, livestock.LivestockNo);
+                livestockData.Set(livestock.LivestockNo, livestock.LivestockRef, livestock.RanchNo, livestock.ProduceAt);
 
                 // Only livestock numbers are registered on the ranch here. Their controllers are
                 // created later by ApplyLivestockList, which reads this list.
@@ -238,8 +238,8 @@ public static partial class Jobs
                 RanchController ranchCtrl = ManagerBase<RanchManager>.Instance.FindController(changeSet.Livestock.RanchNo);
                 Livestock livestock = changeSet.Livestock;
 
-                LivestockData livestockData = ManagerBase<DataManager>.Instance.AddLivestock((int)livestock.RanchNo, (int)livestock.LivestockNo);
-                livestockData.Set((int)livestock.LivestockNo, livestock.LivestockRef, livestock.RanchNo, livestock.ProduceAt);
+                LivestockData livestockData = ManagerBase<DataManager>.Instance.AddLivestock((int)livestock.RanchNo, livestock.LivestockNo);
+                livestockData.Set(livestock.LivestockNo, livestock.LivestockRef, livestock.RanchNo, livestock.ProduceAt);
                 ranchCtrl.GetData().AddLivestock(livestock.LivestockNo);
 
                 ManagerBase<LivestockManager>.Instance.CreateController(IdentifierType.Livestock, livestockData);

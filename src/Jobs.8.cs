@@ -464,7 +464,7 @@ public static partial class Jobs {
         var townData = DataManager.Instance.GetTown();
         // A close timer is set when the player takes part, or when they do not take part but the
         // contest has started.
-        if(townData.FishingContestJoinState != TownData.PondFishingContestJoinState.NotParticipating) {
+        if(townData.FishingContestJoinState != TownData.PondFishingContestJoinState.NotJoined) {
             TimerManager.Instance.RunAt(townData.FishingContest.WillCloseAt, TimerJobs.PondFishingClosedAtCurrentTown);
         } else {
             if(townData.IsPondFishingStarted()) {
@@ -477,7 +477,7 @@ public static partial class Jobs {
 
 
     
-    public static IEnumerator ApplyTownFieldPointChanges(List<FieldPointChangeBase> changes, int artifactRefId) {
+    public static IEnumerator ApplyTownFieldPointChanges(List<FieldPointChangeBase> changes, int artifactRefId = 0) {
         var townData = DataManager.Instance.GetTown();
         if (townData == null) yield break;
 

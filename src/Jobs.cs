@@ -26,7 +26,7 @@ public static partial class Jobs
 
             // Animals that are too young are held in a delay queue instead of getting a controller
             // straight away.
-            if (animalData.State == AnimalState.TooYoung)
+            if (animalData.State == AnimalData.AnimalState.NotYet)
             {
                 ManagerBase<AnimalManager>.Instance.AddDelayObject(animalData.InstanceID, animalData);
             }
@@ -74,7 +74,7 @@ public static partial class Jobs
                 ManagerBase<DataManager>.Instance.Animals[animalData.InstanceID.id] = animalData;
 
                 // first time add, add it on queue.
-                if (animalData.State == AnimalState.TooYoung)
+                if (animalData.State == AnimalData.AnimalState.NotYet)
                 {
                     ManagerBase<AnimalManager>.Instance.AddDelayObject(animalData.InstanceID, animalData);
                 }

@@ -32,7 +32,7 @@ public class LaboratoryData : BuildingData
     public bool IsWaitForBuild()
     {
         // Still building and the finish time is in the future, so it is waiting.
-        return buildingState == LaboratoryState.Building &&
+        return buildingState == LaboratoryState.WaitForBuild &&
                buildAt > NetworkManager.Instance.Now;
     }
 
@@ -40,7 +40,7 @@ public class LaboratoryData : BuildingData
     {
         // Still building but the finish time has passed, so it is ready to be completed. Only one
         // of these two checks can be true at a time.
-        return buildingState == LaboratoryState.Building &&
+        return buildingState == LaboratoryState.WaitForBuild &&
                buildAt <= NetworkManager.Instance.Now;
     }
 

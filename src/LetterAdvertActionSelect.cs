@@ -27,7 +27,7 @@ public class LetterAdvertActionSelect : TargetActionBase
 			SetActionRunAsDefault();
 		}
 
-		if( state != ActionState.DISABLED )
+		if( state != ActionState.Unavailable )
 		{
 			context = new UIContextActionButton( inputTarget );
 		}

@@ -163,7 +163,7 @@ public class Locale
             var cylarixHubCountry = CylarixHubPlugin.GetCountry();
 
             // A language saved by the player overrides device detection.
-            var langString = ManagerBase<DataManager>.Instance.GetLocal().GetData<string>(PlayerLocalData.Key.Setting_Locale, string.Empty);
+            var langString = ManagerBase<DataManager>.Instance.GetLocal().GetData(PlayerLocalData.Key.Setting_Locale, string.Empty);
             if (!string.IsNullOrEmpty(langString))
             {
                 try
@@ -298,7 +298,7 @@ public class Locale
         }
         else
         {
-            var langString = ManagerBase<DataManager>.Instance.GetLocal().GetData<string>(PlayerLocalData.Key.Setting_Locale, string.Empty);
+            var langString = ManagerBase<DataManager>.Instance.GetLocal().GetData(PlayerLocalData.Key.Setting_Locale, string.Empty);
             if (!string.IsNullOrEmpty(langString))
             {
                 try

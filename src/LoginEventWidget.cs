@@ -1617,7 +1617,7 @@ public class LoginEventWidget : PopupBaseType1
 		}
 	}
 
-	public void SetForceActivateTab(PayEventType forceTab, bool force, long eventId = 0)
+	public void SetForceActivateTab(PayEventType forceTab, bool force = true, long eventId = 0)
 	{
 		isForce = force;
 		// Event data is reset before the tabs are rebuilt from it.

@@ -60,7 +60,7 @@ public class MagnetFish : MonoBehaviour
 
         this.stuffRare = stuffRare;
         this.stuffType = stuffType;
-        if (stuffRare != StuffRare.Normal)
+        if (stuffRare != StuffRare.Undefined)
         {
             transform.Find("Sprite").gameObject.SetActive(false);
             transform.Find("SpriteRare").gameObject.SetActive(true);
@@ -116,7 +116,7 @@ public class MagnetFish : MonoBehaviour
 
         iconTransform.gameObject.SetActive(true);
         UISpriteAnimation spriteAnim = null;
-        if (stuffRare != StuffRare.Normal)
+        if (stuffRare != StuffRare.Undefined)
         {
             spriteAnim = transform.Find("SpriteRare").GetComponent<UISpriteAnimation>();
         }
@@ -143,7 +143,7 @@ public class MagnetFish : MonoBehaviour
 
         // Any rarity other than Normal gets the pause with the scale tween and particle before
         // flying.
-        if (stuffRare != StuffRare.Normal)
+        if (stuffRare != StuffRare.Undefined)
         {
             TweenScale tween = GetComponent<TweenScale>();
             tween.enabled = true;

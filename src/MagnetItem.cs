@@ -25,8 +25,8 @@ public class MagnetItem : MonoBehaviour
 	Transform iconTransform = null;
 	Core.Action finalizeHandler = null;
 	
-	StuffType stuffType = StuffType.None;
-	StuffRare stuffRare = StuffRare.Normal;
+	StuffType stuffType = StuffType.Undefined;
+	StuffRare stuffRare = StuffRare.Undefined;
 	
 	bool stopEffect = false;
 
@@ -61,7 +61,7 @@ public class MagnetItem : MonoBehaviour
 		this.stuffRare = stuffRare;
 		this.stuffType = stuffType;
 		
-		if ( stuffRare != StuffRare.Normal ) {
+		if ( stuffRare != StuffRare.Undefined ) {
 			transform.Find("Sprite").gameObject.SetActive(false);
 			transform.Find("SpriteRare").gameObject.SetActive(true);
 		}
@@ -86,7 +86,7 @@ public class MagnetItem : MonoBehaviour
 		// The label is set and shown after the delay regardless of the value > 1 check in Start.
 		transform.Find("Label").GetComponent<UILabel>().text = "+" + value.ToNumberString();
 		
-		if ( stuffType != StuffType.None ) {
+		if ( stuffType != StuffType.Undefined ) {
 			StorageInfoWidget storageWidget = null;
 			// Reuses the open storage widget or opens it, so the effect can be attached to it.
 			if ( WidgetManager.Instance.IsWidgetActive("Storage Info Widget") ) {
@@ -105,7 +105,7 @@ public class MagnetItem : MonoBehaviour
 			// Attached here and detached in DoFinalize; the no-HUD branch attaches nothing.
 			hud.GetSubMenu().AttachSubMenuFX(hud.GetSubMenu().GetStorageTarget());
 			
-			if ( stuffType != StuffType.None ) {
+			if ( stuffType != StuffType.Undefined ) {
 				StorageInfoWidget widget = WidgetManager.Instance.GetWidget<StorageInfoWidget>("Storage Info Widget");
 				if ( widget != null ) {
 					var parent = hud.GetSubMenu().GetStorageTarget();
@@ -126,7 +126,7 @@ public class MagnetItem : MonoBehaviour
 		transform.Find("Label").gameObject.SetActive(true);
 
 		UISpriteAnimation spriteAnim = null;
-		if ( stuffRare != StuffRare.Normal ) {
+		if ( stuffRare != StuffRare.Undefined ) {
 			spriteAnim = transform.Find("SpriteRare").GetComponent<UISpriteAnimation>();
 		}
 		else {
@@ -149,7 +149,7 @@ public class MagnetItem : MonoBehaviour
 		}
 
 		// 고급이면 경과를 볼 수 있도록 반짝거림.
-		if ( stuffRare != StuffRare.Normal ) {
+		if ( stuffRare != StuffRare.Undefined ) {
 			TweenScale tween = GetComponent<TweenScale>();
 			tween.enabled = true;
 

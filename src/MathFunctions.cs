@@ -27,7 +27,7 @@ public static partial class MathFunctions
         return new Vector2(physicPos.x, physicPos.z);
     }
 
-    public static Vector3 GetWorldPhysicPosByLogicPos(bool isOutdoor, Vector2 logicPos, float height)
+    public static Vector3 GetWorldPhysicPosByLogicPos(bool isOutdoor, Vector2 logicPos, float height = 0f)
     {
         return new Vector3(logicPos.x, height, logicPos.y);
     }

@@ -780,7 +780,7 @@ public class MyAvatarData : AvatarData
 
                     // A null progress entry means the player has not joined the sale yet.
                     AvatarSpecialItemEvent avatarEvent = AvatarSpecialItemEventList != null ? AvatarSpecialItemEventList.Find(a => a.SpecialItemEventRef == data.SpecialItemEventRef) : null;
-                    PayEventType evnetType = data.EventType == SpecialItemEventType.Basic ? PayEventType.SpecialItemBasicEvent : PayEventType.SpecialItemLuxuryEvent;
+                    PayEventType evnetType = data.EventType == SpecialItemEventType.Basic ? PayEventType.SpecialItemEvent : PayEventType.LuxuryItemEvent;
                     EventData eData = new EventData(evnetType, data.SpecialItemEventRef, data, avatarEvent);
                     EventData.EventList.Add(eData);
                 }

@@ -61,7 +61,7 @@ public class NTAgentStateIndoorShopkeeper_Default : INTAgentState
 
 		// The interior is identified by the building ID from the NPC data, typed as a shop
 		// interior.
-		NTAgentHelper.SpawnAtIndoor(agentData, new InstanceID(IdentifierType.ShopInterior, (ulong)data.npcRef.BuildingID), new Reactive.TargetPos(startPos.x, startPos.y));
+		NTAgentHelper.SpawnAtIndoor(agentData, new InstanceID(IdentifierType.ShopInterior, (long)data.npcRef.BuildingID), new Reactive.TargetPos(startPos.x, startPos.y));
 	}
 
 	void OnCatchSpawned()

@@ -94,7 +94,7 @@ public class NTAgentHelper
     /// Clears the pending task queue first, so any queued despawn or sequence is dropped and the
     /// new spawn location wins.
     /// </summary>
-    public static void SpawnAtOutdoor(AgentData agentData, Reactive.TargetBase target, bool immediatePartsLoading)
+    public static void SpawnAtOutdoor(AgentData agentData, Reactive.TargetBase target, bool immediatePartsLoading = false)
     {
         // Clear all pending tasks
         agentData.pendingTaskQ.Clear();
@@ -119,7 +119,7 @@ public class NTAgentHelper
     /// Unlike SpawnAtOutdoor, no default state is pushed, so currentExec must already be set when
     /// this is called.
     /// </summary>
-    public static void SpawnAtIndoor(AgentData agentData, InstanceID interiorID, Reactive.TargetBase target, bool immediatePartsLoading)
+    public static void SpawnAtIndoor(AgentData agentData, InstanceID interiorID, Reactive.TargetBase target, bool immediatePartsLoading = false)
     {
         // Clear all pending tasks
         agentData.pendingTaskQ.Clear();
@@ -160,7 +160,7 @@ public class NTAgentHelper
         Stand(agentData, true, false, 0.0f);
     }
 
-    public static void Stand(AgentData agentData, bool lookAtPlayer, bool stepAwayFromPlayer, float range)
+    public static void Stand(AgentData agentData, bool lookAtPlayer, bool stepAwayFromPlayer, float range = 0.0f)
     {
         // The action is stored on the agent as well as applied to the character.
         ManagerBase<AgentManager>.Instance.StoreCharacterAction(agentData, new AgentCharacterStandAction(lookAtPlayer, stepAwayFromPlayer, range));
@@ -278,7 +278,7 @@ public class NTAgentHelper
     /// <summary>
     /// Glue function for Task : WaitUntilArrive
     /// </summary>
-    public static YieldInstruction WaitUntilArrive(AgentData agentData, bool tolerent)
+    public static YieldInstruction WaitUntilArrive(AgentData agentData, bool tolerent = false)
     {
         return AgentManager.Instance.YieldRoutine(Coroutine_WaitUntilArrive(agentData, tolerent));
     }
@@ -486,7 +486,7 @@ public class NTAgentHelper
             var msg = eventData as WidgetEvent;
             if (msg != null)
             {
-                if (msg.MsgType == (int)E_WIDGET_EVENT.ACTION_BUTTON_CLICK)
+                if (msg.MsgType == (int)E_WIDGET_EVENT.USER_ACTION_BUTTON_CLICKED)
                 {
                     // The cast throws if parameter 0 is not an ITargetAction.
                     var param = (ITargetAction)msg.GetParam(0);

@@ -12,7 +12,7 @@ public static partial class NetworkHelper
 	/// Collects a shop slot's reward, then queues the money, shop change and log. nextFun is always
 	/// queued last.
 	/// </summary>
-	public static void SendShopItemRewardCollect(int buildingNo, int slotNo, Vector3 position, Core.Action nextFun) {
+	public static void SendShopItemRewardCollect(int buildingNo, int slotNo, Vector3 position, Core.Action nextFun = null) {
 		NetJobContext c = ManagerBase<NetworkManager>.Instance.SendToTS(new ShopItemRewardCollectReq() { ShopNo = buildingNo, SlotNo = slotNo });
 		c.Ack<ShopItemRewardCollectAck>((Ack,context)=>{
 			if(Ack.Result == ShopResult.Success) {

@@ -42,7 +42,7 @@ public static partial class NetworkHelper
         });
     }
 
-    public static void SendBingoOpen(GOAction nextFun)
+    public static void SendBingoOpen(GOAction nextFun = null)
     {
         BingoOpenReq payload = new BingoOpenReq();
         ManagerBase<NetworkManager>.Instance.SendToTS(payload).Ack<BingoOpenAck>((BingoOpenAck a, NetJobContext context) =>
@@ -113,7 +113,7 @@ public static partial class NetworkHelper
                 JobHelper.PushIf(_.AchievementChangeList, Jobs.ApplyAchievementChange(_.AchievementChangeList));
                 JobHelper.PushIf(_.MainQuestChangeList, () => Jobs.ApplyQuestChanges(_.MainQuestChangeList, false));
                 JobHelper.PushIf(_.AnimalChangeList, Jobs.ApplyAnimalChange(_.AnimalChangeList));
-                JobHelper.Push(() => ManagerBase<EventLogManager>.Instance.OnAnimalKick(EventSources.None, assetArgs));
+                JobHelper.Push(() => ManagerBase<EventLogManager>.Instance.OnAnimalKick(payload.AnimalNo, assetArgs));
             }
             else
             {
@@ -122,7 +122,7 @@ public static partial class NetworkHelper
         });
     }
 
-    public static void SendFishing(int fishingFloatRefID, QuavaRix.Blueprint.FishHabitat habitat, Core.Action ackHandler, Core.Action errorHandler)
+    public static void SendFishing(int fishingFloatRefID, QuavaRix.Blueprint.FishHabitat habitat, Core.Action ackHandler, Core.Action errorHandler = null)
     {
         // The town ID is read when the request is sent, not in the reply, so the event log records
         // the town the player was in when casting.
@@ -603,7 +603,7 @@ public static partial class NetworkHelper
         });
     }
 
-    public static void SendTicketShopItemBuy(Vector2 position, int itemRef, Core.Action nextFun)
+    public static void SendTicketShopItemBuy(Vector2 position, int itemRef, Core.Action nextFun = null)
     {
         TicketShopItemBuyReq payload = new TicketShopItemBuyReq();
         payload.ItemRef = itemRef;

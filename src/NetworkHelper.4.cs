@@ -295,7 +295,7 @@ public static partial class NetworkHelper
 				JobHelper.Push(() =>
 				{
 					// NOTE: enum 값에 의존하지 말고 ref data 상 테이블 하드코딩으로 사용할 것
-					ManagerBase<EventLogManager>.Instance.OnAquariumFishFeed(townID, (habitat == FishHabitat.FreshWater) ? 0 : 1, assetArgs);
+					ManagerBase<EventLogManager>.Instance.OnAquariumFishFeed(townID, (habitat == FishHabitat.River) ? 0 : 1, assetArgs);
 				});
 			}
 			else
@@ -362,7 +362,7 @@ public static partial class NetworkHelper
 	/// <summary>
 	/// 게시판 계약 공급 요청
 	/// </summary>
-	public static void SendBoardOrderSupply(BoardOrderItemData order, GOAction ackHandler, Core.Action underflowCrystalHandler)
+	public static void SendBoardOrderSupply(BoardOrderItemData order, GOAction ackHandler, Core.Action underflowCrystalHandler = null)
 	{
 		var myAvatar = ManagerBase<DataManager>.Instance.GetMyAvatar();
 		// DeliveringOrder is set before the request goes out, so the delivery animation can start
@@ -682,7 +682,7 @@ public static partial class NetworkHelper
 			});
 		});
 	}
-	public static void SendOneToOneChatPropose(long targetAvatarId, Core.Action nextFun)
+	public static void SendOneToOneChatPropose(long targetAvatarId, Core.Action nextFun = null)
 	{
 		NetworkManager.Instance.SendToTS(
 			new OneToOneChatProposeReq
@@ -785,7 +785,7 @@ public static partial class NetworkHelper
 
 				JobHelper.Push(() =>
 				{
-					ManagerBase<EventLogManager>.Instance.OnChatOneToOne(townID, sendMsg);
+					ManagerBase<EventLogManager>.Instance.OnChatOneToOne(townID, sendMsg, ManagerBase<DataManager>.Instance.GetMyAvatarID());
 				});
 			}
 			else

@@ -250,7 +250,7 @@ public static partial class NetworkHelper
                     }
                 ));
 
-                JobHelper.Push(new Action(() => { ManagerBase<EventLogManager>.Instance.OnDwellerAction(dwellerRefID); }));
+                JobHelper.Push(new Action(() => { ManagerBase<EventLogManager>.Instance.OnDwellerAction(dwellerRefID, (int)a.Result); }));
             }
             else if ((DwellerActionResult)a.Result == DwellerActionResult.BadDwellerOrderState)
             {
@@ -267,7 +267,7 @@ public static partial class NetworkHelper
     /// Stops a resident action. The follow-up runs only on success. Passing refresh = false leaves
     /// the resident screen alone, for callers that redraw it themselves.
     /// </summary>
-    public static void SendDwellerActionStop(int groupID, int dwellerRefID, GOAction nextFun, bool refresh)
+    public static void SendDwellerActionStop(int groupID, int dwellerRefID, GOAction nextFun = null, bool refresh = true)
     {
         var req = new DwellerActionStopReq
         {

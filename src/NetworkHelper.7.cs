@@ -658,7 +658,7 @@ public static partial class NetworkHelper
     }
 
     // 친구 추가
-    public static void SendFriendAdd(long friendId, TWaitSprite uiWait, GOAction nextFun)
+    public static void SendFriendAdd(long friendId, TWaitSprite uiWait = null, GOAction nextFun = null)
     {
         // Captured before sending for the same reason as in the water request: the log uses the
         // town current when the friend was added.
@@ -699,7 +699,7 @@ public static partial class NetworkHelper
 
 
     // 친구 삭제
-    public static void SendFriendRemove(long friendId, GOAction nextFun)
+    public static void SendFriendRemove(long friendId, GOAction nextFun = null)
     {
         NetworkManager.Instance.SendToTS(new FriendRemoveReq() { AvatarId = friendId }).Ack<FriendRemoveAck>((a, context) =>
         {

@@ -15,7 +15,7 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendDecoItemAdd(int itemRefId, GrPos3 pos, Direction dir, GOAction nextFun)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new DecoItemAddReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new DecoItemAddReq
 		{
 			FurnitureRef = itemRefId,
 			Pos = pos,
@@ -30,17 +30,17 @@ public static partial class NetworkHelper
 				JobHelper.Push(Jobs.ApplyAssets(args));
 				// PushIf queues the job only when the change list is present, so an ack without
 				// deco changes leaves the deco state as it is.
-				JobHelper.PushIf(ack.DecoItemChangeList, Jobs.ApplyDecoItemChange(ack.DecoItemChangeList, document: false));
+				JobHelper.PushIf(ack.DecoItemChangeList, Jobs.ApplyDecoItemChange(ack.DecoItemChangeList, notiEvent: false));
 				JobHelper.PushIf(ack.HouseChangeList, Jobs.ApplyHouseChange(ack.HouseChangeList));
 				JobHelper.PushIf(ack.MainQuestChangeList, delegate
 				{
-					Jobs.ApplyQuestChanges(ack.MainQuestChangeList, document: false);
+					Jobs.ApplyQuestChanges(ack.MainQuestChangeList, callByDialog: false);
 				});
 				// Logging is queued after the apply jobs, so it runs once the asset, deco, house
 				// and quest changes before it in the queue have been pushed.
 				JobHelper.Push(delegate
 				{
-					((ManagerBase<EventLogManager>)(object)ManagerBase<EventLogManager>.Instance).OnDecoItemAdd(itemRefId, args);
+					ManagerBase<EventLogManager>.Instance.OnDecoItemAdd(itemRefId, args);
 				});
 			}
 			else
@@ -59,7 +59,7 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendDecoItemMove(long decoId, GrPos3 pos, Direction dir, FurnitureController ctrl)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new DecoItemMoveReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new DecoItemMoveReq
 		{
 			// The id is narrowed from long to int for the request; values outside the int range
 			// wrap and would name a different item number.
@@ -70,12 +70,12 @@ public static partial class NetworkHelper
 		{
 			if (a.Result == ResultCode.Ok)
 			{
-				JobHelper.PushIf(a.DecoItemChangeList, Jobs.ApplyDecoItemChange(a.DecoItemChangeList, document: false));
+				JobHelper.PushIf(a.DecoItemChangeList, Jobs.ApplyDecoItemChange(a.DecoItemChangeList, notiEvent: false));
 			}
 			else
 			{
 				// ctrl may be null; PushIf skips the grid cleanup in that case.
-				JobHelper.PushIf(ctrl, (GOAction)delegate
+				JobHelper.PushIf(ctrl, (Core.Action)delegate
 				{
 					ctrl.RemoveIndoorPlaceGrid();
 				});
@@ -90,11 +90,11 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendDecoItemRemove(long decoId, Core.Action nextFun)
 	{
-		HouseData house = ((ManagerBase<DataManager>)(object)ManagerBase<DataManager>.Instance).GetHouse();
+		HouseData house = ManagerBase<DataManager>.Instance.GetHouse();
 		// Find returns null when no entry has this ItemNo; the success log job then dereferences
 		// null.
 		DecoItem decoItemData = house.InteriorData.DecoList.Find((DecoItem obj) => obj.ItemNo == decoId);
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new DecoItemRemoveReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new DecoItemRemoveReq
 		{
 			// Narrowed to int as in SendDecoItemMove.
 			DecoItemNo = (int)decoId
@@ -104,11 +104,11 @@ public static partial class NetworkHelper
 			{
 				AssetArgs args = AssetArgs.New().Set(a.FurnitureChangeList);
 				JobHelper.Push(Jobs.ApplyAssets(args));
-				JobHelper.PushIf(a.DecoItemChangeList, Jobs.ApplyDecoItemChange(a.DecoItemChangeList, document: false));
+				JobHelper.PushIf(a.DecoItemChangeList, Jobs.ApplyDecoItemChange(a.DecoItemChangeList, notiEvent: false));
 				JobHelper.PushIf(a.HouseChangeList, Jobs.ApplyHouseChange(a.HouseChangeList));
 				JobHelper.Push(delegate
 				{
-					((ManagerBase<EventLogManager>)(object)ManagerBase<EventLogManager>.Instance).OnDecoItemRemove(decoItemData.ItemRef, args);
+					ManagerBase<EventLogManager>.Instance.OnDecoItemRemove(decoItemData.ItemRef, args);
 				});
 			}
 			else
@@ -124,9 +124,9 @@ public static partial class NetworkHelper
 	/// Replaces floor tiles with the given list. ackHandler is queued on both outcomes, and on
 	/// failure it is queued before the warning.
 	/// </summary>
-	public static void SendLinoleumReplace(List<Linoleum> linoleumList, GOAction ackHandler)
+	public static void SendLinoleumReplace(List<Linoleum> linoleumList, GOAction ackHandler = null)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LinoleumReplaceReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new LinoleumReplaceReq
 		{
 			LinoleumList = linoleumList
 		}).Ack((Action<LinoleumReplaceAck, NetJobContext>)delegate(LinoleumReplaceAck a, NetJobContext context)
@@ -141,9 +141,9 @@ public static partial class NetworkHelper
 				{
 					// Refresh the indoor placement widget only if it is open; it rebuilds from the
 					// data applied just before.
-					if (((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).IsWidgetActive("Place Indoor Widget"))
+					if (ManagerBase<WidgetManager>.Instance.IsWidgetActive("Place Indoor Widget"))
 					{
-						((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
+						ManagerBase<WidgetManager>.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
 					}
 				});
 			}
@@ -158,9 +158,9 @@ public static partial class NetworkHelper
 	/// <summary>
 	/// Wallpaper counterpart of SendLinoleumReplace, with the same job order and failure handling.
 	/// </summary>
-	public static void SendWallpaperReplace(List<WallPaper> wallPaperList, GOAction ackHandler)
+	public static void SendWallpaperReplace(List<WallPaper> wallPaperList, GOAction ackHandler = null)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new WallPaperReplaceReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new WallPaperReplaceReq
 		{
 			WallPaperList = wallPaperList
 		}).Ack((Action<WallPaperReplaceAck, NetJobContext>)delegate(WallPaperReplaceAck a, NetJobContext context)
@@ -171,9 +171,9 @@ public static partial class NetworkHelper
 				JobHelper.Push(ackHandler);
 				JobHelper.Push(delegate
 				{
-					if (((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).IsWidgetActive("Place Indoor Widget"))
+					if (ManagerBase<WidgetManager>.Instance.IsWidgetActive("Place Indoor Widget"))
 					{
-						((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
+						ManagerBase<WidgetManager>.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
 					}
 				});
 			}
@@ -188,9 +188,9 @@ public static partial class NetworkHelper
 	/// <summary>
 	/// Partition counterpart of SendLinoleumReplace, with the same job order and failure handling.
 	/// </summary>
-	public static void SendPartitionReplace(List<Partition> partitionList, GOAction ackHandler)
+	public static void SendPartitionReplace(List<Partition> partitionList, GOAction ackHandler = null)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new PartitionReplaceReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new PartitionReplaceReq
 		{
 			PartitionList = partitionList
 		}).Ack((Action<PartitionReplaceAck, NetJobContext>)delegate(PartitionReplaceAck a, NetJobContext context)
@@ -201,9 +201,9 @@ public static partial class NetworkHelper
 				JobHelper.Push(ackHandler);
 				JobHelper.Push(delegate
 				{
-					if (((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).IsWidgetActive("Place Indoor Widget"))
+					if (ManagerBase<WidgetManager>.Instance.IsWidgetActive("Place Indoor Widget"))
 					{
-						((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
+						ManagerBase<WidgetManager>.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
 					}
 				});
 			}
@@ -221,7 +221,7 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendHouseInteriorRemoveAll(Core.Action ackHandler)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new HouseInteriorRemoveAllReq()).Ack((Action<HouseInteriorRemoveAllAck, NetJobContext>)delegate(HouseInteriorRemoveAllAck a, NetJobContext context)
+		ManagerBase<NetworkManager>.Instance.SendToTS(new HouseInteriorRemoveAllReq()).Ack((Action<HouseInteriorRemoveAllAck, NetJobContext>)delegate(HouseInteriorRemoveAllAck a, NetJobContext context)
 		{
 			if (a.Result == ResultCode.Ok)
 			{
@@ -233,9 +233,9 @@ public static partial class NetworkHelper
 				JobHelper.Push(ackHandler);
 				JobHelper.Push(delegate
 				{
-					if (((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).IsWidgetActive("Place Indoor Widget"))
+					if (ManagerBase<WidgetManager>.Instance.IsWidgetActive("Place Indoor Widget"))
 					{
-						((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
+						ManagerBase<WidgetManager>.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
 					}
 				});
 			}
@@ -251,9 +251,9 @@ public static partial class NetworkHelper
 	/// Covers every floor tile with one linoleum ref in a single request; the server returns the
 	/// resulting tile changes.
 	/// </summary>
-	public static void SendLinoleumAddAll(int linoleumRef, Core.Action ackHandler)
+	public static void SendLinoleumAddAll(int linoleumRef, Core.Action ackHandler = null)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LinoleumAddAllReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new LinoleumAddAllReq
 		{
 			FurnitureRef = linoleumRef
 		}).Ack((Action<LinoleumAddAllAck, NetJobContext>)delegate(LinoleumAddAllAck a, NetJobContext context)
@@ -264,9 +264,9 @@ public static partial class NetworkHelper
 				JobHelper.Push(ackHandler);
 				JobHelper.Push(delegate
 				{
-					if (((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).IsWidgetActive("Place Indoor Widget"))
+					if (ManagerBase<WidgetManager>.Instance.IsWidgetActive("Place Indoor Widget"))
 					{
-						((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
+						ManagerBase<WidgetManager>.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
 					}
 				});
 			}
@@ -282,9 +282,9 @@ public static partial class NetworkHelper
 	/// Removes every floor tile of the given linoleum ref. It follows the same apply, handler,
 	/// widget-refresh order as SendLinoleumAddAll.
 	/// </summary>
-	public static void SendLinoleumRemoveByRef(int linoleumRef, Core.Action ackHandler)
+	public static void SendLinoleumRemoveByRef(int linoleumRef, Core.Action ackHandler = null)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LinoleumRemoveByRefReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new LinoleumRemoveByRefReq
 		{
 			FurnitureRef = linoleumRef
 		}).Ack((Action<LinoleumRemoveByRefAck, NetJobContext>)delegate(LinoleumRemoveByRefAck a, NetJobContext context)
@@ -295,9 +295,9 @@ public static partial class NetworkHelper
 				JobHelper.Push(ackHandler);
 				JobHelper.Push(delegate
 				{
-					if (((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).IsWidgetActive("Place Indoor Widget"))
+					if (ManagerBase<WidgetManager>.Instance.IsWidgetActive("Place Indoor Widget"))
 					{
-						((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
+						ManagerBase<WidgetManager>.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
 					}
 				});
 			}
@@ -312,9 +312,9 @@ public static partial class NetworkHelper
 	/// <summary>
 	/// Wallpaper counterpart of SendLinoleumAddAll.
 	/// </summary>
-	public static void SendWallPaperAddAll(int wallpaperRef, Core.Action ackHandler)
+	public static void SendWallPaperAddAll(int wallpaperRef, Core.Action ackHandler = null)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new WallPaperAddAllReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new WallPaperAddAllReq
 		{
 			FurnitureRef = wallpaperRef
 		}).Ack((Action<WallPaperAddAllAck, NetJobContext>)delegate(WallPaperAddAllAck a, NetJobContext context)
@@ -325,9 +325,9 @@ public static partial class NetworkHelper
 				JobHelper.Push(ackHandler);
 				JobHelper.Push(delegate
 				{
-					if (((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).IsWidgetActive("Place Indoor Widget"))
+					if (ManagerBase<WidgetManager>.Instance.IsWidgetActive("Place Indoor Widget"))
 					{
-						((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
+						ManagerBase<WidgetManager>.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
 					}
 				});
 			}
@@ -342,9 +342,9 @@ public static partial class NetworkHelper
 	/// <summary>
 	/// Wallpaper counterpart of SendLinoleumRemoveByRef.
 	/// </summary>
-	public static void SendWallPaperRemoveByRef(int wallpaperRef, Core.Action ackHandler)
+	public static void SendWallPaperRemoveByRef(int wallpaperRef, Core.Action ackHandler = null)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new WallPaperRemoveByRefReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new WallPaperRemoveByRefReq
 		{
 			FurnitureRef = wallpaperRef
 		}).Ack((Action<WallPaperRemoveByRefAck, NetJobContext>)delegate(WallPaperRemoveByRefAck a, NetJobContext context)
@@ -355,9 +355,9 @@ public static partial class NetworkHelper
 				JobHelper.Push(ackHandler);
 				JobHelper.Push(delegate
 				{
-					if (((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).IsWidgetActive("Place Indoor Widget"))
+					if (ManagerBase<WidgetManager>.Instance.IsWidgetActive("Place Indoor Widget"))
 					{
-						((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
+						ManagerBase<WidgetManager>.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
 					}
 				});
 			}
@@ -372,9 +372,9 @@ public static partial class NetworkHelper
 	/// <summary>
 	/// Partition counterpart of SendLinoleumRemoveByRef.
 	/// </summary>
-	public static void SendPartitionRemoveByRef(int partitionRef, Core.Action ackHandler)
+	public static void SendPartitionRemoveByRef(int partitionRef, Core.Action ackHandler = null)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new PartitionRemoveByRefReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new PartitionRemoveByRefReq
 		{
 			FurnitureRef = partitionRef
 		}).Ack((Action<PartitionRemoveByRefAck, NetJobContext>)delegate(PartitionRemoveByRefAck a, NetJobContext context)
@@ -385,9 +385,9 @@ public static partial class NetworkHelper
 				JobHelper.Push(ackHandler);
 				JobHelper.Push(delegate
 				{
-					if (((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).IsWidgetActive("Place Indoor Widget"))
+					if (ManagerBase<WidgetManager>.Instance.IsWidgetActive("Place Indoor Widget"))
 					{
-						((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
+						ManagerBase<WidgetManager>.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget").ApplyFurnitureChanged();
 					}
 				});
 			}
@@ -407,8 +407,8 @@ public static partial class NetworkHelper
 	{
 		// The town id is captured at send time, so the log records the town the letter was written
 		// in even if the town changes before the ack.
-		long townID = ((ManagerBase<DataManager>)(object)ManagerBase<DataManager>.Instance).GetTown().ID;
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LetterAddReq
+		long townID = ManagerBase<DataManager>.Instance.GetTown().ID;
+		ManagerBase<NetworkManager>.Instance.SendToTS(new LetterAddReq
 		{
 			Text = text,
 			Pos = pos
@@ -419,13 +419,13 @@ public static partial class NetworkHelper
 				// The ack's letter paper info replaces the avatar's whole LetterPaper value.
 				JobHelper.PushIf(ack.LetterPaperInfo, delegate
 				{
-					((ManagerBase<DataManager>)(object)ManagerBase<DataManager>.Instance).GetMyAvatar().LetterPaper = ack.LetterPaperInfo;
+					ManagerBase<DataManager>.Instance.GetMyAvatar().LetterPaper = ack.LetterPaperInfo;
 				});
 				JobHelper.PushIf(ack.LetterChangeList, Jobs.ApplyLetterChange(ack.LetterChangeList));
 				JobHelper.PushIf(ack.BingoChangeList, Jobs.ApplyBingoChange(ack.BingoChangeList));
 				JobHelper.PushIf(ack.MainQuestChangeList, delegate
 				{
-					Jobs.ApplyQuestChanges(ack.MainQuestChangeList, document: false);
+					Jobs.ApplyQuestChanges(ack.MainQuestChangeList, callByDialog: false);
 				});
 				JobHelper.Push(delegate
 				{
@@ -436,12 +436,12 @@ public static partial class NetworkHelper
 					{
 						// The droppable buttons are recomputed for the player's current grid cell,
 						// because the new letter can change what is droppable there.
-						widget.GetLSideMenu().UpdateDroppableButtons(((ManagerBase<AvatarManager>)(object)ManagerBase<AvatarManager>.Instance).GetPlayerCharacter().currentGrid);
+						widget.GetLSideMenu().UpdateDroppableButtons(ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().currentGrid);
 					}
 				});
 				JobHelper.Push(delegate
 				{
-					((ManagerBase<EventLogManager>)(object)ManagerBase<EventLogManager>.Instance).OnLetterAdd(townID, text);
+					ManagerBase<EventLogManager>.Instance.OnLetterAdd(townID, text);
 				});
 			}
 			else
@@ -457,7 +457,7 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendLetterRead(int letterNo)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LetterReadReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new LetterReadReq
 		{
 			LetterNo = letterNo
 		}).Ack((Action<LetterReadAck, NetJobContext>)delegate(LetterReadAck ack, NetJobContext context)
@@ -467,7 +467,7 @@ public static partial class NetworkHelper
 				JobHelper.PushIf(ack.LetterChangeList, Jobs.ApplyLetterChange(ack.LetterChangeList));
 				JobHelper.PushIf(ack.LetterDetail, delegate
 				{
-					((ManagerBase<UIManager>)(object)ManagerBase<UIManager>.Instance).ChangeToGUIView("Letter Widget", GUIViewOption.Default, delegate(LetterWidget widget)
+					ManagerBase<UIManager>.Instance.ChangeToGUIView("Letter Widget", GUIViewOption.Default, delegate(LetterWidget widget)
 					{
 						// letterNo comes from the request, not the ack, so the widget is keyed to
 						// the letter the player asked for.
@@ -487,7 +487,7 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendLetterRemove(int letterNo, Core.Action nextFun)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LetterRemoveReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new LetterRemoveReq
 		{
 			LetterNo = letterNo
 		}).Ack((Action<LetterRemoveAck, NetJobContext>)delegate(LetterRemoveAck a, NetJobContext context)
@@ -510,7 +510,7 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendLetterPaperAddNow(int crystalCost, GOAction nextFun)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LetterPaperAddNowReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new LetterPaperAddNowReq
 		{
 			CostCrystal = crystalCost
 		}).Ack((Action<LetterPaperAddNowAck, NetJobContext>)delegate(LetterPaperAddNowAck ack, NetJobContext context)
@@ -522,17 +522,17 @@ public static partial class NetworkHelper
 				JobHelper.PushIf(ack.MoneyChangeList, Jobs.ApplyAvatarMoneyChange(ack.MoneyChangeList));
 				JobHelper.PushIf(ack.LetterPaperInfo, delegate
 				{
-					((ManagerBase<DataManager>)(object)ManagerBase<DataManager>.Instance).GetMyAvatar().LetterPaper = ack.LetterPaperInfo;
+					ManagerBase<DataManager>.Instance.GetMyAvatar().LetterPaper = ack.LetterPaperInfo;
 					// The write button reflects the new paper count only while the letter widget
 					// is open.
-					if (((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).IsWidgetActive("Letter Widget"))
+					if (ManagerBase<WidgetManager>.Instance.IsWidgetActive("Letter Widget"))
 					{
-						((ManagerBase<WidgetManager>)(object)ManagerBase<WidgetManager>.Instance).GetWidget<LetterWidget>("Letter Widget").UpdateWriteButtonView();
+						ManagerBase<WidgetManager>.Instance.GetWidget<LetterWidget>("Letter Widget").UpdateWriteButtonView();
 					}
 				});
 				JobHelper.Push(delegate
 				{
-					((ManagerBase<EventLogManager>)(object)ManagerBase<EventLogManager>.Instance).OnMoneyChanged(EventSources.LetterPaperAddNow, ack.MoneyChangeList);
+					ManagerBase<EventLogManager>.Instance.OnMoneyChanged(EventSources.LetterPaperAddNow, ack.MoneyChangeList);
 				});
 			}
 			else
@@ -553,7 +553,7 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendLivestockBuy(int livestockRef, int ranchNo, GOAction ackHandler)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LivestockBuyReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new LivestockBuyReq
 		{
 			LivestockRef = livestockRef,
 			RanchNo = ranchNo
@@ -565,16 +565,16 @@ public static partial class NetworkHelper
 				JobHelper.PushIf(ack.MoneyChangeList, Jobs.ApplyAvatarMoneyChange(ack.MoneyChangeList));
 				JobHelper.PushIf(ack.MainQuestChangeList, delegate
 				{
-					Jobs.ApplyQuestChanges(ack.MainQuestChangeList, document: false);
+					Jobs.ApplyQuestChanges(ack.MainQuestChangeList, callByDialog: false);
 				});
 				JobHelper.PushIf(ack.SideQuestChangeList, delegate
 				{
-					Jobs.ApplyQuestChanges(ack.SideQuestChangeList, document: false);
+					Jobs.ApplyQuestChanges(ack.SideQuestChangeList, callByDialog: false);
 				});
 				JobHelper.Push(ackHandler);
 				JobHelper.Push(delegate
 				{
-					((ManagerBase<EventLogManager>)(object)ManagerBase<EventLogManager>.Instance).OnLivestockBuy(livestockRef, ack.MoneyChangeList);
+					ManagerBase<EventLogManager>.Instance.OnLivestockBuy(livestockRef, ack.MoneyChangeList);
 				});
 			}
 			else
@@ -590,7 +590,7 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendLivestockFeedPut(AssetBasketData assetBasket, int ranchRefID, List<RanchLiveStock> targetList, Core.Action ackHandler)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LivestockFeedPutReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new LivestockFeedPutReq
 		{
 			RanchLiveStockList = targetList
 		}).Ack((Action<LivestockFeedPutAck, NetJobContext>)delegate(LivestockFeedPutAck ack, NetJobContext context)
@@ -600,15 +600,15 @@ public static partial class NetworkHelper
 				JobHelper.PushIf(ack.LivestockChangeList, Jobs.ApplyLivestockChanges(ack.LivestockChangeList));
 				// The feed acquire job uses Vector2.zero as its screen origin, so the effect
 				// starts from a fixed point instead of the animals.
-				JobHelper.PushIf(ack.BarnChangeList, Jobs.AcquireAssets(Vector2.zero, AssetArgs.New().Set(assetBasket).Set(ack.BarnChangeList), document: false));
+				JobHelper.PushIf(ack.BarnChangeList, Jobs.AcquireAssets(Vector2.zero, AssetArgs.New().Set(assetBasket).Set(ack.BarnChangeList), isRareEffect: false));
 				JobHelper.PushIf(ack.MainQuestChangeList, delegate
 				{
-					Jobs.ApplyQuestChanges(ack.MainQuestChangeList, document: false);
+					Jobs.ApplyQuestChanges(ack.MainQuestChangeList, callByDialog: false);
 				});
 				JobHelper.Push(ackHandler);
 				JobHelper.Push(delegate
 				{
-					((ManagerBase<EventLogManager>)(object)ManagerBase<EventLogManager>.Instance).OnLivestockFeed(ranchRefID, targetList.Count, ack.BarnChangeList);
+					ManagerBase<EventLogManager>.Instance.OnLivestockFeed(ranchRefID, targetList.Count, ack.BarnChangeList);
 				});
 			}
 			else
@@ -626,7 +626,7 @@ public static partial class NetworkHelper
 	{
 		// Set before sending, so a second tap before the ack finds the controller locked.
 		ctrl.Locked = true;
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LivestockProductFinishNowReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new LivestockProductFinishNowReq
 		{
 			LivestockNo = livestockNo,
 			RanchNo = ranchNo,
@@ -645,7 +645,7 @@ public static partial class NetworkHelper
 				});
 				JobHelper.Push(delegate
 				{
-					((ManagerBase<EventLogManager>)(object)ManagerBase<EventLogManager>.Instance).OnMoneyChanged(EventSources.LivestockProductFinishNow, ack.MoneyChangeList);
+					ManagerBase<EventLogManager>.Instance.OnMoneyChanged(EventSources.LivestockProductFinishNow, ack.MoneyChangeList);
 				});
 			}
 			else if (ack.Result == LivestockResult.UnderflowCrystal)
@@ -676,7 +676,7 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendLivestockProductCollect(AssetBasketData assetBasket, List<RanchLiveStock> targetList, Dictionary<int, int> livestockQtys, Action<LivestockResult> ackHandler)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new LivestockProductCollectReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new LivestockProductCollectReq
 		{
 			RanchLiveStockList = targetList
 		}).Ack((Action<LivestockProductCollectAck, NetJobContext>)delegate(LivestockProductCollectAck ack, NetJobContext context)
@@ -687,14 +687,14 @@ public static partial class NetworkHelper
 				JobHelper.PushIf(ack.LivestockChangeList, Jobs.ApplyLivestockChanges(ack.LivestockChangeList));
 				JobHelper.PushIf(ack.MainQuestChangeList, delegate
 				{
-					Jobs.ApplyQuestChanges(ack.MainQuestChangeList, document: false);
+					Jobs.ApplyQuestChanges(ack.MainQuestChangeList, callByDialog: false);
 				});
 				JobHelper.PushIf(ack.AchievementChangeList, Jobs.ApplyAchievementChange(ack.AchievementChangeList));
 				JobHelper.Push(delegate
 				{
 					// Only the first target is used as the fly-out origin; an empty targetList
 					// throws here.
-					LivestockController ctrl = ((ManagerBase<LivestockManager>)(object)ManagerBase<LivestockManager>.Instance).FindController(targetList[0].RanchNo, targetList[0].LivestockNo);
+					LivestockController ctrl = ManagerBase<LivestockManager>.Instance.FindController(targetList[0].RanchNo, targetList[0].LivestockNo);
 					// If the controller is gone, the pickup effect starts at the world origin. Run
 					// executes at once inside this queued job, so it follows the earlier apply
 					// jobs.
@@ -705,7 +705,7 @@ public static partial class NetworkHelper
 				});
 				JobHelper.Push(delegate
 				{
-					((ManagerBase<EventLogManager>)(object)ManagerBase<EventLogManager>.Instance).OnLivestockProductCollect(livestockQtys, ack.BarnChangeList, ack.SiloChangeList);
+					ManagerBase<EventLogManager>.Instance.OnLivestockProductCollect(livestockQtys, ack.BarnChangeList, ack.SiloChangeList);
 				});
 			}
 			else if (ack.Result == LivestockResult.OverflowStorage)
@@ -731,7 +731,7 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendOutfitOriginReplace(Gender gender, int faceRef, int skinColorRef, int hairRef, int hairColorRef)
 	{
-		NetJobContext netJobContext = ((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new OutfitOriginReplaceReq
+		NetJobContext netJobContext = ManagerBase<NetworkManager>.Instance.SendToTS(new OutfitOriginReplaceReq
 		{
 			Gender = gender,
 			FaceRef = faceRef,
@@ -739,7 +739,7 @@ public static partial class NetworkHelper
 			HairRef = hairRef,
 			SkinColorRef = skinColorRef
 		});
-		netJobContext.Ack(delegate(object payload, NetJobContext context)
+		netJobContext.Ack((NetJobHandler)delegate(object payload, NetJobContext context)
 		{
 			OutfitOriginReplaceAck po = payload as OutfitOriginReplaceAck;
 			if (po.Result == ResultCode.Ok)
@@ -752,9 +752,9 @@ public static partial class NetworkHelper
 				// new look.
 				JobHelper.Push(delegate
 				{
-					((ManagerBase<DataManager>)(object)ManagerBase<DataManager>.Instance).GetMyAvatar().OutfitOriginReplaced = po.OutfitOriginReplaced;
-					((ManagerBase<UIManager>)(object)ManagerBase<UIManager>.Instance).TakeMyAvatarPicture();
-					((ManagerBase<EventLogManager>)(object)ManagerBase<EventLogManager>.Instance).OnOutfitOriginReplace(null);
+					ManagerBase<DataManager>.Instance.GetMyAvatar().OutfitOriginReplaced = po.OutfitOriginReplaced;
+					ManagerBase<UIManager>.Instance.TakeMyAvatarPicture();
+					ManagerBase<EventLogManager>.Instance.OnOutfitOriginReplace(null);
 				});
 			}
 			else
@@ -770,7 +770,7 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendOutfitOriginReplaceCrystal(Gender gender, int faceRef, int skinColorRef, int hairRef, int hairColorRef)
 	{
-		NetJobContext netJobContext = ((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new OutfitOriginReplaceReq2
+		NetJobContext netJobContext = ManagerBase<NetworkManager>.Instance.SendToTS(new OutfitOriginReplaceReq2
 		{
 			Gender = gender,
 			FaceRef = faceRef,
@@ -786,8 +786,8 @@ public static partial class NetworkHelper
 				JobHelper.PushIf(ack.MoneyChangeList, Jobs.ApplyAvatarMoneyChange(ack.MoneyChangeList));
 				JobHelper.Push(delegate
 				{
-					((ManagerBase<UIManager>)(object)ManagerBase<UIManager>.Instance).TakeMyAvatarPicture();
-					((ManagerBase<EventLogManager>)(object)ManagerBase<EventLogManager>.Instance).OnOutfitOriginReplace(ack.MoneyChangeList);
+					ManagerBase<UIManager>.Instance.TakeMyAvatarPicture();
+					ManagerBase<EventLogManager>.Instance.OnOutfitOriginReplace(ack.MoneyChangeList);
 				});
 			}
 			else
@@ -802,10 +802,10 @@ public static partial class NetworkHelper
 	/// </summary>
 	public static void SendOutfitAdd(int equipmentRef, GOAction equipHandler)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new OutfitAddReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new OutfitAddReq
 		{
 			EquipmentRef = equipmentRef
-		}).Ack(delegate(object payload, NetJobContext context)
+		}).Ack((NetJobHandler)delegate(object payload, NetJobContext context)
 		{
 			// An as-cast as in SendOutfitOriginReplace; a wrong payload type leaves a null here.
 			OutfitAddAck a = payload as OutfitAddAck;
@@ -824,12 +824,12 @@ public static partial class NetworkHelper
 	/// <summary>
 	/// Unequips whatever is in the given socket. unequipHandler runs only on success.
 	/// </summary>
-	public static void SendOutfitRemove(Socket socket, GOAction unequipHandler)
+	public static void SendOutfitRemove(Socket socket, GOAction unequipHandler = null)
 	{
-		((ManagerBase<NetworkManager>)(object)ManagerBase<NetworkManager>.Instance).SendToTS((object)new OutfitRemoveReq
+		ManagerBase<NetworkManager>.Instance.SendToTS(new OutfitRemoveReq
 		{
 			Socket = socket
-		}).Ack(delegate(object payload, NetJobContext context)
+		}).Ack((NetJobHandler)delegate(object payload, NetJobContext context)
 		{
 			OutfitRemoveAck a = payload as OutfitRemoveAck;
 			if (a.Result == ResultCode.Ok)

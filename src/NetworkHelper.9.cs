@@ -197,7 +197,7 @@ public static partial class NetworkHelper
 	
 	public static void SendSaleItemPaymentCollect(
 		int SaleItemRef, 
-		QuavaRix.PaymentInfo paymentInfo, Core.Action<QuavaRix.SaleItemPaymentResult> ackHandler, bool retry)
+		QuavaRix.PaymentInfo paymentInfo, Core.Action<QuavaRix.SaleItemPaymentResult> ackHandler, bool retry = false)
 	{
 		ManagerBase<NetworkManager>.Instance.
 			SendToTS (new QuavaRix.SaleItemPaymentCollectReq{
@@ -297,7 +297,7 @@ public static partial class NetworkHelper
 	}
 	
 	public static void SendGoalItemEventBuy(
-		int SaleItemRef, Core.Action<QuavaRix.GoalItemEventResult> ackHandler, bool retry)
+		int SaleItemRef, Core.Action<QuavaRix.GoalItemEventResult> ackHandler = null, bool retry = false)
 	{
 		ManagerBase<NetworkManager>.Instance.
 			SendToTS (new QuavaRix.GoalItemEventBuyReq{
@@ -398,7 +398,7 @@ public static partial class NetworkHelper
 	}
 	
 	public static void SendLevelChanceShopBuy(
-		int SaleItemRef, Core.Action<QuavaRix.LevelChanceShopResult> ackHandler, bool retry)
+		int SaleItemRef, Core.Action<QuavaRix.LevelChanceShopResult> ackHandler = null, bool retry = false)
 	{
 		ManagerBase<NetworkManager>.Instance.
 			SendToTS (new QuavaRix.LevelChanceShopBuyReq{

@@ -26,7 +26,7 @@ public class PackageActionSelect : TargetActionBase
 			SetActionRunAsDefault();
 		}
 		
-		if( state != ActionState.DISABLED )
+		if( state != ActionState.Unavailable )
 		{
 			context = new UIContextActionButton( inputTarget );
 		}

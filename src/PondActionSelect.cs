@@ -106,7 +106,7 @@ public class PondActionSelect : TargetActionBase
 			ManagerBase<UIManager>.Instance.ChangeToGUIView<PondFishingWidget>("Pond Fishing Widget", GUIViewOption.Default, (PondFishingWidget obj) => 
 			{
 				// Tab 0 when the player holds no contest join state, otherwise tab 2.
-				obj.startTab = (townData.FishingContestJoinState == TownData.PondFishingContestJoinState.NotHave) ? 0 : 2;
+				obj.startTab = (townData.FishingContestJoinState == TownData.PondFishingContestJoinState.NotJoined) ? 0 : 2;
 			});
 		}
 		// 只剩自己家城鎮釣魚沒在比賽

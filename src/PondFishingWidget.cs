@@ -513,7 +513,7 @@ public class PondFishingWidget : PopupBaseType1 {
         // After closing, a player who never joined is sent to the other-towns tab; anyone else
         // returns to the current tab, where a reward may now be waiting.
         switch(ManagerBase<DataManager>.Instance.GetTown().FishingContestJoinState) {
-            case TownData.PondFishingContestJoinState.None:
+            case TownData.PondFishingContestJoinState.NotJoined:
             startTab = 1;
             OnUpdateView();
             yield break;

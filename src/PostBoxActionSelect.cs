@@ -33,7 +33,7 @@ public class PostBoxActionSelect : TargetActionBase
 			SetActionRunAsDefault();
 		}
 		
-		if( state != ActionState.DISABLED )
+		if( state != ActionState.Unavailable )
 		{
 			context = new UIContextActionButton( inputTarget );
 		}

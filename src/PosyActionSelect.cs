@@ -27,7 +27,7 @@ public class PosyActionSelect : TargetActionBase
 			SetActionRunAsDefault();
 		}
 		
-		if( state != ActionState.DISABLED )
+		if( state != ActionState.Unavailable )
 		{
 			context = new UIContextActionButton( inputTarget );
 		}

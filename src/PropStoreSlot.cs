@@ -46,7 +46,7 @@ public class PropStoreSlot : UIReuseScrollViewCell
         // Coin and heart rewards have no stock count, so their storage badge stays hidden; the
         // branches below may override this value.
         transform.Find("Child/Storage").gameObject.SetActive(itemData.StoreItemType != StoreItemType.COIN && itemData.StoreItemType != StoreItemType.HEART);
-        transform.Find("Child/Label").gameObject.SetActive(itemData.StoreItemType != StoreItemType.PROP && itemData.StoreItemType != StoreItemType.SPECIALTY);
+        transform.Find("Child/Label").gameObject.SetActive(itemData.StoreItemType != StoreItemType.ARTIFACT && itemData.StoreItemType != StoreItemType.SPECIALTY);
         transform.Find("Child/Floor").gameObject.SetActive(false);
         transform.Find("Child/Area").gameObject.SetActive(false);
         transform.Find("Child/Point").gameObject.SetActive(false);
@@ -54,7 +54,7 @@ public class PropStoreSlot : UIReuseScrollViewCell
         transform.Find("Child/InteriorCost").gameObject.SetActive(false);
         transform.Find("Child/Light").gameObject.SetActive(itemData.StoreItemType == StoreItemType.SPECIALTY);
 
-        if (itemData.StoreItemType == StoreItemType.PROP)
+        if (itemData.StoreItemType == StoreItemType.ARTIFACT)
         {
             Blueprint.Artifact artifactEntity = BlueprintStorage.Instance.Tables.Artifact[itemData.ItemRefId];
             propTexture.mainTexture = ResourceHelper.GetFieldDecoIconTextureByName(artifactEntity.BundleNumber, artifactEntity.Exterior);
@@ -180,7 +180,7 @@ public class PropStoreSlot : UIReuseScrollViewCell
         UISprite iconSprite = transform.Find("Child/Price/Icon").GetComponent<UISprite>();
         UILabel priceLabel = transform.Find("Child/Price/Label").GetComponent<UILabel>();
 
-        if (itemData.StoreItemType == StoreItemType.PROP)
+        if (itemData.StoreItemType == StoreItemType.ARTIFACT)
         {
             Blueprint.Artifact artifactEntity = BlueprintStorage.Instance.Tables.Artifact[itemData.ItemRefId];
             propTexture.mainTexture = ResourceHelper.GetFieldDecoIconTextureByName(artifactEntity.BundleNumber, artifactEntity.Exterior);
@@ -241,7 +241,7 @@ public class PropStoreSlot : UIReuseScrollViewCell
     public void OnPressSlot()
     {
         HideTooltip();
-        if (itemData.StoreItemType == StoreItemType.PROP)
+        if (itemData.StoreItemType == StoreItemType.ARTIFACT)
         {
             (ManagerBase<WidgetManager>.Instance.ShowWidget("Tooltip Prop Action") as TooltipPropAction).UpdateView(itemData.ItemRefId, 
                 this.transform, IdentifierType.FieldDeco, true);

@@ -376,14 +376,14 @@ public class PropStoreWidget : PopupBaseType1
         Vector3 origin = new Vector3(ManagerBase<WidgetManager>.Instance.GetWidth() / 2, ManagerBase<WidgetManager>.Instance.GetHeight() / 2);
 
         // Name plates use their own identifier type. Every other artifact is placed as props.
-        IdentifierType type = (artifactRef.Type == ArtifactType.NamePlate) ? IdentifierType.NamePlate : IdentifierType.Props;
+        IdentifierType type = (artifactRef.Type == ArtifactType.NamePlate) ? IdentifierType.NamePlate : IdentifierType.Prop;
         ManagerBase<UIManager>.Instance.ChangeState(new UIStatePlaceOutdoor(artifactRef.ID,
                                                                             type,
                                                                             origin,
                                                                             artifactRef.PriceCoin,
                                                                             artifactRef.PriceCrystal,
                                                                             artifactRef.PriceHeart,
-                                                                            isPreview: true));
+                                                                            isStoreMode: true));
     }
 
     public void OnClickSpecialtyOrder()
@@ -420,7 +420,7 @@ public class PropStoreWidget : PopupBaseType1
                 // buy.
                 ManagerBase<WidgetManager>.Instance.CrystalPayment(
                     "CrystalPayment_LackGoods",
-                    null,
+                    (QuavaRix.MaterialItem)null,
                     artifactRef.PriceCoin,
                     0,
                    GOAction.New(gameObject)
@@ -471,19 +471,19 @@ public class PropStoreWidget : PopupBaseType1
 
         var selectedData = itemGrid.GetItem(selectedIndex) as StoreItemData;
         NetworkHelper.SendArtifactItemBuy(
-            itemRef: selectedData.ItemRefId,
-            ackHandler: GOAction.New(gameObject)
+            artifactRefId: selectedData.ItemRefId,
+            nextFun: GOAction.New(gameObject)
             .OnLive(delegate
             {                
                 ManagerBase<AssetChangesetManager>.Instance.PlayRewardEffectArtifact(
-                    sourceTransform: slot.transform,
-                    rewardItem: new RewardItem() { ItemRef = selectedData.ItemRefId, Count = 1 },
-                    identifier: 0);
+                    view: slot.transform,
+                    reward: new RewardItem() { ItemRef = selectedData.ItemRefId, Count = 1 },
+                    stroageFxID: 0);
 
                 isRequetLock = false;
                 FetchDataToGrids(true);
             }),
-            errorHandler: GOAction.New(gameObject)
+            failFun: GOAction.New(gameObject)
             .OnLive(() =>
             {
                 isRequetLock = false;

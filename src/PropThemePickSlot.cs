@@ -24,11 +24,11 @@ public class PropThemePickSlot : MonoBehaviour
             if (specialtyRef != null)
             {
                 // Specialty rewards play two sounds back to back.
-                ManagerBase<SoundManager>.Instance.PlayUI(sId: "2D-Gacha-Crystal", volume: 0.5f);
+                ManagerBase<SoundManager>.Instance.PlayUI(0, "2D-Gacha-Crystal", 0.5f);
                 // Missing table rows leave the previous icon in place. The label and tween still
                 // update.
                 icon.Find("Icon").GetComponent<UITexture>().mainTexture = ResourceHelper.GetFieldDecoIconTextureByName(specialtyRef.BundleNumber, specialtyRef.Exterior);
-                ManagerBase<SoundManager>.Instance.PlayUI(sId: "2D-Gacha-Special", volume: 0.5f);
+                ManagerBase<SoundManager>.Instance.PlayUI(0, "2D-Gacha-Special", 0.5f);
             }
         }
         else if (pickSetRef.RewardType == ThemeShopItemType.Artifact)
@@ -36,7 +36,7 @@ public class PropThemePickSlot : MonoBehaviour
             Artifact artifactRef = BlueprintStorage.Instance.Tables.Artifact[pickSetRef.RewardID];
             if (artifactRef != null)
             {
-                ManagerBase<SoundManager>.Instance.PlayUI(sId: "2D-Gacha-Buble", volume: 0.6f);
+                ManagerBase<SoundManager>.Instance.PlayUI(0, "2D-Gacha-Buble", 0.6f);
                 icon.Find("Icon").GetComponent<UITexture>().mainTexture = ResourceHelper.GetFieldDecoIconTextureByName(artifactRef.BundleNumber, artifactRef.Exterior);
             }
         }

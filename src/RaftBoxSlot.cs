@@ -155,7 +155,7 @@ public class RaftBoxSlot : MonoBehaviour {
 		if(box.BoxState == RaftBoxState.Closed && box.HelperId != 0) {
 			GetComponentInParent<RaftWidget>().OnClickSupportedBox(gameObject);
 		}
-		else if(ManagerBase<DataManager>.Instance.IsInMyTown() && box.BoxState == RaftBoxState.Open && box.HelperId != 0) {
+		else if(ManagerBase<DataManager>.Instance.IsInMyTown() && box.BoxState == RaftBoxState.Opened && box.HelperId != 0) {
 			GetComponentInParent<RaftWidget>().OnClickHelpClose(gameObject);
 		}
 		else {

@@ -233,7 +233,7 @@ public class RandomBoxWidget : PopupBaseType1
             // whatever its state.
             bool alreadyExpired = ManagerBase<NetworkManager>.Instance.Now >= currentBox.ExpireAt;
             workingView.transform.Find("Open").gameObject.SetActive(false);
-            workingView.transform.Find("Skip").gameObject.SetActive(currentBox.State == QuavaRix.RandomBoxState.Running && !alreadyExpired);
+            workingView.transform.Find("Skip").gameObject.SetActive(currentBox.State == QuavaRix.RandomBoxState.Opened && !alreadyExpired);
             workingView.transform.Find("Reward").gameObject.SetActive(alreadyExpired);
 
             workingView.transform.Find("Name/Label").GetComponent<UILabel>().text = ticketRef.L10N().ExtName;

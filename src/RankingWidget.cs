@@ -922,7 +922,7 @@ public class RankingWidget : PopupBaseType1 {
         // for the current category and period shown.
         foreach (var rankingResult in lastRankingResult) {
             if(rankingResult.RankingReward != null 
-                && rankingResult.RewardCollectState == RankingRewardCollectState.NotCollect)
+                && rankingResult.RewardCollectState == RankingRewardCollectState.Pending)
             {
                 needCollect = true;
                 break;
@@ -1011,7 +1011,7 @@ public class RankingWidget : PopupBaseType1 {
         lastRankingResult = resultRecordList;
 
         foreach (var rankingResult in lastRankingResult) {
-            if(rankingResult.RankingReward != null && rankingResult.RewardCollectState == RankingRewardCollectState.NotCollect){
+            if(rankingResult.RankingReward != null && rankingResult.RewardCollectState == RankingRewardCollectState.Pending){
                 var widget = ManagerBase<WidgetManager>.Instance.ShowWidget("RankingResult Widget") as RankingResultWidget;
                 widget.lastRankingResult = lastRankingResult;
                 break;

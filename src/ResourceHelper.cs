@@ -111,7 +111,7 @@ public static class ResourceHelper
         // Passes bundle number -1. The loader handles its meaning.
         return SpawnPrefab(bundleType, -1, resourceName, parent);
     }
-    static public GameObject SpawnPrefab(E_BUNDLE_TYPE bundleType, int bundleNumber, string resourceName, Transform parent)
+    static public GameObject SpawnPrefab(E_BUNDLE_TYPE bundleType, int bundleNumber, string resourceName, Transform parent = null)
     {
         GameObject prefab = LoadPrefab(bundleType, bundleNumber, resourceName);
         if (prefab == null)
@@ -1043,7 +1043,7 @@ public static class ResourceHelper
             FreePool(E_POOL_TYPE.Prop, refID, gameObject);
     }
 
-    static public GameObject CreateFurniture(int bundleNumber, int refID, string resName, Transform parent)
+    static public GameObject CreateFurniture(int bundleNumber, int refID, string resName, Transform parent = null)
     {
         return CreatePrefabInstance(E_POOL_TYPE.Prop, E_BUNDLE_TYPE.Furniture, bundleNumber, refID, resName, parent);
     }
@@ -1078,7 +1078,7 @@ public static class ResourceHelper
             FreePool(E_POOL_TYPE.Building, (int)GetResourceHash(resName), gameObject);
     }
 
-    static public GameObject CreateInterior(int bundleNumber, int refID, string resName, Transform parent)
+    static public GameObject CreateInterior(int bundleNumber, int refID, string resName, Transform parent = null)
     {
         return CreatePrefabInstance(E_POOL_TYPE.Interior, E_BUNDLE_TYPE.Interior, bundleNumber, refID, resName, parent);
     }

@@ -168,7 +168,7 @@ public class RoadShop : MonoBehaviour, EventListener
 			
 			for (int i = 0; i < items.Count; ++i)
 			{
-				if (items[i].SellingState == RoadShopItemState.Idle)
+				if (items[i].SellingState == RoadShopItemState.Selling)
 				{
 					hasItem = true;
 					break;

@@ -453,7 +453,7 @@ public class RoadShopSlot : MonoBehaviour
             else
             {
                 ManagerBase<WidgetManager>.Instance.CrystalPayment(
-                    "CrystalPayment_LackGoods", null,
+                    "CrystalPayment_LackGoods", (QuavaRix.MaterialItem)null,
                     this.shopItem.Price, 0,
                     GOAction.New(gameObject).OnLive(() =>
                     {
@@ -481,7 +481,7 @@ public class RoadShopSlot : MonoBehaviour
             else
             {
                 ManagerBase<WidgetManager>.Instance.CrystalPayment(
-                    "CrystalPayment_LackGoods", null,
+                    "CrystalPayment_LackGoods", (QuavaRix.MaterialItem)null,
                     this.npcShopItem.Price, 0,
                     GOAction.New(gameObject).OnLive(() =>
                     {

@@ -968,7 +968,7 @@ public static class SceneHelper
 		}
 		//! 선택 VFX를 재생한다.
 		//! 대상이 그룹화된 경우 전체를 선택 VFX를 재생하게 된다.
-		public static void Play(GameObject target, bool multiSelect)
+		public static void Play(GameObject target, bool multiSelect = false)
 		{
 			if (target == null)
 			{

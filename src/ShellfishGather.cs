@@ -52,7 +52,7 @@ public class ShellfishGather : TargetActionBase, ITargetActionDraggable
 
 		// A shown but under-level button is downgraded to inactive, and levLimit records the
 		// required level for the UI to display.
-		if( state != ActionState.DISABLED )
+		if( state != ActionState.Unavailable )
 		{
 			context = new UIContextActionButton( inputTarget );
 			var level = ManagerBase<DataManager>.Instance.GetMyAvatar().Level;

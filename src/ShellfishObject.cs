@@ -172,7 +172,7 @@ public class ShellfishObject : FieldObject
 			QuavaRix.Blueprint.Shellfish shellBP = BlueprintStorage.Instance.Tables.Shellfish[1000];
 			QuavaRix.Blueprint.Stuff stuffBP = BlueprintStorage.Instance.Tables.Stuff[shellBP.Reward];
 			short matchingLevel = stuffBP.LevLimit;
-			short level = ManagerBase<DataManager>.Instance.GetMyAvatar().Level;
+			int level = ManagerBase<DataManager>.Instance.GetMyAvatar().Level;
 
 			if (level < matchingLevel)
 			{

@@ -214,7 +214,7 @@ public class ShopInteriorController : InteriorController
                 LoadDisplayFurnitureMaterial(slot, dpItem);
             }
         }
-        else if (shopData.ShopRef.ShopType == QuavaRix.Blueprint.ShopType.EquipShop)
+        else if (shopData.ShopRef.ShopType == QuavaRix.Blueprint.ShopType.EquipmentShop)
         {
             LoadDisplayEquipment(slot, dpItem);
         }

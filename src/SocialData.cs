@@ -1,5 +1,4 @@
 using System;
-using DataTable;
 using QuavaRix;
 using QuavaRix.Blueprint;
 
@@ -20,7 +19,7 @@ public class SocialData
     /// favorRef and favorPoint are not used here. The cache lifetime is SocialInfoCacheMinute
     /// minutes from server time.
     /// </summary>
-    public void SetAvatarPreview(ResidentData residentData, HouseData houseData, int favorRef, int favorPoint)
+    public void SetAvatarPreview(ResidentData residentData, HouseData houseData, int favorRef = 0, int favorPoint = 0)
     {
         AvatarInfo = new AvatarPreview();
 

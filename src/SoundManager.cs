@@ -402,7 +402,7 @@ public class SoundManager : ManagerBase<SoundManager> {
 		}
 	}
 
-	public AudioSource PlayUI(int bundleNumber, string source, float volume, bool loop) {
+	public AudioSource PlayUI(int bundleNumber, string source, float volume = 1f, bool loop = false) {
 		if (!GameConfig.CurrentSetting.FXSound) { return null; }
 
 		var clip = ResourceHelper.Load(E_BUNDLE_TYPE.SoundMusic, bundleNumber, source + ".wav", typeof(AudioClip)) as AudioClip;

@@ -55,7 +55,7 @@ public class StorageEquipmentData
     /// matchedItem is passed by value, so the caller never receives the match. Only the count is
     /// returned, or 0 if nothing is found.
     /// </summary>
-    public int FindItemByRefID(int equipmentRefID, StorageEquipmentItemData matchedItem)
+    public int FindItemByRefID(int equipmentRefID, StorageEquipmentItemData matchedItem = null)
     {
         foreach( KeyValuePair<int, StorageEquipmentItemData> value in Items)
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataTable;
 using UnityEngine;
 
 using QuavaRix.Blueprint;
@@ -59,7 +58,7 @@ public class StorageFurnitureData
     /// Returns placed plus unplaced pieces, for example 2 + 3 = 5. matchedItem is passed by value
     /// and is not seen by the caller.
     /// </summary>
-    public int FindItemByRefID(int furnitureRefID, StorageFurnitureItemData matchedItem)
+    public int FindItemByRefID(int furnitureRefID, StorageFurnitureItemData matchedItem = null)
     {
         foreach( KeyValuePair<int, StorageFurnitureItemData> value in Items)
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataTable;
 using UnityEngine;
 
 using QuavaRix;
@@ -106,7 +105,7 @@ public class StorageStuffData
     /// <summary>
     /// matchedItems is never filled. The result is the stored count, or 0 when the item is missing.
     /// </summary>
-    public int FindItemByRefID(int stuffRefID, List<StorageStuffItemData> matchedItems)
+    public int FindItemByRefID(int stuffRefID, List<StorageStuffItemData> matchedItems = null)
     {
         int itemCount = 0;
         StorageStuffItemData item = GetItem(stuffRefID);

@@ -216,10 +216,10 @@ public class T_FieldDeco : TutorialBase, ICutscene
         // Not awaited; the save below is sent while the NPC walks to its waypoint.
         NTAgentHelper.MoveTo(
             wizData,
-            faceMoveTargetPosition: true,
-            triggerCallbackOnDestination: true,
-            target: new Reactive.TargetWaypoint("fixed", (int)wizData.agentID.id),
-            arrivalDeltaDistance: 0.0f);
+            true,
+            true,
+            new Reactive.TargetWaypoint("fixed", (int)wizData.agentID.id),
+            0.0f);
 
         // Send save
         var isLock = true;

@@ -1,3 +1,4 @@
+using Gacha = Identity;
 using Core;
 using System.Collections;
 using System.Collections.Generic;

@@ -172,7 +172,7 @@ public class TargetActionInfoView : MonoBehaviour
 		for (int i = 0; i < livestocks.Count; i++)
 		{
 			short animalNo = livestocks [i];
-			LivestockController livestockCtrl = ManagerBase<LivestockManager>.Instance.FindController (ranchData.RanchID, animalNo);
+			LivestockController livestockCtrl = ManagerBase<LivestockManager>.Instance.FindController ((int)ranchData.RanchID, animalNo);
 
 			if (!livestockCtrl.GetData().IsHungry() && !livestockCtrl.GetData().HasProduct() && !livestockCtrl.Locked && produceDT > livestockCtrl.GetData().ProduceAt)
 			{

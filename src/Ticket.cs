@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataTable;
 using QuavaRix.Blueprint;
 
 public class TicketItemData
@@ -69,7 +68,7 @@ public class TicketData
     /// Sums the counts of every ticket of the given type, for example 2 + 5 = 7. matchedItems may
     /// be null.
     /// </summary>
-    public int FindItemByRefType(TicketType ticketType, List<TicketItemData> matchedItems)
+    public int FindItemByRefType(TicketType ticketType, List<TicketItemData> matchedItems = null)
     {
         int ticketCount = 0;
         foreach (KeyValuePair<int, TicketItemData> pair in Items)

@@ -99,7 +99,7 @@ public class TooltipStorageItem : PopupBaseTooltip
         // once a type branch runs.
         viewTransform.Find("Have").gameObject.SetActive(true);
 
-        if (storageType == StorageType.Item || storageType == StorageType.Stuff)
+        if (storageType == StorageType.Crop || storageType == StorageType.Stuff)
         {
             var data = BlueprintStorage.Instance.Tables.Stuff[refID];
             if (data == null)

@@ -32,7 +32,7 @@ public class TreeActionHarvest : TargetActionBase, ITargetActionDraggable
             ManagerBase<DataManager>.Instance.IsInMyTown())
         {
             var controller = ManagerBase<TreeManager>.Instance.FindController(inputTarget.identity.instanceID);
-            if (controller.GetData().State == TreeData.TreeState.None)
+            if (controller.GetData().State == TreeData.TreeState.Growing)
             {
                 SetActionInactive(ActionInactiveReason.None);
             }

@@ -379,7 +379,7 @@ public class T_RoadShop : TutorialBase, ICutscene
             ShowSocialButton();
 
             CutsceneUITrigger.SetExclusiveTouchTarget(hud.GetMenuBarTarget().gameObject,
-            arrowRotate: 180f);
+            true, 180f);
             yield return NTAgentHelper.WaitUntil(
                 () => (hud.GetSubMenu().IsActive()));
             CutsceneUITrigger.SetExclusiveTouchTarget(hud.GetSubMenu().GetFriendTarget().Find("BG").gameObject);

@@ -1523,7 +1523,7 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
         // when the banner itself is suppressed below.
         if(count >= BlueprintStorage.Instance.GetConstantInt(ConstantType.PosySpecialCount) && ticketRef == 7001)
         {
-            string message = "[ff0000]" + StringUtil.GetUIString("RoseGift_Noti_Chat", new string[] { receiver, (count).ToNumberString(), null, null});
+            string message = "[ff0000]" + StringUtil.GetUIString("RoseGift_Noti_Chat", receiver, (count).ToNumberString(), null, null);
             DialogManager.Instance.ChattingNormal(0, sender, 0, message, ChatType.GLOBAL_SYSTEM, NetworkManager.Instance.Now);
         }
 
@@ -2710,7 +2710,7 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
     public void StorageFull(StuffType storageType)
     {
         // 中身が指定されていない
-        if (storageType == StuffType.Invalid)
+        if (storageType == StuffType.Undefined)
         {
             MyAvatarData myAvatarData = DataManager.Instance.GetMyAvatar();
 
@@ -2742,7 +2742,7 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
         }
 
         // 中身が指定されていない
-        if (storageType == StuffType.Invalid)
+        if (storageType == StuffType.Undefined)
         {
             MyAvatarData myAvatarData = DataManager.Instance.GetMyAvatar();
 

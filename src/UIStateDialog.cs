@@ -8,7 +8,7 @@ public class UIStateDialog : UIStateBase
 	private float cameraYaw;
 	private int speakerId;
 
-	public UIStateDialog( Talk talk, Identity talkerIdentify, int speakerId )
+	public UIStateDialog( Talk talk, Identity talkerIdentify, int speakerId = 0 )
         : base( UIState.Dialog )
 	{
 		this.talk = talk;

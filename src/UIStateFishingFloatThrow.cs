@@ -169,7 +169,7 @@ public class UIStateFishingFloatThrow : UIStateBase
             });
         });
 
-        playerCharacter.MoveTo(FindShortMoveToPosition(playerCharacter.transform.position, targetPosition), delay: 0, arriveAction: action, failAction: action);
+        playerCharacter.MoveTo(FindShortMoveToPosition(playerCharacter.transform.position, targetPosition), 0.0f, action, action);
     }
 
     public void TryFishing(GameObject ts)

@@ -19,7 +19,7 @@ public class UIStateGUIView : UIStateBase
     {
     }
 
-    public UIStateGUIView(string widgetID, GUIViewOption options, Core.Action<WidgetBase> initializer = null)
+    public UIStateGUIView(string widgetID, GUIViewOption options = GUIViewOption.Default, Core.Action<WidgetBase> initializer = null)
         : base(UIState.GUIView)
     {
         this.widgetID = widgetID;

@@ -196,7 +196,7 @@ public class UIStateLivestockFeed : WorkStateBase
             }
 
             // Animals are unlocked only in the send callback, and the state then returns to basic.
-            NetworkHelper.SendLivestockFeedPut(GetAssetBasket(), 0, packetModels, callbackAction: () => {
+            NetworkHelper.SendLivestockFeedPut(GetAssetBasket(), 0, packetModels, ackHandler: () => {
 
                 // unlock livestock
                 foreach ( var t in multiTargets ) {

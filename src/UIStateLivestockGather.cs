@@ -178,7 +178,7 @@ public class UIStateLivestockGather : WorkStateBase
 
                         // On failure, the pending asset changes are flushed. This happens once per
                         // target inside the loop.
-                        if (result != QuavaRix.LivestockResult.SUCCESS)
+                        if (result != QuavaRix.LivestockResult.Success)
                         {
                             ManagerBase<AssetChangesetManager>.Instance.Flush();
                         }

@@ -17,7 +17,7 @@ public class UIStatePlaceIndoor : UIStatePlaceBase
     private PlacementCubeGrid   placementCubeGrid;  //벽면설치용
     private FurnitureController     targetCtrl;
     // 타겟
-    private IdentifierType targetIdType = IdentifierType.Unknown;
+    private IdentifierType targetIdType = IdentifierType.Undefined;
     private int targetRefId = 0;
 
     // Pos Data

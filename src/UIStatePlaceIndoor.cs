@@ -69,7 +69,7 @@ public class PlaceIndoorSlot : UIReuseScrollViewCell
 
         Camera cam = UICamera.currentCamera;
         Ray ray = new Ray();
-        ManagerBase<InputManager>.Instance.GetCurrentDeveice().TouchInputRay(cam, out ray, out screenPos);
+        ManagerBase<InputManager>.Instance.GetCurrentDeveice().TouchInputRay(cam, ref ray, ref screenPos);
         JobHelper.Push(delegate() {
             ManagerBase<InputManager>.Instance.SetTouchBeginValid();
             ManagerBase<UIManager>.Instance.SetTouchBegin(true);
@@ -127,7 +127,7 @@ public class PlaceIndoorSlot : UIReuseScrollViewCell
             Camera cam = UICamera.currentCamera;
             Vector3 currPos = Vector3.zero;
             Ray ray = new Ray();
-            ManagerBase<InputManager>.Instance.GetCurrentDeveice().TouchInputRay(cam, out ray, out currPos);
+            ManagerBase<InputManager>.Instance.GetCurrentDeveice().TouchInputRay(cam, ref ray, ref currPos);
 
             xDelta = currPos.x - screenPos.x;
             yDelta = currPos.y - screenPos.y;

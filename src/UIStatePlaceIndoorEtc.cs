@@ -697,7 +697,7 @@ public class UIStatePlaceIndoorEtc : UIStatePlaceBase
 					GameObject go = GetUIStateHostage();
 					// Not enough coin offers payment of the shortfall with crystal, then buys and
 					// places on success.
-					ManagerBase<WidgetManager>.Instance.CrystalPayment( "CrystalPayment_LackGoods", null, furnitureRef.BoardShopCoin, 0,
+					ManagerBase<WidgetManager>.Instance.CrystalPayment( "CrystalPayment_LackGoods", (QuavaRix.MaterialItem)null, furnitureRef.BoardShopCoin, 0,
 							GOAction.New( go ).OnLive(
 								() =>
 								{
@@ -844,7 +844,7 @@ public class UIStatePlaceIndoorEtc : UIStatePlaceBase
 				else
 				{
 					GameObject go = GetUIStateHostage();
-					ManagerBase<WidgetManager>.Instance.CrystalPayment( "CrystalPayment_LackGoods", null, furnitureRef.BoardShopCoin, 0,
+					ManagerBase<WidgetManager>.Instance.CrystalPayment( "CrystalPayment_LackGoods", (QuavaRix.MaterialItem)null, furnitureRef.BoardShopCoin, 0,
 							GOAction.New( go ).OnLive(
 								() =>
 								{
@@ -978,7 +978,7 @@ public class UIStatePlaceIndoorEtc : UIStatePlaceBase
 				else
 				{
 					GameObject go = GetUIStateHostage();
-					ManagerBase<WidgetManager>.Instance.CrystalPayment( "CrystalPayment_LackGoods", null, furnitureRef.BoardShopCoin, 0,
+					ManagerBase<WidgetManager>.Instance.CrystalPayment( "CrystalPayment_LackGoods", (QuavaRix.MaterialItem)null, furnitureRef.BoardShopCoin, 0,
 							GOAction.New( go ).OnLive(
 								() =>
 								{

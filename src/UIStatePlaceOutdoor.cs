@@ -42,7 +42,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
     private bool isAutoPlaceState;
     private bool isUnusedDeco;
 
-    public UIStatePlaceOutdoor(int targetRefId, IdentifierType targetType, Vector3 touchScreenPos, int coin, int crystal, int heart, bool isStoreMode)
+    public UIStatePlaceOutdoor(int targetRefId, IdentifierType targetType, Vector3 touchScreenPos, int coin, int crystal, int heart, bool isStoreMode = false)
         : base(UIState.PlaceOutdoor)
     {
         this.targetRefId = targetRefId;
@@ -929,7 +929,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
                     // The same host object is captured for the payment callbacks and the nested
                     // placement callback, so all of them are tied to this state's lifetime.
                     GameObject actionHost = GetUIStateHostage();
-                    ManagerBase<WidgetManager>.Instance.CrystalPayment("CrystalPayment_LackGoods", null, propPriceCoin, 0,
+                    ManagerBase<WidgetManager>.Instance.CrystalPayment("CrystalPayment_LackGoods", (QuavaRix.MaterialItem)null, propPriceCoin, 0,
                         GOAction.New(actionHost).OnLive(() =>
                             {
                                 SetPlaceProp(GOAction.New(actionHost).OnLive(() =>
@@ -1098,7 +1098,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
                     else
                     {
                         GameObject actionHost = GetUIStateHostage();
-                        ManagerBase<WidgetManager>.Instance.CrystalPayment("CrystalPayment_LackGoods", null, propPriceCoin, 0,
+                        ManagerBase<WidgetManager>.Instance.CrystalPayment("CrystalPayment_LackGoods", (QuavaRix.MaterialItem)null, propPriceCoin, 0,
                             GOAction.New(actionHost).OnLive(() =>
                             {
                                 SetPlaceProp(GOAction.New(actionHost).OnLive(() =>

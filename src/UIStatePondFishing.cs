@@ -61,7 +61,7 @@ public class UIStatePondFishing : UIStateBase
 		// HUD 축소
 		ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ShrinkExceptTop(true, this.isAutoMode);
 
-		ManagerBase<UIManager>.Instance.HideSideWidgets(isCurrentSlot: false, isAutoFishing:this.isAutoMode);
+		ManagerBase<UIManager>.Instance.HideSideWidgets(false, this.isAutoMode);
 
 		ManagerBase<DialogManager>.Instance.ResetRangeEvents();
 
@@ -229,7 +229,7 @@ public class UIStatePondFishing : UIStateBase
 		for (; playerCharacter.GetCurrentCharacterState() == E_CHARACTER_STATE.POND_FISHING_HOLD;)
 		{
 			// 물고기
-			if (reelWidget.state != PondFishingReelWidget.ReelState.Idle)
+			if (reelWidget.state != PondFishingReelWidget.ReelState.Undefined)
 			{
 				break;
 			}

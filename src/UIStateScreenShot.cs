@@ -21,7 +21,7 @@ public class UIStateScreenShot : UIStateBase
 		// HUD 축소
 		ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ShrinkAll();
 
-		ManagerBase<UIManager>.Instance.HideSideWidgets(isCurrentSlot: false, isAutoFishing: false);
+		ManagerBase<UIManager>.Instance.HideSideWidgets(false, false);
 
 		// screenshot 위젯을 켠다
 		ManagerBase<WidgetManager>.Instance.ShowWidget("Screen Shot Widget");

@@ -158,7 +158,7 @@ public class UIStateShellfishPick : WorkStateBase
 
 		NetworkHelper.SendShellfishCollect(targets, (ShellfishCollectAck ack) =>
 		{
-			if (ack.Result == ShellfishCollectAck.Result.SUCCEED)
+			if (ack.Result == ShellfishResult.Success)
 			{
 				AssetArgs assetArgs = AssetArgs.New().Set(ack.LevelChangeList).Set(ack.SiloChangeList).Set(ack.BarnChangeList);
 				

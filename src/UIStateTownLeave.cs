@@ -53,7 +53,7 @@ public class UIStateTownLeave : UIStateBase
 		// 화면을 왼쪽 상단으로 밀어냄
 		ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ShrinkAll();
 
-		ManagerBase<UIManager>.Instance.HideSideWidgets(isCurrentSlot: false, isAutoFishing: false);
+		ManagerBase<UIManager>.Instance.HideSideWidgets(false, false);
 		
 		// 새로운 마을에 접속 준비를 위해 새로운 auth ctx 를 만든다
 		this.authCtx = new AuthCtxVisitTown(this.visitTownID);
@@ -62,7 +62,7 @@ public class UIStateTownLeave : UIStateBase
 		ManagerBase<NetworkManager>.Instance.BeginDSAuthSession(this.authCtx);
 
 		// 요청이 성공하기를 기다린다
-		while (this.authCtx.result == AuthCtxVisitTown.Result.Waiting)
+		while (this.authCtx.result == AuthCtxVisitTown.Result.NotRespond)
 		{
 			yield return null;
 		}

@@ -18,7 +18,7 @@ public class VisitBuildingJob : IJob {
 
     private BuildingData buildingData;
 
-    public VisitBuildingJob(InstanceID buildingID, bool visitTown, WarpContext warpCtx) {
+    public VisitBuildingJob(InstanceID buildingID, bool visitTown = false, WarpContext warpCtx = null) {
         this.buildingID = buildingID;
         this.visitTown = visitTown;
         this.warpCtx = warpCtx;

@@ -16,7 +16,7 @@ public class VisitHouseJob : IJob {
     private HouseData houseData;
     private bool visitTown;
 
-    public VisitHouseJob(bool visitTown, WarpContext warpCtx) {
+    public VisitHouseJob(bool visitTown = false, WarpContext warpCtx = null) {
         this.warpCtx = warpCtx;
         this.visitTown = visitTown;
     }

@@ -756,13 +756,13 @@ public class WidgetManager : ManagerBase<WidgetManager>, EventListener
 	#endregion
 
 	#region CrystalPayment
-	public GameObject CrystalPayment(string stringID, QuavaRix.MaterialItem item, int coin, int ruby, GOAction okHandler, GOAction cancelHandler, int depth = 0)
+	public GameObject CrystalPayment(string stringID, QuavaRix.MaterialItem item, int coin, int ruby, GOAction okHandler, GOAction cancelHandler = null, int depth = 0)
 	{
 		// A single null item is passed as a null list rather than a list holding null.
 		return CrystalPayment(stringID , item != null? new List<QuavaRix.MaterialItem>(){item} : null , coin , ruby , okHandler , cancelHandler , depth);
 	}
 	
-	public GameObject CrystalPayment(string stringID, List<QuavaRix.MaterialItem> items, int coin, int ruby, GOAction okHandler, GOAction cancelHandler , int depth = 0)
+	public GameObject CrystalPayment(string stringID, List<QuavaRix.MaterialItem> items, int coin, int ruby, GOAction okHandler, GOAction cancelHandler = null, int depth = 0)
 	{
 		WidgetBase widget = ShowWidget ("CrystalPayment Widget");
 		if (widget == null) return null;
@@ -783,7 +783,7 @@ public class WidgetManager : ManagerBase<WidgetManager>, EventListener
 		return crystalPayment.gameObject;
 	}
 
-	public GameObject CropSeedConfirm(string messageId, List<int> items, GOAction okHandler, GOAction cancelHandler)
+	public GameObject CropSeedConfirm(string messageId, List<int> items, GOAction okHandler, GOAction cancelHandler = null)
 	{
 		WidgetBase widget = ShowWidget ("Crop Seed Confirm Widget");
 		if (widget == null) return null;
@@ -993,7 +993,7 @@ public class WidgetManager : ManagerBase<WidgetManager>, EventListener
 	#endregion
 
 	#region Backscreen
-	public void ShowBackscreen(UIPanel widgetPanel, GOAction onTouch, bool dimBackground = true, bool backNav = false)
+	public void ShowBackscreen(UIPanel widgetPanel, GOAction onTouch = null, bool dimBackground = true, bool backNav = false)
 	{
 		// The backscreen is registered under "BackscreenL2" but built from the "Backscreen"
 		// prefab. Its collider is active when there is a touch handler or the background is
@@ -1083,7 +1083,7 @@ public class WidgetManager : ManagerBase<WidgetManager>, EventListener
 	#endregion
 
 	#region SocialInfo
-	public void ShowAvatarInfo(long avatarID, bool isConnectFromFriend, bool isExistBackWidget)
+	public void ShowAvatarInfo(long avatarID, bool isConnectFromFriend = false, bool isExistBackWidget = false)
 	{
 		// The player's own avatar opens MySocialInfo Widget; any other ID opens SocialInfo Widget.
 		if (avatarID == DataManager.Instance.GetMyAvatarID())

@@ -36,7 +36,7 @@ public class WildAnimalSelect : TargetActionBase
 			SetActionRunAsDefault();
 		}
 
-		if( state != ActionState.DISABLED )
+		if( state != ActionState.Unavailable )
 		{
 			context = new UIContextActionButton( inputTarget );
 		}

@@ -80,7 +80,7 @@ public partial class GameServer : IDisposable
             try { ctx = http.GetContext(); }
             catch (Exception) { return; }
             try { ServeHttp(ctx); }
-            catch (Exception e) { Console.WriteLine("[GameServer] " + e); ctx.Response.StatusCode = 500; }
+            catch (Exception e) { System.Console.WriteLine("[GameServer] " + e); ctx.Response.StatusCode = 500; }
             ctx.Response.Close();
         }
     }
@@ -92,7 +92,7 @@ public partial class GameServer : IDisposable
         if (path == "/entrymeta")
         {
             var meta = new EntryMeta { EntryUrl = root + "/entry", AssetUrl = root + "/assets/", CylarixHubUrl = root + "/hub", CylarixHubStatUrl = root + "/hubstat", CylarixHubApiDomain = root };
-            Reply(ctx, Encoding.UTF8.GetBytes(UnityEngine.JsonUtility.ToJson(meta)), "application/json");
+            Reply(ctx, System.Text.Json.JsonSerializer.SerializeToUtf8Bytes(meta, new System.Text.Json.JsonSerializerOptions { IncludeFields = true }), "application/json");
         }
         else if (path == "/entry" && ctx.Request.HttpMethod == "POST")
         {
@@ -135,7 +135,7 @@ public partial class GameServer : IDisposable
         Type type;
         if (!requests.TryGetValue(id, out type))
         {
-            Console.WriteLine("[GameServer] unknown message id " + id);
+            System.Console.WriteLine("[GameServer] unknown message id " + id);
             return;
         }
         var req = (ReqBase)ProtocolSerializerFactory.Create().Deserialize(type, ms);

@@ -10,9 +10,9 @@ public static class Program
         using (var server = new GameServer())
         {
             server.Start(port);
-            Console.WriteLine("GameServer: entry meta at " + server.EntryMetaUrl + ", DS on " + server.DsPort + ", TS on " + server.TsPort);
+            System.Console.WriteLine("GameServer: entry meta at " + server.EntryMetaUrl + ", DS on " + server.DsPort + ", TS on " + server.TsPort);
             var stop = new ManualResetEvent(false);
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+            System.Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
             stop.WaitOne();
         }
     }

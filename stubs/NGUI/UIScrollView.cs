@@ -44,6 +44,11 @@ public class UIScrollView : MonoBehaviour
 			}
 			return mBounds;
 		}
+		set
+		{
+			mBounds = value;
+			mCalculatedBounds = true;
+		}
 	}
 
 	protected virtual void Awake() { mTrans = transform; mPanel = GetComponent<UIPanel>(); }
@@ -78,6 +83,7 @@ public class UIScrollView : MonoBehaviour
 
 	public void SetDragAmount(float x, float y, bool updateScrollbars) { }
 	public void UpdateScrollbars() { }
+	public void UpdateScrollbars(bool recalculateBounds) { UpdateScrollbars(); }
 	public void UpdatePosition() { }
 	public bool RestrictWithinBounds(bool instant) { return false; }
 }

@@ -107,10 +107,7 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() => m_States.ToArray().GetEnumerator();
     }
 
-    public class Animator : Behaviour
-    {
-        readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
-    }
+    public class Animator : Behaviour { }
 
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }

@@ -31,13 +31,6 @@ namespace UnityEngine
         public int pixelWidth => (int)(Screen.width * rect.width);
         public int pixelHeight => (int)(Screen.height * rect.height);
 
-        Matrix4x4 Inverse()
-        {
-            Transform t = transform;
-            Quaternion inv = Quaternion.Inverse(t.rotation);
-            return Matrix4x4.TRS(inv * -t.position, inv, Vector3.one);
-        }
-
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);

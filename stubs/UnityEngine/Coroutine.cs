@@ -61,7 +61,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         bool m_IsDone;
-        Action<AsyncOperation> m_Completed;
 
         public bool isDone { get { if (!m_IsDone) Poll(); return m_IsDone; } }
         internal virtual void Poll() { }
@@ -73,7 +72,6 @@ namespace UnityEngine
             if (m_IsDone) return;
             progress = 1f;
             m_IsDone = true;
-            m_Completed?.Invoke(this);
         }
     }
 }

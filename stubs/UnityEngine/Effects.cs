@@ -4,7 +4,6 @@ namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        bool m_Playing;
         public bool isPaused { get; private set; }
         public bool loop { get; set; }
         public int maxParticles { get; set; } = 1000;
@@ -13,9 +12,9 @@ namespace UnityEngine
         public MainModule main => new MainModule(this);
 
         public void Play() => Play(true);
-        public void Play(bool withChildren) { m_Playing = true; isPaused = false; if (withChildren) ForChildren(p => p.Play(false)); }
+        public void Play(bool withChildren) { isPaused = false; if (withChildren) ForChildren(p => p.Play(false)); }
         public void Stop() => Stop(true);
-        public void Stop(bool withChildren) { m_Playing = false; if (withChildren) ForChildren(p => p.Stop(false)); }
+        public void Stop(bool withChildren) { if (withChildren) ForChildren(p => p.Stop(false)); }
         public void Clear() { }
         void ForChildren(System.Action<ParticleSystem> action)
         {

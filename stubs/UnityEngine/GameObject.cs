@@ -85,8 +85,7 @@ namespace UnityEngine
             c.m_GameObject = this;
             m_Components.Add(c);
             foreach (var attr in componentType.GetCustomAttributes<RequireComponent>(true))
-                foreach (var req in new[] { attr.m_Type0, attr.m_Type1, attr.m_Type2 })
-                    if (req != null && GetComponent(req) == null && !req.IsAbstract) AddComponent(req);
+                if (attr.m_Type != null && GetComponent(attr.m_Type) == null && !attr.m_Type.IsAbstract) AddComponent(attr.m_Type);
             if (c is MonoBehaviour mb) mb.UpdateActivation();
             return c;
         }

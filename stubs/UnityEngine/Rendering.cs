@@ -37,8 +37,6 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Shader> s_Shaders = new Dictionary<string, Shader>();
         static readonly Dictionary<string, object> s_Globals = new Dictionary<string, object>();
-        static int s_NextId;
-        static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
 
         public static int globalMaximumLOD { get; set; } = int.MaxValue;
         public bool isSupported => true;
@@ -130,6 +128,9 @@ namespace UnityEngine
             m_Pixels = new Color[System.Math.Max(0, width * height)];
         }
 
+        // The art is not decoded: any non-empty data loads as a blank image.
+        public bool LoadImage(byte[] data) => data != null && data.Length > 0;
+
         public TextureFormat format { get; private set; }
         public byte[] EncodeToPNG() => new byte[0];
         public byte[] EncodeToJPG(int quality) => new byte[0];
@@ -195,8 +196,7 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        static int s_Level = 2;
-        public static void SetQualityLevel(int index) => s_Level = index;
+        public static void SetQualityLevel(int index) { }
     }
     public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
     public enum SpritePackingMode { Tight = 0, Rectangle = 1 }

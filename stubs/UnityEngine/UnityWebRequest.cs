@@ -23,7 +23,7 @@ namespace UnityEngine.Networking
         Dictionary<string, string> m_ResponseHeaders;
         Task<Result> m_Task;
         UnityWebRequestAsyncOperation m_Op;
-        bool m_Done, m_Aborted;
+        bool m_Done;
 
         class Result { public long code; public byte[] body; public Dictionary<string, string> headers; public string error; public bool network; }
 
@@ -126,7 +126,7 @@ namespace UnityEngine.Networking
 
         void Poll()
         {
-            if (m_Done || m_Task == null || !m_Task.IsCompleted || m_Aborted) return;
+            if (m_Done || m_Task == null || !m_Task.IsCompleted) return;
             Finish(m_Task.Result);
         }
 

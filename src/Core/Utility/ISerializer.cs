@@ -9,5 +9,6 @@ namespace Core.Utility
     {
         void Serialize<T>(Stream stream, T obj);
         T Deserialize<T>(Stream stream);
+        object Deserialize(System.Type type, Stream stream);
     }
 }

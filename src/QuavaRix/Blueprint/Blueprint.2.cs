@@ -987,6 +987,7 @@ namespace QuavaRix.Blueprint
 		Undefined = 0,
 		Barn = 1,
 		Silo = 2,
+		HarvestBuilding = 3,
 	}
 
 	public enum SurveyType

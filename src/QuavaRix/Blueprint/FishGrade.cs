@@ -6,7 +6,7 @@ namespace QuavaRix.Blueprint
 		private short _Grade;
 		private int _CoinPerTime;
 		private int _CrystalReward;
-		private int _StuffReward;
+		private RewardItem _StuffReward;
 
 		public FishGrade() {
 		}
@@ -63,7 +63,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public int StuffReward
+		public RewardItem StuffReward
 		{
 			get
 			{
@@ -130,8 +130,9 @@ namespace QuavaRix.Blueprint
 							}
 							break;
 						case 5:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								StuffReward = ip.ReadI32();
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								StuffReward = new RewardItem();
+								StuffReward.Read(ip);
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
@@ -190,12 +191,12 @@ namespace QuavaRix.Blueprint
 					op.WriteI32(CrystalReward);
 					op.WriteFieldEnd();
 				}
-				if (__isset.StuffReward) {
+				if (StuffReward != null && __isset.StuffReward) {
 					field.Name = "StuffReward";
-					field.Type = Thrift.Protocol.TType.I32;
+					field.Type = Thrift.Protocol.TType.Struct;
 					field.ID = 5;
 					op.WriteFieldBegin(field);
-					op.WriteI32(StuffReward);
+					StuffReward.Write(op);
 					op.WriteFieldEnd();
 				}
 				op.WriteFieldStop();

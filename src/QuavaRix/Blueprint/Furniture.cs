@@ -6,7 +6,7 @@ namespace QuavaRix.Blueprint
 		private string _Name;
 		private FurnitureType _Type;
 		private FurnitureFillterType _Fillter;
-		private GrSize _Area;
+		private Vector3f _Area;
 		private Vector2f _PivotOffset;
 		private short _Placement;
 		private short _LevLimit;
@@ -78,7 +78,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public GrSize Area
+		public Vector3f Area
 		{
 			get
 			{
@@ -356,7 +356,7 @@ namespace QuavaRix.Blueprint
 							break;
 						case 5:
 							if (field.Type == Thrift.Protocol.TType.Struct) {
-								Area = new GrSize();
+								Area = new Vector3f();
 								Area.Read(ip);
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);

@@ -6,7 +6,7 @@ namespace QuavaRix.Blueprint
 		private string _Name;
 		private RanchType _Type;
 		private short _LevLimit;
-		private int _Product;
+		private MaterialItem _Product;
 		private int _Feed;
 		private int _Price1;
 		private int _Price2;
@@ -72,7 +72,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public int Product
+		public MaterialItem Product
 		{
 			get
 			{
@@ -265,8 +265,9 @@ namespace QuavaRix.Blueprint
 							}
 							break;
 						case 5:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								Product = ip.ReadI32();
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								Product = new MaterialItem();
+								Product.Read(ip);
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
@@ -390,12 +391,12 @@ namespace QuavaRix.Blueprint
 					op.WriteI16(LevLimit);
 					op.WriteFieldEnd();
 				}
-				if (__isset.Product) {
+				if (Product != null && __isset.Product) {
 					field.Name = "Product";
-					field.Type = Thrift.Protocol.TType.I32;
+					field.Type = Thrift.Protocol.TType.Struct;
 					field.ID = 5;
 					op.WriteFieldBegin(field);
-					op.WriteI32(Product);
+					Product.Write(op);
 					op.WriteFieldEnd();
 				}
 				if (__isset.Feed) {

@@ -9,7 +9,7 @@ namespace QuavaRix.Blueprint
   /// <summary>
   /// NPC Orders.
   /// </summary>
-  public class NpcOrder : TBase
+  public partial class NpcOrder : TBase
   {
     /// <summary>
     /// The two counts are 16-bit on the wire and in memory, so values are limited to -32768..32767.

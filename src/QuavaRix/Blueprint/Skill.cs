@@ -6,7 +6,7 @@ namespace QuavaRix.Blueprint
 		private short _SkillLevel;
 		private int _Exp;
 		private int _CostCoin;
-		private RewardItem _CostTicket;
+		private MaterialItem _CostTicket;
 		private int _ExpBoostPml;
 		private int _TimeBoostPml;
 
@@ -65,7 +65,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public RewardItem CostTicket
+		public MaterialItem CostTicket
 		{
 			get
 			{
@@ -161,7 +161,7 @@ namespace QuavaRix.Blueprint
 							break;
 						case 5:
 							if (field.Type == Thrift.Protocol.TType.Struct) {
-								CostTicket = new RewardItem();
+								CostTicket = new MaterialItem();
 								CostTicket.Read(ip);
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);

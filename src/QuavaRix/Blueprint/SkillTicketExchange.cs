@@ -3,7 +3,7 @@ namespace QuavaRix.Blueprint
 	public class SkillTicketExchange : Thrift.Protocol.TBase
 	{
 		private int _StuffID;
-		private int _Ticket;
+		private RewardItem _Ticket;
 
 		public SkillTicketExchange() {
 		}
@@ -21,7 +21,7 @@ namespace QuavaRix.Blueprint
 			}
 		}
 
-		public int Ticket
+		public RewardItem Ticket
 		{
 			get
 			{
@@ -64,8 +64,9 @@ namespace QuavaRix.Blueprint
 							}
 							break;
 						case 2:
-							if (field.Type == Thrift.Protocol.TType.I32) {
-								Ticket = ip.ReadI32();
+							if (field.Type == Thrift.Protocol.TType.Struct) {
+								Ticket = new RewardItem();
+								Ticket.Read(ip);
 							} else { 
 								Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
 							}
@@ -100,12 +101,12 @@ namespace QuavaRix.Blueprint
 					op.WriteI32(StuffID);
 					op.WriteFieldEnd();
 				}
-				if (__isset.Ticket) {
+				if (Ticket != null && __isset.Ticket) {
 					field.Name = "Ticket";
-					field.Type = Thrift.Protocol.TType.I32;
+					field.Type = Thrift.Protocol.TType.Struct;
 					field.ID = 2;
 					op.WriteFieldBegin(field);
-					op.WriteI32(Ticket);
+					Ticket.Write(op);
 					op.WriteFieldEnd();
 				}
 				op.WriteFieldStop();

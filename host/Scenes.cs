@@ -1,0 +1,167 @@
+// The scenes of the build, as their scene files would hold them: objects, the scripts on them (named, as a
+// scene file names them) and the serialized fields that the scripts read. A script that the build lacks is
+// reported missing and skipped, as the engine does.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Scenes
+{
+    public static void Register()
+    {
+        SceneManager.RegisterScene("FrontendMenu", FrontendMenu);
+        SceneManager.RegisterScene("Download", Download);
+        SceneManager.RegisterScene("AvatarScene", AvatarScene);
+        SceneManager.RegisterScene("TownScene", TownScene);
+    }
+
+    static void FrontendMenu()
+    {
+        var gameMain = Root("GameMain", "GameMain");
+        var tools = Root("InGameTools", "InGameTools");
+        var toolsScript = tools.GetComponent("InGameTools");
+        if (toolsScript != null)
+            foreach (var field in toolsScript.GetType().GetFields())
+                if (typeof(Component).IsAssignableFrom(field.FieldType))
+                    field.SetValue(toolsScript, Node(tools, field.Name, field.FieldType.Name).GetComponent(field.FieldType));
+        Node(tools, "FunplusAdapter", "FunplusAdapter");
+        Node(tools, "Igaworks", "Igaworks");
+
+        var ui = Root("UI Root", "UIRoot");
+        var main = Root("FrontendSceneMain", "FrontendSceneMain");
+        var progress = Node(ui, "ProgressView");
+        Node(progress, "Progress", "UIProgressBar");
+        Node(progress, "Progress/Label", "UILabel");
+        Node(progress, "Progress/StartUp", "UILabel");
+        var testerCode = Node(ui, "InputTesterCode");
+        Node(testerCode, "Input", "UIInput", "TButtonEnabler");
+        Set(main, "FrontendSceneMain", new Dictionary<string, object>
+        {
+            { "background", Node(ui, "Background", "UITexture") },
+            { "title", Node(ui, "GameTitle", "UITexture") },
+            { "progressView", progress.transform },
+            { "version", Node(ui, "Version", "UILabel").transform },
+            { "inputID", Node(ui, "InputID").transform },
+            { "inputTesterCode", testerCode.transform },
+            { "inputUrl", Node(ui, "InputUrl").transform },
+        });
+        Activate(gameMain, tools, ui, main);
+    }
+
+    static void Download()
+    {
+        var main = Root("DownloadSceneMain", "DownloadSceneMain");
+        var screen = Node(main, "DownloadScreen", "DownloadScreen", "DownloadScreenplay");
+        Set(main, "DownloadSceneMain", new Dictionary<string, object> { { "downloadScreen", screen.GetComponent("DownloadScreen") } });
+        Activate(main);
+    }
+
+    static void AvatarScene()
+    {
+        var camera = Root("Main Camera", "Camera");
+        var light = Root("Directional Light", "Light");
+        var maker = Root("AvatarMaker", "AvatarMaker");
+        var prefabs = Root("Prefabs");
+        var itemSlot = Node(prefabs, "ItemSlot");
+        Node(itemSlot, "Icon", "UITexture");
+        Node(itemSlot, "BG", "UIEventTrigger");
+        Node(itemSlot, "Selected");
+        var colorSlot = Node(prefabs, "ColorSlot", "UISprite", "UIEventTrigger");
+        Node(colorSlot, "Selected");
+        var table = Node(maker, "Table", "UITable");
+        for (int tab = 0; tab < 3; tab++)
+        {
+            Node(table, tab + "/Frame/Top");
+            Node(table, tab + "/Frame/Bottom");
+            Node(table, tab + "/View/Item/Panel", "UIScrollView");
+            Node(table, tab + "/View/Item/Panel/Grids", "UIGrid");
+            if (tab < 2)
+            {
+                Node(table, tab + "/View/Color/Panel", "UIScrollView");
+                Node(table, tab + "/View/Color/Panel/Grids", "UIGrid");
+            }
+        }
+        var genders = Node(maker, "Gender");
+        foreach (var path in new[] { "Male/Checked", "Male/Off", "Female/Checked", "Female/Off" })
+            Node(genders, path);
+        Set(maker, "AvatarMaker", new Dictionary<string, object>
+        {
+            { "itemSlotPrefab", itemSlot },
+            { "colorSlotPrefab", colorSlot },
+            { "genderButtons", genders.transform },
+            { "btnOKEnabler", Node(maker, "OK", "TButtonEnabler").GetComponent("TButtonEnabler") },
+            { "table", table.GetComponent("UITable") },
+            { "randomPS", Node(maker, "RandomFX", "ParticleSystem").GetComponent("ParticleSystem") },
+        });
+        var main = Root("AvatarSceneMain", "AvatarSceneMain");
+        Set(main, "AvatarSceneMain", new Dictionary<string, object>
+        {
+            { "makeoverHandler", maker.GetComponent("AvatarMaker") },
+            { "camera", camera.GetComponent<Camera>() },
+            { "light", light.GetComponent<Light>() },
+        });
+        Activate(camera, light, maker, main);
+    }
+
+    static void TownScene()
+    {
+        var camera = Root("Main Camera", "Camera");
+        var light = Root("Directional Light", "Light");
+        var world = Root("World");
+        var main = Root("TownSceneMain", "TownSceneMain");
+        var fields = new Dictionary<string, object> { { "camera", camera.GetComponent<Camera>() }, { "light", light.GetComponent<Light>() }, { "world", world } };
+        foreach (var group in new[] { "ground", "groundDeco", "fieldSlot", "fxGroup", "buildingGroup", "outdoorPropGroup", "indoorPropGroup", "interiorGroup", "characterGroup", "animalGroup", "fishGroup", "wildGroup" })
+            fields[group] = Node(world, char.ToUpper(group[0]) + group.Substring(1));
+        Set(main, "TownSceneMain", fields);
+        Activate(camera, light, world, main);
+    }
+
+    // An inactive root object: its scripts awake when the scene is activated, after every field is set.
+    static GameObject Root(string name, params string[] scripts)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        return Node(go, "", scripts);
+    }
+
+    static void Activate(params GameObject[] roots)
+    {
+        foreach (var root in roots)
+            root.SetActive(true);
+    }
+
+    // The object at a path below parent (made as needed), with the named scripts added.
+    static GameObject Node(GameObject parent, string path, params string[] scripts)
+    {
+        var go = parent;
+        foreach (var name in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
+        {
+            var child = go.transform.Find(name);
+            if (child == null)
+            {
+                child = new GameObject(name).transform;
+                child.SetParent(go.transform, false);
+            }
+            go = child.gameObject;
+        }
+        foreach (var script in scripts)
+        {
+            var type = Type.GetType(script + ", Game") ?? Type.GetType("UnityEngine." + script + ", UnityEngine");
+            if (type == null)
+                Debug.LogWarning("The referenced script (" + script + ") on " + go.name + " is missing!");
+            else if (go.GetComponent(type) == null)
+                go.AddComponent(type);
+        }
+        return go;
+    }
+
+    static void Set(GameObject go, string script, Dictionary<string, object> fields)
+    {
+        var component = go.GetComponent(script);
+        if (component == null)
+            return;
+        foreach (var field in fields)
+            component.GetType().GetField(field.Key).SetValue(component, field.Value);
+    }
+}

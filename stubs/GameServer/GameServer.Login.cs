@@ -1,0 +1,85 @@
+// Stand-in for the game's servers: the login chain. The entry point hands out the DS address and the avatar id,
+// the DS authenticates and books the town server, the TS authenticates, registers new avatars and sends the
+// bags of a town visit. Players are kept in memory; every TS client joins one P2P group so routes relay.
+using System;
+using System.Collections;
+using System.Text;
+using Nettention.Proud;
+using QuavaRix;
+
+public partial class GameServer
+{
+    /// <summary>The P2P group of the town; above the host ids that the NetServer hands out to clients.</summary>
+    public const HostID TownGroup = (HostID)1000000;
+
+    /// <summary>The HTTP port that the settings' entry meta URL names.</summary>
+    public static int DefaultPort { get { return new Uri(GameConfig.GetEntryMetaUrl()).Port; } }
+
+    /// <summary>A registered player with a town, whom the chain takes straight into the town.</summary>
+    public Player AddPlayer(long avatarId, string nickname)
+    {
+        lock (sync)
+            return Players[avatarId] = new Player { AvatarId = avatarId, TownId = avatarId, Nickname = nickname, Outfit = new AvatarOutfit() };
+    }
+
+    ESEntryPointAck EntryPoint(ESEntryPointReq req)
+    {
+        long avatarId;
+        lock (sync)
+            avatarId = req.AvatarId != 0 ? req.AvatarId : ++nextAvatarId;
+        string root = "http://127.0.0.1:" + HttpPort;
+        return new ESEntryPointAck
+        {
+            Result = ESEntryPointResult.OK,
+            DispatchServerIp = "127.0.0.1",
+            DispatchServerPort = DsPort,
+            AvatarId = avatarId,
+            ImageServerUrl = root + "/image",
+            ImageDownloadUrl = root + "/image",
+        };
+    }
+
+    /// <summary>The acks of the login chain; null leaves the request to the default ack.</summary>
+    AckBase Handle(HostID host, ReqBase req)
+    {
+        Player player;
+        if (req is DSAccountAuthReq)
+        {
+            var auth = (DSAccountAuthReq)req;
+            Players.TryGetValue(auth.AvatarId, out player);
+            return new DSAccountAuthAck { Result = DSAccountAuthResult.Succeed, MyTownId = player != null ? player.TownId : 0, LevelPoint = 1 };
+        }
+        if (req is DSTownBookingReq)
+            return new DSTownBookingAck { Result = DSTownBookingResult.Succeed, TownServerIp = "127.0.0.1", TownServerPort = TsPort, RoomId = ((DSTownBookingReq)req).TownId };
+        if (req is TSAccountAuthReq)
+        {
+            sessions[host] = ((TSAccountAuthReq)req).AvatarId;
+            return new TSAccountAuthAck { Result = TSAccountAuthResult.Succeed, SessionId = (long)host, ServerTime = DateTime.Now };
+        }
+        long avatarId;
+        sessions.TryGetValue(host, out avatarId);
+        if (req is AvatarRegisterReq)
+        {
+            var register = (AvatarRegisterReq)req;
+            Players[avatarId] = new Player { AvatarId = avatarId, TownId = avatarId, Nickname = "Player" + avatarId, Gender = register.Gender, Outfit = register.Outfit };
+            return new AvatarRegisterAck { Result = AvatarRegisterResult.Succeed, AvatarId = avatarId };
+        }
+        if (req is AvatarTownLoginVisitReq && Players.TryGetValue(avatarId, out player))
+        {
+            ts.JoinGroup(TownGroup, host, BitConverter.GetBytes(avatarId));
+            var avatar = new AvatarBag { Nickname = player.Nickname, Gender = player.Gender, Outfit = player.Outfit, AvatarLevel = new AvatarLevel { Level = 1 }, AvatarMoney = new AvatarMoney() };
+            var town = new TownBag { GroupId = (int)TownGroup, Relation = TownRelation.MyTown, TownName = player.Nickname, TownCreatedAt = DateTime.Now };
+            return new AvatarTownLoginVisitAck { Result = AvatarTownLoginVisitResult.Succeed, AvatarBag = EmptyLists(avatar), TownBag = EmptyLists(town) };
+        }
+        return null;
+    }
+
+    /// <summary>A new player's bag has every list, empty.</summary>
+    static T EmptyLists<T>(T bag)
+    {
+        foreach (var p in typeof(T).GetProperties())
+            if (p.CanWrite && typeof(IList).IsAssignableFrom(p.PropertyType) && p.GetValue(bag) == null)
+                p.SetValue(bag, Activator.CreateInstance(p.PropertyType));
+        return bag;
+    }
+}
