@@ -10,6 +10,8 @@ public static class Scenes
 {
     public static void Register()
     {
+        // The player is the Android one that the game is built as.
+        Application.platform = RuntimePlatform.Android;
         SceneManager.RegisterScene("FrontendMenu", FrontendMenu);
         SceneManager.RegisterScene("Download", Download);
         SceneManager.RegisterScene("AvatarScene", AvatarScene);
@@ -28,8 +30,8 @@ public static class Scenes
         Node(tools, "FunplusAdapter", "FunplusAdapter");
         Node(tools, "Igaworks", "Igaworks");
 
-        var ui = Root("UI Root", "UIRoot");
         var main = Root("FrontendSceneMain", "FrontendSceneMain");
+        var ui = Hud(main);
         var progress = Node(ui, "ProgressView");
         Node(progress, "Progress", "UIProgressBar");
         Node(progress, "Progress/Label", "UILabel");
@@ -52,9 +54,10 @@ public static class Scenes
     static void Download()
     {
         var main = Root("DownloadSceneMain", "DownloadSceneMain");
+        var ui = Hud(main);
         var screen = Node(main, "DownloadScreen", "DownloadScreen", "DownloadScreenplay");
         Set(main, "DownloadSceneMain", new Dictionary<string, object> { { "downloadScreen", screen.GetComponent("DownloadScreen") } });
-        Activate(main);
+        Activate(ui, main);
     }
 
     static void AvatarScene()
@@ -101,7 +104,7 @@ public static class Scenes
             { "camera", camera.GetComponent<Camera>() },
             { "light", light.GetComponent<Light>() },
         });
-        Activate(camera, light, maker, main);
+        Activate(camera, light, Hud(main), maker, main);
     }
 
     static void TownScene()
@@ -114,7 +117,34 @@ public static class Scenes
         foreach (var group in new[] { "ground", "groundDeco", "fieldSlot", "fxGroup", "buildingGroup", "outdoorPropGroup", "indoorPropGroup", "interiorGroup", "characterGroup", "animalGroup", "fishGroup", "wildGroup" })
             fields[group] = Node(world, char.ToUpper(group[0]) + group.Substring(1));
         Set(main, "TownSceneMain", fields);
-        Activate(camera, light, world, main);
+        Activate(camera, light, world, Hud(main), main);
+    }
+
+    // The HUD of a scene: its main object tagged "SceneMain" with a HUDSetup, the UI root (a camera, the panels
+    // and their anchors) and the overlay root's prefab.
+    static GameObject Hud(GameObject sceneMain)
+    {
+        sceneMain.tag = "SceneMain";
+        var ui = UiRoot(Root("UI Root"));
+        ui.tag = "UIRoot";
+        var overlay = UiRoot(Node(Root("Prefabs"), "UI Root (Overlay)"));
+        overlay.layer = LayerMask.NameToLayer("GUIOverlay");
+        Node(sceneMain, "", "HUDSetup");
+        Set(sceneMain, "HUDSetup", new Dictionary<string, object> { { "uiRoot", ui }, { "uiRootOverlay", overlay } });
+        return ui;
+    }
+
+    static GameObject UiRoot(GameObject root)
+    {
+        Node(root, "", "UIRoot");
+        Node(root, "Camera", "Camera", "UICamera");
+        foreach (var panel in new[] { "Forefront", "Front", "Back", "Surface" })
+        {
+            Node(root, "Panel (" + panel + ")", "UIPanel");
+            foreach (var anchor in new[] { "TopLeft", "Top", "TopRight", "Left", "Center", "Right", "BottomLeft", "Bottom", "BottomRight" })
+                Node(root, "Panel (" + panel + ")/Anchor (" + anchor + ")");
+        }
+        return root;
     }
 
     // An inactive root object: its scripts awake when the scene is activated, after every field is set.

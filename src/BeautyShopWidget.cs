@@ -585,7 +585,7 @@ public class BeautyShopWidget : PopupBaseSlideH
             && (currentHeadacc.ClearParts & ClearPart.Head_Accessory) == ClearPart.Head_Accessory)
         {
             removeHeadAcc = true;
-            CharacterHelper.UnequipItem(avatarData, currentHeadacc.ID);
+            CharacterHelper.UnequipItem(avatarData, currentHeadacc.ID, false);
         }
 
         if (avatarData.Appearence.CanEquippable(hairs[currentHairIndex]))

@@ -1522,7 +1522,7 @@ public static class DataHelper
     /// <summary>
     /// str中所有出現nameFilter中的字串都會被置成*
     /// </summary>
-    public static string ApplyFilter(string str, List<string> nameFilter)
+    public static string ApplyFilter(this string str, List<string> nameFilter)
     {
         if(string.IsNullOrEmpty(str))
         {

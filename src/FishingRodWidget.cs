@@ -225,11 +225,11 @@ public class FishingRodWidget : PopupBaseType0
         if (!this.IsExpanded())
             return;
 
-        this.Shrink(false);
+        this.Shrink();
     }
 
     private void OnNavigateBack()
     {
-        ManagerBase<UIManager>.Instance.DeselectObject(false, false);
+        ManagerBase<UIManager>.Instance.DeselectObject();
     }
 }

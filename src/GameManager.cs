@@ -150,6 +150,7 @@ public static partial class GameManager
     {
         SceneMain = sceneMain;
         CurrentScene = GetSceneTypeOf(SceneManager.GetActiveScene().name);
+        ResourceHelper.Initialize();
         WakeManagers();
     }
 

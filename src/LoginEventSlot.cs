@@ -29,7 +29,7 @@ public class LoginEventSlot : MonoBehaviour
 	private int dayYTop = 45;
 	private int dayYFinishTop = -100;
 
-	public void UpdateSlot(short dayNo, int coin, int crystal, int heart, QuavaRix.RewardItem equipment, QuavaRix.RewardItem stuff, QuavaRix.RewardItem furniture, QuavaRix.RewardItem artifact, QuavaRix.RewardItem ticket, UIScrollView scrollView, EventDelegate onClickSlot, int totalCheckCount, bool todayEnable, int dayCount, bool isTextTop = false)
+	public void UpdateSlot(short dayNo, int coin, int crystal, int heart, QuavaRix.RewardItem equipment, QuavaRix.RewardItem stuff, QuavaRix.RewardItem furniture, QuavaRix.RewardItem artifact, QuavaRix.RewardItem ticket, UIScrollView scrollView, EventDelegate onClickSlot, int totalCheckCount, bool todayEnable, int dayCount = 0, bool isTextTop = false)
 	{
 		this.dayNo = dayNo;
 		this.coin = coin;

@@ -38,6 +38,11 @@ public static class NumberExternsions
 		return ToNumberString((double)value);
 	}
 
+	public static string ToNumberString(this float value, string format)
+	{
+		return value.ToString(format, Invariant);
+	}
+
 	/// <summary>
 	/// Heights travel in hundredths of a unit: 1.25 is sent as 125.
 	/// </summary>

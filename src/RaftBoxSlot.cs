@@ -136,7 +136,7 @@ public class RaftBoxSlot : MonoBehaviour {
 		// In another player's town, boxes that already have support only show a tooltip, and boxes
 		// with a helper ignore the click.
 		if (ManagerBase<DataManager>.Instance.IsInMyTown() == false) {
-			if (box.HelpState == RaftBoxHelpState.SupportDone) {
+			if (box.HelpState == RaftBoxHelpState.None) {
 				ManagerBase<WidgetManager>.Instance.Alert(AlertMessageType.Info,"ShippingTooltip_TownOwnersBox");
 				return;
 			}

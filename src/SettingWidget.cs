@@ -59,7 +59,7 @@ public class SettingWidget : PopupBaseType1
         // picked in OnClickLocale.
         settingView.Find("Locale/Button").GetComponent<UIButton>().isEnabled = false;
 
-        orgLang = DataManager.Instance.GetLocal().GetData<string>(PlayerLocalData.Key.Setting_Locale, string.Empty);
+        orgLang = DataManager.Instance.GetLocal().GetData(PlayerLocalData.Key.Setting_Locale, string.Empty);
         // With no stored locale, the current runtime language counts as the original, so picking
         // it again leaves the submit button disabled.
         if(string.IsNullOrEmpty(orgLang)) orgLang = Locale.Current.Lang;

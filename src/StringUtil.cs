@@ -32,9 +32,14 @@ public static class StringUtil
 		return ManagerBase<DataManager>.Instance.Blackboard.GetStringFromExpr(str, param1, param2, param3, param4, null);
 	}
 
-	public static string GetLevel(int level)
+	public static string GetLevel(this int level)
 	{
 		return StringUtil.GetUIString("LevLock", level.ToString());
+	}
+
+	public static string GetLevel(this short level)
+	{
+		return GetLevel((int)level);
 	}
 
 	public static string GetWeight(float weightInKg)
@@ -111,7 +116,7 @@ public static class StringUtil
 		return width;
 	}
 
-	public static string GetColonTimeSpanString(TimeSpan ts)
+	public static string GetColonTimeSpanString(this TimeSpan ts)
 	{
 		// Hours are total hours, so 26 h 5 m 3 s gives "26:05:03".
 		return string.Format("{0:00}:{1:00}:{2:00}", (int)ts.TotalHours, ts.Minutes, ts.Seconds);
@@ -177,7 +182,7 @@ public static class StringUtil
 	/// <summary>
 	/// 남은 시간을 문자열로 표시한다.
 	/// </summary>
-	public static string GetShortTimeSpanString(TimeSpan ts, bool skipZero = false)
+	public static string GetShortTimeSpanString(this TimeSpan ts, bool skipZero = false)
 	{
 		// Up to 60 s shows seconds only, so exactly 60 s gives "60" plus the seconds unit.
 		if (ts.TotalSeconds <= 60)
@@ -238,7 +243,7 @@ public static class StringUtil
 	/// <summary>
 	/// 남은 시간을 문자열로 표시한다.
 	/// </summary>
-	public static string GetFullTimeSpanString(TimeSpan ts)
+	public static string GetFullTimeSpanString(this TimeSpan ts)
 	{
 		StringBuilder sb = new StringBuilder();
 		bool hasOtherLetter = false;

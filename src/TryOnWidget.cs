@@ -206,7 +206,7 @@ public class TryOnWidget : PopupBaseSlideH
 				needAmount = tryEquipment.DisplayShopCrystal;
 			}
 			NetworkHelper.SendShopItemBuy((int)shopData.BuildingId.id, tryEquipmentDP.slotNo, "equipment", tryEquipment.ID, shopData.BuildingInteriorRef.Grade, needType, needAmount, 
-				succeedCallback: () =>
+				nextFun: () =>
 				{
                     if (tryEquipment.ID != 0)
                     {
@@ -228,7 +228,7 @@ public class TryOnWidget : PopupBaseSlideH
 						UIManager.Instance.ChangeToBasicState();
 					}
 				},
-				failedCallback: () => {
+				overflowHandler: () => {
 					// Restore on equipped
 					CharacterHelper.EquipItem(avatarData, oldEquipment, true);
 

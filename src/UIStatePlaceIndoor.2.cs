@@ -536,7 +536,7 @@ public class UIStatePlaceIndoor : UIStatePlaceBase
                 {
                     // When coins are short, crystals may cover the gap; placement goes ahead only
                     // when that payment succeeds.
-                    ManagerBase<WidgetManager>.Instance.CrystalPayment( "CrystalPayment_LackGoods", null, temp_Data.BoardShopCoin, 0,
+                    ManagerBase<WidgetManager>.Instance.CrystalPayment( "CrystalPayment_LackGoods", (QuavaRix.MaterialItem)null, temp_Data.BoardShopCoin, 0,
                         GOAction.New( GetUIStateHostage() ).OnLive( () =>
                         {
                             SetPlaceProp();
@@ -544,8 +544,7 @@ public class UIStatePlaceIndoor : UIStatePlaceBase
                         GOAction.New( GetUIStateHostage() ).OnLive( () =>
                         {
                             CancelPlace();
-                        }),
-                        CrystalPaymentWidget.E_BUY_TYPE.COIN
+                        })
                    );
                 }
             }

@@ -36,7 +36,7 @@ public class UIStateShellfishPick : WorkStateBase
 		AvatarLocatorWidget avatarWidget = GOHelper.GetComponent<CharacterWidgetHolder>(PlayerHelper.GetPlayer()).Show("Avatar Locator Widget") as AvatarLocatorWidget;
 		gaugeSlider = avatarWidget.workingSlider;
 		// The gauge shows workedCount / targetCount, starting empty.
-		gaugeSlider.Set(0, isInited: true);
+		gaugeSlider.Set(0, true);
 
 		this.currentZoomRate = GameManager.Scene.CameraController.currentZoomRate;
 	}

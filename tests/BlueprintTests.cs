@@ -7,10 +7,15 @@ using Xunit;
 
 public class BlueprintTests
 {
-    // The tables shipped in the "GameData" bundle folder of the repository.
-    static string Shipped(string sub, [CallerFilePath] string here = "")
+    static string Data([CallerFilePath] string here = "")
     {
-        return Path.Combine(Path.GetDirectoryName(here), "..", "data", "AssetBundles", "GameData", "Blueprints", sub);
+        return Path.Combine(Path.GetDirectoryName(here), "..", "data");
+    }
+
+    // The tables shipped in the "GameData" bundle folder of the repository.
+    static string Shipped(string sub)
+    {
+        return Path.Combine(Data(), "AssetBundles", "GameData", "Blueprints", sub);
     }
 
     static TableReader<FileResource> Reader()
@@ -32,6 +37,33 @@ public class BlueprintTests
         Assert.Null(tables.UserLevel[999]);
         Assert.Empty(tables.Furniture.Records);
         Assert.Empty(tables.L10N.UIString.Records);
+    }
+
+    [Fact]
+    public void ShippedConstantsReadThroughTheStorage()
+    {
+        var tables = new BlueprintTables();
+        Reader().LoadTables(Shipped(""), tables);
+        BlueprintStorage storage = BlueprintStorage.Instance;
+        storage.Tables = tables;
+
+        Assert.Equal(5, storage.GetConstantInt(ConstantType.LetterPaperCountMax));
+        Assert.Equal(0.5f, storage.GetConstantFloat(ConstantType.RoadShopMinPriceRatio));
+        Assert.Equal(2030, storage.GetConstantDateTime(ConstantType.SeasonShopCloseDateTime).Year);
+        // A constant the table lacks reads as 0.
+        Assert.Equal(0, storage.GetConstantInt(ConstantType.PosyCountMax));
+    }
+
+    [Fact]
+    public void AppTablesLoadFromResources()
+    {
+        // The reader and resource that AppBlueprintStorage.Load uses, over the engine's Resources.
+        UnityEngine.Application.gameDataPath = Data();
+        var tables = new L10NAppBlueprintTables();
+        new TableReader<UnityBinaryResourceInApp>(ProtocolSerializerFactory.Create()).LoadTables("AppBlueprints/en", tables);
+
+        Assert.Equal("Quit the game?", tables.AppUIString["Question_ApplicationQuit"].Text);
+        Assert.NotNull(tables.SystemString["EntryPoint_UnderMaintenance"]);
     }
 
     [Fact]

@@ -6,12 +6,12 @@ namespace QuavaRix
 {
   public class AttendanceBasic : TBase
   {
-    private List<int> _DayList;
+    private List<AttendanceDay> _DayList;
     private short _EventCategory;
     private short _EventSort;
     private short _Month;
 
-    public List<int> DayList
+    public List<AttendanceDay> DayList
     {
       get
       {
@@ -92,11 +92,12 @@ namespace QuavaRix
               if (field.Type == TType.List)
               {
                 {
-                  DayList = new List<int>();
+                  DayList = new List<AttendanceDay>();
                   TList _list1 = ip.ReadListBegin();
                   for (int _i1 = 0; _i1 < _list1.Count; ++_i1)
                   {
-                    int _elem1 = ip.ReadI32();
+                    AttendanceDay _elem1 = new AttendanceDay();
+                    _elem1.Read(ip);
                     DayList.Add(_elem1);
                   }
                   ip.ReadListEnd();
@@ -166,10 +167,10 @@ namespace QuavaRix
           field.ID = 1;
           op.WriteFieldBegin(field);
           {
-            op.WriteListBegin(new TList(TType.I32, DayList.Count));
-            foreach (int _iter2 in DayList)
+            op.WriteListBegin(new TList(TType.Struct, DayList.Count));
+            foreach (AttendanceDay _iter2 in DayList)
             {
-              op.WriteI32(_iter2);
+              _iter2.Write(op);
             }
             op.WriteListEnd();
           }

@@ -6,7 +6,7 @@ namespace QuavaRix
 {
   public class AttendanceComebackEvent : TBase
   {
-    private List<int> _DayList;
+    private List<AttendanceDay> _DayList;
     private int _AttendanceComebackEventRef;
     private DateTime _EndAt;
     private DateTime _StartAt;
@@ -22,7 +22,7 @@ namespace QuavaRix
     private RewardItem _Stuff;
     private RewardItem _Ticket;
 
-    public List<int> DayList
+    public List<AttendanceDay> DayList
     {
       get
       {
@@ -257,11 +257,12 @@ namespace QuavaRix
               if (field.Type == TType.List)
               {
                 {
-                  DayList = new List<int>();
+                  DayList = new List<AttendanceDay>();
                   TList _list1 = ip.ReadListBegin();
                   for (int _i1 = 0; _i1 < _list1.Count; ++_i1)
                   {
-                    int _elem1 = ip.ReadI32();
+                    AttendanceDay _elem1 = new AttendanceDay();
+                    _elem1.Read(ip);
                     DayList.Add(_elem1);
                   }
                   ip.ReadListEnd();
@@ -446,10 +447,10 @@ namespace QuavaRix
           field.ID = 1;
           op.WriteFieldBegin(field);
           {
-            op.WriteListBegin(new TList(TType.I32, DayList.Count));
-            foreach (int _iter2 in DayList)
+            op.WriteListBegin(new TList(TType.Struct, DayList.Count));
+            foreach (AttendanceDay _iter2 in DayList)
             {
-              op.WriteI32(_iter2);
+              _iter2.Write(op);
             }
             op.WriteListEnd();
           }

@@ -2,8 +2,6 @@
 // the DS authenticates and books the town server, the TS authenticates, registers new avatars and sends the
 // bags of a town visit. Players are kept in memory; every TS client joins one P2P group so routes relay.
 using System;
-using System.Collections;
-using System.Text;
 using Nettention.Proud;
 using QuavaRix;
 
@@ -69,17 +67,8 @@ public partial class GameServer
             ts.JoinGroup(TownGroup, host, BitConverter.GetBytes(avatarId));
             var avatar = new AvatarBag { Nickname = player.Nickname, Gender = player.Gender, Outfit = player.Outfit, AvatarLevel = new AvatarLevel { Level = 1 }, AvatarMoney = new AvatarMoney() };
             var town = new TownBag { GroupId = (int)TownGroup, Relation = TownRelation.MyTown, TownName = player.Nickname, TownCreatedAt = DateTime.Now };
-            return new AvatarTownLoginVisitAck { Result = AvatarTownLoginVisitResult.Succeed, AvatarBag = EmptyLists(avatar), TownBag = EmptyLists(town) };
+            return new AvatarTownLoginVisitAck { Result = AvatarTownLoginVisitResult.Succeed, AvatarBag = avatar, TownBag = town };
         }
         return null;
-    }
-
-    /// <summary>A new player's bag has every list, empty.</summary>
-    static T EmptyLists<T>(T bag)
-    {
-        foreach (var p in typeof(T).GetProperties())
-            if (p.CanWrite && typeof(IList).IsAssignableFrom(p.PropertyType) && p.GetValue(bag) == null)
-                p.SetValue(bag, Activator.CreateInstance(p.PropertyType));
-        return bag;
     }
 }

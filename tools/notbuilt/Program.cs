@@ -12,7 +12,9 @@ var filter = args.Length > 1 ? args[1] : "";
 var root = Directory.GetCurrentDirectory();
 var defines = Regex.Matches(File.ReadAllText("src/Game.csproj"), @"<DefineConstants>\$\(DefineConstants\);([^<]*)</DefineConstants>").SelectMany(m => m.Groups[1].Value.Split(';', StringSplitOptions.RemoveEmptyEntries));
 var parse = new CSharpParseOptions(LanguageVersion.CSharp12, preprocessorSymbols: defines);
-var opts = new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary, allowUnsafe: true, nullableContextOptions: NullableContextOptions.Disable);
+var noWarn = new[] { "Directory.Build.props", "src/Game.csproj" }.SelectMany(f => Regex.Matches(File.ReadAllText(f), @"<NoWarn>([^<]*)</NoWarn>").SelectMany(m => m.Groups[1].Value.Split(';', StringSplitOptions.RemoveEmptyEntries))).Where(id => !id.StartsWith("$")).Select(id => id.Trim());
+var opts = new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary, allowUnsafe: true, nullableContextOptions: NullableContextOptions.Disable)
+  .WithSpecificDiagnosticOptions(noWarn.Distinct().Select(id => new KeyValuePair<string, ReportDiagnostic>(id, ReportDiagnostic.Suppress)));
 var bcl = ((string)AppContext.GetData("TRUSTED_PLATFORM_ASSEMBLIES")).Split(Path.PathSeparator).Select(p => (MetadataReference)MetadataReference.CreateFromFile(p)).ToList();
 var nuget = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".nuget", "packages");
 
@@ -50,7 +52,9 @@ if (!ok) { Console.Error.WriteLine("the stand-in projects do not compile"); if (
 
 var gameProj = File.ReadAllText("src/Game.csproj");
 var included = Regex.Matches(gameProj, "<Compile Include=\"\\.\\./stubs/([^/\"]+)/\\*\\*/\\*\\.cs\"").SelectMany(m => Sources(Path.Combine("stubs", m.Groups[1].Value))).ToList();
-var gameRefs = bcl.Concat(Packages("src/Game.csproj")).Concat(stubRefs.Values).ToList();
+var gamePackages = Packages("src/Game.csproj");
+var packageNames = gamePackages.Select(r => Path.GetFileName(r.Display)).ToHashSet();
+var gameRefs = bcl.Where(r => !packageNames.Contains(Path.GetFileName(r.Display))).Concat(gamePackages).Concat(stubRefs.Values).ToList();
 var listPath = "src/NotBuilt.props";
 var listText = File.Exists(listPath) ? File.ReadAllText(listPath) : "";
 var pinnedBlock = Regex.Match(listText, @"<!-- pinned[\s\S]*?</ItemGroup>").Value;
@@ -83,7 +87,7 @@ for (int round = 1; ; round++) {
   foreach (var d in loose) Console.WriteLine(d);
   Console.Error.WriteLine($"round {round}: {bad.Count} errors in {badTrees.Count} files");
   if (badTrees.Count == 0) break;
-  foreach (var t in badTrees) dropped.Add(Rel(t));
+  foreach (var t in badTrees) { dropped.Add(Rel(t)); if (Environment.GetEnvironmentVariable("NOTBUILT_VERBOSE") != null) Console.Error.WriteLine($"  {round}: {Rel(t)}"); }
   comp = comp.RemoveSyntaxTrees(badTrees);
 }
 var sb = new System.Text.StringBuilder();
