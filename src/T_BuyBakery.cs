@@ -66,9 +66,9 @@ public class T_BuyBakery : TutorialBase, ICutscene {
         if(isShowProp) {
           PropSelectWidget propWidget = ManagerBase<WidgetManager>.Instance.GetWidget<PropSelectWidget>("PropSelect Widget");
           isExpanded = propWidget.GetComponent<WidgetBaseEx>().IsExpanded();
-          isProp = propWidget.transform.Find("Child/Tabs/" + (int)PropUpgradeType.Factory + "/On").gameObject.activeSelf;
+          isProp = propWidget.transform.Find("Child/Tabs/" + PropSelectWidget.TabFactory + "/On").gameObject.activeSelf;
           if(!isProp) {
-            CutsceneUITrigger.SetExclusiveTouchTarget(propWidget.transform.Find("Child/Tabs/" + (int)PropUpgradeType.Factory + "/Off/Back").gameObject, true, 0f, true);
+            CutsceneUITrigger.SetExclusiveTouchTarget(propWidget.transform.Find("Child/Tabs/" + PropSelectWidget.TabFactory + "/Off/Back").gameObject, true, 0f, true);
           }
         } else if(isShowMoveOutdoor) {
           HideWidgets();
@@ -147,7 +147,7 @@ public class T_BuyBakery : TutorialBase, ICutscene {
     yield return NTAgentHelper.WaitUntil(()=>ManagerBase<WidgetManager>.Instance.IsWidgetActive("PropSelect Widget"));
     PropSelectWidget propWidget = ManagerBase<WidgetManager>.Instance.GetWidget<PropSelectWidget>("PropSelect Widget");
     yield return NTAgentHelper.WaitUntil(()=>propWidget.GetComponent<WidgetBaseEx>().IsExpanded());
-    yield return NTAgentHelper.WaitUntil(()=>propWidget.transform.Find("Child/Tabs/" + (int)PropUpgradeType.Factory + "/On").gameObject.activeSelf);
+    yield return NTAgentHelper.WaitUntil(()=>propWidget.transform.Find("Child/Tabs/" + PropSelectWidget.TabFactory + "/On").gameObject.activeSelf);
     {
       GameObject factory = propWidget.FindSlot(FactoryRefID_Bakery);
       CutsceneUITrigger.SetExclusiveTouchTarget(factory, false, 0f, true);
@@ -166,7 +166,7 @@ public class T_BuyBakery : TutorialBase, ICutscene {
       // finger points at it.
       propWidget.transform.Find("Child/Views").GetComponent<UIReuseScrollView>().enabled = false;
       yield return NTAgentHelper.WaitUntil(()=>propWidget.GetComponent<WidgetBaseEx>().IsExpanded());
-      yield return NTAgentHelper.WaitUntil(()=>propWidget.transform.Find("Child/Tabs/" + (int)PropUpgradeType.Factory + "/On").gameObject.activeSelf);
+      yield return NTAgentHelper.WaitUntil(()=>propWidget.transform.Find("Child/Tabs/" + PropSelectWidget.TabFactory + "/On").gameObject.activeSelf);
 
       GameObject factory = propWidget.FindSlot(FactoryRefID_Bakery);
       // On the third round (animIdx 2), the bakery slot is made the exclusive touch target again.

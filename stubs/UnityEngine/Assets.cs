@@ -73,7 +73,8 @@ namespace UnityEngine
             p = p.TrimEnd('/', '\\');
             string bundleName = Path.GetFileNameWithoutExtension(p);
             if (s_Loaded.TryGetValue(bundleName, out var loaded)) return loaded;
-            string dir = Directory.Exists(p) && !p.Contains("://") ? p : AssetFiles.ResolveDir(Root, bundleName);
+            // The game names its bundles in snake case ("game_data"); the data folder by the bundle type ("GameData").
+            string dir = Directory.Exists(p) && !p.Contains("://") ? p : AssetFiles.ResolveDir(Root, bundleName) ?? AssetFiles.ResolveDir(Root, bundleName.Replace("_", ""));
             if (dir == null) return null;
             return s_Loaded[bundleName] = new AssetBundle(dir, bundleName);
         }
