@@ -27,6 +27,7 @@ public static class Scenes
             foreach (var field in toolsScript.GetType().GetFields())
                 if (typeof(Component).IsAssignableFrom(field.FieldType))
                     field.SetValue(toolsScript, Node(tools, field.Name, field.FieldType.Name).GetComponent(field.FieldType));
+        Node(tools, "ads", "FyberAdapter");
         Node(tools, "FunplusAdapter", "FunplusAdapter");
         Node(tools, "Igaworks", "Igaworks");
 
@@ -62,8 +63,8 @@ public static class Scenes
 
     static void AvatarScene()
     {
-        var camera = Root("Main Camera", "Camera");
-        var light = Root("Directional Light", "Light");
+        var camera = MainCamera();
+        var light = Root("Directional Light", "Light", "EnvironmentController");
         var maker = Root("AvatarMaker", "AvatarMaker");
         var prefabs = Root("Prefabs");
         var itemSlot = Node(prefabs, "ItemSlot");
@@ -109,8 +110,8 @@ public static class Scenes
 
     static void TownScene()
     {
-        var camera = Root("Main Camera", "Camera");
-        var light = Root("Directional Light", "Light");
+        var camera = MainCamera();
+        var light = Root("Directional Light", "Light", "EnvironmentController");
         var world = Root("World");
         var main = Root("TownSceneMain", "TownSceneMain");
         var fields = new Dictionary<string, object> { { "camera", camera.GetComponent<Camera>() }, { "light", light.GetComponent<Light>() }, { "world", world } };
@@ -118,6 +119,37 @@ public static class Scenes
             fields[group] = Node(world, char.ToUpper(group[0]) + group.Substring(1));
         Set(main, "TownSceneMain", fields);
         Activate(camera, light, world, Hud(main), main);
+    }
+
+    // The main camera with its controller, which holds a preset of every camera state (default options).
+    static GameObject MainCamera()
+    {
+        var camera = Root("Main Camera", "Camera", "CameraController");
+        var controller = camera.GetComponent("CameraController");
+        var settingType = Type.GetType("CameraSetting, Game");
+        if (controller == null || settingType == null)
+            return camera;
+        var presets = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(settingType));
+        Func<string, object> setting = state =>
+        {
+            var preset = Activator.CreateInstance(settingType);
+            settingType.GetField("state").SetValue(preset, state);
+            foreach (var option in settingType.GetFields())
+                if (option.FieldType.Name.StartsWith("CameraOption"))
+                    option.SetValue(preset, Activator.CreateInstance(option.FieldType));
+            return preset;
+        };
+        foreach (var state in Enum.GetNames(Type.GetType("E_CAMERA_STATE, Game")))
+            presets.Add(setting(state));
+        Set(camera, "CameraController", new Dictionary<string, object>
+        {
+            { "targetCamera", camera.GetComponent<Camera>() },
+            { "cameraTransform", camera.transform },
+            { "audioListenerTransform", camera.transform },
+            { "presets", presets },
+            { "currentSetting", setting("None") },
+        });
+        return camera;
     }
 
     // The HUD of a scene: its main object tagged "SceneMain" with a HUDSetup, the UI root (a camera, the panels

@@ -4,75 +4,100 @@ using Xunit;
 
 public class UITests
 {
-	// A cell that shows the ref ID of its DragonBoatCellData in its label.
-	class RefCell : UIReuseScrollViewCell
+	// A FAQ tab cell as its prefab holds it: On/Label and Off/Label.
+	static GameObject NewTabCell()
 	{
-		public override void UpdateData(IReuseCellData cellData)
+		GameObject cell = new GameObject("Tab");
+		foreach (string side in new[] { "On", "Off" })
 		{
-			GetComponent<UILabel>().text = ((DragonBoatCellData)cellData).RefID.ToString();
+			GameObject view = new GameObject(side);
+			view.transform.SetParent(cell.transform, false);
+			new GameObject("Label", typeof(UILabel)).transform.SetParent(view.transform, false);
 		}
+		cell.AddComponent<FAQTabSlot>();
+		return cell;
 	}
 
-	// A layer that closes on the back key.
-	class Layer : MonoBehaviour
-	{
-		public int backs;
-		void OnNavigateBack() { backs++; gameObject.SetActive(false); }
-	}
+	static string Shown(UIReuseScrollViewCell cell) => cell.transform.Find("On/Label").GetComponent<UILabel>().text;
 
 	[Fact]
 	public void ReuseGridShowsItsCellDataInFewCells()
 	{
-		// A scroll view clipped to 120 units, over a grid of 50-unit lines made from a template cell.
-		GameObject view = new GameObject("Scroll");
+		// A scroll view clipped to 120 units, over a grid of 50-unit lines made from the tab cell.
+		GameObject view = new GameObject("Tabs");
 		UIPanel panel = view.AddComponent<UIPanel>();
 		panel.clipping = UIPanel.Clipping.SoftClip;
 		panel.SetRect(0f, 0f, 300f, 120f);
 		view.AddComponent<UIReuseScrollView>();
 		GameObject gridObj = new GameObject("Grid");
 		gridObj.transform.SetParent(view.transform, false);
-		GameObject template = new GameObject("Cell", typeof(UILabel), typeof(RefCell));
-		template.transform.SetParent(gridObj.transform, false);
+		NewTabCell().transform.SetParent(gridObj.transform, false);
 		UIReuseGrid grid = gridObj.AddComponent<UIReuseGrid>();
 		grid.m_cellWidth = 300;
 		grid.m_cellHeight = 50;
 
 		for (int i = 0; i < 12; ++i)
-			grid.AddItem(new DragonBoatCellData(i, 500 + i), false);
+			grid.AddItem(new FAQTabCellData { Index = i, ID = 100 + i, Name = "Tab " + i, Activated = i == 1 }, false);
 		grid.UpdateAll();
 
 		// 120 units show parts of at most four lines: four cells, for the first four items.
 		var cells = grid.ViewCells.OrderBy(c => c.CellDataIndex).ToList();
 		Assert.Equal(new[] { 0, 1, 2, 3 }, cells.Select(c => c.CellDataIndex));
-		Assert.Equal("502", cells[2].GetComponent<UILabel>().text);
+		Assert.Equal("Tab 1", Shown(cells[1]));
+		Assert.True(cells[1].transform.Find("On").gameObject.activeSelf);
+		Assert.False(cells[0].transform.Find("On").gameObject.activeSelf);
 		Assert.Equal(-100f, cells[2].transform.localPosition.y);
+		Assert.Equal(106, ((FAQTabCellData)grid.GetItem(6)).ID);
 
 		// Scrolling to item 6 moves the same four cells onto items 6 to 9; the end stops at the last line.
 		grid.SetPosition(6);
 		cells = grid.ViewCells.OrderBy(c => c.CellDataIndex).ToList();
 		Assert.Equal(new[] { 6, 7, 8, 9 }, cells.Select(c => c.CellDataIndex));
-		Assert.Equal("507", cells[1].GetComponent<UILabel>().text);
+		Assert.Equal("Tab 7", Shown(cells[1]));
 		Assert.Equal(-350f, cells[1].transform.localPosition.y);
-		Assert.Equal(5, gridObj.GetComponentsInChildren<RefCell>(true).Length);
+		Assert.Equal(5, gridObj.GetComponentsInChildren<FAQTabSlot>(true).Length);
 		grid.SetPosition(11);
 		Assert.Equal(new[] { 8, 9, 10, 11 }, grid.ViewCells.Select(c => c.CellDataIndex).OrderBy(i => i));
 
 		grid.ClearItem();
 		Assert.Empty(grid.ViewCells);
+		Object.DestroyImmediate(view);
 	}
 
 	[Fact]
-	public void BackKeyClosesTheTopLayerFirst()
+	public void BackKeyOpensTheQuitPromptAndThenClosesIt()
 	{
-		Layer main = new GameObject("Main", typeof(TBackNavigation)).AddComponent<Layer>();
-		Layer popup = new GameObject("Popup", typeof(TBackNavigation)).AddComponent<Layer>();
+		// The scene's UI root with the centre anchor of its front panel, and the HUD setup.
+		GameObject root = new GameObject("UI Root", typeof(UIRoot)) { tag = "UIRoot" };
+		new GameObject("Camera", typeof(Camera)).transform.SetParent(root.transform, false);
+		GameObject front = new GameObject("Panel (Front)");
+		front.transform.SetParent(root.transform, false);
+		new GameObject("Anchor (Center)").transform.SetParent(front.transform, false);
+		GameObject sceneMain = new GameObject("SceneMain", typeof(HUDSetup)) { tag = "SceneMain" };
+		sceneMain.GetComponent<HUDSetup>().uiRootOverlay = new GameObject("UI Root (Overlay)", typeof(UIRoot));
+		Resources.Provide("Prefabs/Widgets/Question Widget", () =>
+		{
+			GameObject prefab = new GameObject("Question Widget", typeof(WidgetPosition), typeof(QuestionWidget), typeof(TBackNavigation));
+			prefab.SetActive(false);
+			prefab.GetComponent<WidgetPosition>().panel = PanelType.Front;
+			prefab.GetComponent<WidgetPosition>().anchor = WidgetAnchor.Center;
+			return prefab;
+		});
+		WidgetManager.Instance.Start();
+		GameObject main = new GameObject("GameMain", typeof(TBackNavigation), typeof(GameMain));
 
+		// Nothing is open outside the town, so the main object asks whether to quit.
 		TBackNavigation.OnPressBackKey();
-		Assert.Equal((1, 0), (popup.backs, main.backs));
-		Assert.False(popup.gameObject.activeSelf);
+		QuestionWidget question = WidgetManager.Instance.GetWidget<QuestionWidget>("Question Widget");
+		Assert.True(question.applicationQuit);
 
-		// With the popup closed, the next press reaches the layer below.
+		// The prompt is now the top layer: back answers it No, and the application keeps running.
 		TBackNavigation.OnPressBackKey();
-		Assert.Equal((1, 1), (popup.backs, main.backs));
+		Assert.Equal(QuestionResult.No, question.result);
+		Assert.False(PlayerLoop.QuitRequested);
+
+		WidgetManager.Instance.UnloadGame();
+		foreach (GameObject go in new[] { main, question.gameObject, root, sceneMain })
+			Object.DestroyImmediate(go);
 	}
 }

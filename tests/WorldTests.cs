@@ -4,22 +4,6 @@ using Xunit;
 public class WorldTests
 {
     [Fact]
-    public void CellTakesAnObjectThenRefusesIt()
-    {
-        var cell = new GridIndoorPlace(0, 0, GridAttributes.Walkable | GridAttributes.Movable);
-        var table = new InstanceID(IdentifierType.Furniture, 1);
-        Assert.False(cell.IsIntersectIndex(1f, 0f));
-
-        cell.SetOccupyAttribute(table, 1f, 0f, 1);
-        Assert.Equal(1f, cell.currentHeight);
-        Assert.True(cell.IsIntersectIndex(1f, 0f));
-
-        cell.RemoveOccupyAttribute(table, 1f, 0f, 1);
-        Assert.Equal(0f, cell.currentHeight);
-        Assert.False(cell.IsIntersectIndex(1f, 0f));
-    }
-
-    [Fact]
     public void WallItemsRefuseOnlyTheirOwnSlots()
     {
         var cell = new GridIndoorPlace(0, 0);
@@ -56,52 +40,101 @@ public class WorldTests
         Assert.False(grids.data.Get(2, 1));
     }
 
-    // The smallest quest: an NPC talk action, then an item supply action at another NPC.
-    class TwoStepQuest : QuestData
+    // A 6x6 walkable interior from -3 to 3, loaded through the grid system (with its path graph).
+    static GridSystem LoadRoom()
     {
-        public int state; // 0 offered, 1 opened, 2 waiting for close
-        public override short Coin { get { return 10; } }
-        public override short Exp { get { return 5; } }
-        public override int OpenNpcID { get { return 7; } }
-        public override bool IsOpenable() { return state == 0; }
-        public override bool IsOpened() { return state == 1; }
-        public override bool IsClosable() { return state == 2; }
-        public override bool IsItemSupply(int actionId) { return actionId == 2; }
-        public override void GetActionData(int actionNo, out string strAction, out int refId, out int count, out int npcId)
-        {
-            strAction = actionNo == 1 ? "NpcTalk" : "FixedNpcOrderSupply";
-            refId = actionNo == 2 ? 501 : 0;
-            count = actionNo == 2 ? 3 : 0;
-            npcId = actionNo == 1 ? 8 : 9;
-        }
-        public override int GetActionSuccessCount(int actionNo) { return 0; }
-        public override void SetClose() { state = 3; }
-        public override string GetTalkString(QuestTalkState talkState) { return talkState.ToString(); }
+        var cells = new CData.GridByteData();
+        cells.Initialize(6, 6);
+        for (int y = 0; y < 6; y++)
+            for (int x = 0; x < 6; x++)
+                cells.Set(x, y, 1);
+        GridSystem grids = ManagerBase<GridSystem>.Instance;
+        grids.UnloadIndoor();
+        grids.LoadIndoor(cells, new UnityEngine.Vector2(3, 3), null, new UnityEngine.Vector2(3, 3));
+        return grids;
     }
 
     [Fact]
-    public void QuestAdvancesThroughItsActions()
+    public void GridPlacesAnObjectThenRefusesItsCells()
     {
-        var quest = new TwoStepQuest();
+        GridSystem grids = LoadRoom();
+        var table = new GridRect(0, 1, 0, 1);
+        float height = 0f;
+        Assert.True(grids.IsPlaceableIndoor(table, 1f, ref height));
+
+        grids.SetIndoorPlaceGridAttr(new InstanceID(IdentifierType.Furniture, 1), table, 1f, 0f, 1);
+
+        Assert.False(grids.IsPlaceableIndoor(table, 1f, ref height));
+        Assert.False(grids.IsPlaceableIndoor(new GridRect(1, 2, 1, 1), 1f, ref height));
+        Assert.True(grids.IsPlaceableIndoor(new GridRect(2, 2, 0, 1), 1f, ref height));
+        // Outside the room nothing is placeable.
+        Assert.False(grids.IsPlaceableIndoor(new GridRect(3, 4, 0, 0), 1f, ref height));
+
+        grids.RemoveIndoorPlaceGridAttr(new InstanceID(IdentifierType.Furniture, 1), table, 1f, 0f, 1);
+        Assert.True(grids.IsPlaceableIndoor(table, 1f, ref height));
+    }
+
+    [Fact]
+    public void ClosedCellsOfTheSourceAreNotWalkable()
+    {
+        var cells = new CData.GridByteData();
+        cells.Initialize(4, 4);
+        cells.Set(1, 1, 1);
+        Assert.Equal(1, cells.Get(1, 1));
+        Assert.Equal(0, cells.Get(9, 1));
+        GridSystem grids = ManagerBase<GridSystem>.Instance;
+        grids.UnloadIndoor();
+        grids.LoadIndoor(cells, new UnityEngine.Vector2(2, 2), null, new UnityEngine.Vector2(2, 2));
+        Assert.True(grids.IsWalkable(false, -1, -1));
+        Assert.False(grids.IsWalkable(false, 0, -1));
+        float height = 0f;
+        Assert.False(grids.IsPlaceableIndoor(new GridRect(0, 0, -1, -1), 1f, ref height));
+    }
+
+    static MainQuestData NewMainQuest()
+    {
+        return new MainQuestData
+        {
+            refId = 10,
+            state = QuavaRix.MainQuestState.Add,
+            QuestRef = new QuavaRix.Blueprint.MainQuest
+            {
+                OpenNpcID = 7,
+                Action1 = QuavaRix.Blueprint.MainQuestActionType.NpcTalk,
+                Action1Param3 = 8,
+                Action2 = QuavaRix.Blueprint.MainQuestActionType.FixedNpcOrderSupply,
+                Action2Param1 = 501,
+                Action2Param2 = 3,
+                Action2Param3 = 9,
+            },
+        };
+    }
+
+    [Fact]
+    public void MainQuestAdvancesThroughItsActions()
+    {
+        MainQuestData quest = NewMainQuest();
+        Assert.True(quest.IsOpenable());
         Assert.Equal(QuestTalkState.Open, quest.GetTalkState(7));
-        Assert.Equal(QuestTalkState.None, quest.GetTalkState(8));
 
-        quest.state = 1;
-        quest.currentActionId = 1;
+        quest.state = QuavaRix.MainQuestState.Opened;
+        quest.SetCurrentAction(1, 0, 0);
         Assert.Equal(QuestTalkState.NpcTalk, quest.GetTalkState(8));
-        Assert.Equal(QuestTalkState.None, quest.GetTalkState(7));
-        quest.isAction = true;
-        Assert.Equal(QuestTalkState.None, quest.GetTalkState(8));
 
-        quest.currentActionId = 2;
-        quest.isAction = false;
+        quest.SetCurrentAction(2, 1, 2);
+        string action;
+        int itemRef, count, npcId;
+        quest.GetActionData(quest.currentActionId, out action, out itemRef, out count, out npcId);
+        Assert.Equal((501, 3, 9), (itemRef, count, npcId));
+        Assert.Equal(2, quest.GetActionSuccessCount(2));
         Assert.Equal(QuestTalkState.ItemSupplyNotEnough, quest.GetTalkState(9));
         quest.isAction = true;
         Assert.Equal(QuestTalkState.ItemSupplyClose, quest.GetTalkState(9));
 
-        quest.state = 2;
+        quest.state = QuavaRix.MainQuestState.WaitForClose;
+        Assert.True(quest.IsClosable());
         Assert.Equal(QuestTalkState.None, quest.GetTalkState(9));
-        Assert.False(quest.IsPhone());
-        Assert.Equal(0, quest.Crystal);
+        quest.SetClose();
+        Assert.False(quest.IsClosable() || quest.IsOpenable() || quest.IsOpened());
     }
 }
