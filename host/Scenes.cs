@@ -65,6 +65,8 @@ public static class Scenes
     {
         var camera = MainCamera();
         var light = Root("Directional Light", "Light", "EnvironmentController");
+        var player = Root("Player", "PlayerCharacter");
+        player.tag = "Player";
         var maker = Root("AvatarMaker", "AvatarMaker");
         var prefabs = Root("Prefabs");
         var itemSlot = Node(prefabs, "ItemSlot");
@@ -105,7 +107,7 @@ public static class Scenes
             { "camera", camera.GetComponent<Camera>() },
             { "light", light.GetComponent<Light>() },
         });
-        Activate(camera, light, Hud(main), maker, main);
+        Activate(camera, light, player, Hud(main), maker, main);
     }
 
     static void TownScene()
