@@ -1,0 +1,65 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using QuavaRix;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>The stand-in server on a free port, with the settings pointed at it, and the scenes of the start.</summary>
+public class LoginServer : IDisposable
+{
+    public readonly GameServer Server = new GameServer();
+
+    public LoginServer()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        Server.Start(port);
+        GameConfig.Distribution.entryMetaUrl = Server.EntryMetaUrl;
+        Scenes.Register();
+    }
+
+    public void Dispose() { Server.Dispose(); }
+}
+
+public class LoginTests : IClassFixture<LoginServer>
+{
+    readonly GameServer server;
+
+    public LoginTests(LoginServer fixture) { server = fixture.Server; }
+
+    static bool RunFrames(Func<bool> until)
+    {
+        return PlayerLoop.RunUntil(until, TimeSpan.FromSeconds(60));
+    }
+
+    [Fact]
+    public void KnownPlayerIsAuthenticatedAtTheTownServer()
+    {
+        server.AddPlayer(4242, "Mina");
+        GameManager.Account.UserID = 4242;
+        SceneManager.LoadScene("FrontendMenu");
+
+        // Entry meta, entry point, DS auth (the known player's town), assets, tables, town booking, TS auth.
+        Assert.True(RunFrames(() => NetworkManager.Instance.GetAuthContext() is AuthCtxStart ctx && ctx.TownID == 4242
+            && NetworkManager.Instance.GetConnectionState(TSocketType.TS) == ConnectionState.Connected
+            && NetworkManager.Instance.Now.Year > 2000));
+        Assert.Equal(4242, GameManager.Account.UserID);
+    }
+
+    [Fact]
+    public void BannedAccountStopsAtDispatchAuth()
+    {
+        DSAccountAuthAck answered = null;
+        server.AnswerNext<DSAccountAuthReq>(req => answered = new DSAccountAuthAck { Result = DSAccountAuthResult.BannedAccount });
+        SceneManager.LoadScene("FrontendMenu");
+
+        // The code's error path releases the auth session and closes the dispatch server.
+        Assert.True(RunFrames(() => answered != null && NetworkManager.Instance.GetAuthContext() == null));
+        Assert.Equal(ConnectionState.Disconnected, NetworkManager.Instance.GetConnectionState(TSocketType.DS));
+        Assert.NotEqual(ConnectionState.Connected, NetworkManager.Instance.GetConnectionState(TSocketType.TS));
+    }
+}
