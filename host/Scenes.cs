@@ -16,7 +16,43 @@ public static class Scenes
         SceneManager.RegisterScene("Download", Download);
         SceneManager.RegisterScene("AvatarScene", AvatarScene);
         SceneManager.RegisterScene("TownScene", TownScene);
+        // The prefabs on the way into the town, without art: the scripts and parts that the code reaches.
+        Prefab("Prefabs/Widgets/InputBlockScreen", p => Set(p, "WidgetPosition", new Dictionary<string, object> { { "anchor", WidgetAnchor.Center } }), "WidgetPosition", "WidgetBase");
+        Prefab("UI Loading", null, "SceneChange");
+        foreach (var animSet in new[] { "human", "human_emotion", "human_select" })
+            Prefab("AnimSet_" + animSet, null, "Animation");
+        Prefab("Profile Camera", p => Node(p, "Character", "EquipParts"), "Camera");
+        Prefab("Bone_human", p => Node(p, "Bip001"));
+        foreach (var train in new[] { "Train_MyTown", "Train_OtherTown" })
+            Prefab(train, p =>
+            {
+                var animation = Node(p, "Model", "Animation").GetComponent<Animation>();
+                foreach (var clip in new[] { "arrive", "idle", "start" })
+                    animation.AddClip(new AnimationClip { name = clip, length = 1f }, clip);
+                Set(p, "Train", new Dictionary<string, object> { { "socketObject", Node(p, "Socket") }, { "smokeEmitter", Node(p, "Smoke", "ParticleEmitter").GetComponent("ParticleEmitter") } });
+            }, "Train");
     }
+
+    // A prefab that Resources or a bundle hands out by its path or name: an object below an inactive root that
+    // outlives the scenes, so the prefab itself does not run and its copies do.
+    static void Prefab(string path, Action<GameObject> build, params string[] scripts)
+    {
+        Resources.Provide(path, () =>
+        {
+            if (prefabRoot == null)
+            {
+                prefabRoot = new GameObject("Prefabs (assets)");
+                prefabRoot.SetActive(false);
+                UnityEngine.Object.DontDestroyOnLoad(prefabRoot);
+            }
+            var prefab = Node(prefabRoot, path.Substring(path.LastIndexOf('/') + 1), scripts);
+            if (build != null)
+                build(prefab);
+            return prefab;
+        });
+    }
+
+    static GameObject prefabRoot;
 
     static void FrontendMenu()
     {
@@ -119,8 +155,47 @@ public static class Scenes
         var fields = new Dictionary<string, object> { { "camera", camera.GetComponent<Camera>() }, { "light", light.GetComponent<Light>() }, { "world", world } };
         foreach (var group in new[] { "ground", "groundDeco", "fieldSlot", "fxGroup", "buildingGroup", "outdoorPropGroup", "indoorPropGroup", "interiorGroup", "characterGroup", "animalGroup", "fishGroup", "wildGroup" })
             fields[group] = Node(world, char.ToUpper(group[0]) + group.Substring(1));
+        TownGround(world);
+        // The player's character, off until the town login maps it to the avatar.
+        var player = Node((GameObject)fields["characterGroup"], "Player", "PlayerCharacter");
+        player.tag = "Player";
+        player.SetActive(false);
         Set(main, "TownSceneMain", fields);
-        Activate(camera, light, world, Hud(main), main);
+        // The quality controller with a preset of every quality level (default options).
+        var quality = Root("QualityController", "QualityController");
+        var presets = new List<QualitySetting>();
+        foreach (QualityLevel level in Enum.GetValues(typeof(QualityLevel)))
+            presets.Add(new QualitySetting { qualityLevel = level });
+        Set(quality, "QualityController", new Dictionary<string, object> { { "presets", presets } });
+        Activate(camera, light, quality, world, Hud(main), main);
+    }
+
+    // The town's ground and its decoration with their scripts, and what they reach on loading the grids: the
+    // bridges (none), the train station's crossing, the decoration's parts.
+    static void TownGround(GameObject world)
+    {
+        var ground = Node(world, "Ground", "Ground");
+        var station = Node(ground, "TrainStation", "TrainStation");
+        Set(station, "TrainStation", new Dictionary<string, object>
+        {
+            { "railroadGrids", Node(station, "RailroadGrids", "PropGrids", "TraitPropFixture").GetComponent("PropGrids") },
+            { "leftAreaGrids", Node(station, "LeftAreaGrids", "PropGrids", "TraitPropFixture").GetComponent("PropGrids") },
+            { "crossBar1", Node(station, "CrossBar1").transform },
+            { "crossBar2", Node(station, "CrossBar2").transform },
+        });
+        Set(ground, "Ground", new Dictionary<string, object>
+        {
+            { "bridgesBroken", new List<GameObject>() },
+            { "bridgesUnbroken", new List<GameObject>() },
+            { "trainStation", station.GetComponent("TrainStation") },
+            { "trainSocket", Node(ground, "TrainSocket").transform },
+            { "trainPlatformSocket", Node(ground, "TrainPlatformSocket").transform },
+        });
+        var deco = Node(world, "GroundDeco", "GroundDeco");
+        var decoFields = new Dictionary<string, object>();
+        foreach (var part in new[] { "uptownClouds", "uptownTrees", "leftTownClouds", "pondBalloons", "postBox", "talkTree" })
+            decoFields[part] = Node(deco, char.ToUpper(part[0]) + part.Substring(1));
+        Set(deco, "GroundDeco", decoFields);
     }
 
     // The main camera with its controller, which holds a preset of every camera state (default options).

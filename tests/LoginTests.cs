@@ -37,7 +37,7 @@ public class LoginTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void KnownPlayerIsAuthenticatedAtTheTownServer()
+    public void KnownPlayerReachesTheTown()
     {
         server.AddPlayer(4242, "Mina");
         GameManager.Account.UserID = 4242;
@@ -48,6 +48,10 @@ public class LoginTests : IClassFixture<LoginServer>
             && NetworkManager.Instance.GetConnectionState(TSocketType.TS) == ConnectionState.Connected
             && NetworkManager.Instance.Now.Year > 2000));
         Assert.Equal(4242, GameManager.Account.UserID);
+
+        // Town login visit: the avatar's data is applied and the town configured.
+        Assert.True(RunFrames(() => GameManager.IsTownConfigured()));
+        Assert.Equal("Mina", ManagerBase<DataManager>.Instance.GetMyAvatar().Nickname);
     }
 
     [Fact]

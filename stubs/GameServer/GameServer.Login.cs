@@ -17,7 +17,7 @@ public partial class GameServer
     public Player AddPlayer(long avatarId, string nickname)
     {
         lock (sync)
-            return Players[avatarId] = new Player { AvatarId = avatarId, TownId = avatarId, Nickname = nickname, Outfit = new AvatarOutfit() };
+            return Players[avatarId] = new Player { AvatarId = avatarId, TownId = avatarId, Nickname = nickname, Outfit = new AvatarOutfit(), TutorialsDone = true };
     }
 
     ESEntryPointAck EntryPoint(ESEntryPointReq req)
@@ -65,8 +65,15 @@ public partial class GameServer
         if (req is AvatarTownLoginVisitReq && Players.TryGetValue(avatarId, out player))
         {
             ts.JoinGroup(TownGroup, host, BitConverter.GetBytes(avatarId));
-            var avatar = new AvatarBag { Nickname = player.Nickname, Gender = player.Gender, Outfit = player.Outfit, AvatarLevel = new AvatarLevel { Level = 1 }, AvatarMoney = new AvatarMoney() };
-            var town = new TownBag { GroupId = (int)TownGroup, Relation = TownRelation.MyTown, TownName = player.Nickname, TownCreatedAt = DateTime.Now };
+            var avatar = new AvatarBag { Nickname = player.Nickname, Gender = player.Gender, Outfit = player.Outfit, AvatarLevel = new AvatarLevel { Level = 1 }, AvatarMoney = new AvatarMoney(), AvatarPreferenceList = new System.Collections.Generic.List<AvatarPreference>() };
+            if (player.TutorialsDone)
+                avatar.Tutorial = new Tutorial { TutorialRef = int.MaxValue, State = TutorialState.Closed };
+            // Every preference is sent, each on (an empty list is not written on the wire).
+            foreach (QuavaRix.Blueprint.AvatarPreferenceType type in Enum.GetValues(typeof(QuavaRix.Blueprint.AvatarPreferenceType)))
+                if (type != QuavaRix.Blueprint.AvatarPreferenceType.Undefined)
+                    avatar.AvatarPreferenceList.Add(new AvatarPreference { Type = type, Active = true });
+            var town = new TownBag { GroupId = (int)TownGroup, Relation = TownRelation.MyTown, TownName = player.Nickname, TownCreatedAt = DateTime.Now,
+                Resident = new Resident { AvatarId = player.AvatarId, Gender = player.Gender, Nickname = player.Nickname, LevelPoint = 1, Outfit = player.Outfit } };
             return new AvatarTownLoginVisitAck { Result = AvatarTownLoginVisitResult.Succeed, AvatarBag = avatar, TownBag = town };
         }
         return null;

@@ -22,6 +22,8 @@ public partial class GameServer : IDisposable
         public string Nickname;
         public QuavaRix.Blueprint.Gender Gender;
         public AvatarOutfit Outfit;
+        /// <summary>Past every tutorial (a known player), or new to them (a registered one).</summary>
+        public bool TutorialsDone;
     }
 
     readonly HttpListener http = new HttpListener();

@@ -1,5 +1,5 @@
 // Stand-in for the game engine's (UnityEngine) TextAsset, ScriptableObject and AssetBundle:
-// a bundle is the folder data/AssetBundles/<bundle name>; LoadAsset finds a file by its path inside it or its file name.
+// a bundle is the folder data/AssetBundles/<bundle name> (none: an empty bundle); LoadAsset finds a file by its path inside it or its file name.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -75,7 +75,7 @@ namespace UnityEngine
             if (s_Loaded.TryGetValue(bundleName, out var loaded)) return loaded;
             // The game names its bundles in snake case ("game_data"); the data folder by the bundle type ("GameData").
             string dir = Directory.Exists(p) && !p.Contains("://") ? p : AssetFiles.ResolveDir(Root, bundleName) ?? AssetFiles.ResolveDir(Root, bundleName.Replace("_", ""));
-            if (dir == null) return null;
+            // A bundle whose folder is not shipped (art) is an empty one: what is asked of it is a blank placeholder.
             return s_Loaded[bundleName] = new AssetBundle(dir, bundleName);
         }
 
@@ -87,6 +87,7 @@ namespace UnityEngine
 
         string Locate(string assetName)
         {
+            if (m_Dir == null) return null;
             string n = assetName.Replace('\\', '/').Trim('/');
             string[] parts = n.Split('/');
             for (int i = 0; i < parts.Length; i++)
@@ -125,7 +126,7 @@ namespace UnityEngine
         {
             if (m_Destroyed || string.IsNullOrEmpty(name)) return null;
             string f = Locate(name);
-            return f == null ? null : AssetFiles.Make(f, type ?? typeof(Object));
+            return f == null ? Resources.Provided(Path.GetFileName(name), type ?? typeof(Object)) ?? AssetFiles.Placeholder(name, type) : AssetFiles.Make(f, type ?? typeof(Object));
         }
         public AssetBundleRequest LoadAssetAsync(string name, Type type)
         {
@@ -137,6 +138,7 @@ namespace UnityEngine
         public string[] GetAllAssetNames()
         {
             var names = new List<string>();
+            if (m_Dir == null) return names.ToArray();
             foreach (var f in Directory.GetFiles(m_Dir, "*", SearchOption.AllDirectories))
                 names.Add(("assets/abs/" + name + "/" + Path.GetRelativePath(m_Dir, f).Replace('\\', '/')).ToLowerInvariant());
             return names.ToArray();

@@ -1,5 +1,5 @@
 // Stand-in for the game engine's (UnityEngine) Resources: assets read from data/Resources/<path>.<ext>;
-// text files are TextAssets, art is a blank placeholder of the asked type, what is not found is null.
+// text files are TextAssets, art is a blank placeholder of the asked type, a prefab not found is a blank one, anything else not found is null.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +13,7 @@ namespace UnityEngine
 
         internal static string Root => Path.Combine(Application.gameDataPath, "Resources");
 
-        /// <summary>host/: supplies the asset at a Resources path (e.g. a prefab built in code) instead of a file.</summary>
+        /// <summary>host/: supplies the asset at a Resources path, or of a bundle asset's file name (e.g. a prefab built in code), instead of a file.</summary>
         public static void Provide(string path, Func<Object> factory) => s_Provided[path] = factory;
 
         public static Object Load(string path) => Load(path, typeof(Object));
@@ -21,12 +21,15 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (string.IsNullOrEmpty(path)) return null;
-            if (s_Provided.TryGetValue(path, out var factory))
-            {
-                if (!s_Cache.TryGetValue(path, out var made) || Object.IsNull(made)) s_Cache[path] = made = factory();
-                return systemTypeInstance.IsInstanceOfType(made) ? made : null;
-            }
-            return AssetFiles.Find(Root, path, systemTypeInstance, false);
+            if (s_Provided.ContainsKey(path)) return Provided(path, systemTypeInstance);
+            return AssetFiles.Find(Root, path, systemTypeInstance, false) ?? AssetFiles.Placeholder(path, systemTypeInstance);
+        }
+        // The asset that host/ supplies at path, or null (also asked by asset bundles, by the asset's file name).
+        internal static Object Provided(string path, Type type)
+        {
+            if (!s_Provided.TryGetValue(path, out var factory)) return null;
+            if (!s_Cache.TryGetValue(path, out var made) || Object.IsNull(made)) s_Cache[path] = made = factory();
+            return type.IsInstanceOfType(made) ? made : null;
         }
         public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
         public static ResourceRequest LoadAsync(string path, Type type)
@@ -81,6 +84,10 @@ namespace UnityEngine
             }
             return null;
         }
+
+        // Art is not shipped: a prefab asked for and not found is a blank one (an empty asset, never active) named after it.
+        internal static Object Placeholder(string path, Type type) =>
+            type == typeof(GameObject) ? new GameObject(Path.GetFileName(path.Replace('\\', '/').TrimEnd('/')), true) : null;
 
         internal static string ResolveDir(string root, string rel)
         {
