@@ -74,7 +74,7 @@ public static partial class GameConfig
         private static Language? locale;
 
         public static bool UseAssetBundle = true;
-        public static bool UseCylarixHub = false;
+        public static bool UseCylarixHub = true;
         public static bool UseTutorial = true;
 
         public static AssetBundleSource AssetBundleSrc

@@ -40,7 +40,7 @@ public class LoginTests : IClassFixture<LoginServer>
     public void KnownPlayerReachesTheTown()
     {
         server.AddPlayer(4242, "Mina");
-        GameManager.Account.UserID = 4242;
+        CylarixHubPlugin.SetShardId("4242"); // the hub account of a player who has played before
         SceneManager.LoadScene("FrontendMenu");
 
         // Entry meta, entry point, DS auth (the known player's town), assets, tables, town booking, TS auth.
