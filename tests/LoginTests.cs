@@ -66,4 +66,26 @@ public class LoginTests : IClassFixture<LoginServer>
         Assert.Equal(ConnectionState.Disconnected, NetworkManager.Instance.GetConnectionState(TSocketType.DS));
         Assert.NotEqual(ConnectionState.Connected, NetworkManager.Instance.GetConnectionState(TSocketType.TS));
     }
+
+    [Fact]
+    public void NewPlayerRegistersInTheAvatarSceneAndReachesTheTown()
+    {
+        CylarixHubPlugin.SetShardId("0"); // a hub account that has never played
+        SceneManager.LoadScene("FrontendMenu");
+
+        // DS auth finds no town: the avatar scene opens, and the maker's start button registers the avatar.
+        Assert.True(RunFrames(() => UnityEngine.Object.FindObjectOfType<AvatarMaker>() != null && SceneManager.GetActiveScene().name == "AvatarScene"));
+        var maker = UnityEngine.Object.FindObjectOfType<AvatarMaker>();
+        PlayerLoop.RunFrame();
+        var button = new GameObject("Start");
+        button.AddComponent<TWaitSprite>();
+        maker.OnClickGameStart(button);
+
+        Assert.True(RunFrames(() => GameManager.IsTownConfigured()));
+        Assert.StartsWith("Player", ManagerBase<DataManager>.Instance.GetMyAvatar().Nickname);
+
+        // Log out to the title, as the game does, so the next login starts afresh.
+        SceneHelper.BackToFrontendMenu();
+        Assert.True(RunFrames(() => SceneManager.GetActiveScene().name == "FrontendMenu" && NetworkManager.Instance.GetAuthContext() == null));
+    }
 }
