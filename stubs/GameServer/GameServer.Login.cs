@@ -17,7 +17,25 @@ public partial class GameServer
     public Player AddPlayer(long avatarId, string nickname)
     {
         lock (sync)
-            return Players[avatarId] = new Player { AvatarId = avatarId, TownId = avatarId, Nickname = nickname, Outfit = new AvatarOutfit(), TutorialsDone = true };
+            return Players[avatarId] = NewPlayer(new Player { AvatarId = avatarId, TownId = avatarId, Nickname = nickname, Outfit = new AvatarOutfit(), TutorialsDone = true });
+    }
+
+    /// <summary>A new player's avatar and town: the base that the login reads, then what each group of jobs gives.</summary>
+    Player NewPlayer(Player player)
+    {
+        var avatar = new AvatarBag { Nickname = player.Nickname, Gender = player.Gender, Outfit = player.Outfit, AvatarLevel = new AvatarLevel { Level = 1 }, AvatarMoney = new AvatarMoney(), AvatarPreferenceList = new System.Collections.Generic.List<AvatarPreference>() };
+        if (player.TutorialsDone)
+            avatar.Tutorial = new Tutorial { TutorialRef = int.MaxValue, State = TutorialState.Closed };
+        // Every preference is sent, each on (an empty list is not written on the wire).
+        foreach (QuavaRix.Blueprint.AvatarPreferenceType type in Enum.GetValues(typeof(QuavaRix.Blueprint.AvatarPreferenceType)))
+            if (type != QuavaRix.Blueprint.AvatarPreferenceType.Undefined)
+                avatar.AvatarPreferenceList.Add(new AvatarPreference { Type = type, Active = true });
+        player.Avatar = avatar;
+        player.Town = new TownBag { GroupId = (int)TownGroup, Relation = TownRelation.MyTown, TownName = player.Nickname, TownCreatedAt = DateTime.Now,
+            Resident = new Resident { AvatarId = player.AvatarId, Gender = player.Gender, Nickname = player.Nickname, LevelPoint = 1, Outfit = player.Outfit } };
+        foreach (var start in startingState)
+            start(player);
+        return player;
     }
 
     ESEntryPointAck EntryPoint(ESEntryPointReq req)
@@ -59,22 +77,19 @@ public partial class GameServer
         if (req is AvatarRegisterReq)
         {
             var register = (AvatarRegisterReq)req;
-            Players[avatarId] = new Player { AvatarId = avatarId, TownId = avatarId, Nickname = "Player" + avatarId, Gender = register.Gender, Outfit = register.Outfit };
+            Players[avatarId] = NewPlayer(new Player { AvatarId = avatarId, TownId = avatarId, Nickname = "Player" + avatarId, Gender = register.Gender, Outfit = register.Outfit });
             return new AvatarRegisterAck { Result = AvatarRegisterResult.Succeed, AvatarId = avatarId };
         }
         if (req is AvatarTownLoginVisitReq && Players.TryGetValue(avatarId, out player))
         {
             ts.JoinGroup(TownGroup, host, BitConverter.GetBytes(avatarId));
-            var avatar = new AvatarBag { Nickname = player.Nickname, Gender = player.Gender, Outfit = player.Outfit, AvatarLevel = new AvatarLevel { Level = 1 }, AvatarMoney = new AvatarMoney(), AvatarPreferenceList = new System.Collections.Generic.List<AvatarPreference>() };
-            if (player.TutorialsDone)
-                avatar.Tutorial = new Tutorial { TutorialRef = int.MaxValue, State = TutorialState.Closed };
-            // Every preference is sent, each on (an empty list is not written on the wire).
-            foreach (QuavaRix.Blueprint.AvatarPreferenceType type in Enum.GetValues(typeof(QuavaRix.Blueprint.AvatarPreferenceType)))
-                if (type != QuavaRix.Blueprint.AvatarPreferenceType.Undefined)
-                    avatar.AvatarPreferenceList.Add(new AvatarPreference { Type = type, Active = true });
-            var town = new TownBag { GroupId = (int)TownGroup, Relation = TownRelation.MyTown, TownName = player.Nickname, TownCreatedAt = DateTime.Now,
-                Resident = new Resident { AvatarId = player.AvatarId, Gender = player.Gender, Nickname = player.Nickname, LevelPoint = 1, Outfit = player.Outfit } };
-            return new AvatarTownLoginVisitAck { Result = AvatarTownLoginVisitResult.Succeed, AvatarBag = avatar, TownBag = town };
+            return new AvatarTownLoginVisitAck { Result = AvatarTownLoginVisitResult.Succeed, AvatarBag = player.Avatar, TownBag = player.Town };
+        }
+        Func<Player, ReqBase, AckBase> handler;
+        if (handlers.TryGetValue(req.GetType(), out handler))
+        {
+            Players.TryGetValue(avatarId, out player);
+            return handler(player, req);
         }
         return null;
     }

@@ -1,7 +1,8 @@
 // Stand-in for the game's servers: one program on 127.0.0.1 that serves the entry meta and the entry point over
 // HTTP and listens as the dispatch server (DS) and the town server (TS) through the ProudNet stand-in's wire.
-// Every XReq is answered by an XAck of the matching type with a success result; the acks of the login chain
-// carry what the client needs to go on. A test may set the ack that answers the next request of a type.
+// Each player is kept as the protocol's own structs (AvatarBag, TownBag). A request is answered by the handler that
+// its group of jobs registers (GameServer.<Group>.cs), else by an XAck of the matching type with a success result.
+// A test may set the ack that answers the next request of a type.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,7 +25,31 @@ public partial class GameServer : IDisposable
         public AvatarOutfit Outfit;
         /// <summary>Past every tutorial (a known player), or new to them (a registered one).</summary>
         public bool TutorialsDone;
+        /// <summary>The player's saved state, as the town login hands it out.</summary>
+        public AvatarBag Avatar;
+        public TownBag Town;
     }
+
+    /// <summary>The handlers of the requests, by request type; each gets the sender's player (null before TS auth).</summary>
+    readonly Dictionary<Type, Func<Player, ReqBase, AckBase>> handlers = new Dictionary<Type, Func<Player, ReqBase, AckBase>>();
+    /// <summary>What each group of jobs gives a new player's avatar and town.</summary>
+    readonly List<Action<Player>> startingState = new List<Action<Player>>();
+    /// <summary>The host whose request is being answered.</summary>
+    HostID current;
+
+    void On<TReq>(Func<Player, TReq, AckBase> handler) where TReq : ReqBase
+    {
+        handlers[typeof(TReq)] = (player, req) => handler(player, (TReq)req);
+    }
+
+    // The groups of jobs, each in its file.
+    partial void RegisterTown();
+    partial void RegisterPlaces();
+    partial void RegisterProduction();
+    partial void RegisterFishing();
+    partial void RegisterOrders();
+    partial void RegisterShops();
+    partial void RegisterSocial();
 
     readonly HttpListener http = new HttpListener();
     readonly NetServer ds = new NetServer();
@@ -46,6 +71,13 @@ public partial class GameServer : IDisposable
         foreach (var t in typeof(ReqBase).Assembly.GetExportedTypes())
             if (t.IsClass && !t.IsAbstract && t.IsSubclassOf(typeof(ReqBase)))
                 requests[MessageHash.ToId(t)] = t;
+        RegisterTown();
+        RegisterPlaces();
+        RegisterProduction();
+        RegisterFishing();
+        RegisterOrders();
+        RegisterShops();
+        RegisterSocial();
     }
 
     /// <summary>Serves HTTP on the given port of 127.0.0.1 and the DS and TS on free ports.</summary>
@@ -143,7 +175,10 @@ public partial class GameServer : IDisposable
         var req = (ReqBase)ProtocolSerializerFactory.Create().Deserialize(type, ms);
         AckBase ack;
         lock (sync)
+        {
+            current = host;
             ack = Answer(req) ?? Handle(host, req) ?? DefaultAck(req);
+        }
         if (ack == null)
             return;
         var output = new MemoryStream();

@@ -1,5 +1,5 @@
 // Stand-in for the game engine's (UnityEngine) Resources: assets read from data/Resources/<path>.<ext>;
-// text files are TextAssets, art is a blank placeholder of the asked type, a prefab not found is a blank one, anything else not found is null.
+// text files are TextAssets, a .prefab file is built by PrefabFile, art is a blank placeholder of the asked type, a prefab not found is a blank one, anything else not found is null.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -120,6 +120,9 @@ namespace UnityEngine
                 else type = typeof(TextAsset);
             }
             Object o;
+            bool prefab = ext.Equals(".prefab", StringComparison.OrdinalIgnoreCase);
+            if (prefab && type == typeof(GameObject)) return PrefabFile.Load(file);
+            if (prefab && typeof(Component).IsAssignableFrom(type)) return PrefabFile.Load(file).GetComponent(type);
             if (type == typeof(TextAsset)) o = TextAsset.FromFile(file);
             else if (type == typeof(GameObject)) o = new GameObject(name, true);
             else if (type == typeof(Texture) || type == typeof(Texture2D)) o = new Texture2D(4, 4);

@@ -1,7 +1,7 @@
 // Writes the blueprint tables that ship with the game (data/AssetBundles/GameData/Blueprints/,
 // .../Blueprints/en/ and data/Resources/AppBlueprints/en/) in Thrift compact form, through the
 // game's own table classes and serializer. Every table the loader asks for gets a file; the few
-// records the start and the jobs read are filled in below.
+// records the start and the jobs read are filled in below and in Seed.<Group>.cs, one file a group of jobs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ using QuavaRix.Blueprint;
 using Thrift.Protocol;
 using Thrift.Transport;
 
-static class Program
+static partial class Program
 {
     static int Main(string[] args)
     {
@@ -63,7 +63,51 @@ static class Program
 
     static void Seed(BlueprintTables t)
     {
-        t.Constant = new ConstantTable { Records = new Dictionary<ConstantType, Constant>() };
+        MakeAll(t);
+        MakeAll(t.L10N);
+        SeedBase(t);
+        SeedTown(t);
+        SeedPlaces(t);
+        SeedProduction(t);
+        SeedFishing(t);
+        SeedOrders(t);
+        SeedShops(t);
+        SeedSocial(t);
+    }
+
+    static partial void SeedTown(BlueprintTables t);
+    static partial void SeedPlaces(BlueprintTables t);
+    static partial void SeedProduction(BlueprintTables t);
+    static partial void SeedFishing(BlueprintTables t);
+    static partial void SeedOrders(BlueprintTables t);
+    static partial void SeedShops(BlueprintTables t);
+    static partial void SeedSocial(BlueprintTables t);
+
+    /// <summary>Every table of tables (and of its L10N part) made with empty records, so that each group adds to them:
+    /// t.House.Records[id] = ...</summary>
+    static void MakeAll(object tables)
+    {
+        foreach (FieldInfo f in tables.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            var records = f.FieldType.GetProperty("Records");
+            if (records == null)
+            {
+                if (f.FieldType.IsClass && f.FieldType.Namespace != null && f.FieldType.Namespace.StartsWith("QuavaRix"))
+                {
+                    f.SetValue(tables, f.GetValue(tables) ?? Activator.CreateInstance(f.FieldType));
+                    MakeAll(f.GetValue(tables));
+                }
+                continue;
+            }
+            object table = f.GetValue(tables) ?? Activator.CreateInstance(f.FieldType);
+            if (records.GetValue(table) == null)
+                records.SetValue(table, Activator.CreateInstance(records.PropertyType));
+            f.SetValue(tables, table);
+        }
+    }
+
+    static void SeedBase(BlueprintTables t)
+    {
         foreach (var c in new (ConstantType, string)[] {
             (ConstantType.LetterPaperCoolTime, "60"), (ConstantType.LetterPaperCountMax, "5"),
             (ConstantType.FarmWaterBucketCoolTimeHour, "4"), (ConstantType.FarmWaterBucketCountMax, "3"),
@@ -77,14 +121,11 @@ static class Program
             (ConstantType.SeasonShopCloseDateTime, "2030-01-01 00:00:00") })
             t.Constant.Records.Add(c.Item1, new Constant { ID = c.Item1, Value = c.Item2 });
 
-        t.UserLevel = new UserLevelTable { Records = new Dictionary<int, UserLevel>() };
         for (short lv = 1; lv <= 10; lv++)
             t.UserLevel.Records.Add(lv, new UserLevel { Exp = lv * 100, Coin = lv * 50 });
 
         // The parts offered at avatar creation: hair, face and body of each gender (AvatarMaker),
         // with the IDs that ShopInteriorController takes as the base parts.
-        t.Equipment = new EquipmentTable { Records = new Dictionary<int, Equipment>() };
-        t.AvatarMakeItem = new AvatarMakeItemTable { Records = new Dictionary<int, AvatarMakeItem>() };
         foreach (var e in new (int, string, Socket, Gender)[] {
             (10000, "Hair_M01", Socket.Hair, Gender.Male), (10001, "Body_M01", Socket.Body, Gender.Male),
             (10002, "Face_M01", Socket.Face, Gender.Male), (10003, "Hair_F01", Socket.Hair, Gender.Female),
@@ -94,9 +135,7 @@ static class Program
             t.AvatarMakeItem.Records.Add(e.Item1, new AvatarMakeItem { ID = e.Item1, Gender = e.Item4, SortKey = 1 });
         }
 
-        t.HairColor = new HairColorTable { Records = new Dictionary<int, HairColor>() };
         t.HairColor.Records.Add(1, new HairColor { ID = 1, ColorR = Rgb(90, 60, 40), ColorG = Rgb(70, 45, 30), ColorB = Rgb(50, 30, 20), RimColor = Rgb(200, 160, 120), RimPower = 2f, GUIColor = Rgb(90, 60, 40), AvatarMaker = true, HueSortKey = 1 });
-        t.SkinColor = new SkinColorTable { Records = new Dictionary<int, SkinColor>() };
         t.SkinColor.Records.Add(1, new SkinColor { ID = 1, BaseColor = Rgb(255, 224, 200), RimColor = Rgb(255, 200, 180), RimPower = 2f, GUIColor = Rgb(255, 224, 200), Shop = true });
     }
 
