@@ -1,0 +1,47 @@
+using System.Linq;
+using QuavaRix;
+using UnityEngine;
+using Xunit;
+
+public class SocialTests : IClassFixture<LoginServer>
+{
+    readonly GameServer server;
+
+    public SocialTests(LoginServer fixture) { server = fixture.Server; }
+
+    static MainHUDWidget Hud()
+    {
+        return WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+    }
+
+    [Fact]
+    public void FriendsAreFoundByIdAddedAndRemoved()
+    {
+        server.AddPlayer(7101, "Ana");
+        server.AddPlayer(7102, "Bo");
+        Town.Enter(server, 7100, "Cy");
+
+        Hud().OnClickFriend();
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Friend Widget")));
+        var friendWidget = WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget");
+        friendWidget.OnClickAddFriend();
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Friend Recommend Widget")));
+        var recommend = WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget");
+
+        // Each player is searched by the id that the game shows (base 32) and added from the result's row.
+        foreach (var id in new long[] { 7101, 7102 })
+        {
+            recommend.searchInput.value = DataHelper.ChageValueToBase32(id);
+            recommend.OnClickSearchButton();
+            Assert.True(Town.RunFrames(() => recommend.uiGrid.transform.childCount == 1
+                && recommend.uiGrid.transform.GetChild(0).GetComponent<FriendRecommendSlot>().avatarId == id));
+            recommend.OnAddFriend(recommend.uiGrid.transform.GetChild(0).gameObject);
+            Assert.True(Town.RunFrames(() => DataManager.Instance.GetFriend().FriendList.Values.Any(p => p.ItemList != null && p.ItemList.Any(f => f.AvatarId == id))));
+        }
+        Assert.Equal(2, DataManager.Instance.GetMyAvatar().GameFriendCount);
+
+        NetworkHelper.SendFriendRemove(7101);
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().GameFriendCount == 1));
+        Assert.DoesNotContain(DataManager.Instance.GetFriend().FriendList.Values.Where(p => p.ItemList != null).SelectMany(p => p.ItemList), f => f.AvatarId == 7101);
+    }
+}

@@ -1,0 +1,12 @@
+// Table records of the social jobs: friends, chat, letters, mail, the tutorial, settings.
+using QuavaRix.Blueprint;
+
+static partial class Program
+{
+    static partial void SeedSocial(BlueprintTables t)
+    {
+        // The NPC town that heads the friend list (FriendSlot.UpdateNpcTownView).
+        t.Npc.Records[2007] = new Npc { ID = 2007, Name = "NPC_Mayor", Active = true };
+        t.L10N.Npc.Records[2007] = new QuavaRix.Blueprint.L10N.Npc { ID = 2007, ExtName = "Mayor's Town" };
+    }
+}
