@@ -108,19 +108,28 @@ namespace UnityEngine
             if (src is Behaviour sb) ((Behaviour)dst).m_Enabled = sb.m_Enabled;
         }
 
-        static object Remap(object v, Dictionary<Object, Object> map)
+        static object Remap(object v, Dictionary<Object, Object> map, int depth = 0)
         {
             if (v is Object o) return map.TryGetValue(o, out var mapped) ? mapped : v;
+            // A serializable class of the game (an event delegate) is copied by value, its references remapped.
+            if (v != null && depth < 7 && v.GetType().IsClass && v.GetType().IsSerializable && !(v is Array) && !(v is string) && !(v is Delegate) && v.GetType().Assembly != typeof(object).Assembly)
+            {
+                var copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
+                for (Type t = copy.GetType(); t != null && t != typeof(object); t = t.BaseType)
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsInitOnly) f.SetValue(copy, Remap(f.GetValue(copy), map, depth + 1));
+                return copy;
+            }
             if (v is Array a)
             {
                 var copy = (Array)a.Clone();
-                for (int i = 0; i < copy.Length && copy.Rank == 1; i++) if (copy.GetValue(i) is Object e && map.TryGetValue(e, out var m)) copy.SetValue(m, i);
+                for (int i = 0; i < copy.Length && copy.Rank == 1; i++) copy.SetValue(Remap(copy.GetValue(i), map, depth + 1), i);
                 return copy;
             }
             if (v is System.Collections.IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
             {
                 var copy = (System.Collections.IList)Activator.CreateInstance(v.GetType());
-                foreach (var e in list) copy.Add(e is Object eo && map.TryGetValue(eo, out var m) ? m : e);
+                foreach (var e in list) copy.Add(Remap(e, map, depth + 1));
                 return copy;
             }
             return v;

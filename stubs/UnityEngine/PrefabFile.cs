@@ -5,6 +5,7 @@
 //                                        "GameObject" sets the object's own active, tag and layer
 // A value is @<path> (an object of this prefab: the GameObject, or its component of the field's type),
 // <Resources path> (another prefab or asset), [v, v, ...] (an array or list), (x, y[, z[, w]]) (a vector or colour),
+// @<path>:<Script>.<Method> (an event delegate that calls the method of that script, e.g. a button's onClick),
 // or a plain number, bool, enum name or text. A script that no assembly holds is reported missing and skipped.
 using System;
 using System.Collections;
@@ -127,6 +128,14 @@ namespace UnityEngine
                 var list = (IList)Activator.CreateInstance(type);
                 foreach (var item in items) list.Add(item);
                 return list;
+            }
+            if (text.StartsWith("@") && type.Name == "EventDelegate")
+            {
+                int colon = text.LastIndexOf(':');
+                string call = text.Substring(colon + 1);
+                int dot = call.LastIndexOf('.');
+                var target = Node(root, text.Substring(1, colon - 1)).GetComponent(call.Substring(0, dot));
+                return Activator.CreateInstance(type, target, call.Substring(dot + 1));
             }
             if (text.StartsWith("@")) return Reference(Node(root, text.Substring(1)), type);
             if (text.StartsWith("<") && text.EndsWith(">"))
