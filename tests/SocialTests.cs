@@ -44,4 +44,23 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().GameFriendCount == 1));
         Assert.DoesNotContain(DataManager.Instance.GetFriend().FriendList.Values.Where(p => p.ItemList != null).SelectMany(p => p.ItemList), f => f.AvatarId == 7101);
     }
+
+    [Fact]
+    public void SettingsToggleTheSoundAndSendTheChangedPreferenceOnClose()
+    {
+        var player = Town.Enter(server, 7110, "Dee");
+        Hud().OnClickSetting();
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<SettingWidget>("Setting Widget") is SettingWidget w && w.IsExpanded()));
+        var widget = WidgetManager.Instance.GetWidget<SettingWidget>("Setting Widget");
+
+        // The music and effect toggles switch the sound at once; the one-to-one chat toggle is sent on close.
+        widget.settingView.Find("Sound/Grid/1/Box").GetComponent<UIToggle>().value = false;
+        widget.settingView.Find("Sound/Grid/2/Box").GetComponent<UIToggle>().value = false;
+        Assert.False(GameConfig.CurrentSetting.BackgroundMusic);
+        Assert.False(GameConfig.CurrentSetting.FXSound);
+        widget.settingView.Find("Other/Grid/2/Box").GetComponent<UIToggle>().value = false;
+        widget.OnClickClose();
+        Assert.True(Town.RunFrames(() => !DataManager.Instance.GetMyAvatar().AvatarPreferences[QuavaRix.Blueprint.AvatarPreferenceType.OneToOneChatPropose]));
+        Assert.False(player.Avatar.AvatarPreferenceList.First(p => p.Type == QuavaRix.Blueprint.AvatarPreferenceType.OneToOneChatPropose).Active);
+    }
 }

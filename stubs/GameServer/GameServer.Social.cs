@@ -25,6 +25,12 @@ public partial class GameServer
 
     partial void RegisterSocial()
     {
+        On<AvatarPreferenceUpdateReq>((player, req) =>
+        {
+            foreach (var preference in req.AvatarPreferenceList)
+                player.Avatar.AvatarPreferenceList.First(p => p.Type == preference.Type).Active = preference.Active;
+            return new AvatarPreferenceUpdateAck { Result = AvatarPreferenceUpdateResult.Success };
+        });
         On<FriendPaperReq>((player, req) => new FriendPaperAck { Result = FriendResult.Success,
             FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = new List<FriendPaperItem>(FriendsOf(player.AvatarId)), ExpireAt = DateTime.Now.AddMinutes(5) } });
         On<FriendRecommendationListReq>((player, req) => new FriendRecommendationListAck { Result = FriendResult.Success,

@@ -8,5 +8,10 @@ static partial class Program
         // The NPC town that heads the friend list (FriendSlot.UpdateNpcTownView).
         t.Npc.Records[2007] = new Npc { ID = 2007, Name = "NPC_Mayor", Active = true };
         t.L10N.Npc.Records[2007] = new QuavaRix.Blueprint.L10N.Npc { ID = 2007, ExtName = "Mayor's Town" };
+
+        // The preferences that the settings' notification list shows (Push) or keeps elsewhere.
+        foreach (AvatarPreferenceType type in System.Enum.GetValues(typeof(AvatarPreferenceType)))
+            if (type != AvatarPreferenceType.Undefined)
+                t.AvatarPreference.Records[type] = new AvatarPreference { Type = type, Push = type != AvatarPreferenceType.RaftHelp };
     }
 }
