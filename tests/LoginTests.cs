@@ -40,6 +40,7 @@ public class LoginTests : IClassFixture<LoginServer>
     public void KnownPlayerReachesTheTown()
     {
         server.AddPlayer(4242, "Mina");
+        int loadsFinished = server.Received<TownLoadFinishedReq>().Length;
         CylarixHubPlugin.SetShardId("4242"); // the hub account of a player who has played before
         SceneManager.LoadScene("FrontendMenu");
 
@@ -52,6 +53,13 @@ public class LoginTests : IClassFixture<LoginServer>
         // Town login visit: the avatar's data is applied and the town configured.
         Assert.True(RunFrames(() => GameManager.IsTownConfigured()));
         Assert.Equal("Mina", ManagerBase<DataManager>.Instance.GetMyAvatar().Nickname);
+
+        // ConfigureTownJob runs to its end: the town-load-finished request, the fade-in, the basic UI state and its HUD.
+        Assert.True(RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal
+            && ManagerBase<DataManager>.Instance.townLoadFinished));
+        Assert.Equal(loadsFinished + 1, server.Received<TownLoadFinishedReq>().Length);
+        Assert.True(ManagerBase<WidgetManager>.Instance.IsWidgetActive("Main HUD Widget"));
+        Assert.NotNull(ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget"));
     }
 
     [Fact]

@@ -57,6 +57,7 @@ public partial class GameServer : IDisposable
     readonly Dictionary<int, Type> requests = new Dictionary<int, Type>();
     readonly Dictionary<Type, Queue<Func<ReqBase, AckBase>>> answers = new Dictionary<Type, Queue<Func<ReqBase, AckBase>>>();
     readonly Dictionary<HostID, long> sessions = new Dictionary<HostID, long>();
+    readonly List<ReqBase> received = new List<ReqBase>();
     readonly object sync = new object();
     long nextAvatarId = 1000;
 
@@ -92,6 +93,12 @@ public partial class GameServer : IDisposable
         ts.ClientLeaveHandler = host => { lock (sync) sessions.Remove(host); };
         ds.Start(0);
         ts.Start(0);
+    }
+
+    /// <summary>The requests of type TReq received so far, in order.</summary>
+    public TReq[] Received<TReq>() where TReq : ReqBase
+    {
+        lock (sync) return received.OfType<TReq>().ToArray();
     }
 
     /// <summary>The next request of type TReq is answered by this function instead of the default ack.</summary>
@@ -177,6 +184,7 @@ public partial class GameServer : IDisposable
         lock (sync)
         {
             current = host;
+            received.Add(req);
             ack = Answer(req) ?? Handle(host, req) ?? DefaultAck(req);
         }
         if (ack == null)
