@@ -156,10 +156,9 @@ public static class Scenes
         foreach (var group in new[] { "ground", "groundDeco", "fieldSlot", "fxGroup", "buildingGroup", "outdoorPropGroup", "indoorPropGroup", "interiorGroup", "characterGroup", "animalGroup", "fishGroup", "wildGroup" })
             fields[group] = Node(world, char.ToUpper(group[0]) + group.Substring(1));
         TownGround(world);
-        // The player's character, off until the town login maps it to the avatar.
+        // The player's character, found by its tag as the managers start; the town login maps it to the avatar.
         var player = Node((GameObject)fields["characterGroup"], "Player", "PlayerCharacter");
         player.tag = "Player";
-        player.SetActive(false);
         Set(main, "TownSceneMain", fields);
         // The quality controller with a preset of every quality level (default options).
         var quality = Root("QualityController", "QualityController");
@@ -193,9 +192,12 @@ public static class Scenes
         });
         var deco = Node(world, "GroundDeco", "GroundDeco");
         var decoFields = new Dictionary<string, object>();
-        foreach (var part in new[] { "uptownClouds", "uptownTrees", "leftTownClouds", "pondBalloons", "postBox", "talkTree" })
+        foreach (var part in new[] { "uptownClouds", "uptownTrees", "leftTownClouds", "pondBalloons", "postBox" })
             decoFields[part] = Node(deco, char.ToUpper(part[0]) + part.Substring(1));
+        decoFields["talkTree"] = Node(deco, "TalkTree", "TraitTouchable", "CueBirdNest", "Talktree");
         Set(deco, "GroundDeco", decoFields);
+        // The decoration comes up with the world of the town's map (GameManager.RebuildWorldScene).
+        deco.SetActive(false);
     }
 
     // The main camera with its controller, which holds a preset of every camera state (default options).

@@ -37,6 +37,9 @@ public static partial class GameManager
     public static void RebuildWorldScene(int mapType)
     {
         GameManager.mapType = mapType;
+        // The ground's decoration comes up with the world of the map, for the town now current.
+        if (Scene.GroundDeco != null)
+            Scene.GroundDeco.SetActive(true);
     }
 
     public static int GetMapType()

@@ -178,7 +178,10 @@ public static partial class GameManager
         foreach (ManagerEntry entry in managers.ToArray())
         {
             IUpdatable updatable = entry.manager as IUpdatable;
-            if (updatable != null && entry.awoken && Fits(entry))
+            // The managers of the outdoor and indoor scenes update once the town is configured and
+            // loaded: their scene content is built by ConfigureTownJob until then.
+            bool sceneContent = (entry.sceneMask & ~(global::SceneType.Outdoor | global::SceneType.Indoor)) == 0;
+            if (updatable != null && entry.awoken && Fits(entry) && (!sceneContent || IsTownActive()))
             {
                 updatable.Update();
             }
