@@ -1,5 +1,6 @@
 // The start: registers the scenes, loads "FrontendMenu" and runs frames until the program quits.
-// --frames N stops after N frames; --until-town stops once the town is active.
+// --frames N stops after N frames; --until-town stops once the town is active; --account N signs in with the hub
+// account that holds shard N (the game server stand-in's known player is 4242).
 using System;
 using System.Threading;
 using UnityEngine;
@@ -17,6 +18,8 @@ public static class Program
                 frames = int.Parse(args[++i]);
             else if (args[i] == "--until-town")
                 untilTown = true;
+            else if (args[i] == "--account" && i + 1 < args.Length)
+                CylarixHubPlugin.SetShardId(args[++i]);
         }
         Scenes.Register();
         SceneManager.LoadScene("FrontendMenu");

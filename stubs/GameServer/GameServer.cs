@@ -2,6 +2,7 @@
 // HTTP and listens as the dispatch server (DS) and the town server (TS) through the ProudNet stand-in's wire.
 // Each player is kept as the protocol's own structs (AvatarBag, TownBag). A request is answered by the handler that
 // its group of jobs registers (GameServer.<Group>.cs), else by an XAck of the matching type with a success result.
+// The shipped tables and the starting state: GameServer.State.cs; pushes: GameServer.Push.cs; images: GameServer.Image.cs.
 // A test may set the ack that answers the next request of a type.
 using System;
 using System.Collections.Generic;
@@ -28,6 +29,8 @@ public partial class GameServer : IDisposable
         /// <summary>The player's saved state, as the town login hands it out.</summary>
         public AvatarBag Avatar;
         public TownBag Town;
+        /// <summary>The chat channel the player's client last logged in with.</summary>
+        public short ChatChannel;
     }
 
     /// <summary>The handlers of the requests, by request type; each gets the sender's player (null before TS auth).</summary>
@@ -89,7 +92,7 @@ public partial class GameServer : IDisposable
         new Thread(ServeHttp) { IsBackground = true, Name = "GameServer http" }.Start();
         ds.ReceivedUserMessageHandler = (host, bytes) => OnMessage(ds, host, bytes);
         ts.ReceivedUserMessageHandler = (host, bytes) => OnMessage(ts, host, bytes);
-        ts.ClientLeaveHandler = host => { lock (sync) sessions.Remove(host); };
+        ts.ClientLeaveHandler = host => { lock (sync) { sessions.Remove(host); townOf.Remove(host); } };
         ds.Start(0);
         ts.Start(0);
     }
@@ -140,6 +143,8 @@ public partial class GameServer : IDisposable
             ProtocolSerializerFactory.Create().Serialize(ms, ack);
             Reply(ctx, ms.ToArray(), "application/x-thrift");
         }
+        else if (path.StartsWith("/image/"))
+            ServeImage(ctx, path);
         else
             ctx.Response.StatusCode = 404;
     }
@@ -185,6 +190,15 @@ public partial class GameServer : IDisposable
         new BinaryWriter(output).Write(MessageHash.ToId(ack.GetType()));
         ProtocolSerializerFactory.Create().Serialize(output, ack);
         server.SendUserMessage(host, output.ToArray());
+    }
+
+    /// <summary>A copy of a protocol struct, through the wire form.</summary>
+    public static T Copy<T>(T value) where T : class
+    {
+        var ms = new MemoryStream();
+        ProtocolSerializerFactory.Create().Serialize(ms, value);
+        ms.Position = 0;
+        return (T)ProtocolSerializerFactory.Create().Deserialize(typeof(T), ms);
     }
 
     /// <summary>An XAck for an XReq, its Result set to the value 0, which is success in every result enum.</summary>

@@ -66,6 +66,7 @@ static partial class Program
         MakeAll(t);
         MakeAll(t.L10N);
         SeedBase(t);
+        SeedServer(t);
         SeedTown(t);
         SeedPlaces(t);
         SeedProduction(t);
@@ -82,6 +83,7 @@ static partial class Program
     static partial void SeedOrders(BlueprintTables t);
     static partial void SeedShops(BlueprintTables t);
     static partial void SeedSocial(BlueprintTables t);
+    static partial void SeedServer(BlueprintTables t);
 
     /// <summary>Every table of tables (and of its L10N part) made with empty records, so that each group adds to them:
     /// t.House.Records[id] = ...</summary>
