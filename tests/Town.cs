@@ -17,13 +17,16 @@ public static class Town
             PlayerLoop.RunFrame();
     }
 
-    /// <summary>A known player of the stand-in logs in from the title and reaches the town.</summary>
+    /// <summary>A known player of the stand-in logs in from the title and reaches the town, ready to play.</summary>
     public static GameServer.Player Enter(GameServer server, long avatarId, string nickname)
     {
         var player = server.AddPlayer(avatarId, nickname);
         CylarixHubPlugin.SetShardId(avatarId.ToString());
         SceneManager.LoadScene("FrontendMenu");
         Assert.True(RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
+        // The town is ready to play: loaded, in the basic UI state with the Main HUD open.
+        Assert.True(RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal
+            && ManagerBase<DataManager>.Instance.townLoadFinished && ManagerBase<WidgetManager>.Instance.IsWidgetActive("Main HUD Widget")));
         return player;
     }
 }
