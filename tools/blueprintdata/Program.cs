@@ -23,6 +23,10 @@ static partial class Program
         Write(tables, Path.Combine(data, "AssetBundles", "GameData", "Blueprints"));
         Write(tables.L10N, Path.Combine(data, "AssetBundles", "GameData", "Blueprints", "en"));
         Write(app, Path.Combine(data, "Resources", "AppBlueprints", "en"));
+        // The word filters of names and chat (DataHelper.LoadNameFilter, LoadChatFilter).
+        foreach (var filter in new[] { "NameFilter", "ChatFilter" })
+            using (var stream = File.Create(Path.Combine(data, "AssetBundles", "GameData", "Presets", filter + ".bytes")))
+                new ThriftSerializer(ThriftProtocols.Compact).Serialize(stream, new CData.WordFilter { Words = new List<string> { "badword", "darn" } });
         return 0;
     }
 
