@@ -22,7 +22,12 @@ public static class Scenes
         foreach (var animSet in new[] { "human", "human_emotion", "human_select" })
             Prefab("AnimSet_" + animSet, null, "Animation");
         Prefab("Profile Camera", p => Node(p, "Character", "EquipParts"), "Camera");
-        Prefab("Bone_human", p => Node(p, "Bip001"));
+        // The skeleton: the bones that become the character's sockets (head, body, hands).
+        Prefab("Bone_human", p =>
+        {
+            foreach (var bone in new[] { "Bip001 Spine1", "Bip001 Spine1/Bip001 Head", "Bip001 Spine1/Bip001 L Hand", "Bip001 Spine1/Bip001 R Hand" })
+                Node(p, "Bip001/" + bone);
+        });
         foreach (var train in new[] { "Train_MyTown", "Train_OtherTown" })
             Prefab(train, p =>
             {
@@ -149,6 +154,9 @@ public static class Scenes
     static void TownScene()
     {
         var camera = MainCamera();
+        // The town camera: its player camera states, and the overlay camera that placing turns on.
+        Node(camera, "", "PlayerCamera");
+        Node(camera, "Overlay Camera", "Camera").SetActive(false);
         var light = Root("Directional Light", "Light", "EnvironmentController");
         var world = Root("World");
         var main = Root("TownSceneMain", "TownSceneMain");
@@ -157,7 +165,7 @@ public static class Scenes
             fields[group] = Node(world, char.ToUpper(group[0]) + group.Substring(1));
         TownGround(world);
         // The player's character, found by its tag as the managers start; the town login maps it to the avatar.
-        var player = Node((GameObject)fields["characterGroup"], "Player", "PlayerCharacter");
+        var player = Node((GameObject)fields["characterGroup"], "Player", "PlayerCharacter", "Pathfinding.Seeker");
         player.tag = "Player";
         Set(main, "TownSceneMain", fields);
         // The quality controller with a preset of every quality level (default options).
@@ -182,8 +190,20 @@ public static class Scenes
             { "crossBar1", Node(station, "CrossBar1").transform },
             { "crossBar2", Node(station, "CrossBar2").transform },
         });
+        // The pond (where pond fishing starts), the fish guide book and the road shop, on the ground of Map13.
+        var pond = Node(ground, "Pond", "TraitTouchable", "Pond");
+        pond.transform.position = new Vector3(-25.5f, 0f, 24.5f);
+        Set(pond, "Pond", new Dictionary<string, object> { { "pondFishSpawnPoint", Node(pond, "FishSpawnPoint").transform } });
+        var guidebook = Node(ground, "FishGuidebook", "TraitTouchable", "CueBirdNest", "FishGuidebook");
+        guidebook.transform.position = new Vector3(-18f, 0f, 18f);
+        var roadShop = Node(ground, "RoadShop", "TraitTouchable", "CueBirdNest", "RoadShop");
+        roadShop.transform.position = new Vector3(6f, 0f, -6f);
+        Set(roadShop, "RoadShop", new Dictionary<string, object> { { "curtain", Node(roadShop, "Curtain").transform } });
         Set(ground, "Ground", new Dictionary<string, object>
         {
+            { "pond", pond.GetComponent("Pond") },
+            { "fishguideBook", guidebook.GetComponent("FishGuidebook") },
+            { "roadShop", roadShop.GetComponent("RoadShop") },
             { "bridgesBroken", new List<GameObject>() },
             { "bridgesUnbroken", new List<GameObject>() },
             { "trainStation", station.GetComponent("TrainStation") },
