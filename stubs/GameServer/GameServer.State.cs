@@ -74,6 +74,7 @@ public partial class GameServer
         var avatar = p.Avatar;
         var now = DateTime.Now;
         avatar.AvatarMoney = new AvatarMoney { Coin = 5000, Crystal = 100, Heart = 50 };
+        avatar.AvatarFame = new AvatarFame { FameRef = Tables.Fame.Records.Keys.DefaultIfEmpty().Min() };
         avatar.Silo = new SiloInfo { SiloCapacity = 100, SiloItemList = new List<SiloItem>() };
         avatar.Barn = new BarnInfo { BarnCapacity = 100, BarnItemList = new List<BarnItem>() };
         avatar.Furniture = new FurnitureInfo { FurnitureItemList = new List<FurnitureItem>() };

@@ -1,4 +1,4 @@
-// The town's records: the constants that the start and the jobs read, and the avatar maker's choices (a second hair,
+// The town's records: the constants that the start and the jobs read, the fame grades the HUD shows, and the avatar maker's choices (a second hair,
 // face and body of each gender, more hair and skin colours).
 using QuavaRix.Blueprint;
 
@@ -43,6 +43,12 @@ static partial class Program
             t.Equipment.Records[e.Item1] = new Equipment { ID = e.Item1, Name = e.Item2, Socket = e.Item3, Gender = e.Item4, Grade = EquipmentGrade.C, LevLimit = 1 };
             t.AvatarMakeItem.Records[e.Item1] = new AvatarMakeItem { ID = e.Item1, Gender = e.Item4, SortKey = 2 };
         }
+
+        // The fame grades that the Main HUD shows (a new player starts at the first).
+        t.Fame.Records[1] = new Fame { ID = 1, FameIcon = "Fame01", IconCount = "1", FrameID = "1", UpScore = 100, DownScore = 0, GraphSize = 1 };
+        t.Fame.Records[2] = new Fame { ID = 2, FameIcon = "Fame02", IconCount = "2", FrameID = "2", UpScore = 300, DownScore = 100, GraphSize = 2 };
+        t.L10N.Fame.Records[1] = new QuavaRix.Blueprint.L10N.Fame { ID = 1, ExtName = "Newcomer" };
+        t.L10N.Fame.Records[2] = new QuavaRix.Blueprint.L10N.Fame { ID = 2, ExtName = "Neighbour" };
 
         // Two more hair colours and skin colours to choose from.
         t.HairColor.Records[2] = new HairColor { ID = 2, ColorR = Rgb(30, 25, 20), ColorG = Rgb(25, 20, 15), ColorB = Rgb(20, 15, 10), RimColor = Rgb(120, 100, 80), RimPower = 2f, GUIColor = Rgb(30, 25, 20), AvatarMaker = true, HueSortKey = 2 };
