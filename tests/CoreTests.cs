@@ -14,6 +14,13 @@ public class CoreTests
     // a hall and a garden inside grounds, as the town's indoor and outdoor are inside the town.
     const SceneType Hall = (SceneType)256, Garden = (SceneType)512, Grounds = Hall | Garden, Lobby = (SceneType)2;
 
+    // The game's own managers are process-wide: a town left loaded by another test is unloaded first.
+    public CoreTests()
+    {
+        if (SceneManager.GetActiveScene().name == "TownScene")
+            GameManager.UnloadGame();
+    }
+
     // A manager that counts the lifecycle calls it gets.
     public class Probe<T> : ManagerBase<T>, IUpdatable where T : class, new()
     {

@@ -6,23 +6,30 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The stand-in server on a free port, with the settings pointed at it, and the scenes of the start.</summary>
-public class LoginServer : IDisposable
+/// <summary>The stand-in server on a free port, with the settings pointed at it, and the scenes of the start. One
+/// server serves every test class, so that the client of one class is not cut off when the next begins.</summary>
+public class LoginServer
 {
-    public readonly GameServer Server = new GameServer();
+    static readonly GameServer shared = Start();
+
+    public GameServer Server { get { return shared; } }
 
     public LoginServer()
     {
+        GameConfig.Distribution.entryMetaUrl = shared.EntryMetaUrl;
+        Scenes.Register();
+    }
+
+    static GameServer Start()
+    {
+        var server = new GameServer();
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        Server.Start(port);
-        GameConfig.Distribution.entryMetaUrl = Server.EntryMetaUrl;
-        Scenes.Register();
+        server.Start(port);
+        return server;
     }
-
-    public void Dispose() { Server.Dispose(); }
 }
 
 public class LoginTests : IClassFixture<LoginServer>
@@ -42,7 +49,7 @@ public class LoginTests : IClassFixture<LoginServer>
         server.AddPlayer(4242, "Mina");
         int loadsFinished = server.Received<TownLoadFinishedReq>().Length;
         CylarixHubPlugin.SetShardId("4242"); // the hub account of a player who has played before
-        SceneManager.LoadScene("FrontendMenu");
+        Town.ToTitle();
 
         // Entry meta, entry point, DS auth (the known player's town), assets, tables, town booking, TS auth.
         Assert.True(RunFrames(() => NetworkManager.Instance.GetAuthContext() is AuthCtxStart ctx && ctx.TownID == 4242
@@ -67,7 +74,7 @@ public class LoginTests : IClassFixture<LoginServer>
     {
         DSAccountAuthAck answered = null;
         server.AnswerNext<DSAccountAuthReq>(req => answered = new DSAccountAuthAck { Result = DSAccountAuthResult.BannedAccount });
-        SceneManager.LoadScene("FrontendMenu");
+        Town.ToTitle();
 
         // The code's error path releases the auth session and closes the dispatch server.
         Assert.True(RunFrames(() => answered != null && NetworkManager.Instance.GetAuthContext() == null));
@@ -79,7 +86,7 @@ public class LoginTests : IClassFixture<LoginServer>
     public void NewPlayerRegistersInTheAvatarSceneAndReachesTheTown()
     {
         CylarixHubPlugin.SetShardId("0"); // a hub account that has never played
-        SceneManager.LoadScene("FrontendMenu");
+        Town.ToTitle();
 
         // DS auth finds no town: the avatar scene opens, and the maker's start button registers the avatar.
         Assert.True(RunFrames(() => UnityEngine.Object.FindObjectOfType<AvatarMaker>() != null && SceneManager.GetActiveScene().name == "AvatarScene"));
@@ -91,9 +98,5 @@ public class LoginTests : IClassFixture<LoginServer>
 
         Assert.True(RunFrames(() => GameManager.IsTownConfigured()));
         Assert.StartsWith("Player", ManagerBase<DataManager>.Instance.GetMyAvatar().Nickname);
-
-        // Log out to the title, as the game does, so the next login starts afresh.
-        SceneHelper.BackToFrontendMenu();
-        Assert.True(RunFrames(() => SceneManager.GetActiveScene().name == "FrontendMenu" && NetworkManager.Instance.GetAuthContext() == null));
     }
 }

@@ -17,12 +17,22 @@ public static class Town
             PlayerLoop.RunFrame();
     }
 
+    /// <summary>The title, where the login starts: reached from a town as the game does, through its logout, so that
+    /// the login (of the hub account now set) starts afresh.</summary>
+    public static void ToTitle()
+    {
+        if (SceneManager.GetActiveScene().name == "TownScene")
+            SceneHelper.BackToFrontendMenu();
+        else
+            SceneManager.LoadScene("FrontendMenu");
+    }
+
     /// <summary>A known player of the stand-in logs in from the title and reaches the town, ready to play.</summary>
     public static GameServer.Player Enter(GameServer server, long avatarId, string nickname)
     {
         var player = server.AddPlayer(avatarId, nickname);
         CylarixHubPlugin.SetShardId(avatarId.ToString());
-        SceneManager.LoadScene("FrontendMenu");
+        ToTitle();
         Assert.True(RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
         // The town is ready to play: loaded, in the basic UI state with the Main HUD open.
         Assert.True(RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal
