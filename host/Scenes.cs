@@ -149,6 +149,8 @@ public static class Scenes
     static void TownScene()
     {
         var camera = MainCamera();
+        // The overlay camera that the placement states turn on while they last.
+        Node(camera, "Overlay Camera", "Camera").SetActive(false);
         var light = Root("Directional Light", "Light", "EnvironmentController");
         var world = Root("World");
         var main = Root("TownSceneMain", "TownSceneMain");

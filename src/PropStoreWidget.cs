@@ -375,8 +375,8 @@ public class PropStoreWidget : PopupBaseType1
         // The placement state starts from the screen centre.
         Vector3 origin = new Vector3(ManagerBase<WidgetManager>.Instance.GetWidth() / 2, ManagerBase<WidgetManager>.Instance.GetHeight() / 2);
 
-        // Name plates use their own identifier type. Every other artifact is placed as props.
-        IdentifierType type = (artifactRef.Type == ArtifactType.NamePlate) ? IdentifierType.NamePlate : IdentifierType.Prop;
+        // Name plates use their own identifier type. Every other artifact is placed as a field deco.
+        IdentifierType type = (artifactRef.Type == ArtifactType.NamePlate) ? IdentifierType.NamePlate : IdentifierType.FieldDeco;
         ManagerBase<UIManager>.Instance.ChangeState(new UIStatePlaceOutdoor(artifactRef.ID,
                                                                             type,
                                                                             origin,
