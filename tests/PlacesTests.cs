@@ -21,10 +21,17 @@ public class PlacesTests : IClassFixture<LoginServer>
         var data = DataManager.Instance;
         Assert.Equal(2, data.GetMyAvatar().GetUnusedArtifactItemCount(30001));
 
+        // The field-deco menu lists the props in storage.
+        UIManager.Instance.ChangeState(new UIStatePlaceOutdoorReady());
+        Town.RunFrames(3);
+        var menu = WidgetManager.Instance.GetWidget<PropSelectWidget>("PropSelect Widget");
+        Assert.NotNull(menu.FindSlot(30001));
+        Assert.NotNull(menu.FindSlot(30002));
+
+        // A slot dragged up starts placing its prop; OK places it.
         UIManager.Instance.ChangeState(new UIStatePlaceOutdoor(30001, IdentifierType.FieldDeco, Center, 0, 0, 0));
         Town.RunFrames(3);
-        var state = (UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase();
-        state.OkPlace();
+        ((UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase()).OkPlace();
         Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 1));
     }
 }
