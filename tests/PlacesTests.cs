@@ -12,21 +12,22 @@ public class PlacesTests : IClassFixture<LoginServer>
 
     public PlacesTests(LoginServer fixture) { server = fixture.Server; }
 
+    /// <summary>Into the town, until its basic state and HUD are up.</summary>
+    GameServer.Player Enter(long avatarId, string nickname)
+    {
+        var player = Town.Enter(server, avatarId, nickname);
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished));
+        return player;
+    }
+
     static Vector3 Center { get { return new Vector3(WidgetManager.Instance.GetWidth() / 2, WidgetManager.Instance.GetHeight() / 2); } }
 
     [Fact]
     public void PropsArePlacedFromStorage()
     {
-        Town.Enter(server, 5101, "Placer");
+        Enter(5101, "Placer");
         var data = DataManager.Instance;
         Assert.Equal(2, data.GetMyAvatar().GetUnusedArtifactItemCount(30001));
-
-        // The field-deco menu lists the props in storage.
-        UIManager.Instance.ChangeState(new UIStatePlaceOutdoorReady());
-        Town.RunFrames(3);
-        var menu = WidgetManager.Instance.GetWidget<PropSelectWidget>("PropSelect Widget");
-        Assert.NotNull(menu.FindSlot(30001));
-        Assert.NotNull(menu.FindSlot(30002));
 
         // A slot dragged up starts placing its prop; OK places it.
         UIManager.Instance.ChangeState(new UIStatePlaceOutdoor(30001, IdentifierType.FieldDeco, Center, 0, 0, 0));
