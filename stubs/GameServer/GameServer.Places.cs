@@ -26,6 +26,13 @@ public partial class GameServer
             Artifact(p, 30001, 2);
             Artifact(p, 30002, 1);
             p.Town.FieldDecoList = new List<FieldDeco>();
+            // Two pieces of furniture and a wall item in storage.
+            foreach (int furniture in new[] { 40001, 40002, 40003 })
+                Furniture(p, furniture, 1);
+            // The broken dock on its field slot, and no site opened yet.
+            p.Town.SlotBuildingList = new List<SlotBuilding> { new SlotBuilding { SlotBuildingNo = 201, SlotBuildingRef = 1, Pos = new GrPos { X = 40, Y = 60 }, Direction = BP.Direction.South,
+                State = SlotBuildingState.Normal, BuildAt = DateTime.Now } };
+            p.Town.SiteList = new List<int>();
         });
 
         // A prop bought into storage.
@@ -81,5 +88,109 @@ public partial class GameServer
                 FieldPointChangeList = TownFieldPoint(player, -Tables.Artifact[deco.ArtifactRef].FieldPoint),
                 FieldDecoChangeList = new List<FieldDecoChangeBase> { new FieldDecoChangeBase { FieldDecoChangeRemove = new FieldDecoChangeRemove { FieldDecoNo = deco.FieldDecoNo } } } };
         });
+    
+        // A site opened on its field slot.
+        On<SiteOpenReq>((player, req) =>
+        {
+            if (player.Town.SiteList.Contains(req.FieldSlotRef))
+                return new SiteOpenAck { Result = (SiteOpenResult)1 };
+            player.Town.SiteList.Add(req.FieldSlotRef);
+            return new SiteOpenAck { Result = SiteOpenResult.Success, SiteChangeList = new List<SiteChangeBase> { new SiteChangeBase { SiteChangeAdd = new SiteChangeAdd { FieldSlotRef = req.FieldSlotRef } } } };
+        });
+
+        // The house raised to the grade asked for; its interior follows.
+        On<HouseUpgradeReq>((player, req) =>
+        {
+            var next = Tables.House[req.HouseRef];
+            if (next == null || next.LevLimit > player.Avatar.AvatarLevel.Level)
+                return new HouseUpgradeAck { Result = HouseResult.BadAvatarLevel };
+            player.Town.House.HouseRef = req.HouseRef;
+            return new HouseUpgradeAck { Result = HouseResult.Success, HouseChangeList = new List<HouseChangeBase> { new HouseChangeBase { HouseChangeState = new HouseChangeState { HouseRef = req.HouseRef } } } };
+        });
+
+        // A slot building rebuilt to its next grade: paid, then under construction until completed.
+        On<SlotBuildingUpgradeReq>((player, req) =>
+        {
+            var building = player.Town.SlotBuildingList.FirstOrDefault(b => b.SlotBuildingNo == req.SlotBuildingNo);
+            var current = building != null ? Tables.SlotBuilding[building.SlotBuildingRef] : null;
+            var next = current == null ? null : Tables.SlotBuilding.Records.Values.FirstOrDefault(b => b.Type == current.Type && b.GroupID == current.GroupID && b.Grade == current.Grade + 1);
+            if (next == null)
+                return new SlotBuildingUpgradeAck { Result = SlotBuildingResult.BadBuildingState };
+            building.SlotBuildingRef = next.ID;
+            building.State = SlotBuildingState.WaitForBuild;
+            building.BuildAt = DateTime.Now;
+            return new SlotBuildingUpgradeAck { Result = SlotBuildingResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -next.Price) },
+                SlotBuildingChangeList = new List<SlotBuildingChangeBase> { new SlotBuildingChangeBase { SlotBuildingChangeState = new SlotBuildingChangeState { SlotBuildingNo = building.SlotBuildingNo, SlotBuildingRef = next.ID, State = building.State, BuildAt = building.BuildAt } } } };
+        });
+
+        // The construction finished: the building stands.
+        On<SlotBuildingCompleteReq>((player, req) =>
+        {
+            var building = player.Town.SlotBuildingList.FirstOrDefault(b => b.SlotBuildingNo == req.SlotBuildingNo);
+            if (building == null || building.State != SlotBuildingState.WaitForBuild)
+                return new SlotBuildingCompleteAck { Result = SlotBuildingResult.BadBuildingState };
+            building.State = SlotBuildingState.Normal;
+            return new SlotBuildingCompleteAck { Result = SlotBuildingResult.Success,
+                SlotBuildingChangeList = new List<SlotBuildingChangeBase> { new SlotBuildingChangeBase { SlotBuildingChangeState = new SlotBuildingChangeState { SlotBuildingNo = building.SlotBuildingNo, SlotBuildingRef = building.SlotBuildingRef, State = building.State, BuildAt = building.BuildAt } } } };
+        });
+
+        // Furniture bought into storage.
+        On<FurnitureItemBuyReq>((player, req) =>
+        {
+            var furniture = Tables.Furniture[req.FurnitureRef];
+            if (furniture == null || furniture.BoardShopCoin > player.Avatar.AvatarMoney.Coin)
+                return new FurnitureItemBuyAck { Result = FurnitureResult.BadFurnitureItemId };
+            return new FurnitureItemBuyAck { Result = FurnitureResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -furniture.BoardShopCoin) },
+                FurnitureChangeList = new List<FurnitureChangeBase> { Furniture(player, req.FurnitureRef, 1) } };
+        });
+
+        // A piece of furniture placed in the house from storage.
+        On<DecoItemAddReq>((player, req) =>
+        {
+            var house = player.Town.House;
+            var stored = player.Avatar.Furniture.FurnitureItemList.FirstOrDefault(f => f.FurnitureRef == req.FurnitureRef);
+            if (stored == null || stored.UnusedCount <= 0)
+                return new DecoItemAddAck { Result = RoadShopResult.BadTownId };
+            var item = new DecoItem { ItemNo = house.DecoItemList.Select(d => d.ItemNo).DefaultIfEmpty(0).Max() + 1, ItemRef = req.FurnitureRef, Pos = req.Pos, Direction = req.Direction };
+            house.DecoItemList.Add(item);
+            stored.UsedCount++;
+            var change = Furniture(player, req.FurnitureRef, -1);
+            return new DecoItemAddAck { Result = RoadShopResult.Ok, FurnitureChangeList = new List<FurnitureChangeBase> { change },
+                DecoItemChangeList = new List<DecoItemChangeBase> { new DecoItemChangeBase { DecoItemChangeAdd = new DecoItemChangeAdd { NewDecoItem = item } } },
+                HouseChangeList = InteriorPoint(player, Tables.Furniture[req.FurnitureRef].InteriorPoint) };
+        });
+
+        // A placed piece moved.
+        On<DecoItemMoveReq>((player, req) =>
+        {
+            var item = player.Town.House.DecoItemList.FirstOrDefault(d => d.ItemNo == req.DecoItemNo);
+            if (item == null)
+                return new DecoItemMoveAck { Result = RoadShopResult.BadTownId };
+            item.Pos = req.Pos;
+            item.Direction = req.Direction;
+            return new DecoItemMoveAck { Result = RoadShopResult.Ok, DecoItemChangeList = new List<DecoItemChangeBase> { new DecoItemChangeBase { DecoItemChangeMove = new DecoItemChangeMove { DecoItemNo = item.ItemNo, Pos = item.Pos, Direction = item.Direction } } } };
+        });
+
+        // A placed piece taken back to storage.
+        On<DecoItemRemoveReq>((player, req) =>
+        {
+            var item = player.Town.House.DecoItemList.FirstOrDefault(d => d.ItemNo == req.DecoItemNo);
+            if (item == null)
+                return new DecoItemRemoveAck { Result = RoadShopResult.BadTownId };
+            player.Town.House.DecoItemList.Remove(item);
+            var stored = player.Avatar.Furniture.FurnitureItemList.FirstOrDefault(f => f.FurnitureRef == item.ItemRef);
+            if (stored != null && stored.UsedCount > 0)
+                stored.UsedCount--;
+            return new DecoItemRemoveAck { Result = RoadShopResult.Ok, FurnitureChangeList = new List<FurnitureChangeBase> { Furniture(player, item.ItemRef, 1) },
+                DecoItemChangeList = new List<DecoItemChangeBase> { new DecoItemChangeBase { DecoItemChangeRemove = new DecoItemChangeRemove { DecoItemNo = item.ItemNo } } },
+                HouseChangeList = InteriorPoint(player, -Tables.Furniture[item.ItemRef].InteriorPoint) };
+        });
+    }
+
+    /// <summary>The house's interior point: what its placed furniture gives.</summary>
+    List<HouseChangeBase> InteriorPoint(Player player, int delta)
+    {
+        player.Town.House.InteriorPoint += delta;
+        return new List<HouseChangeBase> { new HouseChangeBase { HouseChangeInteriorPoint = new HouseChangeInteriorPoint { NewInteriorPoint = player.Town.House.InteriorPoint } } };
     }
 }

@@ -1,16 +1,57 @@
-// Table records of the places jobs: outdoor props, furniture, the house, sites, slot buildings, field slots, theme shop.
+// Table records of the places jobs: outdoor props, furniture, the house's next grade, sites and their field slots,
+// slot buildings (the dock) and the prop store's themes.
 using QuavaRix.Blueprint;
+using L10N = QuavaRix.Blueprint.L10N;
 
 static partial class Program
 {
     static partial void SeedPlaces(BlueprintTables t)
     {
-        // Two outdoor props: a bench (1x1) and a lamp (1x1), bought with coins or crystals.
-        foreach (var a in new (int, string, string, int, int)[] { (30001, "Prop_Bench", "Bench", 100, 2), (30002, "Prop_Lamp", "Lamp", 200, 3) })
+        // Two outdoor props (1x1), bought with coins; each adds to the town's field point.
+        foreach (var a in new (int, string, string, int)[] { (30001, "Prop_Bench", "Bench", 100), (30002, "Prop_Lamp", "Lamp", 200) })
         {
             t.Artifact.Records[a.Item1] = new Artifact { ID = a.Item1, Exterior = a.Item2, Type = ArtifactType.Prop, Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 },
-                PivotOffset = new QuavaRix.Vector2f { X = 0, Y = 0 }, LevLimit = 1, Shop = true, PriceCoin = a.Item4, PriceCrystal = a.Item5, FieldPoint = 10, ViewPort = 1f };
-            t.L10N.Artifact.Records[a.Item1] = new QuavaRix.Blueprint.L10N.Artifact { ExtName = a.Item3, Desc = a.Item3 };
+                PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Shop = true, PriceCoin = a.Item4, FieldPoint = 10, ViewPort = 1f };
+            t.L10N.Artifact.Records[a.Item1] = new L10N.Artifact { ExtName = a.Item3, Desc = a.Item3 };
+        }
+
+        // Two pieces of furniture that stand on the floor and a wall item.
+        foreach (var f in new (int, string, string, FurnitureFillterType, short)[] {
+            (40001, "Furniture_Chair", "Chair", FurnitureFillterType.Furniture, 1), (40002, "Furniture_Table", "Table", FurnitureFillterType.Furniture, 1),
+            (40003, "Furniture_Clock", "Wall clock", FurnitureFillterType.WallFurniture, 2) })
+        {
+            t.Furniture.Records[f.Item1] = new Furniture { ID = f.Item1, Name = f.Item2, Type = FurnitureType.Furniture, Fillter = f.Item4, Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 },
+                PivotOffset = new QuavaRix.Vector2f(), Placement = f.Item5, LevLimit = 1, BoardShopCoin = 50, DisplayShopCoin = 50, InteriorPoint = 5 };
+            t.L10N.Furniture.Records[f.Item1] = new L10N.Furniture { ID = f.Item1, ExtName = f.Item3 };
+        }
+
+        // The house's third grade (the server's state gives grades 1 and 2).
+        t.House.Records[3] = new House { ID = 3, Name = "House_03", InteriorName = "House_03_Interior", Area = new QuavaRix.GrSize { Width = 6, Height = 6 }, PivotOffset = new QuavaRix.Vector2f(),
+            Grade = 3, LevLimit = 8, GroupID = 1, LinoleumSlotCount = 1, WallPaperSlotCount = 1 };
+        t.L10N.House.Records[3] = new L10N.House { ID = 3, ExtName = "House 3", Description = "A home of grade 3" };
+
+        // Two sites, each on a field slot of the town's map: the first opens at once, the second asks for field points.
+        foreach (var s in new (int, string, int)[] { (1, "Site_01", 0), (2, "Site_02", 30) })
+        {
+            t.Site.Records[s.Item1] = new Site { ID = s.Item1, Name = s.Item2, Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, FieldPointLimit = s.Item3 };
+            t.L10N.Site.Records[s.Item1] = new L10N.Site { ID = s.Item1, ExtName = "Site " + s.Item1 };
+            t.FieldSlot.Records[100 + s.Item1] = new QuavaRix.Blueprint.FieldSlot { Type = FieldSlotType.Site, ReferenceID = s.Item1 };
+        }
+
+        // The dock on its field slot: the broken one a town starts with, and the one it is rebuilt to.
+        foreach (var b in new (int, int, int)[] { (1, 1, 0), (2, 2, 300) })
+        {
+            t.SlotBuilding.Records[b.Item1] = new SlotBuilding { ID = b.Item1, Type = SlotBuildingType.Dock, Grade = b.Item2, Dummy = b.Item2 == 1, LevLimit = 1, GroupID = 1, Exterior = "Dock_0" + b.Item2,
+                Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f(), Price = b.Item3 };
+            t.L10N.SlotBuilding.Records[b.Item1] = new L10N.SlotBuilding { ID = b.Item1, ExtName = "Dock " + b.Item2, BuildDescription = "Builds the dock" };
+        }
+        t.FieldSlot.Records[201] = new QuavaRix.Blueprint.FieldSlot { Type = FieldSlotType.Building, ReferenceID = 1 };
+
+        // The prop store's two themes.
+        foreach (var th in new (int, string)[] { (1, "Garden"), (2, "Street") })
+        {
+            t.ThemeShop.Records[th.Item1] = new ThemeShop { ID = th.Item1, Name = th.Item2, Activation = true, LevLimit = 1 };
+            t.L10N.ThemeShop.Records[th.Item1] = new L10N.ThemeShop { ID = th.Item1, ExtName = th.Item2, Desc = th.Item2 };
         }
     }
 }
