@@ -158,6 +158,14 @@ public static class Scenes
         foreach (var group in new[] { "ground", "groundDeco", "fieldSlot", "fxGroup", "buildingGroup", "outdoorPropGroup", "indoorPropGroup", "interiorGroup", "characterGroup", "animalGroup", "fishGroup", "wildGroup" })
             fields[group] = Node(world, char.ToUpper(group[0]) + group.Substring(1));
         TownGround(world);
+        // The field slots of the town's two sites (the FieldSlot table's Site rows).
+        foreach (var site in new[] { (101, 50, 45), (102, 56, 45) })
+        {
+            var slot = Node((GameObject)fields["fieldSlot"], "Site" + site.Item1, "FieldSlot").GetComponent<FieldSlot>();
+            slot.slotIndex = site.Item1;
+            slot.dimension = new Vector2(4, 4);
+            slot.transform.position = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(site.Item2, site.Item3), 0f);
+        }
         // The player's character, found by its tag as the managers start; the town login maps it to the avatar.
         var player = Node((GameObject)fields["characterGroup"], "Player", "PlayerCharacter");
         player.tag = "Player";
@@ -191,6 +199,7 @@ public static class Scenes
             { "trainStation", station.GetComponent("TrainStation") },
             { "trainSocket", Node(ground, "TrainSocket").transform },
             { "trainPlatformSocket", Node(ground, "TrainPlatformSocket").transform },
+            { "dock", Dock(ground) },
         });
         var deco = Node(world, "GroundDeco", "GroundDeco");
         var decoFields = new Dictionary<string, object>();
@@ -200,6 +209,14 @@ public static class Scenes
         Set(deco, "GroundDeco", decoFields);
         // The decoration comes up with the world of the town's map (GameManager.RebuildWorldScene).
         deco.SetActive(false);
+    }
+
+    // The ground's dock, broken or rebuilt as the town's dock slot building is.
+    static GameObject Dock(GameObject ground)
+    {
+        var dock = Node(ground, "Dock", "Dock");
+        Set(dock, "Dock", new Dictionary<string, object> { { "broken", Node(dock, "Broken").transform }, { "unbroken", Node(dock, "Unbroken").transform } });
+        return dock;
     }
 
     // The main camera with its controller, which holds a preset of every camera state (default options).

@@ -12,10 +12,14 @@ public class PlacesTests : IClassFixture<LoginServer>
 
     public PlacesTests(LoginServer fixture) { server = fixture.Server; }
 
-    /// <summary>Into the town, until its basic state and HUD are up.</summary>
-    GameServer.Player Enter(long avatarId, string nickname)
+    /// <summary>Into the town, until its basic state and HUD are up; a player who has played up to the level.</summary>
+    GameServer.Player Enter(long avatarId, string nickname, short level = 1)
     {
-        var player = Town.Enter(server, avatarId, nickname);
+        var player = server.AddPlayer(avatarId, nickname);
+        player.Avatar.AvatarLevel.Level = level;
+        CylarixHubPlugin.SetShardId(avatarId.ToString());
+        UnityEngine.SceneManagement.SceneManager.LoadScene("FrontendMenu");
+        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished));
         return player;
     }
@@ -34,5 +38,72 @@ public class PlacesTests : IClassFixture<LoginServer>
         Town.RunFrames(3);
         ((UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase()).OkPlace();
         Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 1));
+    }
+
+    [Fact]
+    public void HouseIsUpgradedToItsNextGrade()
+    {
+        Enter(5301, "Builder", level: 6);
+        var house = BuildingManager.Instance.FindHouseController();
+        Assert.Equal(1, DataManager.Instance.GetMyHouse().HouseRef.ID);
+
+        // A tap on the house offers the upgrade; it opens the upgrade widget with the next grade.
+        UIManager.Instance.ActionCtrl.RunAction(new HouseActionUpgrade(), house.GetGameObject());
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Building Upgrade Widget")));
+        var widget = WidgetManager.Instance.GetWidget<BuildingUpgradeWidget>("Building Upgrade Widget");
+        Town.RunFrames(3);
+        Assert.Equal("House 2", widget.transform.Find("Child/Info/After/Grade").GetComponent<UILabel>().text);
+
+        // OK opens what it takes; its OK sends the upgrade, and the house stands in its next grade.
+        widget.OnClickOK();
+        var requirement = widget.requirementView.GetComponent<BuildingUpgradeReqWidget>();
+        Assert.True(Town.RunFrames(() => requirement.IsExpanded()));
+        requirement.OnClickOK();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyHouse().HouseRef.ID == 2));
+        Assert.Equal(2, server.PlayerOf(5301).Town.House.HouseRef);
+    }
+
+    [Fact]
+    public void SiteOpensOnceTheTownHasItsFieldPoints()
+    {
+        Enter(5401, "Opener");
+        var sites = SiteManager.Instance;
+        var first = sites.FindController(new InstanceID(IdentifierType.Site, 101));
+        var second = sites.FindController(new InstanceID(IdentifierType.Site, 102));
+        Assert.NotNull(first);
+        Assert.NotNull(second);
+
+        // The second site asks for 30 field points, the town has none: its lock widget shows the points.
+        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), second.GetGameObject());
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Field Point Lock Widget")));
+        Assert.False(WidgetManager.Instance.IsWidgetActive("Site Widget"));
+
+        // The first one opens: its widget's Expand sends the opening, and the site is open.
+        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), first.GetGameObject());
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
+        var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
+        Assert.True(Town.RunFrames(() => widget.IsExpanded()));
+        widget.OnClickExpand();
+        Assert.True(Town.RunFrames(() => server.PlayerOf(5401).Town.SiteList.Contains(101)));
+    }
+
+    [Fact]
+    public void DockIsRebuiltUntilItStands()
+    {
+        Enter(5501, "Docker");
+        var id = new InstanceID(IdentifierType.SlotBuilding, 201);
+        var dock = (SlotBuildingData)DataManager.Instance.GetBuilding(id);
+        Assert.Equal(1, dock.BuildingRef.ID);
+
+        // A tap on the broken dock offers its repair; the repair widget sends the rebuilding, paid in coins.
+        var ctrl = BuildingManager.Instance.FindController(id);
+        UIManager.Instance.ActionCtrl.RunAction(new SlotBuildingActionRepair(), ctrl.GetGameObject());
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Building Repair Widget")));
+        var widget = WidgetManager.Instance.GetWidget<BuildingRepairWidget>("Building Repair Widget");
+        Assert.True(Town.RunFrames(() => widget.IsExpanded()));
+        int coins = DataManager.Instance.GetMyAvatar().Money.Coin;
+        widget.OnClickRepair();
+        Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingRef.ID == 2));
+        Assert.Equal(coins - 300, DataManager.Instance.GetMyAvatar().Money.Coin);
     }
 }

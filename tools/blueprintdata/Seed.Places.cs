@@ -45,7 +45,6 @@ static partial class Program
                 Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f(), Price = b.Item3 };
             t.L10N.SlotBuilding.Records[b.Item1] = new L10N.SlotBuilding { ID = b.Item1, ExtName = "Dock " + b.Item2, BuildDescription = "Builds the dock" };
         }
-        t.FieldSlot.Records[201] = new QuavaRix.Blueprint.FieldSlot { Type = FieldSlotType.Building, ReferenceID = 1 };
 
         // The prop store's two themes.
         foreach (var th in new (int, string)[] { (1, "Garden"), (2, "Street") })
