@@ -12,15 +12,18 @@ public class PlacesTests : IClassFixture<LoginServer>
 
     public PlacesTests(LoginServer fixture) { server = fixture.Server; }
 
-    /// <summary>Into the town, until its basic state and HUD are up; a player who has played up to the level.</summary>
+    /// <summary>Into the town, ready to play (as Town.Enter); a player who has played up to the level.</summary>
     GameServer.Player Enter(long avatarId, string nickname, short level = 1)
     {
+        if (level == 1)
+            return Town.Enter(server, avatarId, nickname);
         var player = server.AddPlayer(avatarId, nickname);
         player.Avatar.AvatarLevel.Level = level;
         CylarixHubPlugin.SetShardId(avatarId.ToString());
         UnityEngine.SceneManagement.SceneManager.LoadScene("FrontendMenu");
         Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
-        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished));
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
+            && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
         return player;
     }
 
