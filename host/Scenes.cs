@@ -164,10 +164,10 @@ public static class Scenes
         foreach (var group in new[] { "ground", "groundDeco", "fieldSlot", "fxGroup", "buildingGroup", "outdoorPropGroup", "indoorPropGroup", "interiorGroup", "characterGroup", "animalGroup", "fishGroup", "wildGroup" })
             fields[group] = Node(world, char.ToUpper(group[0]) + group.Substring(1));
         TownGround(world);
-        // The field slots of the town's two sites (the FieldSlot table's Site rows).
+        // The field slots of the town's two sites (the FieldSlot table's Site rows), each named after its site.
         foreach (var site in new[] { (101, 50, 45), (102, 56, 45) })
         {
-            var slot = Node((GameObject)fields["fieldSlot"], "Site" + site.Item1, "FieldSlot").GetComponent<FieldSlot>();
+            var slot = Node((GameObject)fields["fieldSlot"], "Site/" + (site.Item1 - 100), "FieldSlot").GetComponent<FieldSlot>();
             slot.slotIndex = site.Item1;
             slot.dimension = new Vector2(4, 4);
             slot.transform.position = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(site.Item2, site.Item3), 0f);
@@ -190,6 +190,12 @@ public static class Scenes
     static void TownGround(GameObject world)
     {
         var ground = Node(world, "Ground", "Ground");
+        // The ground's surface (y = 0) over the map's 200 x 200 cells, on the layer that placing casts its rays at.
+        var surface = Node(ground, "Surface", "BoxCollider");
+        surface.layer = LayerMask.NameToLayer("Ground");
+        Vector3 low = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-100, -100), 0f), high = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(100, 100), 0f);
+        surface.transform.position = new Vector3((low.x + high.x) / 2, -0.5f, (low.z + high.z) / 2);
+        surface.GetComponent<BoxCollider>().size = new Vector3(Mathf.Abs(high.x - low.x), 1f, Mathf.Abs(high.z - low.z));
         var station = Node(ground, "TrainStation", "TrainStation");
         Set(station, "TrainStation", new Dictionary<string, object>
         {

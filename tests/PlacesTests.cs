@@ -30,17 +30,32 @@ public class PlacesTests : IClassFixture<LoginServer>
     static Vector3 Center { get { return new Vector3(WidgetManager.Instance.GetWidth() / 2, WidgetManager.Instance.GetHeight() / 2); } }
 
     [Fact]
-    public void PropsArePlacedFromStorage()
+    public void PropMenuListsStorageAndABlockedCellPlacesNothing()
     {
         Enter(5101, "Placer");
         var data = DataManager.Instance;
         Assert.Equal(2, data.GetMyAvatar().GetUnusedArtifactItemCount(30001));
 
-        // A slot dragged up starts placing its prop; OK places it.
+        // The field-deco menu lists the two props in storage.
+        UIManager.Instance.ChangeState(new UIStatePlaceOutdoorReady());
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("PropSelect Widget")));
+        var menu = WidgetManager.Instance.GetWidget<PropSelectWidget>("PropSelect Widget");
+        Town.RunFrames(3);
+        Assert.NotNull(menu.FindSlot(30001));
+        Assert.NotNull(menu.FindSlot(30002));
+
+        // A slot dragged up starts placing its prop under the finger: there the road, off the estate.
         UIManager.Instance.ChangeState(new UIStatePlaceOutdoor(30001, IdentifierType.FieldDeco, Center, 0, 0, 0));
         Town.RunFrames(3);
-        ((UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase()).OkPlace();
-        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 1));
+        var state = (UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase();
+        int sent = server.Received<FieldDecoAddReq>().Length;
+
+        // OK on a blocked cell sends nothing, and placing goes on.
+        state.OkPlace();
+        Town.RunFrames(10);
+        Assert.Equal(sent, server.Received<FieldDecoAddReq>().Length);
+        Assert.Equal(UIState.PlaceOutdoor, UIManager.Instance.GetCurrentState());
+        Assert.Equal(2, data.GetMyAvatar().GetUnusedArtifactItemCount(30001));
     }
 
     [Fact]

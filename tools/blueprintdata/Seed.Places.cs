@@ -11,7 +11,7 @@ static partial class Program
         foreach (var a in new (int, string, string, int)[] { (30001, "Prop_Bench", "Bench", 100), (30002, "Prop_Lamp", "Lamp", 200) })
         {
             t.Artifact.Records[a.Item1] = new Artifact { ID = a.Item1, Exterior = a.Item2, Type = ArtifactType.Prop, Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 },
-                PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Shop = true, PriceCoin = a.Item4, FieldPoint = 10, ViewPort = 1f };
+                PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Shop = true, PriceCoin = a.Item4, FieldPoint = 10, ViewPort = 1f, BundleNumber = -1 };
             t.L10N.Artifact.Records[a.Item1] = new L10N.Artifact { ExtName = a.Item3, Desc = a.Item3 };
         }
 
@@ -21,7 +21,7 @@ static partial class Program
             (40003, "Furniture_Clock", "Wall clock", FurnitureFillterType.WallFurniture, 2) })
         {
             t.Furniture.Records[f.Item1] = new Furniture { ID = f.Item1, Name = f.Item2, Type = FurnitureType.Furniture, Fillter = f.Item4, Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 },
-                PivotOffset = new QuavaRix.Vector2f(), Placement = f.Item5, LevLimit = 1, BoardShopCoin = 50, DisplayShopCoin = 50, InteriorPoint = 5 };
+                PivotOffset = new QuavaRix.Vector2f(), Placement = f.Item5, LevLimit = 1, BoardShopCoin = 50, DisplayShopCoin = 50, InteriorPoint = 5, BundleNumber = -1 };
             t.L10N.Furniture.Records[f.Item1] = new L10N.Furniture { ID = f.Item1, ExtName = f.Item3 };
         }
 
