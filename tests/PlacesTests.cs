@@ -36,8 +36,8 @@ public class PlacesTests : IClassFixture<LoginServer>
         var data = DataManager.Instance;
         Assert.Equal(2, data.GetMyAvatar().GetUnusedArtifactItemCount(30001));
 
-        // The field-deco menu lists the two props in storage.
-        UIManager.Instance.ChangeState(new UIStatePlaceOutdoorReady());
+        // The HUD's field-deco menu lists the two props in storage.
+        WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ToggleMenu(HudMenuType.FieldDeco);
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("PropSelect Widget")));
         var menu = WidgetManager.Instance.GetWidget<PropSelectWidget>("PropSelect Widget");
         Town.RunFrames(3);

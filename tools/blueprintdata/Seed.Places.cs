@@ -42,7 +42,7 @@ static partial class Program
         foreach (var b in new (int, int, int)[] { (1, 1, 0), (2, 2, 300) })
         {
             t.SlotBuilding.Records[b.Item1] = new SlotBuilding { ID = b.Item1, Type = SlotBuildingType.Dock, Grade = b.Item2, Dummy = b.Item2 == 1, LevLimit = 1, GroupID = 1, Exterior = "Dock_0" + b.Item2,
-                Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f(), Price = b.Item3 };
+                Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f(), Price = b.Item3, BundleNumber = -1 };
             t.L10N.SlotBuilding.Records[b.Item1] = new L10N.SlotBuilding { ID = b.Item1, ExtName = "Dock " + b.Item2, BuildDescription = "Builds the dock" };
         }
 
