@@ -123,5 +123,11 @@ public class PlacesTests : IClassFixture<LoginServer>
         widget.OnClickRepair();
         Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingRef.ID == 2));
         Assert.Equal(coins - 300, DataManager.Instance.GetMyAvatar().Money.Coin);
+
+        // Under construction until a tap once its time is up: the dock stands.
+        Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingState == BuildingStateType.BUILDPREPARE));
+        UIManager.Instance.ActionCtrl.RunAction(new SlotBuildingActionSelect(), BuildingManager.Instance.FindController(id).GetGameObject());
+        Assert.True(Town.RunFrames(() => server.PlayerOf(5501).Town.SlotBuildingList[0].State == SlotBuildingState.Normal
+            && ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingState != BuildingStateType.BUILDPREPARE));
     }
 }
