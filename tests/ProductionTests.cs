@@ -1,0 +1,117 @@
+using System;
+using System.Linq;
+using QuavaRix.Blueprint;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>The production jobs from the town: farm, factory, storage, skills.</summary>
+public class ProductionTests : IClassFixture<LoginServer>
+{
+    readonly GameServer server;
+
+    public ProductionTests(LoginServer fixture) { server = fixture.Server; }
+
+    static MyAvatarData Me => ManagerBase<DataManager>.Instance.GetMyAvatar();
+
+    /// <summary>Logs in a known player whose saved state the setup changed first (as a past session left it).</summary>
+    GameServer.Player Enter(long avatarId, string nickname, Action<GameServer.Player> before)
+    {
+        var player = server.AddPlayer(avatarId, nickname);
+        before(player);
+        CylarixHubPlugin.SetShardId(avatarId.ToString());
+        SceneManager.LoadScene("FrontendMenu");
+        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
+        return player;
+    }
+
+    static GameObject[] Plots(GameServer.Player player, int count)
+    {
+        var plots = player.Town.FarmList.Take(count).Select(f => ManagerBase<FarmManager>.Instance.FindController(f.FarmNo).GetGameObject()).ToArray();
+        Assert.Equal(count, plots.Length);
+        return plots;
+    }
+
+    /// <summary>A drag over the plots, as UIManager.ItemDragMove takes each plot its ray hits.</summary>
+    static void DragOver(params GameObject[] plots)
+    {
+        foreach (var plot in plots)
+        {
+            var state = (WorkStateBase)ManagerBase<UIManager>.Instance.GetUIStateBase();
+            if (state.CanMultiTargetCandidate(plot) && state.MultiTargetEnoughStuff(plot) && state.MultiTargetEnoughStorage(plot))
+                state.TryToUpdateMultiTargetSelection(plot);
+        }
+    }
+
+    /// <summary>A tap on an empty plot opens the seed picker; its seed dragged over two plots plants both.</summary>
+    static void Plant(GameObject[] plots, int seed)
+    {
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(plots[0]));
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Crop Seed Widget")));
+        var seeds = ManagerBase<WidgetManager>.Instance.GetWidget<CropSeedWidget>("Crop Seed Widget");
+        Assert.True(Town.RunFrames(() => seeds.GetButton(seed) != null));
+        var drag = (FarmActionSeedCropDrag)seeds.GetButton(seed).GetComponent<StorageItemChooseButton>().action;
+        drag.DragStart();
+        DragOver(plots);
+        drag.DragRelease(null);
+    }
+
+    [Fact]
+    public void FarmPlantsTwoPlotsAndHarvestsIntoTheSilo()
+    {
+        var player = Town.Enter(server, 5101, "Farmer");
+        var plots = Plot(player);
+        int seeds = Me.SeedStorage.FindItemByRefID(1101);
+
+        Plant(plots, 1101);
+        Assert.True(Town.RunFrames(() => plots.All(p => Farm(p).GetData().HasCrop())));
+        Assert.Equal(seeds - 2, Me.SeedStorage.FindItemByRefID(1101));
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+
+        // The grown crops, dragged over from the harvest action, go to the silo.
+        var harvest = new FarmActionHarvestCrop();
+        Assert.Equal(ActionState.Active, harvest.UpdateTarget(new InputTarget { target = plots[0], identity = plots[0].GetComponent<Identity>() }));
+        harvest.DragStart();
+        DragOver(plots);
+        harvest.DragRelease(null);
+        Assert.True(Town.RunFrames(() => plots.All(p => !Farm(p).GetData().HasCrop())));
+        Assert.True(Town.RunFrames(() => Me.SeedStorage.FindItemByRefID(1101) == seeds - 2 + 2 * BlueprintStorage.Instance.Tables.Crop[1101].FruitQty));
+    }
+
+    [Fact]
+    public void FarmWithNoSeedAndNoCoinOpensTheCoinShop()
+    {
+        var player = Enter(5102, "Broke", p => { p.Avatar.AvatarMoney.Coin = 0; p.Avatar.Silo.SiloItemList.Clear(); p.Avatar.Silo.TypeCount = 0; });
+        var plots = Plot(player);
+
+        Plant(plots, 1101);
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Coin Shop Widget")));
+        Town.RunFrames(10);
+        Assert.False(plots.Any(p => Farm(p).GetData().HasCrop()));
+    }
+
+    [Fact]
+    public void FarmHarvestStopsAtAFullSilo()
+    {
+        // The silo holds exactly its capacity once the two seeds are planted: the first plot's crop does not fit.
+        var player = Enter(5103, "Full", p => p.Avatar.Silo.SiloCapacity = (short)(p.Avatar.Silo.TypeCount - 2));
+        var plots = Plot(player);
+        Plant(plots, 1101);
+        Assert.True(Town.RunFrames(() => plots.All(p => Farm(p).GetData().HasCrop()) && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+
+        var harvest = new FarmActionHarvestCrop();
+        harvest.UpdateTarget(new InputTarget { target = plots[0], identity = plots[0].GetComponent<Identity>() });
+        harvest.DragStart();
+        DragOver(plots);
+        harvest.DragRelease(null);
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Storage Full Widget")));
+        Assert.True(plots.All(p => Farm(p).GetData().HasCrop()));
+    }
+
+    GameObject[] Plot(GameServer.Player player) { return Plots(player, 2); }
+
+    static FarmController Farm(GameObject plot)
+    {
+        return ManagerBase<FarmManager>.Instance.FindController(plot.GetComponent<Identity>().instanceID);
+    }
+}

@@ -1,0 +1,41 @@
+// Table records of the production jobs: crops and their seeds (silo items), factory recipes and their
+// products (barn items), the silo and barn grades, skills and the skill ticket exchange.
+using QuavaRix.Blueprint;
+using L10N = QuavaRix.Blueprint.L10N;
+
+static partial class Program
+{
+    static partial void SeedProduction(BlueprintTables t)
+    {
+        // Crops: a crop's ID is its seed's stuff ID, and the harvest gives the same stuff (Crop.Name is its model).
+        foreach (var c in new (int id, string name, string text, int coin, short fruit, short lev)[] {
+            (1101, "Crop_Wheat", "Wheat", 5, 2, 1), (1102, "Crop_Corn", "Corn", 10, 2, 1), (1103, "Crop_Carrot", "Carrot", 20, 2, 9) })
+        {
+            t.Crop.Records[c.id] = new Crop { ID = c.id, Name = c.name, CoolTime = 2, Coin = c.coin, FruitQty = c.fruit };
+            t.Stuff.Records[c.id] = new Stuff { ID = c.id, Name = c.name, Type = StuffType.Silo, Exp = 1, LevLimit = c.lev, Price = c.coin, Desc = c.text };
+            t.L10N.Crop.Records[c.id] = new L10N.Crop { ID = c.id, ExtName = c.text };
+            t.L10N.Stuff.Records[c.id] = new L10N.Stuff { ID = c.id, ExtName = c.text, Desc = c.text };
+        }
+
+        // Factory recipes: a recipe's ID is its product's stuff ID (a barn item), made of silo crops.
+        foreach (var r in new (int id, FactoryType type, string name, string text, int crop, short count)[] {
+            (2101, FactoryType.Oven, "Bread", "Bread", 1101, 2), (2102, FactoryType.Oven, "Corn Bread", "Corn Bread", 1102, 2),
+            (2103, FactoryType.ForageMixer, "Chicken Feed", "Chicken Feed", 1101, 1), (2104, FactoryType.ForageMixer, "Cow Feed", "Cow Feed", 1102, 1),
+            (2105, FactoryType.CanningMachine, "Canned Corn", "Canned Corn", 1102, 1), (2106, FactoryType.CanningMachine, "Canned Wheat", "Canned Wheat", 1101, 1) })
+        {
+            t.FactoryRecipe.Records[r.id] = new FactoryRecipe { ID = r.id, Type = r.type, LevLimit = 1, ProcessTime = 1, Quantity = 1,
+                Material1 = new QuavaRix.MaterialItem { ItemRef = r.crop, Count = r.count } };
+            t.Stuff.Records[r.id] = new Stuff { ID = r.id, Name = r.name.Replace(" ", ""), Type = StuffType.Barn, Exp = 2, LevLimit = 1, Price = 30, Desc = r.text };
+            t.L10N.Stuff.Records[r.id] = new L10N.Stuff { ID = r.id, ExtName = r.text, Desc = r.text };
+        }
+
+        // Silo and barn grades: the first is what a new town has, the next what an expansion gives.
+        foreach (var w in new (int id, StuffType type, short grade, short capacity, string text)[] {
+            (3101, StuffType.Silo, 1, 50, "Silo"), (3102, StuffType.Silo, 2, 75, "Silo"),
+            (3201, StuffType.Barn, 1, 50, "Barn"), (3202, StuffType.Barn, 2, 75, "Barn") })
+        {
+            t.WareHouse.Records[w.id] = new WareHouse { ID = w.id, Type = w.type, Grade = w.grade, Capacity = w.capacity, Exterior = w.text, Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, BundleNumber = -1 };
+            t.L10N.WareHouse.Records[w.id] = new L10N.WareHouse { ID = w.id, ExtName = w.text };
+        }
+    }
+}
