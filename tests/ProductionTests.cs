@@ -15,13 +15,16 @@ public class ProductionTests : IClassFixture<LoginServer>
     static MyAvatarData Me => ManagerBase<DataManager>.Instance.GetMyAvatar();
 
     /// <summary>Logs in a known player whose saved state the setup changed first (as a past session left it).</summary>
-    GameServer.Player Enter(long avatarId, string nickname, Action<GameServer.Player> before)
+    GameServer.Player Enter(long avatarId, string nickname, Action<GameServer.Player> before = null)
     {
         var player = server.AddPlayer(avatarId, nickname);
-        before(player);
+        if (before != null)
+            before(player);
         CylarixHubPlugin.SetShardId(avatarId.ToString());
         SceneManager.LoadScene("FrontendMenu");
-        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
+        // Until the town is loaded and its HUD up, as the player finds it.
+        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId
+            && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && ManagerBase<DataManager>.Instance.townLoadFinished));
         return player;
     }
 
@@ -37,6 +40,8 @@ public class ProductionTests : IClassFixture<LoginServer>
     {
         foreach (var plot in plots)
         {
+            if (!ManagerBase<UIManager>.Instance.IsMultiTargetSelectionMode())
+                return;
             var state = (WorkStateBase)ManagerBase<UIManager>.Instance.GetUIStateBase();
             if (state.CanMultiTargetCandidate(plot) && state.MultiTargetEnoughStuff(plot) && state.MultiTargetEnoughStorage(plot))
                 state.TryToUpdateMultiTargetSelection(plot);
@@ -59,7 +64,7 @@ public class ProductionTests : IClassFixture<LoginServer>
     [Fact]
     public void FarmPlantsTwoPlotsAndHarvestsIntoTheSilo()
     {
-        var player = Town.Enter(server, 5101, "Farmer");
+        var player = Enter(5101, "Farmer");
         var plots = Plot(player);
         int seeds = Me.SeedStorage.FindItemByRefID(1101);
 

@@ -153,7 +153,7 @@ public partial class GameServer
         item.SiloItemCount = (short)Math.Max(0, item.SiloItemCount + delta);
         if (item.SiloItemCount == 0)
             silo.SiloItemList.Remove(item);
-        silo.TypeCount = (short)silo.SiloItemList.Count;
+        silo.TypeCount = (short)silo.SiloItemList.Sum(i => i.SiloItemCount); // the client takes it as the items held, against the capacity
         return new SiloChangeBase { SiloItemChangeCount = new SiloItemChangeCount { SiloItemRef = stuffRef, DeltaItemCount = (short)delta, NewItemCount = item.SiloItemCount, NewTypeCount = silo.TypeCount } };
     }
 
@@ -166,7 +166,7 @@ public partial class GameServer
         item.BarnItemCount = (short)Math.Max(0, item.BarnItemCount + delta);
         if (item.BarnItemCount == 0)
             barn.BarnItemList.Remove(item);
-        barn.TypeCount = (short)barn.BarnItemList.Count;
+        barn.TypeCount = (short)barn.BarnItemList.Sum(i => i.BarnItemCount); // the client takes it as the items held, against the capacity
         return new BarnChangeBase { BarnItemChangeCount = new BarnItemChangeCount { BarnItemRef = stuffRef, DeltaItemCount = (short)delta, NewItemCount = item.BarnItemCount, NewTypeCount = barn.TypeCount } };
     }
 

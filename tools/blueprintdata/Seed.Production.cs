@@ -19,13 +19,12 @@ static partial class Program
 
         // Factory recipes: a recipe's ID is its product's stuff ID (a barn item), made of silo crops.
         foreach (var r in new (int id, FactoryType type, string name, string text, int crop, short count)[] {
-            (2101, FactoryType.Oven, "Bread", "Bread", 1101, 2), (2102, FactoryType.Oven, "Corn Bread", "Corn Bread", 1102, 2),
-            (2103, FactoryType.ForageMixer, "Chicken Feed", "Chicken Feed", 1101, 1), (2104, FactoryType.ForageMixer, "Cow Feed", "Cow Feed", 1102, 1),
-            (2105, FactoryType.CanningMachine, "Canned Corn", "Canned Corn", 1102, 1), (2106, FactoryType.CanningMachine, "Canned Wheat", "Canned Wheat", 1101, 1) })
+            (2101, FactoryType.Juicer, "CornJuice", "Corn Juice", 1102, 2), (2102, FactoryType.Juicer, "WheatJuice", "Wheat Juice", 1101, 2),
+            (2103, FactoryType.Grill, "GrilledCorn", "Grilled Corn", 1102, 1), (2104, FactoryType.Grill, "Toast", "Toast", 1101, 1) })
         {
             t.FactoryRecipe.Records[r.id] = new FactoryRecipe { ID = r.id, Type = r.type, LevLimit = 1, ProcessTime = 1, Quantity = 1,
                 Material1 = new QuavaRix.MaterialItem { ItemRef = r.crop, Count = r.count } };
-            t.Stuff.Records[r.id] = new Stuff { ID = r.id, Name = r.name.Replace(" ", ""), Type = StuffType.Barn, Exp = 2, LevLimit = 1, Price = 30, Desc = r.text };
+            t.Stuff.Records[r.id] = new Stuff { ID = r.id, Name = r.name, Type = StuffType.Barn, Exp = 2, LevLimit = 1, Price = 30, Desc = r.text };
             t.L10N.Stuff.Records[r.id] = new L10N.Stuff { ID = r.id, ExtName = r.text, Desc = r.text };
         }
 

@@ -22,7 +22,7 @@ static partial class Program
         foreach (var f in new (int, string, FactoryType)[] { (1, "Juicer", FactoryType.Juicer), (2, "Grill", FactoryType.Grill) })
         {
             t.Factory.Records[f.Item1] = new Factory { ID = f.Item1, Name = f.Item2, Type = f.Item3, Area = new QuavaRix.GrSize { Width = 3, Height = 3 }, PivotOffset = new QuavaRix.Vector2f(),
-                DefaultSlot = 2, LevLimit1 = 1, Price1 = 100 * f.Item1 };
+                DefaultSlot = 2, LevLimit1 = 1, Price1 = 100 * f.Item1, BundleNumber = -1 };
             t.L10N.Factory.Records[f.Item1] = new L10N.Factory { ID = f.Item1, ExtName = f.Item2 };
         }
     }
