@@ -113,6 +113,41 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.True(plots.All(p => Farm(p).GetData().HasCrop()));
     }
 
+    [Fact]
+    public void FactoryMakesTwoProductsAndCollectsThemIntoTheBarn()
+    {
+        var player = Enter(5104, "Maker");
+        long factoryNo = player.Town.FactoryList[0].FactoryNo;
+        var factory = ManagerBase<FactoryManager>.Instance.FindController(factoryNo).GetGameObject();
+        var data = ManagerBase<DataManager>.Instance.GetFactory(factoryNo);
+        int corn = Me.SeedStorage.FindItemByRefID(1102), wheat = Me.SeedStorage.FindItemByRefID(1101);
+
+        // A tap on the factory opens its widget with the recipes of its type.
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(factory));
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Factory Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<FactoryWidget>("Factory Widget");
+        Assert.True(Town.RunFrames(() => widget.recipesView.childCount == 2));
+
+        // Each recipe dropped on the products starts it; the materials leave the silo.
+        foreach (var slot in widget.recipesView.GetComponentsInChildren<FactoryRecipeSlot>().ToList())
+        {
+            Assert.True(Town.RunFrames(() => !data.IsLocked()));
+            widget.OnMakeStart(slot);
+        }
+        Assert.True(Town.RunFrames(() => !data.IsLocked() && ManagerBase<DataManager>.Instance.GetFactoryProduct(factoryNo).Products.Count == 2));
+        Assert.Equal(corn - 2, Me.SeedStorage.FindItemByRefID(1102));
+        Assert.Equal(wheat - 2, Me.SeedStorage.FindItemByRefID(1101));
+
+        // Made at once: the touch passing over the made products collects them, sent on release.
+        Assert.True(Town.RunFrames(() => widget.completeGrid.GetComponentsInChildren<FactoryCompleteSlot>().Length == 2));
+        var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+        foreach (var slot in widget.completeGrid.GetComponentsInChildren<FactoryCompleteSlot>().ToList())
+            typeof(FactoryWidget).GetMethod("CollectProduct", flags).Invoke(widget, new object[] { slot.transform.Find("Icon").gameObject });
+        typeof(FactoryWidget).GetMethod("SendCollectedProducts", flags).Invoke(widget, null);
+        Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(2101) == 1 && Me.StuffStorage.FindItemByRefID(2102) == 1));
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetFactoryProduct(factoryNo).Products.Count == 0));
+    }
+
     GameObject[] Plot(GameServer.Player player) { return Plots(player, 2); }
 
     static FarmController Farm(GameObject plot)

@@ -60,7 +60,7 @@ public partial class GameServer
                 }
             if (factory.ProductList == null)
                 factory.ProductList = new List<FactoryProduct>();
-            var product = new FactoryProduct { ProductNo = factory.ProductList.Select(x => x.ProductNo).DefaultIfEmpty(0).Max() + 1, ItemRef = req.ItemRef, FinishAt = DateTime.Now, State = FactoryProductState.Hold };
+            var product = new FactoryProduct { ProductNo = factory.ProductList.Select(x => x.ProductNo).DefaultIfEmpty(0).Max() + 1, ItemRef = req.ItemRef, FinishAt = DateTime.Now, State = Making };
             factory.ProductList.Add(product);
             ack.ProductNo = product.ProductNo;
             ack.Count = (short)factory.ProductList.Count;
@@ -83,6 +83,9 @@ public partial class GameServer
             return ack;
         });
     }
+
+    /// <summary>A product being made (any state but Hold, which waits unstarted), made at once: no timers to wait out.</summary>
+    const FactoryProductState Making = (FactoryProductState)1;
 
     List<FarmChangeBase> PlantCrops(Player player, int cropRef, List<int> farmNos)
     {
