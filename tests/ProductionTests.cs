@@ -148,6 +148,31 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetFactoryProduct(factoryNo).Products.Count == 0));
     }
 
+    [Fact]
+    public void StorageShowsTheSiloAndExpandsItWithTheBarnsGoods()
+    {
+        var player = Enter(5105, "Keeper");
+        var hud = ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+        hud.OnClickStorage();
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Storage Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<StorageWidget>("Storage Widget");
+
+        // The silo's two seeds, each a cell of the grid.
+        Assert.True(Town.RunFrames(() => widget.uiGrid.Items.Count == 2));
+        Assert.Equal(new[] { 1101, 1102 }, widget.uiGrid.Items.Cast<StorageCellData>().Select(c => c.RefID).OrderBy(id => id));
+        Assert.Equal(2, widget.uiGrid.ViewCells.Count());
+
+        // Expanding the silo takes the next grade's goods from the barn.
+        var next = BlueprintStorage.Instance.GetNextWarehouse(true, BlueprintStorage.Instance.Tables.WareHouse[Me.SeedStorage.WareHouseRef].Grade);
+        var upgrade = widget.expandView.GetComponent<StorageUpgradeWidget>();
+        widget.OnClickExpandUpgradeView(widget.gameObject);
+        Assert.True(Town.RunFrames(() => upgrade.IsExpanded()));
+        upgrade.OnClickUpgradeConfirm();
+        Assert.True(Town.RunFrames(() => Me.SeedStorage.Capacity == next.Capacity && Me.SeedStorage.WareHouseRef == next.ID));
+        Assert.Equal(0, Me.StuffStorage.FindItemByRefID(next.Material1.ItemRef));
+        Assert.Equal(next.Capacity, player.Avatar.Silo.SiloCapacity);
+    }
+
     GameObject[] Plot(GameServer.Player player) { return Plots(player, 2); }
 
     static FarmController Farm(GameObject plot)

@@ -22,6 +22,11 @@ public partial class GameServer
             p.Avatar.Barn.BarnCapacity = barn.Capacity;
             foreach (var crop in Tables.Crop.Records.Keys.OrderBy(id => id).Take(2))
                 Seed(p, crop, 3);
+            // Goods in the barn: what the next silo and barn grades take.
+            foreach (var next in Tables.WareHouse.Records.Values.Where(w => w.Grade == 2))
+                foreach (var m in new[] { next.Material1, next.Material2, next.Material3 })
+                    if (m != null && m.ItemRef != 0)
+                        Stuff(p, m.ItemRef, m.Count);
         });
 
         On<FarmCropAddReq>((player, req) =>
@@ -44,6 +49,25 @@ public partial class GameServer
                 farm.GrowAt = DateTime.MinValue;
                 ack.FarmChangeList.Add(new FarmChangeBase { FarmChangeCropState = new FarmChangeCropState { FarmNo = farm.FarmNo, CropRef = 0, GrowAt = DateTime.MinValue } });
             }
+            return ack;
+        });
+
+        On<SiloCapacityIncreaseReq>((player, req) =>
+        {
+            var grade = Tables.WareHouse[req.WareHouseRef];
+            var ack = new SiloCapacityIncreaseAck { Result = SiloResult.Success, BarnChangeList = Expand(player, grade) };
+            player.Avatar.Silo.SiloWareHouseRef = grade.ID;
+            player.Avatar.Silo.SiloCapacity = grade.Capacity;
+            ack.SiloChangeList = new List<SiloChangeBase> { new SiloChangeBase { SiloChangeCapacity = new SiloChangeCapacity { SiloWareHouseRef = grade.ID, SiloCapacity = grade.Capacity } } };
+            return ack;
+        });
+        On<BarnCapacityIncreaseReq>((player, req) =>
+        {
+            var grade = Tables.WareHouse[req.WareHouseRef];
+            var ack = new BarnCapacityIncreaseAck { Result = BarnResult.Success, BarnChangeList = Expand(player, grade) };
+            player.Avatar.Barn.BarnWareHouseRef = grade.ID;
+            player.Avatar.Barn.BarnCapacity = grade.Capacity;
+            ack.BarnChangeList.Add(new BarnChangeBase { BarnChangeCapacity = new BarnChangeCapacity { BarnWareHouseRef = grade.ID, BarnCapacity = grade.Capacity } });
             return ack;
         });
 
@@ -82,6 +106,16 @@ public partial class GameServer
             }
             return ack;
         });
+    }
+
+    /// <summary>The silo or barn takes the grade asked for: its capacity, for its materials from the barn.</summary>
+    List<BarnChangeBase> Expand(Player player, Blueprint.WareHouse grade)
+    {
+        var changes = new List<BarnChangeBase>();
+        foreach (var m in new[] { grade.Material1, grade.Material2, grade.Material3 })
+            if (m != null && m.ItemRef != 0)
+                changes.Add(Stuff(player, m.ItemRef, -m.Count));
+        return changes;
     }
 
     /// <summary>A product being made (any state but Hold, which waits unstarted), made at once: no timers to wait out.</summary>

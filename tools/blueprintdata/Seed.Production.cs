@@ -29,11 +29,14 @@ static partial class Program
         }
 
         // Silo and barn grades: the first is what a new town has, the next what an expansion gives.
-        foreach (var w in new (int id, StuffType type, short grade, short capacity, string text)[] {
-            (3101, StuffType.Silo, 1, 50, "Silo"), (3102, StuffType.Silo, 2, 75, "Silo"),
-            (3201, StuffType.Barn, 1, 50, "Barn"), (3202, StuffType.Barn, 2, 75, "Barn") })
+        foreach (var w in new (int id, StuffType type, short grade, short capacity, string text, int material)[] {
+            (3101, StuffType.Silo, 1, 50, "Silo", 0), (3102, StuffType.Silo, 2, 75, "Silo", 2103),
+            (3201, StuffType.Barn, 1, 50, "Barn", 0), (3202, StuffType.Barn, 2, 75, "Barn", 2104) })
         {
-            t.WareHouse.Records[w.id] = new WareHouse { ID = w.id, Type = w.type, Grade = w.grade, Capacity = w.capacity, Exterior = w.text, Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, BundleNumber = -1 };
+            t.WareHouse.Records[w.id] = new WareHouse { ID = w.id, Type = w.type, Grade = w.grade, Capacity = w.capacity, Exterior = w.text, Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, BundleNumber = -1,
+                // An unused material is an empty one (ItemRef 0), as the storage widgets read all three.
+                Material1 = new QuavaRix.MaterialItem { ItemRef = w.material, Count = (short)(w.material == 0 ? 0 : 1) },
+                Material2 = new QuavaRix.MaterialItem(), Material3 = new QuavaRix.MaterialItem() };
             t.L10N.WareHouse.Records[w.id] = new L10N.WareHouse { ID = w.id, ExtName = w.text };
         }
     }
