@@ -1,0 +1,87 @@
+using System;
+using System.Linq;
+using QuavaRix;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The fishing group's jobs, from the start into the town and on to each job's result.</summary>
+public class FishingTests : IClassFixture<LoginServer>
+{
+    readonly GameServer server;
+
+    public FishingTests(LoginServer fixture) { server = fixture.Server; }
+
+    static T Widget<T>(string name) where T : WidgetBase
+    {
+        return ManagerBase<WidgetManager>.Instance.GetWidget<T>(name);
+    }
+
+    /// <summary>A sea cell of the town's map, as a tap on the water hits it.</summary>
+    static Vector3 SeaSpot()
+    {
+        Grid sea = null;
+        ManagerBase<GridSystem>.Instance.ForEach(true, g => { if (sea == null && g.TestGridAttribute(GridAttributes.MatSea)) sea = g; });
+        Assert.NotNull(sea);
+        return MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(sea.GridX, sea.GridY), 0f);
+    }
+
+    /// <summary>Taps the sea and opens the rod's floats; returns the float's button.</summary>
+    static StorageItemChooseButton TapSea(int floatRef)
+    {
+        PlayerHelper.GetPlayer().DoFishing(GameManager.Scene.CameraController, SeaSpot());
+        Assert.True(Town.RunFrames(() => Widget<FishingRodWidget>("Fishing Rod Widget") is FishingRodWidget w && w.IsExpanded()));
+        var buttons = Widget<FishingRodWidget>("Fishing Rod Widget").transform.Find("Child/Buttons");
+        return buttons.Find(floatRef.ToString()).GetComponent<StorageItemChooseButton>();
+    }
+
+    /// <summary>Drags the float onto the spot: the cast sends FishingReq, and the fish goes to the keepnet.</summary>
+    static void Cast(StorageItemChooseButton button)
+    {
+        var drag = (WaterActionFishingFloatThrowDrag)button.action;
+        drag.DragStart();
+        var state = (UIStateFishingFloatThrow)ManagerBase<UIManager>.Instance.GetUIStateBase();
+        state.TryFishing(drag.Context.target);
+    }
+
+    [Fact]
+    public void SeaFishingCatchesAFishOfEachFloatAndFilletsIt()
+    {
+        Town.Enter(server, 19001, "Fisher");
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+
+        foreach (var (floatRef, fishRef) in new[] { (20219, 30101), (20220, 30102) })
+        {
+            int floats = me.StuffStorage.FindItemByRefID(floatRef);
+            Cast(TapSea(floatRef));
+            Assert.True(Town.RunFrames(() => me.Keepnet.Count == 1));
+            Assert.Equal(fishRef, me.Keepnet[0].FishRef);
+            Assert.Equal(floats - 1, me.StuffStorage.FindItemByRefID(floatRef));
+
+            // The keepnet from the HUD shows the fish; filleting empties it and fills the barn.
+            Town.RunFrames(30);
+            ManagerBase<UIManager>.Instance.ChangeToBasicState();
+            Widget<MainHUDWidget>("Main HUD Widget").OnClickKeepnet();
+            Assert.True(Town.RunFrames(() => Widget<FishingResultWidget>("Fishing Result Widget") is FishingResultWidget w && w.IsExpanded()));
+            var result = Widget<FishingResultWidget>("Fishing Result Widget");
+            Assert.Equal(fishRef, result.fishRefID);
+            int fillets = me.StuffStorage.FindItemByRefID(20301);
+            result.OnClickFillet();
+            Assert.True(Town.RunFrames(() => me.Keepnet.Count == 0 && me.StuffStorage.FindItemByRefID(20301) == fillets + 1));
+            Town.RunFrames(10);
+        }
+    }
+
+    [Fact]
+    public void AFloatAboveTheLevelIsLockedAndNoFloatAsksForCrystals()
+    {
+        Town.Enter(server, 19002, "Angler");
+        var button = TapSea(20221);
+        Assert.True(button.transform.Find("Lock").gameObject.activeSelf);
+        Assert.False(button.GetComponent<TButtonEnabler>().enableButton);
+
+        // None of it in the barn: the cast asks to pay crystals for the float instead of sending FishingReq.
+        Cast(button);
+        Assert.True(Town.RunFrames(() => Widget<CrystalPaymentWidget>("CrystalPayment Widget") is CrystalPaymentWidget w && w.gameObject.activeInHierarchy));
+        Assert.Empty(ManagerBase<DataManager>.Instance.GetMyAvatar().Keepnet);
+    }
+}

@@ -1,0 +1,40 @@
+// Table records of the fishing group: floats and fish (sea and river), fish grades and fillets, the fishing grades,
+// the rods, the aquarium, the beauty shop, shellfish and wild animals, and what the road shop sells.
+using QuavaRix.Blueprint;
+
+static partial class Program
+{
+    static partial void SeedFishing(BlueprintTables t)
+    {
+        t.ActionPermit.Records[(int)PermitActionType.Fishing] = new ActionPermit { No = (int)PermitActionType.Fishing, Action = PermitActionType.Fishing, Level = 1 };
+
+        // Floats (barn stuff, 202xx as the fishing tutorial names 20219): two of level 1, one above a new player's level.
+        foreach (var f in new (int, string, short, int)[] { (20219, "FishingFloat01", 1, 1), (20220, "FishingFloat02", 1, 2), (20221, "FishingFloat03", 5, 3) })
+        {
+            t.Stuff.Records[f.Item1] = new Stuff { ID = f.Item1, Name = f.Item2, Type = StuffType.Barn, LevLimit = f.Item3, Price = 10 * f.Item4, CrystalCost = 2 };
+            t.FishingFloat.Records[f.Item1] = new FishingFloat { ID = f.Item1, Grade = f.Item4 };
+            t.L10N.Stuff.Records[f.Item1] = new QuavaRix.Blueprint.L10N.Stuff { ID = f.Item1, ExtName = "Float " + f.Item4 };
+        }
+        // The fillet a fish gives.
+        t.Stuff.Records[20301] = new Stuff { ID = 20301, Name = "FishFillet01", Type = StuffType.Barn, LevLimit = 1, Price = 20 };
+        t.L10N.Stuff.Records[20301] = new QuavaRix.Blueprint.L10N.Stuff { ID = 20301, ExtName = "Fish fillet" };
+
+        // Fish: two of the sea, two of the river; the rarity matches the grade of the float that catches it.
+        foreach (var f in new (int, string, FishHabitat, int, string)[] {
+            (30101, "Fish_Mackerel", FishHabitat.Sea, 1, "Mackerel"), (30102, "Fish_Snapper", FishHabitat.Sea, 2, "Snapper"),
+            (30001, "Fish_Carp", FishHabitat.River, 1, "Carp"), (30002, "Fish_Trout", FishHabitat.River, 2, "Trout") })
+        {
+            t.Fish.Records[f.Item1] = new Fish { ID = f.Item1, Name = f.Item2, Habitat = f.Item3, FishRarity = f.Item4 };
+            t.L10N.Fish.Records[f.Item1] = new QuavaRix.Blueprint.L10N.Fish { ID = f.Item1, ExtName = f.Item5 };
+            for (short grade = 1; grade <= 3; grade++)
+                t.FishGrade.Records[f.Item1 * 10 + grade] = new FishGrade { FishID = f.Item1, Grade = grade, CoinPerTime = grade, CrystalReward = 0, StuffReward = new QuavaRix.RewardItem { ItemRef = 20301, Count = grade } };
+        }
+
+        t.FishingGrade.Records[1] = new FishingGrade { Grade = 1, GoalValue = 3000, RewardValue = 10, FishNibbleTime = 2f, FishPullTime = 2f };
+        t.FishingGrade.Records[2] = new FishingGrade { Grade = 2, GoalValue = 10000, RewardValue = 20, FishNibbleTime = 2f, FishPullTime = 2f };
+
+        // The rods: the sea rod that casting equips (21015) and the pond's rod.
+        t.Equipment.Records[21015] = new Equipment { ID = 21015, Name = "fishrod1", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "fishrod", LevLimit = 1 };
+        t.Equipment.Records[21016] = new Equipment { ID = 21016, Name = "fishrod2", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "fishrod", LevLimit = 1 };
+    }
+}
