@@ -3,6 +3,7 @@ using System.Linq;
 using QuavaRix;
 using UnityEngine;
 using Xunit;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>The fishing group's jobs, from the start into the town and on to each job's result.</summary>
 public class FishingTests : IClassFixture<LoginServer>

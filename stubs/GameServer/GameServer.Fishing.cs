@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the fishing group's answers (sea fishing, fillets, the fish guide book) and what a
 // new player holds for them (floats in the barn, a fish guide book). The fish comes from the game's tables as
-// they ship in data/: the first fish of the float's habitat whose rarity is the float's grade.
+// the server reads them: the first fish of the float's habitat whose rarity is the float's grade.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,21 +14,21 @@ public partial class GameServer
     {
         startingState.Add(p =>
         {
-            FishingBarnAdd(p, 20219, 3);
-            FishingBarnAdd(p, 20220, 3);
+            Stuff(p, 20219, 3);
+            Stuff(p, 20220, 3);
             // The guide book holds one fish already (an empty list is not written on the wire).
             p.Town.FishBook = new FishBook { FishBookItemList = new List<FishBookItem> { new FishBookItem { FishRef = 30001, SizeGrade1 = 900 } } };
         });
 
         On<FishingReq>((player, req) =>
         {
-            var stuff = FishingTable<StuffTable>("Stuff")[req.FishingFloatRef];
-            var floatRef = FishingTable<FishingFloatTable>("FishingFloat")[req.FishingFloatRef];
+            var stuff = Tables.Stuff[req.FishingFloatRef];
+            var floatRef = Tables.FishingFloat[req.FishingFloatRef];
             if (stuff == null || floatRef == null)
                 return new FishingAck { Result = FishResult.BadFishingFloatRef };
             if (stuff.LevLimit > player.Avatar.AvatarLevel.Level)
                 return new FishingAck { Result = FishResult.BadAvatarLevel };
-            var fishes = FishingTable<FishTable>("Fish").Records.Values.Where(f => f.Habitat == req.Habitat).ToList();
+            var fishes = Tables.Fish.Records.Values.Where(f => f.Habitat == req.Habitat).ToList();
             var fish = fishes.FirstOrDefault(f => f.FishRarity == floatRef.Grade) ?? fishes.FirstOrDefault();
             if (fish == null)
                 return new FishingAck { Result = FishResult.BadFishRef };
@@ -37,7 +37,7 @@ public partial class GameServer
             var ack = new FishingAck
             {
                 Result = FishResult.Success,
-                BarnChangeList = new List<BarnChangeBase> { FishingBarnAdd(player, req.FishingFloatRef, -1) },
+                BarnChangeList = new List<BarnChangeBase> { Stuff(player, req.FishingFloatRef, -1) },
                 FishKeepnetChangeList = new List<FishKeepnetChangeBase> { new FishKeepnetChangeBase { FishKeepnetChangeAdd = new FishKeepnetChangeAdd { FishRef = caught.FishRef, FishGrade = caught.FishGrade, FishSize = caught.FishSize } } },
             };
             var book = player.Town.FishBook;
@@ -54,7 +54,7 @@ public partial class GameServer
         {
             if (player.Avatar.FishKeepnet == null || player.Avatar.FishKeepnet.FishRef != req.FishRef)
                 return new FishFilletAck { Result = FishResult.BadFishRef };
-            var grade = FishingTable<FishGradeTable>("FishGrade").Records.Values.FirstOrDefault(g => g.FishID == req.FishRef && g.Grade == req.Grade);
+            var grade = Tables.FishGrade.Records.Values.FirstOrDefault(g => g.FishID == req.FishRef && g.Grade == req.Grade);
             player.Avatar.FishKeepnet = null;
             var ack = new FishFilletAck
             {
@@ -62,31 +62,8 @@ public partial class GameServer
                 FishKeepnetChangeList = new List<FishKeepnetChangeBase> { new FishKeepnetChangeBase { FishKeepnetChangeRemove = new FishKeepnetChangeRemove { FishRef = req.FishRef } } },
             };
             if (grade != null && grade.StuffReward != null)
-                ack.BarnChangeList = new List<BarnChangeBase> { FishingBarnAdd(player, grade.StuffReward.ItemRef, grade.StuffReward.Count) };
+                ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, grade.StuffReward.ItemRef, grade.StuffReward.Count) };
             return ack;
         });
-    }
-
-    /// <summary>A table of the game's data as it ships (data/AssetBundles/GameData/Blueprints/NAME.bytes).</summary>
-    static T FishingTable<T>(string name) where T : Thrift.Protocol.TBase
-    {
-        using (var file = File.OpenRead(Path.Combine(UnityEngine.Application.gameDataPath, "AssetBundles", "GameData", "Blueprints", name + ".bytes")))
-            return ProtocolSerializerFactory.Create().Deserialize<T>(file);
-    }
-
-    /// <summary>Adds delta of an item to the player's barn and returns the change the client applies.</summary>
-    static BarnChangeBase FishingBarnAdd(Player player, int itemRef, int delta)
-    {
-        var barn = player.Avatar.Barn ?? (player.Avatar.Barn = new BarnInfo { BarnCapacity = 100 });
-        if (barn.BarnItemList == null)
-            barn.BarnItemList = new List<BarnItem>();
-        var item = barn.BarnItemList.FirstOrDefault(i => i.BarnItemRef == itemRef);
-        if (item == null)
-            barn.BarnItemList.Add(item = new BarnItem { BarnItemRef = itemRef });
-        item.BarnItemCount = (short)(item.BarnItemCount + delta);
-        if (item.BarnItemCount <= 0)
-            barn.BarnItemList.Remove(item);
-        barn.TypeCount = (short)barn.BarnItemList.Count;
-        return new BarnChangeBase { BarnItemChangeCount = new BarnItemChangeCount { BarnItemRef = itemRef, NewItemCount = Math.Max(item.BarnItemCount, (short)0), DeltaItemCount = (short)delta, NewTypeCount = barn.TypeCount } };
     }
 }
