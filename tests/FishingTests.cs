@@ -44,6 +44,25 @@ public class FishingTests : IClassFixture<LoginServer>
         state.TryFishing(drag.Context.target);
     }
 
+    /// <summary>Taps the sea, casts the float and waits for its fish in the keepnet; then the rod is put away.</summary>
+    static FishKeepnet Catch(int floatRef)
+    {
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+        Cast(TapSea(floatRef));
+        Assert.True(Town.RunFrames(() => me.Keepnet.Count == 1));
+        Town.RunFrames(30);
+        ManagerBase<UIManager>.Instance.ChangeToBasicState();
+        return me.Keepnet[0];
+    }
+
+    /// <summary>The keepnet from the HUD: the Fishing Result Widget with its fish.</summary>
+    static FishingResultWidget OpenKeepnet()
+    {
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickKeepnet();
+        Assert.True(Town.RunFrames(() => Widget<FishingResultWidget>("Fishing Result Widget") is FishingResultWidget w && w.IsExpanded()));
+        return Widget<FishingResultWidget>("Fishing Result Widget");
+    }
+
     [Fact]
     public void SeaFishingCatchesAFishOfEachFloatAndFilletsIt()
     {
@@ -53,22 +72,15 @@ public class FishingTests : IClassFixture<LoginServer>
         foreach (var (floatRef, fishRef) in new[] { (20219, 30101), (20220, 30102) })
         {
             int floats = me.StuffStorage.FindItemByRefID(floatRef);
-            Cast(TapSea(floatRef));
-            Assert.True(Town.RunFrames(() => me.Keepnet.Count == 1));
-            Assert.Equal(fishRef, me.Keepnet[0].FishRef);
+            Assert.Equal(fishRef, Catch(floatRef).FishRef);
             Assert.Equal(floats - 1, me.StuffStorage.FindItemByRefID(floatRef));
 
             // The keepnet from the HUD shows the fish; filleting empties it and fills the barn.
-            Town.RunFrames(30);
-            ManagerBase<UIManager>.Instance.ChangeToBasicState();
-            Widget<MainHUDWidget>("Main HUD Widget").OnClickKeepnet();
-            Assert.True(Town.RunFrames(() => Widget<FishingResultWidget>("Fishing Result Widget") is FishingResultWidget w && w.IsExpanded()));
-            var result = Widget<FishingResultWidget>("Fishing Result Widget");
+            var result = OpenKeepnet();
             Assert.Equal(fishRef, result.fishRefID);
             int fillets = me.StuffStorage.FindItemByRefID(20301);
             result.OnClickFillet();
             Assert.True(Town.RunFrames(() => me.Keepnet.Count == 0 && me.StuffStorage.FindItemByRefID(20301) == fillets + 1));
-            Town.RunFrames(10);
         }
     }
 
@@ -84,5 +96,42 @@ public class FishingTests : IClassFixture<LoginServer>
         Cast(button);
         Assert.True(Town.RunFrames(() => Widget<CrystalPaymentWidget>("CrystalPayment Widget") is CrystalPaymentWidget w && w.gameObject.activeInHierarchy));
         Assert.Empty(ManagerBase<DataManager>.Instance.GetMyAvatar().Keepnet);
+    }
+
+    [Fact]
+    public void TheAquariumTakesTwoSeaFishAndTheThirdFindsItFull()
+    {
+        Town.Enter(server, 19003, "Keeper");
+        var tank = ManagerBase<DataManager>.Instance.GetBuilding<AquariumData>().InteriorData;
+        foreach (var floatRef in new[] { 20219, 20220 })
+        {
+            int fishRef = Catch(floatRef).FishRef;
+            OpenKeepnet().OnClickAquarium();
+            Assert.True(Town.RunFrames(() => tank.FishList.Any(f => f.FishRef == fishRef) && ManagerBase<DataManager>.Instance.GetMyAvatar().Keepnet.Count == 0));
+        }
+
+        // The sea tank holds two: the third fish stays in the keepnet and the message leads to the aquarium.
+        Catch(20219);
+        OpenKeepnet().OnClickAquarium();
+        Assert.True(Town.RunFrames(() => Widget<FishingMessageWidget>("Fishing Message Widget") is FishingMessageWidget w && w.gameObject.activeInHierarchy));
+        Assert.Equal(FishingMessage.AquariumFull, Widget<FishingMessageWidget>("Fishing Message Widget").message);
+        Widget<FishingMessageWidget>("Fishing Message Widget").OnClickViewKeepnet();
+        Assert.True(Town.RunFrames(() => Widget<AquariumWidget>("Aquarium Widget") is AquariumWidget w && w.IsExpanded()));
+        Assert.Equal(2, Widget<AquariumWidget>("Aquarium Widget").transform.Find("Child/R/Sea").childCount);
+    }
+
+    [Fact]
+    public void TheFishGuideBookOpensAtTheFishCaught()
+    {
+        Town.Enter(server, 19004, "Reader");
+        var book = GameManager.Scene.Ground.GetComponent<Ground>().fishguideBook;
+        var action = new FishGuidebookActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = book.gameObject, identity = book.GetComponent<Identity>() }));
+        action.Run();
+        Assert.True(Town.RunFrames(() => Widget<FishGuidebookWidget>("Fish Guidebook Widget") is FishGuidebookWidget w && w.IsExpanded()));
+        var widget = Widget<FishGuidebookWidget>("Fish Guidebook Widget");
+        // A paper a fish and two more; the book opens at the fish the town has recorded.
+        Assert.Equal(BlueprintStorage.Instance.Tables.Fish.Records.Count + 2, widget.pages.Count);
+        Assert.Equal(30001, widget.GetCurrentFrontPage().frontRef);
     }
 }

@@ -1,12 +1,12 @@
-// Stand-in for the game's servers: the fishing group's answers (sea fishing, fillets, the fish guide book) and what a
-// new player holds for them (floats in the barn, a fish guide book). The fish comes from the game's tables as
+// Stand-in for the game's servers: the fishing group's answers (sea fishing, fillets, the fish guide book, the aquarium) and what a
+// new player holds for them (floats in the barn, a fish guide book, an aquarium). The fish comes from the game's tables as
 // the server reads them: the first fish of the float's habitat whose rarity is the float's grade.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using QuavaRix;
-using QuavaRix.Blueprint;
+using FishHabitat = QuavaRix.Blueprint.FishHabitat;
 
 public partial class GameServer
 {
@@ -18,6 +18,10 @@ public partial class GameServer
             Stuff(p, 20220, 3);
             // The guide book holds one fish already (an empty list is not written on the wire).
             p.Town.FishBook = new FishBook { FishBookItemList = new List<FishBookItem> { new FishBookItem { FishRef = 30001, SizeGrade1 = 900 } } };
+            var aquarium = Tables.Aquarium.Records.Values.OrderBy(a => a.ID).FirstOrDefault();
+            if (aquarium != null)
+                p.Town.Aquarium = new QuavaRix.Aquarium { AquariumRef = aquarium.ID, Pos = new GrPos { X = 66, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = AquariumState.Normal, BuildAt = DateTime.Now,
+                    FishList = new List<QuavaRix.Fish>(), FishRewardInfo = new AquariumFishRewardInfo { FishRewardStartAt = DateTime.Now } };
         });
 
         On<FishingReq>((player, req) =>
@@ -64,6 +68,27 @@ public partial class GameServer
             if (grade != null && grade.StuffReward != null)
                 ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, grade.StuffReward.ItemRef, grade.StuffReward.Count) };
             return ack;
+        });
+
+        // The keepnet's fish goes to the aquarium's tank of its habitat, while the tank has room.
+        On<AquariumFishAddReq>((player, req) =>
+        {
+            var aquarium = player.Town.Aquarium;
+            var fish = Tables.Fish[req.FishRef];
+            if (aquarium == null || fish == null || player.Avatar.FishKeepnet == null || player.Avatar.FishKeepnet.FishRef != req.FishRef)
+                return new AquariumFishAddAck { Result = AquariumResult.OverflowSeaFishTank };
+            var tank = Tables.Aquarium[aquarium.AquariumRef];
+            if (aquarium.FishList.Count(f => f.Habitat == fish.Habitat) >= (fish.Habitat == FishHabitat.Sea ? tank.SeaFishTank : tank.RiverFishTank))
+                return new AquariumFishAddAck { Result = fish.Habitat == FishHabitat.Sea ? AquariumResult.OverflowSeaFishTank : AquariumResult.OverflowRiverFishTank };
+            var added = new QuavaRix.Fish { FishNo = aquarium.FishList.Select(f => f.FishNo).DefaultIfEmpty().Max() + 1, FishRef = req.FishRef, Grade = req.FishGrade, FishSize = req.FishSize, Habitat = fish.Habitat };
+            aquarium.FishList.Add(added);
+            player.Avatar.FishKeepnet = null;
+            return new AquariumFishAddAck
+            {
+                Result = AquariumResult.Success,
+                AquariumChangeList = new List<AquariumChangeBase> { new AquariumChangeBase { AquariumChangeFishAdd = new AquariumChangeFishAdd { NewFish = added } } },
+                FishKeepnetChangeList = new List<FishKeepnetChangeBase> { new FishKeepnetChangeBase { FishKeepnetChangeRemove = new FishKeepnetChangeRemove { FishRef = req.FishRef } } },
+            };
         });
     }
 }

@@ -36,5 +36,10 @@ static partial class Program
         // The rods: the sea rod that casting equips (21015) and the pond's rod.
         t.Equipment.Records[21015] = new Equipment { ID = 21015, Name = "fishrod1", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "fishrod", LevLimit = 1 };
         t.Equipment.Records[21016] = new Equipment { ID = 21016, Name = "fishrod2", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "fishrod", LevLimit = 1 };
+
+        // The aquarium a new town holds, with tanks of two fish each (a third overflows).
+        t.Aquarium.Records[1] = new Aquarium { ID = 1, GroupID = 1, Exterior = "Aquarium_01", Interior = "Aquarium_01_Interior", Area = new QuavaRix.GrSize { Width = 4, Height = 4 },
+            PivotOffset = new QuavaRix.Vector2f(), Grade = 1, LevLimit = 1, Price = 100, SeaFishTank = 2, RiverFishTank = 2, CoinLimit = 100, VisitorMin = 1, VisitorMax = 2 };
+        t.L10N.Aquarium.Records[1] = new QuavaRix.Blueprint.L10N.Aquarium { ExtName = "Aquarium", Desc = "Fish of the sea and the river" };
     }
 }
