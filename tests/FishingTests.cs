@@ -134,4 +134,35 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.Equal(BlueprintStorage.Instance.Tables.Fish.Records.Count + 2, widget.pages.Count);
         Assert.Equal(30001, widget.GetCurrentFrontPage().frontRef);
     }
+
+    [Fact]
+    public void TheRoadShopPutsUpTwoItemsOfTheBarn()
+    {
+        Town.Enter(server, 19005, "Seller");
+        var shop = GameManager.Scene.Ground.GetComponent<Ground>().roadShop;
+        var action = new RoadShopActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = shop.gameObject, identity = shop.GetComponent<Identity>() }));
+        action.Run();
+        Assert.True(Town.RunFrames(() => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded()));
+        var roadShop = Widget<RoadShopWidget>("RoadShop Widget");
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+
+        foreach (var (slotNo, stuffRef) in new[] { ((short)1, 20219), ((short)2, 20220) })
+        {
+            int stock = me.StuffStorage.FindItemByRefID(stuffRef);
+            roadShop.AddItemClicked(slotNo);
+            Assert.True(Town.RunFrames(() => Widget<RoadShopSellWidget>("RoadShopSell Widget") is RoadShopSellWidget w && w.IsExpanded()));
+            var sell = Widget<RoadShopSellWidget>("RoadShopSell Widget");
+            sell.OnClickTab(sell.tabs.Find("1").gameObject);
+            // No item chosen yet: OK sends nothing and the widget stays open.
+            sell.OnClickOk();
+            Assert.True(sell.IsExpanded());
+            var cell = sell.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == stuffRef);
+            sell.OnClickItemSlot(cell.gameObject);
+            sell.OnClickOk();
+            Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList.Any(i => i.SlotNo == slotNo && i.StuffRef == stuffRef)));
+            Assert.True(Town.RunFrames(() => me.StuffStorage.FindItemByRefID(stuffRef) < stock));
+            Assert.Equal(RoadShopSlot.SlotState.SALE, roadShop.uiGrid.transform.Find(slotNo.ToString("D3")).GetComponent<RoadShopSlot>().slotState);
+        }
+    }
 }

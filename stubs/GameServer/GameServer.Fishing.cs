@@ -1,6 +1,7 @@
-// Stand-in for the game's servers: the fishing group's answers (sea fishing, fillets, the fish guide book, the aquarium) and what a
-// new player holds for them (floats in the barn, a fish guide book, an aquarium). The fish comes from the game's tables as
-// the server reads them: the first fish of the float's habitat whose rarity is the float's grade.
+// Stand-in for the game's servers: the fishing group's answers (sea fishing, fillets, the fish guide book, the aquarium,
+// the road shop) and what a new player holds for them (floats in the barn, a fish guide book, an aquarium, a road shop).
+// The fish comes from the game's tables as the server reads them: the first fish of the float's habitat whose rarity is
+// the float's grade.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +19,7 @@ public partial class GameServer
             Stuff(p, 20220, 3);
             // The guide book holds one fish already (an empty list is not written on the wire).
             p.Town.FishBook = new FishBook { FishBookItemList = new List<FishBookItem> { new FishBookItem { FishRef = 30001, SizeGrade1 = 900 } } };
+            p.Town.RoadShop = new QuavaRix.RoadShop { Capacity = 4, RoadShopItemList = new List<RoadShopItem>(), CanAdvertAt = DateTime.Now };
             var aquarium = Tables.Aquarium.Records.Values.OrderBy(a => a.ID).FirstOrDefault();
             if (aquarium != null)
                 p.Town.Aquarium = new QuavaRix.Aquarium { AquariumRef = aquarium.ID, Pos = new GrPos { X = 66, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = AquariumState.Normal, BuildAt = DateTime.Now,
@@ -88,6 +90,28 @@ public partial class GameServer
                 Result = AquariumResult.Success,
                 AquariumChangeList = new List<AquariumChangeBase> { new AquariumChangeBase { AquariumChangeFishAdd = new AquariumChangeFishAdd { NewFish = added } } },
                 FishKeepnetChangeList = new List<FishKeepnetChangeBase> { new FishKeepnetChangeBase { FishKeepnetChangeRemove = new FishKeepnetChangeRemove { FishRef = req.FishRef } } },
+            };
+        });
+
+        // An item of the barn goes up for sale in a road shop slot at the price asked.
+        On<RoadShopItemSellReq>((player, req) =>
+        {
+            var shop = player.Town.RoadShop;
+            var barn = player.Avatar.Barn.BarnItemList.FirstOrDefault(i => i.BarnItemRef == req.StuffItemRef);
+            if (shop == null || Tables.Stuff[req.StuffItemRef] == null)
+                return new RoadShopItemSellAck { Result = RoadShopResult.BadStuffRef };
+            if (barn == null || barn.BarnItemCount < req.Count || req.Count <= 0)
+                return new RoadShopItemSellAck { Result = RoadShopResult.UnderflowStuff };
+            var item = new RoadShopItem { SlotNo = req.SlotNo, StuffRef = req.StuffItemRef, Count = req.Count, Price = req.Price, AdvertState = req.AdvertState, SellingState = RoadShopItemState.Selling, Nickname = player.Nickname };
+            shop.RoadShopItemList.Add(item);
+            if (req.AdvertState == RoadShopItemAdvertState.Advert)
+                shop.CanAdvertAt = DateTime.Now.AddMinutes(10);
+            return new RoadShopItemSellAck
+            {
+                Result = RoadShopResult.Success,
+                CanAdvertAt = shop.CanAdvertAt,
+                RoadShopChangeList = new List<RoadShopChangeBase> { new RoadShopChangeBase { RoadShopChangeItemAdd = new RoadShopChangeItemAdd { NewItem = item } } },
+                BarnChangeList = new List<BarnChangeBase> { Stuff(player, req.StuffItemRef, -req.Count) },
             };
         });
     }

@@ -41,5 +41,12 @@ static partial class Program
         t.Aquarium.Records[1] = new Aquarium { ID = 1, GroupID = 1, Exterior = "Aquarium_01", Interior = "Aquarium_01_Interior", Area = new QuavaRix.GrSize { Width = 4, Height = 4 },
             PivotOffset = new QuavaRix.Vector2f(), Grade = 1, LevLimit = 1, Price = 100, SeaFishTank = 2, RiverFishTank = 2, CoinLimit = 100, VisitorMin = 1, VisitorMax = 2 };
         t.L10N.Aquarium.Records[1] = new QuavaRix.Blueprint.L10N.Aquarium { ExtName = "Aquarium", Desc = "Fish of the sea and the river" };
+
+        // The road shop: four slots of eight, up to ten of an item a slot.
+        t.ActionPermit.Records[(int)PermitActionType.RoadShop] = new ActionPermit { No = (int)PermitActionType.RoadShop, Action = PermitActionType.RoadShop, Level = 1 };
+        foreach (var c in new (ConstantType, string)[] { (ConstantType.RoadShopCapacityDefault, "4"), (ConstantType.RoadShopCapacityMax, "8"), (ConstantType.RoadShopItemSellCountMax, "10"),
+            (ConstantType.RoadShopCapacityIncrementFirstCostCrystal, "10"), (ConstantType.RoadShopCapacityIncrementCostCrystal, "5"), (ConstantType.RoadShopNoticeLengthMax, "40"),
+            (ConstantType.RoadShopAdvertCoolTimeSkipCostCrystal, "3") })
+            t.Constant.Records[c.Item1] = new Constant { ID = c.Item1, Value = c.Item2 };
     }
 }
