@@ -154,9 +154,14 @@ public class FishingTests : IClassFixture<LoginServer>
             Assert.True(Town.RunFrames(() => Widget<RoadShopSellWidget>("RoadShopSell Widget") is RoadShopSellWidget w && w.IsExpanded()));
             var sell = Widget<RoadShopSellWidget>("RoadShopSell Widget");
             sell.OnClickTab(sell.tabs.Find("1").gameObject);
-            // No item chosen yet: OK sends nothing and the widget stays open.
-            sell.OnClickOk();
-            Assert.True(sell.IsExpanded());
+            if (slotNo == 1)
+            {
+                // No item chosen yet: OK sends nothing and the widget stays open.
+                sell.OnClickOk();
+                Town.RunFrames(5);
+                Assert.True(sell.IsExpanded());
+                Assert.Empty(ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList);
+            }
             var cell = sell.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == stuffRef);
             sell.OnClickItemSlot(cell.gameObject);
             sell.OnClickOk();
