@@ -1,0 +1,173 @@
+using System;
+using System.Linq;
+using QuavaRix;
+using UnityEngine;
+using Xunit;
+using Vector3 = UnityEngine.Vector3;
+
+/// <summary>The fishing group's jobs, from the start into the town and on to each job's result.</summary>
+public class FishingTests : IClassFixture<LoginServer>
+{
+    readonly GameServer server;
+
+    public FishingTests(LoginServer fixture) { server = fixture.Server; }
+
+    static T Widget<T>(string name) where T : WidgetBase
+    {
+        return ManagerBase<WidgetManager>.Instance.GetWidget<T>(name);
+    }
+
+    /// <summary>A sea cell of the town's map, as a tap on the water hits it.</summary>
+    static Vector3 SeaSpot()
+    {
+        Grid sea = null;
+        ManagerBase<GridSystem>.Instance.ForEach(true, g => { if (sea == null && g.TestGridAttribute(GridAttributes.MatSea)) sea = g; });
+        Assert.NotNull(sea);
+        return MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(sea.GridX, sea.GridY), 0f);
+    }
+
+    /// <summary>Taps the sea and opens the rod's floats; returns the float's button.</summary>
+    static StorageItemChooseButton TapSea(int floatRef)
+    {
+        PlayerHelper.GetPlayer().DoFishing(GameManager.Scene.CameraController, SeaSpot());
+        Assert.True(Town.RunFrames(() => Widget<FishingRodWidget>("Fishing Rod Widget") is FishingRodWidget w && w.IsExpanded()));
+        var buttons = Widget<FishingRodWidget>("Fishing Rod Widget").transform.Find("Child/Buttons");
+        return buttons.Find(floatRef.ToString()).GetComponent<StorageItemChooseButton>();
+    }
+
+    /// <summary>Drags the float onto the spot: the cast sends FishingReq, and the fish goes to the keepnet.</summary>
+    static void Cast(StorageItemChooseButton button)
+    {
+        var drag = (WaterActionFishingFloatThrowDrag)button.action;
+        drag.DragStart();
+        var state = (UIStateFishingFloatThrow)ManagerBase<UIManager>.Instance.GetUIStateBase();
+        state.TryFishing(drag.Context.target);
+    }
+
+    /// <summary>Taps the sea, casts the float and waits for its fish in the keepnet; then the rod is put away.</summary>
+    static FishKeepnet Catch(int floatRef)
+    {
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+        Cast(TapSea(floatRef));
+        Assert.True(Town.RunFrames(() => me.Keepnet.Count == 1));
+        Town.RunFrames(30);
+        ManagerBase<UIManager>.Instance.ChangeToBasicState();
+        return me.Keepnet[0];
+    }
+
+    /// <summary>The keepnet from the HUD: the Fishing Result Widget with its fish.</summary>
+    static FishingResultWidget OpenKeepnet()
+    {
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickKeepnet();
+        Assert.True(Town.RunFrames(() => Widget<FishingResultWidget>("Fishing Result Widget") is FishingResultWidget w && w.IsExpanded()));
+        return Widget<FishingResultWidget>("Fishing Result Widget");
+    }
+
+    [Fact]
+    public void SeaFishingCatchesAFishOfEachFloatAndFilletsIt()
+    {
+        Town.Enter(server, 19001, "Fisher");
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+
+        foreach (var (floatRef, fishRef) in new[] { (20219, 30101), (20220, 30102) })
+        {
+            int floats = me.StuffStorage.FindItemByRefID(floatRef);
+            Assert.Equal(fishRef, Catch(floatRef).FishRef);
+            Assert.Equal(floats - 1, me.StuffStorage.FindItemByRefID(floatRef));
+
+            // The keepnet from the HUD shows the fish; filleting empties it and fills the barn.
+            var result = OpenKeepnet();
+            Assert.Equal(fishRef, result.fishRefID);
+            int fillets = me.StuffStorage.FindItemByRefID(20301);
+            result.OnClickFillet();
+            Assert.True(Town.RunFrames(() => me.Keepnet.Count == 0 && me.StuffStorage.FindItemByRefID(20301) == fillets + 1));
+        }
+    }
+
+    [Fact]
+    public void AFloatAboveTheLevelIsLockedAndNoFloatAsksForCrystals()
+    {
+        Town.Enter(server, 19002, "Angler");
+        var button = TapSea(20221);
+        Assert.True(button.transform.Find("Lock").gameObject.activeSelf);
+        Assert.False(button.GetComponent<TButtonEnabler>().enableButton);
+
+        // None of it in the barn: the cast asks to pay crystals for the float instead of sending FishingReq.
+        Cast(button);
+        Assert.True(Town.RunFrames(() => Widget<CrystalPaymentWidget>("CrystalPayment Widget") is CrystalPaymentWidget w && w.gameObject.activeInHierarchy));
+        Assert.Empty(ManagerBase<DataManager>.Instance.GetMyAvatar().Keepnet);
+    }
+
+    [Fact]
+    public void TheAquariumTakesTwoSeaFishAndTheThirdFindsItFull()
+    {
+        Town.Enter(server, 19003, "Keeper");
+        var tank = ManagerBase<DataManager>.Instance.GetBuilding<AquariumData>().InteriorData;
+        foreach (var floatRef in new[] { 20219, 20220 })
+        {
+            int fishRef = Catch(floatRef).FishRef;
+            OpenKeepnet().OnClickAquarium();
+            Assert.True(Town.RunFrames(() => tank.FishList.Any(f => f.FishRef == fishRef) && ManagerBase<DataManager>.Instance.GetMyAvatar().Keepnet.Count == 0));
+        }
+
+        // The sea tank holds two: the third fish stays in the keepnet and the message leads to the aquarium.
+        Catch(20219);
+        OpenKeepnet().OnClickAquarium();
+        Assert.True(Town.RunFrames(() => Widget<FishingMessageWidget>("Fishing Message Widget") is FishingMessageWidget w && w.gameObject.activeInHierarchy));
+        Assert.Equal(FishingMessage.AquariumFull, Widget<FishingMessageWidget>("Fishing Message Widget").message);
+        Widget<FishingMessageWidget>("Fishing Message Widget").OnClickViewKeepnet();
+        Assert.True(Town.RunFrames(() => Widget<AquariumWidget>("Aquarium Widget") is AquariumWidget w && w.IsExpanded()));
+        Assert.Equal(2, Widget<AquariumWidget>("Aquarium Widget").transform.Find("Child/R/Sea").childCount);
+    }
+
+    [Fact]
+    public void TheFishGuideBookOpensAtTheFishCaught()
+    {
+        Town.Enter(server, 19004, "Reader");
+        var book = GameManager.Scene.Ground.GetComponent<Ground>().fishguideBook;
+        var action = new FishGuidebookActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = book.gameObject, identity = book.GetComponent<Identity>() }));
+        action.Run();
+        Assert.True(Town.RunFrames(() => Widget<FishGuidebookWidget>("Fish Guidebook Widget") is FishGuidebookWidget w && w.IsExpanded()));
+        var widget = Widget<FishGuidebookWidget>("Fish Guidebook Widget");
+        // A paper a fish and two more; the book opens at the fish the town has recorded.
+        Assert.Equal(BlueprintStorage.Instance.Tables.Fish.Records.Count + 2, widget.pages.Count);
+        Assert.Equal(30001, widget.GetCurrentFrontPage().frontRef);
+    }
+
+    [Fact]
+    public void TheRoadShopPutsUpTwoItemsOfTheBarn()
+    {
+        Town.Enter(server, 19005, "Seller");
+        var shop = GameManager.Scene.Ground.GetComponent<Ground>().roadShop;
+        var action = new RoadShopActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = shop.gameObject, identity = shop.GetComponent<Identity>() }));
+        action.Run();
+        Assert.True(Town.RunFrames(() => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded()));
+        var roadShop = Widget<RoadShopWidget>("RoadShop Widget");
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+
+        foreach (var (slotNo, stuffRef) in new[] { ((short)1, 20219), ((short)2, 20220) })
+        {
+            int stock = me.StuffStorage.FindItemByRefID(stuffRef);
+            roadShop.AddItemClicked(slotNo);
+            Assert.True(Town.RunFrames(() => Widget<RoadShopSellWidget>("RoadShopSell Widget") is RoadShopSellWidget w && w.IsExpanded()));
+            var sell = Widget<RoadShopSellWidget>("RoadShopSell Widget");
+            sell.OnClickTab(sell.tabs.Find("1").gameObject);
+            if (slotNo == 1)
+            {
+                // No item chosen yet: OK sends nothing and the widget stays open.
+                sell.OnClickOk();
+                Town.RunFrames(5);
+                Assert.True(sell.IsExpanded());
+                Assert.Empty(ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList);
+            }
+            var cell = sell.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == stuffRef);
+            sell.OnClickItemSlot(cell.gameObject);
+            sell.OnClickOk();
+            Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList.Any(i => i.SlotNo == slotNo && i.StuffRef == stuffRef)));
+            Assert.True(Town.RunFrames(() => me.StuffStorage.FindItemByRefID(stuffRef) < stock));
+            Assert.Equal(RoadShopSlot.SlotState.SALE, roadShop.uiGrid.transform.Find(slotNo.ToString("D3")).GetComponent<RoadShopSlot>().slotState);
+        }
+    }
+}
