@@ -3,6 +3,7 @@ using System.Linq;
 using QuavaRix;
 using UnityEngine;
 using Xunit;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>The orders, quests and progress jobs, each from the town as the player reaches it.</summary>
 public class OrdersTests : IClassFixture<LoginServer>
@@ -35,5 +36,69 @@ public class OrdersTests : IClassFixture<LoginServer>
             widget.slotGrid.transform.Find(group).GetComponent<AchieveSlot>().OnClickGetItem();
         Assert.True(Town.RunFrames(() => Me.Achievements.All(a => a.State == AchievementState.Complete)));
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 150));
+    }
+
+    [Fact]
+    public void DwellersAreInvitedWithTheirTickets()
+    {
+        Town.Enter(server, 5205, "Dora");
+        var town = ManagerBase<DataManager>.Instance.GetTown();
+        Assert.Equal(10, Me.Ticket.FindItemByRefID(501));
+
+        NetworkHelper.SendDwellerAdd(3101);
+        NetworkHelper.SendDwellerAdd(3201);
+        Assert.True(Town.RunFrames(() => town.Dwellers.Count == 2));
+        Assert.Equal(new[] { 3101, 3201 }, town.Dwellers.Select(d => d.DwellerRef.ID).OrderBy(i => i));
+        Assert.Equal(0, Me.Ticket.FindItemByRefID(501));
+        Assert.Equal(0, Me.Ticket.FindItemByRefID(502));
+    }
+
+    [Fact]
+    public void AttendanceDaysAreAttended()
+    {
+        Town.Enter(server, 5209, "Tess");
+        int coin = Me.Money.Coin, crystal = Me.Money.Crystal;
+        short month = Me.Attendance.Month;
+
+        NetworkHelper.SendAttendanceBasicAttend(month, 1, Vector2.zero);
+        Assert.True(Town.RunFrames(() => Me.AvatarAttendance.LastAttendDayNo == 1));
+        NetworkHelper.SendAttendanceBasicAttend(month, 2, Vector2.zero);
+        Assert.True(Town.RunFrames(() => Me.AvatarAttendance.LastAttendDayNo == 2 && Me.Money.Crystal == crystal + 5));
+        Assert.Equal(coin + 100, Me.Money.Coin);
+    }
+
+    [Fact]
+    public void RaftOpensNowAndBoatsAreBought()
+    {
+        Town.Enter(server, 5202, "Rafe");
+        var raft = ManagerBase<DataManager>.Instance.GetRaft();
+        Assert.NotNull(raft);
+
+        bool opened = false;
+        NetworkHelper.SendRaftOpenNow(0, () => opened = true, null);
+        Assert.True(Town.RunFrames(() => opened));
+        Assert.Equal(QuavaRix.RaftState.Playing, ManagerBase<DataManager>.Instance.GetRaft().State);
+
+        NetworkHelper.SendAddBoat(1, null);
+        NetworkHelper.SendAddBoat(2, null);
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetBoatList().Count == 2));
+    }
+
+    [Fact]
+    public void FameRankingIsRecorded()
+    {
+        Town.Enter(server, 5208, "Fay");
+        bool next = false;
+        NetworkHelper.SendFameRankingRecord(GOAction.New().OnLive(() => next = true));
+        Assert.True(Town.RunFrames(() => next));
+        var ranking = ManagerBase<DataManager>.Instance.GetRankingListData().fameRankingData;
+        Assert.Equal(5208, ranking.MyRecord.AvatarId);
+    }
+
+    [Fact]
+    public void BannerEventsArriveWithTheLogin()
+    {
+        Town.Enter(server, 5210, "Bea");
+        Assert.Equal(2, Me.EventData.EventList.Count(e => e.EventType == PayEventType.CafeEvent));
     }
 }

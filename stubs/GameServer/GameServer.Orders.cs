@@ -8,6 +8,9 @@ using System.Linq;
 using QuavaRix;
 using QuavaRix.Blueprint;
 using Achievement = QuavaRix.Achievement;
+using AttendanceBasic = QuavaRix.AttendanceBasic;
+using Dweller = QuavaRix.Dweller;
+using DwellerMission = QuavaRix.DwellerMission;
 
 public partial class GameServer
 {
@@ -66,6 +69,16 @@ public partial class GameServer
         return new List<AvatarLevelChangeBase> { change };
     }
 
+    /// <summary>Tickets added to (or taken from) the player's, as a change of an ack.</summary>
+    static TicketChangeBase OrdersTicket(Player player, int ticketRef, int delta)
+    {
+        var item = player.Avatar.TicketList.Find(t => t.TicketRef == ticketRef);
+        if (item == null)
+            player.Avatar.TicketList.Add(item = new TicketItem { TicketRef = ticketRef });
+        item.Count += delta;
+        return new TicketChangeBase { TicketItemChangeCount = new TicketItemChangeCount { TicketRef = ticketRef, NewCount = item.Count, DeltaCount = delta } };
+    }
+
     partial void RegisterOrders()
     {
         startingState.Add(player =>
@@ -74,6 +87,105 @@ public partial class GameServer
             player.Avatar.AchievementList = OrdersTables.Get<AchievementTable>().Records.Values.Where(a => a.Step == 1)
                 .Select(a => new Achievement { AchivementRef = a.ID, GroupRef = a.GroupID, State = AchievementState.Closed, Value = (int)a.TargetCount }).ToList();
             player.Avatar.AvatarLevel.RewardLevel = player.Avatar.AvatarLevel.Level;
+
+            // The dwellers' tickets: as many of each as its first grade takes to invite; no dweller yet.
+            var dwellers = OrdersTables.Get<DwellerTable>().Records.Values.Where(d => d.Grade == DwellerGradeType.B).ToList();
+            player.Avatar.TicketList = player.Avatar.TicketList ?? new List<TicketItem>();
+            foreach (var d in dwellers)
+                OrdersTicket(player, d.TicketID, d.TicketAmount);
+            player.Town.DwellerInfo = new DwellerInfo { DwellerActionCapacity = 1, DwellerList = new List<Dweller>() };
+            player.Town.DwellerMissionList = new List<DwellerMission>();
+            player.Town.DwellerOrderList = new List<QuavaRix.DwellerOrder>();
+
+            // The raft of the first order, waiting to open; no boat yet.
+            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = OrdersTables.Get<RaftOrderTable>().Records.Keys.Min(), State = QuavaRix.RaftState.Waiting, WillOpenAt = DateTime.Now.AddHours(1),
+                Columns = new List<RaftColumn>(), Boxes = new List<RaftBox>() };
+            player.Town.BoatList = new List<QuavaRix.Boat>();
+
+            // This month's attendance (the server's own event, no table): two days, the first one to attend.
+            player.Avatar.AttendanceBasic = new AttendanceBasic { Month = (short)DateTime.Now.Month, EventCategory = 1, EventSort = 1,
+                DayList = new List<AttendanceDay> { new AttendanceDay { DayNo = 1, Coin = 100 }, new AttendanceDay { DayNo = 2, Crystal = 5 } } };
+            player.Avatar.AvatarAttendanceBasic = new AvatarAttendanceBasic { LastAttendDayNo = 0, CanAttendDayNo = 1 };
+
+            // Two banner events running now (the server's own, no table).
+            player.Avatar.BannerEventList = Enumerable.Range(1, 2).Select(i => new QuavaRix.BannerEvent { BannerEventRef = i, EventCategory = 1, EventSort = (short)i,
+                StartAt = DateTime.Now.AddDays(-1), EndAt = DateTime.Now.AddDays(30), Title = "Banner " + i, ImageUrl = string.Empty, LinkUrl = string.Empty }).ToList();
+        });
+
+        // A dweller invited: its row's tickets are spent, the dweller joins the town.
+        On<DwellerAddReq>((player, req) =>
+        {
+            var row = OrdersTables.Get<DwellerTable>()[req.DwellerRef];
+            var dweller = new Dweller { DwellerGroupRef = row.GroupID, DwellerRef = row.ID, ActionState = DwellerActionState.Idle, ActionRewardStartAt = DateTime.Now };
+            player.Town.DwellerInfo.DwellerList.Add(dweller);
+            return new DwellerAddAck
+            {
+                Result = DwellerResult.OK,
+                TicketChangeList = new List<TicketChangeBase> { OrdersTicket(player, row.TicketID, -row.TicketAmount) },
+                DwellerChangeList = new List<DwellerChangeBase> { new DwellerChangeBase { DwellerChangeAdd = new DwellerChangeAdd { NewDweller = dweller } } },
+            };
+        });
+
+        // Tickets exchanged one for one: the source's count goes to the target.
+        On<DwellerTicketExchangeReq>((player, req) => new DwellerTicketExchangeAck
+        {
+            Result = DwellerResult.OK,
+            TicketChangeList = new List<TicketChangeBase> { OrdersTicket(player, req.SourceTicketRef, -req.SourceTicketCount), OrdersTicket(player, req.TargetTicketRef, req.SourceTicketCount) },
+        });
+
+        // A day attended: the day's money; the next day is the one to attend.
+        On<AttendanceBasicAttendReq>((player, req) =>
+        {
+            var day = player.Avatar.AttendanceBasic.DayList.Find(d => d.DayNo == req.DayNo);
+            var mine = player.Avatar.AvatarAttendanceBasic;
+            mine.LastAttendDayNo = req.DayNo;
+            mine.CanAttendDayNo = req.DayNo + 1;
+            return new AttendanceBasicAttendAck
+            {
+                Result = AttendanceResult.OK,
+                AttendanceBasicChangeList = new List<AttendanceBasicChangeBase> { new AttendanceBasicChangeBase { AttendanceBasicChangeState = new AttendanceBasicChangeState { AvatarAttendanceBasic = mine } } },
+                MoneyChangeList = OrdersMoney(player, day.Coin, day.Crystal, day.Heart),
+            };
+        });
+
+        // The raft opened now: its crystal is paid and it plays.
+        On<RaftOpenNowReq>((player, req) =>
+        {
+            var raft = player.Town.Raft;
+            raft.State = QuavaRix.RaftState.Playing;
+            raft.WillOpenAt = DateTime.Now;
+            raft.WillCloseAt = DateTime.Now.AddHours(8);
+            return new RaftOpenNowAck
+            {
+                Result = RaftResult.Success,
+                RaftChangeList = new List<RaftChangeBase> { new RaftChangeBase { RaftChangeState = new RaftChangeState { RaftState = raft.State, WillOpenAt = raft.WillOpenAt, WillCloseAt = raft.WillCloseAt } } },
+                MoneyChangeList = OrdersMoney(player, 0, -req.CostCrystal),
+            };
+        });
+
+        // A boat bought: its row's coin is paid and the boat starts supplying.
+        On<BoatAddReq>((player, req) =>
+        {
+            var row = OrdersTables.Get<BoatTable>()[req.BoatRef];
+            var boat = new QuavaRix.Boat { BoatRef = req.BoatRef, BoatState = BoatState.Supplying, RewardAt = DateTime.Now };
+            player.Town.BoatList.Add(boat);
+            return new BoatAddAck
+            {
+                Result = BoatResult.Success,
+                MoneyChangeList = OrdersMoney(player, -row.PriceCoin),
+                BoatChangeList = new List<BoatChangeBase> { new BoatChangeBase { BoatChangeAdd = new BoatChangeAdd { NewBoat = boat } } },
+            };
+        });
+
+        // The fame ranking: the player's own record, the only one.
+        On<FameRankingRecordReq>((player, req) =>
+        {
+            var me = new FameRankingRecord { Rank = 1, AvatarId = player.AvatarId, LevelPoint = player.Avatar.AvatarLevel.Level, Nickname = player.Nickname, Score = player.Avatar.AvatarFame != null ? player.Avatar.AvatarFame.FamePoint : 0 };
+            return new FameRankingRecordAck
+            {
+                Result = RankingResult.Success,
+                FameRanking = new FameRanking { TurnId = 1, TurnCloseAt = DateTime.Now.AddDays(7), ExpireAt = DateTime.Now.AddDays(7), RecordList = new List<FameRankingRecord> { me }, MyRecord = me },
+            };
         });
 
         // A level's reward: the level table's coin; the reward level moves on to it.

@@ -1,4 +1,5 @@
-// Table records of the orders, quests and progress jobs: achievements, ...
+// Table records of the orders, quests and progress jobs: achievements, dwellers and their tickets, the raft's
+// order, boats, the jobs' permits and the UI events.
 using QuavaRix.Blueprint;
 using L10N = QuavaRix.Blueprint.L10N;
 
@@ -11,5 +12,28 @@ static partial class Program
         t.Achievement.Records[2001] = new Achievement { ID = 2001, GroupID = 2, Name = "Achieve_Friend", Step = 1, TargetCount = 5, Coin = 50, Crystal = 5 };
         t.L10N.Achievement.Records[1001] = new L10N.Achievement { Title = "Harvester", Desc = "Harvest 10 crops." };
         t.L10N.Achievement.Records[2001] = new L10N.Achievement { Title = "Good neighbour", Desc = "Make 5 friends." };
+
+        // Dwellers: two groups, each at grade B, invited with ten of its own ticket; the next grade of the first.
+        t.Dweller.Records[3101] = new Dweller { ID = 3101, GroupID = 31, Grade = DwellerGradeType.B, TicketID = 501, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderCoin, BoostPml = 50, DwellerOrderSlotCount = 1 };
+        t.Dweller.Records[3111] = new Dweller { ID = 3111, GroupID = 31, Grade = DwellerGradeType.A, TicketID = 501, TicketAmount = 30, BoostType = DwellerBoostType.BoardOrderCoin, BoostPml = 100, DwellerOrderSlotCount = 2 };
+        t.Dweller.Records[3201] = new Dweller { ID = 3201, GroupID = 32, Grade = DwellerGradeType.B, TicketID = 502, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderExp, BoostPml = 50, DwellerOrderSlotCount = 1 };
+        foreach (int id in new[] { 3101, 3111, 3201 })
+            t.L10N.Dweller.Records[id] = new L10N.Dweller { ID = id, Constellation = "Aries", Hobby = "Fishing" };
+        t.Ticket.Records[501] = new Ticket { ID = 501, Type = TicketType.Dweller, Name = "Ticket_Dweller31", Exchange = true, Grade = TicketGrade.B };
+        t.Ticket.Records[502] = new Ticket { ID = 502, Type = TicketType.Dweller, Name = "Ticket_Dweller32", Exchange = true, Grade = TicketGrade.B };
+
+        // The raft's order and two boats.
+        t.RaftOrder.Records[1] = new RaftOrder { Line1CoinPml = 1000, Line1RaftPointPml = 1000, Line2CoinPml = 1000, Line2RaftPointPml = 1000, Line3RaftPointPml = 1000, HelperRewardHeart = 1 };
+        t.Boat.Records[1] = new Boat { ID = 1, Lv = 1, PriceCoin = 0 };
+        t.Boat.Records[2] = new Boat { ID = 2, Lv = 1, PriceCoin = 0 };
+
+        // The jobs open from the first level.
+        var permits = new[] { PermitActionType.BoardOrder, PermitActionType.DwellerInvitation, PermitActionType.BoatOrder, PermitActionType.TimeOrder, PermitActionType.Ranking };
+        for (int i = 0; i < permits.Length; i++)
+            t.ActionPermit.Records[300 + i] = new ActionPermit { No = 300 + i, Action = permits[i], Level = 1 };
+
+        // The events that the event banner and the login event list: attendance and the banner events.
+        t.UIEvent.Records[1] = new UIEvent { Type = "Attendance", ShowType = 1, EventID = 0 };
+        t.UIEvent.Records[2] = new UIEvent { Type = "CafeEvent", ShowType = 1, EventID = 0 };
     }
 }
