@@ -16,6 +16,8 @@ public class OrdersTests : IClassFixture<LoginServer>
     static WidgetManager Widgets { get { return ManagerBase<WidgetManager>.Instance; } }
     static MyAvatarData Me { get { return ManagerBase<DataManager>.Instance.GetMyAvatar(); } }
 
+    static MainHUDWidget Hud { get { return Widgets.GetWidget<MainHUDWidget>("Main HUD Widget"); } }
+
     static T Open<T>(string widget) where T : MonoBehaviour
     {
         Assert.True(Town.RunFrames(() => Widgets.GetWidget<T>(widget) != null && Widgets.IsWidgetActive(widget)));
@@ -27,7 +29,7 @@ public class OrdersTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 5201, "Ada");
         int coin = Me.Money.Coin;
-        UI.ChangeState(new UIStateGUIView("Achieve Widget", GUIViewOption.Default, null));
+        Hud.OnClickAchieve();
         var widget = Open<AchieveWidget>("Achieve Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
 
@@ -36,6 +38,37 @@ public class OrdersTests : IClassFixture<LoginServer>
             widget.slotGrid.transform.Find(group).GetComponent<AchieveSlot>().OnClickGetItem();
         Assert.True(Town.RunFrames(() => Me.Achievements.All(a => a.State == AchievementState.Complete)));
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 150));
+    }
+
+    [Fact]
+    public void LevelRewardsAreCollectedUpToTheLevel()
+    {
+        Town.Enter(server, 5206, "Lev");
+        int coin = Me.Money.Coin;
+        Hud.OnClickAchieve();
+        var achieve = Open<AchieveWidget>("Achieve Widget");
+        Assert.True(Town.RunFrames(() => achieve.IsExpanded()));
+
+        // The reward's exp takes the player from level 1 to 3: the rewards of levels 2 and 3 follow, one at a time.
+        achieve.slotGrid.transform.Find("001").GetComponent<AchieveSlot>().OnClickGetItem();
+        Assert.True(Town.RunFrames(() => Me.RewardLevel == 3));
+        Assert.Equal(3, Me.Level);
+        var levelUp = Open<LevelUpWidget>("Level Up Widget");
+        Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_UP, levelUp.viewType);
+        Assert.True(Town.RunFrames(() => levelUp.level == 3 && Me.Money.Coin == coin + 100 + 100 + 150));
+
+        // The level's tap previews the next level; at the last level of the table it does nothing.
+        levelUp.OnClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
+        Hud.OnClickLevel();
+        Assert.True(Town.RunFrames(() => levelUp.viewType == LevelUpWidget.VIEW_TYPE.LEVEL_PREVIEW && levelUp.level == 4 && levelUp.IsExpanded()));
+        levelUp.OnClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Widgets.IsWidgetActive("Level Up Widget")));
+        Me.Level = 10;
+        Hud.OnClickLevel();
+        Town.RunFrames(10);
+        Assert.Equal(UIState.Normal, UI.GetCurrentState());
+        Assert.False(Widgets.IsWidgetActive("Level Up Widget"));
     }
 
     [Fact]

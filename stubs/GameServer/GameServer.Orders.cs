@@ -3,7 +3,6 @@
 // request (rewards from the tables' rows, levels from the level table) and keep them in the player's bags.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using QuavaRix;
 using QuavaRix.Blueprint;
@@ -14,48 +13,23 @@ using DwellerMission = QuavaRix.DwellerMission;
 
 public partial class GameServer
 {
-    /// <summary>The tables as the game ships them (data/AssetBundles/GameData/Blueprints), read once.</summary>
-    static class OrdersTables
+    /// <summary>Coin, crystal and heart added to the player's money (those not zero), as the change list of an ack.</summary>
+    List<AvatarMoneyChangeBase> Money(Player player, int coin, int crystal = 0, int heart = 0)
     {
-        static readonly Dictionary<Type, object> loaded = new Dictionary<Type, object>();
-
-        public static T Get<T>() where T : class
-        {
-            lock (loaded)
-            {
-                object table;
-                if (!loaded.TryGetValue(typeof(T), out table))
-                {
-                    string file = Path.Combine(UnityEngine.Application.gameDataPath, "AssetBundles", "GameData", "Blueprints", typeof(T).Name.Replace("Table", string.Empty) + ".bytes");
-                    using (var stream = File.OpenRead(file))
-                        loaded[typeof(T)] = table = ProtocolSerializerFactory.Create().Deserialize<T>(stream);
-                }
-                return (T)table;
-            }
-        }
-    }
-
-    /// <summary>Coin, crystal and heart added to the player's money, as the change list of an ack.</summary>
-    static List<AvatarMoneyChangeBase> OrdersMoney(Player player, int coin, int crystal = 0, int heart = 0)
-    {
-        var money = player.Avatar.AvatarMoney;
         var changes = new List<AvatarMoneyChangeBase>();
-        if (coin != 0)
-            changes.Add(new AvatarMoneyChangeBase { AvatarMoneyChangeCoin = new AvatarMoneyChangeCoin { DeltaCoin = coin, NewCoin = money.Coin += coin } });
-        if (crystal != 0)
-            changes.Add(new AvatarMoneyChangeBase { AvatarMoneyChangeCrystal = new AvatarMoneyChangeCrystal { DeltaCrystal = crystal, NewCrystal = money.Crystal += crystal } });
-        if (heart != 0)
-            changes.Add(new AvatarMoneyChangeBase { AvatarMoneyChangeHeart = new AvatarMoneyChangeHeart { DeltaHeart = heart, NewHeart = money.Heart += heart } });
+        if (coin != 0) changes.Add(Coin(player, coin));
+        if (crystal != 0) changes.Add(Crystal(player, crystal));
+        if (heart != 0) changes.Add(Heart(player, heart));
         return changes;
     }
 
     /// <summary>Exp added to the player's level: each level's row of the level table holds the exp it takes to the next.</summary>
-    static List<AvatarLevelChangeBase> OrdersExp(Player player, int exp)
+    List<AvatarLevelChangeBase> Exp(Player player, int exp)
     {
         if (exp == 0)
             return null;
         var level = player.Avatar.AvatarLevel;
-        var levels = OrdersTables.Get<UserLevelTable>();
+        var levels = Tables.UserLevel;
         short oldLevel = level.Level;
         level.Exp += exp;
         while (levels[level.Level] != null && levels[level.Level + 1] != null && level.Exp >= levels[level.Level].Exp)
@@ -69,36 +43,27 @@ public partial class GameServer
         return new List<AvatarLevelChangeBase> { change };
     }
 
-    /// <summary>Tickets added to (or taken from) the player's, as a change of an ack.</summary>
-    static TicketChangeBase OrdersTicket(Player player, int ticketRef, int delta)
-    {
-        var item = player.Avatar.TicketList.Find(t => t.TicketRef == ticketRef);
-        if (item == null)
-            player.Avatar.TicketList.Add(item = new TicketItem { TicketRef = ticketRef });
-        item.Count += delta;
-        return new TicketChangeBase { TicketItemChangeCount = new TicketItemChangeCount { TicketRef = ticketRef, NewCount = item.Count, DeltaCount = delta } };
-    }
-
     partial void RegisterOrders()
     {
         startingState.Add(player =>
         {
             // Each achievement group at its first step.
-            player.Avatar.AchievementList = OrdersTables.Get<AchievementTable>().Records.Values.Where(a => a.Step == 1)
+            player.Avatar.AchievementList = Tables.Achievement.Records.Values.Where(a => a.Step == 1)
                 .Select(a => new Achievement { AchivementRef = a.ID, GroupRef = a.GroupID, State = AchievementState.Closed, Value = (int)a.TargetCount }).ToList();
             player.Avatar.AvatarLevel.RewardLevel = player.Avatar.AvatarLevel.Level;
+            player.Avatar.AvatarFame = new AvatarFame { FameRef = Tables.Fame.Records.Keys.Min(), FamePoint = 0 };
 
             // The dwellers' tickets: as many of each as its first grade takes to invite; no dweller yet.
-            var dwellers = OrdersTables.Get<DwellerTable>().Records.Values.Where(d => d.Grade == DwellerGradeType.B).ToList();
+            var dwellers = Tables.Dweller.Records.Values.Where(d => d.Grade == DwellerGradeType.B).ToList();
             player.Avatar.TicketList = player.Avatar.TicketList ?? new List<TicketItem>();
             foreach (var d in dwellers)
-                OrdersTicket(player, d.TicketID, d.TicketAmount);
+                Ticket(player, d.TicketID, d.TicketAmount);
             player.Town.DwellerInfo = new DwellerInfo { DwellerActionCapacity = 1, DwellerList = new List<Dweller>() };
             player.Town.DwellerMissionList = new List<DwellerMission>();
             player.Town.DwellerOrderList = new List<QuavaRix.DwellerOrder>();
 
             // The raft of the first order, waiting to open; no boat yet.
-            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = OrdersTables.Get<RaftOrderTable>().Records.Keys.Min(), State = QuavaRix.RaftState.Waiting, WillOpenAt = DateTime.Now.AddHours(1),
+            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = Tables.RaftOrder.Records.Keys.Min(), State = QuavaRix.RaftState.Waiting, WillOpenAt = DateTime.Now.AddHours(1),
                 Columns = new List<RaftColumn>(), Boxes = new List<RaftBox>() };
             player.Town.BoatList = new List<QuavaRix.Boat>();
 
@@ -115,13 +80,13 @@ public partial class GameServer
         // A dweller invited: its row's tickets are spent, the dweller joins the town.
         On<DwellerAddReq>((player, req) =>
         {
-            var row = OrdersTables.Get<DwellerTable>()[req.DwellerRef];
+            var row = Tables.Dweller[req.DwellerRef];
             var dweller = new Dweller { DwellerGroupRef = row.GroupID, DwellerRef = row.ID, ActionState = DwellerActionState.Idle, ActionRewardStartAt = DateTime.Now };
             player.Town.DwellerInfo.DwellerList.Add(dweller);
             return new DwellerAddAck
             {
                 Result = DwellerResult.OK,
-                TicketChangeList = new List<TicketChangeBase> { OrdersTicket(player, row.TicketID, -row.TicketAmount) },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(player, row.TicketID, -row.TicketAmount) },
                 DwellerChangeList = new List<DwellerChangeBase> { new DwellerChangeBase { DwellerChangeAdd = new DwellerChangeAdd { NewDweller = dweller } } },
             };
         });
@@ -130,7 +95,7 @@ public partial class GameServer
         On<DwellerTicketExchangeReq>((player, req) => new DwellerTicketExchangeAck
         {
             Result = DwellerResult.OK,
-            TicketChangeList = new List<TicketChangeBase> { OrdersTicket(player, req.SourceTicketRef, -req.SourceTicketCount), OrdersTicket(player, req.TargetTicketRef, req.SourceTicketCount) },
+            TicketChangeList = new List<TicketChangeBase> { Ticket(player, req.SourceTicketRef, -req.SourceTicketCount), Ticket(player, req.TargetTicketRef, req.SourceTicketCount) },
         });
 
         // A day attended: the day's money; the next day is the one to attend.
@@ -144,7 +109,7 @@ public partial class GameServer
             {
                 Result = AttendanceResult.OK,
                 AttendanceBasicChangeList = new List<AttendanceBasicChangeBase> { new AttendanceBasicChangeBase { AttendanceBasicChangeState = new AttendanceBasicChangeState { AvatarAttendanceBasic = mine } } },
-                MoneyChangeList = OrdersMoney(player, day.Coin, day.Crystal, day.Heart),
+                MoneyChangeList = Money(player, day.Coin, day.Crystal, day.Heart),
             };
         });
 
@@ -159,20 +124,20 @@ public partial class GameServer
             {
                 Result = RaftResult.Success,
                 RaftChangeList = new List<RaftChangeBase> { new RaftChangeBase { RaftChangeState = new RaftChangeState { RaftState = raft.State, WillOpenAt = raft.WillOpenAt, WillCloseAt = raft.WillCloseAt } } },
-                MoneyChangeList = OrdersMoney(player, 0, -req.CostCrystal),
+                MoneyChangeList = Money(player, 0, -req.CostCrystal),
             };
         });
 
         // A boat bought: its row's coin is paid and the boat starts supplying.
         On<BoatAddReq>((player, req) =>
         {
-            var row = OrdersTables.Get<BoatTable>()[req.BoatRef];
+            var row = Tables.Boat[req.BoatRef];
             var boat = new QuavaRix.Boat { BoatRef = req.BoatRef, BoatState = BoatState.Supplying, RewardAt = DateTime.Now };
             player.Town.BoatList.Add(boat);
             return new BoatAddAck
             {
                 Result = BoatResult.Success,
-                MoneyChangeList = OrdersMoney(player, -row.PriceCoin),
+                MoneyChangeList = Money(player, -row.PriceCoin),
                 BoatChangeList = new List<BoatChangeBase> { new BoatChangeBase { BoatChangeAdd = new BoatChangeAdd { NewBoat = boat } } },
             };
         });
@@ -191,20 +156,20 @@ public partial class GameServer
         // A level's reward: the level table's coin; the reward level moves on to it.
         On<LevelRewardCollectReq>((player, req) =>
         {
-            var row = OrdersTables.Get<UserLevelTable>()[req.Level];
+            var row = Tables.UserLevel[req.Level];
             player.Avatar.AvatarLevel.RewardLevel = req.Level;
             return new LevelRewardCollectAck
             {
                 Result = LevelRewardCollectResult.Success,
                 LevelChangeList = new List<AvatarLevelChangeBase> { new AvatarLevelChangeBase { AvatarLevelChangeReward = new AvatarLevelChangeReward { RewardLevel = req.Level } } },
-                MoneyChangeList = OrdersMoney(player, row != null ? row.Coin : 0),
+                MoneyChangeList = Money(player, row != null ? row.Coin : 0),
             };
         });
 
         // An achievement's reward: its row's money and exp; the group moves on to its next step, or is complete.
         On<AchievementRewardCollectReq>((player, req) =>
         {
-            var table = OrdersTables.Get<AchievementTable>();
+            var table = Tables.Achievement;
             var row = table[req.AchievementRef];
             var mine = player.Avatar.AchievementList.Find(a => a.GroupRef == req.GroupRef && a.AchivementRef == req.AchievementRef);
             var next = table.Records.Values.FirstOrDefault(a => a.GroupID == req.GroupRef && a.Step == row.Step + 1);
@@ -224,8 +189,8 @@ public partial class GameServer
             {
                 Result = AchievementResult.Success,
                 AchievementChangeList = new List<AchievementChangeBase> { change },
-                MoneyChangeList = OrdersMoney(player, row.Coin, row.Crystal, row.Heart),
-                LevelChangeList = OrdersExp(player, row.Exp),
+                MoneyChangeList = Money(player, row.Coin, row.Crystal, row.Heart),
+                LevelChangeList = Exp(player, row.Exp),
             };
         });
     }

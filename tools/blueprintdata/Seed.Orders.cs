@@ -27,6 +27,12 @@ static partial class Program
         t.Boat.Records[1] = new Boat { ID = 1, Lv = 1, PriceCoin = 0 };
         t.Boat.Records[2] = new Boat { ID = 2, Lv = 1, PriceCoin = 0 };
 
+        // The fame grades: the first from no points, the second from 100.
+        t.Fame.Records[1] = new Fame { ID = 1, FameIcon = "Fame_01", IconCount = "1", FrameID = "Frame_01", UpScore = 100, DownScore = 0, GraphSize = 100, RewardTicket = new System.Collections.Generic.List<QuavaRix.RewardItem>() };
+        t.Fame.Records[2] = new Fame { ID = 2, FameIcon = "Fame_02", IconCount = "2", FrameID = "Frame_02", UpScore = 1000, DownScore = 100, GraphSize = 900, RewardTicket = new System.Collections.Generic.List<QuavaRix.RewardItem>() };
+        t.L10N.Fame.Records[1] = new L10N.Fame { ID = 1, ExtName = "Newcomer" };
+        t.L10N.Fame.Records[2] = new L10N.Fame { ID = 2, ExtName = "Known" };
+
         // The jobs open from the first level.
         var permits = new[] { PermitActionType.BoardOrder, PermitActionType.DwellerInvitation, PermitActionType.BoatOrder, PermitActionType.TimeOrder, PermitActionType.Ranking };
         for (int i = 0; i < permits.Length; i++)
