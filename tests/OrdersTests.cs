@@ -52,6 +52,7 @@ public class OrdersTests : IClassFixture<LoginServer>
         // The reward's exp takes the player from level 1 to 3: the rewards of levels 2 and 3 follow, one at a time.
         achieve.slotGrid.transform.Find("001").GetComponent<AchieveSlot>().OnClickGetItem();
         Assert.True(Town.RunFrames(() => Me.RewardLevel == 3));
+        achieve.OnClickClose();
         Assert.Equal(3, Me.Level);
         var levelUp = Open<LevelUpWidget>("Level Up Widget");
         Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_UP, levelUp.viewType);
