@@ -51,7 +51,6 @@ public partial class GameServer
             player.Avatar.AchievementList = Tables.Achievement.Records.Values.Where(a => a.Step == 1)
                 .Select(a => new Achievement { AchivementRef = a.ID, GroupRef = a.GroupID, State = AchievementState.Closed, Value = (int)a.TargetCount }).ToList();
             player.Avatar.AvatarLevel.RewardLevel = player.Avatar.AvatarLevel.Level;
-            player.Avatar.AvatarFame = new AvatarFame { FameRef = Tables.Fame.Records.Keys.Min(), FamePoint = 0 };
 
             // The dwellers' tickets: as many of each as its first grade takes to invite; no dweller yet.
             var dwellers = Tables.Dweller.Records.Values.Where(d => d.Grade == DwellerGradeType.B).ToList();
