@@ -18,6 +18,12 @@ public class OrdersTests : IClassFixture<LoginServer>
 
     static MainHUDWidget Hud { get { return Widgets.GetWidget<MainHUDWidget>("Main HUD Widget"); } }
 
+    static bool Shown(string widget)
+    {
+        var w = Widgets.GetWidget<WidgetBaseEx>(widget);
+        return w != null && w.IsExpanded();
+    }
+
     static T Open<T>(string widget) where T : MonoBehaviour
     {
         Assert.True(Town.RunFrames(() => Widgets.GetWidget<T>(widget) != null && Widgets.IsWidgetActive(widget)));
@@ -28,7 +34,7 @@ public class OrdersTests : IClassFixture<LoginServer>
     public void AchievementRewardsAreCollected()
     {
         Town.Enter(server, 5201, "Ada");
-        int coin = Me.Money.Coin;
+        int crystal = Me.Money.Crystal;
         Hud.OnClickAchieve();
         var widget = Open<AchieveWidget>("Achieve Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
@@ -37,39 +43,64 @@ public class OrdersTests : IClassFixture<LoginServer>
         foreach (var group in new[] { "001", "002" })
             widget.slotGrid.transform.Find(group).GetComponent<AchieveSlot>().OnClickGetItem();
         Assert.True(Town.RunFrames(() => Me.Achievements.All(a => a.State == AchievementState.Complete)));
-        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 150));
+        Assert.True(Town.RunFrames(() => Me.Money.Crystal == crystal + 5));
+        foreach (var group in new[] { "001", "002" })
+            Assert.True(widget.slotGrid.transform.Find(group + "/Child/Complete").gameObject.activeSelf);
     }
 
-    [Fact]
-    public void LevelRewardsAreCollectedUpToTheLevel()
+    /// <summary>An achievement's reward collected from the Achieve widget; the widget is closed again.</summary>
+    static void CollectAchievement(string group)
     {
-        Town.Enter(server, 5206, "Lev");
-        int coin = Me.Money.Coin;
         Hud.OnClickAchieve();
         var achieve = Open<AchieveWidget>("Achieve Widget");
         Assert.True(Town.RunFrames(() => achieve.IsExpanded()));
-
-        // The reward's exp takes the player from level 1 to 3: the rewards of levels 2 and 3 follow, one at a time.
-        achieve.slotGrid.transform.Find("001").GetComponent<AchieveSlot>().OnClickGetItem();
-        Assert.True(Town.RunFrames(() => Me.RewardLevel == 3));
+        achieve.slotGrid.transform.Find(group).GetComponent<AchieveSlot>().OnClickGetItem();
+        Assert.True(Town.RunFrames(() => Me.Achievements.Find(a => a.GroupRef == int.Parse(group)).State == AchievementState.Complete));
         achieve.OnClickClose();
-        Assert.Equal(3, Me.Level);
-        var levelUp = Open<LevelUpWidget>("Level Up Widget");
-        Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_UP, levelUp.viewType);
-        Assert.True(Town.RunFrames(() => levelUp.level == 3 && Me.Money.Coin == coin + 100 + 100 + 150));
+    }
 
-        // The level's tap previews the next level; at the last level of the table it does nothing.
-        levelUp.OnClose();
-        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
+    /// <summary>The level-up screen of each level in turn, each closed by the player.</summary>
+    static void LevelUpScreens(int from, int to)
+    {
+        for (int level = from; level <= to; level++)
+        {
+            LevelUpWidget levelUp = null;
+            Assert.True(Town.RunFrames(() => (levelUp = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && levelUp.level == level && levelUp.IsExpanded()), "level-up screen " + level + ", shown: " + (levelUp == null ? "none" : levelUp.level + " " + levelUp.viewType + " " + levelUp.IsExpanded()));
+            Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_UP, levelUp.viewType);
+            levelUp.OnClose();
+        }
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Level Up Widget")));
+    }
+
+    [Fact]
+    public void LevelRewardsAreCollectedUpToTheLastLevel()
+    {
+        Town.Enter(server, 5206, "Lev");
+        int coin = Me.Money.Coin;
+
+        // The first reward's exp takes the player from level 1 to 3: the rewards of levels 2 and 3 follow, one at a
+        // time, each with its screen.
+        CollectAchievement("001");
+        Assert.Equal(3, Me.Level);
+        LevelUpScreens(2, 3);
+        Assert.Equal(3, Me.RewardLevel);
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 100 + 100 + 150));
+
+        // The level's tap previews the next level.
         Hud.OnClickLevel();
-        Assert.True(Town.RunFrames(() => levelUp.viewType == LevelUpWidget.VIEW_TYPE.LEVEL_PREVIEW && levelUp.level == 4 && levelUp.IsExpanded()));
-        levelUp.OnClose();
-        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Widgets.IsWidgetActive("Level Up Widget")));
-        Me.Level = 10;
+        LevelUpWidget preview = null;
+        Assert.True(Town.RunFrames(() => (preview = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && preview.level == 4 && preview.IsExpanded()));
+        Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_PREVIEW, preview.viewType);
+        preview.OnClose();
+
+        // The second takes the player to the last level of the table, where the tap has no next level to preview.
+        CollectAchievement("002");
+        LevelUpScreens(4, 10);
+        Assert.Equal(10, Me.RewardLevel);
         Hud.OnClickLevel();
         Town.RunFrames(10);
         Assert.Equal(UIState.Normal, UI.GetCurrentState());
-        Assert.False(Widgets.IsWidgetActive("Level Up Widget"));
+        Assert.False(Shown("Level Up Widget"));
     }
 
     [Fact]

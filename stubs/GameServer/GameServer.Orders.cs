@@ -152,7 +152,8 @@ public partial class GameServer
             };
         });
 
-        // A level's reward: the level table's coin; the reward level moves on to it.
+        // A level's reward: the level table's coin; the reward level moves on to it (the client moves its own on, and a
+        // level change in the ack would start the collecting again).
         On<LevelRewardCollectReq>((player, req) =>
         {
             var row = Tables.UserLevel[req.Level];
@@ -160,7 +161,6 @@ public partial class GameServer
             return new LevelRewardCollectAck
             {
                 Result = LevelRewardCollectResult.Success,
-                LevelChangeList = new List<AvatarLevelChangeBase> { new AvatarLevelChangeBase { AvatarLevelChangeReward = new AvatarLevelChangeReward { RewardLevel = req.Level } } },
                 MoneyChangeList = Money(player, row != null ? row.Coin : 0),
             };
         });

@@ -7,9 +7,10 @@ static partial class Program
 {
     static partial void SeedOrders(BlueprintTables t)
     {
-        // Achievements: two groups of one step each; the first gives the exp of two levels (100 + 200, see the levels).
+        // Achievements: two groups of one step each; the first gives the exp of two levels (100 + 200, see the levels),
+        // the second the exp of the levels from 3 to the last (300 + ... + 900).
         t.Achievement.Records[1001] = new Achievement { ID = 1001, GroupID = 1, Name = "Achieve_Harvest", Step = 1, TargetCount = 10, Coin = 100, Exp = 300 };
-        t.Achievement.Records[2001] = new Achievement { ID = 2001, GroupID = 2, Name = "Achieve_Friend", Step = 1, TargetCount = 5, Coin = 50, Crystal = 5 };
+        t.Achievement.Records[2001] = new Achievement { ID = 2001, GroupID = 2, Name = "Achieve_Friend", Step = 1, TargetCount = 5, Coin = 50, Crystal = 5, Exp = 4200 };
         t.L10N.Achievement.Records[1001] = new L10N.Achievement { Title = "Harvester", Desc = "Harvest 10 crops." };
         t.L10N.Achievement.Records[2001] = new L10N.Achievement { Title = "Good neighbour", Desc = "Make 5 friends." };
 
