@@ -104,6 +104,28 @@ public class OrdersTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void TimeOrderIsAddedByTheTownAndSupplied()
+    {
+        Town.Enter(server, 5203, "Tim");
+        var quests = ManagerBase<QuestManager>.Instance;
+        // The town's own check asks for a time order when it has none; the quest column shows it.
+        Assert.True(Town.RunFrames(() => quests.TimeOrderData != null));
+        var order = quests.TimeOrderData.TimeOrder;
+        Assert.Equal(2, order.BoxList.Count);
+        var column = Widgets.GetWidget<QuestWidget>("Quest Widget");
+        Assert.True(Town.RunFrames(() => column.view.transform.Find("Slots/" + QuestWidget.TimeOrderSlot) != null));
+
+        // Each box is supplied with its goods from the barn.
+        int coin = Me.Money.Coin;
+        foreach (var box in order.BoxList.ToList())
+            NetworkHelper.SendTimeOrderSupply(order.TimeOrderRef, box.BoxNo);
+        Assert.True(Town.RunFrames(() => order.BoxList.All(b => b.BoxState == TimeOrderBoxState.Closed)));
+        Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
+        Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
+    }
+
+    [Fact]
     public void DwellersAreInvitedWithTheirTickets()
     {
         Town.Enter(server, 5205, "Dora");

@@ -61,6 +61,10 @@ public partial class GameServer
             player.Town.DwellerMissionList = new List<DwellerMission>();
             player.Town.DwellerOrderList = new List<QuavaRix.DwellerOrder>();
 
+            // Goods for the orders in the barn.
+            Stuff(player, 29101, 5);
+            Stuff(player, 29102, 5);
+
             // The raft of the first order, waiting to open; no boat yet.
             player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = Tables.RaftOrder.Records.Keys.Min(), State = QuavaRix.RaftState.Waiting, WillOpenAt = DateTime.Now.AddHours(1),
                 Columns = new List<RaftColumn>(), Boxes = new List<RaftBox>() };
@@ -74,6 +78,35 @@ public partial class GameServer
             // Two banner events running now (the server's own, no table).
             player.Avatar.BannerEventList = Enumerable.Range(1, 2).Select(i => new QuavaRix.BannerEvent { BannerEventRef = i, EventCategory = 1, EventSort = (short)i,
                 StartAt = DateTime.Now.AddDays(-1), EndAt = DateTime.Now.AddDays(30), Title = "Banner " + i, ImageUrl = string.Empty, LinkUrl = string.Empty }).ToList();
+        });
+
+        // A time order added (the town asks when it has none): the first row for the level, a box for each of the
+        // orders' goods.
+        On<TimeOrderAddReq>((player, req) =>
+        {
+            var level = player.Avatar.AvatarLevel.Level;
+            var row = Tables.TimeOrder.Records.Values.First(o => o.MinLevel <= level && level <= o.MaxLevel);
+            var goods = Tables.Stuff.Records.Values.Where(st => st.TimeOrder).OrderBy(st => st.ID).Take(2).ToList();
+            player.Avatar.TimeOrder = new QuavaRix.TimeOrder { TimeOrderRef = row.ID, TimeOrderState = TimeOrderState.Added, ExpireAt = DateTime.Now.AddDays(1),
+                BoxList = goods.Select((st, i) => new TimeOrderBox { BoxNo = (short)(i + 1), BoxState = TimeOrderBoxState.Opened, ItemRef = st.ID, ItemCount = (short)(i + 2) }).ToList() };
+            return new TimeOrderAddAck { Result = TimeOrderResult.OK,
+                TimeOrderChangeList = new List<TimeOrderChangeBase> { new TimeOrderChangeBase { TimeOrderChangeAdd = new TimeOrderChangeAdd { NewTimeOrder = player.Avatar.TimeOrder } } } };
+        });
+
+        // A time order's box supplied: its goods leave the barn, the goods' coin and exp are paid, the box is closed.
+        On<TimeOrderSupplyReq>((player, req) =>
+        {
+            var box = player.Avatar.TimeOrder.BoxList.Find(b => b.BoxNo == req.BoxNo);
+            var stuff = Tables.Stuff[box.ItemRef];
+            box.BoxState = TimeOrderBoxState.Closed;
+            return new TimeOrderSupplyAck
+            {
+                Result = TimeOrderResult.OK,
+                TimeOrderChangeList = new List<TimeOrderChangeBase> { new TimeOrderChangeBase { TimeOrderChangeBoxState = new TimeOrderChangeBoxState { TimeOrderRef = req.TimeOrderRef, BoxNo = req.BoxNo, BoxState = box.BoxState } } },
+                BarnChangeList = new List<BarnChangeBase> { Stuff(player, box.ItemRef, -box.ItemCount) },
+                MoneyChangeList = Money(player, stuff.TimeOrderCoin * box.ItemCount),
+                LevelChangeList = Exp(player, stuff.TimeOrderExp * box.ItemCount),
+            };
         });
 
         // A dweller invited: its row's tickets are spent, the dweller joins the town.

@@ -28,6 +28,20 @@ static partial class Program
         t.Boat.Records[1] = new Boat { ID = 1, Lv = 1, PriceCoin = 0 };
         t.Boat.Records[2] = new Boat { ID = 2, Lv = 1, PriceCoin = 0 };
 
+        // The goods that the orders ask for (time orders, boats, the raft, the board), with what a time order pays for each.
+        t.Stuff.Records[29101] = new Stuff { ID = 29101, Name = "OrderParcel01", Type = StuffType.Barn, LevLimit = 1, Price = 20, TimeOrder = true, BoardOrder = true, BoatOrder = true, RaftOrder = true,
+            TimeOrderCoin = 10, TimeOrderExp = 2, BoardOrderCoin = 10, BoardOrderExp = 2, BoatExp = 2, RaftCoin = 10, RaftExp = 2 };
+        t.Stuff.Records[29102] = new Stuff { ID = 29102, Name = "OrderParcel02", Type = StuffType.Barn, LevLimit = 1, Price = 30, TimeOrder = true, BoardOrder = true, BoatOrder = true, RaftOrder = true,
+            TimeOrderCoin = 15, TimeOrderExp = 3, BoardOrderCoin = 15, BoardOrderExp = 3, BoatExp = 3, RaftCoin = 15, RaftExp = 3 };
+        t.L10N.Stuff.Records[29101] = new L10N.Stuff { ID = 29101, ExtName = "Small parcel", Desc = "A parcel for an order." };
+        t.L10N.Stuff.Records[29102] = new L10N.Stuff { ID = 29102, ExtName = "Big parcel", Desc = "A parcel for an order." };
+
+        // Time orders for every level.
+        t.TimeOrder.Records[1] = new TimeOrder { ID = 1, MinLevel = 1, MaxLevel = 99, StringID = 1 };
+        t.TimeOrder.Records[2] = new TimeOrder { ID = 2, MinLevel = 1, MaxLevel = 99, StringID = 2 };
+        t.L10N.TimeOrder.Records[1] = new L10N.TimeOrder { ID = 1, Title = "Parcels for the market" };
+        t.L10N.TimeOrder.Records[2] = new L10N.TimeOrder { ID = 2, Title = "Parcels for the station" };
+
         // The jobs open from the first level.
         var permits = new[] { PermitActionType.BoardOrder, PermitActionType.DwellerInvitation, PermitActionType.BoatOrder, PermitActionType.TimeOrder, PermitActionType.Ranking };
         for (int i = 0; i < permits.Length; i++)
