@@ -1,0 +1,229 @@
+// Stand-in for the game's servers: the orders, quests and progress jobs. A new player holds the achievements, quests,
+// time order, raft, boats, dwellers, attendance and banner events of the tables; the answers carry the changes of a
+// request (rewards from the tables' rows, levels from the level table) and keep them in the player's bags.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using QuavaRix;
+using QuavaRix.Blueprint;
+using Achievement = QuavaRix.Achievement;
+using AttendanceBasic = QuavaRix.AttendanceBasic;
+using Dweller = QuavaRix.Dweller;
+using DwellerMission = QuavaRix.DwellerMission;
+
+public partial class GameServer
+{
+    /// <summary>Coin, crystal and heart added to the player's money (those not zero), as the change list of an ack.</summary>
+    List<AvatarMoneyChangeBase> Money(Player player, int coin, int crystal = 0, int heart = 0)
+    {
+        var changes = new List<AvatarMoneyChangeBase>();
+        if (coin != 0) changes.Add(Coin(player, coin));
+        if (crystal != 0) changes.Add(Crystal(player, crystal));
+        if (heart != 0) changes.Add(Heart(player, heart));
+        return changes;
+    }
+
+    /// <summary>Exp added to the player's level: each level's row of the level table holds the exp it takes to the next.</summary>
+    List<AvatarLevelChangeBase> Exp(Player player, int exp)
+    {
+        if (exp == 0)
+            return null;
+        var level = player.Avatar.AvatarLevel;
+        var levels = Tables.UserLevel;
+        short oldLevel = level.Level;
+        level.Exp += exp;
+        while (levels[level.Level] != null && levels[level.Level + 1] != null && level.Exp >= levels[level.Level].Exp)
+        {
+            level.Exp -= levels[level.Level].Exp;
+            level.Level++;
+        }
+        var change = level.Level != oldLevel
+            ? new AvatarLevelChangeBase { AvatarLevelChangeLevel = new AvatarLevelChangeLevel { NewLevel = level.Level, DeltaLevel = (short)(level.Level - oldLevel), NewExp = level.Exp, DeltaExp = exp } }
+            : new AvatarLevelChangeBase { AvatarLevelChangeExp = new AvatarLevelChangeExp { NewExp = level.Exp, DeltaExp = exp } };
+        return new List<AvatarLevelChangeBase> { change };
+    }
+
+    partial void RegisterOrders()
+    {
+        startingState.Add(player =>
+        {
+            // Each achievement group at its first step.
+            player.Avatar.AchievementList = Tables.Achievement.Records.Values.Where(a => a.Step == 1)
+                .Select(a => new Achievement { AchivementRef = a.ID, GroupRef = a.GroupID, State = AchievementState.Closed, Value = (int)a.TargetCount }).ToList();
+            player.Avatar.AvatarLevel.RewardLevel = player.Avatar.AvatarLevel.Level;
+
+            // The dwellers' tickets: as many of each as its first grade takes to invite; no dweller yet.
+            var dwellers = Tables.Dweller.Records.Values.Where(d => d.Grade == DwellerGradeType.B).ToList();
+            player.Avatar.TicketList = player.Avatar.TicketList ?? new List<TicketItem>();
+            foreach (var d in dwellers)
+                Ticket(player, d.TicketID, d.TicketAmount);
+            player.Town.DwellerInfo = new DwellerInfo { DwellerActionCapacity = 1, DwellerList = new List<Dweller>() };
+            player.Town.DwellerMissionList = new List<DwellerMission>();
+            player.Town.DwellerOrderList = new List<QuavaRix.DwellerOrder>();
+
+            // Goods for the orders in the barn.
+            Stuff(player, 29101, 5);
+            Stuff(player, 29102, 5);
+
+            // The raft of the first order, waiting to open; no boat yet.
+            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = Tables.RaftOrder.Records.Keys.Min(), State = QuavaRix.RaftState.Waiting, WillOpenAt = DateTime.Now.AddHours(1),
+                Columns = new List<RaftColumn>(), Boxes = new List<RaftBox>() };
+            player.Town.BoatList = new List<QuavaRix.Boat>();
+
+            // This month's attendance (the server's own event, no table): two days, the first one to attend.
+            player.Avatar.AttendanceBasic = new AttendanceBasic { Month = (short)DateTime.Now.Month, EventCategory = 1, EventSort = 1,
+                DayList = new List<AttendanceDay> { new AttendanceDay { DayNo = 1, Coin = 100 }, new AttendanceDay { DayNo = 2, Crystal = 5 } } };
+            player.Avatar.AvatarAttendanceBasic = new AvatarAttendanceBasic { LastAttendDayNo = 0, CanAttendDayNo = 1 };
+
+            // Two banner events running now (the server's own, no table).
+            player.Avatar.BannerEventList = Enumerable.Range(1, 2).Select(i => new QuavaRix.BannerEvent { BannerEventRef = i, EventCategory = 1, EventSort = (short)i,
+                StartAt = DateTime.Now.AddDays(-1), EndAt = DateTime.Now.AddDays(30), Title = "Banner " + i, ImageUrl = string.Empty, LinkUrl = string.Empty }).ToList();
+        });
+
+        // A time order added (the town asks when it has none): the first row for the level, a box for each of the
+        // orders' goods.
+        On<TimeOrderAddReq>((player, req) =>
+        {
+            var level = player.Avatar.AvatarLevel.Level;
+            var row = Tables.TimeOrder.Records.Values.First(o => o.MinLevel <= level && level <= o.MaxLevel);
+            var goods = Tables.Stuff.Records.Values.Where(st => st.TimeOrder).OrderBy(st => st.ID).Take(2).ToList();
+            player.Avatar.TimeOrder = new QuavaRix.TimeOrder { TimeOrderRef = row.ID, TimeOrderState = TimeOrderState.Added, ExpireAt = DateTime.Now.AddDays(1),
+                BoxList = goods.Select((st, i) => new TimeOrderBox { BoxNo = (short)(i + 1), BoxState = TimeOrderBoxState.Opened, ItemRef = st.ID, ItemCount = (short)(i + 2) }).ToList() };
+            return new TimeOrderAddAck { Result = TimeOrderResult.OK,
+                TimeOrderChangeList = new List<TimeOrderChangeBase> { new TimeOrderChangeBase { TimeOrderChangeAdd = new TimeOrderChangeAdd { NewTimeOrder = player.Avatar.TimeOrder } } } };
+        });
+
+        // A time order's box supplied: its goods leave the barn, the goods' coin and exp are paid, the box is closed.
+        On<TimeOrderSupplyReq>((player, req) =>
+        {
+            var box = player.Avatar.TimeOrder.BoxList.Find(b => b.BoxNo == req.BoxNo);
+            var stuff = Tables.Stuff[box.ItemRef];
+            box.BoxState = TimeOrderBoxState.Closed;
+            return new TimeOrderSupplyAck
+            {
+                Result = TimeOrderResult.OK,
+                TimeOrderChangeList = new List<TimeOrderChangeBase> { new TimeOrderChangeBase { TimeOrderChangeBoxState = new TimeOrderChangeBoxState { TimeOrderRef = req.TimeOrderRef, BoxNo = req.BoxNo, BoxState = box.BoxState } } },
+                BarnChangeList = new List<BarnChangeBase> { Stuff(player, box.ItemRef, -box.ItemCount) },
+                MoneyChangeList = Money(player, stuff.TimeOrderCoin * box.ItemCount),
+                LevelChangeList = Exp(player, stuff.TimeOrderExp * box.ItemCount),
+            };
+        });
+
+        // A dweller invited: its row's tickets are spent, the dweller joins the town.
+        On<DwellerAddReq>((player, req) =>
+        {
+            var row = Tables.Dweller[req.DwellerRef];
+            var dweller = new Dweller { DwellerGroupRef = row.GroupID, DwellerRef = row.ID, ActionState = DwellerActionState.Idle, ActionRewardStartAt = DateTime.Now };
+            player.Town.DwellerInfo.DwellerList.Add(dweller);
+            return new DwellerAddAck
+            {
+                Result = DwellerResult.OK,
+                TicketChangeList = new List<TicketChangeBase> { Ticket(player, row.TicketID, -row.TicketAmount) },
+                DwellerChangeList = new List<DwellerChangeBase> { new DwellerChangeBase { DwellerChangeAdd = new DwellerChangeAdd { NewDweller = dweller } } },
+            };
+        });
+
+        // Tickets exchanged one for one: the source's count goes to the target.
+        On<DwellerTicketExchangeReq>((player, req) => new DwellerTicketExchangeAck
+        {
+            Result = DwellerResult.OK,
+            TicketChangeList = new List<TicketChangeBase> { Ticket(player, req.SourceTicketRef, -req.SourceTicketCount), Ticket(player, req.TargetTicketRef, req.SourceTicketCount) },
+        });
+
+        // A day attended: the day's money; the next day is the one to attend.
+        On<AttendanceBasicAttendReq>((player, req) =>
+        {
+            var day = player.Avatar.AttendanceBasic.DayList.Find(d => d.DayNo == req.DayNo);
+            var mine = player.Avatar.AvatarAttendanceBasic;
+            mine.LastAttendDayNo = req.DayNo;
+            mine.CanAttendDayNo = req.DayNo + 1;
+            return new AttendanceBasicAttendAck
+            {
+                Result = AttendanceResult.OK,
+                AttendanceBasicChangeList = new List<AttendanceBasicChangeBase> { new AttendanceBasicChangeBase { AttendanceBasicChangeState = new AttendanceBasicChangeState { AvatarAttendanceBasic = mine } } },
+                MoneyChangeList = Money(player, day.Coin, day.Crystal, day.Heart),
+            };
+        });
+
+        // The raft opened now: its crystal is paid and it plays.
+        On<RaftOpenNowReq>((player, req) =>
+        {
+            var raft = player.Town.Raft;
+            raft.State = QuavaRix.RaftState.Playing;
+            raft.WillOpenAt = DateTime.Now;
+            raft.WillCloseAt = DateTime.Now.AddHours(8);
+            return new RaftOpenNowAck
+            {
+                Result = RaftResult.Success,
+                RaftChangeList = new List<RaftChangeBase> { new RaftChangeBase { RaftChangeState = new RaftChangeState { RaftState = raft.State, WillOpenAt = raft.WillOpenAt, WillCloseAt = raft.WillCloseAt } } },
+                MoneyChangeList = Money(player, 0, -req.CostCrystal),
+            };
+        });
+
+        // A boat bought: its row's coin is paid and the boat starts supplying.
+        On<BoatAddReq>((player, req) =>
+        {
+            var row = Tables.Boat[req.BoatRef];
+            var boat = new QuavaRix.Boat { BoatRef = req.BoatRef, BoatState = BoatState.Supplying, RewardAt = DateTime.Now };
+            player.Town.BoatList.Add(boat);
+            return new BoatAddAck
+            {
+                Result = BoatResult.Success,
+                MoneyChangeList = Money(player, -row.PriceCoin),
+                BoatChangeList = new List<BoatChangeBase> { new BoatChangeBase { BoatChangeAdd = new BoatChangeAdd { NewBoat = boat } } },
+            };
+        });
+
+        // The fame ranking: the player's own record, the only one.
+        On<FameRankingRecordReq>((player, req) =>
+        {
+            var me = new FameRankingRecord { Rank = 1, AvatarId = player.AvatarId, LevelPoint = player.Avatar.AvatarLevel.Level, Nickname = player.Nickname, Score = player.Avatar.AvatarFame != null ? player.Avatar.AvatarFame.FamePoint : 0 };
+            return new FameRankingRecordAck
+            {
+                Result = RankingResult.Success,
+                FameRanking = new FameRanking { TurnId = 1, TurnCloseAt = DateTime.Now.AddDays(7), ExpireAt = DateTime.Now.AddDays(7), RecordList = new List<FameRankingRecord> { me }, MyRecord = me },
+            };
+        });
+
+        // A level's reward: the level table's coin; the reward level moves on to it (the client moves its own on, and a
+        // level change in the ack would start the collecting again).
+        On<LevelRewardCollectReq>((player, req) =>
+        {
+            var row = Tables.UserLevel[req.Level];
+            player.Avatar.AvatarLevel.RewardLevel = req.Level;
+            return new LevelRewardCollectAck
+            {
+                Result = LevelRewardCollectResult.Success,
+                MoneyChangeList = Money(player, row != null ? row.Coin : 0),
+            };
+        });
+
+        // An achievement's reward: its row's money and exp; the group moves on to its next step, or is complete.
+        On<AchievementRewardCollectReq>((player, req) =>
+        {
+            var table = Tables.Achievement;
+            var row = table[req.AchievementRef];
+            var mine = player.Avatar.AchievementList.Find(a => a.GroupRef == req.GroupRef && a.AchivementRef == req.AchievementRef);
+            var next = table.Records.Values.FirstOrDefault(a => a.GroupID == req.GroupRef && a.Step == row.Step + 1);
+            var change = new AchievementChangeBase();
+            if (next != null)
+            {
+                mine.AchivementRef = next.ID;
+                mine.State = mine.Value >= next.TargetCount ? AchievementState.Closed : mine.State;
+                change.AchievementChangeStep = new AchievementChangeStep { GroupRef = req.GroupRef, AchivementRef = next.ID, State = mine.State };
+            }
+            else
+            {
+                mine.State = AchievementState.Complete;
+                change.AchievementChangeState = new AchievementChangeState { GroupRef = req.GroupRef, State = AchievementState.Complete };
+            }
+            return new AchievementRewardCollectAck
+            {
+                Result = AchievementResult.Success,
+                AchievementChangeList = new List<AchievementChangeBase> { change },
+                MoneyChangeList = Money(player, row.Coin, row.Crystal, row.Heart),
+                LevelChangeList = Exp(player, row.Exp),
+            };
+        });
+    }
+}
