@@ -36,6 +36,21 @@ public partial class GameServer
                 new TicketItem { TicketRef = RandomBoxTicketRef1, Count = 1 },
                 new TicketItem { TicketRef = RandomBoxTicketRef2, Count = 1 },
             };
+            // The store's packs (Money rows: two of coins, two of crystals) and the chance shop's two offers, open a day.
+            p.Avatar.SaleItemList = new List<SaleItem>
+            {
+                new SaleItem { ID = 9501, Category = Blueprint.SaleItemCategory.Money, Payment = 9501 },
+                new SaleItem { ID = 9502, Category = Blueprint.SaleItemCategory.Money, Payment = 9502 },
+                new SaleItem { ID = 9503, Category = Blueprint.SaleItemCategory.Money, Payment = 9503 },
+                new SaleItem { ID = 9504, Category = Blueprint.SaleItemCategory.Money, Payment = 9504 },
+                new SaleItem { ID = 8801, Category = Blueprint.SaleItemCategory.ChanceShop, CostCrystal = ChanceShopSale[8801].Crystal },
+                new SaleItem { ID = 8802, Category = Blueprint.SaleItemCategory.ChanceShop, Payment = 9505 },
+            };
+            p.Avatar.AvatarChanceShopList = new List<AvatarChanceShop>
+            {
+                new AvatarChanceShop { SaleItemRef = 8801, ExpireAt = DateTime.Now.AddDays(1) },
+                new AvatarChanceShop { SaleItemRef = 8802, ExpireAt = DateTime.Now.AddDays(1) },
+            };
         });
 
         // Gacha: a board of twelve closed boxes, coins and tickets by turns; a pick opens the next closed box.
@@ -124,6 +139,136 @@ public partial class GameServer
             return new RandomBoxRewardCollectAck { Result = RandomBoxResult.Success, RandomBoxChangeList = new List<RandomBoxChangeBase> { RandomBoxChange(box) },
                 MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, coin) }, RandomBoxReward = new RandomBoxReward { Coin = new List<int> { coin } } };
         });
+
+        // The shops: an artifact for its coins, a ticket pack or a chance shop offer for its crystals.
+        On<ArtifactItemBuyReq>((p, req) =>
+        {
+            int price;
+            if (!ArtifactCoinPrice.TryGetValue(req.ArtifactRef, out price) || p.Avatar.AvatarMoney.Coin < price)
+                return new ArtifactItemBuyAck { Result = (Result)1 };
+            return new ArtifactItemBuyAck { Result = Result.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, -price) },
+                ArtifactChangeList = new List<ArtifactChangeBase> { Artifact(p, req.ArtifactRef, 1) } };
+        });
+        On<TicketShopItemBuyReq>((p, req) =>
+        {
+            (int Crystal, int TicketRef, int Count) sale;
+            if (!TicketShopSale.TryGetValue(req.ItemRef, out sale))
+                return new TicketShopItemBuyAck { Result = TicketShopItemResult.BadShopItemRef };
+            if (p.Avatar.AvatarMoney.Crystal < sale.Crystal)
+                return new TicketShopItemBuyAck { Result = TicketShopItemResult.BadCost };
+            return new TicketShopItemBuyAck { Result = TicketShopItemResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -sale.Crystal) },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(p, sale.TicketRef, sale.Count) } };
+        });
+        On<ChanceShopBuyReq>((p, req) =>
+        {
+            (int Crystal, int TicketRef, int Count) sale;
+            var open = p.Avatar.AvatarChanceShopList?.FirstOrDefault(c => c.SaleItemRef == req.SaleItemRef);
+            if (!ChanceShopSale.TryGetValue(req.SaleItemRef, out sale) || open == null)
+                return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyExpired };
+            if (p.Avatar.AvatarMoney.Crystal < sale.Crystal)
+                return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyBuyChanceShop };
+            p.Avatar.AvatarChanceShopList.Remove(open);
+            return new ChanceShopBuyAck { Result = ChanceShopResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -sale.Crystal) },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(p, sale.TicketRef, sale.Count) },
+                ChanceShopChangeList = new List<ChanceShopChangeBase> { new ChanceShopChangeBase { ChanceShopChangeRemove = new ChanceShopChangeRemove { SaleItemRef = req.SaleItemRef } } } };
+        });
+
+        // Ads: with no ad shown, the advert's fail reward.
+        On<AdvertFailRewardCollectReq>((p, req) =>
+        {
+            int coin;
+            if (!AdvertFailCoin.TryGetValue(req.AdvertRef, out coin))
+                return new AdvertFailRewardCollectAck { Result = (AdvertResult)1 };
+            return new AdvertFailRewardCollectAck { Result = AdvertResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, coin) },
+                AdvertChangeList = new List<AdvertChangeBase> { new AdvertChangeBase { AdvertChangeState = new AdvertChangeState { AdvertRef = req.AdvertRef, WillAdvertRewardAt = DateTime.Now } } } };
+        });
+
+        // A coupon's code: a mail holding its coins.
+        On<CouponRewardCollectReq>((p, req) =>
+        {
+            if (string.IsNullOrEmpty(req.Code))
+                return new CouponRewardCollectAck { Result = CouponResult.BadCode };
+            var mail = new Mail { MailNo = ++nextMailNo, Message = req.Code, Coin = 100, ExpireAt = DateTime.Now.AddDays(7) };
+            if (p.Avatar.MailList == null)
+                p.Avatar.MailList = new List<Mail>();
+            p.Avatar.MailList.Add(mail);
+            return new CouponRewardCollectAck { Result = CouponResult.Success, MailChangeList = new List<MailChangeBase> { new MailChangeBase { MailChangeAdd = new MailChangeAdd { NewMail = mail } } } };
+        });
+
+        // The wardrobe: an item worn in its socket, a socket emptied, the avatar's origin (gender, hair, face, colours) replaced.
+        On<OutfitAddReq>((p, req) =>
+        {
+            Blueprint.Socket socket;
+            if (!EquipmentSocket.TryGetValue(req.EquipmentRef, out socket))
+                return new OutfitAddAck { Result = (Result)1 };
+            Wear(p.Avatar.Outfit, socket, req.EquipmentRef);
+            return new OutfitAddAck { Result = Result.Success, OutfitChangeList = new List<OutfitChangeBase> { Basic(p.Avatar.Outfit) } };
+        });
+        On<OutfitRemoveReq>((p, req) =>
+        {
+            Wear(p.Avatar.Outfit, req.Socket, 0);
+            return new OutfitRemoveAck { Result = Result.Success, OutfitChangeList = new List<OutfitChangeBase> { Basic(p.Avatar.Outfit) } };
+        });
+        On<OutfitOriginReplaceReq>((p, req) =>
+        {
+            var o = p.Avatar.Outfit;
+            p.Gender = p.Avatar.Gender = p.Town.Resident.Gender = req.Gender;
+            o.HairRef = req.HairRef; o.FaceRef = req.FaceRef; o.HairColorRef = req.HairColorRef; o.SkinColorRef = req.SkinColorRef;
+            p.Avatar.OutfitOriginReplaced = true;
+            return new OutfitOriginReplaceAck { Result = OutfitResult.Success, OutfitOriginReplaced = true, OutfitChangeList = new List<OutfitChangeBase> { new OutfitChangeBase {
+                OutfitChangeOrigin = new OutfitChangeOrigin { Gender = req.Gender, HairRef = req.HairRef, FaceRef = req.FaceRef, HairColorRef = req.HairColorRef, SkinColorRef = req.SkinColorRef } } } };
+        });
+
+        // The profile: nickname (a change counted), greeting, town name, a name plate's text.
+        On<AvatarNicknameChangeReq>((p, req) =>
+        {
+            if (string.IsNullOrEmpty(req.NewNickname))
+                return new AvatarNicknameChangeAck { Result = NicknameResult.BadNickname };
+            p.Nickname = p.Avatar.Nickname = p.Town.Resident.Nickname = req.NewNickname;
+            p.Avatar.NicknameChangeCount++;
+            return new AvatarNicknameChangeAck { Result = NicknameResult.Success, NicknameChangeList = new List<AvatarNicknameChangeBase> { new AvatarNicknameChangeBase {
+                AvatarNicknameChangeCount = new AvatarNicknameChangeCount { NewNicknameChangeCount = p.Avatar.NicknameChangeCount } } } };
+        });
+        On<AvatarGreetingChangeReq>((p, req) =>
+        {
+            p.Avatar.Greeting = p.Town.Resident.Greeting = req.NewGreeting;
+            return new AvatarGreetingChangeAck { Result = AvatarGreetingChangeResult.Success };
+        });
+        On<TownNameChangeReq>((p, req) =>
+        {
+            if (string.IsNullOrEmpty(req.TownName))
+                return new TownNameChangeAck { Result = (TownResult)1 };
+            p.Town.TownName = req.TownName;
+            return new TownNameChangeAck { Result = TownResult.Success };
+        });
+        On<NamePlateTextChangeReq>((p, req) =>
+        {
+            var plate = p.Town.NamePlateList?.FirstOrDefault(n => n.NamePlateNo == req.NamePlateNo);
+            if (plate == null)
+                return new NamePlateTextChangeAck { Result = (Result)1 };
+            plate.Text = req.Text;
+            return new NamePlateTextChangeAck { Result = Result.Success, NamePlateChangeList = new List<NamePlateChangeBase> { new NamePlateChangeBase {
+                NamePlateChangeText = new NamePlateChangeText { NamePlateNo = plate.NamePlateNo, Text = plate.Text } } } };
+        });
+    }
+
+    /// <summary>Equipment rows of the wardrobe: ref, socket.</summary>
+    static readonly Dictionary<int, Blueprint.Socket> EquipmentSocket = new Dictionary<int, Blueprint.Socket>
+    {
+        { 10101, Blueprint.Socket.Body }, { 10102, Blueprint.Socket.HeadAcc }, { 10103, Blueprint.Socket.BodyAcc },
+        { 10111, Blueprint.Socket.Body }, { 10112, Blueprint.Socket.HeadAcc }, { 10113, Blueprint.Socket.BodyAcc },
+    };
+
+    static void Wear(AvatarOutfit outfit, Blueprint.Socket socket, int equipmentRef)
+    {
+        if (socket == Blueprint.Socket.Body) outfit.BodyRef = equipmentRef;
+        else if (socket == Blueprint.Socket.HeadAcc) outfit.HeadAccRef = equipmentRef;
+        else if (socket == Blueprint.Socket.BodyAcc) outfit.BodyAccRef = equipmentRef;
+    }
+
+    static OutfitChangeBase Basic(AvatarOutfit outfit)
+    {
+        return new OutfitChangeBase { OutfitChangeBasic = new OutfitChangeBasic { BodyRef = outfit.BodyRef, HeadAccRef = outfit.HeadAccRef, BodyAccRef = outfit.BodyAccRef } };
     }
 
     static int TicketCount(Player p, int ticketRef)
@@ -148,6 +293,21 @@ public partial class GameServer
     {
         p.Avatar.AvatarMoney.Coin += delta;
         return new AvatarMoneyChangeBase { AvatarMoneyChangeCoin = new AvatarMoneyChangeCoin { DeltaCoin = delta, NewCoin = p.Avatar.AvatarMoney.Coin } };
+    }
+
+    int nextMailNo = 1000;
+
+    static ArtifactChangeBase Artifact(Player p, int artifactRef, int delta)
+    {
+        if (p.Avatar.Artifact == null)
+            p.Avatar.Artifact = new ArtifactInfo();
+        if (p.Avatar.Artifact.ArtifactItemList == null)
+            p.Avatar.Artifact.ArtifactItemList = new List<ArtifactItem>();
+        var item = p.Avatar.Artifact.ArtifactItemList.FirstOrDefault(a => a.ArtifactRef == artifactRef);
+        if (item == null)
+            p.Avatar.Artifact.ArtifactItemList.Add(item = new ArtifactItem { ArtifactRef = artifactRef });
+        item.ItemCount += (short)delta;
+        return new ArtifactChangeBase { ArtifactItemChangeCount = new ArtifactItemChangeCount { ArtifactRef = artifactRef, DeltaItemCount = delta, NewItemCount = item.ItemCount } };
     }
 
     static AvatarMoneyChangeBase Crystal(Player p, int delta)
