@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the answers of gacha, bingo and random boxes, the wardrobe and profile, the shops,
-// ads and coupons. Each answer carries the change the request asks for, from the request, the rows that
-// tools/blueprintdata/Seed.Shops.cs ships (their IDs and values are repeated here) and the player's state, which it keeps.
+// ads and coupons. Each answer carries the change the request asks for, from the request, the shipped tables (rows of
+// tools/blueprintdata/Seed.Shops.cs) and the player's state, which it keeps.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,48 +9,40 @@ using Blueprint = QuavaRix.Blueprint;
 
 public partial class GameServer
 {
-    // Rows of Seed.Shops.cs.
-    const int GachaTicketRef = 7001, RandomBoxTicketRef1 = 7101, RandomBoxTicketRef2 = 7102, ThemeTicketRef = 7201;
-    /// <summary>GachaCost: the tickets of the n-th pick of a board.</summary>
-    static int GachaCost(int pick) { return pick; }
-    /// <summary>Artifact rows on sale: ref, coin price.</summary>
-    static readonly Dictionary<int, int> ArtifactCoinPrice = new Dictionary<int, int> { { 9601, 100 }, { 9602, 200 } };
-    /// <summary>ChanceShop rows: ref, (crystal price, ticket ref, count).</summary>
-    static readonly Dictionary<int, (int Crystal, int TicketRef, int Count)> ChanceShopSale = new Dictionary<int, (int, int, int)> { { 8801, (5, GachaTicketRef, 3) }, { 8802, (10, RandomBoxTicketRef1, 2) } };
-    /// <summary>TicketShopItem rows: ref, (crystal price, ticket ref, count).</summary>
-    static readonly Dictionary<int, (int Crystal, int TicketRef, int Count)> TicketShopSale = new Dictionary<int, (int, int, int)> { { 8701, (3, GachaTicketRef, 1) }, { 8702, (8, GachaTicketRef, 3) } };
-    /// <summary>RandomBox rows: the coin of a box's reward.</summary>
-    static readonly Dictionary<int, int> RandomBoxCoin = new Dictionary<int, int> { { RandomBoxTicketRef1, 150 }, { RandomBoxTicketRef2, 300 } };
-    /// <summary>Advert rows: the coin of the fail reward.</summary>
-    static readonly Dictionary<int, int> AdvertFailCoin = new Dictionary<int, int> { { 8901, 30 }, { 8902, 60 } };
+    /// <summary>The lowest-numbered ticket row of a type.</summary>
+    int TicketOf(Blueprint.TicketType type)
+    {
+        return Tables.Ticket.Records.Values.Where(t => t.Type == type).Select(t => t.ID).DefaultIfEmpty().Min();
+    }
 
     partial void RegisterShops()
     {
         startingState.Add(p =>
         {
-            p.Avatar.AvatarMoney.Coin = 1000;
-            p.Avatar.AvatarMoney.Crystal = 50;
-            p.Avatar.TicketList = new List<TicketItem>
+            FillLists(p.Avatar);
+            // Tickets of the gacha (three), of each random box (one) and of the theme shop (one).
+            p.Avatar.TicketList.Add(new TicketItem { TicketRef = TicketOf(Blueprint.TicketType.Gacha), Count = 3 });
+            foreach (var box in Tables.RandomBox.Records.Values)
+                p.Avatar.TicketList.Add(new TicketItem { TicketRef = box.TicketID, Count = 1 });
+            p.Avatar.TicketList.Add(new TicketItem { TicketRef = TicketOf(Blueprint.TicketType.ThemeShop), Count = 1 });
+            // The store's packs (each Money row, bought through its Payment row) and the chance shop's offers, open a day:
+            // one for crystals, the others through the store.
+            foreach (var money in Tables.Money.Records.Values)
+                p.Avatar.SaleItemList.Add(new SaleItem { ID = money.ID, Category = Blueprint.SaleItemCategory.Money, Payment = money.ID });
+            foreach (var chance in Tables.ChanceShop.Records.Values.OrderBy(c => c.ChanceShopID))
             {
-                new TicketItem { TicketRef = GachaTicketRef, Count = 3 },
-                new TicketItem { TicketRef = RandomBoxTicketRef1, Count = 1 },
-                new TicketItem { TicketRef = RandomBoxTicketRef2, Count = 1 },
-            };
-            // The store's packs (Money rows: two of coins, two of crystals) and the chance shop's two offers, open a day.
-            p.Avatar.SaleItemList = new List<SaleItem>
-            {
-                new SaleItem { ID = 9501, Category = Blueprint.SaleItemCategory.Money, Payment = 9501 },
-                new SaleItem { ID = 9502, Category = Blueprint.SaleItemCategory.Money, Payment = 9502 },
-                new SaleItem { ID = 9503, Category = Blueprint.SaleItemCategory.Money, Payment = 9503 },
-                new SaleItem { ID = 9504, Category = Blueprint.SaleItemCategory.Money, Payment = 9504 },
-                new SaleItem { ID = 8801, Category = Blueprint.SaleItemCategory.ChanceShop, CostCrystal = ChanceShopSale[8801].Crystal },
-                new SaleItem { ID = 8802, Category = Blueprint.SaleItemCategory.ChanceShop, Payment = 9505 },
-            };
-            p.Avatar.AvatarChanceShopList = new List<AvatarChanceShop>
-            {
-                new AvatarChanceShop { SaleItemRef = 8801, ExpireAt = DateTime.Now.AddDays(1) },
-                new AvatarChanceShop { SaleItemRef = 8802, ExpireAt = DateTime.Now.AddDays(1) },
-            };
+                bool first = chance.ChanceShopID == Tables.ChanceShop.Records.Keys.Min();
+                p.Avatar.SaleItemList.Add(new SaleItem { ID = chance.ChanceShopID, Category = Blueprint.SaleItemCategory.ChanceShop, CostCrystal = first ? 5 : 0, Payment = first ? 0 : chance.ChanceShopID });
+                p.Avatar.AvatarChanceShopList.Add(new AvatarChanceShop { SaleItemRef = chance.ChanceShopID, ExpireAt = DateTime.Now.AddDays(1) });
+            }
+            // The wardrobe's clothes, in their bags.
+            // The wardrobe's clothes (the Equipment rows 10100-10199 of the player's gender), in the bag of their socket (the
+            // ClothBag row numbered as its type).
+            foreach (Blueprint.ClothBagType type in new[] { Blueprint.ClothBagType.HeadAcc, Blueprint.ClothBagType.BodyAcc, Blueprint.ClothBagType.Body })
+                if (Tables.ClothBag[(int)type] != null)
+                    p.Avatar.ClothBagList.Add(new ClothBag { ClothBagRef = (int)type, ClothBagType = type, ItemList = Tables.Equipment.Records.Values
+                        .Where(e => e.Socket == SocketOf(type) && e.ID >= 10100 && e.ID < 10200 && (e.Gender == p.Gender || e.Gender == Blueprint.Gender.Both))
+                        .Select(e => new ClothBagItem { EquipmentRef = e.ID, ItemCount = 1 }).ToList() });
         });
 
         // Gacha: a board of twelve closed boxes, coins and tickets by turns; a pick opens the next closed box.
@@ -60,20 +52,21 @@ public partial class GameServer
             for (short no = 1; no <= 12; no++)
                 gacha.BoxList.Add(no % 2 == 1
                     ? new GachaBox { BoxNo = no, BoxState = GachaBoxState.Closed, ItemType = Blueprint.GachaItemType.Coin, ItemCount = (short)(50 * no), DisplayGrade = 1 }
-                    : new GachaBox { BoxNo = no, BoxState = GachaBoxState.Closed, ItemType = Blueprint.GachaItemType.Ticket, ItemRef = RandomBoxTicketRef1, ItemCount = 1, DisplayGrade = 2 });
+                    : new GachaBox { BoxNo = no, BoxState = GachaBoxState.Closed, ItemType = Blueprint.GachaItemType.Ticket, ItemRef = TicketOf(Blueprint.TicketType.RandomBox), ItemCount = 1, DisplayGrade = 2 });
             p.Avatar.Gacha = gacha;
             return new GachaRenewAck { Result = GachaResult.Success, GachaChangeList = new List<GachaChangeBase> { new GachaChangeBase { GachaChangeRenew = new GachaChangeRenew { NewGacha = gacha } } } };
         });
         On<GachaPickReq>((p, req) =>
         {
             var gacha = p.Avatar.Gacha;
-            int cost = gacha == null ? 0 : GachaCost(gacha.PickCount + 1);
-            if (gacha == null || TicketCount(p, GachaTicketRef) < cost)
+            var cost = gacha == null ? null : Tables.GachaCost[gacha.PickCount + 1];
+            int gachaTicket = TicketOf(Blueprint.TicketType.Gacha);
+            if (cost == null || TicketCount(p, gachaTicket) < cost.TicketCount)
                 return new GachaPickAck { Result = GachaResult.BadGachaCostData };
             var box = gacha.BoxList.First(b => b.BoxState == GachaBoxState.Closed);
             box.BoxState = GachaBoxState.Opened;
             gacha.PickCount++;
-            var ack = new GachaPickAck { Result = GachaResult.Success, BoxNo = box.BoxNo, BoxState = box.BoxState, PickCount = gacha.PickCount, TicketChangeList = new List<TicketChangeBase> { Ticket(p, GachaTicketRef, -cost) } };
+            var ack = new GachaPickAck { Result = GachaResult.Success, BoxNo = box.BoxNo, BoxState = box.BoxState, PickCount = gacha.PickCount, TicketChangeList = new List<TicketChangeBase> { Ticket(p, gachaTicket, -cost.TicketCount) } };
             if (box.ItemType == Blueprint.GachaItemType.Coin)
                 ack.MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, box.ItemCount) };
             else
@@ -123,10 +116,11 @@ public partial class GameServer
         // Random box: opening takes the box's ticket and starts the box, ready at once; collecting pays its coin.
         On<RandomBoxOpenReq>((p, req) =>
         {
-            if (p.Avatar.RandomBox != null && p.Avatar.RandomBox.State == RandomBoxState.Opened || TicketCount(p, req.RandomBoxRef) < 1)
+            var row = Tables.RandomBox[req.RandomBoxRef];
+            if (p.Avatar.RandomBox != null && p.Avatar.RandomBox.State == RandomBoxState.Opened || row == null || TicketCount(p, row.TicketID) < 1)
                 return new RandomBoxOpenAck { Result = RandomBoxResult.BadRandomBoxState };
             p.Avatar.RandomBox = new RandomBox { RandomBoxRef = req.RandomBoxRef, State = RandomBoxState.Opened, ExpireAt = DateTime.Now };
-            return new RandomBoxOpenAck { Result = RandomBoxResult.Success, TicketChangeList = new List<TicketChangeBase> { Ticket(p, req.RandomBoxRef, -1) },
+            return new RandomBoxOpenAck { Result = RandomBoxResult.Success, TicketChangeList = new List<TicketChangeBase> { Ticket(p, row.TicketID, -1) },
                 RandomBoxChangeList = new List<RandomBoxChangeBase> { RandomBoxChange(p.Avatar.RandomBox) } };
         });
         On<RandomBoxRewardCollectReq>((p, req) =>
@@ -135,7 +129,8 @@ public partial class GameServer
             if (box == null || box.State != RandomBoxState.Opened)
                 return new RandomBoxRewardCollectAck { Result = RandomBoxResult.BadRandomBoxState };
             box.State = RandomBoxState.Closed;
-            int coin = RandomBoxCoin[box.RandomBoxRef];
+            // The box pays coins as many as its cool time's minutes, ten each.
+            int coin = Tables.RandomBox[box.RandomBoxRef].CoolTime * 10;
             return new RandomBoxRewardCollectAck { Result = RandomBoxResult.Success, RandomBoxChangeList = new List<RandomBoxChangeBase> { RandomBoxChange(box) },
                 MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, coin) }, RandomBoxReward = new RandomBoxReward { Coin = new List<int> { coin } } };
         });
@@ -143,43 +138,50 @@ public partial class GameServer
         // The shops: an artifact for its coins, a ticket pack or a chance shop offer for its crystals.
         On<ArtifactItemBuyReq>((p, req) =>
         {
-            int price;
-            if (!ArtifactCoinPrice.TryGetValue(req.ArtifactRef, out price) || p.Avatar.AvatarMoney.Coin < price)
+            var artifact = Tables.Artifact[req.ArtifactRef];
+            if (artifact == null || p.Avatar.AvatarMoney.Coin < artifact.PriceCoin || p.Avatar.AvatarMoney.Crystal < artifact.PriceCrystal)
                 return new ArtifactItemBuyAck { Result = (Result)1 };
-            return new ArtifactItemBuyAck { Result = Result.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, -price) },
+            return new ArtifactItemBuyAck { Result = Result.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, -artifact.PriceCoin), Crystal(p, -artifact.PriceCrystal) },
                 ArtifactChangeList = new List<ArtifactChangeBase> { Artifact(p, req.ArtifactRef, 1) } };
         });
         On<TicketShopItemBuyReq>((p, req) =>
         {
-            (int Crystal, int TicketRef, int Count) sale;
-            if (!TicketShopSale.TryGetValue(req.ItemRef, out sale))
+            var item = Tables.TicketShopItem[req.ItemRef];
+            if (item == null || item.Ticket == null)
                 return new TicketShopItemBuyAck { Result = TicketShopItemResult.BadShopItemRef };
-            if (p.Avatar.AvatarMoney.Crystal < sale.Crystal)
+            if (p.Avatar.AvatarMoney.Crystal < item.CostCrystal)
                 return new TicketShopItemBuyAck { Result = TicketShopItemResult.BadCost };
-            return new TicketShopItemBuyAck { Result = TicketShopItemResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -sale.Crystal) },
-                TicketChangeList = new List<TicketChangeBase> { Ticket(p, sale.TicketRef, sale.Count) } };
+            return new TicketShopItemBuyAck { Result = TicketShopItemResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -item.CostCrystal) },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(p, item.Ticket.ItemRef, item.Ticket.Count) } };
         });
         On<ChanceShopBuyReq>((p, req) =>
         {
-            (int Crystal, int TicketRef, int Count) sale;
-            var open = p.Avatar.AvatarChanceShopList?.FirstOrDefault(c => c.SaleItemRef == req.SaleItemRef);
-            if (!ChanceShopSale.TryGetValue(req.SaleItemRef, out sale) || open == null)
+            // The offer's price is its sale item's; a barn capacity offer widens the barn by its value.
+            var open = p.Avatar.AvatarChanceShopList.FirstOrDefault(c => c.SaleItemRef == req.SaleItemRef);
+            var sale = p.Avatar.SaleItemList.FirstOrDefault(c => c.ID == req.SaleItemRef && c.Category == Blueprint.SaleItemCategory.ChanceShop);
+            var chance = Tables.ChanceShop[req.SaleItemRef];
+            if (open == null || sale == null || chance == null)
                 return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyExpired };
-            if (p.Avatar.AvatarMoney.Crystal < sale.Crystal)
+            if (sale.Payment > 0 || p.Avatar.AvatarMoney.Crystal < sale.CostCrystal)
                 return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyBuyChanceShop };
             p.Avatar.AvatarChanceShopList.Remove(open);
-            return new ChanceShopBuyAck { Result = ChanceShopResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -sale.Crystal) },
-                TicketChangeList = new List<TicketChangeBase> { Ticket(p, sale.TicketRef, sale.Count) },
+            var ack = new ChanceShopBuyAck { Result = ChanceShopResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -sale.CostCrystal) },
                 ChanceShopChangeList = new List<ChanceShopChangeBase> { new ChanceShopChangeBase { ChanceShopChangeRemove = new ChanceShopChangeRemove { SaleItemRef = req.SaleItemRef } } } };
+            if (chance.Action == Blueprint.ChanceShopAction.BarnCapacityIncrease)
+            {
+                p.Avatar.Barn.BarnCapacity += (short)chance.Value;
+                ack.BarnChangeList = new List<BarnChangeBase> { new BarnChangeBase { BarnChangeCapacity = new BarnChangeCapacity { BarnCapacity = p.Avatar.Barn.BarnCapacity } } };
+            }
+            return ack;
         });
 
         // Ads: with no ad shown, the advert's fail reward.
         On<AdvertFailRewardCollectReq>((p, req) =>
         {
-            int coin;
-            if (!AdvertFailCoin.TryGetValue(req.AdvertRef, out coin))
+            var advert = Tables.Advert[req.AdvertRef];
+            if (advert == null)
                 return new AdvertFailRewardCollectAck { Result = (AdvertResult)1 };
-            return new AdvertFailRewardCollectAck { Result = AdvertResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, coin) },
+            return new AdvertFailRewardCollectAck { Result = AdvertResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Heart(p, advert.Heart) },
                 AdvertChangeList = new List<AdvertChangeBase> { new AdvertChangeBase { AdvertChangeState = new AdvertChangeState { AdvertRef = req.AdvertRef, WillAdvertRewardAt = DateTime.Now } } } };
         });
 
@@ -198,10 +200,10 @@ public partial class GameServer
         // The wardrobe: an item worn in its socket, a socket emptied, the avatar's origin (gender, hair, face, colours) replaced.
         On<OutfitAddReq>((p, req) =>
         {
-            Blueprint.Socket socket;
-            if (!EquipmentSocket.TryGetValue(req.EquipmentRef, out socket))
+            var equipment = Tables.Equipment[req.EquipmentRef];
+            if (equipment == null)
                 return new OutfitAddAck { Result = (Result)1 };
-            Wear(p.Avatar.Outfit, socket, req.EquipmentRef);
+            Wear(p.Avatar.Outfit, equipment.Socket, req.EquipmentRef);
             return new OutfitAddAck { Result = Result.Success, OutfitChangeList = new List<OutfitChangeBase> { Basic(p.Avatar.Outfit) } };
         });
         On<OutfitRemoveReq>((p, req) =>
@@ -252,13 +254,6 @@ public partial class GameServer
         });
     }
 
-    /// <summary>Equipment rows of the wardrobe: ref, socket.</summary>
-    static readonly Dictionary<int, Blueprint.Socket> EquipmentSocket = new Dictionary<int, Blueprint.Socket>
-    {
-        { 10101, Blueprint.Socket.Body }, { 10102, Blueprint.Socket.HeadAcc }, { 10103, Blueprint.Socket.BodyAcc },
-        { 10111, Blueprint.Socket.Body }, { 10112, Blueprint.Socket.HeadAcc }, { 10113, Blueprint.Socket.BodyAcc },
-    };
-
     static void Wear(AvatarOutfit outfit, Blueprint.Socket socket, int equipmentRef)
     {
         if (socket == Blueprint.Socket.Body) outfit.BodyRef = equipmentRef;
@@ -277,43 +272,11 @@ public partial class GameServer
         return item == null ? 0 : item.Count;
     }
 
-    /// <summary>Adds delta tickets of a kind to the player's and tells the new count.</summary>
-    static TicketChangeBase Ticket(Player p, int ticketRef, int delta)
-    {
-        if (p.Avatar.TicketList == null)
-            p.Avatar.TicketList = new List<TicketItem>();
-        var item = p.Avatar.TicketList.FirstOrDefault(t => t.TicketRef == ticketRef);
-        if (item == null)
-            p.Avatar.TicketList.Add(item = new TicketItem { TicketRef = ticketRef });
-        item.Count += delta;
-        return new TicketChangeBase { TicketItemChangeCount = new TicketItemChangeCount { TicketRef = ticketRef, DeltaCount = delta, NewCount = item.Count } };
-    }
-
-    static AvatarMoneyChangeBase Coin(Player p, int delta)
-    {
-        p.Avatar.AvatarMoney.Coin += delta;
-        return new AvatarMoneyChangeBase { AvatarMoneyChangeCoin = new AvatarMoneyChangeCoin { DeltaCoin = delta, NewCoin = p.Avatar.AvatarMoney.Coin } };
-    }
-
     int nextMailNo = 1000;
 
-    static ArtifactChangeBase Artifact(Player p, int artifactRef, int delta)
+    static Blueprint.Socket SocketOf(Blueprint.ClothBagType type)
     {
-        if (p.Avatar.Artifact == null)
-            p.Avatar.Artifact = new ArtifactInfo();
-        if (p.Avatar.Artifact.ArtifactItemList == null)
-            p.Avatar.Artifact.ArtifactItemList = new List<ArtifactItem>();
-        var item = p.Avatar.Artifact.ArtifactItemList.FirstOrDefault(a => a.ArtifactRef == artifactRef);
-        if (item == null)
-            p.Avatar.Artifact.ArtifactItemList.Add(item = new ArtifactItem { ArtifactRef = artifactRef });
-        item.ItemCount += (short)delta;
-        return new ArtifactChangeBase { ArtifactItemChangeCount = new ArtifactItemChangeCount { ArtifactRef = artifactRef, DeltaItemCount = delta, NewItemCount = item.ItemCount } };
-    }
-
-    static AvatarMoneyChangeBase Crystal(Player p, int delta)
-    {
-        p.Avatar.AvatarMoney.Crystal += delta;
-        return new AvatarMoneyChangeBase { AvatarMoneyChangeCrystal = new AvatarMoneyChangeCrystal { DeltaCrystal = delta, NewCrystal = p.Avatar.AvatarMoney.Crystal } };
+        return type == Blueprint.ClothBagType.HeadAcc ? Blueprint.Socket.HeadAcc : type == Blueprint.ClothBagType.BodyAcc ? Blueprint.Socket.BodyAcc : Blueprint.Socket.Body;
     }
 
     static RandomBoxChangeBase RandomBoxChange(RandomBox box)

@@ -26,6 +26,57 @@ static partial class Program
         t.TicketShopItem.Records[8701] = new TicketShopItem { ID = 8701, ShopType = TicketShopType.Gacha, CostCrystal = 3, Ticket = new QuavaRix.RewardItem { ItemRef = 7001, Count = 1 } };
         t.TicketShopItem.Records[8702] = new TicketShopItem { ID = 8702, ShopType = TicketShopType.Gacha, CostCrystal = 8, Ticket = new QuavaRix.RewardItem { ItemRef = 7001, Count = 3 } };
 
+        // The store: two coin packs and two crystal packs (Money rows), each bought through its Payment row; the coin
+        // packs of level 1 to 10.
+        foreach (var (id, coinPack, crystal) in new (int, int, int)[] { (9501, 1, 0), (9502, 2, 0), (9503, 0, 60), (9504, 0, 130) })
+        {
+            t.Money.Records[id] = new Money { ID = id, GoogleCoinPack = coinPack, AppleCoinPack = coinPack, GoogleCrystal = crystal, AppleCrystal = crystal };
+            t.Payment.Records[id] = new Payment { ID = id, GoogleProductCode = "pack_" + id, AppleProductCode = "pack_" + id, AdbrixPrice = 0.99 };
+        }
+        for (short lv = 1; lv <= 10; lv++)
+            t.CoinPack.Records[lv] = new CoinPack { Lv = lv, CoinPerCrystal = 10, CoinPack1 = 500 * lv, CoinPack2 = 1200 * lv };
+
+        // The chance shop's offers: the first for crystals, the second through the store (Payment row 8802).
+        foreach (var (id, value, title) in new (int, int, string)[] { (8801, 20, "Bigger Barn"), (8802, 50, "Much Bigger Barn") })
+        {
+            t.ChanceShop.Records[id] = new ChanceShop { ChanceShopID = id, Action = ChanceShopAction.BarnCapacityIncrease, LevLimit = 1, Value = value };
+            t.L10N.ChanceShop.Records[id] = new L10N.ChanceShop { ChanceShopID = id, Title = title, Desc = "+" + value + " barn space", ImageUrl = "" };
+        }
+        t.Payment.Records[8802] = new Payment { ID = 8802, GoogleProductCode = "chance_8802", AppleProductCode = "chance_8802", AdbrixPrice = 1.99 };
+
+        // The theme shop: a theme whose exchange lists two artifacts for coins (and a name plate).
+        t.ThemeShop.Records[9600] = new ThemeShop { ID = 9600, Name = "ThemeShop_9600", Activation = true, LevLimit = 1 };
+        t.L10N.ThemeShop.Records[9600] = new L10N.ThemeShop { ID = 9600, ExtName = "Garden Theme", Desc = "Garden Theme" };
+        foreach (var (id, exterior, type, coin, name) in new (int, string, ArtifactType, int, string)[] {
+            (9601, "BenchA01", ArtifactType.Prop, 100, "Bench"), (9602, "LampA01", ArtifactType.Prop, 200, "Lamp"), (9603, "NamePlateA01", ArtifactType.NamePlate, 50, "Name Plate") })
+        {
+            t.Artifact.Records[id] = new Artifact { ID = id, Exterior = exterior, Type = type, LevLimit = 1, Shop = true, PriceCoin = coin, ViewPort = 1f, Collect = true };
+            t.L10N.Artifact.Records[id] = new L10N.Artifact { ExtName = name, Desc = name };
+            t.ThemeShopExchange.Records[id] = new ThemeShopExchange { ID = id, ThemeShop = 9600, Type = ThemeShopItemType.Artifact, ItemID = id, ItemQty = 1, RewardItemID = 7201 };
+        }
+
+        // Adverts: the letter's and the road shop's, with the heart their fail reward gives.
+        t.Advert.Records[8901] = new Advert { ID = 8901, Type = AdvertType.Letter, CoolTime = 60, Crystal = 0, Heart = 3 };
+        t.Advert.Records[8902] = new Advert { ID = 8902, Type = AdvertType.RoadShop, CoolTime = 60, Crystal = 0, Heart = 5 };
+
+        // The wardrobe: two clothes, two hats and two bags of each gender (Equipment 10101-10116), the bags of each socket,
+        // the collection of the first set.
+        foreach (var (id, socket, gender, name) in new (int, Socket, Gender, string)[] {
+            (10101, Socket.Body, Gender.Male, "Shirt"), (10102, Socket.Body, Gender.Male, "Coat"),
+            (10103, Socket.HeadAcc, Gender.Male, "Cap"), (10104, Socket.HeadAcc, Gender.Male, "Hat"),
+            (10105, Socket.BodyAcc, Gender.Male, "Scarf"), (10106, Socket.BodyAcc, Gender.Male, "Bag"),
+            (10111, Socket.Body, Gender.Female, "Dress"), (10112, Socket.Body, Gender.Female, "Coat"),
+            (10113, Socket.HeadAcc, Gender.Female, "Ribbon"), (10114, Socket.HeadAcc, Gender.Female, "Hat"),
+            (10115, Socket.BodyAcc, Gender.Female, "Scarf"), (10116, Socket.BodyAcc, Gender.Female, "Bag") })
+        {
+            t.Equipment.Records[id] = new Equipment { ID = id, Name = "Equip_" + id, Socket = socket, Gender = gender, Grade = EquipmentGrade.C, LevLimit = 1, Collect = true };
+            t.L10N.Equipment.Records[id] = new L10N.Equipment { ID = id, ExtName = name };
+        }
+        foreach (ClothBagType type in new[] { ClothBagType.HeadAcc, ClothBagType.BodyAcc, ClothBagType.Body })
+            t.ClothBag.Records[(int)type] = new ClothBag { Capacity = 20 };
+        t.ClothCollection.Records[1] = new ClothCollection { ID = 1, RewardCrystal = 5 };
+        t.L10N.ClothCollection.Records[1] = new L10N.ClothCollection { ID = 1, ExtName = "First Outfit" };
+
         foreach (var (key, text) in new (string, string)[] {
             ("Title_TicketShop_Gacha", "Gacha Tickets"), ("Gacha_Result_Text", "{0} won {1}"), ("Tooltip_Drag", "Drag a box here"),
             ("Bingo_Complete", "Line {0}") })
