@@ -54,4 +54,69 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.Equal(2, Widget<TicketShopWidget>("Ticket Shop Widget").slotGrid.transform.childCount);
         Assert.Equal(2, Me.Gacha.PickCount);
     }
+
+    [Fact]
+    public void StorePacksAreRefusedUnpaidAndTheShopsStayUsable()
+    {
+        Town.Enter(server, 5102, "Store");
+        var hud = Widget<MainHUDWidget>("Main HUD Widget");
+        int crystal = Me.Money.Crystal, coin = Me.Money.Coin;
+
+        // The diamond shop: one slot a crystal pack; each purchase goes to the store, which refuses it unpaid.
+        hud.OnClickAddCrystal();
+        Assert.True(Town.RunFrames(() => Widget<DiamondShopWidget>("Diamond Shop Widget") is DiamondShopWidget w && w.IsExpanded()));
+        var diamonds = Widget<DiamondShopWidget>("Diamond Shop Widget");
+        var slots = diamonds.slots;
+        Assert.True(slots.Find("0").gameObject.activeSelf && slots.Find("1").gameObject.activeSelf);
+        Assert.EndsWith("60", slots.Find("0/Name").GetComponent<UILabel>().text);
+        foreach (var pack in new[] { "0", "1" })
+        {
+            diamonds.OnBuyDiamond(slots.Find(pack).gameObject);
+            Assert.True(Town.RunFrames(() => !diamonds.waitPanel.IsPlaying() && !CylarixHubMain.Instance.InProgressIAP()));
+        }
+        Assert.Equal(crystal, Me.Money.Crystal);
+        diamonds.OnClickClose();
+        Assert.True(Town.RunFrames(() => !diamonds.IsExpanded()));
+
+        // The coin shop likewise, its packs by the player's level.
+        hud.OnClickAddCoin();
+        Assert.True(Town.RunFrames(() => Widget<CoinShopWidget>("Coin Shop Widget") is CoinShopWidget w && w.IsExpanded()));
+        var coins = Widget<CoinShopWidget>("Coin Shop Widget");
+        Assert.EndsWith("1,200", coins.slots.Find("1/Name").GetComponent<UILabel>().text);
+        foreach (var pack in new[] { "0", "1" })
+        {
+            coins.OnBuyDiamond(coins.slots.Find(pack).gameObject);
+            Assert.True(Town.RunFrames(() => !coins.waitPanel.IsPlaying() && !CylarixHubMain.Instance.InProgressIAP()));
+        }
+        Assert.Equal(coin, Me.Money.Coin);
+    }
+
+    [Fact]
+    public void CouponCodeBringsAMailAndAnEmptyCodeNothing()
+    {
+        Town.Enter(server, 5103, "Coupon");
+        // The settings' coupon button (the settings widget itself is not opened).
+        var settings = new GameObject("Setting Widget");
+        settings.SetActive(false);
+        settings.AddComponent<SettingWidget>().OnClickCoupon();
+        Assert.True(Town.RunFrames(() => Widget<CouponWidget>("Coupon Widget") is CouponWidget w && w.IsExpanded()));
+        var coupon = Widget<CouponWidget>("Coupon Widget");
+        int mails = Me.MailBoxList.Count;
+
+        // An empty code sends nothing and the popup stays.
+        coupon.OnClickSubmit();
+        Town.RunFrames(30);
+        Assert.True(coupon.IsExpanded());
+
+        // Two codes, each a mail; the popup closes on the answer.
+        foreach (var code in new[] { "SPRING", "SUMMER" })
+        {
+            coupon.uiInput.value = code;
+            coupon.OnClickSubmit();
+            Assert.True(Town.RunFrames(() => !coupon.IsExpanded()));
+            coupon.Show();
+            Assert.True(Town.RunFrames(() => coupon.IsExpanded()));
+        }
+        Assert.Equal(mails + 2, Me.MailBoxList.Count);
+    }
 }

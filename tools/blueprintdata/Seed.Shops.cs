@@ -79,7 +79,7 @@ static partial class Program
 
         foreach (var (key, text) in new (string, string)[] {
             ("Title_TicketShop_Gacha", "Gacha Tickets"), ("Gacha_Result_Text", "{0} won {1}"), ("Tooltip_Drag", "Drag a box here"),
-            ("Bingo_Complete", "Line {0}") })
+            ("Bingo_Complete", "Line {0}"), ("Coin", "Coins"), ("Crystal", "Diamonds"), ("Coupon_Input_Default", "Enter a coupon code") })
             t.L10N.UIString.Records[key] = new L10N.UIString { Name = key, T = text };
     }
 }
