@@ -17,6 +17,17 @@ public class ShopsTests : IClassFixture<LoginServer>
         return ManagerBase<WidgetManager>.Instance.GetWidget<T>(id);
     }
 
+    /// <summary>The widget that was just asked to open, once its opening has ended (a tap lands only then).</summary>
+    static T Opened<T>(string id) where T : WidgetBaseEx
+    {
+        var widget = Widget<T>(id);
+        Assert.NotNull(widget);
+        bool opened = false;
+        widget.showHandler = go => opened = true;
+        Assert.True(Town.RunFrames(() => opened));
+        return widget;
+    }
+
     /// <summary>The player's tap on a town object of a type, as the target action of that type takes it.</summary>
     static void Tap(TargetActionBase action, IdentifierType type)
     {
@@ -34,8 +45,8 @@ public class ShopsTests : IClassFixture<LoginServer>
         Tap(new GachaActionSelect(), IdentifierType.Gacha);
 
         // The board comes on open; three tickets pay the first pick (one) and the second (two).
-        Assert.True(Town.RunFrames(() => Widget<GachaWidget>("Gacha Widget") is GachaWidget w && w.IsExpanded() && Me.Gacha != null && w.transform.Find("Panel/Left/BtnStart").gameObject.activeSelf));
-        var gacha = Widget<GachaWidget>("Gacha Widget");
+        var gacha = Opened<GachaWidget>("Gacha Widget");
+        Assert.True(Town.RunFrames(() => Me.Gacha != null && gacha.transform.Find("Panel/Left/BtnStart").gameObject.activeSelf));
         int coin = Me.Money.Coin;
         for (int pick = 1; pick <= 2; pick++)
         {
@@ -46,7 +57,8 @@ public class ShopsTests : IClassFixture<LoginServer>
         }
         Assert.Equal(2, Me.Gacha.BoxList.Count(b => b.BoxState == GachaBoxState.Opened));
         Assert.Equal(0, Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Gacha, null));
-        Assert.Equal(coin + 50, Me.Money.Coin);
+        // The first box's coins fly to the HUD and land.
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 50));
 
         // No ticket for the third: the ticket shop opens instead of a spin.
         gacha.OnClickStart();

@@ -4,7 +4,8 @@
 //   <path>: <Script>.<member> = <value>  a serialized field (or property) of a script on that object; the script
 //                                        "GameObject" sets the object's own active, tag and layer
 // A value is @<path> (an object of this prefab: the GameObject, or its component of the field's type),
-// <Resources path> (another prefab or asset; for a plain serializable value such as a curve, a JSON text asset), [v, v, ...] (an array or list), (x, y[, z[, w]]) (a vector or colour),
+// <Resources path> (another prefab or asset), [v, v, ...] (an array or list; for an AnimationCurve its keys, each
+// (time, value[, inTangent[, outTangent]])), (x, y[, z[, w]]) (a vector or colour),
 // @<path>:<Script>.<Method> (an event delegate that calls the method of that script, e.g. a button's onClick),
 // or a plain number, bool, enum name or text. A script that no assembly holds is reported missing and skipped.
 using System;
@@ -113,6 +114,16 @@ namespace UnityEngine
 
         static object Value(GameObject root, string text, Type type)
         {
+            if (type == typeof(AnimationCurve) && text.StartsWith("[") && text.EndsWith("]"))
+            {
+                var keys = new List<Keyframe>();
+                foreach (var item in Split(text.Substring(1, text.Length - 2)))
+                {
+                    var k = (Vector4)Value(root, item, typeof(Vector4));
+                    keys.Add(new Keyframe(k.x, k.y, k.z, k.w));
+                }
+                return new AnimationCurve(keys.ToArray());
+            }
             if (text.StartsWith("[") && text.EndsWith("]"))
             {
                 Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
@@ -143,8 +154,6 @@ namespace UnityEngine
                 string path = text.Substring(1, text.Length - 2);
                 if (typeof(Component).IsAssignableFrom(type))
                     return Reference(Resources.Load<GameObject>(path), type);
-                if (!typeof(Object).IsAssignableFrom(type))
-                    return JsonUtility.FromJson(Resources.Load<TextAsset>(path)?.text, type);
                 return Resources.Load(path, type);
             }
             if (text.StartsWith("(") && text.EndsWith(")"))
