@@ -20,8 +20,8 @@ public class ShopsTests : IClassFixture<LoginServer>
     /// <summary>The widget that was just asked to open, once its opening has ended (a tap lands only then).</summary>
     static T Opened<T>(string id) where T : WidgetBaseEx
     {
+        Assert.True(Town.RunFrames(() => Widget<T>(id) != null));
         var widget = Widget<T>(id);
-        Assert.NotNull(widget);
         bool opened = false;
         widget.showHandler = go => opened = true;
         Assert.True(Town.RunFrames(() => opened));
@@ -130,5 +130,73 @@ public class ShopsTests : IClassFixture<LoginServer>
             Assert.True(Town.RunFrames(() => coupon.IsExpanded()));
         }
         Assert.Equal(mails + 2, Me.MailBoxList.Count);
+    }
+
+    /// <summary>A tap on a slot: its trigger's onClick, as NGUI sends it.</summary>
+    static void Click(Transform slot)
+    {
+        EventDelegate.Execute(slot.GetComponentInChildren<UIEventTrigger>(true).onClick);
+    }
+
+    [Fact]
+    public void BingoCollectsTwoBoxesAndTheirLine()
+    {
+        Town.Enter(server, 5104, "Bingo");
+        Tap(new BingoActionSelect(), IdentifierType.BingoBoard);
+        var bingo = Opened<BingoWidget>("Bingo Widget");
+        Assert.True(Town.RunFrames(() => Me.Bingo != null && bingo.slotGrid.transform.childCount == 9 && bingo.lineGrid.transform.childCount == 8));
+        var tooltip = bingo.GetComponentInChildren<BingoTooltipWidget>(true);
+        int coin = Me.Money.Coin;
+
+        // The first row is done: its boxes are collected one by one from the box's tooltip.
+        for (int no = 1; no <= 3; no++)
+        {
+            Click(bingo.slotGrid.transform.Find((no - 1).ToString("D2")));
+            Assert.True(Town.RunFrames(() => tooltip.IsExpanded() && tooltip.selectBox != null));
+            bingo.OnClickBoxReward();
+            Assert.True(Town.RunFrames(() => Me.Bingo.BoxList.Find(b => b.BoxNo == no).BoxState == BingoBoxState.Rewarded));
+        }
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 10 + 20 + 30));
+
+        // Its line is then ready, and pays its reward; a line not ready takes no tap.
+        var line2 = bingo.lineGrid.transform.Find("01").GetComponent<BingoLineSlot>();
+        Click(line2.backGround.transform);
+        Town.RunFrames(10);
+        Assert.Equal(BingoBoxState.Opened, Me.Bingo.LineList.Find(l => l.LineNo == 2).LineState);
+        Assert.Equal(BingoBoxState.Closed, Me.Bingo.LineList.Find(l => l.LineNo == 1).LineState);
+        Click(bingo.lineGrid.transform.Find("00").GetComponent<BingoLineSlot>().backGround.transform);
+        Assert.True(Town.RunFrames(() => Me.Bingo.LineList.Find(l => l.LineNo == 1).LineState == BingoBoxState.Rewarded && Me.Money.Coin == coin + 60 + 100));
+    }
+
+    [Fact]
+    public void RandomBoxesOpenOneByOneAndGiveTheirRewards()
+    {
+        Town.Enter(server, 5105, "Boxes");
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickRandomBox();
+        var boxes = Opened<RandomBoxWidget>("RandomBox Widget");
+        Assert.Equal(2, boxes.uiGrid.transform.childCount);
+        int coin = Me.Money.Coin;
+
+        // Open with no box put on the working place: nothing is sent.
+        boxes.OnClickOpen();
+        Town.RunFrames(10);
+        Assert.Null(Me.RandomBox);
+
+        // Each box, put on the working place and opened, is ready at once; its reward is shown and taken.
+        foreach (var (box, reward) in new[] { (7101, 300), (7102, 600) })
+        {
+            var slot = boxes.uiGrid.transform.Cast<Transform>().First(t => t.GetComponent<RandomBoxSlot>().ticketRef.ID == box);
+            boxes.SetNewRandomBox(slot.gameObject);
+            boxes.OnClickOpen();
+            Assert.True(Town.RunFrames(() => Me.RandomBox != null && Me.RandomBox.RandomBoxRef == box && boxes.workingView.transform.Find("Reward").gameObject.activeSelf));
+            boxes.OnClickReward();
+            var rewardWidget = Opened<RandomBoxRewardWidget>("RandomBox Reward Widget");
+            Assert.Equal(reward.ToString(), rewardWidget.uiGrid.transform.GetChild(0).Find("Qtys").GetComponent<UILabel>().text);
+            rewardWidget.OnClickClose();
+            Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + reward && Me.RandomBox.State == RandomBoxState.Closed
+                && Widget<RandomBoxRewardWidget>("RandomBox Reward Widget") == null));
+            coin = Me.Money.Coin;
+        }
+        Assert.Equal(0, Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.RandomBox, null));
     }
 }

@@ -21,6 +21,8 @@ static partial class Program
         }
         t.RandomBox.Records[7101] = new RandomBox { ID = 7101, TicketID = 7101, CoolTime = 30 };
         t.RandomBox.Records[7102] = new RandomBox { ID = 7102, TicketID = 7102, CoolTime = 60 };
+        t.L10N.RandomBox.Records[7101] = new L10N.RandomBox { ID = 7101, ExtName = "Wooden Box", Desc = "Wooden Box" };
+        t.L10N.RandomBox.Records[7102] = new L10N.RandomBox { ID = 7102, ExtName = "Silver Box", Desc = "Silver Box" };
 
         // The ticket shop: gacha tickets for crystals.
         t.TicketShopItem.Records[8701] = new TicketShopItem { ID = 8701, ShopType = TicketShopType.Gacha, CostCrystal = 3, Ticket = new QuavaRix.RewardItem { ItemRef = 7001, Count = 1 } };
