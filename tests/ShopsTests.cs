@@ -199,4 +199,30 @@ public class ShopsTests : IClassFixture<LoginServer>
         }
         Assert.Equal(0, Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.RandomBox, null));
     }
+
+    [Fact]
+    public void ProfileTakesANewNicknameButNoEmptyOne()
+    {
+        var player = Town.Enter(server, 5106, "Profile");
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickProfile();
+        var profile = Opened<MySocialInfoWidget>("MySocialInfo Widget");
+        Assert.Equal("Profile", profile.socialInfoView.Find("Name").GetComponent<UILabel>().text);
+
+        // An empty nickname: the code's alert, and no question.
+        profile.OnClickEditName();
+        Assert.True(profile.editNameTooltip.gameObject.activeSelf);
+        profile.nickname.value = "";
+        profile.OnClickNameChange();
+        Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "Enter a new nickname");
+        Assert.Null(Widget<QuestionWidget>("Question Widget"));
+
+        // A new nickname, confirmed.
+        profile.nickname.value = "Minako";
+        profile.OnClickNameChange();
+        var question = Opened<QuestionWidget>("Question Widget");
+        EventDelegate.Execute(question.transform.Find("Child/Buttons/Yes").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => Me.Nickname == "Minako" && !profile.editNameTooltip.gameObject.activeSelf));
+        Assert.Equal("Minako", profile.socialInfoView.Find("Name").GetComponent<UILabel>().text);
+        Assert.Equal("Minako", player.Avatar.Nickname);
+    }
 }

@@ -20,6 +20,9 @@ public partial class GameServer
         startingState.Add(p =>
         {
             FillLists(p.Avatar);
+            // The profile shows the specialty maker's hands.
+            if (p.Avatar.HandInfo == null)
+                p.Avatar.HandInfo = new AvatarSpecialtyMakerHandInfo { HandCount = 3, LastUpdateAt = DateTime.Now };
             // Tickets of the gacha (three), of each random box (one) and of the theme shop (one).
             p.Avatar.TicketList.Add(new TicketItem { TicketRef = TicketOf(Blueprint.TicketType.Gacha), Count = 3 });
             foreach (var box in Tables.RandomBox.Records.Values)
