@@ -39,7 +39,7 @@ public class ShopsTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void GachaPicksTwoBoxesThenSendsToTheTicketShop()
+    public void GachaPicksTwoBoxesThenSendsToTheTicketShopWhichSellsTickets()
     {
         Town.Enter(server, 5101, "Gacha");
         Tap(new GachaActionSelect(), IdentifierType.Gacha);
@@ -63,8 +63,14 @@ public class ShopsTests : IClassFixture<LoginServer>
         // No ticket for the third: the ticket shop opens instead of a spin.
         gacha.OnClickStart();
         Assert.True(Town.RunFrames(() => Widget<TicketShopWidget>("Ticket Shop Widget") is TicketShopWidget shop && shop.IsExpanded()));
-        Assert.Equal(2, Widget<TicketShopWidget>("Ticket Shop Widget").slotGrid.transform.childCount);
+        var shop = Widget<TicketShopWidget>("Ticket Shop Widget");
+        Assert.Equal(2, shop.slotGrid.transform.childCount);
         Assert.Equal(2, Me.Gacha.PickCount);
+
+        // The shop's second pack (three tickets for eight diamonds) is bought.
+        int crystal = Me.Money.Crystal;
+        shop.slotGrid.transform.Find("2").GetComponent<TicketShopSlot>().OnClickBuy();
+        Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Gacha, null) == 3 && Me.Money.Crystal == crystal - 8));
     }
 
     [Fact]
