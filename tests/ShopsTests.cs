@@ -231,4 +231,36 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.Equal("Minako", profile.socialInfoView.Find("Name").GetComponent<UILabel>().text);
         Assert.Equal("Minako", player.Avatar.Nickname);
     }
+
+    /// <summary>The wardrobe's cell showing a piece of clothing, or its take-off cell (ref 0).</summary>
+    static AvatarEquipSlot Cell(UIReuseGrid grid, int equipmentRef)
+    {
+        return grid.ViewCells.First(c => c.gameObject.activeSelf && (equipmentRef == 0
+            ? ((AvatarEquipSlot)c).GetData().Data == null : ((AvatarEquipSlot)c).GetData().Data?.EquipmentRef == equipmentRef)) as AvatarEquipSlot;
+    }
+
+    [Fact]
+    public void WardrobeWearsAHatAndADressAndTakesTheHatOff()
+    {
+        var player = Town.Enter(server, 5107, "Dressy");
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickCostume();
+        var wardrobe = Opened<AvatarEquipWidget>("Avatar Equip Widget");
+        var outfit = Me.Appearence.Outfit;
+
+        // A hat and a dress, each worn from its cell.
+        foreach (var (grid, item, socket) in new[] { (wardrobe.uiGridHeadAcc, 10113, QuavaRix.Blueprint.Socket.HeadAcc), (wardrobe.uiGridBody, 10111, QuavaRix.Blueprint.Socket.Body) })
+        {
+            Cell(grid, item).OnClick();
+            Assert.True(Town.RunFrames(() => outfit[socket] != null && outfit[socket].ID == item && Cell(grid, item).GetData().IsEquipped));
+        }
+        Assert.Equal(10113, player.Avatar.Outfit.HeadAccRef);
+        Assert.Equal(10111, player.Avatar.Outfit.BodyRef);
+
+        // No bag is worn: its take-off cell does nothing. The hat's takes the hat off.
+        Cell(wardrobe.uiGridBodyAcc, 0).OnClick();
+        Cell(wardrobe.uiGridHeadAcc, 0).OnClick();
+        Assert.True(Town.RunFrames(() => outfit[QuavaRix.Blueprint.Socket.HeadAcc] == null && player.Avatar.Outfit.HeadAccRef == 0));
+        Assert.Equal(0, player.Avatar.Outfit.BodyAccRef);
+        Assert.Equal(10111, player.Avatar.Outfit.BodyRef);
+    }
 }
