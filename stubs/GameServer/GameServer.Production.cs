@@ -1,0 +1,142 @@
+// Stand-in for the game's servers: the production jobs. Crops planted on farm plots and collected into the
+// silo, products made in a factory from silo or barn items and collected into the barn; what a new player's
+// silo and barn hold. The changes are taken from the request, the tables and the player's saved state.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using QuavaRix;
+using Blueprint = QuavaRix.Blueprint;
+
+public partial class GameServer
+{
+    partial void RegisterProduction()
+    {
+        startingState.Add(p =>
+        {
+            // The first silo and barn grades, seeds of two crops in the silo.
+            var silo = Tables.WareHouse.Records.Values.Where(w => w.Type == Blueprint.StuffType.Silo).OrderBy(w => w.Grade).First();
+            var barn = Tables.WareHouse.Records.Values.Where(w => w.Type == Blueprint.StuffType.Barn).OrderBy(w => w.Grade).First();
+            p.Avatar.Silo.SiloWareHouseRef = silo.ID;
+            p.Avatar.Silo.SiloCapacity = silo.Capacity;
+            p.Avatar.Barn.BarnWareHouseRef = barn.ID;
+            p.Avatar.Barn.BarnCapacity = barn.Capacity;
+            foreach (var crop in Tables.Crop.Records.Keys.OrderBy(id => id).Take(2))
+                Seed(p, crop, 3);
+            // Goods in the barn: what the next silo and barn grades take.
+            foreach (var next in Tables.WareHouse.Records.Values.Where(w => w.Grade == 2))
+                foreach (var m in new[] { next.Material1, next.Material2, next.Material3 })
+                    if (m != null && m.ItemRef != 0)
+                        Stuff(p, m.ItemRef, m.Count);
+        });
+
+        On<FarmCropAddReq>((player, req) =>
+        {
+            var ack = new FarmCropAddAck { Result = FarmResult.Success, FarmChangeList = PlantCrops(player, req.CropRef, req.FarmNoList), SiloChangeList = new List<SiloChangeBase>() };
+            ack.SiloChangeList.Add(Seed(player, req.CropRef, -req.FarmNoList.Count));
+            return ack;
+        });
+        On<FarmCropAddByCoinReq>((player, req) =>
+            new FarmCropAddByCoinAck { Result = FarmResult.Success, FarmChangeList = PlantCrops(player, req.CropRef, req.FarmNoList),
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -req.CostCoin) } });
+        On<FarmCropCollectReq>((player, req) =>
+        {
+            var ack = new FarmCropCollectAck { Result = FarmResult.Success, FarmChangeList = new List<FarmChangeBase>(), SiloChangeList = new List<SiloChangeBase>() };
+            foreach (var farm in player.Town.FarmList.Where(f => req.FarmNoList.Contains(f.FarmNo) && f.CropRef != 0))
+            {
+                var crop = Tables.Crop[farm.CropRef];
+                ack.SiloChangeList.Add(Seed(player, farm.CropRef, crop != null ? crop.FruitQty : 1));
+                farm.CropRef = 0;
+                farm.GrowAt = DateTime.MinValue;
+                ack.FarmChangeList.Add(new FarmChangeBase { FarmChangeCropState = new FarmChangeCropState { FarmNo = farm.FarmNo, CropRef = 0, GrowAt = DateTime.MinValue } });
+            }
+            return ack;
+        });
+
+        On<SiloCapacityIncreaseReq>((player, req) =>
+        {
+            var grade = Tables.WareHouse[req.WareHouseRef];
+            var ack = new SiloCapacityIncreaseAck { Result = SiloResult.Success, BarnChangeList = Expand(player, grade) };
+            player.Avatar.Silo.SiloWareHouseRef = grade.ID;
+            player.Avatar.Silo.SiloCapacity = grade.Capacity;
+            ack.SiloChangeList = new List<SiloChangeBase> { new SiloChangeBase { SiloChangeCapacity = new SiloChangeCapacity { SiloWareHouseRef = grade.ID, SiloCapacity = grade.Capacity } } };
+            return ack;
+        });
+        On<BarnCapacityIncreaseReq>((player, req) =>
+        {
+            var grade = Tables.WareHouse[req.WareHouseRef];
+            var ack = new BarnCapacityIncreaseAck { Result = BarnResult.Success, BarnChangeList = Expand(player, grade) };
+            player.Avatar.Barn.BarnWareHouseRef = grade.ID;
+            player.Avatar.Barn.BarnCapacity = grade.Capacity;
+            ack.BarnChangeList.Add(new BarnChangeBase { BarnChangeCapacity = new BarnChangeCapacity { BarnWareHouseRef = grade.ID, BarnCapacity = grade.Capacity } });
+            return ack;
+        });
+
+        On<FactoryProductAddReq>((player, req) =>
+        {
+            var factory = player.Town.FactoryList.First(f => f.FactoryNo == req.FactoryNo);
+            var recipe = Tables.FactoryRecipe[req.ItemRef];
+            var ack = new FactoryProductAddAck { Result = FactoryResult.Success, SiloChangeList = new List<SiloChangeBase>(), BarnChangeList = new List<BarnChangeBase>() };
+            foreach (var m in new[] { recipe.Material1, recipe.Material2, recipe.Material3 })
+                if (m != null && m.ItemRef != 0)
+                {
+                    if (IsSiloItem(m.ItemRef)) ack.SiloChangeList.Add(Seed(player, m.ItemRef, -m.Count));
+                    else ack.BarnChangeList.Add(Stuff(player, m.ItemRef, -m.Count));
+                }
+            if (factory.ProductList == null)
+                factory.ProductList = new List<FactoryProduct>();
+            var product = new FactoryProduct { ProductNo = factory.ProductList.Select(x => x.ProductNo).DefaultIfEmpty(0).Max() + 1, ItemRef = req.ItemRef, FinishAt = DateTime.Now, State = Making };
+            factory.ProductList.Add(product);
+            ack.ProductNo = product.ProductNo;
+            ack.Count = (short)factory.ProductList.Count;
+            ack.FinishAt = product.FinishAt;
+            ack.State = product.State;
+            return ack;
+        });
+        On<FactoryProductCollectReq>((player, req) =>
+        {
+            var factory = player.Town.FactoryList.First(f => f.FactoryNo == req.FactoryNo);
+            var ack = new FactoryProductCollectAck { Result = FactoryResult.Success, BarnChangeList = new List<BarnChangeBase>(), SiloChangeList = new List<SiloChangeBase>() };
+            foreach (var product in factory.ProductList.Where(x => req.ProductNoList.Contains(x.ProductNo)).ToList())
+            {
+                var recipe = Tables.FactoryRecipe[product.ItemRef];
+                int qty = recipe != null && recipe.Quantity > 0 ? recipe.Quantity : 1;
+                if (IsSiloItem(product.ItemRef)) ack.SiloChangeList.Add(Seed(player, product.ItemRef, qty));
+                else ack.BarnChangeList.Add(Stuff(player, product.ItemRef, qty));
+                factory.ProductList.Remove(product);
+            }
+            return ack;
+        });
+    }
+
+    /// <summary>The silo or barn takes the grade asked for: its capacity, for its materials from the barn.</summary>
+    List<BarnChangeBase> Expand(Player player, Blueprint.WareHouse grade)
+    {
+        var changes = new List<BarnChangeBase>();
+        foreach (var m in new[] { grade.Material1, grade.Material2, grade.Material3 })
+            if (m != null && m.ItemRef != 0)
+                changes.Add(Stuff(player, m.ItemRef, -m.Count));
+        return changes;
+    }
+
+    /// <summary>A product being made (any state but Hold, which waits unstarted), made at once: no timers to wait out.</summary>
+    const FactoryProductState Making = (FactoryProductState)1;
+
+    List<FarmChangeBase> PlantCrops(Player player, int cropRef, List<int> farmNos)
+    {
+        var changes = new List<FarmChangeBase>();
+        foreach (var farm in player.Town.FarmList.Where(f => farmNos.Contains(f.FarmNo)))
+        {
+            // Grown at once: the stand-in has no timers to wait out.
+            farm.CropRef = cropRef;
+            farm.GrowAt = DateTime.Now.AddSeconds(-1);
+            changes.Add(new FarmChangeBase { FarmChangeCropState = new FarmChangeCropState { FarmNo = farm.FarmNo, CropRef = cropRef, GrowAt = farm.GrowAt } });
+        }
+        return changes;
+    }
+
+    bool IsSiloItem(int stuffRef)
+    {
+        var stuff = Tables.Stuff[stuffRef];
+        return stuff != null && stuff.Type == Blueprint.StuffType.Silo;
+    }
+}
