@@ -1,0 +1,266 @@
+using System.Linq;
+using QuavaRix;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The jobs of gacha, bingo and random boxes, the wardrobe and profile, the shops, ads and coupons, from the town.</summary>
+public class ShopsTests : IClassFixture<LoginServer>
+{
+    readonly GameServer server;
+
+    public ShopsTests(LoginServer fixture) { server = fixture.Server; }
+
+    static MyAvatarData Me { get { return ManagerBase<DataManager>.Instance.GetMyAvatar(); } }
+
+    static T Widget<T>(string id) where T : WidgetBase
+    {
+        return ManagerBase<WidgetManager>.Instance.GetWidget<T>(id);
+    }
+
+    /// <summary>The widget that was just asked to open, once its opening has ended (a tap lands only then).</summary>
+    static T Opened<T>(string id) where T : WidgetBaseEx
+    {
+        Assert.True(Town.RunFrames(() => Widget<T>(id) != null));
+        var widget = Widget<T>(id);
+        bool opened = false;
+        widget.showHandler = go => opened = true;
+        Assert.True(Town.RunFrames(() => opened));
+        return widget;
+    }
+
+    /// <summary>The player's tap on a town object of a type, as the target action of that type takes it.</summary>
+    static void Tap(TargetActionBase action, IdentifierType type)
+    {
+        var target = new GameObject("Target");
+        var identity = target.AddComponent<Identity>();
+        identity.instanceID.idType = type;
+        action.UpdateTarget(new InputTarget { target = target, identity = identity });
+        action.Run();
+    }
+
+    [Fact]
+    public void GachaPicksTwoBoxesThenSendsToTheTicketShopWhichSellsTickets()
+    {
+        Town.Enter(server, 5101, "Gacha");
+        Tap(new GachaActionSelect(), IdentifierType.Gacha);
+
+        // The board comes on open; three tickets pay the first pick (one) and the second (two).
+        var gacha = Opened<GachaWidget>("Gacha Widget");
+        Assert.True(Town.RunFrames(() => Me.Gacha != null && gacha.transform.Find("Panel/Left/BtnStart").gameObject.activeSelf));
+        int coin = Me.Money.Coin;
+        for (int pick = 1; pick <= 2; pick++)
+        {
+            gacha.OnClickStart();
+            Assert.False(gacha.transform.Find("Panel/Close").gameObject.activeSelf);
+            Assert.True(Town.RunFrames(() => !gacha.IsRunning()));
+            Assert.Equal(pick, Me.Gacha.PickCount);
+        }
+        Assert.Equal(2, Me.Gacha.BoxList.Count(b => b.BoxState == GachaBoxState.Opened));
+        Assert.Equal(0, Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Gacha, null));
+        // The first box's coins fly to the HUD and land.
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 50));
+
+        // No ticket for the third: the ticket shop opens instead of a spin.
+        gacha.OnClickStart();
+        Assert.True(Town.RunFrames(() => Widget<TicketShopWidget>("Ticket Shop Widget") is TicketShopWidget shop && shop.IsExpanded()));
+        var shop = Widget<TicketShopWidget>("Ticket Shop Widget");
+        Assert.Equal(2, shop.slotGrid.transform.childCount);
+        Assert.Equal(2, Me.Gacha.PickCount);
+
+        // The shop's second pack (three tickets for eight diamonds) is bought.
+        int crystal = Me.Money.Crystal;
+        shop.slotGrid.transform.Find("2").GetComponent<TicketShopSlot>().OnClickBuy();
+        Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Gacha, null) == 3 && Me.Money.Crystal == crystal - 8));
+    }
+
+    [Fact]
+    public void StorePacksAreRefusedUnpaidAndTheShopsStayUsable()
+    {
+        Town.Enter(server, 5102, "Store");
+        var hud = Widget<MainHUDWidget>("Main HUD Widget");
+        int crystal = Me.Money.Crystal, coin = Me.Money.Coin;
+
+        // The diamond shop: one slot a crystal pack; each purchase goes to the store, which refuses it unpaid.
+        hud.OnClickAddCrystal();
+        Assert.True(Town.RunFrames(() => Widget<DiamondShopWidget>("Diamond Shop Widget") is DiamondShopWidget w && w.IsExpanded()));
+        var diamonds = Widget<DiamondShopWidget>("Diamond Shop Widget");
+        var slots = diamonds.slots;
+        Assert.True(slots.Find("0").gameObject.activeSelf && slots.Find("1").gameObject.activeSelf);
+        Assert.EndsWith("60", slots.Find("0/Name").GetComponent<UILabel>().text);
+        foreach (var pack in new[] { "0", "1" })
+        {
+            diamonds.OnBuyDiamond(slots.Find(pack).gameObject);
+            Assert.True(Town.RunFrames(() => !diamonds.waitPanel.IsPlaying() && !CylarixHubMain.Instance.InProgressIAP()));
+        }
+        Assert.Equal(crystal, Me.Money.Crystal);
+        diamonds.OnClickClose();
+        Assert.True(Town.RunFrames(() => !diamonds.IsExpanded()));
+
+        // The coin shop likewise, its packs by the player's level.
+        hud.OnClickAddCoin();
+        Assert.True(Town.RunFrames(() => Widget<CoinShopWidget>("Coin Shop Widget") is CoinShopWidget w && w.IsExpanded()));
+        var coins = Widget<CoinShopWidget>("Coin Shop Widget");
+        Assert.EndsWith("1,200", coins.slots.Find("1/Name").GetComponent<UILabel>().text);
+        foreach (var pack in new[] { "0", "1" })
+        {
+            coins.OnBuyDiamond(coins.slots.Find(pack).gameObject);
+            Assert.True(Town.RunFrames(() => !coins.waitPanel.IsPlaying() && !CylarixHubMain.Instance.InProgressIAP()));
+        }
+        Assert.Equal(coin, Me.Money.Coin);
+    }
+
+    [Fact]
+    public void CouponCodeBringsAMailAndAnEmptyCodeNothing()
+    {
+        Town.Enter(server, 5103, "Coupon");
+        // The settings' coupon button (the settings widget itself is not opened).
+        var settings = new GameObject("Setting Widget");
+        settings.SetActive(false);
+        settings.AddComponent<SettingWidget>().OnClickCoupon();
+        Assert.True(Town.RunFrames(() => Widget<CouponWidget>("Coupon Widget") is CouponWidget w && w.IsExpanded()));
+        var coupon = Widget<CouponWidget>("Coupon Widget");
+        int mails = Me.MailBoxList.Count;
+
+        // An empty code sends nothing and the popup stays.
+        coupon.OnClickSubmit();
+        Town.RunFrames(30);
+        Assert.True(coupon.IsExpanded());
+
+        // Two codes, each a mail; the popup closes on the answer.
+        foreach (var code in new[] { "SPRING", "SUMMER" })
+        {
+            coupon.uiInput.value = code;
+            coupon.OnClickSubmit();
+            Assert.True(Town.RunFrames(() => !coupon.IsExpanded()));
+            coupon.Show();
+            Assert.True(Town.RunFrames(() => coupon.IsExpanded()));
+        }
+        Assert.Equal(mails + 2, Me.MailBoxList.Count);
+    }
+
+    /// <summary>A tap on a slot: its trigger's onClick, as NGUI sends it.</summary>
+    static void Click(Transform slot)
+    {
+        EventDelegate.Execute(slot.GetComponentInChildren<UIEventTrigger>(true).onClick);
+    }
+
+    [Fact]
+    public void BingoCollectsTwoBoxesAndTheirLine()
+    {
+        Town.Enter(server, 5104, "Bingo");
+        Tap(new BingoActionSelect(), IdentifierType.BingoBoard);
+        var bingo = Opened<BingoWidget>("Bingo Widget");
+        Assert.True(Town.RunFrames(() => Me.Bingo != null && bingo.slotGrid.transform.childCount == 9 && bingo.lineGrid.transform.childCount == 8));
+        var tooltip = bingo.GetComponentInChildren<BingoTooltipWidget>(true);
+        int coin = Me.Money.Coin;
+
+        // The first row is done: its boxes are collected one by one from the box's tooltip.
+        for (int no = 1; no <= 3; no++)
+        {
+            Click(bingo.slotGrid.transform.Find((no - 1).ToString("D2")));
+            Assert.True(Town.RunFrames(() => tooltip.IsExpanded() && tooltip.selectBox != null));
+            bingo.OnClickBoxReward();
+            Assert.True(Town.RunFrames(() => Me.Bingo.BoxList.Find(b => b.BoxNo == no).BoxState == BingoBoxState.Rewarded));
+        }
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 10 + 20 + 30));
+
+        // Its line is then ready, and pays its reward; a line not ready takes no tap.
+        var line2 = bingo.lineGrid.transform.Find("01").GetComponent<BingoLineSlot>();
+        Click(line2.backGround.transform);
+        Town.RunFrames(10);
+        Assert.Equal(BingoBoxState.Opened, Me.Bingo.LineList.Find(l => l.LineNo == 2).LineState);
+        Assert.Equal(BingoBoxState.Closed, Me.Bingo.LineList.Find(l => l.LineNo == 1).LineState);
+        Click(bingo.lineGrid.transform.Find("00").GetComponent<BingoLineSlot>().backGround.transform);
+        Assert.True(Town.RunFrames(() => Me.Bingo.LineList.Find(l => l.LineNo == 1).LineState == BingoBoxState.Rewarded && Me.Money.Coin == coin + 60 + 100));
+    }
+
+    [Fact]
+    public void RandomBoxesOpenOneByOneAndGiveTheirRewards()
+    {
+        Town.Enter(server, 5105, "Boxes");
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickRandomBox();
+        var boxes = Opened<RandomBoxWidget>("RandomBox Widget");
+        Assert.Equal(2, boxes.uiGrid.transform.childCount);
+        int coin = Me.Money.Coin;
+
+        // Open with no box put on the working place: nothing is sent.
+        boxes.OnClickOpen();
+        Town.RunFrames(10);
+        Assert.Null(Me.RandomBox);
+
+        // Each box, put on the working place and opened, is ready at once; its reward is shown and taken.
+        foreach (var (box, reward) in new[] { (7101, 300), (7102, 600) })
+        {
+            var slot = boxes.uiGrid.transform.Cast<Transform>().First(t => t.GetComponent<RandomBoxSlot>().ticketRef.ID == box);
+            boxes.SetNewRandomBox(slot.gameObject);
+            boxes.OnClickOpen();
+            Assert.True(Town.RunFrames(() => Me.RandomBox != null && Me.RandomBox.RandomBoxRef == box && boxes.workingView.transform.Find("Reward").gameObject.activeSelf));
+            boxes.OnClickReward();
+            var rewardWidget = Opened<RandomBoxRewardWidget>("RandomBox Reward Widget");
+            Assert.Equal(reward.ToString(), rewardWidget.uiGrid.transform.GetChild(0).Find("Qtys").GetComponent<UILabel>().text);
+            rewardWidget.OnClickClose();
+            Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + reward && Me.RandomBox.State == RandomBoxState.Closed
+                && Widget<RandomBoxRewardWidget>("RandomBox Reward Widget") == null));
+            coin = Me.Money.Coin;
+        }
+        Assert.Equal(0, Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.RandomBox, null));
+    }
+
+    [Fact]
+    public void ProfileTakesANewNicknameButNoEmptyOne()
+    {
+        var player = Town.Enter(server, 5106, "Profile");
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickProfile();
+        var profile = Opened<MySocialInfoWidget>("MySocialInfo Widget");
+        Assert.Equal("Profile", profile.socialInfoView.Find("Name").GetComponent<UILabel>().text);
+
+        // An empty nickname: the code's alert, and no question.
+        profile.OnClickEditName();
+        Assert.True(profile.editNameTooltip.gameObject.activeSelf);
+        profile.nickname.value = "";
+        profile.OnClickNameChange();
+        Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "Enter a new nickname");
+        Assert.Null(Widget<QuestionWidget>("Question Widget"));
+
+        // A new nickname, confirmed.
+        profile.nickname.value = "Minako";
+        profile.OnClickNameChange();
+        var question = Opened<QuestionWidget>("Question Widget");
+        EventDelegate.Execute(question.transform.Find("Child/Buttons/Yes").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => Me.Nickname == "Minako" && !profile.editNameTooltip.gameObject.activeSelf));
+        Assert.Equal("Minako", profile.socialInfoView.Find("Name").GetComponent<UILabel>().text);
+        Assert.Equal("Minako", player.Avatar.Nickname);
+    }
+
+    /// <summary>The wardrobe's cell showing a piece of clothing, or its take-off cell (ref 0).</summary>
+    static AvatarEquipSlot Cell(UIReuseGrid grid, int equipmentRef)
+    {
+        return grid.ViewCells.First(c => c.gameObject.activeSelf && (equipmentRef == 0
+            ? ((AvatarEquipSlot)c).GetData().Data == null : ((AvatarEquipSlot)c).GetData().Data?.EquipmentRef == equipmentRef)) as AvatarEquipSlot;
+    }
+
+    [Fact]
+    public void WardrobeWearsAHatAndADressAndTakesTheHatOff()
+    {
+        var player = Town.Enter(server, 5107, "Dressy");
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickCostume();
+        var wardrobe = Opened<AvatarEquipWidget>("Avatar Equip Widget");
+        var outfit = Me.Appearence.Outfit;
+
+        // A hat and a dress, each worn from its cell.
+        foreach (var (grid, item, socket) in new[] { (wardrobe.uiGridHeadAcc, 10113, QuavaRix.Blueprint.Socket.HeadAcc), (wardrobe.uiGridBody, 10111, QuavaRix.Blueprint.Socket.Body) })
+        {
+            Cell(grid, item).OnClick();
+            Assert.True(Town.RunFrames(() => outfit[socket] != null && outfit[socket].ID == item && Cell(grid, item).GetData().IsEquipped));
+        }
+        Assert.Equal(10113, player.Avatar.Outfit.HeadAccRef);
+        Assert.Equal(10111, player.Avatar.Outfit.BodyRef);
+
+        // No bag is worn: its take-off cell does nothing. The hat's takes the hat off.
+        Cell(wardrobe.uiGridBodyAcc, 0).OnClick();
+        Cell(wardrobe.uiGridHeadAcc, 0).OnClick();
+        Assert.True(Town.RunFrames(() => outfit[QuavaRix.Blueprint.Socket.HeadAcc] == null && player.Avatar.Outfit.HeadAccRef == 0));
+        Assert.Equal(0, player.Avatar.Outfit.BodyAccRef);
+        Assert.Equal(10111, player.Avatar.Outfit.BodyRef);
+    }
+}
