@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Nettention.Proud;
+using QuavaRix;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Walking the town, emotions, the other players beside you (P2P), houses and buildings, visits and warps.</summary>
+public class WalkTests : IClassFixture<LoginServer>
+{
+    readonly GameServer server;
+
+    public WalkTests(LoginServer fixture) { server = fixture.Server; }
+
+    /// <summary>A second player's client in the same town, as the ProudNet client of another device: it logs in to
+    /// the town server, joins the town's P2P group and sends and receives the routes that the game relays.</summary>
+    class Peer : IDisposable
+    {
+        public readonly NetClient Net = new NetClient();
+        public readonly List<RouteBase> Received = new List<RouteBase>();
+        readonly Rmi rmi = new Rmi();
+        readonly long avatarId;
+        bool joined;
+
+        public Peer(int port, long avatarId)
+        {
+            this.avatarId = avatarId;
+            rmi.Received = (id, payload) =>
+            {
+                var type = id == 1001 ? typeof(EmotionRoute) : id == 1002 ? typeof(PositionSpawnRoute) : id == 1003 ? typeof(PositionMoveRoute) : null;
+                if (type != null)
+                    Received.Add((RouteBase)ProtocolSerializerFactory.Create().Deserialize(type, new MemoryStream(payload.data, 0, payload.Count)));
+            };
+            Net.AttachProxy(rmi);
+            Net.AttachStub(rmi.Stub);
+            Net.JoinServerCompleteHandler = (info, reply) => joined = info.errorType == ErrorType.Ok;
+            Net.Connect(new NetConnectionParam { serverIP = "127.0.0.1", serverPort = (ushort)port });
+            Assert.True(Town.RunFrames(() => { Net.FrameMove(); return joined; }));
+            Send(new TSAccountAuthReq { AvatarId = avatarId });
+            Send(new AvatarTownLoginVisitReq());
+        }
+
+        void Send(ReqBase req)
+        {
+            var ms = new MemoryStream();
+            new BinaryWriter(ms).Write(MessageHash.ToId(req.GetType()));
+            ProtocolSerializerFactory.Create().Serialize(ms, req);
+            Net.SendUserMessage(HostID.HostID_Server, RmiContext.ReliableSend, new ByteArray(ms.ToArray(), (int)ms.Length));
+        }
+
+        public void Spawn(float x, float y)
+        {
+            var spawn = new PositionSpawnRoute { ActorId = avatarId, Broadcast = true, CurPos = new Vector2f { X = x, Y = y },
+                PeerInfo = new PeerInfo { Nickname = "Jun", Outfit = new AvatarOutfit(), LevelPoint = 1 } };
+            rmi.Send(1002, Bytes(spawn));
+        }
+
+        public void Move(float x, float y)
+        {
+            rmi.Send(1003, Bytes(new PositionMoveRoute { ActorId = avatarId, SyncId = 1, TarPos = new Vector2f { X = x, Y = y } }));
+        }
+
+        static ByteArray Bytes(RouteBase route)
+        {
+            var ms = new MemoryStream();
+            ProtocolSerializerFactory.Create().Serialize(ms, route);
+            return new ByteArray(ms.ToArray(), (int)ms.Length);
+        }
+
+        public bool Pump() { Net.FrameMove(); return true; }
+
+        public void Dispose() { Net.Dispose(); }
+    }
+
+    /// <summary>The routes' RMI calls (ids 1001.., as the game's RMI proxy and stub number them): an id, then the payload.</summary>
+    class Rmi : RmiProxy
+    {
+        public Action<int, ByteArray> Received;
+        public readonly RmiStub Stub;
+
+        public Rmi() { Stub = new In(this); }
+
+        public override RmiID[] GetRmiIDList() { return new RmiID[0]; }
+
+        public void Send(int id, ByteArray payload)
+        {
+            var msg = new Message();
+            msg.Write(id);
+            Marshaler.Write(msg, payload);
+            RmiSend(new[] { GameServer.TownGroup }, new RmiContext { enableLoopback = false }, msg, "", (RmiID)id);
+        }
+
+        class In : RmiStub
+        {
+            readonly Rmi rmi;
+            public In(Rmi rmi) { this.rmi = rmi; }
+            public override RmiID[] GetRmiIDList { get { return new RmiID[0]; } }
+            public override bool ProcessReceivedMessage(ReceivedMessage pa, object hostTag)
+            {
+                int id;
+                ByteArray payload;
+                pa.ReadOnlyMessage.Read(out id);
+                Marshaler.Read(pa.ReadOnlyMessage, out payload);
+                rmi.Received(id, payload);
+                return true;
+            }
+        }
+    }
+
+    [Fact]
+    public void AnotherPlayerJoinsMovesAndSeesYou()
+    {
+        Town.Enter(server, 5001, "Mina");
+        server.AddPlayer(5002, "Jun");
+        using (var peer = new Peer(server.TsPort, 5002))
+        {
+            // The first client learns of the member that joined its group; the peer spawns with its profile.
+            Assert.True(Town.RunFrames(() => peer.Pump() && DataManager.Instance.GetPeerLocations().Count == 1));
+            peer.Spawn(2, 2);
+            AvatarData jun = null;
+            Assert.True(Town.RunFrames(() => peer.Pump() && AvatarManager.Instance.TryGetAvatar(5002, out jun) && jun.Character != null));
+            Assert.Equal(GameMode.CoOp, GameManager.CurrentMode);
+            // The first answers with its own spawn to the newcomer.
+            Assert.True(Town.RunFrames(() => peer.Pump() && peer.Received.Exists(r => r is PositionSpawnRoute s && s.ActorId == 5001 && s.PeerInfo != null)));
+            // The peer's move walks its character on the first's screen.
+            peer.Move(4, 3);
+            Town.RunFrames(() => peer.Pump() && jun.Character.GetPathTargetPosition() == new UnityEngine.Vector2(4, 3));
+            var loc = string.Join(";", System.Linq.Enumerable.Select(DataManager.Instance.GetPeerLocations(), kv => kv.Key + "=" + kv.Value.pos.x + "," + kv.Value.pos.y + " " + kv.Value.pos.interiorID));
+            Assert.True(false, loc + " out " + jun.Character.isOutdoor + "/" + DataManager.Instance.IsOutdoor() + " cur " + jun.Character.currentPosition + " st " + jun.Character.GetCurrentCharacterState() + " world " + DataManager.Instance.GetWorldScene().InteriorID + " pos " + jun.Character.transform.position);
+        }
+    }
+}
