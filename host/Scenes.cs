@@ -149,6 +149,7 @@ public static class Scenes
     static void TownScene()
     {
         var camera = MainCamera();
+        Node(camera, "", "PlayerCamera");
         var light = Root("Directional Light", "Light", "EnvironmentController");
         var world = Root("World");
         var main = Root("TownSceneMain", "TownSceneMain");

@@ -13,6 +13,14 @@ public class WalkTests : IClassFixture<LoginServer>
 
     public WalkTests(LoginServer fixture) { server = fixture.Server; }
 
+    /// <summary>Into the town, until it is ready to play: the normal state with its Main HUD.</summary>
+    GameServer.Player Enter(long avatarId, string nickname)
+    {
+        var player = Town.Enter(server, avatarId, nickname);
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget") != null));
+        return player;
+    }
+
     /// <summary>A second player's client in the same town, as the ProudNet client of another device: it logs in to
     /// the town server, joins the town's P2P group and sends and receives the routes that the game relays.</summary>
     class Peer : IDisposable
@@ -111,7 +119,7 @@ public class WalkTests : IClassFixture<LoginServer>
     [Fact]
     public void AnotherPlayerJoinsMovesAndSeesYou()
     {
-        Town.Enter(server, 5001, "Mina");
+        Enter(5001, "Mina");
         server.AddPlayer(5002, "Jun");
         using (var peer = new Peer(server.TsPort, 5002))
         {
@@ -128,6 +136,28 @@ public class WalkTests : IClassFixture<LoginServer>
             Town.RunFrames(() => peer.Pump() && jun.Character.GetPathTargetPosition() == new UnityEngine.Vector2(4, 3));
             var loc = string.Join(";", System.Linq.Enumerable.Select(DataManager.Instance.GetPeerLocations(), kv => kv.Key + "=" + kv.Value.pos.x + "," + kv.Value.pos.y + " " + kv.Value.pos.interiorID));
             Assert.True(false, loc + " out " + jun.Character.isOutdoor + "/" + DataManager.Instance.IsOutdoor() + " cur " + jun.Character.currentPosition + " st " + jun.Character.GetCurrentCharacterState() + " world " + DataManager.Instance.GetWorldScene().InteriorID + " pos " + jun.Character.transform.position);
+        }
+    }
+
+    [Fact]
+    public void EmotionsFromTheHudPlayOnThePlayer()
+    {
+        Enter(5101, "Mina");
+        var player = AvatarManager.Instance.GetPlayerCharacter();
+        foreach (var name in new[] { "Joy", "Sad" })
+        {
+            // The Main HUD's emotion button slides the Emotion Widget in, with the emotions the table offers.
+            WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").OnClickEmotion();
+            EmotionWidget widget = null;
+            Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<EmotionWidget>("Emotion Widget")) != null && widget.IsExpanded()));
+            var slots = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(widget.GetComponentsInChildren<EmotionSlot>(), s => s.data != null));
+            Assert.Equal(new[] { "Smile", "Joy", "Sad" }, slots.ConvertAll(s => s.transform.Find("Label").GetComponent<UILabel>().text));
+
+            // A tap on an emotion plays it on the player, who then goes back to the town's normal state.
+            slots.Find(s => s.data.Emotion.L10N().ExtName == name).OnClick();
+            var expected = name == "Joy" ? E_EMOTION_STATE.JOY : E_EMOTION_STATE.SAD;
+            Assert.True(Town.RunFrames(() => player.GetEmotionState() == expected));
+            Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
         }
     }
 }

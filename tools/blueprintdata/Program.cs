@@ -67,6 +67,7 @@ static partial class Program
         MakeAll(t.L10N);
         SeedBase(t);
         SeedServer(t);
+        SeedWalk(t);
         SeedTown(t);
         SeedPlaces(t);
         SeedProduction(t);
@@ -84,6 +85,7 @@ static partial class Program
     static partial void SeedShops(BlueprintTables t);
     static partial void SeedSocial(BlueprintTables t);
     static partial void SeedServer(BlueprintTables t);
+    static partial void SeedWalk(BlueprintTables t);
 
     /// <summary>Every table of tables (and of its L10N part) made with empty records, so that each group adds to them:
     /// t.House.Records[id] = ...</summary>
