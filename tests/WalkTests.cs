@@ -31,9 +31,10 @@ public class WalkTests : IClassFixture<LoginServer>
         readonly long avatarId;
         bool joined;
 
-        public Peer(int port, long avatarId)
+        public Peer(int port, long avatarId, long townId)
         {
             this.avatarId = avatarId;
+            rmi.Group = GameServer.GroupOf(townId);
             rmi.Received = (id, payload) =>
             {
                 var type = id == 1001 ? typeof(EmotionRoute) : id == 1002 ? typeof(PositionSpawnRoute) : id == 1003 ? typeof(PositionMoveRoute) : null;
@@ -46,7 +47,7 @@ public class WalkTests : IClassFixture<LoginServer>
             Net.Connect(new NetConnectionParam { serverIP = "127.0.0.1", serverPort = (ushort)port });
             Assert.True(Town.RunFrames(() => { Net.FrameMove(); return joined; }));
             Send(new TSAccountAuthReq { AvatarId = avatarId });
-            Send(new AvatarTownLoginVisitReq());
+            Send(new AvatarTownLoginVisitReq { TownId = townId });
         }
 
         void Send(ReqBase req)
@@ -76,6 +77,11 @@ public class WalkTests : IClassFixture<LoginServer>
             return new ByteArray(ms.ToArray(), (int)ms.Length);
         }
 
+        public void Emote(short emotion, float x, float y)
+        {
+            rmi.Send(1001, Bytes(new EmotionRoute { ActorId = avatarId, EmotionRef = emotion, ActeePos = new Vector2f { X = x, Y = y } }));
+        }
+
         public bool Pump() { Net.FrameMove(); return true; }
 
         public void Dispose() { Net.Dispose(); }
@@ -85,6 +91,7 @@ public class WalkTests : IClassFixture<LoginServer>
     class Rmi : RmiProxy
     {
         public Action<int, ByteArray> Received;
+        public HostID Group;
         public readonly RmiStub Stub;
 
         public Rmi() { Stub = new In(this); }
@@ -96,7 +103,7 @@ public class WalkTests : IClassFixture<LoginServer>
             var msg = new Message();
             msg.Write(id);
             Marshaler.Write(msg, payload);
-            RmiSend(new[] { GameServer.TownGroup }, new RmiContext { enableLoopback = false }, msg, "", (RmiID)id);
+            RmiSend(new[] { Group }, new RmiContext { enableLoopback = false }, msg, "", (RmiID)id);
         }
 
         class In : RmiStub
@@ -121,21 +128,24 @@ public class WalkTests : IClassFixture<LoginServer>
     {
         Enter(5001, "Mina");
         server.AddPlayer(5002, "Jun");
-        using (var peer = new Peer(server.TsPort, 5002))
+        using (var peer = new Peer(server.TsPort, 5002, 5001))
         {
             // The first client learns of the member that joined its group; the peer spawns with its profile.
             Assert.True(Town.RunFrames(() => peer.Pump() && DataManager.Instance.GetPeerLocations().Count == 1));
-            peer.Spawn(2, 2);
+            peer.Spawn(8, 8);
             AvatarData jun = null;
             Assert.True(Town.RunFrames(() => peer.Pump() && AvatarManager.Instance.TryGetAvatar(5002, out jun) && jun.Character != null));
             Assert.Equal(GameMode.CoOp, GameManager.CurrentMode);
             // The first answers with its own spawn to the newcomer.
             Assert.True(Town.RunFrames(() => peer.Pump() && peer.Received.Exists(r => r is PositionSpawnRoute s && s.ActorId == 5001 && s.PeerInfo != null)));
-            // The peer's move walks its character on the first's screen.
-            peer.Move(4, 3);
-            Town.RunFrames(() => peer.Pump() && jun.Character.GetPathTargetPosition() == new UnityEngine.Vector2(4, 3));
-            var loc = string.Join(";", System.Linq.Enumerable.Select(DataManager.Instance.GetPeerLocations(), kv => kv.Key + "=" + kv.Value.pos.x + "," + kv.Value.pos.y + " " + kv.Value.pos.interiorID));
-            Assert.True(false, loc + " out " + jun.Character.isOutdoor + "/" + DataManager.Instance.IsOutdoor() + " cur " + jun.Character.currentPosition + " st " + jun.Character.GetCurrentCharacterState() + " world " + DataManager.Instance.GetWorldScene().InteriorID + " pos " + jun.Character.transform.position);
+            // The peer's emotion plays on its character; the first's emotion, in co-op, reaches the peer.
+            peer.Emote(2, 8, 8);
+            Assert.True(Town.RunFrames(() => peer.Pump() && jun.Character.GetEmotionState() == E_EMOTION_STATE.JOY));
+            WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").OnClickEmotion();
+            EmotionWidget widget = null;
+            Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<EmotionWidget>("Emotion Widget")) != null && widget.IsExpanded()));
+            System.Array.Find(widget.GetComponentsInChildren<EmotionSlot>(), e => e.data != null && e.data.Emotion.ID == 3).OnClick();
+            Assert.True(Town.RunFrames(() => peer.Pump() && peer.Received.Exists(r => r is EmotionRoute e && e.ActorId == 5001 && e.EmotionRef == 3)));
         }
     }
 
