@@ -170,4 +170,23 @@ public class WalkTests : IClassFixture<LoginServer>
             Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
         }
     }
+
+    [Fact]
+    public void HouseVisitAndLeaveThroughTheExitWarp()
+    {
+        Enter(5201, "Mina");
+        var house = DataManager.Instance.GetHouse();
+        Assert.NotNull(house);
+
+        // The house door's Enter: the screen fades, the house's interior is loaded, the player is indoors.
+        SceneHelper.VisitHouse();
+        Warp warp = null;
+        Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Assert.False(DataManager.Instance.IsOutdoor());
+        Assert.Equal(house.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
+
+        // The interior's exit warp takes the player back out to the town.
+        warp.OnWarp();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && UIManager.Instance.GetCurrentState() == UIState.Normal));
+    }
 }
