@@ -117,6 +117,9 @@ public class AuthCtxWarpHome : IAuthContext
             FunplusAdapter.TraceRoleLogin(po.AvatarBag.AvatarMoney.Crystal);
             JobHelper.Run(Jobs.ApplyMyData(po.AvatarBag, townID));
 
+            // The town is configured for indoors; the house visit queued here, as the start queues
+            // it, brings the player home into the house and finishes the configuration.
+            JobHelper.Push(new VisitHouseJob(true, null));
             var job = new ConfigureTownJob(townID, po.TownBag, true, null);
             var routine = job.Do();
             // Runs the job's enumerator inline so this coroutine finishes only after the town is

@@ -189,4 +189,35 @@ public class WalkTests : IClassFixture<LoginServer>
         warp.OnWarp();
         Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && UIManager.Instance.GetCurrentState() == UIState.Normal));
     }
+
+    [Fact]
+    public void VisitAFriendsTownAndWarpHome()
+    {
+        Enter(5301, "Mina");
+        server.AddPlayer(5302, "Jun");
+
+        // A friend's town from the friend list: DS booking and town login of that town.
+        SceneHelper.LeaveTown(5302);
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5302 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Assert.False(DataManager.Instance.IsInMyTown());
+
+        // Home from there: the player's own town, into the house.
+        SceneHelper.WarpHome();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5301 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Assert.True(DataManager.Instance.IsInMyTown());
+        Assert.Equal(DataManager.Instance.GetHouse().InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
+
+        // Back to where the warp home began: the friend's town, outdoors.
+        SceneHelper.WarpBack();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5302 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Assert.True(DataManager.Instance.IsOutdoor());
+
+        // A warp back with no warp to go back to does nothing: no session, the same town.
+        Assert.Null(DataManager.Instance.GetMyAvatar().WarpCtx);
+        SceneHelper.WarpBack();
+        Town.RunFrames(30);
+        Assert.Null(NetworkManager.Instance.GetAuthContext());
+        Assert.Equal(5302, DataManager.Instance.GetWorldScene().TownID);
+        Assert.Equal(UIState.Normal, UIManager.Instance.GetCurrentState());
+    }
 }
