@@ -182,6 +182,11 @@ public static class Scenes
     static void TownGround(GameObject world)
     {
         var ground = Node(world, "Ground", "Ground");
+        // The ground's surface, which the characters' rays stand on and walk over.
+        var floor = Node(ground, "Floor", "BoxCollider");
+        floor.layer = LayerMask.NameToLayer("Ground");
+        floor.GetComponent<BoxCollider>().size = new Vector3(1000f, 1f, 1000f);
+        floor.GetComponent<BoxCollider>().center = new Vector3(0f, -0.5f, 0f);
         var station = Node(ground, "TrainStation", "TrainStation");
         Set(station, "TrainStation", new Dictionary<string, object>
         {

@@ -146,6 +146,13 @@ public class WalkTests : IClassFixture<LoginServer>
             Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<EmotionWidget>("Emotion Widget")) != null && widget.IsExpanded()));
             System.Array.Find(widget.GetComponentsInChildren<EmotionSlot>(), e => e.data != null && e.data.Emotion.ID == 3).OnClick();
             Assert.True(Town.RunFrames(() => peer.Pump() && peer.Received.Exists(r => r is EmotionRoute e && e.ActorId == 5001 && e.EmotionRef == 3)));
+
+            // The peer's move walks its character on the first's screen; the first's walk reaches the peer.
+            peer.Move(4, 3);
+            Assert.True(Town.RunFrames(() => peer.Pump() && UnityEngine.Vector2.Distance(jun.Character.currentPosition, new UnityEngine.Vector2(4, 3)) < 0.1f));
+            Assert.True(Town.RunFrames(() => peer.Pump() && UIManager.Instance.GetCurrentState() == UIState.Normal));
+            Tap(AvatarManager.Instance.GetPlayerCharacter(), -2, 6);
+            Assert.True(Town.RunFrames(() => peer.Pump() && peer.Received.Exists(r => r is PositionMoveRoute m && m.ActorId == 5001 && System.Math.Abs(m.TarPos.X + 2) < 0.5f && System.Math.Abs(m.TarPos.Y - 6) < 0.5f)));
         }
     }
 
@@ -172,22 +179,32 @@ public class WalkTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void HouseVisitAndLeaveThroughTheExitWarp()
+    public void VisitTwoHousesAndLeaveThroughTheirExitWarps()
     {
         Enter(5201, "Mina");
-        var house = DataManager.Instance.GetHouse();
-        Assert.NotNull(house);
+        server.AddPlayer(5202, "Jun");
+        foreach (var town in new long[] { 5201, 5202 })
+        {
+            if (town != 5201)
+            {
+                SceneHelper.LeaveTown(town);
+                Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == town && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
+            }
+            var house = DataManager.Instance.GetHouse();
+            Assert.NotNull(house);
 
-        // The house door's Enter: the screen fades, the house's interior is loaded, the player is indoors.
-        SceneHelper.VisitHouse();
-        Warp warp = null;
-        Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
-        Assert.False(DataManager.Instance.IsOutdoor());
-        Assert.Equal(house.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
+            // The house door's Enter: the screen fades, the house's interior is loaded, the player is indoors.
+            SceneHelper.VisitHouse();
+            Warp warp = null;
+            Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
+            Assert.False(DataManager.Instance.IsOutdoor());
+            Assert.Equal(house.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
+            Assert.Equal(town, DataManager.Instance.GetWorldScene().TownID);
 
-        // The interior's exit warp takes the player back out to the town.
-        warp.OnWarp();
-        Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && UIManager.Instance.GetCurrentState() == UIState.Normal));
+            // The interior's exit warp takes the player back out to the town.
+            warp.OnWarp();
+            Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && UnityEngine.Object.FindObjectOfType<Warp>() == null && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        }
     }
 
     [Fact]
@@ -219,5 +236,34 @@ public class WalkTests : IClassFixture<LoginServer>
         Assert.Null(NetworkManager.Instance.GetAuthContext());
         Assert.Equal(5302, DataManager.Instance.GetWorldScene().TownID);
         Assert.Equal(UIState.Normal, UIManager.Instance.GetCurrentState());
+    }
+
+    /// <summary>A ground tap as it reaches the player: the point that the tap's ray hits on the ground, at a cell of the map.</summary>
+    static void Tap(PlayerCharacter player, float x, float y)
+    {
+        var hit = new RaycastHit { point = MathFunctions.GetWorldPhysicPosByLogicPos(true, new UnityEngine.Vector2(x, y)) };
+        typeof(PlayerCharacter).GetMethod("OnUserRequestMove", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .Invoke(player, new object[] { UnityEngine.Vector3.zero, hit });
+    }
+
+    [Fact]
+    public void WalkToTwoSpotsButNotOntoTheRocks()
+    {
+        Enter(5401, "Mina");
+        var player = AvatarManager.Instance.GetPlayerCharacter();
+        foreach (var spot in new[] { new UnityEngine.Vector2(4, 3), new UnityEngine.Vector2(-2, 6) })
+        {
+            // The player walks there over frames along the grid, and stands.
+            Tap(player, spot.x, spot.y);
+            Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.WALK || player.GetCurrentCharacterState() == E_CHARACTER_STATE.RUN));
+            Assert.True(Town.RunFrames(() => UnityEngine.Vector2.Distance(player.currentPosition, spot) < 0.1f && player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
+        }
+
+        // The rocks' cells are blocked: a tap there takes the player only to the walkable ground at their edge.
+        Assert.False(ManagerBase<GridSystem>.Instance.IsWalkable(true, 12, -12));
+        Tap(player, 12, -12);
+        Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.WALK || player.GetCurrentCharacterState() == E_CHARACTER_STATE.RUN));
+        Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
+        Assert.True(UnityEngine.Vector2.Distance(player.currentPosition, new UnityEngine.Vector2(12, -12)) >= 2f, player.currentPosition.ToString());
     }
 }

@@ -1,13 +1,50 @@
-// Stand-in for the game engine's (UnityEngine) Physics, Physics2D, colliders and rigidbodies: a world where no ray hits anything.
+// Stand-in for the game engine's (UnityEngine) Physics, Physics2D, colliders and rigidbodies: a world where a ray hits
+// only the solid box colliders of active objects (as axis-aligned boxes), and no other cast or collider hits anything.
 namespace UnityEngine
 {
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => false;
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { hitInfo = default; return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { hitInfo = default; return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(origin, direction, out _, maxDistance, layerMask);
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
+
+        // The nearest enabled, non-trigger box collider of an active object on a layer of the mask, that the ray enters.
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        {
+            hitInfo = default;
+            bool hit = false;
+            Vector3 d = direction.normalized;
+            float[] o = { origin.x, origin.y, origin.z }, dir = { d.x, d.y, d.z };
+            foreach (var obj in Object.EnumerateObjects(typeof(BoxCollider), false))
+            {
+                var box = (BoxCollider)obj;
+                if (!box.enabled || box.isTrigger || (layerMask & (1 << box.gameObject.layer)) == 0) continue;
+                Vector3 scale = box.transform.lossyScale, c = box.transform.position + Vector3.Scale(box.center, scale), size = Vector3.Scale(box.size, scale);
+                float[] lo = { c.x - System.Math.Abs(size.x) / 2, c.y - System.Math.Abs(size.y) / 2, c.z - System.Math.Abs(size.z) / 2 };
+                float[] hi = { c.x + System.Math.Abs(size.x) / 2, c.y + System.Math.Abs(size.y) / 2, c.z + System.Math.Abs(size.z) / 2 };
+                float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
+                int axis = -1;
+                for (int i = 0; i < 3 && tmin <= tmax; i++)
+                {
+                    if (System.Math.Abs(dir[i]) < 1e-7f)
+                    {
+                        if (o[i] < lo[i] || o[i] > hi[i]) tmin = float.PositiveInfinity;
+                        continue;
+                    }
+                    float t1 = (lo[i] - o[i]) / dir[i], t2 = (hi[i] - o[i]) / dir[i];
+                    if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+                    if (t1 > tmin) { tmin = t1; axis = i; }
+                    if (t2 < tmax) tmax = t2;
+                }
+                if (axis < 0 || tmin > tmax || tmin < 0 || tmin > maxDistance || (hit && tmin >= hitInfo.distance)) continue;
+                var normal = Vector3.zero;
+                if (axis == 0) normal.x = -System.Math.Sign(dir[0]); else if (axis == 1) normal.y = -System.Math.Sign(dir[1]); else normal.z = -System.Math.Sign(dir[2]);
+                hitInfo = new RaycastHit { point = origin + d * tmin, normal = normal, distance = tmin, collider = box };
+                hit = true;
+            }
+            return hit;
+        }
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => new RaycastHit[0];
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => new RaycastHit[0];
         public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => 0;
