@@ -1,0 +1,118 @@
+// Stand-in for the game's servers: the fishing group's answers (sea fishing, fillets, the fish guide book, the aquarium,
+// the road shop) and what a new player holds for them (floats in the barn, a fish guide book, an aquarium, a road shop).
+// The fish comes from the game's tables as the server reads them: the first fish of the float's habitat whose rarity is
+// the float's grade.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using QuavaRix;
+using FishHabitat = QuavaRix.Blueprint.FishHabitat;
+
+public partial class GameServer
+{
+    partial void RegisterFishing()
+    {
+        startingState.Add(p =>
+        {
+            Stuff(p, 20219, 3);
+            Stuff(p, 20220, 3);
+            // The guide book holds one fish already (an empty list is not written on the wire).
+            p.Town.FishBook = new FishBook { FishBookItemList = new List<FishBookItem> { new FishBookItem { FishRef = 30001, SizeGrade1 = 900 } } };
+            p.Town.RoadShop = new QuavaRix.RoadShop { Capacity = 4, RoadShopItemList = new List<RoadShopItem>(), CanAdvertAt = DateTime.Now };
+            var aquarium = Tables.Aquarium.Records.Values.OrderBy(a => a.ID).FirstOrDefault();
+            if (aquarium != null)
+                p.Town.Aquarium = new QuavaRix.Aquarium { AquariumRef = aquarium.ID, Pos = new GrPos { X = 66, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = AquariumState.Normal, BuildAt = DateTime.Now,
+                    FishList = new List<QuavaRix.Fish>(), FishRewardInfo = new AquariumFishRewardInfo { FishRewardStartAt = DateTime.Now } };
+        });
+
+        On<FishingReq>((player, req) =>
+        {
+            var stuff = Tables.Stuff[req.FishingFloatRef];
+            var floatRef = Tables.FishingFloat[req.FishingFloatRef];
+            if (stuff == null || floatRef == null)
+                return new FishingAck { Result = FishResult.BadFishingFloatRef };
+            if (stuff.LevLimit > player.Avatar.AvatarLevel.Level)
+                return new FishingAck { Result = FishResult.BadAvatarLevel };
+            var fishes = Tables.Fish.Records.Values.Where(f => f.Habitat == req.Habitat).ToList();
+            var fish = fishes.FirstOrDefault(f => f.FishRarity == floatRef.Grade) ?? fishes.FirstOrDefault();
+            if (fish == null)
+                return new FishingAck { Result = FishResult.BadFishRef };
+            var caught = new FishKeepnet { FishRef = fish.ID, FishGrade = 1, FishSize = 1000 + 500 * fish.FishRarity };
+            player.Avatar.FishKeepnet = caught;
+            var ack = new FishingAck
+            {
+                Result = FishResult.Success,
+                BarnChangeList = new List<BarnChangeBase> { Stuff(player, req.FishingFloatRef, -1) },
+                FishKeepnetChangeList = new List<FishKeepnetChangeBase> { new FishKeepnetChangeBase { FishKeepnetChangeAdd = new FishKeepnetChangeAdd { FishRef = caught.FishRef, FishGrade = caught.FishGrade, FishSize = caught.FishSize } } },
+            };
+            var book = player.Town.FishBook;
+            if (book != null && !book.FishBookItemList.Any(i => i.FishRef == fish.ID))
+            {
+                var item = new FishBookItem { FishRef = fish.ID, SizeGrade1 = caught.FishSize };
+                book.FishBookItemList.Add(item);
+                ack.FishBookChangeList = new List<FishBookChangeBase> { new FishBookChangeBase { FishBookItemChangeAdd = new FishBookItemChangeAdd { NewFishBookItem = item } } };
+            }
+            return ack;
+        });
+
+        On<FishFilletReq>((player, req) =>
+        {
+            if (player.Avatar.FishKeepnet == null || player.Avatar.FishKeepnet.FishRef != req.FishRef)
+                return new FishFilletAck { Result = FishResult.BadFishRef };
+            var grade = Tables.FishGrade.Records.Values.FirstOrDefault(g => g.FishID == req.FishRef && g.Grade == req.Grade);
+            player.Avatar.FishKeepnet = null;
+            var ack = new FishFilletAck
+            {
+                Result = FishResult.Success,
+                FishKeepnetChangeList = new List<FishKeepnetChangeBase> { new FishKeepnetChangeBase { FishKeepnetChangeRemove = new FishKeepnetChangeRemove { FishRef = req.FishRef } } },
+            };
+            if (grade != null && grade.StuffReward != null)
+                ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, grade.StuffReward.ItemRef, grade.StuffReward.Count) };
+            return ack;
+        });
+
+        // The keepnet's fish goes to the aquarium's tank of its habitat, while the tank has room.
+        On<AquariumFishAddReq>((player, req) =>
+        {
+            var aquarium = player.Town.Aquarium;
+            var fish = Tables.Fish[req.FishRef];
+            if (aquarium == null || fish == null || player.Avatar.FishKeepnet == null || player.Avatar.FishKeepnet.FishRef != req.FishRef)
+                return new AquariumFishAddAck { Result = AquariumResult.OverflowSeaFishTank };
+            var tank = Tables.Aquarium[aquarium.AquariumRef];
+            if (aquarium.FishList.Count(f => f.Habitat == fish.Habitat) >= (fish.Habitat == FishHabitat.Sea ? tank.SeaFishTank : tank.RiverFishTank))
+                return new AquariumFishAddAck { Result = fish.Habitat == FishHabitat.Sea ? AquariumResult.OverflowSeaFishTank : AquariumResult.OverflowRiverFishTank };
+            var added = new QuavaRix.Fish { FishNo = aquarium.FishList.Select(f => f.FishNo).DefaultIfEmpty().Max() + 1, FishRef = req.FishRef, Grade = req.FishGrade, FishSize = req.FishSize, Habitat = fish.Habitat };
+            aquarium.FishList.Add(added);
+            player.Avatar.FishKeepnet = null;
+            return new AquariumFishAddAck
+            {
+                Result = AquariumResult.Success,
+                AquariumChangeList = new List<AquariumChangeBase> { new AquariumChangeBase { AquariumChangeFishAdd = new AquariumChangeFishAdd { NewFish = added } } },
+                FishKeepnetChangeList = new List<FishKeepnetChangeBase> { new FishKeepnetChangeBase { FishKeepnetChangeRemove = new FishKeepnetChangeRemove { FishRef = req.FishRef } } },
+            };
+        });
+
+        // An item of the barn goes up for sale in a road shop slot at the price asked.
+        On<RoadShopItemSellReq>((player, req) =>
+        {
+            var shop = player.Town.RoadShop;
+            var barn = player.Avatar.Barn.BarnItemList.FirstOrDefault(i => i.BarnItemRef == req.StuffItemRef);
+            if (shop == null || Tables.Stuff[req.StuffItemRef] == null)
+                return new RoadShopItemSellAck { Result = RoadShopResult.BadStuffRef };
+            if (barn == null || barn.BarnItemCount < req.Count || req.Count <= 0)
+                return new RoadShopItemSellAck { Result = RoadShopResult.UnderflowStuff };
+            var item = new RoadShopItem { SlotNo = req.SlotNo, StuffRef = req.StuffItemRef, Count = req.Count, Price = req.Price, AdvertState = req.AdvertState, SellingState = RoadShopItemState.Selling, Nickname = player.Nickname };
+            shop.RoadShopItemList.Add(item);
+            if (req.AdvertState == RoadShopItemAdvertState.Advert)
+                shop.CanAdvertAt = DateTime.Now.AddMinutes(10);
+            return new RoadShopItemSellAck
+            {
+                Result = RoadShopResult.Success,
+                CanAdvertAt = shop.CanAdvertAt,
+                RoadShopChangeList = new List<RoadShopChangeBase> { new RoadShopChangeBase { RoadShopChangeItemAdd = new RoadShopChangeItemAdd { NewItem = item } } },
+                BarnChangeList = new List<BarnChangeBase> { Stuff(player, req.StuffItemRef, -req.Count) },
+            };
+        });
+    }
+}
