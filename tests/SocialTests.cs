@@ -22,10 +22,11 @@ public class SocialTests : IClassFixture<LoginServer>
         Town.Enter(server, 7100, "Cy");
 
         Hud().OnClickFriend();
-        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Friend Widget")));
+        // The widget asks for its list (the first page) as it opens.
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetFriend().FriendList.Count == 1));
         var friendWidget = WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget");
         friendWidget.OnClickAddFriend();
-        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Friend Recommend Widget")));
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget") is FriendRecommendWidget w && w.IsExpanded()));
         var recommend = WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget");
 
         // Each player is searched by the id that the game shows (base 32) and added from the result's row.
@@ -54,6 +55,7 @@ public class SocialTests : IClassFixture<LoginServer>
         var widget = WidgetManager.Instance.GetWidget<SettingWidget>("Setting Widget");
 
         // The music and effect toggles switch the sound at once; the one-to-one chat toggle is sent on close.
+        Town.RunFrames(2);
         widget.settingView.Find("Sound/Grid/1/Box").GetComponent<UIToggle>().value = false;
         widget.settingView.Find("Sound/Grid/2/Box").GetComponent<UIToggle>().value = false;
         Assert.False(GameConfig.CurrentSetting.BackgroundMusic);
