@@ -65,4 +65,21 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => !DataManager.Instance.GetMyAvatar().AvatarPreferences[QuavaRix.Blueprint.AvatarPreferenceType.OneToOneChatPropose]));
         Assert.False(player.Avatar.AvatarPreferenceList.First(p => p.Type == QuavaRix.Blueprint.AvatarPreferenceType.OneToOneChatPropose).Active);
     }
+
+    [Fact]
+    public void TwoMailsAreReadTheirCoinsAndItemsAddedAndTheMailsRemoved()
+    {
+        var player = Town.Enter(server, 7120, "Eve");
+        var me = DataManager.Instance.GetMyAvatar();
+        Assert.Equal(2, me.MailBoxList.Count);
+        int coin = me.Money.Coin, first = me.StuffStorage.FindItemByRefID(29101), second = me.StuffStorage.FindItemByRefID(29102);
+
+        // The mailbox's "get all" reads every mail at once.
+        NetworkHelper.SendMailRead(me.MailBoxList.Values.Select(m => m.MailNo).ToList());
+        Assert.True(Town.RunFrames(() => me.MailBoxList.Count == 0));
+        Assert.Equal(coin + 200, me.Money.Coin);
+        Assert.Equal(first + 2, me.StuffStorage.FindItemByRefID(29101));
+        Assert.Equal(second + 1, me.StuffStorage.FindItemByRefID(29102));
+        Assert.Empty(player.Avatar.MailList);
+    }
 }

@@ -25,6 +25,37 @@ public partial class GameServer
 
     partial void RegisterSocial()
     {
+        // Two mails in a new player's mailbox: one with coins, one with two kinds of items (the multi view).
+        startingState.Add(p =>
+        {
+            if (p.Avatar.MailList == null)
+                p.Avatar.MailList = new List<Mail>();
+            p.Avatar.MailList.Add(new Mail { MailNo = 1, Message = "Welcome", Coin = 200, ExpireAt = DateTime.Now.AddDays(7) });
+            p.Avatar.MailList.Add(new Mail { MailNo = 2, Message = "Welcome", ExpireAt = DateTime.Now.AddDays(7),
+                Stuff = new List<RewardItem> { new RewardItem { ItemRef = 29101, Count = 2 }, new RewardItem { ItemRef = 29102, Count = 1 } } });
+        });
+        On<MailReadReq>((player, req) =>
+        {
+            var ack = new MailReadAck { Result = MailResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase>(), BarnChangeList = new List<BarnChangeBase>(),
+                SiloChangeList = new List<SiloChangeBase>(), TicketChangeList = new List<TicketChangeBase>() };
+            var mails = player.Avatar.MailList.Where(m => req.MailNoList.Contains(m.MailNo)).ToList();
+            if (mails.Count != req.MailNoList.Count)
+                return new MailReadAck { Result = MailResult.BadMailNo };
+            foreach (var mail in mails)
+            {
+                if (mail.Coin != 0) ack.MoneyChangeList.Add(Coin(player, mail.Coin));
+                if (mail.Crystal != 0) ack.MoneyChangeList.Add(Crystal(player, mail.Crystal));
+                if (mail.Heart != 0) ack.MoneyChangeList.Add(Heart(player, mail.Heart));
+                foreach (var item in mail.Stuff ?? new List<RewardItem>())
+                    if (Tables.Stuff[item.ItemRef].Type == QuavaRix.Blueprint.StuffType.Silo) ack.SiloChangeList.Add(Seed(player, item.ItemRef, item.Count));
+                    else ack.BarnChangeList.Add(Stuff(player, item.ItemRef, item.Count));
+                foreach (var item in mail.Ticket ?? new List<RewardItem>())
+                    ack.TicketChangeList.Add(Ticket(player, item.ItemRef, item.Count));
+                player.Avatar.MailList.Remove(mail);
+            }
+            ack.MailChangeList = new List<MailChangeBase> { new MailChangeBase { MailChangeRemove = new MailChangeRemove { RemovedMailNoList = new List<int>(req.MailNoList) } } };
+            return ack;
+        });
         On<AvatarPreferenceUpdateReq>((player, req) =>
         {
             foreach (var preference in req.AvatarPreferenceList)
