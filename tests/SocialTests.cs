@@ -74,10 +74,23 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal(2, me.MailBoxList.Count);
         int coin = me.Money.Coin, first = me.StuffStorage.FindItemByRefID(29101), second = me.StuffStorage.FindItemByRefID(29102);
 
-        // The mailbox's "get all" reads every mail at once.
-        NetworkHelper.SendMailRead(me.MailBoxList.Values.Select(m => m.MailNo).ToList());
-        Assert.True(Town.RunFrames(() => me.MailBoxList.Count == 0));
+        // The mailbox lists both mails; its "get all" reads every mail at once.
+        Hud().OnClickMailBox();
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<MailBoxWidget>("MailBox Widget") is MailBoxWidget w && w.IsExpanded()));
+        var widget = WidgetManager.Instance.GetWidget<MailBoxWidget>("MailBox Widget");
+        Assert.Equal(2, widget.slotGrid.Items.Count);
+        widget.OnClickGetAll();
+        Assert.True(Town.RunFrames(() => me.MailBoxList.Count == 1));
         Assert.Equal(coin + 200, me.Money.Coin);
+
+        // "Get all" leaves a mail of several items to its own view, which shows each item and collects them.
+        Assert.True(Town.RunFrames(() => widget.slotGrid.Items.Count == 1 && widget.IsExpanded()));
+        widget.slotGrid.ViewCells.First(c => c.gameObject.activeSelf).GetComponent<MailBoxSlot>().ReadMail();
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<MailBoxMultiWidget>("MailBox Multi Widget") is MailBoxMultiWidget w && w.IsExpanded()));
+        var multi = WidgetManager.Instance.GetWidget<MailBoxMultiWidget>("MailBox Multi Widget");
+        Assert.Equal(2, multi.itemGrid.GetChildList().Count(t => t.gameObject.activeSelf));
+        multi.OnClickCollect();
+        Assert.True(Town.RunFrames(() => me.MailBoxList.Count == 0));
         Assert.Equal(first + 2, me.StuffStorage.FindItemByRefID(29101));
         Assert.Equal(second + 1, me.StuffStorage.FindItemByRefID(29102));
         Assert.Empty(player.Avatar.MailList);
