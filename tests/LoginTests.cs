@@ -6,30 +6,37 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The stand-in server on a free port, with the settings pointed at it, and the scenes of the start.</summary>
+/// <summary>The stand-in server on a free port, with the settings pointed at it, and the scenes of the start. One server
+/// serves every test class: the client keeps the entry meta it fetched first (FrontendSceneMain.entryMeta) for hours.</summary>
 public class LoginServer : IDisposable
 {
-    public readonly GameServer Server = new GameServer();
-
-    public LoginServer()
+    static readonly Lazy<GameServer> shared = new Lazy<GameServer>(() =>
     {
+        var server = new GameServer();
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        Server.Start(port);
+        server.Start(port);
+        return server;
+    });
+
+    public readonly GameServer Server = shared.Value;
+
+    public LoginServer()
+    {
         GameConfig.Distribution.entryMetaUrl = Server.EntryMetaUrl;
         Scenes.Register();
     }
 
-    public void Dispose() { Server.Dispose(); }
+    public void Dispose() { }
 }
 
 public class LoginTests : IClassFixture<LoginServer>
 {
     readonly GameServer server;
 
-    public LoginTests(LoginServer fixture) { server = fixture.Server; }
+    public LoginTests(LoginServer fixture) { server = fixture.Server; Town.LogOut(); }
 
     static bool RunFrames(Func<bool> until)
     {
@@ -79,6 +86,7 @@ public class LoginTests : IClassFixture<LoginServer>
     public void NewPlayerRegistersInTheAvatarSceneAndReachesTheTown()
     {
         CylarixHubPlugin.SetShardId("0"); // a hub account that has never played
+        GameManager.Account.UserID = 0;   // on a fresh install (an earlier test's login keeps its id in this process)
         SceneManager.LoadScene("FrontendMenu");
 
         // DS auth finds no town: the avatar scene opens, and the maker's start button registers the avatar.

@@ -81,6 +81,8 @@ public partial class GameServer
         avatar.LetterPaperInfo = new LetterPaperInfo { LetterPaperCount = 5, LetterPaperLastUpdateAt = now };
         avatar.FarmWaterBucketInfo = new FarmWaterBucketInfo { FarmWaterBucketCount = 3, FarmWaterBucketLastUpdateAt = now };
         avatar.AquariumFishFeedInfo = new AquariumFishFeedInfo { AquariumFishFeedCount = 3, AquariumFishFeedLastUpdateAt = now };
+        avatar.HandInfo = new AvatarSpecialtyMakerHandInfo { HandCount = 3, LastUpdateAt = now };
+        avatar.AvatarPondFishing = new AvatarPondFishing { TokenCount = 5, TokenLastUpdateAt = now };
 
         var town = p.Town;
         var house = Tables.House.Records.Values.OrderBy(h => h.ID).FirstOrDefault();
