@@ -22,7 +22,12 @@ public static class Scenes
         foreach (var animSet in new[] { "human", "human_emotion", "human_select" })
             Prefab("AnimSet_" + animSet, null, "Animation");
         Prefab("Profile Camera", p => Node(p, "Character", "EquipParts"), "Camera");
-        Prefab("Bone_human", p => Node(p, "Bip001"));
+        // The skeleton: the bones that become the character's sockets (head, body, hands).
+        Prefab("Bone_human", p =>
+        {
+            foreach (var bone in new[] { "Bip001 Spine1", "Bip001 Spine1/Bip001 Head", "Bip001 Spine1/Bip001 L Hand", "Bip001 Spine1/Bip001 R Hand" })
+                Node(p, "Bip001/" + bone);
+        });
         foreach (var train in new[] { "Train_MyTown", "Train_OtherTown" })
             Prefab(train, p =>
             {
@@ -149,6 +154,9 @@ public static class Scenes
     static void TownScene()
     {
         var camera = MainCamera();
+        // The town camera: its player camera states, and the overlay camera that placing turns on.
+        Node(camera, "", "PlayerCamera");
+        Node(camera, "Overlay Camera", "Camera").SetActive(false);
         var light = Root("Directional Light", "Light", "EnvironmentController");
         var world = Root("World");
         var main = Root("TownSceneMain", "TownSceneMain");
@@ -156,8 +164,16 @@ public static class Scenes
         foreach (var group in new[] { "ground", "groundDeco", "fieldSlot", "fxGroup", "buildingGroup", "outdoorPropGroup", "indoorPropGroup", "interiorGroup", "characterGroup", "animalGroup", "fishGroup", "wildGroup" })
             fields[group] = Node(world, char.ToUpper(group[0]) + group.Substring(1));
         TownGround(world);
+        // The field slots of the town's two sites (the FieldSlot table's Site rows), each named after its site.
+        foreach (var site in new[] { (101, 50, 45), (102, 56, 45) })
+        {
+            var slot = Node((GameObject)fields["fieldSlot"], "Site/" + (site.Item1 - 100), "FieldSlot").GetComponent<FieldSlot>();
+            slot.slotIndex = site.Item1;
+            slot.dimension = new Vector2(4, 4);
+            slot.transform.position = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(site.Item2, site.Item3), 0f);
+        }
         // The player's character, found by its tag as the managers start; the town login maps it to the avatar.
-        var player = Node((GameObject)fields["characterGroup"], "Player", "PlayerCharacter");
+        var player = Node((GameObject)fields["characterGroup"], "Player", "PlayerCharacter", "Pathfinding.Seeker");
         player.tag = "Player";
         Set(main, "TownSceneMain", fields);
         // The quality controller with a preset of every quality level (default options).
@@ -174,6 +190,12 @@ public static class Scenes
     static void TownGround(GameObject world)
     {
         var ground = Node(world, "Ground", "Ground");
+        // The ground's surface (y = 0) over the map's 200 x 200 cells, on the layer that placing casts its rays at.
+        var surface = Node(ground, "Surface", "BoxCollider");
+        surface.layer = LayerMask.NameToLayer("Ground");
+        Vector3 low = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-100, -100), 0f), high = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(100, 100), 0f);
+        surface.transform.position = new Vector3((low.x + high.x) / 2, -0.5f, (low.z + high.z) / 2);
+        surface.GetComponent<BoxCollider>().size = new Vector3(Mathf.Abs(high.x - low.x), 1f, Mathf.Abs(high.z - low.z));
         var station = Node(ground, "TrainStation", "TrainStation");
         Set(station, "TrainStation", new Dictionary<string, object>
         {
@@ -182,13 +204,26 @@ public static class Scenes
             { "crossBar1", Node(station, "CrossBar1").transform },
             { "crossBar2", Node(station, "CrossBar2").transform },
         });
+        // The pond (where pond fishing starts), the fish guide book and the road shop, on the ground of Map13.
+        var pond = Node(ground, "Pond", "TraitTouchable", "Pond");
+        pond.transform.position = new Vector3(-25.5f, 0f, 24.5f);
+        Set(pond, "Pond", new Dictionary<string, object> { { "pondFishSpawnPoint", Node(pond, "FishSpawnPoint").transform } });
+        var guidebook = Node(ground, "FishGuidebook", "TraitTouchable", "CueBirdNest", "FishGuidebook");
+        guidebook.transform.position = new Vector3(-18f, 0f, 18f);
+        var roadShop = Node(ground, "RoadShop", "TraitTouchable", "CueBirdNest", "RoadShop");
+        roadShop.transform.position = new Vector3(6f, 0f, -6f);
+        Set(roadShop, "RoadShop", new Dictionary<string, object> { { "curtain", Node(roadShop, "Curtain").transform } });
         Set(ground, "Ground", new Dictionary<string, object>
         {
+            { "pond", pond.GetComponent("Pond") },
+            { "fishguideBook", guidebook.GetComponent("FishGuidebook") },
+            { "roadShop", roadShop.GetComponent("RoadShop") },
             { "bridgesBroken", new List<GameObject>() },
             { "bridgesUnbroken", new List<GameObject>() },
             { "trainStation", station.GetComponent("TrainStation") },
             { "trainSocket", Node(ground, "TrainSocket").transform },
             { "trainPlatformSocket", Node(ground, "TrainPlatformSocket").transform },
+            { "dock", Dock(ground) },
         });
         var deco = Node(world, "GroundDeco", "GroundDeco");
         var decoFields = new Dictionary<string, object>();
@@ -198,6 +233,14 @@ public static class Scenes
         Set(deco, "GroundDeco", decoFields);
         // The decoration comes up with the world of the town's map (GameManager.RebuildWorldScene).
         deco.SetActive(false);
+    }
+
+    // The ground's dock, broken or rebuilt as the town's dock slot building is.
+    static GameObject Dock(GameObject ground)
+    {
+        var dock = Node(ground, "Dock", "Dock");
+        Set(dock, "Dock", new Dictionary<string, object> { { "broken", Node(dock, "Broken").transform }, { "unbroken", Node(dock, "Unbroken").transform } });
+        return dock;
     }
 
     // The main camera with its controller, which holds a preset of every camera state (default options).

@@ -62,8 +62,6 @@ public class ServerTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Data.GetWorldScene().TownID == 5201 && Data.GetMyHouse() != null && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
         Assert.Equal(new long[] { 5201 }, server.InTown(5201).ToArray());
         Assert.Empty(server.InTown(5202));
-
-        Town.LogOut();
     }
 
     [Fact]

@@ -74,6 +74,7 @@ public partial class GameServer
         var avatar = p.Avatar;
         var now = DateTime.Now;
         avatar.AvatarMoney = new AvatarMoney { Coin = 5000, Crystal = 100, Heart = 50 };
+        avatar.AvatarFame = new AvatarFame { FameRef = Tables.Fame.Records.Keys.DefaultIfEmpty().Min() };
         avatar.Silo = new SiloInfo { SiloCapacity = 100, SiloItemList = new List<SiloItem>() };
         avatar.Barn = new BarnInfo { BarnCapacity = 100, BarnItemList = new List<BarnItem>() };
         avatar.Furniture = new FurnitureInfo { FurnitureItemList = new List<FurnitureItem>() };
@@ -155,7 +156,7 @@ public partial class GameServer
         item.SiloItemCount = (short)Math.Max(0, item.SiloItemCount + delta);
         if (item.SiloItemCount == 0)
             silo.SiloItemList.Remove(item);
-        silo.TypeCount = (short)silo.SiloItemList.Count;
+        silo.TypeCount = (short)silo.SiloItemList.Sum(i => i.SiloItemCount); // the client takes it as the items held, against the capacity
         return new SiloChangeBase { SiloItemChangeCount = new SiloItemChangeCount { SiloItemRef = stuffRef, DeltaItemCount = (short)delta, NewItemCount = item.SiloItemCount, NewTypeCount = silo.TypeCount } };
     }
 
@@ -168,7 +169,7 @@ public partial class GameServer
         item.BarnItemCount = (short)Math.Max(0, item.BarnItemCount + delta);
         if (item.BarnItemCount == 0)
             barn.BarnItemList.Remove(item);
-        barn.TypeCount = (short)barn.BarnItemList.Count;
+        barn.TypeCount = (short)barn.BarnItemList.Sum(i => i.BarnItemCount); // the client takes it as the items held, against the capacity
         return new BarnChangeBase { BarnItemChangeCount = new BarnItemChangeCount { BarnItemRef = stuffRef, DeltaItemCount = (short)delta, NewItemCount = item.BarnItemCount, NewTypeCount = barn.TypeCount } };
     }
 
