@@ -43,13 +43,7 @@ public class ServerTests : IClassFixture<LoginServer>
         server.AddPlayer(5202, "Bo");
         Assert.True(Town.RunFrames(() => InTown(5201)));
 
-        // What SceneHelper.LeaveTown's state does once its HUD is shrunk (MainHUDWidget.ShrinkAll opens the chat
-        // widget, which the social group ships): DS auth and town booking, then TS auth and the town login visit.
-        var visit = new AuthCtxVisitTown(5202);
-        NetworkManager.Instance.BeginDSAuthSession(visit);
-        Assert.True(Town.RunFrames(() => visit.result != AuthCtxVisitTown.Result.NotRespond));
-        Assert.Equal(AuthCtxVisitTown.Result.Succeed, visit.result);
-        NetworkManager.Instance.BeginTSAuthSession(visit.townServerIp, visit.townServerPort, visit);
+        SceneHelper.LeaveTown(5202);
         Assert.True(Town.RunFrames(() => InTown(5202)));
         Assert.False(Data.IsInMyTown());
         Assert.Equal("Bo", Data.GetTown().Name);
