@@ -20,7 +20,7 @@ public class ServerTests : IClassFixture<LoginServer>
     [Fact]
     public void KnownPlayerArrivesWithHouseFarmAndFactory()
     {
-        Town.Enter(server, 5101, "Ann");
+        Town.Enter(server, 15101, "Ann");
 
         // The town from the shipped tables: a house, farm plots and a factory.
         Assert.NotNull(Data.GetMyHouse());
@@ -32,40 +32,40 @@ public class ServerTests : IClassFixture<LoginServer>
         // The avatar: a gender, an outfit from the avatar maker's parts, and money.
         var me = Data.GetMyAvatar();
         Assert.Equal(QuavaRix.Blueprint.Gender.Female, me.Appearence.Gender);
-        Assert.Equal(10003, server.PlayerOf(5101).Outfit.HairRef);
+        Assert.Equal(10003, server.PlayerOf(15101).Outfit.HairRef);
         Assert.True(me.Money.Coin > 0 && me.Money.Crystal > 0 && me.Money.Heart > 0);
     }
 
     [Fact]
     public void VisitsAnotherPlayersTownAndComesHome()
     {
-        Town.Enter(server, 5201, "Ann");
-        server.AddPlayer(5202, "Bo");
-        Assert.True(Town.RunFrames(() => InTown(5201)));
+        Town.Enter(server, 15201, "Ann");
+        server.AddPlayer(15202, "Bo");
+        Assert.True(Town.RunFrames(() => InTown(15201)));
 
-        SceneHelper.LeaveTown(5202);
-        Assert.True(Town.RunFrames(() => InTown(5202)));
+        SceneHelper.LeaveTown(15202);
+        Assert.True(Town.RunFrames(() => InTown(15202)));
         Assert.False(Data.IsInMyTown());
         Assert.Equal("Bo", Data.GetTown().Name);
         Assert.NotNull(Data.GetHouse());
         Assert.Null(Data.GetMyHouse());
-        Assert.Equal(new long[] { 5201 }, server.InTown(5202).ToArray());
+        Assert.Equal(new long[] { 15201 }, server.InTown(15202).ToArray());
 
         // Warping home takes the player into the house (VisitHouseJob), which tells the load finished itself.
         SceneHelper.WarpHome();
-        Assert.True(Town.RunFrames(() => Data.GetWorldScene().TownID == 5201 && Data.GetMyHouse() != null && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
-        Assert.Equal(new long[] { 5201 }, server.InTown(5201).ToArray());
-        Assert.Empty(server.InTown(5202));
+        Assert.True(Town.RunFrames(() => Data.GetWorldScene().TownID == 15201 && Data.GetMyHouse() != null && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        Assert.Equal(new long[] { 15201 }, server.InTown(15201).ToArray());
+        Assert.Empty(server.InTown(15202));
     }
 
     [Fact]
     public void PushedChatReachesThePlayer()
     {
-        Town.Enter(server, 5301, "Ann");
+        Town.Enter(server, 15301, "Ann");
         var chat = Data.GetTownChat();
         int before = chat.buffer.GetCount();
 
-        server.PushToTown(5301, new ChatChangeNoti { ChatChangeList = new System.Collections.Generic.List<ChatChangeBase> {
+        server.PushToTown(15301, new ChatChangeNoti { ChatChangeList = new System.Collections.Generic.List<ChatChangeBase> {
             new ChatChangeBase { ChatChangeGroupMessage = new ChatChangeGroupMessage { SenderId = 77, Nickname = "Cy", LevelPoint = 1, Message = "hello" } } } });
 
         Assert.True(Town.RunFrames(() => chat.buffer.GetCount() > before));
@@ -75,16 +75,16 @@ public class ServerTests : IClassFixture<LoginServer>
     [Fact]
     public void ProfilePictureUploadsAndDownloads()
     {
-        Town.Enter(server, 5401, "Ann");
+        Town.Enter(server, 15401, "Ann");
         bool? uploaded = null;
         Texture2D downloaded = null;
         var host = new GameObject("host");
-        GameManager.Tools.profileUploader.Upload(5401, new byte[] { 1, 2, 3 }, GOAction<bool>.New(host).OnAlways(ok => uploaded = ok), null);
+        GameManager.Tools.profileUploader.Upload(15401, new byte[] { 1, 2, 3 }, GOAction<bool>.New(host).OnAlways(ok => uploaded = ok), null);
         Assert.True(Town.RunFrames(() => uploaded != null));
         Assert.True(uploaded);
 
-        GameManager.Tools.DownloadProfileThumbnail(5401, GOAction<Texture2D>.New(host).OnAlways(t => downloaded = t));
+        GameManager.Tools.DownloadProfileThumbnail(15401, GOAction<Texture2D>.New(host).OnAlways(t => downloaded = t));
         Assert.True(Town.RunFrames(() => downloaded != null));
-        Assert.Equal(new byte[] { 1, 2, 3 }, server.Images["5401"]);
+        Assert.Equal(new byte[] { 1, 2, 3 }, server.Images["15401"]);
     }
 }
