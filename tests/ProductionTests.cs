@@ -173,6 +173,28 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.Equal(next.Capacity, player.Avatar.Silo.SiloCapacity);
     }
 
+    [Fact]
+    public void SkillLevelsUpForItsCoins()
+    {
+        // A player past the first level whose farm skill has the experience its next level takes.
+        Enter(5106, "Learner", p => { p.Avatar.AvatarLevel.Level = 3; p.Avatar.SkillList.First(k => k.SkillType == SkillType.Farm).SkillExp = 10; });
+        int coins = Me.Money.Coin;
+        ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").OnClickSkill();
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Skill Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SkillWidget>("Skill Widget");
+        var view = widget.transform.Find("Child/Views/0").GetComponent<SkillView>();
+        Assert.True(Town.RunFrames(() => view.transform.Find("Grid").childCount == 4));
+
+        // The farm skill's level-up shows its cost and is open; learning it takes the coins.
+        var farm = view.transform.Find("Grid/Farm").GetComponent<SkillSlot>();
+        farm.OnClickLevelUp();
+        Assert.True(view.transform.Find("Tooltip/LevelUp/LevelUp").GetComponent<TButtonEnabler>().enableButton);
+        view.OnClickLevelUp();
+        Assert.True(Town.RunFrames(() => Me.AvatarSkills.First(k => k.SkillType == SkillType.Farm).SkillLevel == 2));
+        Assert.Equal(coins - 100, Me.Money.Coin);
+        Assert.True(Town.RunFrames(() => view.transform.Find("Grid/Farm/Title/Star/Level").GetComponent<UILabel>().text == "2"));
+    }
+
     GameObject[] Plot(GameServer.Player player) { return Plots(player, 2); }
 
     static FarmController Farm(GameObject plot)

@@ -22,6 +22,9 @@ public partial class GameServer
             p.Avatar.Barn.BarnCapacity = barn.Capacity;
             foreach (var crop in Tables.Crop.Records.Keys.OrderBy(id => id).Take(2))
                 Seed(p, crop, 3);
+            // Every skill at its first level.
+            p.Avatar.SkillList = Tables.Skill.Records.Values.Where(k => k.SkillLevel == 1).OrderBy(k => k.SkillType)
+                .Select(k => new AvatarSkill { SkillType = k.SkillType, SkillLevel = 1, SkillExp = 0 }).ToList();
             // Goods in the barn: what the next silo and barn grades take.
             foreach (var next in Tables.WareHouse.Records.Values.Where(w => w.Grade == 2))
                 foreach (var m in new[] { next.Material1, next.Material2, next.Material3 })
@@ -69,6 +72,17 @@ public partial class GameServer
             player.Avatar.Barn.BarnCapacity = grade.Capacity;
             ack.BarnChangeList.Add(new BarnChangeBase { BarnChangeCapacity = new BarnChangeCapacity { BarnWareHouseRef = grade.ID, BarnCapacity = grade.Capacity } });
             return ack;
+        });
+
+        On<SkillLevelUpgradeReq>((player, req) =>
+        {
+            // The next level, for the current level's coins and experience.
+            var skill = player.Avatar.SkillList.First(k => k.SkillType == req.SkillType);
+            var level = Tables.Skill.Records.Values.First(k => k.SkillType == skill.SkillType && k.SkillLevel == skill.SkillLevel);
+            skill.SkillLevel++;
+            skill.SkillExp = Math.Max(0, skill.SkillExp - level.Exp);
+            return new SkillLevelUpgradeAck { Result = SkillResult.Ok, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -level.CostCoin) },
+                SkillChangeList = new List<SkillChangeBase> { new SkillChangeBase { SkillChangeLevel = new SkillChangeLevel { SkillType = skill.SkillType, NewLevel = skill.SkillLevel, NewExp = skill.SkillExp } } } };
         });
 
         On<FactoryProductAddReq>((player, req) =>

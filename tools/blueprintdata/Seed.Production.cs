@@ -39,5 +39,10 @@ static partial class Program
                 Material2 = new QuavaRix.MaterialItem(), Material3 = new QuavaRix.MaterialItem() };
             t.L10N.WareHouse.Records[w.id] = new L10N.WareHouse { ID = w.id, ExtName = w.text };
         }
+
+        // Skills: each of the four at levels 1 to 3; a level's Exp is what it takes to reach the next (0 at the top).
+        foreach (SkillType type in new[] { SkillType.Farm, SkillType.Factory, SkillType.Ranch, SkillType.Tree })
+            for (short lv = 1; lv <= 3; lv++)
+                t.Skill.Records[4000 + (int)type * 10 + lv] = new Skill { SkillType = type, SkillLevel = lv, Exp = lv < 3 ? 10 * lv : 0, CostCoin = 100 * lv, ExpBoostPml = 50 * (lv - 1), TimeBoostPml = 50 * (lv - 1) };
     }
 }
