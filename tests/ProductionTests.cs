@@ -17,6 +17,12 @@ public class ProductionTests : IClassFixture<LoginServer>
     /// <summary>Logs in a known player whose saved state the setup changed first (as a past session left it).</summary>
     GameServer.Player Enter(long avatarId, string nickname, Action<GameServer.Player> before = null)
     {
+        // A test before left its player in the town: log out to the title first, as the game does.
+        if (SceneManager.GetActiveScene().name == "TownScene")
+        {
+            SceneHelper.BackToFrontendMenu();
+            Assert.True(Town.RunFrames(() => SceneManager.GetActiveScene().name == "FrontendMenu" && NetworkManager.Instance.GetAuthContext() == null));
+        }
         var player = server.AddPlayer(avatarId, nickname);
         if (before != null)
             before(player);
