@@ -1,0 +1,191 @@
+using System;
+using System.Linq;
+using QuavaRix;
+using UnityEngine;
+using Xunit;
+using Vector2 = UnityEngine.Vector2;
+
+/// <summary>The orders, quests and progress jobs, each from the town as the player reaches it.</summary>
+public class OrdersTests : IClassFixture<LoginServer>
+{
+    readonly GameServer server;
+
+    public OrdersTests(LoginServer fixture) { server = fixture.Server; }
+
+    static UIManager UI { get { return ManagerBase<UIManager>.Instance; } }
+    static WidgetManager Widgets { get { return ManagerBase<WidgetManager>.Instance; } }
+    static MyAvatarData Me { get { return ManagerBase<DataManager>.Instance.GetMyAvatar(); } }
+
+    static MainHUDWidget Hud { get { return Widgets.GetWidget<MainHUDWidget>("Main HUD Widget"); } }
+
+    static bool Shown(string widget)
+    {
+        var w = Widgets.GetWidget<WidgetBaseEx>(widget);
+        return w != null && w.IsExpanded();
+    }
+
+    static T Open<T>(string widget) where T : MonoBehaviour
+    {
+        Assert.True(Town.RunFrames(() => Widgets.GetWidget<T>(widget) != null && Widgets.IsWidgetActive(widget)));
+        return Widgets.GetWidget<T>(widget);
+    }
+
+    [Fact]
+    public void AchievementRewardsAreCollected()
+    {
+        Town.Enter(server, 5201, "Ada");
+        int crystal = Me.Money.Crystal;
+        Hud.OnClickAchieve();
+        var widget = Open<AchieveWidget>("Achieve Widget");
+        Assert.True(Town.RunFrames(() => widget.IsExpanded()));
+
+        // Each group's slot collects its reward: the group is complete and its money arrives.
+        foreach (var group in new[] { "001", "002" })
+            widget.slotGrid.transform.Find(group).GetComponent<AchieveSlot>().OnClickGetItem();
+        Assert.True(Town.RunFrames(() => Me.Achievements.All(a => a.State == AchievementState.Complete)));
+        Assert.True(Town.RunFrames(() => Me.Money.Crystal == crystal + 5));
+        foreach (var group in new[] { "001", "002" })
+            Assert.True(widget.slotGrid.transform.Find(group + "/Child/Complete").gameObject.activeSelf);
+    }
+
+    /// <summary>An achievement's reward collected from the Achieve widget; the widget is closed again.</summary>
+    static void CollectAchievement(string group)
+    {
+        Hud.OnClickAchieve();
+        var achieve = Open<AchieveWidget>("Achieve Widget");
+        Assert.True(Town.RunFrames(() => achieve.IsExpanded()));
+        achieve.slotGrid.transform.Find(group).GetComponent<AchieveSlot>().OnClickGetItem();
+        Assert.True(Town.RunFrames(() => Me.Achievements.Find(a => a.GroupRef == int.Parse(group)).State == AchievementState.Complete));
+        achieve.OnClickClose();
+    }
+
+    /// <summary>The level-up screen of each level in turn, each closed by the player.</summary>
+    static void LevelUpScreens(int from, int to)
+    {
+        for (int level = from; level <= to; level++)
+        {
+            LevelUpWidget levelUp = null;
+            Assert.True(Town.RunFrames(() => (levelUp = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && levelUp.level == level && levelUp.IsExpanded()), "level-up screen " + level + ", shown: " + (levelUp == null ? "none" : levelUp.level + " " + levelUp.viewType + " " + levelUp.IsExpanded()));
+            Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_UP, levelUp.viewType);
+            levelUp.OnClose();
+        }
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Level Up Widget")));
+    }
+
+    [Fact]
+    public void LevelRewardsAreCollectedUpToTheLastLevel()
+    {
+        Town.Enter(server, 5206, "Lev");
+        int coin = Me.Money.Coin;
+
+        // The first reward's exp takes the player from level 1 to 3: the rewards of levels 2 and 3 follow, one at a
+        // time, each with its screen.
+        CollectAchievement("001");
+        Assert.Equal(3, Me.Level);
+        LevelUpScreens(2, 3);
+        Assert.Equal(3, Me.RewardLevel);
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 100 + 100 + 150));
+
+        // The level's tap previews the next level.
+        Hud.OnClickLevel();
+        LevelUpWidget preview = null;
+        Assert.True(Town.RunFrames(() => (preview = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && preview.level == 4 && preview.IsExpanded()));
+        Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_PREVIEW, preview.viewType);
+        preview.OnClose();
+
+        // The second takes the player to the last level of the table, where the tap has no next level to preview.
+        CollectAchievement("002");
+        LevelUpScreens(4, 10);
+        Assert.Equal(10, Me.RewardLevel);
+        Hud.OnClickLevel();
+        Town.RunFrames(10);
+        Assert.Equal(UIState.Normal, UI.GetCurrentState());
+        Assert.False(Shown("Level Up Widget"));
+    }
+
+    [Fact]
+    public void TimeOrderIsAddedByTheTownAndSupplied()
+    {
+        Town.Enter(server, 5203, "Tim");
+        var quests = ManagerBase<QuestManager>.Instance;
+        // The town's own check asks for a time order when it has none; the quest column shows it.
+        Assert.True(Town.RunFrames(() => quests.TimeOrderData != null));
+        var order = quests.TimeOrderData.TimeOrder;
+        Assert.Equal(2, order.BoxList.Count);
+        var column = Widgets.GetWidget<QuestWidget>("Quest Widget");
+        Assert.True(Town.RunFrames(() => column.view.transform.Find("Slots/" + QuestWidget.TimeOrderSlot) != null));
+
+        // Each box is supplied with its goods from the barn.
+        int coin = Me.Money.Coin;
+        foreach (var box in order.BoxList.ToList())
+            NetworkHelper.SendTimeOrderSupply(order.TimeOrderRef, box.BoxNo);
+        Assert.True(Town.RunFrames(() => order.BoxList.All(b => b.BoxState == TimeOrderBoxState.Closed)));
+        Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
+        Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
+    }
+
+    [Fact]
+    public void DwellersAreInvitedWithTheirTickets()
+    {
+        Town.Enter(server, 5205, "Dora");
+        var town = ManagerBase<DataManager>.Instance.GetTown();
+        Assert.Equal(10, Me.Ticket.FindItemByRefID(501));
+
+        NetworkHelper.SendDwellerAdd(3101);
+        NetworkHelper.SendDwellerAdd(3201);
+        Assert.True(Town.RunFrames(() => town.Dwellers.Count == 2));
+        Assert.Equal(new[] { 3101, 3201 }, town.Dwellers.Select(d => d.DwellerRef.ID).OrderBy(i => i));
+        Assert.Equal(0, Me.Ticket.FindItemByRefID(501));
+        Assert.Equal(0, Me.Ticket.FindItemByRefID(502));
+    }
+
+    [Fact]
+    public void AttendanceDaysAreAttended()
+    {
+        Town.Enter(server, 5209, "Tess");
+        int coin = Me.Money.Coin, crystal = Me.Money.Crystal;
+        short month = Me.Attendance.Month;
+
+        NetworkHelper.SendAttendanceBasicAttend(month, 1, Vector2.zero);
+        Assert.True(Town.RunFrames(() => Me.AvatarAttendance.LastAttendDayNo == 1));
+        NetworkHelper.SendAttendanceBasicAttend(month, 2, Vector2.zero);
+        Assert.True(Town.RunFrames(() => Me.AvatarAttendance.LastAttendDayNo == 2 && Me.Money.Crystal == crystal + 5));
+        Assert.Equal(coin + 100, Me.Money.Coin);
+    }
+
+    [Fact]
+    public void RaftOpensNowAndBoatsAreBought()
+    {
+        Town.Enter(server, 5202, "Rafe");
+        var raft = ManagerBase<DataManager>.Instance.GetRaft();
+        Assert.NotNull(raft);
+
+        bool opened = false;
+        NetworkHelper.SendRaftOpenNow(0, () => opened = true, null);
+        Assert.True(Town.RunFrames(() => opened));
+        Assert.Equal(QuavaRix.RaftState.Playing, ManagerBase<DataManager>.Instance.GetRaft().State);
+
+        NetworkHelper.SendAddBoat(1, null);
+        NetworkHelper.SendAddBoat(2, null);
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetBoatList().Count == 2));
+    }
+
+    [Fact]
+    public void FameRankingIsRecorded()
+    {
+        Town.Enter(server, 5208, "Fay");
+        bool next = false;
+        NetworkHelper.SendFameRankingRecord(GOAction.New().OnLive(() => next = true));
+        Assert.True(Town.RunFrames(() => next));
+        var ranking = ManagerBase<DataManager>.Instance.GetRankingListData().fameRankingData;
+        Assert.Equal(5208, ranking.MyRecord.AvatarId);
+    }
+
+    [Fact]
+    public void BannerEventsArriveWithTheLogin()
+    {
+        Town.Enter(server, 5210, "Bea");
+        Assert.Equal(2, Me.EventData.EventList.Count(e => e.EventType == PayEventType.CafeEvent));
+    }
+}
