@@ -44,5 +44,18 @@ static partial class Program
         foreach (SkillType type in new[] { SkillType.Farm, SkillType.Factory, SkillType.Ranch, SkillType.Tree })
             for (short lv = 1; lv <= 3; lv++)
                 t.Skill.Records[4000 + (int)type * 10 + lv] = new Skill { SkillType = type, SkillLevel = lv, Exp = lv < 3 ? 10 * lv : 0, CostCoin = 100 * lv, ExpBoostPml = 50 * (lv - 1), TimeBoostPml = 50 * (lv - 1) };
+
+        // A ranch of each kind that holds livestock, and its animals (their models are Livestock_<name>), with their
+        // feed and product (barn goods).
+        foreach (var r in new (int id, RanchType type, string name, string text, int feed, int product, string productText)[] {
+            (5101, RanchType.Milk, "Cow", "Cow", 2104, 2201, "Milk"), (5102, RanchType.Egg, "Sheep", "Sheep", 2103, 2202, "Wool") })
+        {
+            t.Ranch.Records[r.id] = new Ranch { ID = r.id, Type = r.type, MaxLivestockQty = 3, Exterior = "Ranch_" + r.name, Area = new QuavaRix.GrSize { Width = 6, Height = 6 }, LevLimit1 = 1, Price1 = 100, BundleNumber = -1 };
+            t.L10N.Ranch.Records[r.id] = new L10N.Ranch { ID = r.id, ExtName = r.text + " ranch" };
+            t.Livestock.Records[r.id + 100] = new Livestock { ID = r.id + 100, Name = "Livestock_" + r.name, Type = r.type, LevLimit = 1, Feed = r.feed,
+                Product = new QuavaRix.MaterialItem { ItemRef = r.product, Count = 1 }, Price1 = 50, BoneName = r.name.ToLowerInvariant(), WalkSpeed = 1f, RunSpeed = 2f, BundleNumber = -1 };
+            t.Stuff.Records[r.product] = new Stuff { ID = r.product, Name = r.productText, Type = StuffType.Barn, Exp = 2, LevLimit = 1, Price = 40, Desc = r.productText };
+            t.L10N.Stuff.Records[r.product] = new L10N.Stuff { ID = r.product, ExtName = r.productText, Desc = r.productText };
+        }
     }
 }
