@@ -174,7 +174,9 @@ public static class Scenes
         foreach (QualityLevel level in Enum.GetValues(typeof(QualityLevel)))
             presets.Add(new QualitySetting { qualityLevel = level });
         Set(quality, "QualityController", new Dictionary<string, object> { { "presets", presets } });
-        Activate(camera, light, quality, world, Hud(main), main);
+        // The scene's main wakes before the world: its Awake sets the scene type that the ground's objects read as they
+        // wake (the road shop stays enabled only in a town scene).
+        Activate(camera, light, quality, Hud(main), main, world);
     }
 
     // The town's ground and its decoration with their scripts, and what they reach on loading the grids: the
