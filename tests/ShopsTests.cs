@@ -263,4 +263,23 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.Equal(0, player.Avatar.Outfit.BodyAccRef);
         Assert.Equal(10111, player.Avatar.Outfit.BodyRef);
     }
+
+    [Fact]
+    public void TownSignTakesANewNameButNotAnEmptyOne()
+    {
+        var player = Town.Enter(server, 5108, "Signy");
+        Tap(new TownNameActionSelect(), IdentifierType.TownSign);
+        var sign = Opened<TownNameWidget>("TownName Widget");
+        Assert.Equal("Signy", sign.uiInput.value);
+
+        // An empty name is not sent.
+        sign.uiInput.value = "";
+        sign.OnClickOK();
+        Town.RunFrames(10);
+        Assert.True(sign.IsExpanded());
+
+        sign.uiInput.value = "Maple Hill";
+        sign.OnClickOK();
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().Name == "Maple Hill" && player.Town.TownName == "Maple Hill"));
+    }
 }
