@@ -207,7 +207,7 @@ public class ShopsTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void ProfileTakesANewNicknameButNoEmptyOne()
+    public void ProfileTakesANewNicknameAndGreetingButNoEmptyName()
     {
         var player = Town.Enter(server, 5106, "Profile");
         Widget<MainHUDWidget>("Main HUD Widget").OnClickProfile();
@@ -230,6 +230,11 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Nickname == "Minako" && !profile.editNameTooltip.gameObject.activeSelf));
         Assert.Equal("Minako", profile.socialInfoView.Find("Name").GetComponent<UILabel>().text);
         Assert.Equal("Minako", player.Avatar.Nickname);
+
+        // A greeting, sent as the profile closes.
+        profile.userGreeting.value = "Hello from town";
+        profile.OnClickClose();
+        Assert.True(Town.RunFrames(() => player.Avatar.Greeting == "Hello from town" && ManagerBase<DataManager>.Instance.GetResident().Greeting == "Hello from town"));
     }
 
     /// <summary>The wardrobe's cell showing a piece of clothing, or its take-off cell (ref 0).</summary>
