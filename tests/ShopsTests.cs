@@ -287,4 +287,25 @@ public class ShopsTests : IClassFixture<LoginServer>
         sign.OnClickOK();
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().Name == "Maple Hill" && player.Town.TownName == "Maple Hill"));
     }
+
+    [Fact]
+    public void NamePlateTakesATextButNotAnEmptyOne()
+    {
+        var player = Town.Enter(server, 5109, "Plates");
+        Assert.True(Town.RunFrames(() => ManagerBase<NamePlateManager>.Instance.FindController(1) is NamePlateController c && c.GetGameObject() != null));
+        var plate = ManagerBase<NamePlateManager>.Instance.FindController(1).GetGameObject();
+        var action = new NamePlateActionSelect();
+        action.UpdateTarget(new InputTarget { target = plate, identity = plate.GetComponentInChildren<Identity>() });
+        action.Run();
+        var widget = Opened<NamePlateWidget>("NamePlate Widget");
+
+        widget.uiInput.value = "";
+        widget.OnClickOK();
+        Town.RunFrames(10);
+        Assert.True(widget.IsExpanded());
+
+        widget.uiInput.value = "Welcome";
+        widget.OnClickOK();
+        Assert.True(Town.RunFrames(() => player.Town.NamePlateList[0].Text == "Welcome" && ManagerBase<NamePlateManager>.Instance.FindController(1).GetData().NamePlateDesc == "Welcome"));
+    }
 }

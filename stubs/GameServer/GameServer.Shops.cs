@@ -38,6 +38,10 @@ public partial class GameServer
                 p.Avatar.SaleItemList.Add(new SaleItem { ID = chance.ChanceShopID, Category = Blueprint.SaleItemCategory.ChanceShop, CostCrystal = first ? 5 : 0, Payment = first ? 0 : chance.ChanceShopID });
                 p.Avatar.AvatarChanceShopList.Add(new AvatarChanceShop { SaleItemRef = chance.ChanceShopID, ExpireAt = DateTime.Now.AddDays(1) });
             }
+            // A name plate in the town (the first NamePlate artifact row).
+            var plate = Tables.Artifact.Records.Values.Where(a => a.Type == Blueprint.ArtifactType.NamePlate).OrderBy(a => a.ID).FirstOrDefault();
+            if (plate != null)
+                p.Town.NamePlateList = new List<NamePlate> { new NamePlate { NamePlateNo = 1, ArtifactRef = plate.ID, Pos = new GrPos { X = 56, Y = 64 }, Direction = Blueprint.Direction.South, Text = "" } };
             // The wardrobe's clothes, in their bags.
             // The wardrobe's clothes (the Equipment rows 10100-10199 of the player's gender), in the bag of their socket (the
             // ClothBag row numbered as its type).

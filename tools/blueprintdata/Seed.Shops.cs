@@ -50,7 +50,7 @@ static partial class Program
         t.ThemeShop.Records[9600] = new ThemeShop { ID = 9600, Name = "ThemeShop_9600", Activation = true, LevLimit = 1 };
         t.L10N.ThemeShop.Records[9600] = new L10N.ThemeShop { ID = 9600, ExtName = "Garden Theme", Desc = "Garden Theme" };
         foreach (var (id, exterior, type, coin, name) in new (int, string, ArtifactType, int, string)[] {
-            (9601, "BenchA01", ArtifactType.Prop, 100, "Bench"), (9602, "LampA01", ArtifactType.Prop, 200, "Lamp"), (9603, "NamePlateA01", ArtifactType.NamePlate, 50, "Name Plate") })
+            (9601, "BenchA01", ArtifactType.Prop, 100, "Bench"), (9602, "LampA01", ArtifactType.Prop, 200, "Lamp"), (9603, "Prop_Bench", ArtifactType.NamePlate, 50, "Name Plate") })
         {
             t.Artifact.Records[id] = new Artifact { ID = id, Exterior = exterior, Type = type, Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 },
                 PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Shop = true, PriceCoin = coin, ViewPort = 1f, Collect = true };
