@@ -84,7 +84,8 @@ static partial class Program
             ("Title_TicketShop_Gacha", "Gacha Tickets"), ("Gacha_Result_Text", "{0} won {1}"), ("Tooltip_Drag", "Drag a box here"),
             ("Bingo_Complete", "Line {0}"), ("Coin", "Coins"), ("Crystal", "Diamonds"), ("Coupon_Input_Default", "Enter a coupon code"),
             ("Alert_InputNickname", "Enter a new nickname"), ("Alert_NickNamePattern", "Letters and digits only"), ("Alert_Filter_Words", "That name is not allowed"),
-            ("Question_NameSubmit", "Change your name to {0}?"), ("Alert_NickNameChanged", "Your nickname is changed"), ("Free", "Free") })
+            ("Question_NameSubmit", "Change your name to {0}?"), ("Alert_NickNameChanged", "Your nickname is changed"), ("Free", "Free"),
+            ("Time_Hour", "h"), ("Time_Min", "m"), ("Time_Sec", "s"), ("Tutorial_ClickHere", "Tap here to write") })
             t.L10N.UIString.Records[key] = new L10N.UIString { Name = key, T = text };
     }
 }
