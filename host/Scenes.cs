@@ -235,6 +235,7 @@ public static class Scenes
         foreach (var part in new[] { "uptownClouds", "uptownTrees", "leftTownClouds", "pondBalloons", "postBox" })
             decoFields[part] = Node(deco, char.ToUpper(part[0]) + part.Substring(1));
         decoFields["talkTree"] = Node(deco, "TalkTree", "TraitTouchable", "CueBirdNest", "Talktree");
+        // Where the bird of a bird-nest cue lands.
         Node((GameObject)decoFields["talkTree"], "NestSocket");
         Set(deco, "GroundDeco", decoFields);
         // The decoration comes up with the world of the town's map (GameManager.RebuildWorldScene).
