@@ -188,7 +188,9 @@ public class WalkTests : IClassFixture<LoginServer>
             if (town != 5201)
             {
                 SceneHelper.LeaveTown(town);
-                Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == town && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
+                Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == town && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal);
+                Assert.True(DataManager.Instance.GetWorldScene().TownID == town && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal,
+                    DataManager.Instance.GetWorldScene().TownID + " " + GameManager.IsTownConfigured() + " " + UIManager.Instance.GetCurrentState() + " " + DataManager.Instance.GetWorldScene().InteriorID);
             }
             var house = DataManager.Instance.GetHouse();
             Assert.NotNull(house);

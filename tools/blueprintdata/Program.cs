@@ -71,7 +71,6 @@ static partial class Program
         MakeAll(t.L10N);
         SeedBase(t);
         SeedServer(t);
-        SeedWalk(t);
         SeedTown(t);
         SeedPlaces(t);
         SeedProduction(t);
@@ -79,6 +78,7 @@ static partial class Program
         SeedOrders(t);
         SeedShops(t);
         SeedSocial(t);
+        SeedWalk(t);
     }
 
     static partial void SeedTown(BlueprintTables t);

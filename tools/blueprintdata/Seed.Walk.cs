@@ -22,6 +22,10 @@ static partial class Program
             t.Furniture.Records[f.Item1] = new Furniture { ID = f.Item1, Name = f.Item2, Type = f.Item3, Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 }, BundleNumber = -1 };
             t.L10N.Furniture.Records[f.Item1] = new L10N.Furniture { ID = f.Item1, ExtName = f.Item4 };
         }
+        // The buildings the town loads as it is entered (the houses, the aquarium) have their art in the unnumbered
+        // bundles that ship in data/AssetBundles; a numbered one is in no bundle list, and its model is not made.
+        foreach (var aquarium in t.Aquarium.Records.Values)
+            aquarium.BundleNumber = -1;
         foreach (var house in t.House.Records.Values)
         {
             house.BundleNumber = -1;
