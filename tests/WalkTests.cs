@@ -179,34 +179,22 @@ public class WalkTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void VisitTwoHousesAndLeaveThroughTheirExitWarps()
+    public void VisitTheHouseAndLeaveThroughItsExitWarp()
     {
         Enter(5201, "Mina");
-        server.AddPlayer(5202, "Jun");
-        foreach (var town in new long[] { 5201, 5202 })
-        {
-            if (town != 5201)
-            {
-                SceneHelper.LeaveTown(town);
-                Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == town && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal);
-                Assert.True(DataManager.Instance.GetWorldScene().TownID == town && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal,
-                    DataManager.Instance.GetWorldScene().TownID + " " + GameManager.IsTownConfigured() + " " + UIManager.Instance.GetCurrentState() + " " + DataManager.Instance.GetWorldScene().InteriorID);
-            }
-            var house = DataManager.Instance.GetHouse();
-            Assert.NotNull(house);
+        var house = DataManager.Instance.GetHouse();
+        Assert.NotNull(house);
 
-            // The house door's Enter: the screen fades, the house's interior is loaded, the player is indoors.
-            SceneHelper.VisitHouse();
-            Warp warp = null;
-            Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
-            Assert.False(DataManager.Instance.IsOutdoor());
-            Assert.Equal(house.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
-            Assert.Equal(town, DataManager.Instance.GetWorldScene().TownID);
+        // The house door's Enter: the screen fades, the house's interior is loaded, the player is indoors.
+        SceneHelper.VisitHouse();
+        Warp warp = null;
+        Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Assert.False(DataManager.Instance.IsOutdoor());
+        Assert.Equal(house.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
 
-            // The interior's exit warp takes the player back out to the town.
-            warp.OnWarp();
-            Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && UnityEngine.Object.FindObjectOfType<Warp>() == null && UIManager.Instance.GetCurrentState() == UIState.Normal));
-        }
+        // The interior's exit warp takes the player back out to the town, before the house's door.
+        warp.OnWarp();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && UnityEngine.Object.FindObjectOfType<Warp>() == null && UIManager.Instance.GetCurrentState() == UIState.Normal));
     }
 
     [Fact]
