@@ -12,13 +12,15 @@ public class PlacesTests : IClassFixture<LoginServer>
 
     public PlacesTests(LoginServer fixture) { server = fixture.Server; }
 
-    /// <summary>Into the town, ready to play (as Town.Enter); a player who has played up to the level.</summary>
-    GameServer.Player Enter(long avatarId, string nickname, short level = 1)
+    /// <summary>Into the town, ready to play (as Town.Enter); a player who has played up to the level, or spent coins.</summary>
+    GameServer.Player Enter(long avatarId, string nickname, short level = 1, int coins = -1)
     {
-        if (level == 1)
+        if (level == 1 && coins < 0)
             return Town.Enter(server, avatarId, nickname);
         var player = server.AddPlayer(avatarId, nickname);
         player.Avatar.AvatarLevel.Level = level;
+        if (coins >= 0)
+            player.Avatar.AvatarMoney.Coin = coins;
         CylarixHubPlugin.SetShardId(avatarId.ToString());
         UnityEngine.SceneManagement.SceneManager.LoadScene("FrontendMenu");
         Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
@@ -106,28 +108,34 @@ public class PlacesTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void DockIsRebuiltUntilItStands()
+    public void DockIsRebuiltWithCrystalsForTheLackingCoinsUntilItStands()
     {
-        Enter(5501, "Docker");
+        var player = Enter(5501, "Docker", coins: 100);
         var id = new InstanceID(IdentifierType.SlotBuilding, 201);
-        var dock = (SlotBuildingData)DataManager.Instance.GetBuilding(id);
-        Assert.Equal(1, dock.BuildingRef.ID);
+        Assert.Equal(1, ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingRef.ID);
 
-        // A tap on the broken dock offers its repair; the repair widget sends the rebuilding, paid in coins.
-        var ctrl = BuildingManager.Instance.FindController(id);
-        UIManager.Instance.ActionCtrl.RunAction(new SlotBuildingActionRepair(), ctrl.GetGameObject());
+        // A tap on the broken dock offers its repair for 300 coins; with 100, the crystal payment asks 21 crystals.
+        UIManager.Instance.ActionCtrl.RunAction(new SlotBuildingActionRepair(), BuildingManager.Instance.FindController(id).GetGameObject());
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Building Repair Widget")));
         var widget = WidgetManager.Instance.GetWidget<BuildingRepairWidget>("Building Repair Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
-        int coins = DataManager.Instance.GetMyAvatar().Money.Coin;
         widget.OnClickRepair();
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("CrystalPayment Widget")));
+        var payment = WidgetManager.Instance.GetWidget<CrystalPaymentWidget>("CrystalPayment Widget");
+        Assert.Equal("21", payment.crystalCountText.text);
+        Assert.True(Town.RunFrames(() => payment.IsExpanded()));
+        int crystals = DataManager.Instance.GetMyAvatar().Money.Crystal;
+
+        // OK buys the coins, and the repair goes out: the dock is rebuilt, paid for.
+        payment.OnOkClick();
         Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingRef.ID == 2));
-        Assert.Equal(coins - 300, DataManager.Instance.GetMyAvatar().Money.Coin);
+        Assert.Equal(crystals - 21, DataManager.Instance.GetMyAvatar().Money.Crystal);
+        Assert.Equal(0, DataManager.Instance.GetMyAvatar().Money.Coin);
 
         // Under construction until a tap once its time is up: the dock stands.
         Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingState == BuildingStateType.BUILDPREPARE));
         UIManager.Instance.ActionCtrl.RunAction(new SlotBuildingActionSelect(), BuildingManager.Instance.FindController(id).GetGameObject());
-        Assert.True(Town.RunFrames(() => server.PlayerOf(5501).Town.SlotBuildingList[0].State == SlotBuildingState.Normal
+        Assert.True(Town.RunFrames(() => player.Town.SlotBuildingList[0].State == SlotBuildingState.Normal
             && ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingState != BuildingStateType.BUILDPREPARE));
     }
 }

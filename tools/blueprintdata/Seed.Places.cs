@@ -46,6 +46,10 @@ static partial class Program
             t.L10N.SlotBuilding.Records[b.Item1] = new L10N.SlotBuilding { ID = b.Item1, ExtName = "Dock " + b.Item2, BuildDescription = "Builds the dock" };
         }
 
+        // The coins a crystal buys at each level (the crystal payment of lacking coins).
+        for (short lv = 1; lv <= 10; lv++)
+            t.CoinPack.Records[lv] = new CoinPack { Lv = lv, CoinPerCrystal = 10 };
+
         // The prop store's two themes.
         foreach (var th in new (int, string)[] { (1, "Garden"), (2, "Street") })
         {
