@@ -1,0 +1,289 @@
+// Stand-in for the game's servers: the answers of gacha, bingo and random boxes, the wardrobe and profile, the shops,
+// ads and coupons. Each answer carries the change the request asks for, from the request, the shipped tables (rows of
+// tools/blueprintdata/Seed.Shops.cs) and the player's state, which it keeps.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using QuavaRix;
+using Blueprint = QuavaRix.Blueprint;
+
+public partial class GameServer
+{
+    /// <summary>The lowest-numbered ticket row of a type.</summary>
+    int TicketOf(Blueprint.TicketType type)
+    {
+        return Tables.Ticket.Records.Values.Where(t => t.Type == type).Select(t => t.ID).DefaultIfEmpty().Min();
+    }
+
+    partial void RegisterShops()
+    {
+        startingState.Add(p =>
+        {
+            FillLists(p.Avatar);
+            // The profile shows the specialty maker's hands.
+            if (p.Avatar.HandInfo == null)
+                p.Avatar.HandInfo = new AvatarSpecialtyMakerHandInfo { HandCount = 3, LastUpdateAt = DateTime.Now };
+            // Tickets of the gacha (three), of each random box (one) and of the theme shop (one).
+            p.Avatar.TicketList.Add(new TicketItem { TicketRef = TicketOf(Blueprint.TicketType.Gacha), Count = 3 });
+            foreach (var box in Tables.RandomBox.Records.Values)
+                p.Avatar.TicketList.Add(new TicketItem { TicketRef = box.TicketID, Count = 1 });
+            p.Avatar.TicketList.Add(new TicketItem { TicketRef = TicketOf(Blueprint.TicketType.ThemeShop), Count = 1 });
+            // The store's packs (each Money row, bought through its Payment row) and the chance shop's offers, open a day:
+            // one for crystals, the others through the store.
+            foreach (var money in Tables.Money.Records.Values)
+                p.Avatar.SaleItemList.Add(new SaleItem { ID = money.ID, Category = Blueprint.SaleItemCategory.Money, Payment = money.ID });
+            foreach (var chance in Tables.ChanceShop.Records.Values.OrderBy(c => c.ChanceShopID))
+            {
+                bool first = chance.ChanceShopID == Tables.ChanceShop.Records.Keys.Min();
+                p.Avatar.SaleItemList.Add(new SaleItem { ID = chance.ChanceShopID, Category = Blueprint.SaleItemCategory.ChanceShop, CostCrystal = first ? 5 : 0, Payment = first ? 0 : chance.ChanceShopID });
+                p.Avatar.AvatarChanceShopList.Add(new AvatarChanceShop { SaleItemRef = chance.ChanceShopID, ExpireAt = DateTime.Now.AddDays(1) });
+            }
+            // The wardrobe's clothes, in their bags.
+            // The wardrobe's clothes (the Equipment rows 10100-10199 of the player's gender), in the bag of their socket (the
+            // ClothBag row numbered as its type).
+            foreach (Blueprint.ClothBagType type in new[] { Blueprint.ClothBagType.HeadAcc, Blueprint.ClothBagType.BodyAcc, Blueprint.ClothBagType.Body })
+                if (Tables.ClothBag[(int)type] != null)
+                    p.Avatar.ClothBagList.Add(new ClothBag { ClothBagRef = (int)type, ClothBagType = type, ItemList = Tables.Equipment.Records.Values
+                        .Where(e => e.Socket == SocketOf(type) && e.ID >= 10100 && e.ID < 10200 && (e.Gender == p.Gender || e.Gender == Blueprint.Gender.Both))
+                        .Select(e => new ClothBagItem { EquipmentRef = e.ID, ItemCount = 1 }).ToList() });
+        });
+
+        // Gacha: a board of twelve closed boxes, coins and tickets by turns; a pick opens the next closed box.
+        On<GachaRenewReq>((p, req) =>
+        {
+            var gacha = new Gacha { PickCount = 0, ExpireAt = DateTime.Now.AddDays(1), BoxList = new List<GachaBox>() };
+            for (short no = 1; no <= 12; no++)
+                gacha.BoxList.Add(no % 2 == 1
+                    ? new GachaBox { BoxNo = no, BoxState = GachaBoxState.Closed, ItemType = Blueprint.GachaItemType.Coin, ItemCount = (short)(50 * no), DisplayGrade = 1 }
+                    : new GachaBox { BoxNo = no, BoxState = GachaBoxState.Closed, ItemType = Blueprint.GachaItemType.Ticket, ItemRef = TicketOf(Blueprint.TicketType.RandomBox), ItemCount = 1, DisplayGrade = 2 });
+            p.Avatar.Gacha = gacha;
+            return new GachaRenewAck { Result = GachaResult.Success, GachaChangeList = new List<GachaChangeBase> { new GachaChangeBase { GachaChangeRenew = new GachaChangeRenew { NewGacha = gacha } } } };
+        });
+        On<GachaPickReq>((p, req) =>
+        {
+            var gacha = p.Avatar.Gacha;
+            var cost = gacha == null ? null : Tables.GachaCost[gacha.PickCount + 1];
+            int gachaTicket = TicketOf(Blueprint.TicketType.Gacha);
+            if (cost == null || TicketCount(p, gachaTicket) < cost.TicketCount)
+                return new GachaPickAck { Result = GachaResult.BadGachaCostData };
+            var box = gacha.BoxList.First(b => b.BoxState == GachaBoxState.Closed);
+            box.BoxState = GachaBoxState.Opened;
+            gacha.PickCount++;
+            var ack = new GachaPickAck { Result = GachaResult.Success, BoxNo = box.BoxNo, BoxState = box.BoxState, PickCount = gacha.PickCount, TicketChangeList = new List<TicketChangeBase> { Ticket(p, gachaTicket, -cost.TicketCount) } };
+            if (box.ItemType == Blueprint.GachaItemType.Coin)
+                ack.MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, box.ItemCount) };
+            else
+                ack.TicketChangeList.Add(Ticket(p, box.ItemRef, box.ItemCount));
+            return ack;
+        });
+
+        // Bingo: a board of nine boxes whose first row is done; a collected box pays its coin, a row of collected boxes
+        // makes its line ready, a collected line pays its reward.
+        On<BingoOpenReq>((p, req) =>
+        {
+            var bingo = new Bingo { ExpireAt = DateTime.Now.AddDays(1), BoxList = new List<BingoBox>(), LineList = new List<BingoLine>() };
+            for (short no = 1; no <= 9; no++)
+                bingo.BoxList.Add(new BingoBox { BoxNo = no, Action = Blueprint.BingoAction.FarmCropCollect, GoalValue = 5, Value = no <= 3 ? 5 : 0, BoxState = no <= 3 ? BingoBoxState.Closed : BingoBoxState.Opened, RewardCoin = 10 * no, RewardExp = 5 });
+            for (short line = 1; line <= 8; line++)
+                bingo.LineList.Add(new BingoLine { LineNo = line, LineState = BingoBoxState.Opened, RewardType = Blueprint.BingoLineRewardType.Coin, RewardCountOrID = 100 * line });
+            p.Avatar.Bingo = bingo;
+            return new BingoOpenAck { Result = BingoResult.Success, BingoChangeList = new List<BingoChangeBase> { new BingoChangeBase { BingoChangeAdd = new BingoChangeAdd { NewBingo = bingo } } } };
+        });
+        On<BingoBoxCollectReq>((p, req) =>
+        {
+            var box = p.Avatar.Bingo?.BoxList.FirstOrDefault(b => b.BoxNo == req.BoxNo);
+            if (box == null || box.BoxState != BingoBoxState.Closed)
+                return new BingoBoxCollectAck { Result = (BingoResult)1 };
+            box.BoxState = BingoBoxState.Rewarded;
+            var changes = new List<BingoChangeBase> { new BingoChangeBase { BingoChangeBoxState = new BingoChangeBoxState { BoxNo = box.BoxNo, Value = box.Value, BoxState = box.BoxState } } };
+            // Line 1 is the first row: ready once its three boxes are collected.
+            var line = p.Avatar.Bingo.LineList.First(l => l.LineNo == 1);
+            if (line.LineState == BingoBoxState.Opened && p.Avatar.Bingo.BoxList.Where(b => b.BoxNo <= 3).All(b => b.BoxState == BingoBoxState.Rewarded))
+            {
+                line.LineState = BingoBoxState.Closed;
+                changes.Add(new BingoChangeBase { BingoChangeLineState = new BingoChangeLineState { LineNo = line.LineNo, LineState = line.LineState } });
+            }
+            return new BingoBoxCollectAck { Result = BingoResult.Success, BingoChangeList = changes, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, box.RewardCoin) } };
+        });
+        On<BingoLineCollectReq>((p, req) =>
+        {
+            var line = p.Avatar.Bingo?.LineList.FirstOrDefault(l => l.LineNo == req.LineNo);
+            if (line == null || line.LineState != BingoBoxState.Closed)
+                return new BingoLineCollectAck { Result = (BingoResult)1 };
+            line.LineState = BingoBoxState.Rewarded;
+            return new BingoLineCollectAck { Result = BingoResult.Success,
+                BingoChangeList = new List<BingoChangeBase> { new BingoChangeBase { BingoChangeLineState = new BingoChangeLineState { LineNo = line.LineNo, LineState = line.LineState } } },
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, line.RewardCountOrID) } };
+        });
+
+        // Random box: opening takes the box's ticket and starts the box, ready at once; collecting pays its coin.
+        On<RandomBoxOpenReq>((p, req) =>
+        {
+            var row = Tables.RandomBox[req.RandomBoxRef];
+            if (p.Avatar.RandomBox != null && p.Avatar.RandomBox.State == RandomBoxState.Opened || row == null || TicketCount(p, row.TicketID) < 1)
+                return new RandomBoxOpenAck { Result = RandomBoxResult.BadRandomBoxState };
+            p.Avatar.RandomBox = new RandomBox { RandomBoxRef = req.RandomBoxRef, State = RandomBoxState.Opened, ExpireAt = DateTime.Now };
+            return new RandomBoxOpenAck { Result = RandomBoxResult.Success, TicketChangeList = new List<TicketChangeBase> { Ticket(p, row.TicketID, -1) },
+                RandomBoxChangeList = new List<RandomBoxChangeBase> { RandomBoxChange(p.Avatar.RandomBox) } };
+        });
+        On<RandomBoxRewardCollectReq>((p, req) =>
+        {
+            var box = p.Avatar.RandomBox;
+            if (box == null || box.State != RandomBoxState.Opened)
+                return new RandomBoxRewardCollectAck { Result = RandomBoxResult.BadRandomBoxState };
+            box.State = RandomBoxState.Closed;
+            // The box pays coins as many as its cool time's minutes, ten each.
+            int coin = Tables.RandomBox[box.RandomBoxRef].CoolTime * 10;
+            return new RandomBoxRewardCollectAck { Result = RandomBoxResult.Success, RandomBoxChangeList = new List<RandomBoxChangeBase> { RandomBoxChange(box) },
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, coin) }, RandomBoxReward = new RandomBoxReward { Coin = new List<int> { coin } } };
+        });
+
+        // The shops: an artifact for its coins, a ticket pack or a chance shop offer for its crystals.
+        On<ArtifactItemBuyReq>((p, req) =>
+        {
+            var artifact = Tables.Artifact[req.ArtifactRef];
+            if (artifact == null || p.Avatar.AvatarMoney.Coin < artifact.PriceCoin || p.Avatar.AvatarMoney.Crystal < artifact.PriceCrystal)
+                return new ArtifactItemBuyAck { Result = (Result)1 };
+            return new ArtifactItemBuyAck { Result = Result.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, -artifact.PriceCoin), Crystal(p, -artifact.PriceCrystal) },
+                ArtifactChangeList = new List<ArtifactChangeBase> { Artifact(p, req.ArtifactRef, 1) } };
+        });
+        On<TicketShopItemBuyReq>((p, req) =>
+        {
+            var item = Tables.TicketShopItem[req.ItemRef];
+            if (item == null || item.Ticket == null)
+                return new TicketShopItemBuyAck { Result = TicketShopItemResult.BadShopItemRef };
+            if (p.Avatar.AvatarMoney.Crystal < item.CostCrystal)
+                return new TicketShopItemBuyAck { Result = TicketShopItemResult.BadCost };
+            return new TicketShopItemBuyAck { Result = TicketShopItemResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -item.CostCrystal) },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(p, item.Ticket.ItemRef, item.Ticket.Count) } };
+        });
+        On<ChanceShopBuyReq>((p, req) =>
+        {
+            // The offer's price is its sale item's; a barn capacity offer widens the barn by its value.
+            var open = p.Avatar.AvatarChanceShopList.FirstOrDefault(c => c.SaleItemRef == req.SaleItemRef);
+            var sale = p.Avatar.SaleItemList.FirstOrDefault(c => c.ID == req.SaleItemRef && c.Category == Blueprint.SaleItemCategory.ChanceShop);
+            var chance = Tables.ChanceShop[req.SaleItemRef];
+            if (open == null || sale == null || chance == null)
+                return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyExpired };
+            if (sale.Payment > 0 || p.Avatar.AvatarMoney.Crystal < sale.CostCrystal)
+                return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyBuyChanceShop };
+            p.Avatar.AvatarChanceShopList.Remove(open);
+            var ack = new ChanceShopBuyAck { Result = ChanceShopResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -sale.CostCrystal) },
+                ChanceShopChangeList = new List<ChanceShopChangeBase> { new ChanceShopChangeBase { ChanceShopChangeRemove = new ChanceShopChangeRemove { SaleItemRef = req.SaleItemRef } } } };
+            if (chance.Action == Blueprint.ChanceShopAction.BarnCapacityIncrease)
+            {
+                p.Avatar.Barn.BarnCapacity += (short)chance.Value;
+                ack.BarnChangeList = new List<BarnChangeBase> { new BarnChangeBase { BarnChangeCapacity = new BarnChangeCapacity { BarnCapacity = p.Avatar.Barn.BarnCapacity } } };
+            }
+            return ack;
+        });
+
+        // Ads: with no ad shown, the advert's fail reward.
+        On<AdvertFailRewardCollectReq>((p, req) =>
+        {
+            var advert = Tables.Advert[req.AdvertRef];
+            if (advert == null)
+                return new AdvertFailRewardCollectAck { Result = (AdvertResult)1 };
+            return new AdvertFailRewardCollectAck { Result = AdvertResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Heart(p, advert.Heart) },
+                AdvertChangeList = new List<AdvertChangeBase> { new AdvertChangeBase { AdvertChangeState = new AdvertChangeState { AdvertRef = req.AdvertRef, WillAdvertRewardAt = DateTime.Now } } } };
+        });
+
+        // A coupon's code: a mail holding its coins.
+        On<CouponRewardCollectReq>((p, req) =>
+        {
+            if (string.IsNullOrEmpty(req.Code))
+                return new CouponRewardCollectAck { Result = CouponResult.BadCode };
+            var mail = new Mail { MailNo = ++nextMailNo, Message = req.Code, Coin = 100, ExpireAt = DateTime.Now.AddDays(7) };
+            if (p.Avatar.MailList == null)
+                p.Avatar.MailList = new List<Mail>();
+            p.Avatar.MailList.Add(mail);
+            return new CouponRewardCollectAck { Result = CouponResult.Success, MailChangeList = new List<MailChangeBase> { new MailChangeBase { MailChangeAdd = new MailChangeAdd { NewMail = mail } } } };
+        });
+
+        // The wardrobe: an item worn in its socket, a socket emptied, the avatar's origin (gender, hair, face, colours) replaced.
+        On<OutfitAddReq>((p, req) =>
+        {
+            var equipment = Tables.Equipment[req.EquipmentRef];
+            if (equipment == null)
+                return new OutfitAddAck { Result = (Result)1 };
+            Wear(p.Avatar.Outfit, equipment.Socket, req.EquipmentRef);
+            return new OutfitAddAck { Result = Result.Success, OutfitChangeList = new List<OutfitChangeBase> { Basic(p.Avatar.Outfit) } };
+        });
+        On<OutfitRemoveReq>((p, req) =>
+        {
+            Wear(p.Avatar.Outfit, req.Socket, 0);
+            return new OutfitRemoveAck { Result = Result.Success, OutfitChangeList = new List<OutfitChangeBase> { Basic(p.Avatar.Outfit) } };
+        });
+        On<OutfitOriginReplaceReq>((p, req) =>
+        {
+            var o = p.Avatar.Outfit;
+            p.Gender = p.Avatar.Gender = p.Town.Resident.Gender = req.Gender;
+            o.HairRef = req.HairRef; o.FaceRef = req.FaceRef; o.HairColorRef = req.HairColorRef; o.SkinColorRef = req.SkinColorRef;
+            p.Avatar.OutfitOriginReplaced = true;
+            return new OutfitOriginReplaceAck { Result = OutfitResult.Success, OutfitOriginReplaced = true, OutfitChangeList = new List<OutfitChangeBase> { new OutfitChangeBase {
+                OutfitChangeOrigin = new OutfitChangeOrigin { Gender = req.Gender, HairRef = req.HairRef, FaceRef = req.FaceRef, HairColorRef = req.HairColorRef, SkinColorRef = req.SkinColorRef } } } };
+        });
+
+        // The profile: nickname (a change counted), greeting, town name, a name plate's text.
+        On<AvatarNicknameChangeReq>((p, req) =>
+        {
+            if (string.IsNullOrEmpty(req.NewNickname))
+                return new AvatarNicknameChangeAck { Result = NicknameResult.BadNickname };
+            p.Nickname = p.Avatar.Nickname = p.Town.Resident.Nickname = req.NewNickname;
+            p.Avatar.NicknameChangeCount++;
+            return new AvatarNicknameChangeAck { Result = NicknameResult.Success, NicknameChangeList = new List<AvatarNicknameChangeBase> { new AvatarNicknameChangeBase {
+                AvatarNicknameChangeCount = new AvatarNicknameChangeCount { NewNicknameChangeCount = p.Avatar.NicknameChangeCount } } } };
+        });
+        On<AvatarGreetingChangeReq>((p, req) =>
+        {
+            p.Avatar.Greeting = p.Town.Resident.Greeting = req.NewGreeting;
+            return new AvatarGreetingChangeAck { Result = AvatarGreetingChangeResult.Success };
+        });
+        On<TownNameChangeReq>((p, req) =>
+        {
+            if (string.IsNullOrEmpty(req.TownName))
+                return new TownNameChangeAck { Result = (TownResult)1 };
+            p.Town.TownName = req.TownName;
+            return new TownNameChangeAck { Result = TownResult.Success };
+        });
+        On<NamePlateTextChangeReq>((p, req) =>
+        {
+            var plate = p.Town.NamePlateList?.FirstOrDefault(n => n.NamePlateNo == req.NamePlateNo);
+            if (plate == null)
+                return new NamePlateTextChangeAck { Result = (Result)1 };
+            plate.Text = req.Text;
+            return new NamePlateTextChangeAck { Result = Result.Success, NamePlateChangeList = new List<NamePlateChangeBase> { new NamePlateChangeBase {
+                NamePlateChangeText = new NamePlateChangeText { NamePlateNo = plate.NamePlateNo, Text = plate.Text } } } };
+        });
+    }
+
+    static void Wear(AvatarOutfit outfit, Blueprint.Socket socket, int equipmentRef)
+    {
+        if (socket == Blueprint.Socket.Body) outfit.BodyRef = equipmentRef;
+        else if (socket == Blueprint.Socket.HeadAcc) outfit.HeadAccRef = equipmentRef;
+        else if (socket == Blueprint.Socket.BodyAcc) outfit.BodyAccRef = equipmentRef;
+    }
+
+    static OutfitChangeBase Basic(AvatarOutfit outfit)
+    {
+        return new OutfitChangeBase { OutfitChangeBasic = new OutfitChangeBasic { BodyRef = outfit.BodyRef, HeadAccRef = outfit.HeadAccRef, BodyAccRef = outfit.BodyAccRef } };
+    }
+
+    static int TicketCount(Player p, int ticketRef)
+    {
+        var item = p.Avatar.TicketList?.FirstOrDefault(t => t.TicketRef == ticketRef);
+        return item == null ? 0 : item.Count;
+    }
+
+    int nextMailNo = 1000;
+
+    static Blueprint.Socket SocketOf(Blueprint.ClothBagType type)
+    {
+        return type == Blueprint.ClothBagType.HeadAcc ? Blueprint.Socket.HeadAcc : type == Blueprint.ClothBagType.BodyAcc ? Blueprint.Socket.BodyAcc : Blueprint.Socket.Body;
+    }
+
+    static RandomBoxChangeBase RandomBoxChange(RandomBox box)
+    {
+        return new RandomBoxChangeBase { RandomBoxChangeState = new RandomBoxChangeState { RandomBoxRef = box.RandomBoxRef, ExpireAt = box.ExpireAt, State = box.State } };
+    }
+}
