@@ -215,6 +215,10 @@ public static class Scenes
         foreach (var part in new[] { "uptownClouds", "uptownTrees", "leftTownClouds", "pondBalloons", "postBox" })
             decoFields[part] = Node(deco, char.ToUpper(part[0]) + part.Substring(1));
         decoFields["talkTree"] = Node(deco, "TalkTree", "TraitTouchable", "CueBirdNest", "Talktree");
+        // Where the bird sits while a reward waits at the tree (an achievement's, a quest's), and the tree's model that
+        // plays as it does.
+        Node((GameObject)decoFields["talkTree"], "NestSocket");
+        Node((GameObject)decoFields["talkTree"], "DRT/SKEL", "Animation");
         Set(deco, "GroundDeco", decoFields);
         // The decoration comes up with the world of the town's map (GameManager.RebuildWorldScene).
         deco.SetActive(false);

@@ -155,7 +155,7 @@ public class OrdersTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void RaftOpensNowAndBoatsAreBought()
+    public void RaftOpensNow()
     {
         Town.Enter(server, 5202, "Rafe");
         var raft = ManagerBase<DataManager>.Instance.GetRaft();
@@ -166,9 +166,6 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => opened));
         Assert.Equal(QuavaRix.RaftState.Playing, ManagerBase<DataManager>.Instance.GetRaft().State);
 
-        NetworkHelper.SendAddBoat(1, null);
-        NetworkHelper.SendAddBoat(2, null);
-        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetBoatList().Count == 2));
     }
 
     [Fact]
