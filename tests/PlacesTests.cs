@@ -1,0 +1,133 @@
+using System;
+using System.Linq;
+using QuavaRix;
+using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
+using Xunit;
+
+/// <summary>The places jobs: props placed, moved and stored; land opened; building on a site; the house upgraded; the interior.</summary>
+public class PlacesTests : IClassFixture<LoginServer>
+{
+    readonly GameServer server;
+
+    public PlacesTests(LoginServer fixture) { server = fixture.Server; }
+
+    /// <summary>Into the town, ready to play (as Town.Enter); a player who has played up to the level.</summary>
+    GameServer.Player Enter(long avatarId, string nickname, short level = 1)
+    {
+        if (level == 1)
+            return Town.Enter(server, avatarId, nickname);
+        var player = server.AddPlayer(avatarId, nickname);
+        player.Avatar.AvatarLevel.Level = level;
+        CylarixHubPlugin.SetShardId(avatarId.ToString());
+        UnityEngine.SceneManagement.SceneManager.LoadScene("FrontendMenu");
+        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
+            && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
+        return player;
+    }
+
+    static Vector3 Center { get { return new Vector3(WidgetManager.Instance.GetWidth() / 2, WidgetManager.Instance.GetHeight() / 2); } }
+
+    [Fact]
+    public void PropMenuListsStorageAndABlockedCellPlacesNothing()
+    {
+        Enter(5101, "Placer");
+        var data = DataManager.Instance;
+        Assert.Equal(2, data.GetMyAvatar().GetUnusedArtifactItemCount(30001));
+
+        // The HUD's field-deco menu lists the two props in storage.
+        WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ToggleMenu(HudMenuType.FieldDeco);
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("PropSelect Widget")));
+        var menu = WidgetManager.Instance.GetWidget<PropSelectWidget>("PropSelect Widget");
+        Town.RunFrames(3);
+        Assert.NotNull(menu.FindSlot(30001));
+        Assert.NotNull(menu.FindSlot(30002));
+
+        // A slot dragged up starts placing its prop under the finger: there the road, off the estate.
+        UIManager.Instance.ChangeState(new UIStatePlaceOutdoor(30001, IdentifierType.FieldDeco, Center, 0, 0, 0));
+        Town.RunFrames(3);
+        var state = (UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase();
+        int sent = server.Received<FieldDecoAddReq>().Length;
+
+        // OK on a blocked cell sends nothing, and placing goes on.
+        state.OkPlace();
+        Town.RunFrames(10);
+        Assert.Equal(sent, server.Received<FieldDecoAddReq>().Length);
+        Assert.Equal(UIState.PlaceOutdoor, UIManager.Instance.GetCurrentState());
+        Assert.Equal(2, data.GetMyAvatar().GetUnusedArtifactItemCount(30001));
+    }
+
+    [Fact]
+    public void HouseIsUpgradedToItsNextGrade()
+    {
+        Enter(5301, "Builder", level: 6);
+        var house = BuildingManager.Instance.FindHouseController();
+        Assert.Equal(1, DataManager.Instance.GetMyHouse().HouseRef.ID);
+
+        // A tap on the house offers the upgrade; it opens the upgrade widget with the next grade.
+        UIManager.Instance.ActionCtrl.RunAction(new HouseActionUpgrade(), house.GetGameObject());
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Building Upgrade Widget")));
+        var widget = WidgetManager.Instance.GetWidget<BuildingUpgradeWidget>("Building Upgrade Widget");
+        Town.RunFrames(3);
+        Assert.Equal("House 2", widget.transform.Find("Child/Info/After/Grade").GetComponent<UILabel>().text);
+
+        // OK opens what it takes; its OK sends the upgrade, and the house stands in its next grade.
+        widget.OnClickOK();
+        var requirement = widget.requirementView.GetComponent<BuildingUpgradeReqWidget>();
+        Assert.True(Town.RunFrames(() => requirement.IsExpanded()));
+        requirement.OnClickOK();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyHouse().HouseRef.ID == 2));
+        Assert.Equal(2, server.PlayerOf(5301).Town.House.HouseRef);
+    }
+
+    [Fact]
+    public void SiteOpensOnceTheTownHasItsFieldPoints()
+    {
+        Enter(5401, "Opener");
+        var sites = SiteManager.Instance;
+        var first = sites.FindController(new InstanceID(IdentifierType.Site, 101));
+        var second = sites.FindController(new InstanceID(IdentifierType.Site, 102));
+        Assert.NotNull(first);
+        Assert.NotNull(second);
+
+        // The second site asks for 30 field points, the town has none: its lock widget shows the points.
+        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), second.GetGameObject());
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Field Point Lock Widget")));
+        Assert.False(WidgetManager.Instance.IsWidgetActive("Site Widget"));
+
+        // The first one opens: its widget's Expand sends the opening, and the site is open.
+        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), first.GetGameObject());
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
+        var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
+        Assert.True(Town.RunFrames(() => widget.IsExpanded()));
+        widget.OnClickExpand();
+        Assert.True(Town.RunFrames(() => server.PlayerOf(5401).Town.SiteList.Contains(101)));
+    }
+
+    [Fact]
+    public void DockIsRebuiltUntilItStands()
+    {
+        Enter(5501, "Docker");
+        var id = new InstanceID(IdentifierType.SlotBuilding, 201);
+        var dock = (SlotBuildingData)DataManager.Instance.GetBuilding(id);
+        Assert.Equal(1, dock.BuildingRef.ID);
+
+        // A tap on the broken dock offers its repair; the repair widget sends the rebuilding, paid in coins.
+        var ctrl = BuildingManager.Instance.FindController(id);
+        UIManager.Instance.ActionCtrl.RunAction(new SlotBuildingActionRepair(), ctrl.GetGameObject());
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Building Repair Widget")));
+        var widget = WidgetManager.Instance.GetWidget<BuildingRepairWidget>("Building Repair Widget");
+        Assert.True(Town.RunFrames(() => widget.IsExpanded()));
+        int coins = DataManager.Instance.GetMyAvatar().Money.Coin;
+        widget.OnClickRepair();
+        Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingRef.ID == 2));
+        Assert.Equal(coins - 300, DataManager.Instance.GetMyAvatar().Money.Coin);
+
+        // Under construction until a tap once its time is up: the dock stands.
+        Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingState == BuildingStateType.BUILDPREPARE));
+        UIManager.Instance.ActionCtrl.RunAction(new SlotBuildingActionSelect(), BuildingManager.Instance.FindController(id).GetGameObject());
+        Assert.True(Town.RunFrames(() => server.PlayerOf(5501).Town.SlotBuildingList[0].State == SlotBuildingState.Normal
+            && ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingState != BuildingStateType.BUILDPREPARE));
+    }
+}
