@@ -210,8 +210,10 @@ public static class Scenes
         Set(pond, "Pond", new Dictionary<string, object> { { "pondFishSpawnPoint", Node(pond, "FishSpawnPoint").transform } });
         var guidebook = Node(ground, "FishGuidebook", "TraitTouchable", "CueBirdNest", "FishGuidebook");
         guidebook.transform.position = new Vector3(-18f, 0f, 18f);
+        Node(guidebook, "NestSocket");
         var roadShop = Node(ground, "RoadShop", "TraitTouchable", "CueBirdNest", "RoadShop");
         roadShop.transform.position = new Vector3(6f, 0f, -6f);
+        Node(roadShop, "NestSocket");
         Set(roadShop, "RoadShop", new Dictionary<string, object> { { "curtain", Node(roadShop, "Curtain").transform } });
         Set(ground, "Ground", new Dictionary<string, object>
         {
