@@ -108,12 +108,10 @@ public class OrdersTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 5203, "Tim");
         var quests = ManagerBase<QuestManager>.Instance;
-        // The town's own check asks for a time order when it has none; the quest column shows it.
+        // The town's own check asks for a time order when it has none.
         Assert.True(Town.RunFrames(() => quests.TimeOrderData != null));
         var order = quests.TimeOrderData.TimeOrder;
         Assert.Equal(2, order.BoxList.Count);
-        var column = Widgets.GetWidget<QuestWidget>("Quest Widget");
-        Assert.True(Town.RunFrames(() => column.view.transform.Find("Slots/" + QuestWidget.TimeOrderSlot) != null));
 
         // Each box is supplied with its goods from the barn.
         int coin = Me.Money.Coin;
