@@ -1,6 +1,8 @@
-// Stand-in for the game's servers: the orders, quests and progress jobs. A new player holds the achievements, quests,
-// time order, raft, boats, dwellers, attendance and banner events of the tables; the answers carry the changes of a
-// request (rewards from the tables' rows, levels from the level table) and keep them in the player's bags.
+// Stand-in for the game's servers: the orders, quests and progress jobs. A new player holds the achievements of the
+// tables, the dwellers' tickets, goods for the orders, a raft, an empty boat list, this month's attendance and two
+// banner events; the answers (level and achievement rewards, time orders, dwellers and tickets, attendance, the raft,
+// boats, the fame ranking) carry the changes of a request (rewards from the tables' rows, levels from the level table)
+// and keep them in the player's bags.
 using System;
 using System.Collections.Generic;
 using System.Linq;
