@@ -92,6 +92,7 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => (preview = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && preview.level == 4 && preview.IsExpanded()));
         Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_PREVIEW, preview.viewType);
         preview.OnClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Level Up Widget")));
 
         // The second takes the player to the last level of the table, where the tap has no next level to preview.
         CollectAchievement("002");
