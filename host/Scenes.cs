@@ -237,6 +237,8 @@ public static class Scenes
         decoFields["talkTree"] = Node(deco, "TalkTree", "TraitTouchable", "CueBirdNest", "Talktree");
         // Where the bird of a bird-nest cue lands.
         Node((GameObject)decoFields["talkTree"], "NestSocket");
+        // The tree's model, that plays as the bird of a waiting reward (an achievement's, a quest's) comes and goes.
+        Node((GameObject)decoFields["talkTree"], "DRT/SKEL", "Animation");
         Set(deco, "GroundDeco", decoFields);
         // The decoration comes up with the world of the town's map (GameManager.RebuildWorldScene).
         deco.SetActive(false);

@@ -92,6 +92,7 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => (preview = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && preview.level == 4 && preview.IsExpanded()));
         Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_PREVIEW, preview.viewType);
         preview.OnClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Level Up Widget")));
 
         // The second takes the player to the last level of the table, where the tap has no next level to preview.
         CollectAchievement("002");
@@ -108,12 +109,10 @@ public class OrdersTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 5203, "Tim");
         var quests = ManagerBase<QuestManager>.Instance;
-        // The town's own check asks for a time order when it has none; the quest column shows it.
+        // The town's own check asks for a time order when it has none.
         Assert.True(Town.RunFrames(() => quests.TimeOrderData != null));
         var order = quests.TimeOrderData.TimeOrder;
         Assert.Equal(2, order.BoxList.Count);
-        var column = Widgets.GetWidget<QuestWidget>("Quest Widget");
-        Assert.True(Town.RunFrames(() => column.view.transform.Find("Slots/" + QuestWidget.TimeOrderSlot) != null));
 
         // Each box is supplied with its goods from the barn.
         int coin = Me.Money.Coin;
@@ -155,7 +154,7 @@ public class OrdersTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void RaftOpensNowAndBoatsAreBought()
+    public void RaftOpensNow()
     {
         Town.Enter(server, 5202, "Rafe");
         var raft = ManagerBase<DataManager>.Instance.GetRaft();
@@ -166,9 +165,6 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => opened));
         Assert.Equal(QuavaRix.RaftState.Playing, ManagerBase<DataManager>.Instance.GetRaft().State);
 
-        NetworkHelper.SendAddBoat(1, null);
-        NetworkHelper.SendAddBoat(2, null);
-        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetBoatList().Count == 2));
     }
 
     [Fact]

@@ -43,9 +43,8 @@ static partial class Program
         t.L10N.TimeOrder.Records[2] = new L10N.TimeOrder { ID = 2, Title = "Parcels for the station" };
 
         // The jobs open from the first level.
-        var permits = new[] { PermitActionType.BoardOrder, PermitActionType.DwellerInvitation, PermitActionType.BoatOrder, PermitActionType.TimeOrder, PermitActionType.Ranking };
-        for (int i = 0; i < permits.Length; i++)
-            t.ActionPermit.Records[300 + i] = new ActionPermit { No = 300 + i, Action = permits[i], Level = 1 };
+        foreach (var action in new[] { PermitActionType.BoardOrder, PermitActionType.DwellerInvitation, PermitActionType.BoatOrder, PermitActionType.TimeOrder, PermitActionType.Ranking })
+            t.ActionPermit.Records[(int)action] = new ActionPermit { No = (int)action, Action = action, Level = 1 };
 
         // The events that the event banner and the login event list: attendance and the banner events.
         t.UIEvent.Records[1] = new UIEvent { Type = "Attendance", ShowType = 1, EventID = 0 };
