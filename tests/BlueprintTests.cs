@@ -51,7 +51,7 @@ public class BlueprintTests
         Assert.Equal(0.5f, storage.GetConstantFloat(ConstantType.RoadShopMinPriceRatio));
         Assert.Equal(2030, storage.GetConstantDateTime(ConstantType.SeasonShopCloseDateTime).Year);
         // A constant the table lacks reads as 0.
-        Assert.Equal(0, storage.GetConstantInt(ConstantType.PosyCountMax));
+        Assert.Equal(0, storage.GetConstantInt(ConstantType.CoinToCrystalRatio));
     }
 
     [Fact]

@@ -6,30 +6,42 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The stand-in server on a free port, with the settings pointed at it, and the scenes of the start.</summary>
+/// <summary>The stand-in server on a free port, with the settings pointed at it, and the scenes of the start. One server
+/// serves the whole run: the game keeps the entry meta it has fetched (FrontendSceneMain, for hours), so every test class
+/// logs in to the same server.</summary>
 public class LoginServer : IDisposable
 {
-    public readonly GameServer Server = new GameServer();
-
-    public LoginServer()
+    static readonly Lazy<GameServer> shared = new Lazy<GameServer>(() =>
     {
+        var server = new GameServer();
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        Server.Start(port);
+        server.Start(port);
+        return server;
+    });
+
+    public GameServer Server { get { return shared.Value; } }
+
+    public LoginServer()
+    {
         GameConfig.Distribution.entryMetaUrl = Server.EntryMetaUrl;
         Scenes.Register();
     }
 
-    public void Dispose() { Server.Dispose(); }
+    public void Dispose() { }
 }
 
 public class LoginTests : IClassFixture<LoginServer>
 {
     readonly GameServer server;
 
-    public LoginTests(LoginServer fixture) { server = fixture.Server; }
+    public LoginTests(LoginServer fixture)
+    {
+        server = fixture.Server;
+        Town.ToTitle();
+    }
 
     static bool RunFrames(Func<bool> until)
     {

@@ -17,9 +17,20 @@ public static class Town
             PlayerLoop.RunFrame();
     }
 
+    /// <summary>Logs out as the game does (its sessions end, the town's data goes), when a test before left its player in
+    /// the town, so that the next login starts afresh (the tests of a run share the engine stand-in and the server). The
+    /// caller then loads the title itself, before a frame runs, so that the title logs in only the next account.</summary>
+    public static void ToTitle()
+    {
+        if (SceneManager.GetActiveScene().name != "TownScene")
+            return;
+        SceneHelper.BackToFrontendMenu();
+    }
+
     /// <summary>A known player of the stand-in logs in from the title and reaches the town, ready to play.</summary>
     public static GameServer.Player Enter(GameServer server, long avatarId, string nickname)
     {
+        ToTitle();
         var player = server.AddPlayer(avatarId, nickname);
         CylarixHubPlugin.SetShardId(avatarId.ToString());
         SceneManager.LoadScene("FrontendMenu");
