@@ -10,6 +10,10 @@ public class GameManagerCollection { }
 [Collection("GameManager")]
 public class CoreTests
 {
+    // The managers here change scene type and unload the game as a test: a player that a test before left in the town
+    // logs out first, so that its town is unloaded as the game unloads it.
+    public CoreTests() { Town.ToTitle(); }
+
     // Scene types that no manager of the game serves, so that only the probes below answer them:
     // a hall and a garden inside grounds, as the town's indoor and outdoor are inside the town.
     const SceneType Hall = (SceneType)256, Garden = (SceneType)512, Grounds = Hall | Garden, Lobby = (SceneType)2;

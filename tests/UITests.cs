@@ -75,14 +75,6 @@ public class UITests
 		new GameObject("Anchor (Center)").transform.SetParent(front.transform, false);
 		GameObject sceneMain = new GameObject("SceneMain", typeof(HUDSetup)) { tag = "SceneMain" };
 		sceneMain.GetComponent<HUDSetup>().uiRootOverlay = new GameObject("UI Root (Overlay)", typeof(UIRoot));
-		Resources.Provide("Prefabs/Widgets/Question Widget", () =>
-		{
-			GameObject prefab = new GameObject("Question Widget", typeof(WidgetPosition), typeof(QuestionWidget), typeof(TBackNavigation));
-			prefab.SetActive(false);
-			prefab.GetComponent<WidgetPosition>().panel = PanelType.Front;
-			prefab.GetComponent<WidgetPosition>().anchor = WidgetAnchor.Center;
-			return prefab;
-		});
 		WidgetManager.Instance.Start();
 		GameObject main = new GameObject("GameMain", typeof(TBackNavigation), typeof(GameMain));
 
