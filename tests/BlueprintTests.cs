@@ -35,7 +35,7 @@ public class BlueprintTests
         Assert.Equal("5", tables.Constant[ConstantType.LetterPaperCountMax].Value);
         // A missing key gives null; an empty table reads as an empty map, not as none.
         Assert.Null(tables.UserLevel[999]);
-        Assert.Empty(tables.Furniture.Records);
+        Assert.Empty(tables.Weather.Records);
         Assert.Empty(tables.L10N.UIString.Records);
     }
 
@@ -45,7 +45,10 @@ public class BlueprintTests
         var tables = new BlueprintTables();
         Reader().LoadTables(Shipped(""), tables);
         BlueprintStorage storage = BlueprintStorage.Instance;
+        BlueprintTables loaded = storage.Tables;
         storage.Tables = tables;
+        try
+        {
 
         Assert.Equal(5, storage.GetConstantInt(ConstantType.LetterPaperCountMax));
         Assert.Equal(0.5f, storage.GetConstantFloat(ConstantType.RoadShopMinPriceRatio));
@@ -53,6 +56,12 @@ public class BlueprintTests
         // A constant the table lacks reads as 0.
         tables.Constant.Records.Remove(ConstantType.PosyCountMax);
         Assert.Equal(0, storage.GetConstantInt(ConstantType.PosyCountMax));
+        }
+        finally
+        {
+            // The tables that a login loaded stay for the tests after this one.
+            storage.Tables = loaded;
+        }
     }
 
     [Fact]

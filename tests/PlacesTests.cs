@@ -20,7 +20,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         var player = server.AddPlayer(avatarId, nickname);
         player.Avatar.AvatarLevel.Level = level;
         CylarixHubPlugin.SetShardId(avatarId.ToString());
-        UnityEngine.SceneManagement.SceneManager.LoadScene("FrontendMenu");
+        Town.ToTitle();
         Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
             && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));

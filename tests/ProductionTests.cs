@@ -21,7 +21,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         if (before != null)
             before(player);
         CylarixHubPlugin.SetShardId(avatarId.ToString());
-        SceneManager.LoadScene("FrontendMenu");
+        Town.ToTitle();
         // Until the town is loaded and its HUD up, as the player finds it.
         Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId
             && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && ManagerBase<DataManager>.Instance.townLoadFinished));
