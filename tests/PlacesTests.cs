@@ -22,7 +22,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         if (coins >= 0)
             player.Avatar.AvatarMoney.Coin = coins;
         CylarixHubPlugin.SetShardId(avatarId.ToString());
-        UnityEngine.SceneManagement.SceneManager.LoadScene("FrontendMenu");
+        Town.ToTitle();
         Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
             && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
