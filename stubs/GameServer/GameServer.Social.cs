@@ -1,0 +1,100 @@
+// Stand-in for the game's servers: friends, chat, one-to-one chat, letters, parcels, roses, mail, the tutorial's save.
+// Each answer carries the change that the request asks for, kept in the players' state.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using QuavaRix;
+
+public partial class GameServer
+{
+    /// <summary>Each player's friends, by avatar id.</summary>
+    readonly Dictionary<long, List<FriendPaperItem>> friends = new Dictionary<long, List<FriendPaperItem>>();
+
+    List<FriendPaperItem> FriendsOf(long avatarId)
+    {
+        List<FriendPaperItem> list;
+        if (!friends.TryGetValue(avatarId, out list))
+            friends[avatarId] = list = new List<FriendPaperItem>();
+        return list;
+    }
+
+    FriendPaperItem FriendItem(Player other)
+    {
+        return new FriendPaperItem { AvatarId = other.AvatarId, TownId = other.TownId, Nickname = other.Nickname, LevelPoint = 1, Relation = AvatarRelation.Friend, LoginAt = DateTime.Now };
+    }
+
+    partial void RegisterSocial()
+    {
+        // Two mails in a new player's mailbox: one with coins, one with two kinds of items (the multi view).
+        startingState.Add(p =>
+        {
+            if (p.Avatar.MailList == null)
+                p.Avatar.MailList = new List<Mail>();
+            p.Avatar.MailList.Add(new Mail { MailNo = 1, Message = "Welcome", Coin = 200, ExpireAt = DateTime.Now.AddDays(7) });
+            p.Avatar.MailList.Add(new Mail { MailNo = 2, Message = "Welcome", ExpireAt = DateTime.Now.AddDays(7),
+                Stuff = new List<RewardItem> { new RewardItem { ItemRef = 29101, Count = 2 }, new RewardItem { ItemRef = 29102, Count = 1 } } });
+        });
+        On<MailReadReq>((player, req) =>
+        {
+            var ack = new MailReadAck { Result = MailResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase>(), BarnChangeList = new List<BarnChangeBase>(),
+                SiloChangeList = new List<SiloChangeBase>(), TicketChangeList = new List<TicketChangeBase>() };
+            var mails = player.Avatar.MailList.Where(m => req.MailNoList.Contains(m.MailNo)).ToList();
+            if (mails.Count != req.MailNoList.Count)
+                return new MailReadAck { Result = MailResult.BadMailNo };
+            foreach (var mail in mails)
+            {
+                if (mail.Coin != 0) ack.MoneyChangeList.Add(Coin(player, mail.Coin));
+                if (mail.Crystal != 0) ack.MoneyChangeList.Add(Crystal(player, mail.Crystal));
+                if (mail.Heart != 0) ack.MoneyChangeList.Add(Heart(player, mail.Heart));
+                foreach (var item in mail.Stuff ?? new List<RewardItem>())
+                    if (Tables.Stuff[item.ItemRef].Type == QuavaRix.Blueprint.StuffType.Silo) ack.SiloChangeList.Add(Seed(player, item.ItemRef, item.Count));
+                    else ack.BarnChangeList.Add(Stuff(player, item.ItemRef, item.Count));
+                foreach (var item in mail.Ticket ?? new List<RewardItem>())
+                    ack.TicketChangeList.Add(Ticket(player, item.ItemRef, item.Count));
+                player.Avatar.MailList.Remove(mail);
+            }
+            ack.MailChangeList = new List<MailChangeBase> { new MailChangeBase { MailChangeRemove = new MailChangeRemove { RemovedMailNoList = new List<int>(req.MailNoList) } } };
+            return ack;
+        });
+        On<AvatarPreferenceUpdateReq>((player, req) =>
+        {
+            foreach (var preference in req.AvatarPreferenceList)
+                player.Avatar.AvatarPreferenceList.First(p => p.Type == preference.Type).Active = preference.Active;
+            return new AvatarPreferenceUpdateAck { Result = AvatarPreferenceUpdateResult.Success };
+        });
+        On<FriendPaperReq>((player, req) => new FriendPaperAck { Result = FriendResult.Success,
+            FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = new List<FriendPaperItem>(FriendsOf(player.AvatarId)), ExpireAt = DateTime.Now.AddMinutes(5) } });
+        On<FriendRecommendationListReq>((player, req) => new FriendRecommendationListAck { Result = FriendResult.Success,
+            RecommendationList = Players.Values.Where(p => p != player).Select(p => new FriendRecommendation { AvatarId = p.AvatarId, Nickname = p.Nickname, LevelPoint = 1, LastLoginAt = DateTime.Now }).ToList() });
+        On<FriendSearchReq>((player, req) =>
+        {
+            Player found;
+            if (!Players.TryGetValue(req.AvatarId, out found))
+                return new FriendSearchAck { Result = FriendResult.BadFriendId };
+            return new FriendSearchAck { Result = FriendResult.Success, FindFriend = new FriendRecommendation { AvatarId = found.AvatarId, Nickname = found.Nickname, LevelPoint = 1, LastLoginAt = DateTime.Now } };
+        });
+        On<FriendAddReq>((player, req) =>
+        {
+            Player other;
+            var list = FriendsOf(player.AvatarId);
+            if (!Players.TryGetValue(req.AvatarId, out other))
+                return new FriendAddAck { Result = FriendResult.BadFriendId };
+            if (list.Any(f => f.AvatarId == req.AvatarId))
+                return new FriendAddAck { Result = FriendResult.DuplicatedFriend };
+            var item = FriendItem(other);
+            list.Add(item);
+            player.Avatar.GameFriendCount = (short)list.Count;
+            return new FriendAddAck { Result = FriendResult.Success, FriendChangeList = new List<FriendChangeBase> {
+                new FriendChangeBase { FriendChangeAdd = new FriendChangeAdd { NewFriendPaperItem = item, GameFriendCount = player.Avatar.GameFriendCount } } } };
+        });
+        On<FriendRemoveReq>((player, req) =>
+        {
+            var list = FriendsOf(player.AvatarId);
+            if (list.RemoveAll(f => f.AvatarId == req.AvatarId) == 0)
+                return new FriendRemoveAck { Result = FriendResult.BadFriendId };
+            player.Avatar.GameFriendCount = (short)list.Count;
+            return new FriendRemoveAck { Result = FriendResult.Success, FriendChangeList = new List<FriendChangeBase> {
+                new FriendChangeBase { FriendChangeRemove = new FriendChangeRemove { GameFriendCount = player.Avatar.GameFriendCount } } } };
+        });
+    }
+}
