@@ -182,7 +182,9 @@ public static class Scenes
         foreach (QualityLevel level in Enum.GetValues(typeof(QualityLevel)))
             presets.Add(new QualitySetting { qualityLevel = level });
         Set(quality, "QualityController", new Dictionary<string, object> { { "presets", presets } });
-        Activate(camera, light, quality, world, Hud(main), main);
+        // The scene's main wakes before the world: its Awake sets the scene type that the ground's objects read as they
+        // wake (the road shop stays enabled only in a town scene).
+        Activate(camera, light, quality, Hud(main), main, world);
     }
 
     // The town's ground and its decoration with their scripts, and what they reach on loading the grids: the
@@ -233,7 +235,10 @@ public static class Scenes
         foreach (var part in new[] { "uptownClouds", "uptownTrees", "leftTownClouds", "pondBalloons", "postBox" })
             decoFields[part] = Node(deco, char.ToUpper(part[0]) + part.Substring(1));
         decoFields["talkTree"] = Node(deco, "TalkTree", "TraitTouchable", "CueBirdNest", "Talktree");
+        // Where the bird of a bird-nest cue lands.
         Node((GameObject)decoFields["talkTree"], "NestSocket");
+        // The tree's model, that plays as the bird of a waiting reward (an achievement's, a quest's) comes and goes.
+        Node((GameObject)decoFields["talkTree"], "DRT/SKEL", "Animation");
         Set(deco, "GroundDeco", decoFields);
         // The decoration comes up with the world of the town's map (GameManager.RebuildWorldScene).
         deco.SetActive(false);

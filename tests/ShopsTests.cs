@@ -207,7 +207,7 @@ public class ShopsTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void ProfileTakesANewNicknameButNoEmptyOne()
+    public void ProfileTakesANewNicknameAndGreetingButNoEmptyName()
     {
         var player = Town.Enter(server, 5106, "Profile");
         Widget<MainHUDWidget>("Main HUD Widget").OnClickProfile();
@@ -230,6 +230,11 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Nickname == "Minako" && !profile.editNameTooltip.gameObject.activeSelf));
         Assert.Equal("Minako", profile.socialInfoView.Find("Name").GetComponent<UILabel>().text);
         Assert.Equal("Minako", player.Avatar.Nickname);
+
+        // A greeting, sent as the profile closes.
+        profile.userGreeting.value = "Hello from town";
+        profile.OnClickClose();
+        Assert.True(Town.RunFrames(() => player.Avatar.Greeting == "Hello from town" && ManagerBase<DataManager>.Instance.GetResident().Greeting == "Hello from town"));
     }
 
     /// <summary>The wardrobe's cell showing a piece of clothing, or its take-off cell (ref 0).</summary>
@@ -262,5 +267,45 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => outfit[QuavaRix.Blueprint.Socket.HeadAcc] == null && player.Avatar.Outfit.HeadAccRef == 0));
         Assert.Equal(0, player.Avatar.Outfit.BodyAccRef);
         Assert.Equal(10111, player.Avatar.Outfit.BodyRef);
+    }
+
+    [Fact]
+    public void TownSignTakesANewNameButNotAnEmptyOne()
+    {
+        var player = Town.Enter(server, 5108, "Signy");
+        Tap(new TownNameActionSelect(), IdentifierType.TownSign);
+        var sign = Opened<TownNameWidget>("TownName Widget");
+        Assert.Equal("Signy", sign.uiInput.value);
+
+        // An empty name is not sent.
+        sign.uiInput.value = "";
+        sign.OnClickOK();
+        Town.RunFrames(10);
+        Assert.True(sign.IsExpanded());
+
+        sign.uiInput.value = "Maple Hill";
+        sign.OnClickOK();
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().Name == "Maple Hill" && player.Town.TownName == "Maple Hill"));
+    }
+
+    [Fact]
+    public void NamePlateTakesATextButNotAnEmptyOne()
+    {
+        var player = Town.Enter(server, 5109, "Plates");
+        Assert.True(Town.RunFrames(() => ManagerBase<NamePlateManager>.Instance.FindController(1) is NamePlateController c && c.GetGameObject() != null));
+        var plate = ManagerBase<NamePlateManager>.Instance.FindController(1).GetGameObject();
+        var action = new NamePlateActionSelect();
+        action.UpdateTarget(new InputTarget { target = plate, identity = plate.GetComponentInChildren<Identity>() });
+        action.Run();
+        var widget = Opened<NamePlateWidget>("NamePlate Widget");
+
+        widget.uiInput.value = "";
+        widget.OnClickOK();
+        Town.RunFrames(10);
+        Assert.True(widget.IsExpanded());
+
+        widget.uiInput.value = "Welcome";
+        widget.OnClickOK();
+        Assert.True(Town.RunFrames(() => player.Town.NamePlateList[0].Text == "Welcome" && ManagerBase<NamePlateManager>.Instance.FindController(1).GetData().NamePlateDesc == "Welcome"));
     }
 }

@@ -50,7 +50,7 @@ static partial class Program
         t.ThemeShop.Records[9600] = new ThemeShop { ID = 9600, Name = "ThemeShop_9600", Activation = true, LevLimit = 1 };
         t.L10N.ThemeShop.Records[9600] = new L10N.ThemeShop { ID = 9600, ExtName = "Garden Theme", Desc = "Garden Theme" };
         foreach (var (id, exterior, type, coin, name) in new (int, string, ArtifactType, int, string)[] {
-            (9601, "BenchA01", ArtifactType.Prop, 100, "Bench"), (9602, "LampA01", ArtifactType.Prop, 200, "Lamp"), (9603, "NamePlateA01", ArtifactType.NamePlate, 50, "Name Plate") })
+            (9601, "BenchA01", ArtifactType.Prop, 100, "Bench"), (9602, "LampA01", ArtifactType.Prop, 200, "Lamp"), (9603, "Prop_Bench", ArtifactType.NamePlate, 50, "Name Plate") })
         {
             t.Artifact.Records[id] = new Artifact { ID = id, Exterior = exterior, Type = type, Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 },
                 PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Shop = true, PriceCoin = coin, ViewPort = 1f, Collect = true };
@@ -84,7 +84,8 @@ static partial class Program
             ("Title_TicketShop_Gacha", "Gacha Tickets"), ("Gacha_Result_Text", "{0} won {1}"), ("Tooltip_Drag", "Drag a box here"),
             ("Bingo_Complete", "Line {0}"), ("Coin", "Coins"), ("Crystal", "Diamonds"), ("Coupon_Input_Default", "Enter a coupon code"),
             ("Alert_InputNickname", "Enter a new nickname"), ("Alert_NickNamePattern", "Letters and digits only"), ("Alert_Filter_Words", "That name is not allowed"),
-            ("Question_NameSubmit", "Change your name to {0}?"), ("Alert_NickNameChanged", "Your nickname is changed"), ("Free", "Free") })
+            ("Question_NameSubmit", "Change your name to {0}?"), ("Alert_NickNameChanged", "Your nickname is changed"), ("Free", "Free"),
+            ("Time_Hour", "h"), ("Time_Min", "m"), ("Time_Sec", "s"), ("Tutorial_ClickHere", "Tap here to write") })
             t.L10N.UIString.Records[key] = new L10N.UIString { Name = key, T = text };
     }
 }
