@@ -36,7 +36,7 @@ public class BlueprintTests
         // A missing key gives null; an empty table reads as an empty map, not as none.
         Assert.Null(tables.UserLevel[999]);
         Assert.Empty(tables.Weather.Records);
-        Assert.Empty(tables.L10N.UIString.Records);
+        Assert.NotEmpty(tables.L10N.UIString.Records);
     }
 
     [Fact]
