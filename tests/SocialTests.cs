@@ -95,4 +95,32 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal(second + 1, me.StuffStorage.FindItemByRefID(29102));
         Assert.Empty(player.Avatar.MailList);
     }
+
+    [Fact]
+    public void AtTheFriendCapNoAddIsSentAndTheAlertOpens()
+    {
+        server.AddPlayer(7131, "Flo");
+        var player = server.AddPlayer(7130, "Gus");
+        player.Avatar.GameFriendCount = 50; // the cap (the constant GameFriendCountMax)
+        CylarixHubPlugin.SetShardId("7130");
+        Town.ToTitle();
+        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == 7130));
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
+            && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
+
+        Hud().OnClickFriend();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetFriend().FriendList.Count == 1));
+        WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget").OnClickAddFriend();
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget") is FriendRecommendWidget w && w.IsExpanded()));
+        var recommend = WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget");
+        recommend.searchInput.value = DataHelper.ChageValueToBase32(7131);
+        recommend.OnClickSearchButton();
+        Assert.True(Town.RunFrames(() => recommend.uiGrid.transform.childCount == 1));
+
+        recommend.OnAddFriend(recommend.uiGrid.transform.GetChild(0).gameObject);
+        Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "Your friend list is full");
+        Town.RunFrames(10);
+        Assert.Equal(50, player.Avatar.GameFriendCount);
+        Assert.DoesNotContain(DataManager.Instance.GetFriend().FriendList.Values.Where(p => p.ItemList != null).SelectMany(p => p.ItemList), f => f.AvatarId == 7131);
+    }
 }
