@@ -123,4 +123,36 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal(50, player.Avatar.GameFriendCount);
         Assert.DoesNotContain(DataManager.Instance.GetFriend().FriendList.Values.Where(p => p.ItemList != null).SelectMany(p => p.ItemList), f => f.AvatarId == 7131);
     }
+
+    [Fact]
+    public void ChatSendsTownAndChannelMessagesButNoEmptyOne()
+    {
+        Town.Enter(server, 7120, "Eve");
+        Hud().OnClickChatting();
+        ChatWidget chat = null;
+        Assert.True(Town.RunFrames(() => (chat = WidgetManager.Instance.GetWidget<ChatWidget>("Chat Widget")) != null && chat.IsExpanded()));
+        var town = DataManager.Instance.GetTownChat();
+        var channel = DataManager.Instance.GetGlobalChat();
+        int townBefore = town.buffer.GetCount(), channelBefore = channel.buffer.GetCount();
+
+        // An empty message sends nothing.
+        chat.chatInput.value = string.Empty;
+        chat.OnSubmit();
+        Town.RunFrames(10);
+        Assert.Equal(townBefore, town.buffer.GetCount());
+        Assert.Equal(channelBefore, channel.buffer.GetCount());
+
+        // The town tab's message comes back to the town's chat; the channel tab's to the channel's, and locks the input.
+        chat.OnClickTab(chat.transform.Find("Child/Tabs/1").gameObject);
+        chat.chatInput.value = "hello town";
+        chat.OnSubmit();
+        Assert.True(Town.RunFrames(() => town.buffer.GetCount() == townBefore + 1));
+        Assert.Equal("hello town", town.buffer.Peek(0).message);
+        chat.OnClickTab(chat.transform.Find("Child/Tabs/0").gameObject);
+        chat.chatInput.value = "hello channel";
+        chat.OnSubmit();
+        Assert.True(Town.RunFrames(() => channel.buffer.GetCount() == channelBefore + 1));
+        Assert.Equal("hello channel", channel.buffer.Peek(0).message);
+        Assert.True(chat.transform.Find("Child/ChatInput/Lock").gameObject.activeSelf);
+    }
 }

@@ -25,6 +25,21 @@ public partial class GameServer
 
     partial void RegisterSocial()
     {
+        // A town message reaches everyone in the sender's town, the sender too; a channel message everyone on its channel.
+        On<ChatGroupSendReq>((player, req) =>
+        {
+            long townId;
+            townOf.TryGetValue(current, out townId);
+            PushToTown(townId, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { new ChatChangeBase { ChatChangeGroupMessage = new ChatChangeGroupMessage {
+                SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = 1, Message = req.Message } } } });
+            return new ChatGroupSendAck { Result = ChatResult.Success };
+        });
+        On<ChatChannelSendReq>((player, req) =>
+        {
+            PushToChannel(player.ChatChannel, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { new ChatChangeBase { ChatChangeChannelMessage = new ChatChangeChannelMessage {
+                ChannelRef = player.ChatChannel, SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = 1, Message = req.Message } } } });
+            return new ChatChannelSendAck { Result = ChatResult.Success, CanSendAt = DateTime.Now.AddSeconds(int.Parse(Tables.Constant[QuavaRix.Blueprint.ConstantType.ChatChannelSendCoolTimeSec].Value)) };
+        });
         // Two mails in a new player's mailbox: one with coins, one with two kinds of items (the multi view).
         startingState.Add(p =>
         {
