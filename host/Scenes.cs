@@ -3,6 +3,7 @@
 // reported missing and skipped, as the engine does.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -220,6 +221,7 @@ public static class Scenes
         Set(roadShop, "RoadShop", new Dictionary<string, object> { { "curtain", Node(roadShop, "Curtain").transform } });
         Set(ground, "Ground", new Dictionary<string, object>
         {
+            { "orderBoard", OrderBoard(Node(world, "GroundDeco", "GroundDeco")) },
             { "pond", pond.GetComponent("Pond") },
             { "fishguideBook", guidebook.GetComponent("FishGuidebook") },
             { "roadShop", roadShop.GetComponent("RoadShop") },
@@ -242,6 +244,29 @@ public static class Scenes
         Set(deco, "GroundDeco", decoFields);
         // The decoration comes up with the world of the town's map (GameManager.RebuildWorldScene).
         deco.SetActive(false);
+    }
+
+    // The ground's order board: a paper of each slot, enough or not, its curtain and its delivery balloon. It stands
+    // with the decoration, which comes up with the world of the town's map, once the player's avatar is known.
+    static Component OrderBoard(GameObject deco)
+    {
+        var board = Node(deco, "OrderBoard", "TraitTimeTrigger", "TraitTouchable", "TraitCoroutineQ", "CueBirdNest", "Identity", "OrderBoard");
+        board.transform.position = new Vector3(12f, 0f, 6f);
+        Node(board, "NestSocket");
+        var papers = Node(board, "Papers", "MeshCombiner");
+        var fields = new Dictionary<string, object>
+        {
+            { "notEnoughSlots", Enumerable.Range(1, 9).Select(i => Node(papers, "NotEnough" + i).transform).ToList() },
+            { "enoughSlots", Enumerable.Range(1, 9).Select(i => Node(papers, "Enough" + i).transform).ToList() },
+            { "slotPaperCombiner", papers.GetComponent("MeshCombiner") },
+            { "curtain", Node(board, "Curtain").transform },
+            { "balloonDRT", Node(board, "BalloonDRT").transform },
+            { "balloon", Node(board, "BalloonDRT/Balloon", "Animation").GetComponent("Animation") },
+            { "balloonBox", Node(board, "BalloonDRT/Balloon/Box").transform },
+            { "balloonCoin", Node(board, "BalloonDRT/Balloon/Coin").transform },
+        };
+        Set(board, "OrderBoard", fields);
+        return board.GetComponent("OrderBoard");
     }
 
     // The ground's dock, broken or rebuilt as the town's dock slot building is.

@@ -36,8 +36,13 @@ public class EventLog
         return this;
     }
 
+    /// <summary>
+    /// A set not started yet is started (the board order's log numbers its sets by the material's index).
+    /// </summary>
     public EventLog AddData(int setIndex, EventKeys key, object value)
     {
+        while (sets.Count <= setIndex)
+            sets.Add(new Dictionary<string, object>());
         sets[setIndex][key.ToString()] = ToValue(value);
         return this;
     }

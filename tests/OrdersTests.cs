@@ -184,4 +184,24 @@ public class OrdersTests : IClassFixture<LoginServer>
         Town.Enter(server, 5210, "Bea");
         Assert.Equal(2, Me.EventData.EventList.Count(e => e.EventType == PayEventType.CafeEvent));
     }
+
+    [Fact]
+    public void BoardOrdersAreOpenedDeliveredAndPaid()
+    {
+        Town.Enter(server, 5207, "Bo");
+        NetworkHelper.SendBoardOrderOpen();
+        Assert.True(Town.RunFrames(() => Me.Orders.Count == 2), "orders: " + Me.Orders.Count + ", requests: " + server.Received<BoardOrderOpenReq>().Length);
+
+        // Each order delivered takes its goods from the barn; its reward pays the goods' coin.
+        int coin = Me.Money.Coin;
+        foreach (var order in Me.Orders.ToList())
+        {
+            NetworkHelper.SendBoardOrderSupply(order, null);
+            Assert.True(Town.RunFrames(() => order.State == BoardOrderItemState.WaitForCollectReward));
+            NetworkHelper.SendBoardOrderRewardCollect(order, UnityEngine.Vector3.zero);
+        }
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
+        Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
+        Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
+    }
 }

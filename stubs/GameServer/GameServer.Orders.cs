@@ -227,5 +227,46 @@ public partial class GameServer
                 LevelChangeList = Exp(player, row.Exp),
             };
         });
+
+        // The order board opened: when it holds no order, two are added, one for each of the first goods the board
+        // asks for (slot 1: two of the first, slot 2: three of the second).
+        On<BoardOrderOpenReq>((player, req) =>
+        {
+            var changes = new List<BoardOrderChangeBase>();
+            if (player.Avatar.BoardOrderItemList == null || player.Avatar.BoardOrderItemList.Count == 0)
+            {
+                var goods = Tables.Stuff.Records.Values.Where(st => st.BoardOrder).OrderBy(st => st.ID).Take(2).ToList();
+                player.Avatar.BoardOrderItemList = goods.Select((st, i) => new BoardOrderItem { SlotNo = i + 1, State = BoardOrderItemState.Requested, CoolEndAt = DateTime.MinValue,
+                    MaterialList = new List<MaterialItem> { new MaterialItem { ItemRef = st.ID, Count = (short)(i + 2) } } }).ToList();
+                changes.Add(new BoardOrderChangeBase { BoardOrderChangeItemAdd = new BoardOrderChangeItemAdd { BoardOrderItemList = player.Avatar.BoardOrderItemList } });
+            }
+            return new BoardOrderOpenAck { Result = BoardOrderResult.Success, BoardOrderChangeList = changes };
+        });
+
+        // An order delivered: its goods leave the barn and the order waits for its reward.
+        On<BoardOrderItemSupplyReq>((player, req) =>
+        {
+            var order = player.Avatar.BoardOrderItemList.Find(o => o.SlotNo == req.SlotNo);
+            order.State = BoardOrderItemState.WaitForCollectReward;
+            return new BoardOrderItemSupplyAck
+            {
+                Result = BoardOrderResult.Success,
+                BarnChangeList = order.MaterialList.Select(m => Stuff(player, m.ItemRef, -m.Count)).ToList(),
+                BoardOrderChangeList = new List<BoardOrderChangeBase> { new BoardOrderChangeBase { BoardOrderChangeItemState = new BoardOrderChangeItemState { SlotNo = order.SlotNo, State = order.State, CoolEndAt = order.CoolEndAt } } },
+            };
+        });
+
+        // An order's reward: the goods' board coin and exp are paid; the slot is left empty.
+        On<BoardOrderItemCollectReq>((player, req) =>
+        {
+            var order = player.Avatar.BoardOrderItemList.Find(o => o.SlotNo == req.SlotNo);
+            player.Avatar.BoardOrderItemList.Remove(order);
+            return new BoardOrderItemCollectAck
+            {
+                Result = BoardOrderResult.Success,
+                MoneyChangeList = Money(player, order.MaterialList.Sum(m => Tables.Stuff[m.ItemRef].BoardOrderCoin * m.Count)),
+                LevelChangeList = Exp(player, order.MaterialList.Sum(m => Tables.Stuff[m.ItemRef].BoardOrderExp * m.Count)),
+            };
+        });
     }
 }

@@ -42,6 +42,10 @@ static partial class Program
         t.L10N.TimeOrder.Records[1] = new L10N.TimeOrder { ID = 1, Title = "Parcels for the market" };
         t.L10N.TimeOrder.Records[2] = new L10N.TimeOrder { ID = 2, Title = "Parcels for the station" };
 
+        // The crystal price of the board's n-th order bought at once (skipping its cool time).
+        t.BoardCost.Records[1] = new BoardOrderCost { Num = 1, PriceCrystal = 5 };
+        t.BoardCost.Records[2] = new BoardOrderCost { Num = 2, PriceCrystal = 10 };
+
         // The jobs open from the first level.
         foreach (var action in new[] { PermitActionType.BoardOrder, PermitActionType.DwellerInvitation, PermitActionType.BoatOrder, PermitActionType.TimeOrder, PermitActionType.Ranking })
             t.ActionPermit.Records[(int)action] = new ActionPermit { No = (int)action, Action = action, Level = 1 };
