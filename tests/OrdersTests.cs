@@ -185,20 +185,33 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.Equal(2, Me.EventData.EventList.Count(e => e.EventType == PayEventType.CafeEvent));
     }
 
+    /// <summary>The player's tap on the town's order board.</summary>
+    static void TapBoard()
+    {
+        var board = GameManager.Scene.Ground.GetComponent<Ground>().orderBoard.gameObject;
+        var action = new OrderBoardActionSelect();
+        action.UpdateTarget(new InputTarget { target = board, identity = board.GetComponent<Identity>() });
+        action.Run();
+    }
+
     [Fact]
-    public void BoardOrdersAreOpenedDeliveredAndPaid()
+    public void BoardOrdersAreDeliveredAndPaid()
     {
         Town.Enter(server, 5207, "Bo");
-        NetworkHelper.SendBoardOrderOpen();
-        Assert.True(Town.RunFrames(() => Me.Orders.Count == 2), "orders: " + Me.Orders.Count + ", requests: " + server.Received<BoardOrderOpenReq>().Length);
-
-        // Each order delivered takes its goods from the barn; its reward pays the goods' coin.
         int coin = Me.Money.Coin;
-        foreach (var order in Me.Orders.ToList())
+        foreach (var slot in new[] { "1", "2" })
         {
-            NetworkHelper.SendBoardOrderSupply(order, null);
-            Assert.True(Town.RunFrames(() => order.State == BoardOrderItemState.WaitForCollectReward));
-            NetworkHelper.SendBoardOrderRewardCollect(order, UnityEngine.Vector3.zero);
+            // The board's tap opens its widget, which asks for the board's orders the first time.
+            TapBoard();
+            var board = Open<BoardOrderWidget>("Board Order Widget");
+            Assert.True(Town.RunFrames(() => board.IsExpanded() && Me.Orders.Count == 2 && board.slotGrid.transform.childCount == 2));
+
+            // The order delivered from its slot takes its goods from the barn; once the balloon is back, the board's
+            // tap collects its reward, the goods' coin, and the slot takes a new order.
+            board.OnClickDeliver(board.slotGrid.transform.Find(slot).gameObject);
+            Assert.True(Town.RunFrames(() => Me.GetDeliveredOrder() != null && Me.DeliveringOrder == null && UI.GetCurrentState() == UIState.Normal), "slot " + slot + " delivered");
+            TapBoard();
+            Assert.True(Town.RunFrames(() => Me.GetDeliveredOrder() == null), "slot " + slot + " collected");
         }
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
         Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));

@@ -256,14 +256,16 @@ public partial class GameServer
             };
         });
 
-        // An order's reward: the goods' board coin and exp are paid; the slot is left empty.
+        // An order's reward: the goods' board coin and exp are paid; the slot takes a new order for the same goods.
         On<BoardOrderItemCollectReq>((player, req) =>
         {
             var order = player.Avatar.BoardOrderItemList.Find(o => o.SlotNo == req.SlotNo);
-            player.Avatar.BoardOrderItemList.Remove(order);
+            var next = new BoardOrderItem { SlotNo = order.SlotNo, State = BoardOrderItemState.Requested, CoolEndAt = DateTime.MinValue, MaterialList = order.MaterialList };
+            player.Avatar.BoardOrderItemList[player.Avatar.BoardOrderItemList.IndexOf(order)] = next;
             return new BoardOrderItemCollectAck
             {
                 Result = BoardOrderResult.Success,
+                BoardOrderChangeList = new List<BoardOrderChangeBase> { new BoardOrderChangeBase { BoardOrderChangeItemUpdate = new BoardOrderChangeItemUpdate { BoardOrderItemList = new List<BoardOrderItem> { next } } } },
                 MoneyChangeList = Money(player, order.MaterialList.Sum(m => Tables.Stuff[m.ItemRef].BoardOrderCoin * m.Count)),
                 LevelChangeList = Exp(player, order.MaterialList.Sum(m => Tables.Stuff[m.ItemRef].BoardOrderExp * m.Count)),
             };

@@ -45,6 +45,9 @@ static partial class Program
         // The crystal price of the board's n-th order bought at once (skipping its cool time).
         t.BoardCost.Records[1] = new BoardOrderCost { Num = 1, PriceCrystal = 5 };
         t.BoardCost.Records[2] = new BoardOrderCost { Num = 2, PriceCrystal = 10 };
+        foreach (var (key, text) in new (string, string)[] { ("OrderBoard_Number", "Order {0}"), ("FieldProp_OrderBoard", "Order Board"),
+            ("OrderBoard_NoOrder_Desc", "A new order comes soon") })
+            t.L10N.UIString.Records[key] = new L10N.UIString { Name = key, T = text };
 
         // The jobs open from the first level.
         foreach (var action in new[] { PermitActionType.BoardOrder, PermitActionType.DwellerInvitation, PermitActionType.BoatOrder, PermitActionType.TimeOrder, PermitActionType.Ranking })
