@@ -74,12 +74,53 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal(2, me.MailBoxList.Count);
         int coin = me.Money.Coin, first = me.StuffStorage.FindItemByRefID(29101), second = me.StuffStorage.FindItemByRefID(29102);
 
-        // The mailbox's "get all" reads every mail at once.
-        NetworkHelper.SendMailRead(me.MailBoxList.Values.Select(m => m.MailNo).ToList());
-        Assert.True(Town.RunFrames(() => me.MailBoxList.Count == 0));
+        // The mailbox lists both mails; its "get all" reads every mail at once.
+        Hud().OnClickMailBox();
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<MailBoxWidget>("MailBox Widget") is MailBoxWidget w && w.IsExpanded()));
+        var widget = WidgetManager.Instance.GetWidget<MailBoxWidget>("MailBox Widget");
+        Assert.Equal(2, widget.slotGrid.Items.Count);
+        widget.OnClickGetAll();
+        Assert.True(Town.RunFrames(() => me.MailBoxList.Count == 1));
         Assert.Equal(coin + 200, me.Money.Coin);
+
+        // "Get all" leaves a mail of several items to its own view, which shows each item and collects them.
+        Assert.True(Town.RunFrames(() => widget.slotGrid.Items.Count == 1 && widget.IsExpanded()));
+        widget.slotGrid.ViewCells.First(c => c.gameObject.activeSelf).GetComponent<MailBoxSlot>().ReadMail();
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<MailBoxMultiWidget>("MailBox Multi Widget") is MailBoxMultiWidget w && w.IsExpanded()));
+        var multi = WidgetManager.Instance.GetWidget<MailBoxMultiWidget>("MailBox Multi Widget");
+        Assert.Equal(2, multi.itemGrid.GetChildList().Count(t => t.gameObject.activeSelf));
+        multi.OnClickCollect();
+        Assert.True(Town.RunFrames(() => me.MailBoxList.Count == 0));
         Assert.Equal(first + 2, me.StuffStorage.FindItemByRefID(29101));
         Assert.Equal(second + 1, me.StuffStorage.FindItemByRefID(29102));
         Assert.Empty(player.Avatar.MailList);
+    }
+
+    [Fact]
+    public void AtTheFriendCapNoAddIsSentAndTheAlertOpens()
+    {
+        server.AddPlayer(7131, "Flo");
+        var player = server.AddPlayer(7130, "Gus");
+        player.Avatar.GameFriendCount = 50; // the cap (the constant GameFriendCountMax)
+        CylarixHubPlugin.SetShardId("7130");
+        Town.ToTitle();
+        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == 7130));
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
+            && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
+
+        Hud().OnClickFriend();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetFriend().FriendList.Count == 1));
+        WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget").OnClickAddFriend();
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget") is FriendRecommendWidget w && w.IsExpanded()));
+        var recommend = WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget");
+        recommend.searchInput.value = DataHelper.ChageValueToBase32(7131);
+        recommend.OnClickSearchButton();
+        Assert.True(Town.RunFrames(() => recommend.uiGrid.transform.childCount == 1));
+
+        recommend.OnAddFriend(recommend.uiGrid.transform.GetChild(0).gameObject);
+        Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "Your friend list is full");
+        Town.RunFrames(10);
+        Assert.Equal(50, player.Avatar.GameFriendCount);
+        Assert.DoesNotContain(DataManager.Instance.GetFriend().FriendList.Values.Where(p => p.ItemList != null).SelectMany(p => p.ItemList), f => f.AvatarId == 7131);
     }
 }
