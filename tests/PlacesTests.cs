@@ -61,6 +61,50 @@ public class PlacesTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void TwoPropsArePlacedOnTheEstateThenOneIsMovedAndStoredBack()
+    {
+        var player = Enter(5102, "Decorator");
+        var data = DataManager.Instance;
+
+        // The player pans the camera over the estate, and drags a stored prop up from the menu's slot.
+        GameManager.Scene.CameraController.SetLookAtGround(MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(40, 40), 0f));
+        Town.RunFrames(30);
+        UIManager.Instance.ChangeState(new UIStatePlaceOutdoor(30001, IdentifierType.FieldDeco, Center, 0, 0, 0));
+        Town.RunFrames(3);
+        var state = (UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase();
+
+        // OK places it; the next one of the kind waits beside it, and OK places that too.
+        state.OkPlace();
+        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 1 && FieldDecoManager.Instance.FindController(1) != null));
+        Town.RunFrames(3);
+        state.OkPlace();
+        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 0 && FieldDecoManager.Instance.FindController(2) != null));
+        Assert.Equal(2, player.Town.FieldDecoList.Count);
+        Assert.Equal(40, player.Town.FieldDecoList[0].Pos.X);
+        var first = FieldDecoManager.Instance.FindController(1).GetGameObject();
+        Assert.NotNull(first);
+
+        // A placed prop taken up is turned and put down again: the move goes out, and the prop stands turned.
+        state.CancelPlace();
+        Town.RunFrames(3);
+        var direction = player.Town.FieldDecoList[0].Direction;
+        UIManager.Instance.ChangeState(new UIStatePlaceOutdoorSelect(first.GetComponent<Identity>(), false));
+        Town.RunFrames(3);
+        var select = (UIStatePlaceOutdoorSelect)UIManager.Instance.GetUIStateBase();
+        select.UpdateDir();
+        select.OkPlace();
+        Assert.True(Town.RunFrames(() => server.Received<FieldDecoMoveReq>().Length == 1 && player.Town.FieldDecoList[0].Direction != direction));
+
+        // The other one is stored back: it leaves the town, and storage holds one again.
+        Town.RunFrames(3);
+        UIManager.Instance.ChangeState(new UIStatePlaceOutdoorSelect(FieldDecoManager.Instance.FindController(2).GetGameObject().GetComponent<Identity>(), false));
+        Town.RunFrames(3);
+        ((UIStatePlaceOutdoorSelect)UIManager.Instance.GetUIStateBase()).RetrievalProp();
+        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 1 && FieldDecoManager.Instance.FindController(2) == null));
+        Assert.Single(player.Town.FieldDecoList);
+    }
+
+    [Fact]
     public void HouseIsUpgradedToItsNextGrade()
     {
         Enter(5301, "Builder", level: 6);
