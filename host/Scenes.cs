@@ -176,11 +176,12 @@ public static class Scenes
         var player = Node((GameObject)fields["characterGroup"], "Player", "PlayerCharacter", "Pathfinding.Seeker");
         player.tag = "Player";
         Set(main, "TownSceneMain", fields);
-        // The quality controller with a preset of every quality level (default options).
+        // The quality controller with a preset of every quality level (default options, but the characters' shadow, that
+        // opening a door takes for granted: CharacterShadow.ReleaseFromSpine).
         var quality = Root("QualityController", "QualityController");
         var presets = new List<QualitySetting>();
         foreach (QualityLevel level in Enum.GetValues(typeof(QualityLevel)))
-            presets.Add(new QualitySetting { qualityLevel = level });
+            presets.Add(new QualitySetting { qualityLevel = level, enableCharacterShadow = true });
         Set(quality, "QualityController", new Dictionary<string, object> { { "presets", presets } });
         // The scene's main wakes before the world: its Awake sets the scene type that the ground's objects read as they
         // wake (the road shop stays enabled only in a town scene).

@@ -105,6 +105,22 @@ public class PlacesTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void HouseIsEnteredByItsDoorAndFurnitureModeOpens()
+    {
+        Enter(5601, "Homebody");
+
+        // A tap on the house offers Enter: the player walks to the door, and the house's interior is loaded.
+        UIManager.Instance.ActionCtrl.RunAction(new HouseActionEnter(), BuildingManager.Instance.FindHouseController().GetGameObject());
+        Assert.True(Town.RunFrames(() => !DataManager.Instance.IsOutdoor() && WidgetManager.Instance.sceneFXState != SceneFXState.Play
+            && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Assert.Equal(DataManager.Instance.GetHouse().InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
+
+        // The HUD's home-deco menu turns to furniture placing.
+        WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ToggleMenu(HudMenuType.HomeDeco);
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
+    }
+
+    [Fact]
     public void HouseIsUpgradedToItsNextGrade()
     {
         Enter(5301, "Builder", level: 6);
