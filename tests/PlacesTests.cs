@@ -143,7 +143,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.Equal(2, server.PlayerOf(5301).Town.House.HouseRef);
     }
 
-    [Fact(Skip = "A tap on a site plays its focus grid, the FX_FocusGrid effect that the town issue ships (SceneHelper.cs:1004), not in the data yet")]
+    [Fact]
     public void SiteOpensOnceTheTownHasItsFieldPoints()
     {
         Enter(5401, "Opener");
