@@ -53,7 +53,7 @@ static partial class Program
             (9601, "BenchA01", ArtifactType.Prop, 100, "Bench"), (9602, "LampA01", ArtifactType.Prop, 200, "Lamp"), (9603, "Prop_Bench", ArtifactType.NamePlate, 50, "Name Plate") })
         {
             t.Artifact.Records[id] = new Artifact { ID = id, Exterior = exterior, Type = type, Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 },
-                PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Shop = true, PriceCoin = coin, ViewPort = 1f, Collect = true };
+                PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Shop = true, PriceCoin = coin, ViewPort = 1f, Collect = true, BundleNumber = -1 };
             t.L10N.Artifact.Records[id] = new L10N.Artifact { ExtName = name, Desc = name };
             t.ThemeShopExchange.Records[id] = new ThemeShopExchange { ID = id, ThemeShop = 9600, Type = ThemeShopItemType.Artifact, ItemID = id, ItemQty = 1, RewardItemID = 7201 };
         }
