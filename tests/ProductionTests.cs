@@ -155,6 +155,27 @@ public class ProductionTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void RanchCollectsTwoAnimalsProductsIntoTheBarn()
+    {
+        var player = Enter(5110, "Rancher");
+        var ranch = player.Town.RanchList[0];
+        var ranchObject = ManagerBase<RanchManager>.Instance.FindController(ranch.RanchNo).GetGameObject();
+        var animals = ranch.LivestockList.Select(l => ManagerBase<LivestockManager>.Instance.FindController(ranch.RanchNo, l.LivestockNo)).ToArray();
+        Assert.Equal(2, animals.Length);
+        var product = BlueprintStorage.Instance.Tables.Livestock[ranch.LivestockList[0].LivestockRef].Product;
+        int before = Me.StuffStorage.FindItemByRefID(product.ItemRef);
+
+        // The gather action of the ranch, dragged over both animals.
+        var gather = new RanchActionGather();
+        Assert.Equal(ActionState.Active, gather.UpdateTarget(new InputTarget { target = ranchObject, identity = ranchObject.GetComponent<Identity>() }));
+        gather.DragStart();
+        DragOver(animals.Select(a => a.GetGameObject()).ToArray());
+        gather.DragRelease(null);
+        Assert.True(Town.RunFrames(() => animals.All(a => a.GetData().IsHungry() && !a.Locked)));
+        Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(product.ItemRef) == before + 2 * product.Count));
+    }
+
+    [Fact]
     public void StorageShowsTheSiloAndExpandsItWithTheBarnsGoods()
     {
         var player = Enter(5105, "Keeper");

@@ -30,6 +30,38 @@ public partial class GameServer
                 foreach (var m in new[] { next.Material1, next.Material2, next.Material3 })
                     if (m != null && m.ItemRef != 0)
                         Stuff(p, m.ItemRef, m.Count);
+            // A ranch of the first kind with two of its animals, their products ready to collect.
+            var ranch = Tables.Ranch.Records.Values.OrderBy(r => r.ID).FirstOrDefault();
+            var animal = ranch == null ? null : Tables.Livestock.Records.Values.Where(l => l.Type == ranch.Type).OrderBy(l => l.ID).FirstOrDefault();
+            if (animal != null)
+                p.Town.RanchList = new List<Ranch> { new Ranch { RanchNo = 1, RanchRef = ranch.ID, Pos = new GrPos { X = 70, Y = 70 }, Direction = Blueprint.Direction.South,
+                    State = RanchState.Normal, BuildAt = DateTime.Now.AddSeconds(-1), LivestockList = Enumerable.Range(1, 2).Select(n =>
+                        new Livestock { LivestockNo = (short)n, LivestockRef = animal.ID, RanchNo = 1, ProduceAt = DateTime.Now.AddSeconds(-1) }).ToList() } };
+        });
+
+        // Fed livestock have their product ready at once (no timers to wait out); collected ones are hungry again.
+        On<LivestockFeedPutReq>((player, req) =>
+        {
+            var ack = new LivestockFeedPutAck { Result = LivestockResult.Ok, BarnChangeList = new List<BarnChangeBase>(), LivestockChangeList = new List<LivestockChangeBase>() };
+            foreach (var livestock in Livestock(player, req.RanchLiveStockList))
+            {
+                ack.BarnChangeList.Add(Stuff(player, Tables.Livestock[livestock.LivestockRef].Feed, -1));
+                livestock.ProduceAt = DateTime.Now.AddSeconds(-1);
+                ack.LivestockChangeList.Add(LivestockState(livestock));
+            }
+            return ack;
+        });
+        On<LivestockProductCollectReq>((player, req) =>
+        {
+            var ack = new LivestockProductCollectAck { Result = LivestockResult.Ok, BarnChangeList = new List<BarnChangeBase>(), LivestockChangeList = new List<LivestockChangeBase>() };
+            foreach (var livestock in Livestock(player, req.RanchLiveStockList).Where(l => l.ProduceAt != DateTime.MinValue))
+            {
+                var product = Tables.Livestock[livestock.LivestockRef].Product;
+                ack.BarnChangeList.Add(Stuff(player, product.ItemRef, product.Count));
+                livestock.ProduceAt = DateTime.MinValue;
+                ack.LivestockChangeList.Add(LivestockState(livestock));
+            }
+            return ack;
         });
 
         On<FarmCropAddReq>((player, req) =>
@@ -146,6 +178,17 @@ public partial class GameServer
             changes.Add(new FarmChangeBase { FarmChangeCropState = new FarmChangeCropState { FarmNo = farm.FarmNo, CropRef = cropRef, GrowAt = farm.GrowAt } });
         }
         return changes;
+    }
+
+    IEnumerable<Livestock> Livestock(Player player, List<RanchLiveStock> list)
+    {
+        return player.Town.RanchList.SelectMany(r => r.LivestockList ?? new List<Livestock>())
+            .Where(l => list.Any(x => x.RanchNo == l.RanchNo && x.LivestockNo == l.LivestockNo)).ToList();
+    }
+
+    static LivestockChangeBase LivestockState(Livestock livestock)
+    {
+        return new LivestockChangeBase { LivestockChangeState = new LivestockChangeState { RanchNo = livestock.RanchNo, LivestockNo = livestock.LivestockNo, ProduceAt = livestock.ProduceAt } };
     }
 
     bool IsSiloItem(int stuffRef)

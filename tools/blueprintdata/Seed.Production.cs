@@ -50,7 +50,7 @@ static partial class Program
         foreach (var r in new (int id, RanchType type, string name, string text, int feed, int product, string productText)[] {
             (5101, RanchType.Milk, "Cow", "Cow", 2104, 2201, "Milk"), (5102, RanchType.Egg, "Sheep", "Sheep", 2103, 2202, "Wool") })
         {
-            t.Ranch.Records[r.id] = new Ranch { ID = r.id, Type = r.type, MaxLivestockQty = 3, Exterior = "Ranch_" + r.name, Area = new QuavaRix.GrSize { Width = 6, Height = 6 }, LevLimit1 = 1, Price1 = 100, BundleNumber = -1 };
+            t.Ranch.Records[r.id] = new Ranch { ID = r.id, Type = r.type, MaxLivestockQty = 3, Exterior = "Ranch_" + r.name, Area = new QuavaRix.GrSize { Width = 6, Height = 6 }, PivotOffset = new QuavaRix.Vector2f(), LevLimit1 = 1, Price1 = 100, BundleNumber = -1 };
             t.L10N.Ranch.Records[r.id] = new L10N.Ranch { ID = r.id, ExtName = r.text + " ranch" };
             t.Livestock.Records[r.id + 100] = new Livestock { ID = r.id + 100, Name = "Livestock_" + r.name, Type = r.type, LevLimit = 1, Feed = r.feed,
                 Product = new QuavaRix.MaterialItem { ItemRef = r.product, Count = 1 }, Price1 = 50, BoneName = r.name.ToLowerInvariant(), WalkSpeed = 1f, RunSpeed = 2f, BundleNumber = -1 };
