@@ -155,7 +155,7 @@ public class ProductionTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void RanchCollectsTwoAnimalsProductsIntoTheBarn()
+    public void RanchCollectsTwoAnimalsProductsIntoTheBarnAndFeedsThem()
     {
         var player = Enter(5110, "Rancher");
         var ranch = player.Town.RanchList[0];
@@ -173,6 +173,17 @@ public class ProductionTests : IClassFixture<LoginServer>
         gather.DragRelease(null);
         Assert.True(Town.RunFrames(() => animals.All(a => a.GetData().IsHungry() && !a.Locked)));
         Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(product.ItemRef) == before + 2 * product.Count));
+
+        // Hungry now: the feed action, dragged over both, feeds them from the barn's feed.
+        var feed = new RanchActionFeed();
+        int feedRef = animals[0].GetData().LivestockRef.Feed;
+        int feedBefore = Me.StuffStorage.FindItemByRefID(feedRef);
+        Assert.Equal(ActionState.Active, feed.UpdateTarget(new InputTarget { target = ranchObject, identity = ranchObject.GetComponent<Identity>() }));
+        feed.DragStart();
+        DragOver(animals.Select(a => a.GetGameObject()).ToArray());
+        feed.DragRelease(null);
+        Assert.True(Town.RunFrames(() => animals.All(a => a.GetData().HasProduct() && !a.Locked)));
+        Assert.Equal(feedBefore - 2, Me.StuffStorage.FindItemByRefID(feedRef));
     }
 
     [Fact]

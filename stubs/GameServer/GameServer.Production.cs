@@ -30,9 +30,11 @@ public partial class GameServer
                 foreach (var m in new[] { next.Material1, next.Material2, next.Material3 })
                     if (m != null && m.ItemRef != 0)
                         Stuff(p, m.ItemRef, m.Count);
-            // A ranch of the first kind with two of its animals, their products ready to collect.
+            // A ranch of the first kind with two of its animals, their products ready to collect, and feed for both.
             var ranch = Tables.Ranch.Records.Values.OrderBy(r => r.ID).FirstOrDefault();
             var animal = ranch == null ? null : Tables.Livestock.Records.Values.Where(l => l.Type == ranch.Type).OrderBy(l => l.ID).FirstOrDefault();
+            if (animal != null)
+                Stuff(p, animal.Feed, 2);
             if (animal != null)
                 p.Town.RanchList = new List<Ranch> { new Ranch { RanchNo = 1, RanchRef = ranch.ID, Pos = new GrPos { X = 70, Y = 70 }, Direction = Blueprint.Direction.South,
                     State = RanchState.Normal, BuildAt = DateTime.Now.AddSeconds(-1), LivestockList = Enumerable.Range(1, 2).Select(n =>

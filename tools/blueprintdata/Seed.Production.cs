@@ -48,7 +48,7 @@ static partial class Program
         // A ranch of each kind that holds livestock, and its animals (their models are Livestock_<name>), with their
         // feed and product (barn goods).
         foreach (var r in new (int id, RanchType type, string name, string text, int feed, int product, string productText)[] {
-            (5101, RanchType.Milk, "Cow", "Cow", 2104, 2201, "Milk"), (5102, RanchType.Egg, "Sheep", "Sheep", 2103, 2202, "Wool") })
+            (5101, RanchType.Milk, "Cow", "Cow", 20122, 2201, "Milk"), (5102, RanchType.Egg, "Sheep", "Sheep", 20119, 2202, "Wool") })
         {
             t.Ranch.Records[r.id] = new Ranch { ID = r.id, Type = r.type, MaxLivestockQty = 3, Exterior = "Ranch_" + r.name, Area = new QuavaRix.GrSize { Width = 6, Height = 6 }, PivotOffset = new QuavaRix.Vector2f(), LevLimit1 = 1, Price1 = 100, BundleNumber = -1 };
             t.L10N.Ranch.Records[r.id] = new L10N.Ranch { ID = r.id, ExtName = r.text + " ranch" };
@@ -56,6 +56,9 @@ static partial class Program
                 Product = new QuavaRix.MaterialItem { ItemRef = r.product, Count = 1 }, Price1 = 50, BoneName = r.name.ToLowerInvariant(), WalkSpeed = 1f, RunSpeed = 2f, BundleNumber = -1 };
             t.Stuff.Records[r.product] = new Stuff { ID = r.product, Name = r.productText, Type = StuffType.Barn, Exp = 2, LevLimit = 1, Price = 40, Desc = r.productText };
             t.L10N.Stuff.Records[r.product] = new L10N.Stuff { ID = r.product, ExtName = r.productText, Desc = r.productText };
+            // The feed is the barn item RanchActionFeed asks for by the ranch's type.
+            t.Stuff.Records[r.feed] = new Stuff { ID = r.feed, Name = r.name + "Feed", Type = StuffType.Barn, Exp = 1, LevLimit = 1, Price = 10, Desc = r.text + " feed" };
+            t.L10N.Stuff.Records[r.feed] = new L10N.Stuff { ID = r.feed, ExtName = r.text + " feed", Desc = r.text + " feed" };
         }
     }
 }
