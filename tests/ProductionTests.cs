@@ -187,6 +187,26 @@ public class ProductionTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void FruitTreesGiveTheirFruitToTheSilo()
+    {
+        var player = Enter(5111, "Orchard");
+        var trees = player.Town.TreeList.Select(t => ManagerBase<TreeManager>.Instance.FindController(t.TreeNo)).ToArray();
+        Assert.Equal(2, trees.Length);
+        var fruits = trees.Select(t => t.GetData().TreeRef.FruitID).ToArray();
+        var before = fruits.Select(f => Me.SeedStorage.FindItemByRefID(f)).ToArray();
+
+        // The harvest action of a tree, dragged over both.
+        var harvest = new TreeActionHarvest();
+        var first = trees[0].GetGameObject();
+        Assert.Equal(ActionState.Active, harvest.UpdateTarget(new InputTarget { target = first, identity = first.GetComponent<Identity>() }));
+        harvest.DragStart();
+        DragOver(trees.Select(t => t.GetGameObject()).ToArray());
+        harvest.DragRelease(null);
+        Assert.True(Town.RunFrames(() => trees.All(t => t.GetData().RemainCount == t.GetData().TreeRef.QuantityMax - 1 && !t.Locked)));
+        Assert.True(Town.RunFrames(() => Enumerable.Range(0, 2).All(i => Me.SeedStorage.FindItemByRefID(fruits[i]) == before[i] + trees[i].GetData().TreeRef.Quantity)));
+    }
+
+    [Fact]
     public void StorageShowsTheSiloAndExpandsItWithTheBarnsGoods()
     {
         var player = Enter(5105, "Keeper");

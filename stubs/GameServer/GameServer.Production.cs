@@ -39,6 +39,27 @@ public partial class GameServer
                 p.Town.RanchList = new List<Ranch> { new Ranch { RanchNo = 1, RanchRef = ranch.ID, Pos = new GrPos { X = 70, Y = 70 }, Direction = Blueprint.Direction.South,
                     State = RanchState.Normal, BuildAt = DateTime.Now.AddSeconds(-1), LivestockList = Enumerable.Range(1, 2).Select(n =>
                         new Livestock { LivestockNo = (short)n, LivestockRef = animal.ID, RanchNo = 1, ProduceAt = DateTime.Now.AddSeconds(-1) }).ToList() } };
+            // Two fruit trees, their fruit ready to pick.
+            p.Town.TreeList = Tables.Tree.Records.Values.OrderBy(t => t.ID).Take(2).Select((t, i) => new Tree { TreeNo = i + 1, TreeRef = t.ID,
+                Pos = new GrPos { X = (short)(80 + i * 3), Y = 60 }, State = TreeState.Growing, FruitAt = DateTime.Now.AddSeconds(-1), RemainCount = t.QuantityMax }).ToList();
+        });
+
+        // A picked tree gives its fruit to the silo and bears again at once (no timers to wait out), until its last
+        // bearing; then it is dead.
+        On<TreeFruitCollectReq>((player, req) =>
+        {
+            var ack = new TreeFruitCollectAck { Result = TreeResult.Success, TreeChangeList = new List<TreeChangeBase>(), SiloChangeList = new List<SiloChangeBase>() };
+            foreach (var tree in player.Town.TreeList.Where(t => req.TreeNoList.Contains(t.TreeNo) && t.State == TreeState.Growing))
+            {
+                var row = Tables.Tree[tree.TreeRef];
+                ack.SiloChangeList.Add(Seed(player, row.FruitID, row.Quantity));
+                tree.RemainCount--;
+                tree.FruitAt = DateTime.Now.AddSeconds(-1);
+                if (tree.RemainCount <= 0)
+                    tree.State = TreeState.Dead;
+                ack.TreeChangeList.Add(new TreeChangeBase { TreeChangeState = new TreeChangeState { TreeNo = tree.TreeNo, State = tree.State, FruitAt = tree.FruitAt, RemainCount = tree.RemainCount } });
+            }
+            return ack;
         });
 
         // Fed livestock have their product ready at once (no timers to wait out); collected ones are hungry again.

@@ -60,5 +60,17 @@ static partial class Program
             t.Stuff.Records[r.feed] = new Stuff { ID = r.feed, Name = r.name + "Feed", Type = StuffType.Barn, Exp = 1, LevLimit = 1, Price = 10, Desc = r.text + " feed" };
             t.L10N.Stuff.Records[r.feed] = new L10N.Stuff { ID = r.feed, ExtName = r.text + " feed", Desc = r.text + " feed" };
         }
-    }
+            // The glove the player wears to shake a tree (CharacterStateShakeTree asks for it by its ID).
+        t.Equipment.Records[21014] = new Equipment { ID = 21014, Name = "tool_treeglove", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "tool", LevLimit = 1, BundleNumber = -1 };
+        // Fruit trees: each bears its fruit (a silo item, whose Name is the fruit's model) several times.
+        foreach (var f in new (int id, string name, string text, int fruit, string fruitName, string fruitText)[] {
+            (6101, "Tree_Apple", "Apple tree", 6201, "Fruit_Apple", "Apple"), (6102, "Tree_Orange", "Orange tree", 6202, "Fruit_Orange", "Orange") })
+        {
+            t.Tree.Records[f.id] = new Tree { ID = f.id, Name = f.name, Area = new QuavaRix.GrSize { Width = 2, Height = 2 }, PivotOffset = new QuavaRix.Vector2f(),
+                LevLimit = 1, Price = 100, CoolTime = 1, Quantity = 1, Life = 3, QuantityMax = 3, FruitID = f.fruit, BundleNumber = -1 };
+            t.L10N.Tree.Records[f.id] = new L10N.Tree { ID = f.id, ExtName = f.text };
+            t.Stuff.Records[f.fruit] = new Stuff { ID = f.fruit, Name = f.fruitName, Type = StuffType.Silo, Exp = 1, LevLimit = 1, Price = 20, Desc = f.fruitText };
+            t.L10N.Stuff.Records[f.fruit] = new L10N.Stuff { ID = f.fruit, ExtName = f.fruitText, Desc = f.fruitText };
+        }
+}
 }
