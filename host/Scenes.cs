@@ -256,6 +256,7 @@ public static class Scenes
     static GameObject MainCamera()
     {
         var camera = Root("Main Camera", "Camera", "CameraController");
+        camera.tag = "MainCamera";
         var controller = camera.GetComponent("CameraController");
         var settingType = Type.GetType("CameraSetting, Game");
         if (controller == null || settingType == null)
