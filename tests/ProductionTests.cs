@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The production jobs from the town: farm, factory, storage, skills.</summary>
+/// <summary>The production jobs from the town: farm, ranch, fruit trees, factory, storage, skills.</summary>
 public class ProductionTests : IClassFixture<LoginServer>
 {
     readonly GameServer server;

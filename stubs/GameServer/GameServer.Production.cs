@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the production jobs. Crops planted on farm plots and collected into the
-// silo, products made in a factory from silo or barn items and collected into the barn; what a new player's
-// silo and barn hold. The changes are taken from the request, the tables and the player's saved state.
+// silo, products made in a factory from silo or barn items and collected into the barn, livestock fed from the barn
+// and their products collected into it, fruit picked from trees into the silo; what a new player's silo, barn, ranch
+// and trees hold. The changes are taken from the request, the tables and the player's saved state.
 using System;
 using System.Collections.Generic;
 using System.Linq;

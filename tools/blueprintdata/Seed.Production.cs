@@ -1,5 +1,6 @@
 // Table records of the production jobs: crops and their seeds (silo items), factory recipes and their
-// products (barn items), the silo and barn grades, skills and the skill ticket exchange.
+// products (barn items), the silo and barn grades, skills and the skill ticket exchange, ranches, livestock and
+// their feed and products, fruit trees and their fruit.
 using QuavaRix.Blueprint;
 using L10N = QuavaRix.Blueprint.L10N;
 
