@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The production jobs from the town: farm, factory, storage, skills.</summary>
+/// <summary>The production jobs from the town: farm, ranch, fruit trees, factory, storage, skills.</summary>
 public class ProductionTests : IClassFixture<LoginServer>
 {
     readonly GameServer server;
@@ -152,6 +152,58 @@ public class ProductionTests : IClassFixture<LoginServer>
         typeof(FactoryWidget).GetMethod("SendCollectedProducts", flags).Invoke(widget, null);
         Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(2101) == 1 && Me.StuffStorage.FindItemByRefID(2102) == 1));
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetFactoryProduct(factoryNo).Products.Count == 0));
+    }
+
+    [Fact]
+    public void RanchCollectsTwoAnimalsProductsIntoTheBarnAndFeedsThem()
+    {
+        var player = Enter(5110, "Rancher");
+        var ranch = player.Town.RanchList[0];
+        var ranchObject = ManagerBase<RanchManager>.Instance.FindController(ranch.RanchNo).GetGameObject();
+        var animals = ranch.LivestockList.Select(l => ManagerBase<LivestockManager>.Instance.FindController(ranch.RanchNo, l.LivestockNo)).ToArray();
+        Assert.Equal(2, animals.Length);
+        var product = BlueprintStorage.Instance.Tables.Livestock[ranch.LivestockList[0].LivestockRef].Product;
+        int before = Me.StuffStorage.FindItemByRefID(product.ItemRef);
+
+        // The gather action of the ranch, dragged over both animals.
+        var gather = new RanchActionGather();
+        Assert.Equal(ActionState.Active, gather.UpdateTarget(new InputTarget { target = ranchObject, identity = ranchObject.GetComponent<Identity>() }));
+        gather.DragStart();
+        DragOver(animals.Select(a => a.GetGameObject()).ToArray());
+        gather.DragRelease(null);
+        Assert.True(Town.RunFrames(() => animals.All(a => a.GetData().IsHungry() && !a.Locked)));
+        Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(product.ItemRef) == before + 2 * product.Count));
+
+        // Hungry now: the feed action, dragged over both, feeds them from the barn's feed.
+        var feed = new RanchActionFeed();
+        int feedRef = animals[0].GetData().LivestockRef.Feed;
+        int feedBefore = Me.StuffStorage.FindItemByRefID(feedRef);
+        Assert.Equal(ActionState.Active, feed.UpdateTarget(new InputTarget { target = ranchObject, identity = ranchObject.GetComponent<Identity>() }));
+        feed.DragStart();
+        DragOver(animals.Select(a => a.GetGameObject()).ToArray());
+        feed.DragRelease(null);
+        Assert.True(Town.RunFrames(() => animals.All(a => a.GetData().HasProduct() && !a.Locked)));
+        Assert.Equal(feedBefore - 2, Me.StuffStorage.FindItemByRefID(feedRef));
+    }
+
+    [Fact]
+    public void FruitTreesGiveTheirFruitToTheSilo()
+    {
+        var player = Enter(5111, "Orchard");
+        var trees = player.Town.TreeList.Select(t => ManagerBase<TreeManager>.Instance.FindController(t.TreeNo)).ToArray();
+        Assert.Equal(2, trees.Length);
+        var fruits = trees.Select(t => t.GetData().TreeRef.FruitID).ToArray();
+        var before = fruits.Select(f => Me.SeedStorage.FindItemByRefID(f)).ToArray();
+
+        // The harvest action of a tree, dragged over both.
+        var harvest = new TreeActionHarvest();
+        var first = trees[0].GetGameObject();
+        Assert.Equal(ActionState.Active, harvest.UpdateTarget(new InputTarget { target = first, identity = first.GetComponent<Identity>() }));
+        harvest.DragStart();
+        DragOver(trees.Select(t => t.GetGameObject()).ToArray());
+        harvest.DragRelease(null);
+        Assert.True(Town.RunFrames(() => trees.All(t => t.GetData().RemainCount == t.GetData().TreeRef.QuantityMax - 1 && !t.Locked)));
+        Assert.True(Town.RunFrames(() => Enumerable.Range(0, 2).All(i => Me.SeedStorage.FindItemByRefID(fruits[i]) == before[i] + trees[i].GetData().TreeRef.Quantity)));
     }
 
     [Fact]

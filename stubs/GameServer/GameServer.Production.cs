@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the production jobs. Crops planted on farm plots and collected into the
-// silo, products made in a factory from silo or barn items and collected into the barn; what a new player's
-// silo and barn hold. The changes are taken from the request, the tables and the player's saved state.
+// silo, products made in a factory from silo or barn items and collected into the barn, livestock fed from the barn
+// and their products collected into it, fruit picked from trees into the silo; what a new player's silo, barn, ranch
+// and trees hold. The changes are taken from the request, the tables and the player's saved state.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,6 +31,61 @@ public partial class GameServer
                 foreach (var m in new[] { next.Material1, next.Material2, next.Material3 })
                     if (m != null && m.ItemRef != 0)
                         Stuff(p, m.ItemRef, m.Count);
+            // A ranch of the first kind with two of its animals, their products ready to collect, and feed for both.
+            var ranch = Tables.Ranch.Records.Values.OrderBy(r => r.ID).FirstOrDefault();
+            var animal = ranch == null ? null : Tables.Livestock.Records.Values.Where(l => l.Type == ranch.Type).OrderBy(l => l.ID).FirstOrDefault();
+            if (animal != null)
+                Stuff(p, animal.Feed, 2);
+            if (animal != null)
+                p.Town.RanchList = new List<Ranch> { new Ranch { RanchNo = 1, RanchRef = ranch.ID, Pos = new GrPos { X = 70, Y = 70 }, Direction = Blueprint.Direction.South,
+                    State = RanchState.Normal, BuildAt = DateTime.Now.AddSeconds(-1), LivestockList = Enumerable.Range(1, 2).Select(n =>
+                        new Livestock { LivestockNo = (short)n, LivestockRef = animal.ID, RanchNo = 1, ProduceAt = DateTime.Now.AddSeconds(-1) }).ToList() } };
+            // Two fruit trees, their fruit ready to pick.
+            p.Town.TreeList = Tables.Tree.Records.Values.OrderBy(t => t.ID).Take(2).Select((t, i) => new Tree { TreeNo = i + 1, TreeRef = t.ID,
+                Pos = new GrPos { X = (short)(80 + i * 3), Y = 60 }, State = TreeState.Growing, FruitAt = DateTime.Now.AddSeconds(-1), RemainCount = t.QuantityMax }).ToList();
+        });
+
+        // A picked tree gives its fruit to the silo and bears again at once (no timers to wait out), until its last
+        // bearing; then it is dead.
+        On<TreeFruitCollectReq>((player, req) =>
+        {
+            var ack = new TreeFruitCollectAck { Result = TreeResult.Success, TreeChangeList = new List<TreeChangeBase>(), SiloChangeList = new List<SiloChangeBase>() };
+            foreach (var tree in player.Town.TreeList.Where(t => req.TreeNoList.Contains(t.TreeNo) && t.State == TreeState.Growing))
+            {
+                var row = Tables.Tree[tree.TreeRef];
+                ack.SiloChangeList.Add(Seed(player, row.FruitID, row.Quantity));
+                tree.RemainCount--;
+                tree.FruitAt = DateTime.Now.AddSeconds(-1);
+                if (tree.RemainCount <= 0)
+                    tree.State = TreeState.Dead;
+                ack.TreeChangeList.Add(new TreeChangeBase { TreeChangeState = new TreeChangeState { TreeNo = tree.TreeNo, State = tree.State, FruitAt = tree.FruitAt, RemainCount = tree.RemainCount } });
+            }
+            return ack;
+        });
+
+        // Fed livestock have their product ready at once (no timers to wait out); collected ones are hungry again.
+        On<LivestockFeedPutReq>((player, req) =>
+        {
+            var ack = new LivestockFeedPutAck { Result = LivestockResult.Ok, BarnChangeList = new List<BarnChangeBase>(), LivestockChangeList = new List<LivestockChangeBase>() };
+            foreach (var livestock in Livestock(player, req.RanchLiveStockList))
+            {
+                ack.BarnChangeList.Add(Stuff(player, Tables.Livestock[livestock.LivestockRef].Feed, -1));
+                livestock.ProduceAt = DateTime.Now.AddSeconds(-1);
+                ack.LivestockChangeList.Add(LivestockState(livestock));
+            }
+            return ack;
+        });
+        On<LivestockProductCollectReq>((player, req) =>
+        {
+            var ack = new LivestockProductCollectAck { Result = LivestockResult.Ok, BarnChangeList = new List<BarnChangeBase>(), LivestockChangeList = new List<LivestockChangeBase>() };
+            foreach (var livestock in Livestock(player, req.RanchLiveStockList).Where(l => l.ProduceAt != DateTime.MinValue))
+            {
+                var product = Tables.Livestock[livestock.LivestockRef].Product;
+                ack.BarnChangeList.Add(Stuff(player, product.ItemRef, product.Count));
+                livestock.ProduceAt = DateTime.MinValue;
+                ack.LivestockChangeList.Add(LivestockState(livestock));
+            }
+            return ack;
         });
 
         On<FarmCropAddReq>((player, req) =>
@@ -146,6 +202,17 @@ public partial class GameServer
             changes.Add(new FarmChangeBase { FarmChangeCropState = new FarmChangeCropState { FarmNo = farm.FarmNo, CropRef = cropRef, GrowAt = farm.GrowAt } });
         }
         return changes;
+    }
+
+    IEnumerable<Livestock> Livestock(Player player, List<RanchLiveStock> list)
+    {
+        return player.Town.RanchList.SelectMany(r => r.LivestockList ?? new List<Livestock>())
+            .Where(l => list.Any(x => x.RanchNo == l.RanchNo && x.LivestockNo == l.LivestockNo)).ToList();
+    }
+
+    static LivestockChangeBase LivestockState(Livestock livestock)
+    {
+        return new LivestockChangeBase { LivestockChangeState = new LivestockChangeState { RanchNo = livestock.RanchNo, LivestockNo = livestock.LivestockNo, ProduceAt = livestock.ProduceAt } };
     }
 
     bool IsSiloItem(int stuffRef)

@@ -1,5 +1,6 @@
 // Table records of the production jobs: crops and their seeds (silo items), factory recipes and their
-// products (barn items), the silo and barn grades, skills and the skill ticket exchange.
+// products (barn items), the silo and barn grades, skills and the skill ticket exchange, ranches, livestock and
+// their feed and products, fruit trees and their fruit.
 using QuavaRix.Blueprint;
 using L10N = QuavaRix.Blueprint.L10N;
 
@@ -48,14 +49,29 @@ static partial class Program
         // A ranch of each kind that holds livestock, and its animals (their models are Livestock_<name>), with their
         // feed and product (barn goods).
         foreach (var r in new (int id, RanchType type, string name, string text, int feed, int product, string productText)[] {
-            (5101, RanchType.Milk, "Cow", "Cow", 2104, 2201, "Milk"), (5102, RanchType.Egg, "Sheep", "Sheep", 2103, 2202, "Wool") })
+            (5101, RanchType.Milk, "Cow", "Cow", 20122, 2201, "Milk"), (5102, RanchType.Egg, "Sheep", "Sheep", 20119, 2202, "Wool") })
         {
-            t.Ranch.Records[r.id] = new Ranch { ID = r.id, Type = r.type, MaxLivestockQty = 3, Exterior = "Ranch_" + r.name, Area = new QuavaRix.GrSize { Width = 6, Height = 6 }, LevLimit1 = 1, Price1 = 100, BundleNumber = -1 };
+            t.Ranch.Records[r.id] = new Ranch { ID = r.id, Type = r.type, MaxLivestockQty = 3, Exterior = "Ranch_" + r.name, Area = new QuavaRix.GrSize { Width = 6, Height = 6 }, PivotOffset = new QuavaRix.Vector2f(), LevLimit1 = 1, Price1 = 100, BundleNumber = -1 };
             t.L10N.Ranch.Records[r.id] = new L10N.Ranch { ID = r.id, ExtName = r.text + " ranch" };
             t.Livestock.Records[r.id + 100] = new Livestock { ID = r.id + 100, Name = "Livestock_" + r.name, Type = r.type, LevLimit = 1, Feed = r.feed,
                 Product = new QuavaRix.MaterialItem { ItemRef = r.product, Count = 1 }, Price1 = 50, BoneName = r.name.ToLowerInvariant(), WalkSpeed = 1f, RunSpeed = 2f, BundleNumber = -1 };
             t.Stuff.Records[r.product] = new Stuff { ID = r.product, Name = r.productText, Type = StuffType.Barn, Exp = 2, LevLimit = 1, Price = 40, Desc = r.productText };
             t.L10N.Stuff.Records[r.product] = new L10N.Stuff { ID = r.product, ExtName = r.productText, Desc = r.productText };
+            // The feed is the barn item RanchActionFeed asks for by the ranch's type.
+            t.Stuff.Records[r.feed] = new Stuff { ID = r.feed, Name = r.name + "Feed", Type = StuffType.Barn, Exp = 1, LevLimit = 1, Price = 10, Desc = r.text + " feed" };
+            t.L10N.Stuff.Records[r.feed] = new L10N.Stuff { ID = r.feed, ExtName = r.text + " feed", Desc = r.text + " feed" };
         }
-    }
+            // The glove the player wears to shake a tree (CharacterStateShakeTree asks for it by its ID).
+        t.Equipment.Records[21014] = new Equipment { ID = 21014, Name = "tool_treeglove", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "tool", LevLimit = 1, BundleNumber = -1 };
+        // Fruit trees: each bears its fruit (a silo item, whose Name is the fruit's model) several times.
+        foreach (var f in new (int id, string name, string text, int fruit, string fruitName, string fruitText)[] {
+            (6101, "Tree_Apple", "Apple tree", 6201, "Fruit_Apple", "Apple"), (6102, "Tree_Orange", "Orange tree", 6202, "Fruit_Orange", "Orange") })
+        {
+            t.Tree.Records[f.id] = new Tree { ID = f.id, Name = f.name, Area = new QuavaRix.GrSize { Width = 2, Height = 2 }, PivotOffset = new QuavaRix.Vector2f(),
+                LevLimit = 1, Price = 100, CoolTime = 1, Quantity = 1, Life = 3, QuantityMax = 3, FruitID = f.fruit, BundleNumber = -1 };
+            t.L10N.Tree.Records[f.id] = new L10N.Tree { ID = f.id, ExtName = f.text };
+            t.Stuff.Records[f.fruit] = new Stuff { ID = f.fruit, Name = f.fruitName, Type = StuffType.Silo, Exp = 1, LevLimit = 1, Price = 20, Desc = f.fruitText };
+            t.L10N.Stuff.Records[f.fruit] = new L10N.Stuff { ID = f.fruit, ExtName = f.fruitText, Desc = f.fruitText };
+        }
+}
 }
