@@ -24,7 +24,11 @@ public static class Town
         if (SceneManager.GetActiveScene().name == "TownScene")
             SceneHelper.BackToFrontendMenu();
         else
+        {
+            // A session that another test left open (its town unloaded) ends, as the logout ends it.
+            NetworkManager.Instance.EndAuthSessions();
             SceneManager.LoadScene("FrontendMenu");
+        }
     }
 
     /// <summary>A known player of the stand-in logs in from the title and reaches the town, ready to play.</summary>
