@@ -26,7 +26,8 @@ public static class Town
         else
         {
             // A session that another test left open (its town unloaded) ends, as the logout ends it.
-            NetworkManager.Instance.EndAuthSessions();
+            if (NetworkManager.Instance.GetConnectionState(TSocketType.TS) != ConnectionState.Disconnected)
+                NetworkManager.Instance.EndAuthSessions();
             SceneManager.LoadScene("FrontendMenu");
         }
     }
