@@ -53,6 +53,7 @@ public partial class GameServer : IDisposable
     partial void RegisterOrders();
     partial void RegisterShops();
     partial void RegisterSocial();
+    partial void RegisterBusinesses();
 
     readonly HttpListener http = new HttpListener();
     readonly NetServer ds = new NetServer();
@@ -82,6 +83,7 @@ public partial class GameServer : IDisposable
         RegisterOrders();
         RegisterShops();
         RegisterSocial();
+        RegisterBusinesses();
     }
 
     /// <summary>Serves HTTP on the given port of 127.0.0.1 and the DS and TS on free ports.</summary>

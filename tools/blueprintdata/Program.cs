@@ -79,6 +79,7 @@ static partial class Program
         SeedShops(t);
         SeedSocial(t);
         SeedWalk(t);
+        SeedBusinesses(t);
     }
 
     static partial void SeedTown(BlueprintTables t);
@@ -90,6 +91,7 @@ static partial class Program
     static partial void SeedSocial(BlueprintTables t);
     static partial void SeedServer(BlueprintTables t);
     static partial void SeedWalk(BlueprintTables t);
+    static partial void SeedBusinesses(BlueprintTables t);
 
     /// <summary>Every table of tables (and of its L10N part) made with empty records, so that each group adds to them:
     /// t.House.Records[id] = ...</summary>
