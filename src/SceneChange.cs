@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The loading screen of scene changes ("UI Loading", tagged "UILoading"). FadeOut darkens the
-/// screen, showing the waiting message, and reports its progress in WidgetManager.sceneFXState
-/// (Play, then Finish); FadeIn clears it again once the new scene is ready.
+/// screen, showing the waiting message, in the transition state, and reports its progress in
+/// WidgetManager.sceneFXState (Play, then Finish); FadeIn clears it again once the new scene is ready.
 /// </summary>
 public class SceneChange : SceneChangeFXWidget
 {
@@ -17,6 +17,9 @@ public class SceneChange : SceneChangeFXWidget
 		if (waitingLabel != null)
 			waitingLabel.text = showMessage && message != WaitingMessage.None ? StringUtil.GetUIString(message.ToString()) : string.Empty;
 		ManagerBase<WidgetManager>.Instance.sceneFXState = SceneFXState.Play;
+		// The scene change runs in the transition state: input is blocked, and the job that changes
+		// the scene fades in and returns to the basic state only from it.
+		ManagerBase<UIManager>.Instance.ChangeState(new UIStateTransition());
 		StartFade(1f, () => { ManagerBase<WidgetManager>.Instance.sceneFXState = SceneFXState.Finish; });
 	}
 

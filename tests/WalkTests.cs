@@ -228,6 +228,23 @@ public class WalkTests : IClassFixture<LoginServer>
         Assert.Equal(UIState.Normal, UIManager.Instance.GetCurrentState());
     }
 
+    [Fact]
+    public void LeaveTheHouseThenVisitAFriendsTown()
+    {
+        Enter(5501, "Mina");
+        server.AddPlayer(5502, "Jun");
+        SceneHelper.VisitHouse();
+        Warp warp = null;
+        Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        warp.OnWarp();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
+
+        // Out of one's own house, a friend's town from the friend list.
+        SceneHelper.LeaveTown(5502);
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5502 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Assert.False(DataManager.Instance.IsInMyTown());
+    }
+
     /// <summary>A ground tap as it reaches the player: the point that the tap's ray hits on the ground, at a cell of the map.</summary>
     static void Tap(PlayerCharacter player, float x, float y)
     {
