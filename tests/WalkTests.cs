@@ -229,6 +229,25 @@ public class WalkTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void VisitTheAquariumAndLeaveThroughItsExitWarp()
+    {
+        Enter(5601, "Mina");
+        var aquarium = DataManager.Instance.GetBuilding<QuavaRix.AquariumData>();
+        Assert.NotNull(aquarium);
+
+        // The aquarium's Enter: the screen fades, its interior is loaded, the player is indoors.
+        SceneHelper.VisitBuilding(aquarium.BuildingId);
+        Warp warp = null;
+        Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Assert.Equal(aquarium.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
+        Assert.Equal(IdentifierType.AquariumInterior, DataManager.Instance.GetWorldScene().InteriorID.idType);
+
+        // Its exit warp takes the player back out to the town.
+        warp.OnWarp();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && UnityEngine.Object.FindObjectOfType<Warp>() == null && UIManager.Instance.GetCurrentState() == UIState.Normal));
+    }
+
+    [Fact]
     public void LeaveTheHouseThenVisitAFriendsTown()
     {
         Enter(5501, "Mina");
