@@ -235,8 +235,11 @@ public class WalkTests : IClassFixture<LoginServer>
         var aquarium = DataManager.Instance.GetBuilding<QuavaRix.AquariumData>();
         Assert.NotNull(aquarium);
 
-        // The aquarium's Enter: the screen fades, its interior is loaded, the player is indoors.
-        SceneHelper.VisitBuilding(aquarium.BuildingId);
+        // The aquarium's Enter button: the player walks to its door and goes in; the screen fades, its interior is loaded.
+        var building = BuildingManager.Instance.FindController(aquarium.BuildingId).GetGameObject();
+        var enter = new AquariumActionEnter();
+        Assert.Equal(ActionState.Active, enter.UpdateTarget(new InputTarget { target = building, identity = building.GetComponent<Identity>() }));
+        enter.Run();
         Warp warp = null;
         Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.Equal(aquarium.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
