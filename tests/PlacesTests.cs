@@ -109,11 +109,15 @@ public class PlacesTests : IClassFixture<LoginServer>
     {
         Enter(5601, "Homebody");
 
-        // A tap on the house offers Enter: the player walks to the door, and the house's interior is loaded.
+        // A tap on the house offers Enter: the player walks to the door, and the house's interior is loaded with its grid.
         UIManager.Instance.ActionCtrl.RunAction(new HouseActionEnter(), BuildingManager.Instance.FindHouseController().GetGameObject());
+        var grid = ManagerBase<GridSystem>.Instance;
         Assert.True(Town.RunFrames(() => !DataManager.Instance.IsOutdoor() && WidgetManager.Instance.sceneFXState != SceneFXState.Play
-            && UIManager.Instance.GetCurrentState() == UIState.Normal));
+            && UIManager.Instance.GetCurrentState() == UIState.Normal && grid.GetDimension(false).width > 0));
         Assert.Equal(DataManager.Instance.GetHouse().InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
+        // The floor is walkable; its north side is a wall that holds wall items.
+        Assert.True(grid.IsWalkable(false, 0, 0) && !grid.isEdgeGird(0, 0));
+        Assert.True(grid.isEdgeGird(0, 3));
 
         // The HUD's home-deco menu turns to furniture placing.
         WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ToggleMenu(HudMenuType.HomeDeco);

@@ -8,6 +8,8 @@
 // (time, value[, inTangent[, outTangent]])), (x, y[, z[, w]]) (a vector or colour),
 // @<path>:<Script>.<Method> (an event delegate that calls the method of that script, e.g. a button's onClick),
 // or a plain number, bool, enum name or text. A script that no assembly holds is reported missing and skipped.
+// Once every value is set, a script that is an ISerializationCallbackReceiver gets its OnAfterDeserialize, as the
+// engine's deserializer calls it (an indoor grid's cells are read from its serializedValues list there).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -70,6 +72,8 @@ namespace UnityEngine
                 if (field != null) field.SetValue(component, v);
                 else property.SetValue(component, v);
             }
+            foreach (var receiver in root.GetComponentsInChildren<ISerializationCallbackReceiver>(true))
+                receiver.OnAfterDeserialize();
             return root;
         }
 
