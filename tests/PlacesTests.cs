@@ -29,6 +29,16 @@ public class PlacesTests : IClassFixture<LoginServer>
         return player;
     }
 
+    /// <summary>A tap on the house's Enter: the player walks to the door, and the interior is loaded with its grid.</summary>
+    static void EnterHouse()
+    {
+        UIManager.Instance.ActionCtrl.RunAction(new HouseActionEnter(), BuildingManager.Instance.FindHouseController().GetGameObject());
+        Assert.True(Town.RunFrames(() => !DataManager.Instance.IsOutdoor() && WidgetManager.Instance.sceneFXState != SceneFXState.Play
+            && UIManager.Instance.GetCurrentState() == UIState.Normal && ManagerBase<GridSystem>.Instance.GetDimension(false).width > 0));
+        // The visit ends a few frames on, telling the scene changed (the UI goes back to its basic state then).
+        Town.RunFrames(5);
+    }
+
     static Vector3 Center { get { return new Vector3(WidgetManager.Instance.GetWidth() / 2, WidgetManager.Instance.GetHeight() / 2); } }
 
     [Fact]
@@ -110,10 +120,8 @@ public class PlacesTests : IClassFixture<LoginServer>
         Enter(5601, "Homebody");
 
         // A tap on the house offers Enter: the player walks to the door, and the house's interior is loaded with its grid.
-        UIManager.Instance.ActionCtrl.RunAction(new HouseActionEnter(), BuildingManager.Instance.FindHouseController().GetGameObject());
+        EnterHouse();
         var grid = ManagerBase<GridSystem>.Instance;
-        Assert.True(Town.RunFrames(() => !DataManager.Instance.IsOutdoor() && WidgetManager.Instance.sceneFXState != SceneFXState.Play
-            && UIManager.Instance.GetCurrentState() == UIState.Normal && grid.GetDimension(false).width > 0));
         Assert.Equal(DataManager.Instance.GetHouse().InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
         // The floor is walkable; its north side is a wall that holds wall items.
         Assert.True(grid.IsWalkable(false, 0, 0) && !grid.isEdgeGird(0, 0));
@@ -122,6 +130,59 @@ public class PlacesTests : IClassFixture<LoginServer>
         // The HUD's home-deco menu turns to furniture placing.
         WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ToggleMenu(HudMenuType.HomeDeco);
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
+    }
+
+    [Fact]
+    public void FurnitureAndWallpaperArePlacedIndoorsAndAPieceIsTakenBack()
+    {
+        var player = Enter(5602, "Furnisher");
+        EnterHouse();
+        var storage = DataManager.Instance.GetMyAvatar().FurnitureStorage;
+        WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ToggleMenu(HudMenuType.HomeDeco);
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
+
+        // A chair dragged up from its slot stands under the finger, in the room's middle; OK places it from storage.
+        UIManager.Instance.ChangeState(new UIStatePlaceIndoor(IdentifierType.Furniture, 40001, Center));
+        Town.RunFrames(3);
+        ((UIStatePlaceIndoor)UIManager.Instance.GetUIStateBase()).OkPlace();
+        Assert.True(Town.RunFrames(() => player.Town.House.DecoItemList.Count == 1 && UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
+        var chair = FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 1));
+        Assert.NotNull(chair);
+        Assert.Equal(0, storage.GetItem(40001).UnusedCount);
+
+        // A table on the chair's cell is blocked: OK sends nothing.
+        UIManager.Instance.ChangeState(new UIStatePlaceIndoor(IdentifierType.Furniture, 40002, Center));
+        Town.RunFrames(3);
+        var table = (UIStatePlaceIndoor)UIManager.Instance.GetUIStateBase();
+        table.OkPlace();
+        Town.RunFrames(10);
+        Assert.Single(player.Town.House.DecoItemList);
+        table.CancelPlace();
+
+        // A wall clock hangs on the nearest wall.
+        UIManager.Instance.ChangeState(new UIStatePlaceIndoor(IdentifierType.Furniture, 40003, Center));
+        Town.RunFrames(3);
+        ((UIStatePlaceIndoor)UIManager.Instance.GetUIStateBase()).OkPlace();
+        Assert.True(Town.RunFrames(() => player.Town.House.DecoItemList.Count == 2 && FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 2)) != null));
+        var clock = player.Town.House.DecoItemList[1].Pos;
+        Assert.True(ManagerBase<GridSystem>.Instance.isEdgeGird(clock.X, clock.Y));
+
+        // The wallpaper goes on the wall slot nearest the finger.
+        Town.RunFrames(3);
+        UIManager.Instance.ChangeState(new UIStatePlaceIndoorEtc(40004, Center));
+        Town.RunFrames(3);
+        ((UIStatePlaceIndoorEtc)UIManager.Instance.GetUIStateBase()).OkPlace();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetInterior<HouseInteriorData>(DataManager.Instance.GetHouse().InteriorId).WallpaperList.Exists(w => w.FurnitureRef == 40004)));
+        Assert.Contains(player.Town.House.WallPaperList, w => w.FurnitureRef == 40004);
+
+        // The chair, selected, is taken back to storage.
+        ((UIStatePlaceIndoorEtc)UIManager.Instance.GetUIStateBase()).CancelPlace();
+        Town.RunFrames(3);
+        UIManager.Instance.ChangeState(new UIStatePlaceIndoorSelect(chair.GetGameObject().GetComponent<Identity>(), false));
+        Town.RunFrames(3);
+        ((UIStatePlaceIndoorSelect)UIManager.Instance.GetUIStateBase()).RetrievalProp();
+        Assert.True(Town.RunFrames(() => storage.GetItem(40001).UnusedCount == 1 && player.Town.House.DecoItemList.Count == 1));
+        Assert.Null(FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 1)));
     }
 
     [Fact]

@@ -26,8 +26,8 @@ public partial class GameServer
             Artifact(p, 30001, 2);
             Artifact(p, 30002, 1);
             p.Town.FieldDecoList = new List<FieldDeco>();
-            // Two pieces of furniture and a wall item in storage.
-            foreach (int furniture in new[] { 40001, 40002, 40003 })
+            // Two pieces of furniture, a wall item and a wallpaper in storage.
+            foreach (int furniture in new[] { 40001, 40002, 40003, 40004 })
                 Furniture(p, furniture, 1);
             // The broken dock on its field slot, and no site opened yet.
             p.Town.SlotBuildingList = new List<SlotBuilding> { new SlotBuilding { SlotBuildingNo = 201, SlotBuildingRef = 1, Pos = new GrPos { X = 40, Y = 60 }, Direction = BP.Direction.South,
@@ -184,6 +184,21 @@ public partial class GameServer
             return new DecoItemRemoveAck { Result = RoadShopResult.Ok, FurnitureChangeList = new List<FurnitureChangeBase> { Furniture(player, item.ItemRef, 1) },
                 DecoItemChangeList = new List<DecoItemChangeBase> { new DecoItemChangeBase { DecoItemChangeRemove = new DecoItemChangeRemove { DecoItemNo = item.ItemNo } } },
                 HouseChangeList = InteriorPoint(player, -Tables.Furniture[item.ItemRef].InteriorPoint) };
+        });
+
+        // Wallpaper hung on the house's wall slots: each slot asked for holds it.
+        On<WallPaperReplaceReq>((player, req) =>
+        {
+            var house = player.Town.House;
+            if (house.WallPaperList == null)
+                house.WallPaperList = new List<WallPaper>();
+            foreach (var paper in req.WallPaperList)
+            {
+                house.WallPaperList.RemoveAll(w => w.SlotNo == paper.SlotNo);
+                house.WallPaperList.Add(new WallPaper { SlotNo = paper.SlotNo, FurnitureRef = paper.FurnitureRef });
+            }
+            return new WallPaperReplaceAck { Result = WallPaperResult.Success,
+                WallPaperChangeList = new List<WallPaperChangeBase> { new WallPaperChangeBase { WallPaperChangeReplace = new WallPaperChangeReplace { WallPaperList = req.WallPaperList } } } };
         });
     }
 

@@ -24,6 +24,10 @@ static partial class Program
                 PivotOffset = new QuavaRix.Vector2f(), Placement = f.Item5, LevLimit = 1, BoardShopCoin = 50, DisplayShopCoin = 50, InteriorPoint = 5, BundleNumber = -1 };
             t.L10N.Furniture.Records[f.Item1] = new L10N.Furniture { ID = f.Item1, ExtName = f.Item3 };
         }
+        // A wallpaper, hung slot by slot on the house's walls.
+        t.Furniture.Records[40004] = new Furniture { ID = 40004, Name = "Wallpaper_Stripe", Type = FurnitureType.Wallpaper, Fillter = FurnitureFillterType.Wallpaper,
+            Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 }, PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, BoardShopCoin = 50, DisplayShopCoin = 50, InteriorPoint = 5, BundleNumber = -1 };
+        t.L10N.Furniture.Records[40004] = new L10N.Furniture { ID = 40004, ExtName = "Striped wallpaper" };
 
         // The house's third grade (the server's state gives grades 1 and 2).
         t.House.Records[3] = new House { ID = 3, Name = "House_03", InteriorName = "House_03_Interior", Area = new QuavaRix.GrSize { Width = 6, Height = 6 }, PivotOffset = new QuavaRix.Vector2f(),
