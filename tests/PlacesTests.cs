@@ -12,15 +12,17 @@ public class PlacesTests : IClassFixture<LoginServer>
 
     public PlacesTests(LoginServer fixture) { server = fixture.Server; }
 
-    /// <summary>Into the town, ready to play (as Town.Enter); a player who has played up to the level, or spent coins.</summary>
-    GameServer.Player Enter(long avatarId, string nickname, short level = 1, int coins = -1)
+    /// <summary>Into the town, ready to play (as Town.Enter); a player who has played up to the level, spent coins, or earned
+    /// the town field points.</summary>
+    GameServer.Player Enter(long avatarId, string nickname, short level = 1, int coins = -1, int fieldPoints = 0)
     {
-        if (level == 1 && coins < 0)
+        if (level == 1 && coins < 0 && fieldPoints == 0)
             return Town.Enter(server, avatarId, nickname);
         var player = server.AddPlayer(avatarId, nickname);
         player.Avatar.AvatarLevel.Level = level;
         if (coins >= 0)
             player.Avatar.AvatarMoney.Coin = coins;
+        player.Town.FieldPoint = fieldPoints;
         CylarixHubPlugin.SetShardId(avatarId.ToString());
         Town.ToTitle();
         Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
@@ -230,6 +232,33 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
         widget.OnClickExpand();
         Assert.True(Town.RunFrames(() => server.PlayerOf(5401).Town.SiteList.Contains(101)));
+    }
+
+    [Fact]
+    public void LockedSiteOpensWithItsFieldPointsAndMaterialsCrystalsBuyingTheLackingPlanks()
+    {
+        var player = Enter(5402, "Expander", fieldPoints: 30);
+        var site = SiteManager.Instance.FindController(new InstanceID(IdentifierType.Site, 102));
+
+        // Its 30 field points reached, the second site opens its widget: two nails held of two, one plank of three.
+        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), site.GetGameObject());
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
+        var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
+        Assert.True(Town.RunFrames(() => widget.IsExpanded()));
+        var planks = widget.transform.Find("Child/Needs/1");
+        var expand = widget.transform.Find("Child/Expand").GetComponent<TButtonEnabler>();
+        Assert.Equal("1/3", planks.Find("Qtys").GetComponent<UILabel>().text);
+        Assert.Equal("4", planks.Find("Crystal/Crystal/Qtys").GetComponent<UILabel>().text);
+        Assert.False(expand.enableButton);
+
+        // The crystals buy the two lacking planks, and Expand opens the site with its materials.
+        int crystals = DataManager.Instance.GetMyAvatar().Money.Crystal;
+        widget.OnClickCrystal(planks.gameObject);
+        Assert.True(Town.RunFrames(() => expand.enableButton));
+        Assert.Equal(crystals - 4, DataManager.Instance.GetMyAvatar().Money.Crystal);
+        widget.OnClickExpand();
+        Assert.True(Town.RunFrames(() => player.Town.SiteList.Contains(102) && DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(21002) == 0));
+        Assert.Equal(0, DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(21001));
     }
 
     [Fact]

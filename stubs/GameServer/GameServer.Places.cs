@@ -33,6 +33,18 @@ public partial class GameServer
             p.Town.SlotBuildingList = new List<SlotBuilding> { new SlotBuilding { SlotBuildingNo = 201, SlotBuildingRef = 1, Pos = new GrPos { X = 40, Y = 60 }, Direction = BP.Direction.South,
                 State = SlotBuildingState.Normal, BuildAt = DateTime.Now } };
             p.Town.SiteList = new List<int>();
+            // Some of a site's building materials in the barn: two nails and a plank.
+            Stuff(p, 21001, 2);
+            Stuff(p, 21002, 1);
+        });
+
+        // Barn items that are lacking, bought with crystals.
+        On<BarnItemBuyNowReq>((player, req) =>
+        {
+            if (req.CostCrystal > player.Avatar.AvatarMoney.Crystal)
+                return new BarnItemBuyNowAck { Result = BarnResult.UnderflowCrystal };
+            return new BarnItemBuyNowAck { Result = BarnResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -req.CostCrystal) },
+                BarnChangeList = req.ItemList.Select(i => Stuff(player, i.ItemRef, i.Count)).ToList() };
         });
 
         // A prop bought into storage.
@@ -89,13 +101,16 @@ public partial class GameServer
                 FieldDecoChangeList = new List<FieldDecoChangeBase> { new FieldDecoChangeBase { FieldDecoChangeRemove = new FieldDecoChangeRemove { FieldDecoNo = deco.FieldDecoNo } } } };
         });
     
-        // A site opened on its field slot.
+        // A site opened on its field slot, once the town has its field points: its materials are taken from the barn.
         On<SiteOpenReq>((player, req) =>
         {
-            if (player.Town.SiteList.Contains(req.FieldSlotRef))
+            var site = Tables.Site[Tables.FieldSlot[req.FieldSlotRef].ReferenceID];
+            var materials = new[] { site.Material1, site.Material2, site.Material3 }.Where(m => m != null).ToList();
+            if (player.Town.SiteList.Contains(req.FieldSlotRef) || player.Town.FieldPoint < site.FieldPointLimit
+                || materials.Any(m => (player.Avatar.Barn.BarnItemList.FirstOrDefault(i => i.BarnItemRef == m.ItemRef)?.BarnItemCount ?? 0) < m.Count))
                 return new SiteOpenAck { Result = (SiteOpenResult)1 };
             player.Town.SiteList.Add(req.FieldSlotRef);
-            return new SiteOpenAck { Result = SiteOpenResult.Success, SiteChangeList = new List<SiteChangeBase> { new SiteChangeBase { SiteChangeAdd = new SiteChangeAdd { FieldSlotRef = req.FieldSlotRef } } } };
+            return new SiteOpenAck { Result = SiteOpenResult.Success, BarnChangeList = materials.Select(m => Stuff(player, m.ItemRef, -m.Count)).ToList(), SiteChangeList = new List<SiteChangeBase> { new SiteChangeBase { SiteChangeAdd = new SiteChangeAdd { FieldSlotRef = req.FieldSlotRef } } } };
         });
 
         // The house raised to the grade asked for; its interior follows.

@@ -34,10 +34,19 @@ static partial class Program
             Grade = 3, LevLimit = 8, GroupID = 1, LinoleumSlotCount = 1, WallPaperSlotCount = 1 };
         t.L10N.House.Records[3] = new L10N.House { ID = 3, ExtName = "House 3", Description = "A home of grade 3" };
 
-        // Two sites, each on a field slot of the town's map: the first opens at once, the second asks for field points.
+        // The building materials a site asks for (barn items, bought with crystals where lacking).
+        foreach (var m in new (int, string, string)[] { (21001, "Nail", "Nails"), (21002, "Plank", "Planks") })
+        {
+            t.Stuff.Records[m.Item1] = new Stuff { ID = m.Item1, Name = m.Item2, Type = StuffType.Barn, LevLimit = 1, Price = 10, CrystalCost = 2, Desc = m.Item3 };
+            t.L10N.Stuff.Records[m.Item1] = new L10N.Stuff { ID = m.Item1, ExtName = m.Item3, Desc = m.Item3 };
+        }
+
+        // Two sites, each on a field slot of the town's map: the first opens at once, the second asks for field points and
+        // is built of two nails and three planks.
         foreach (var s in new (int, string, int)[] { (1, "Site_01", 0), (2, "Site_02", 30) })
         {
-            t.Site.Records[s.Item1] = new Site { ID = s.Item1, Name = s.Item2, Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, FieldPointLimit = s.Item3 };
+            t.Site.Records[s.Item1] = new Site { ID = s.Item1, Name = s.Item2, Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, FieldPointLimit = s.Item3,
+                Material1 = s.Item3 == 0 ? null : new QuavaRix.MaterialItem { ItemRef = 21001, Count = 2 }, Material2 = s.Item3 == 0 ? null : new QuavaRix.MaterialItem { ItemRef = 21002, Count = 3 } };
             t.L10N.Site.Records[s.Item1] = new L10N.Site { ID = s.Item1, ExtName = "Site " + s.Item1 };
             t.FieldSlot.Records[100 + s.Item1] = new QuavaRix.Blueprint.FieldSlot { Type = FieldSlotType.Site, ReferenceID = s.Item1 };
         }
