@@ -12,21 +12,33 @@ public class PlacesTests : IClassFixture<LoginServer>
 
     public PlacesTests(LoginServer fixture) { server = fixture.Server; }
 
-    /// <summary>Into the town, ready to play (as Town.Enter); a player who has played up to the level, or spent coins.</summary>
-    GameServer.Player Enter(long avatarId, string nickname, short level = 1, int coins = -1)
+    /// <summary>Into the town, ready to play (as Town.Enter); a player who has played up to the level, spent coins, or earned
+    /// the town field points.</summary>
+    GameServer.Player Enter(long avatarId, string nickname, short level = 1, int coins = -1, int fieldPoints = 0)
     {
-        if (level == 1 && coins < 0)
+        if (level == 1 && coins < 0 && fieldPoints == 0)
             return Town.Enter(server, avatarId, nickname);
         var player = server.AddPlayer(avatarId, nickname);
         player.Avatar.AvatarLevel.Level = level;
         if (coins >= 0)
             player.Avatar.AvatarMoney.Coin = coins;
+        player.Town.FieldPoint = fieldPoints;
         CylarixHubPlugin.SetShardId(avatarId.ToString());
         Town.ToTitle();
         Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
             && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
         return player;
+    }
+
+    /// <summary>A tap on the house's Enter: the player walks to the door, and the interior is loaded with its grid.</summary>
+    static void EnterHouse()
+    {
+        UIManager.Instance.ActionCtrl.RunAction(new HouseActionEnter(), BuildingManager.Instance.FindHouseController().GetGameObject());
+        Assert.True(Town.RunFrames(() => !DataManager.Instance.IsOutdoor() && WidgetManager.Instance.sceneFXState != SceneFXState.Play
+            && UIManager.Instance.GetCurrentState() == UIState.Normal && ManagerBase<GridSystem>.Instance.GetDimension(false).width > 0));
+        // The visit ends a few frames on, telling the scene changed (the UI goes back to its basic state then).
+        Town.RunFrames(5);
     }
 
     static Vector3 Center { get { return new Vector3(WidgetManager.Instance.GetWidth() / 2, WidgetManager.Instance.GetHeight() / 2); } }
@@ -109,15 +121,70 @@ public class PlacesTests : IClassFixture<LoginServer>
     {
         Enter(5601, "Homebody");
 
-        // A tap on the house offers Enter: the player walks to the door, and the house's interior is loaded.
-        UIManager.Instance.ActionCtrl.RunAction(new HouseActionEnter(), BuildingManager.Instance.FindHouseController().GetGameObject());
-        Assert.True(Town.RunFrames(() => !DataManager.Instance.IsOutdoor() && WidgetManager.Instance.sceneFXState != SceneFXState.Play
-            && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        // A tap on the house offers Enter: the player walks to the door, and the house's interior is loaded with its grid.
+        EnterHouse();
+        var grid = ManagerBase<GridSystem>.Instance;
         Assert.Equal(DataManager.Instance.GetHouse().InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
+        // The floor is walkable; its north side is a wall that holds wall items.
+        Assert.True(grid.IsWalkable(false, 0, 0) && !grid.isEdgeGird(0, 0));
+        Assert.True(grid.isEdgeGird(0, 3));
 
         // The HUD's home-deco menu turns to furniture placing.
         WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ToggleMenu(HudMenuType.HomeDeco);
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
+    }
+
+    [Fact]
+    public void FurnitureAndWallpaperArePlacedIndoorsAndAPieceIsTakenBack()
+    {
+        var player = Enter(5602, "Furnisher");
+        EnterHouse();
+        var storage = DataManager.Instance.GetMyAvatar().FurnitureStorage;
+        WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ToggleMenu(HudMenuType.HomeDeco);
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
+
+        // A chair dragged up from its slot stands under the finger, in the room's middle; OK places it from storage.
+        UIManager.Instance.ChangeState(new UIStatePlaceIndoor(IdentifierType.Furniture, 40001, Center));
+        Town.RunFrames(3);
+        ((UIStatePlaceIndoor)UIManager.Instance.GetUIStateBase()).OkPlace();
+        Assert.True(Town.RunFrames(() => player.Town.House.DecoItemList.Count == 1 && UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
+        var chair = FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 1));
+        Assert.NotNull(chair);
+        Assert.Equal(0, storage.GetItem(40001).UnusedCount);
+
+        // A table on the chair's cell is blocked: OK sends nothing.
+        UIManager.Instance.ChangeState(new UIStatePlaceIndoor(IdentifierType.Furniture, 40002, Center));
+        Town.RunFrames(3);
+        var table = (UIStatePlaceIndoor)UIManager.Instance.GetUIStateBase();
+        table.OkPlace();
+        Town.RunFrames(10);
+        Assert.Single(player.Town.House.DecoItemList);
+        table.CancelPlace();
+
+        // A wall clock hangs on the nearest wall.
+        UIManager.Instance.ChangeState(new UIStatePlaceIndoor(IdentifierType.Furniture, 40003, Center));
+        Town.RunFrames(3);
+        ((UIStatePlaceIndoor)UIManager.Instance.GetUIStateBase()).OkPlace();
+        Assert.True(Town.RunFrames(() => player.Town.House.DecoItemList.Count == 2 && FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 2)) != null));
+        var clock = player.Town.House.DecoItemList[1].Pos;
+        Assert.True(ManagerBase<GridSystem>.Instance.isEdgeGird(clock.X, clock.Y));
+
+        // The wallpaper goes on the wall slot nearest the finger.
+        Town.RunFrames(3);
+        UIManager.Instance.ChangeState(new UIStatePlaceIndoorEtc(40004, Center));
+        Town.RunFrames(3);
+        ((UIStatePlaceIndoorEtc)UIManager.Instance.GetUIStateBase()).OkPlace();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetInterior<HouseInteriorData>(DataManager.Instance.GetHouse().InteriorId).WallpaperList.Exists(w => w.FurnitureRef == 40004)));
+        Assert.Contains(player.Town.House.WallPaperList, w => w.FurnitureRef == 40004);
+
+        // The chair, selected, is taken back to storage.
+        ((UIStatePlaceIndoorEtc)UIManager.Instance.GetUIStateBase()).CancelPlace();
+        Town.RunFrames(3);
+        UIManager.Instance.ChangeState(new UIStatePlaceIndoorSelect(chair.GetGameObject().GetComponent<Identity>(), false));
+        Town.RunFrames(3);
+        ((UIStatePlaceIndoorSelect)UIManager.Instance.GetUIStateBase()).RetrievalProp();
+        Assert.True(Town.RunFrames(() => storage.GetItem(40001).UnusedCount == 1 && player.Town.House.DecoItemList.Count == 1));
+        Assert.Null(FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 1)));
     }
 
     [Fact]
@@ -165,6 +232,33 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
         widget.OnClickExpand();
         Assert.True(Town.RunFrames(() => server.PlayerOf(5401).Town.SiteList.Contains(101)));
+    }
+
+    [Fact]
+    public void LockedSiteOpensWithItsFieldPointsAndMaterialsCrystalsBuyingTheLackingPlanks()
+    {
+        var player = Enter(5402, "Expander", fieldPoints: 30);
+        var site = SiteManager.Instance.FindController(new InstanceID(IdentifierType.Site, 102));
+
+        // Its 30 field points reached, the second site opens its widget: two nails held of two, one plank of three.
+        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), site.GetGameObject());
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
+        var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
+        Assert.True(Town.RunFrames(() => widget.IsExpanded()));
+        var planks = widget.transform.Find("Child/Needs/1");
+        var expand = widget.transform.Find("Child/Expand").GetComponent<TButtonEnabler>();
+        Assert.Equal("1/3", planks.Find("Qtys").GetComponent<UILabel>().text);
+        Assert.Equal("4", planks.Find("Crystal/Crystal/Qtys").GetComponent<UILabel>().text);
+        Assert.False(expand.enableButton);
+
+        // The crystals buy the two lacking planks, and Expand opens the site with its materials.
+        int crystals = DataManager.Instance.GetMyAvatar().Money.Crystal;
+        widget.OnClickCrystal(planks.gameObject);
+        Assert.True(Town.RunFrames(() => expand.enableButton));
+        Assert.Equal(crystals - 4, DataManager.Instance.GetMyAvatar().Money.Crystal);
+        widget.OnClickExpand();
+        Assert.True(Town.RunFrames(() => player.Town.SiteList.Contains(102) && DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(21002) == 0));
+        Assert.Equal(0, DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(21001));
     }
 
     [Fact]

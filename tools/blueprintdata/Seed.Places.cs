@@ -24,16 +24,29 @@ static partial class Program
                 PivotOffset = new QuavaRix.Vector2f(), Placement = f.Item5, LevLimit = 1, BoardShopCoin = 50, DisplayShopCoin = 50, InteriorPoint = 5, BundleNumber = -1 };
             t.L10N.Furniture.Records[f.Item1] = new L10N.Furniture { ID = f.Item1, ExtName = f.Item3 };
         }
+        // A wallpaper, hung slot by slot on the house's walls.
+        t.Furniture.Records[40004] = new Furniture { ID = 40004, Name = "Wallpaper_Stripe", Type = FurnitureType.Wallpaper, Fillter = FurnitureFillterType.Wallpaper,
+            Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 }, PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, BoardShopCoin = 50, DisplayShopCoin = 50, InteriorPoint = 5, BundleNumber = -1 };
+        t.L10N.Furniture.Records[40004] = new L10N.Furniture { ID = 40004, ExtName = "Striped wallpaper" };
 
         // The house's third grade (the server's state gives grades 1 and 2).
         t.House.Records[3] = new House { ID = 3, Name = "House_03", InteriorName = "House_03_Interior", Area = new QuavaRix.GrSize { Width = 6, Height = 6 }, PivotOffset = new QuavaRix.Vector2f(),
             Grade = 3, LevLimit = 8, GroupID = 1, LinoleumSlotCount = 1, WallPaperSlotCount = 1 };
         t.L10N.House.Records[3] = new L10N.House { ID = 3, ExtName = "House 3", Description = "A home of grade 3" };
 
-        // Two sites, each on a field slot of the town's map: the first opens at once, the second asks for field points.
+        // The building materials a site asks for (barn items, bought with crystals where lacking).
+        foreach (var m in new (int, string, string)[] { (21001, "Nail", "Nails"), (21002, "Plank", "Planks") })
+        {
+            t.Stuff.Records[m.Item1] = new Stuff { ID = m.Item1, Name = m.Item2, Type = StuffType.Barn, LevLimit = 1, Price = 10, CrystalCost = 2, Desc = m.Item3 };
+            t.L10N.Stuff.Records[m.Item1] = new L10N.Stuff { ID = m.Item1, ExtName = m.Item3, Desc = m.Item3 };
+        }
+
+        // Two sites, each on a field slot of the town's map: the first opens at once, the second asks for field points and
+        // is built of two nails and three planks.
         foreach (var s in new (int, string, int)[] { (1, "Site_01", 0), (2, "Site_02", 30) })
         {
-            t.Site.Records[s.Item1] = new Site { ID = s.Item1, Name = s.Item2, Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, FieldPointLimit = s.Item3 };
+            t.Site.Records[s.Item1] = new Site { ID = s.Item1, Name = s.Item2, Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, FieldPointLimit = s.Item3,
+                Material1 = s.Item3 == 0 ? null : new QuavaRix.MaterialItem { ItemRef = 21001, Count = 2 }, Material2 = s.Item3 == 0 ? null : new QuavaRix.MaterialItem { ItemRef = 21002, Count = 3 } };
             t.L10N.Site.Records[s.Item1] = new L10N.Site { ID = s.Item1, ExtName = "Site " + s.Item1 };
             t.FieldSlot.Records[100 + s.Item1] = new QuavaRix.Blueprint.FieldSlot { Type = FieldSlotType.Site, ReferenceID = s.Item1 };
         }
