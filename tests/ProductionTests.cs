@@ -253,6 +253,46 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => view.transform.Find("Grid/Farm/Title/Star/Level").GetComponent<UILabel>().text == "2"));
     }
 
+    [Fact]
+    public void SpecialtyMakersGiveTheirProductsToTheBarnAndOneIsUpgraded()
+    {
+        var player = Enter(5112, "Jammer");
+        var makers = player.Town.SpecialtyMakerList.Select(m => ManagerBase<SpecialtyMakerManager>.Instance.FindController(m.SpecialtyMakerNo)).ToArray();
+        Assert.Equal(2, makers.Length);
+        var products = makers.Select(m => m.GetData().SpecialtyMakerRef.Stuff.ItemRef).ToArray();
+
+        // A tap on a maker whose product is made collects it into the barn; the maker starts the next.
+        foreach (var maker in makers)
+        {
+            Assert.True(Town.RunFrames(() => !maker.GetData().IsLocked() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+            Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(maker.GetGameObject()));
+        }
+        Assert.True(Town.RunFrames(() => products.All(p => Me.StuffStorage.FindItemByRefID(p) == 1) && makers.All(m => !m.GetData().HasProduct() && !m.GetData().IsLocked())));
+
+        // Making now: a tap opens its widget, whose upgrade takes the next grade for the product just made.
+        var first = makers[0];
+        var next = BlueprintStorage.Instance.GetNextSpecialty(first.GetData().SpecialtyMakerRef.GroupID, first.GetData().SpecialtyMakerRef.Grade);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(first.GetGameObject()));
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyWidget>("Specialty Widget");
+        Assert.True(Town.RunFrames(() => widget.transform.Find("Child/Upgrade").gameObject.activeSelf));
+        widget.OnClickUpgrade();
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Upgrade Widget")));
+        var upgrade = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyUpgradeWidget>("Specialty Upgrade Widget");
+        Assert.True(Town.RunFrames(() => upgrade.IsExpanded() && upgrade.transform.Find("Child/UpgradeView/UpgradeBtn").GetComponent<TButtonEnabler>().enableButton));
+        upgrade.OnClickUpgradeConfirm();
+        Assert.True(Town.RunFrames(() => first.GetData().SpecialtyMakerRef.ID == next.ID));
+        Assert.Equal(0, Me.StuffStorage.FindItemByRefID(products[0]));
+        Assert.Equal(1, Me.StuffStorage.FindItemByRefID(products[1]));
+        // The upgrade's banner floats over the maker while the camera looks at it.
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetUIStateBase() is UIStateSpecialtyUpgrade));
+        var floating = (GameObject)typeof(UIStateSpecialtyUpgrade).GetField("widgetObj", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .GetValue(ManagerBase<UIManager>.Instance.GetUIStateBase());
+        Assert.Equal(first.GetGameObject().transform, floating.GetComponent<TFollowObject>().target);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+    }
+
     GameObject[] Plot(GameServer.Player player) { return Plots(player, 2); }
 
     static FarmController Farm(GameObject plot)

@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: the production jobs. Crops planted on farm plots and collected into the
-// silo, products made in a factory from silo or barn items and collected into the barn, livestock fed from the barn
+// silo, products made in a factory from silo or barn items and collected into the barn, specialty products
+// collected into the barn and their makers upgraded, livestock fed from the barn
 // and their products collected into it, fruit picked from trees into the silo; what a new player's silo, barn, ranch
 // and trees hold. The changes are taken from the request, the tables and the player's saved state.
 using System;
@@ -43,6 +44,10 @@ public partial class GameServer
             // Two fruit trees, their fruit ready to pick.
             p.Town.TreeList = Tables.Tree.Records.Values.OrderBy(t => t.ID).Take(2).Select((t, i) => new Tree { TreeNo = i + 1, TreeRef = t.ID,
                 Pos = new GrPos { X = (short)(80 + i * 3), Y = 60 }, State = TreeState.Growing, FruitAt = DateTime.Now.AddSeconds(-1), RemainCount = t.QuantityMax }).ToList();
+            // Two specialty makers of the first grade of two groups, their products made.
+            p.Town.SpecialtyMakerList = Tables.Specialty.Records.Values.Where(s => s.Grade == 1).OrderBy(s => s.ID).Take(2).Select((s, i) => new SpecialtyMaker { SpecialtyMakerNo = i + 1,
+                SpecialtyRef = s.ID, Pos = new GrPos { X = (short)(86 + i * 3), Y = 70 }, Direction = Blueprint.Direction.South, FinishAt = DateTime.Now.AddSeconds(-1),
+                HanderTarget = SpecialtyMakerHanderTargetType.Any, ProductRef = s.Stuff.ItemRef, ProductCount = s.Stuff.Count }).ToList();
         });
 
         // A picked tree gives its fruit to the silo and bears again at once (no timers to wait out), until its last
@@ -60,6 +65,34 @@ public partial class GameServer
                     tree.State = TreeState.Dead;
                 ack.TreeChangeList.Add(new TreeChangeBase { TreeChangeState = new TreeChangeState { TreeNo = tree.TreeNo, State = tree.State, FruitAt = tree.FruitAt, RemainCount = tree.RemainCount } });
             }
+            return ack;
+        });
+
+        // A made specialty product goes to the barn, and the maker starts the next one (its table's process time).
+        On<SpecialtyMakerCollectReq>((player, req) =>
+        {
+            var maker = player.Town.SpecialtyMakerList.First(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            var row = Tables.Specialty[maker.SpecialtyRef];
+            var ack = new SpecialtyMakerCollectAck { Result = SpecialtyResult.OK, BarnChangeList = new List<BarnChangeBase> { Stuff(player, row.Stuff.ItemRef, row.Stuff.Count) } };
+            maker.FinishAt = DateTime.Now.AddMinutes(row.ProcessTime);
+            maker.ProductRef = row.Stuff.ItemRef;
+            maker.ProductCount = row.Stuff.Count;
+            ack.SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase { SpecialtyMakerChangeState = new SpecialtyMakerChangeState {
+                SpecialtyMakerNo = maker.SpecialtyMakerNo, FinishAt = maker.FinishAt, HanderId = maker.HanderId, HanderAccept = maker.HanderAccept, ProductRef = maker.ProductRef, ProductCount = maker.ProductCount } } };
+            return ack;
+        });
+        // A maker takes the next grade of its group, for that grade's materials from the barn.
+        On<SpecialtyMakerUpgradeReq>((player, req) =>
+        {
+            var maker = player.Town.SpecialtyMakerList.First(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            var row = Tables.Specialty[maker.SpecialtyRef];
+            var next = Tables.Specialty.Records.Values.First(s => s.GroupID == row.GroupID && s.Grade == row.Grade + 1);
+            var ack = new SpecialtyMakerUpgradeAck { Result = SpecialtyResult.OK, BarnChangeList = new List<BarnChangeBase>() };
+            foreach (var m in new[] { next.Material1, next.Material2, next.Material3 })
+                if (m != null && m.ItemRef != 0)
+                    ack.BarnChangeList.Add(Stuff(player, m.ItemRef, -m.Count));
+            maker.SpecialtyRef = next.ID;
+            ack.SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase { SpecialtyMakerChangeUpgrade = new SpecialtyMakerChangeUpgrade { SpecialtyMakerNo = maker.SpecialtyMakerNo, SpecialtyRef = next.ID } } };
             return ack;
         });
 

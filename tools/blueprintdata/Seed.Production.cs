@@ -73,5 +73,22 @@ static partial class Program
             t.Stuff.Records[f.fruit] = new Stuff { ID = f.fruit, Name = f.fruitName, Type = StuffType.Silo, Exp = 1, LevLimit = 1, Price = 20, Desc = f.fruitText };
             t.L10N.Stuff.Records[f.fruit] = new L10N.Stuff { ID = f.fruit, ExtName = f.fruitText, Desc = f.fruitText };
         }
+
+        // Specialty makers: two groups of two grades; each makes its product (a barn item), and the next grade takes one of it.
+        foreach (var m in new (int group, string name, string text, int product, string productText)[] {
+            (71, "Specialty_JamMaker", "Jam maker", 2301, "Jam"), (72, "Specialty_HoneyMaker", "Honey maker", 2302, "Honey") })
+        {
+            for (short grade = 1; grade <= 2; grade++)
+            {
+                int id = m.group * 100 + grade;
+                t.Specialty.Records[id] = new Specialty { ID = id, Exterior = m.name, Area = new QuavaRix.GrSize { Width = 2, Height = 2 }, PivotOffset = new QuavaRix.Vector2f(),
+                    LevLimit = 1, Shop = true, PriceCoin = 500, ProcessTime = 60 / grade, Stuff = new QuavaRix.MaterialItem { ItemRef = m.product, Count = 1 }, BundleNumber = -1,
+                    GroupID = m.group, Grade = grade, Material1 = new QuavaRix.MaterialItem { ItemRef = grade == 1 ? 0 : m.product, Count = (short)(grade == 1 ? 0 : 1) },
+                    Material2 = new QuavaRix.MaterialItem(), Material3 = new QuavaRix.MaterialItem() };
+                t.L10N.Specialty.Records[id] = new L10N.Specialty { ID = id, ExtName = m.text, Desc = m.text };
+            }
+            t.Stuff.Records[m.product] = new Stuff { ID = m.product, Name = m.productText, Type = StuffType.Barn, Exp = 3, LevLimit = 1, Price = 60, Desc = m.productText };
+            t.L10N.Stuff.Records[m.product] = new L10N.Stuff { ID = m.product, ExtName = m.productText, Desc = m.productText };
+        }
 }
 }
