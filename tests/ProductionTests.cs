@@ -232,6 +232,43 @@ public class ProductionTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void StorageItemsTooltipShowsEachAndTakesToItsFarm()
+    {
+        // A carrot seed too, whose crop opens at a level the player has not reached.
+        var player = Enter(5113, "Looker", p => { p.Avatar.Silo.SiloItemList.Add(new QuavaRix.SiloItem { SiloItemRef = 1103, SiloItemCount = 1 }); p.Avatar.Silo.TypeCount++; });
+        ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").OnClickStorage();
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Storage Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<StorageWidget>("Storage Widget");
+        Assert.True(Town.RunFrames(() => widget.uiGrid.ViewCells.Count() == 3));
+        StorageItemSlot Slot(int refId) => widget.uiGrid.ViewCells.Cast<StorageItemSlot>().Single(c => c.data.RefID == refId);
+        TooltipStorageItem Press(int refId)
+        {
+            Slot(refId).OnPressItemSlot();
+            var tip = ManagerBase<WidgetManager>.Instance.GetWidget<TooltipStorageItem>("Tooltip Storage Item");
+            Assert.True(Town.RunFrames(() => tip != null && tip.gameObject.activeSelf && tip.title == BlueprintStorage.Instance.Tables.Stuff[refId].L10N().ExtName));
+            return tip;
+        }
+
+        // Each seed pressed: its name, the count held, and the shortcut to a farm.
+        foreach (int seed in new[] { 1101, 1102 })
+        {
+            var tip = Press(seed);
+            Assert.Equal(Me.SeedStorage.FindItemByRefID(seed).ToString(), tip.transform.Find("Child/Have").GetComponent<UILabel>().text);
+            Assert.True(tip.transform.Find("Child/ShortCut/Button").gameObject.activeSelf);
+            Assert.False(tip.transform.Find("Child/Locked").gameObject.activeSelf);
+        }
+
+        // The carrot's level is not reached: locked, and no shortcut.
+        var carrot = Press(1103);
+        Assert.True(carrot.transform.Find("Child/Locked").gameObject.activeSelf);
+        Assert.False(carrot.transform.Find("Child/ShortCut/Button").gameObject.activeSelf);
+
+        // The wheat's shortcut takes the player to an empty plot, whose seed picker opens.
+        Press(1101).OnClickShortCut();
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Crop Seed Widget")));
+    }
+
+    [Fact]
     public void SkillLevelsUpForItsCoins()
     {
         // A player past the first level whose farm skill has the experience its next level takes.

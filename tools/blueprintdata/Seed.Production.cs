@@ -74,9 +74,10 @@ static partial class Program
             t.L10N.Stuff.Records[f.fruit] = new L10N.Stuff { ID = f.fruit, ExtName = f.fruitText, Desc = f.fruitText };
         }
 
-        // Specialty makers: two groups of two grades; each makes its product (a barn item), and the next grade takes one of it.
-        foreach (var m in new (int group, string name, string text, int product, string productText)[] {
-            (71, "Specialty_JamMaker", "Jam maker", 2301, "Jam"), (72, "Specialty_HoneyMaker", "Honey maker", 2302, "Honey") })
+        // Specialty makers: two groups of two grades; each makes its product (a barn item, named Stuff_Specialty_* as the
+        // storage tooltip finds its maker by), and the next grade takes one of it.
+        foreach (var m in new (int group, string name, string text, int product, string productName, string productText)[] {
+            (71, "Specialty_JamMaker", "Jam maker", 2301, "Stuff_Specialty_Jam", "Jam"), (72, "Specialty_HoneyMaker", "Honey maker", 2302, "Stuff_Specialty_Honey", "Honey") })
         {
             for (short grade = 1; grade <= 2; grade++)
             {
@@ -87,7 +88,7 @@ static partial class Program
                     Material2 = new QuavaRix.MaterialItem(), Material3 = new QuavaRix.MaterialItem() };
                 t.L10N.Specialty.Records[id] = new L10N.Specialty { ID = id, ExtName = m.text, Desc = m.text };
             }
-            t.Stuff.Records[m.product] = new Stuff { ID = m.product, Name = m.productText, Type = StuffType.Barn, Exp = 3, LevLimit = 1, Price = 60, Desc = m.productText };
+            t.Stuff.Records[m.product] = new Stuff { ID = m.product, Name = m.productName, Type = StuffType.Barn, Exp = 3, LevLimit = 1, Price = 60, Desc = m.productText };
             t.L10N.Stuff.Records[m.product] = new L10N.Stuff { ID = m.product, ExtName = m.productText, Desc = m.productText };
         }
 }
