@@ -330,6 +330,41 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
     }
 
+    [Fact]
+    public void LaboratoryExchangesTwoGoodsForSkillTickets()
+    {
+        Enter(5114, "Chemist");
+        int tickets = Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill);
+
+        // A tap on the laboratory opens the skills; their second tab is the ticket exchange.
+        var lab = ManagerBase<BuildingManager>.Instance.FindLaboratoryController().GetGameObject();
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(lab));
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Skill Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SkillWidget>("Skill Widget");
+        widget.ChangeTab((int)SkillWidget.SkillTab.Exchange);
+        var view = widget.transform.Find("Child/Views/1").GetComponent<SkillExchangeView>();
+        Assert.Equal(2, view.itemGrid.childCount);
+
+        // Each good picked (one of it, all the barn holds) and exchanged for its row's tickets.
+        foreach (var row in BlueprintStorage.Instance.Tables.SkillTicketExchange.Records.Values.ToList())
+        {
+            Assert.Equal(1, Me.StuffStorage.FindItemByRefID(row.StuffID));
+            view.OnClickItem(view.itemGrid.Find(row.StuffID.ToString("D6")).gameObject);
+            Assert.Equal(1, view.itemQtySpinner.value);
+            Assert.True(view.btnExchange.enableButton);
+            view.OnClickTicketExchange();
+            Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(row.StuffID) == 0 && view.btnSpinnerUp.enableButton));
+            tickets += row.Ticket.Count;
+            Assert.Equal(tickets, Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill));
+            Assert.Equal(tickets.ToString(), view.curPointView.Find("Value").GetComponent<UILabel>().text);
+        }
+
+        // A good the barn no longer holds: nothing to exchange, the button stays off.
+        view.OnClickItem(view.itemGrid.GetChild(0).gameObject);
+        Assert.Equal(0, view.itemQtySpinner.value);
+        Assert.False(view.btnExchange.enableButton);
+    }
+
     GameObject[] Plot(GameServer.Player player) { return Plots(player, 2); }
 
     static FarmController Farm(GameObject plot)

@@ -1,8 +1,8 @@
 // Stand-in for the game's servers: the production jobs. Crops planted on farm plots and collected into the
 // silo, products made in a factory from silo or barn items and collected into the barn, specialty products
-// collected into the barn and their makers upgraded, livestock fed from the barn
-// and their products collected into it, fruit picked from trees into the silo; what a new player's silo, barn, ranch
-// and trees hold. The changes are taken from the request, the tables and the player's saved state.
+// collected into the barn and their makers upgraded, barn goods exchanged for skill tickets, livestock fed from the barn
+// and their products collected into it, fruit picked from trees into the silo; what a new player's silo, barn, ranch,
+// trees, specialty makers and laboratory hold. The changes are taken from the request, the tables and the player's saved state.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -44,6 +44,10 @@ public partial class GameServer
             // Two fruit trees, their fruit ready to pick.
             p.Town.TreeList = Tables.Tree.Records.Values.OrderBy(t => t.ID).Take(2).Select((t, i) => new Tree { TreeNo = i + 1, TreeRef = t.ID,
                 Pos = new GrPos { X = (short)(80 + i * 3), Y = 60 }, State = TreeState.Growing, FruitAt = DateTime.Now.AddSeconds(-1), RemainCount = t.QuantityMax }).ToList();
+            // The laboratory, built.
+            var lab = Tables.Laboratory.Records.Values.OrderBy(l => l.ID).FirstOrDefault();
+            if (lab != null)
+                p.Town.Laboratory = new Laboratory { LaboratoryRef = lab.ID, Pos = new GrPos { X = 50, Y = 76 }, Direction = Blueprint.Direction.South, State = LaboratoryState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) };
             // Two specialty makers of the first grade of two groups, their products made.
             p.Town.SpecialtyMakerList = Tables.Specialty.Records.Values.Where(s => s.Grade == 1).OrderBy(s => s.ID).Take(2).Select((s, i) => new SpecialtyMaker { SpecialtyMakerNo = i + 1,
                 SpecialtyRef = s.ID, Pos = new GrPos { X = (short)(86 + i * 3), Y = 70 }, Direction = Blueprint.Direction.South, FinishAt = DateTime.Now.AddSeconds(-1),
@@ -172,6 +176,14 @@ public partial class GameServer
             skill.SkillExp = Math.Max(0, skill.SkillExp - level.Exp);
             return new SkillLevelUpgradeAck { Result = SkillResult.Ok, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -level.CostCoin) },
                 SkillChangeList = new List<SkillChangeBase> { new SkillChangeBase { SkillChangeLevel = new SkillChangeLevel { SkillType = skill.SkillType, NewLevel = skill.SkillLevel, NewExp = skill.SkillExp } } } };
+        });
+
+        // Barn goods exchanged for skill tickets, as many as the exchange's row gives for each.
+        On<SkillTicketBuyReq>((player, req) =>
+        {
+            var row = Tables.SkillTicketExchange[req.ItemRef];
+            return new SkillTicketBuyAck { Result = SkillResult.Ok, BarnChangeList = new List<BarnChangeBase> { Stuff(player, req.ItemRef, -req.ItemCount) },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(player, row.Ticket.ItemRef, row.Ticket.Count * req.ItemCount) } };
         });
 
         On<FactoryProductAddReq>((player, req) =>

@@ -1,6 +1,6 @@
 // Table records of the production jobs: crops and their seeds (silo items), factory recipes and their
 // products (barn items), the silo and barn grades, skills and the skill ticket exchange, ranches, livestock and
-// their feed and products, fruit trees and their fruit.
+// their feed and products, fruit trees and their fruit, specialty makers and their products, the laboratory.
 using QuavaRix.Blueprint;
 using L10N = QuavaRix.Blueprint.L10N;
 
@@ -91,5 +91,14 @@ static partial class Program
             t.Stuff.Records[m.product] = new Stuff { ID = m.product, Name = m.productName, Type = StuffType.Barn, Exp = 3, LevLimit = 1, Price = 60, Desc = m.productText };
             t.L10N.Stuff.Records[m.product] = new L10N.Stuff { ID = m.product, ExtName = m.productText, Desc = m.productText };
         }
+
+        // The laboratory, where the skills are learnt (its first grade's ID is its group's, as the props list looks it up by group); its skill tickets, and two barn goods the exchange takes for them.
+        t.Laboratory.Records[1] = new Laboratory { ID = 1, GroupID = 1, Grade = 1, Exterior = "Laboratory_01", Area = new QuavaRix.GrSize { Width = 4, Height = 4 },
+            PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Price = 1000, BundleNumber = -1 };
+        t.L10N.Laboratory.Records[1] = new L10N.Laboratory { ID = 1, ExtName = "Laboratory" };
+        t.Ticket.Records[4901] = new Ticket { ID = 4901, Type = TicketType.Skill, Name = "Ticket_Skill", LevLimit = 1, Crystal = 5, Grade = TicketGrade.B };
+        t.L10N.Ticket.Records[4901] = new L10N.Ticket { ID = 4901, ExtName = "Skill Ticket", Desc = "Skill Ticket" };
+        foreach (var (stuff, tickets) in new (int, short)[] { (2103, 1), (2104, 2) })
+            t.SkillTicketExchange.Records[stuff] = new SkillTicketExchange { StuffID = stuff, Ticket = new QuavaRix.RewardItem { ItemRef = 4901, Count = tickets } };
 }
 }
