@@ -365,6 +365,31 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.False(view.btnExchange.enableButton);
     }
 
+    [Fact]
+    public void FacilitiesShowTheirNameAndFieldPointsWhenTapped()
+    {
+        var player = Enter(5115, "Builder");
+        var facilities = player.Town.FacilityList.Select(f => ManagerBase<FacilityManager>.Instance.FindController(f.FacilityNo)).ToArray();
+        Assert.Equal(2, facilities.Length);
+
+        // A tap on each: its tooltip over it, with its name, and its field points when it has any.
+        foreach (var facility in facilities)
+        {
+            var row = facility.GetData().FacilityRef;
+            Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && facility.GetGameObject() != null));
+            Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(facility.GetGameObject()));
+            Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Tooltip Outdoor Prop")));
+            var tip = ManagerBase<WidgetManager>.Instance.GetWidget<TooltipOutdoorProp>("Tooltip Outdoor Prop");
+            Assert.True(Town.RunFrames(() => tip.transform.Find("Child/Desc").GetComponent<UILabel>().text == row.L10N().ExtName));
+            Assert.Equal(facility.GetGameObject().transform, tip.GetComponent<TFollowObject>().target);
+            Assert.Equal(row.FieldPoint != 0, tip.transform.Find("Child/SubFrame").gameObject.activeSelf);
+            if (row.FieldPoint != 0)
+                Assert.Equal(row.FieldPoint.ToString(), tip.transform.Find("Child/SubFrame/Value").GetComponent<UILabel>().text);
+            // It closes itself after a second.
+            Assert.True(Town.RunFrames(() => !tip.transform.Find("Child").gameObject.activeSelf));
+        }
+    }
+
     GameObject[] Plot(GameServer.Player player) { return Plots(player, 2); }
 
     static FarmController Farm(GameObject plot)

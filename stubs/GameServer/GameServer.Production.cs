@@ -1,8 +1,9 @@
 // Stand-in for the game's servers: the production jobs. Crops planted on farm plots and collected into the
 // silo, products made in a factory from silo or barn items and collected into the barn, specialty products
-// collected into the barn and their makers upgraded, barn goods exchanged for skill tickets, livestock fed from the barn
-// and their products collected into it, fruit picked from trees into the silo; what a new player's silo, barn, ranch,
-// trees, specialty makers and laboratory hold. The changes are taken from the request, the tables and the player's saved state.
+// collected into the barn and their makers upgraded, barn goods exchanged for skill tickets, livestock fed from the
+// barn and their products collected into it, fruit picked from trees into the silo; what a new player's silo, barn,
+// ranch, trees, specialty makers, laboratory and facilities hold. The changes are taken from the request, the
+// tables and the player's saved state.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,6 +49,9 @@ public partial class GameServer
             var lab = Tables.Laboratory.Records.Values.OrderBy(l => l.ID).FirstOrDefault();
             if (lab != null)
                 p.Town.Laboratory = new Laboratory { LaboratoryRef = lab.ID, Pos = new GrPos { X = 50, Y = 76 }, Direction = Blueprint.Direction.South, State = LaboratoryState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) };
+            // Two facilities, built.
+            p.Town.FacilityList = Tables.Facility.Records.Values.OrderBy(f => f.ID).Take(2).Select((f, i) => new Facility { FacilityNo = i + 1, FacilityRef = f.ID,
+                Pos = new GrPos { X = (short)(86 + i * 3), Y = 76 }, Direction = Blueprint.Direction.South, State = FacilityState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) }).ToList();
             // Two specialty makers of the first grade of two groups, their products made.
             p.Town.SpecialtyMakerList = Tables.Specialty.Records.Values.Where(s => s.Grade == 1).OrderBy(s => s.ID).Take(2).Select((s, i) => new SpecialtyMaker { SpecialtyMakerNo = i + 1,
                 SpecialtyRef = s.ID, Pos = new GrPos { X = (short)(86 + i * 3), Y = 70 }, Direction = Blueprint.Direction.South, FinishAt = DateTime.Now.AddSeconds(-1),

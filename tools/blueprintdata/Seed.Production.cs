@@ -1,6 +1,7 @@
 // Table records of the production jobs: crops and their seeds (silo items), factory recipes and their
 // products (barn items), the silo and barn grades, skills and the skill ticket exchange, ranches, livestock and
-// their feed and products, fruit trees and their fruit, specialty makers and their products, the laboratory.
+// their feed and products, fruit trees and their fruit, specialty makers and their products, the laboratory,
+// facilities.
 using QuavaRix.Blueprint;
 using L10N = QuavaRix.Blueprint.L10N;
 
@@ -100,5 +101,14 @@ static partial class Program
         t.L10N.Ticket.Records[4901] = new L10N.Ticket { ID = 4901, ExtName = "Skill Ticket", Desc = "Skill Ticket" };
         foreach (var (stuff, tickets) in new (int, short)[] { (2103, 1), (2104, 2) })
             t.SkillTicketExchange.Records[stuff] = new SkillTicketExchange { StuffID = stuff, Ticket = new QuavaRix.RewardItem { ItemRef = 4901, Count = tickets } };
+
+        // Facilities: a fence (of no field points) and a well.
+        t.Facility.Records[9101] = new Facility { ID = 9101, Exterior = "Facility_Fence", Area = new QuavaRix.GrSize { Width = 2, Height = 2 }, PivotOffset = new QuavaRix.Vector2f(),
+            LevLimit = 1, MaxQty = 5, PriceCoin = 100, SortingOrder = 1, BundleNumber = -1, FieldPoint = 0, Material1 = new QuavaRix.MaterialItem { ItemRef = 2103, Count = 1 } };
+        t.Facility.Records[9102] = new Facility { ID = 9102, Exterior = "Facility_Well", Area = new QuavaRix.GrSize { Width = 2, Height = 2 }, PivotOffset = new QuavaRix.Vector2f(),
+            LevLimit = 1, MaxQty = 5, PriceCoin = 200, SortingOrder = 2, BundleNumber = -1, FieldPoint = 2, Material1 = new QuavaRix.MaterialItem { ItemRef = 2104, Count = 1 },
+            Material2 = new QuavaRix.MaterialItem { ItemRef = 20122, Count = 2 } };
+        t.L10N.Facility.Records[9101] = new L10N.Facility { ID = 9101, ExtName = "Fence" };
+        t.L10N.Facility.Records[9102] = new L10N.Facility { ID = 9102, ExtName = "Well" };
 }
 }
