@@ -232,6 +232,27 @@ public class ProductionTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void SpecialtyMakerIsLimitedToFriendsHelp()
+    {
+        // A maker at work (its product collected, the next one making): its widget's setting, sent on close.
+        var player = Enter(5117, "Picky", p => p.Town.SpecialtyMakerList[0].FinishAt = DateTime.Now.AddHours(1));
+        var maker = ManagerBase<SpecialtyMakerManager>.Instance.FindController(player.Town.SpecialtyMakerList[0].SpecialtyMakerNo);
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(maker.GetGameObject()));
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyWidget>("Specialty Widget");
+        var check = widget.transform.Find("Child/Inner/Setting/Friend/Box/Check").gameObject;
+        Assert.True(Town.RunFrames(() => widget.transform.Find("Child/Title/Label").GetComponent<UILabel>().text == maker.GetData().SpecialtyMakerRef.L10N().ExtName));
+        Assert.True(widget.transform.Find("Child/Inner/Setting").gameObject.activeSelf);
+        Assert.False(check.activeSelf);
+
+        widget.OnToggleFriendOnly();
+        Assert.True(check.activeSelf);
+        widget.OnClickClose();
+        Assert.True(Town.RunFrames(() => maker.GetData().HanderTargetType == QuavaRix.SpecialtyMakerHanderTargetType.Friend));
+        Assert.Equal(QuavaRix.SpecialtyMakerHanderTargetType.Friend, player.Town.SpecialtyMakerList[0].HanderTarget);
+    }
+
+    [Fact]
     public void StorageItemsTooltipShowsEachAndTakesToItsFarm()
     {
         // A carrot seed too, whose crop opens at a level the player has not reached.

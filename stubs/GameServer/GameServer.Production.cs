@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the production jobs. Crops planted on farm plots and collected into the
 // silo, products made in a factory from silo or barn items and collected into the barn, specialty products
-// collected into the barn and their makers upgraded, barn goods exchanged for skill tickets, livestock fed from the
+// collected into the barn, their makers upgraded and their helpers limited to friends, barn goods exchanged for skill tickets, livestock fed from the
 // barn and their products collected into it, fruit picked from trees into the silo; what a new player's silo, barn,
 // ranch, trees, specialty makers, laboratory and facilities hold. The changes are taken from the request, the
 // tables and the player's saved state.
@@ -88,6 +88,14 @@ public partial class GameServer
             ack.SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase { SpecialtyMakerChangeState = new SpecialtyMakerChangeState {
                 SpecialtyMakerNo = maker.SpecialtyMakerNo, FinishAt = maker.FinishAt, HanderId = maker.HanderId, HanderAccept = maker.HanderAccept, ProductRef = maker.ProductRef, ProductCount = maker.ProductCount } } };
             return ack;
+        });
+        // The owner sets who may help a maker (anyone, or friends only).
+        On<SpecialtyMakerHanderTargetReq>((player, req) =>
+        {
+            var maker = player.Town.SpecialtyMakerList.First(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            maker.HanderTarget = req.HanderTarget;
+            return new SpecialtyMakerHanderTargetAck { Result = SpecialtyResult.OK, SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase {
+                SpecialtyMakerChangeHanderTarget = new SpecialtyMakerChangeHanderTarget { SpecialtyMakerNo = maker.SpecialtyMakerNo, HanderTarget = maker.HanderTarget } } } };
         });
         // A maker takes the next grade of its group, for that grade's materials from the barn.
         On<SpecialtyMakerUpgradeReq>((player, req) =>

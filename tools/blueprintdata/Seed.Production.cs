@@ -93,7 +93,8 @@ static partial class Program
             t.L10N.Stuff.Records[m.product] = new L10N.Stuff { ID = m.product, ExtName = m.productText, Desc = m.productText };
         }
 
-        // The laboratory, where the skills are learnt (its first grade's ID is its group's, as the props list looks it up by group); its skill tickets, and two barn goods the exchange takes for them.
+        // The laboratory, where the skills are learnt (its first grade's ID is its group's, as the props list looks it
+        // up by group); its skill tickets, and two barn goods the exchange takes for them.
         t.Laboratory.Records[1] = new Laboratory { ID = 1, GroupID = 1, Grade = 1, Exterior = "Laboratory_01", Area = new QuavaRix.GrSize { Width = 4, Height = 4 },
             PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Price = 1000, BundleNumber = -1 };
         t.L10N.Laboratory.Records[1] = new L10N.Laboratory { ID = 1, ExtName = "Laboratory" };
