@@ -411,6 +411,42 @@ public class ProductionTests : IClassFixture<LoginServer>
         }
     }
 
+    [Fact]
+    public void SkillShortOfTicketsTakesThemFromTheExchange()
+    {
+        // The farm skill at its second level, with the experience its next takes, and no skill ticket.
+        Enter(5118, "Student", p => { p.Avatar.AvatarLevel.Level = 4; var farm = p.Avatar.SkillList.First(k => k.SkillType == SkillType.Farm); farm.SkillLevel = 2; farm.SkillExp = 20; });
+        int coins = Me.Money.Coin;
+        ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").OnClickSkill();
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Skill Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SkillWidget>("Skill Widget");
+        var view = widget.transform.Find("Child/Views/0").GetComponent<SkillView>();
+        Assert.True(Town.RunFrames(() => view.transform.Find("Grid").childCount == 4));
+        var levelUp = view.transform.Find("Tooltip/LevelUp/LevelUp").GetComponent<TButtonEnabler>();
+
+        // Two tickets short: the level-up is off, the tickets' plus shown.
+        view.transform.Find("Grid/Farm").GetComponent<SkillSlot>().OnClickLevelUp();
+        Assert.False(levelUp.enableButton);
+        Assert.True(view.transform.Find("Tooltip/LevelUp/Point/Plus").gameObject.activeSelf);
+
+        // To the exchange: the toast, good for two tickets.
+        view.OnClickGoExchange();
+        var exchange = widget.transform.Find("Child/Views/1").GetComponent<SkillExchangeView>();
+        Assert.True(exchange.gameObject.activeSelf);
+        exchange.OnClickItem(exchange.itemGrid.Find("002104").gameObject);
+        exchange.OnClickTicketExchange();
+        Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill) == 2 && exchange.btnSpinnerUp.enableButton));
+
+        // Back to the skills: the level-up is open now and takes the coins and the tickets.
+        widget.ChangeTab((int)SkillWidget.SkillTab.Skill);
+        view.transform.Find("Grid/Farm").GetComponent<SkillSlot>().OnClickLevelUp();
+        Assert.True(levelUp.enableButton);
+        view.OnClickLevelUp();
+        Assert.True(Town.RunFrames(() => Me.AvatarSkills.First(k => k.SkillType == SkillType.Farm).SkillLevel == 3));
+        Assert.Equal(coins - 200, Me.Money.Coin);
+        Assert.Equal(0, Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill));
+    }
+
     GameObject[] Plot(GameServer.Player player) { return Plots(player, 2); }
 
     static FarmController Farm(GameObject plot)

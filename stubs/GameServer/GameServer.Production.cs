@@ -181,12 +181,13 @@ public partial class GameServer
 
         On<SkillLevelUpgradeReq>((player, req) =>
         {
-            // The next level, for the current level's coins and experience.
+            // The next level, for the current level's coins, skill tickets and experience.
             var skill = player.Avatar.SkillList.First(k => k.SkillType == req.SkillType);
             var level = Tables.Skill.Records.Values.First(k => k.SkillType == skill.SkillType && k.SkillLevel == skill.SkillLevel);
             skill.SkillLevel++;
             skill.SkillExp = Math.Max(0, skill.SkillExp - level.Exp);
             return new SkillLevelUpgradeAck { Result = SkillResult.Ok, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -level.CostCoin) },
+                TicketChangeList = level.CostTicket == null ? null : new List<TicketChangeBase> { Ticket(player, level.CostTicket.ItemRef, -level.CostTicket.Count) },
                 SkillChangeList = new List<SkillChangeBase> { new SkillChangeBase { SkillChangeLevel = new SkillChangeLevel { SkillType = skill.SkillType, NewLevel = skill.SkillLevel, NewExp = skill.SkillExp } } } };
         });
 

@@ -42,10 +42,12 @@ static partial class Program
             t.L10N.WareHouse.Records[w.id] = new L10N.WareHouse { ID = w.id, ExtName = w.text };
         }
 
-        // Skills: each of the four at levels 1 to 3; a level's Exp is what it takes to reach the next (0 at the top).
+        // Skills: each of the four at levels 1 to 3; a level's Exp is what it takes to reach the next (0 at the top), and
+        // the second level's takes two skill tickets too.
         foreach (SkillType type in new[] { SkillType.Farm, SkillType.Factory, SkillType.Ranch, SkillType.Tree })
             for (short lv = 1; lv <= 3; lv++)
-                t.Skill.Records[4000 + (int)type * 10 + lv] = new Skill { SkillType = type, SkillLevel = lv, Exp = lv < 3 ? 10 * lv : 0, CostCoin = 100 * lv, ExpBoostPml = 50 * (lv - 1), TimeBoostPml = 50 * (lv - 1) };
+                t.Skill.Records[4000 + (int)type * 10 + lv] = new Skill { SkillType = type, SkillLevel = lv, Exp = lv < 3 ? 10 * lv : 0, CostCoin = 100 * lv, ExpBoostPml = 50 * (lv - 1), TimeBoostPml = 50 * (lv - 1),
+                    CostTicket = lv == 2 ? new QuavaRix.MaterialItem { ItemRef = 4901, Count = 2 } : null };
 
         // A ranch of each kind that holds livestock, and its animals (their models are Livestock_<name>), with their
         // feed and product (barn goods).
