@@ -1,7 +1,9 @@
 // Stand-in for the game's servers: the production jobs. Crops planted on farm plots and collected into the
-// silo, products made in a factory from silo or barn items and collected into the barn, livestock fed from the barn
-// and their products collected into it, fruit picked from trees into the silo; what a new player's silo, barn, ranch
-// and trees hold. The changes are taken from the request, the tables and the player's saved state.
+// silo, products made in a factory from silo or barn items and collected into the barn, specialty products
+// collected into the barn, their makers upgraded and their helpers limited to friends, barn goods exchanged for skill tickets, livestock fed from the
+// barn and their products collected into it, fruit picked from trees into the silo; what a new player's silo, barn,
+// ranch, trees, specialty makers, laboratory and facilities hold. The changes are taken from the request, the
+// tables and the player's saved state.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,6 +45,17 @@ public partial class GameServer
             // Two fruit trees, their fruit ready to pick.
             p.Town.TreeList = Tables.Tree.Records.Values.OrderBy(t => t.ID).Take(2).Select((t, i) => new Tree { TreeNo = i + 1, TreeRef = t.ID,
                 Pos = new GrPos { X = (short)(80 + i * 3), Y = 60 }, State = TreeState.Growing, FruitAt = DateTime.Now.AddSeconds(-1), RemainCount = t.QuantityMax }).ToList();
+            // The laboratory, built.
+            var lab = Tables.Laboratory.Records.Values.OrderBy(l => l.ID).FirstOrDefault();
+            if (lab != null)
+                p.Town.Laboratory = new Laboratory { LaboratoryRef = lab.ID, Pos = new GrPos { X = 50, Y = 76 }, Direction = Blueprint.Direction.South, State = LaboratoryState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) };
+            // Two facilities, built.
+            p.Town.FacilityList = Tables.Facility.Records.Values.OrderBy(f => f.ID).Take(2).Select((f, i) => new Facility { FacilityNo = i + 1, FacilityRef = f.ID,
+                Pos = new GrPos { X = (short)(86 + i * 3), Y = 76 }, Direction = Blueprint.Direction.South, State = FacilityState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) }).ToList();
+            // Two specialty makers of the first grade of two groups, their products made.
+            p.Town.SpecialtyMakerList = Tables.Specialty.Records.Values.Where(s => s.Grade == 1).OrderBy(s => s.ID).Take(2).Select((s, i) => new SpecialtyMaker { SpecialtyMakerNo = i + 1,
+                SpecialtyRef = s.ID, Pos = new GrPos { X = (short)(86 + i * 3), Y = 70 }, Direction = Blueprint.Direction.South, FinishAt = DateTime.Now.AddSeconds(-1),
+                HanderTarget = SpecialtyMakerHanderTargetType.Any, ProductRef = s.Stuff.ItemRef, ProductCount = s.Stuff.Count }).ToList();
         });
 
         // A picked tree gives its fruit to the silo and bears again at once (no timers to wait out), until its last
@@ -60,6 +73,42 @@ public partial class GameServer
                     tree.State = TreeState.Dead;
                 ack.TreeChangeList.Add(new TreeChangeBase { TreeChangeState = new TreeChangeState { TreeNo = tree.TreeNo, State = tree.State, FruitAt = tree.FruitAt, RemainCount = tree.RemainCount } });
             }
+            return ack;
+        });
+
+        // A made specialty product goes to the barn, and the maker starts the next one (its table's process time).
+        On<SpecialtyMakerCollectReq>((player, req) =>
+        {
+            var maker = player.Town.SpecialtyMakerList.First(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            var row = Tables.Specialty[maker.SpecialtyRef];
+            var ack = new SpecialtyMakerCollectAck { Result = SpecialtyResult.OK, BarnChangeList = new List<BarnChangeBase> { Stuff(player, row.Stuff.ItemRef, row.Stuff.Count) } };
+            maker.FinishAt = DateTime.Now.AddMinutes(row.ProcessTime);
+            maker.ProductRef = row.Stuff.ItemRef;
+            maker.ProductCount = row.Stuff.Count;
+            ack.SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase { SpecialtyMakerChangeState = new SpecialtyMakerChangeState {
+                SpecialtyMakerNo = maker.SpecialtyMakerNo, FinishAt = maker.FinishAt, HanderId = maker.HanderId, HanderAccept = maker.HanderAccept, ProductRef = maker.ProductRef, ProductCount = maker.ProductCount } } };
+            return ack;
+        });
+        // The owner sets who may help a maker (anyone, or friends only).
+        On<SpecialtyMakerHanderTargetReq>((player, req) =>
+        {
+            var maker = player.Town.SpecialtyMakerList.First(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            maker.HanderTarget = req.HanderTarget;
+            return new SpecialtyMakerHanderTargetAck { Result = SpecialtyResult.OK, SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase {
+                SpecialtyMakerChangeHanderTarget = new SpecialtyMakerChangeHanderTarget { SpecialtyMakerNo = maker.SpecialtyMakerNo, HanderTarget = maker.HanderTarget } } } };
+        });
+        // A maker takes the next grade of its group, for that grade's materials from the barn.
+        On<SpecialtyMakerUpgradeReq>((player, req) =>
+        {
+            var maker = player.Town.SpecialtyMakerList.First(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            var row = Tables.Specialty[maker.SpecialtyRef];
+            var next = Tables.Specialty.Records.Values.First(s => s.GroupID == row.GroupID && s.Grade == row.Grade + 1);
+            var ack = new SpecialtyMakerUpgradeAck { Result = SpecialtyResult.OK, BarnChangeList = new List<BarnChangeBase>() };
+            foreach (var m in new[] { next.Material1, next.Material2, next.Material3 })
+                if (m != null && m.ItemRef != 0)
+                    ack.BarnChangeList.Add(Stuff(player, m.ItemRef, -m.Count));
+            maker.SpecialtyRef = next.ID;
+            ack.SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase { SpecialtyMakerChangeUpgrade = new SpecialtyMakerChangeUpgrade { SpecialtyMakerNo = maker.SpecialtyMakerNo, SpecialtyRef = next.ID } } };
             return ack;
         });
 
@@ -132,13 +181,22 @@ public partial class GameServer
 
         On<SkillLevelUpgradeReq>((player, req) =>
         {
-            // The next level, for the current level's coins and experience.
+            // The next level, for the current level's coins, skill tickets and experience.
             var skill = player.Avatar.SkillList.First(k => k.SkillType == req.SkillType);
             var level = Tables.Skill.Records.Values.First(k => k.SkillType == skill.SkillType && k.SkillLevel == skill.SkillLevel);
             skill.SkillLevel++;
             skill.SkillExp = Math.Max(0, skill.SkillExp - level.Exp);
             return new SkillLevelUpgradeAck { Result = SkillResult.Ok, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -level.CostCoin) },
+                TicketChangeList = level.CostTicket == null ? null : new List<TicketChangeBase> { Ticket(player, level.CostTicket.ItemRef, -level.CostTicket.Count) },
                 SkillChangeList = new List<SkillChangeBase> { new SkillChangeBase { SkillChangeLevel = new SkillChangeLevel { SkillType = skill.SkillType, NewLevel = skill.SkillLevel, NewExp = skill.SkillExp } } } };
+        });
+
+        // Barn goods exchanged for skill tickets, as many as the exchange's row gives for each.
+        On<SkillTicketBuyReq>((player, req) =>
+        {
+            var row = Tables.SkillTicketExchange[req.ItemRef];
+            return new SkillTicketBuyAck { Result = SkillResult.Ok, BarnChangeList = new List<BarnChangeBase> { Stuff(player, req.ItemRef, -req.ItemCount) },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(player, row.Ticket.ItemRef, row.Ticket.Count * req.ItemCount) } };
         });
 
         On<FactoryProductAddReq>((player, req) =>
