@@ -99,6 +99,27 @@ public static class Scenes
         var main = Root("DownloadSceneMain", "DownloadSceneMain");
         var ui = Hud(main);
         var screen = Node(main, "DownloadScreen", "DownloadScreen", "DownloadScreenplay");
+        // What the screen finds while the bundles download: the progress, the background, two figures with their
+        // dialog bubbles and effects (named by FigureFXs + 1).
+        Node(screen, "Anchor/Progress", "UIProgressBar");
+        Node(screen, "Anchor/Progress/Offset/Current", "UILabel");
+        Node(screen, "Anchor/Progress/Offset/Total", "UILabel");
+        // The background draws with its own material (the shader the screen's fade sets "_Distance" of).
+        Node(screen, "Background/BG", "UITexture").GetComponent<UITexture>().material = new Material((Shader)null);
+        Node(screen, "Background/FenceHeight");
+        Node(screen, "Bottom");
+        foreach (var figure in new[] { "FigureL/Base", "FigureR/Base" })
+        {
+            foreach (var part in new[] { "Pose", "Face", "Mouth" })
+                Node(screen, figure + "/" + part);
+            Node(screen, figure + "/Dialog", "UIWidget");
+            Node(screen, figure + "/Dialog/Message", "UILabel", "TypewriterEffect");
+            foreach (var fx in new[] { "1", "2", "3" })
+            {
+                Node(screen, figure + "/FX/" + fx + "/Sprite", "UIWidget");
+                Node(screen, figure + "/FX/" + fx + "/Dir");
+            }
+        }
         Set(main, "DownloadSceneMain", new Dictionary<string, object> { { "downloadScreen", screen.GetComponent("DownloadScreen") } });
         Activate(ui, main);
     }

@@ -17,6 +17,19 @@ public class FishingTests : IClassFixture<LoginServer>
         return ManagerBase<WidgetManager>.Instance.GetWidget<T>(name);
     }
 
+    /// <summary>Into the town as a player above level 5 of this mixed build, whose login brings the numbered bundles
+    /// from the asset server (FX bundle 0 holds the fishing spot).</summary>
+    GameServer.Player EnterSeasoned(long avatarId, string nickname)
+    {
+        var player = server.AddPlayer(avatarId, nickname);
+        player.Avatar.AvatarLevel.Level = 6;
+        Town.Login(avatarId);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal
+            && ManagerBase<DataManager>.Instance.townLoadFinished && ManagerBase<WidgetManager>.Instance.IsWidgetActive("Main HUD Widget")));
+        Assert.True(ResourceHelper.IsFullAssetsLoaded());
+        return player;
+    }
+
     /// <summary>A sea cell of the town's map, as a tap on the water hits it.</summary>
     static Vector3 SeaSpot()
     {
@@ -63,10 +76,10 @@ public class FishingTests : IClassFixture<LoginServer>
         return Widget<FishingResultWidget>("Fishing Result Widget");
     }
 
-    [Fact(Skip = "Numbered bundles never load under the build's StreamingAssets_For_BuiltInAssets source (AssetBundleLoader.cs:426), so FX_FishingSpot of FX bundle 0 is null at UIStateFishingFloatThrow.cs:134; passes once they load")]
+    [Fact]
     public void SeaFishingCatchesAFishOfEachFloatAndFilletsIt()
     {
-        Town.Enter(server, 19001, "Fisher");
+        EnterSeasoned(19001, "Fisher");
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
 
         foreach (var (floatRef, fishRef) in new[] { (20219, 30101), (20220, 30102) })
@@ -98,10 +111,10 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.Empty(ManagerBase<DataManager>.Instance.GetMyAvatar().Keepnet);
     }
 
-    [Fact(Skip = "Numbered bundles never load under the build's StreamingAssets_For_BuiltInAssets source (AssetBundleLoader.cs:426), so FX_FishingSpot of FX bundle 0 is null at UIStateFishingFloatThrow.cs:134; passes once they load")]
+    [Fact]
     public void TheAquariumTakesTwoSeaFishAndTheThirdFindsItFull()
     {
-        Town.Enter(server, 19003, "Keeper");
+        EnterSeasoned(19003, "Keeper");
         var tank = ManagerBase<DataManager>.Instance.GetBuilding<AquariumData>().InteriorData;
         foreach (var floatRef in new[] { 20219, 20220 })
         {

@@ -21,9 +21,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         player.Avatar.AvatarLevel.Level = level;
         if (coins >= 0)
             player.Avatar.AvatarMoney.Coin = coins;
-        CylarixHubPlugin.SetShardId(avatarId.ToString());
-        Town.ToTitle();
-        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
+        Town.Login(avatarId);
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
             && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
         return player;

@@ -32,13 +32,28 @@ public static class Town
         }
     }
 
+    /// <summary>The hub account of the player logs in from the title until its town is configured. A player above level 5
+    /// (this build's assets are mixed) reads the asset server's list, and the first time in a run is asked to download
+    /// its bundles: the player says yes, and the download scene takes the login on.</summary>
+    public static void Login(long avatarId)
+    {
+        CylarixHubPlugin.SetShardId(avatarId.ToString());
+        ToTitle();
+        Assert.True(RunFrames(() =>
+        {
+            var question = UnityEngine.Object.FindObjectOfType<QuestionWidget>();
+            var yes = question != null && question.result == QuestionResult.None ? question.transform.Find("Child/Buttons/Yes").GetComponent<UIButton>() : null;
+            if (yes != null && yes.gameObject.activeInHierarchy && yes.onClick.Count > 0)
+                EventDelegate.Execute(yes.onClick);
+            return GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId;
+        }));
+    }
+
     /// <summary>A known player of the stand-in logs in from the title and reaches the town, ready to play.</summary>
     public static GameServer.Player Enter(GameServer server, long avatarId, string nickname)
     {
         var player = server.AddPlayer(avatarId, nickname);
-        CylarixHubPlugin.SetShardId(avatarId.ToString());
-        ToTitle();
-        Assert.True(RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
+        Login(avatarId);
         // The town is ready to play: loaded, in the basic UI state with the Main HUD open.
         Assert.True(RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal
             && ManagerBase<DataManager>.Instance.townLoadFinished && ManagerBase<WidgetManager>.Instance.IsWidgetActive("Main HUD Widget")));

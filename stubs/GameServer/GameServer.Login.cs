@@ -75,7 +75,7 @@ public partial class GameServer
         {
             var auth = (DSAccountAuthReq)req;
             Players.TryGetValue(auth.AvatarId, out player);
-            return new DSAccountAuthAck { Result = DSAccountAuthResult.Succeed, MyTownId = player != null ? player.TownId : 0, LevelPoint = 1 };
+            return new DSAccountAuthAck { Result = DSAccountAuthResult.Succeed, MyTownId = player != null ? player.TownId : 0, LevelPoint = player != null ? player.Avatar.AvatarLevel.Level : (short)1 };
         }
         if (req is DSTownBookingReq)
             return new DSTownBookingAck { Result = DSTownBookingResult.Succeed, TownServerIp = "127.0.0.1", TownServerPort = TsPort, RoomId = ((DSTownBookingReq)req).TownId };

@@ -2,7 +2,8 @@
 // HTTP and listens as the dispatch server (DS) and the town server (TS) through the ProudNet stand-in's wire.
 // Each player is kept as the protocol's own structs (AvatarBag, TownBag). A request is answered by the handler that
 // its group of jobs registers (GameServer.<Group>.cs), else by an XAck of the matching type with a success result.
-// The shipped tables and the starting state: GameServer.State.cs; pushes: GameServer.Push.cs; images: GameServer.Image.cs.
+// The shipped tables and the starting state: GameServer.State.cs; pushes: GameServer.Push.cs; images: GameServer.Image.cs;
+// the asset server: GameServer.Assets.cs.
 // A test may set the ack that answers the next request of a type.
 using System;
 using System.Collections.Generic;
@@ -154,6 +155,8 @@ public partial class GameServer : IDisposable
         }
         else if (path.StartsWith("/image/"))
             ServeImage(ctx, path);
+        else if (path.StartsWith("/assets/"))
+            ServeAsset(ctx, path);
         else
             ctx.Response.StatusCode = 404;
     }

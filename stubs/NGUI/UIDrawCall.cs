@@ -3,5 +3,5 @@ using UnityEngine;
 
 public class UIDrawCall
 {
-	public Material dynamicMaterial;
+	public Material dynamicMaterial = new Material((Shader)null);
 }
