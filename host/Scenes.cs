@@ -241,8 +241,13 @@ public static class Scenes
         roadShop.transform.position = new Vector3(6f, 0f, -6f);
         Node(roadShop, "NestSocket");
         Set(roadShop, "RoadShop", new Dictionary<string, object> { { "curtain", Node(roadShop, "Curtain").transform } });
+        // The water's path along the sea at the top of the map, that a fish of the sea swims along.
+        var waterPath = Node(ground, "WaterPath", "BezierSplineComponent");
+        Vector3 west = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-100, 95), 0f), east = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(100, 95), 0f);
+        Set(waterPath, "BezierSplineComponent", new Dictionary<string, object> { { "points", new[] { west, Vector3.Lerp(west, east, 1 / 3f), Vector3.Lerp(west, east, 2 / 3f), east } } });
         Set(ground, "Ground", new Dictionary<string, object>
         {
+            { "waterPath", waterPath.GetComponent("BezierSplineComponent") },
             { "orderBoard", OrderBoard(Node(world, "GroundDeco", "GroundDeco")) },
             { "pond", pond.GetComponent("Pond") },
             { "fishguideBook", guidebook.GetComponent("FishGuidebook") },

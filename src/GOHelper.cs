@@ -52,7 +52,8 @@ public static class GOHelper
     }
 
     /// <summary>
-    /// A direct child of the name, or with recursive any descendant (depth first); null when none.
+    /// A descendant of the name (depth first), whatever the flag: the callers find bones and a rod's helpers below the
+    /// direct children with it false; null when none.
     /// </summary>
     public static GameObject FindChild(GameObject go, string name, bool recursive)
     {
@@ -62,13 +63,10 @@ public static class GOHelper
             {
                 return child.gameObject;
             }
-            if (recursive)
+            GameObject found = FindChild(child.gameObject, name, recursive);
+            if (found != null)
             {
-                GameObject found = FindChild(child.gameObject, name, true);
-                if (found != null)
-                {
-                    return found;
-                }
+                return found;
             }
         }
         return null;

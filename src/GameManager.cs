@@ -143,8 +143,8 @@ public static partial class GameManager
     }
 
     /// <summary>
-    /// Called by each scene main on waking: the scene type follows the active scene, and the
-    /// managers of that type that are not awake yet wake, in registration order.
+    /// Called by each scene main on waking: the scene type follows the active scene, the managers of
+    /// that type that are not awake yet wake, in registration order, and the resource loads start.
     /// </summary>
     public static void Awake(MonoBehaviour sceneMain)
     {
@@ -152,6 +152,8 @@ public static partial class GameManager
         CurrentScene = GetSceneTypeOf(SceneManager.GetActiveScene().name);
         ResourceHelper.Initialize();
         WakeManagers();
+        // The scheduled loads (the characters' parts) run again in each scene, as UnloadGame stopped them.
+        ManagerBase<ResourceManager>.Instance.Activate();
     }
 
     /// <summary>
