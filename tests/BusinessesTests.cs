@@ -66,4 +66,44 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Widget<CrystalPaymentWidget>("CrystalPayment Widget") is CrystalPaymentWidget w && w.gameObject.activeInHierarchy));
         Assert.Equal(RoadShopItemState.Selling, server.PlayerOf(19101).Town.RoadShop.RoadShopItemList.First(i => i.SlotNo == 3).SellingState);
     }
+
+    /// <summary>A tap on a slot of the player's own road shop: the RoadShopItem Widget of its item.</summary>
+    static RoadShopItemWidget TapSlot(RoadShopWidget widget, short slotNo)
+    {
+        Slot(widget, slotNo).OnClickSlot();
+        Assert.True(Town.RunFrames(() => Widget<RoadShopItemWidget>("RoadShopItem Widget") is RoadShopItemWidget w && w.IsExpanded()));
+        return Widget<RoadShopItemWidget>("RoadShopItem Widget");
+    }
+
+    [Fact]
+    public void TwoItemsOnSaleAreAdvertisedOneAfterItsCoolTimeIsSkipped()
+    {
+        Town.Enter(server, 19103, "Crier");
+        foreach (var (slotNo, stuffRef) in new[] { ((short)1, 20219), ((short)2, 20220) })
+            NetworkHelper.SendRoadShopItemSell(slotNo, stuffRef, 10, 1, RoadShopItemAdvertState.None);
+        var shop = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
+        Assert.True(Town.RunFrames(() => shop.RoadShopItemList.Count == 2));
+        var widget = TapRoadShop();
+
+        // The first item is advertised: its slot shows the advert, and the next advert waits for the cool time.
+        var item = TapSlot(widget, 1);
+        Assert.True(item.transform.Find("Child/Sell/AD/Text").gameObject.activeSelf);
+        item.OnClickOk();
+        Assert.True(Town.RunFrames(() => shop.RoadShopItemList.First(i => i.SlotNo == 1).AdvertState == RoadShopItemAdvertState.Advert));
+        Assert.True(Slot(widget, 1).transform.Find("Child/SALE/Ad").gameObject.activeSelf);
+        Assert.True(shop.CanAdvertAt > NetworkManager.Instance.Now);
+        item.OnClickClose();
+        Town.RunFrames(10);
+
+        // The second waits out the cool time: the widget shows it and its crystals; skipping it pays them and advertises.
+        item = TapSlot(widget, 2);
+        Assert.True(item.transform.Find("Child/Sell/ADTime").gameObject.activeSelf);
+        Assert.False(item.transform.Find("Child/Sell/AD").gameObject.activeSelf);
+        int crystals = ManagerBase<DataManager>.Instance.GetMyAvatar().Money.Crystal;
+        item.OnClickAdCoolTimeSkip();
+        Assert.True(Town.RunFrames(() => shop.RoadShopItemList.First(i => i.SlotNo == 2).AdvertState == RoadShopItemAdvertState.Advert));
+        Assert.Equal(crystals - BlueprintStorage.Instance.GetConstantInt(QuavaRix.Blueprint.ConstantType.RoadShopAdvertCoolTimeSkipCostCrystal), ManagerBase<DataManager>.Instance.GetMyAvatar().Money.Crystal);
+        Assert.True(Slot(widget, 2).transform.Find("Child/SALE/Ad").gameObject.activeSelf);
+        Assert.All(server.PlayerOf(19103).Town.RoadShop.RoadShopItemList, i => Assert.Equal(RoadShopItemAdvertState.Advert, i.AdvertState));
+    }
 }

@@ -40,5 +40,47 @@ public partial class GameServer
                 BarnChangeList = new List<BarnChangeBase> { Stuff(player, item.StuffRef, item.Count) },
             };
         });
+
+        // An item on sale is advertised, once the advert's cool time (ten minutes, as an advertised sale) is over.
+        On<RoadShopItemAdvertReq>((player, req) =>
+        {
+            var shop = player.Town.RoadShop;
+            var item = shop == null ? null : shop.RoadShopItemList.FirstOrDefault(i => i.SlotNo == req.SlotNo);
+            if (item == null)
+                return new RoadShopItemAdvertAck { Result = RoadShopResult.BadSlotNo };
+            if (item.TraderId != 0)
+                return new RoadShopItemAdvertAck { Result = RoadShopResult.CannotAdvertByTraderId };
+            if (item.AdvertState == RoadShopItemAdvertState.Advert)
+                return new RoadShopItemAdvertAck { Result = RoadShopResult.AlreadyAdvert };
+            if (shop.CanAdvertAt > DateTime.Now)
+                return new RoadShopItemAdvertAck { Result = RoadShopResult.BadAdvertCoolTime };
+            item.AdvertState = RoadShopItemAdvertState.Advert;
+            shop.CanAdvertAt = DateTime.Now.AddMinutes(10);
+            return new RoadShopItemAdvertAck { Result = RoadShopResult.Ok, CanAdvertAt = shop.CanAdvertAt, AdvertState = item.AdvertState };
+        });
+
+        // The advert's cool time is skipped for the crystals of the tables.
+        On<RoadShopAdvertCoolTimeSkipReq>((player, req) =>
+        {
+            int cost = int.Parse(Tables.Constant[QuavaRix.Blueprint.ConstantType.RoadShopAdvertCoolTimeSkipCostCrystal].Value);
+            if (player.Avatar.AvatarMoney.Crystal < cost)
+                return new RoadShopAdvertCoolTimeSkipAck { Result = RoadShopResult.UnderflowCrystal };
+            player.Town.RoadShop.CanAdvertAt = DateTime.Now;
+            return new RoadShopAdvertCoolTimeSkipAck { Result = RoadShopResult.Ok, CanAdvertAt = DateTime.Now, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) } };
+        });
+
+        // The advert paper: the advertised items on sale in the other players' road shops.
+        On<RoadShopAdvertPaperReq>((player, req) => new RoadShopAdvertPaperAck
+        {
+            Result = RoadShopResult.Ok,
+            AdvertPaper = new RoadShopAdvertPaper
+            {
+                ExpireAt = DateTime.Now.AddMinutes(10),
+                ItemList = Players.Values.Where(p => p != player && p.Town.RoadShop != null)
+                    .SelectMany(p => p.Town.RoadShop.RoadShopItemList.Where(i => i.AdvertState == RoadShopItemAdvertState.Advert && i.SellingState == RoadShopItemState.Selling)
+                        .Select(i => new RoadShopAdvertPaperItem { TownId = p.TownId, SellerId = p.AvatarId, Nickname = p.Nickname, StuffRef = i.StuffRef, Count = i.Count, Price = i.Price }))
+                    .ToList(),
+            },
+        });
     }
 }
