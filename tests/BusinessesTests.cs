@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using Nettention.Proud;
 using QuavaRix;
 using UnityEngine;
 using Xunit;
@@ -105,5 +107,98 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.Equal(crystals - BlueprintStorage.Instance.GetConstantInt(QuavaRix.Blueprint.ConstantType.RoadShopAdvertCoolTimeSkipCostCrystal), ManagerBase<DataManager>.Instance.GetMyAvatar().Money.Crystal);
         Assert.True(Slot(widget, 2).transform.Find("Child/SALE/Ad").gameObject.activeSelf);
         Assert.All(server.PlayerOf(19103).Town.RoadShop.RoadShopItemList, i => Assert.Equal(RoadShopItemAdvertState.Advert, i.AdvertState));
+    }
+
+    /// <summary>A visitor's client in the player's town, as the ProudNet client of another device: it logs in to the town
+    /// server, joins the town's P2P group and spawns there (the route the game relays, RMI id 1002).</summary>
+    class Visitor : RmiProxy, IDisposable
+    {
+        readonly NetClient net = new NetClient();
+        readonly HostID group;
+
+        public Visitor(GameServer server, long avatarId, long townId, string nickname)
+        {
+            group = GameServer.GroupOf(townId);
+            bool joined = false;
+            net.AttachProxy(this);
+            net.JoinServerCompleteHandler = (info, reply) => joined = info.errorType == ErrorType.Ok;
+            net.Connect(new NetConnectionParam { serverIP = "127.0.0.1", serverPort = (ushort)server.TsPort });
+            Assert.True(Town.RunFrames(() => { net.FrameMove(); return joined; }));
+            Send(new TSAccountAuthReq { AvatarId = avatarId });
+            Send(new AvatarTownLoginVisitReq { TownId = townId });
+            Assert.True(Town.RunFrames(() => Pump() && ManagerBase<DataManager>.Instance.GetPeerLocations().Count == 1));
+            var spawn = new PositionSpawnRoute { ActorId = avatarId, Broadcast = true, CurPos = new Vector2f { X = 8, Y = 8 },
+                PeerInfo = new PeerInfo { Nickname = nickname, Outfit = new AvatarOutfit(), LevelPoint = 1 } };
+            var ms = new MemoryStream();
+            ProtocolSerializerFactory.Create().Serialize(ms, spawn);
+            var msg = new Message();
+            msg.Write(1002);
+            Marshaler.Write(msg, new ByteArray(ms.ToArray(), (int)ms.Length));
+            RmiSend(new[] { group }, new RmiContext { enableLoopback = false }, msg, "", (RmiID)1002);
+        }
+
+        void Send(ReqBase req)
+        {
+            var ms = new MemoryStream();
+            new BinaryWriter(ms).Write(MessageHash.ToId(req.GetType()));
+            ProtocolSerializerFactory.Create().Serialize(ms, req);
+            net.SendUserMessage(HostID.HostID_Server, RmiContext.ReliableSend, new ByteArray(ms.ToArray(), (int)ms.Length));
+        }
+
+        public override RmiID[] GetRmiIDList() { return new RmiID[0]; }
+
+        public bool Pump() { net.FrameMove(); return true; }
+
+        public void Dispose() { net.Dispose(); }
+    }
+
+    [Fact]
+    public void TwoTradesAreOfferedToAVisitorAndNoneWithoutAnItem()
+    {
+        Town.Enter(server, 19104, "Trader");
+        server.AddPlayer(19105, "Guest");
+        using (var visitor = new Visitor(server, 19105, 19104, "Guest"))
+        {
+            AvatarData guest = null;
+            Assert.True(Town.RunFrames(() => visitor.Pump() && ManagerBase<AvatarManager>.Instance.TryGetAvatar(19105, out guest) && guest.Character != null));
+            var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+            var shop = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
+
+            foreach (var (slotNo, give, take) in new[] { ((short)1, 20219, 20220), ((short)2, 20220, 20219) })
+            {
+                // The tap on the visitor offers a trade: the Trade Widget for the first free slot of the road shop.
+                var action = new FriendActionTrade();
+                var target = guest.Character.gameObject;
+                Assert.Equal(ActionState.Active, action.UpdateTarget(new InputTarget { target = target, identity = target.GetComponent<Identity>() }));
+                action.Run();
+                Assert.True(Town.RunFrames(() => visitor.Pump() && Widget<TradeWidget>("Trade Widget") is TradeWidget w && w.IsExpanded() && w.slotNo == slotNo));
+                var trade = Widget<TradeWidget>("Trade Widget");
+                trade.OnClickTab(trade.tabs.Find("1").gameObject);
+                if (slotNo == 1)
+                {
+                    // Nothing chosen yet: OK sends nothing and the widget stays open.
+                    trade.OnClickOk();
+                    Town.RunFrames(5);
+                    Assert.True(trade.IsExpanded());
+                    Assert.Empty(shop.RoadShopItemList);
+                }
+                int stock = me.StuffStorage.FindItemByRefID(give);
+                // The item given, from the barn; then the item taken, from the tables' items.
+                trade.OnClickItemSlot(trade.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == give).gameObject);
+                trade.OnClickTradeItemSlot(trade.rightChildView.Find("Buy").gameObject);
+                trade.OnClickItemSlot(trade.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == take).gameObject);
+                trade.OnClickOk();
+                Assert.True(Town.RunFrames(() => visitor.Pump() && shop.RoadShopItemList.Any(i => i.SlotNo == slotNo)));
+                var item = shop.RoadShopItemList.First(i => i.SlotNo == slotNo);
+                Assert.Equal((give, (short)1, 19105L, take, (short)1), (item.StuffRef, item.Count, item.TraderId, item.TradeItemRef, item.TradeItemCount));
+                Assert.True(Town.RunFrames(() => visitor.Pump() && me.StuffStorage.FindItemByRefID(give) == stock - 1));
+            }
+            Assert.Equal(2, server.PlayerOf(19104).Town.RoadShop.RoadShopItemList.Count(i => i.TraderId == 19105));
+
+            // The road shop shows the trades by the visitor's name.
+            var widget = TapRoadShop();
+            Assert.True(Slot(widget, 1).tradeView.activeSelf);
+            Assert.Equal("Guest", Slot(widget, 1).tradeView.transform.Find("Label").GetComponent<UILabel>().text);
+        }
     }
 }

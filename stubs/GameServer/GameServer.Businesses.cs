@@ -41,6 +41,43 @@ public partial class GameServer
             };
         });
 
+        // A trade offered to a visitor: an item of the storage goes to a road shop slot, for that trader alone, at the
+        // price of the trade item asked.
+        On<RoadShopItemTradeSellReq>((player, req) =>
+        {
+            var shop = player.Town.RoadShop;
+            var stuff = Tables.Stuff[req.StuffItemRef];
+            var trader = PlayerOf(req.TraderId);
+            if (shop == null || req.SlotNo < 1 || req.SlotNo > shop.Capacity || shop.RoadShopItemList.Any(i => i.SlotNo == req.SlotNo))
+                return new RoadShopItemTradeSellAck { Result = RoadShopResult.BadSlotNo };
+            if (trader == null || trader == player)
+                return new RoadShopItemTradeSellAck { Result = RoadShopResult.BadTraderId };
+            if (stuff == null)
+                return new RoadShopItemTradeSellAck { Result = RoadShopResult.BadStuffRef };
+            if (Tables.Stuff[req.TradeItemRef] == null)
+                return new RoadShopItemTradeSellAck { Result = RoadShopResult.BadTradeItemRef };
+            if (req.TradeItemCount <= 0)
+                return new RoadShopItemTradeSellAck { Result = RoadShopResult.BadTradeItemCount };
+            bool silo = stuff.Type == QuavaRix.Blueprint.StuffType.Silo;
+            int held = silo ? player.Avatar.Silo.SiloItemList.Where(i => i.SiloItemRef == req.StuffItemRef).Sum(i => i.SiloItemCount)
+                : player.Avatar.Barn.BarnItemList.Where(i => i.BarnItemRef == req.StuffItemRef).Sum(i => i.BarnItemCount);
+            if (req.Count <= 0 || held < req.Count)
+                return new RoadShopItemTradeSellAck { Result = RoadShopResult.UnderflowStuff };
+            var item = new RoadShopItem { SlotNo = req.SlotNo, StuffRef = req.StuffItemRef, Count = req.Count, TraderId = req.TraderId, TradeItemRef = req.TradeItemRef, TradeItemCount = req.TradeItemCount,
+                SellingState = RoadShopItemState.Selling, AdvertState = RoadShopItemAdvertState.None, Nickname = trader.Nickname };
+            shop.RoadShopItemList.Add(item);
+            var ack = new RoadShopItemTradeSellAck
+            {
+                Result = RoadShopResult.Success,
+                RoadShopChangeList = new List<RoadShopChangeBase> { new RoadShopChangeBase { RoadShopChangeItemAdd = new RoadShopChangeItemAdd { NewItem = item } } },
+            };
+            if (silo)
+                ack.SiloChangeList = new List<SiloChangeBase> { Seed(player, req.StuffItemRef, -req.Count) };
+            else
+                ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, req.StuffItemRef, -req.Count) };
+            return ack;
+        });
+
         // An item on sale is advertised, once the advert's cool time (ten minutes, as an advertised sale) is over.
         On<RoadShopItemAdvertReq>((player, req) =>
         {
