@@ -235,8 +235,11 @@ public static class Scenes
         });
         var deco = Node(world, "GroundDeco", "GroundDeco");
         var decoFields = new Dictionary<string, object>();
-        foreach (var part in new[] { "uptownClouds", "uptownTrees", "leftTownClouds", "pondBalloons", "postBox" })
+        foreach (var part in new[] { "uptownClouds", "uptownTrees", "leftTownClouds", "pondBalloons" })
             decoFields[part] = Node(deco, char.ToUpper(part[0]) + part.Substring(1));
+        // The post box, whose tap opens the advert paper of the road shops.
+        decoFields["postBox"] = Node(deco, "PostBox", "TraitTouchable", "PostBox");
+        ((GameObject)decoFields["postBox"]).transform.position = new Vector3(10f, 0f, -6f);
         decoFields["talkTree"] = Node(deco, "TalkTree", "TraitTouchable", "CueBirdNest", "Talktree");
         // Where the bird of a bird-nest cue lands.
         Node((GameObject)decoFields["talkTree"], "NestSocket");

@@ -78,7 +78,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void TwoItemsOnSaleAreAdvertisedOneAfterItsCoolTimeIsSkipped()
+    public void TwoItemsOnSaleAreAdvertisedOneAfterItsCoolTimeIsSkippedAndTheAdvertPaperLeadsToThem()
     {
         Town.Enter(server, 19103, "Crier");
         foreach (var (slotNo, stuffRef) in new[] { ((short)1, 20219), ((short)2, 20220) })
@@ -107,6 +107,19 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.Equal(crystals - BlueprintStorage.Instance.GetConstantInt(QuavaRix.Blueprint.ConstantType.RoadShopAdvertCoolTimeSkipCostCrystal), ManagerBase<DataManager>.Instance.GetMyAvatar().Money.Crystal);
         Assert.True(Slot(widget, 2).transform.Find("Child/SALE/Ad").gameObject.activeSelf);
         Assert.All(server.PlayerOf(19103).Town.RoadShop.RoadShopItemList, i => Assert.Equal(RoadShopItemAdvertState.Advert, i.AdvertState));
+
+        // Another player's post box: the advert paper shows both items with their seller, whose town it visits.
+        Town.Enter(server, 19106, "Reader");
+        var box = GameManager.Scene.GroundDeco.GetComponent<GroundDeco>().postBox;
+        var open = new PostBoxActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, open.UpdateTarget(new InputTarget { target = box, identity = box.GetComponent<Identity>() }));
+        open.Run();
+        Assert.True(Town.RunFrames(() => Widget<AdPaperWidget>("AdPaper Widget") is AdPaperWidget w && w.IsExpanded() && w.pages.Count > 0));
+        var ads = Widget<AdPaperWidget>("AdPaper Widget").pages.SelectMany(p => p.adList).Where(a => a != null).Select(a => a.adProduct).ToList();
+        Assert.Equal(new[] { 20219, 20220 }, ads.Where(a => a.SellerId == 19103).Select(a => a.StuffRef).OrderBy(r => r));
+        var slot = Widget<AdPaperWidget>("AdPaper Widget").GetComponentsInChildren<AdItemSlot>().First(a => a.transform.Find("On/Seller/Name").GetComponent<UILabel>().text == "Crier");
+        slot.OnClickVisitTown();
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 19103 && GameManager.IsTownConfigured() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
     }
 
     /// <summary>A visitor's client in the player's town, as the ProudNet client of another device: it logs in to the town
