@@ -214,4 +214,42 @@ public class BusinessesTests : IClassFixture<LoginServer>
             Assert.Equal("Guest", Slot(widget, 1).tradeView.transform.Find("Label").GetComponent<UILabel>().text);
         }
     }
+
+    static ActionState Offered(ITargetAction action, GameObject target)
+    {
+        return action.UpdateTarget(new InputTarget { target = target, identity = target.GetComponent<Identity>() });
+    }
+
+    [Fact]
+    public void TheBrokenBeautyShopIsOpenedIntoItsNextGradeAndATapCompletesIt()
+    {
+        Town.Enter(server, 19201, "Stylist");
+        var data = ManagerBase<DataManager>.Instance.GetBuilding<BeautyShopData>();
+        var shop = ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject();
+        Assert.True(data.BeautyShopRef.Dummy);
+
+        // The broken shop offers its repair, not an upgrade: the Building Open Widget of the next grade, and its build.
+        Assert.Equal(ActionState.Unavailable, Offered(new BeautyShopActionUpgrade(), shop));
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new BeautyShopActionRepair(), shop);
+        Assert.True(Town.RunFrames(() => Widget<BuildingOpenWidget>("Building Open Widget") is BuildingOpenWidget w && w.IsExpanded()));
+        var open = Widget<BuildingOpenWidget>("Building Open Widget");
+        Assert.Equal("Beauty shop", open.transform.Find("Child/Info/Name").GetComponent<UILabel>().text);
+        Assert.True(open.transform.Find("Child/Button").GetComponent<TButtonEnabler>().enableButton);
+        open.OnClickOK();
+        Assert.True(Town.RunFrames(() => data.BeautyShopRef.ID == 2 && data.BuildingState == BeautyShopState.WAIT_FOR_BUILD && !data.IsLocked()));
+
+        // While it waits to be completed, no upgrade is offered; the tap (its default action) completes it.
+        shop = ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject();
+        Assert.Equal(ActionState.Unavailable, Offered(new BeautyShopActionUpgrade(), shop));
+        Assert.True(Town.RunFrames(() => data.BuildAt < ManagerBase<NetworkManager>.Instance.Now));
+        Assert.Equal(ActionState.RunAsDefault, Offered(new BeautyShopActionSelect(), shop));
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new BeautyShopActionSelect(), shop);
+        Assert.True(Town.RunFrames(() => data.BuildingState == BeautyShopState.Normal && !data.IsLocked()));
+        Assert.Equal(BeautyShopState.Normal, server.PlayerOf(19201).Town.BeautyShop.State);
+
+        // Complete, it is entered, and upgraded (a third grade is in the table).
+        shop = ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject();
+        Assert.Equal(ActionState.Active, Offered(new BeautyShopActionEnter(), shop));
+        Assert.Equal(ActionState.Active, Offered(new BeautyShopActionUpgrade(), shop));
+    }
 }

@@ -15,8 +15,45 @@ public partial class GameServer
         return townOf.TryGetValue(current, out townId) ? TownOf(townId) ?? player : player;
     }
 
+    static List<BeautyShopChangeBase> StateChange(BeautyShop shop)
+    {
+        return new List<BeautyShopChangeBase> { new BeautyShopChangeBase { BeautyShopChangeState = new BeautyShopChangeState { BeautyShopRef = shop.BeautyShopRef, State = shop.State, BuildAt = shop.BuildAt } } };
+    }
+
     partial void RegisterBusinesses()
     {
+        // The town's beauty shop: the lowest row of the table (the broken one, that is opened into the next grade).
+        startingState.Add(p =>
+        {
+            var shop = Tables.BeautyShop.Records.Values.OrderBy(b => b.ID).FirstOrDefault();
+            if (shop != null)
+                p.Town.BeautyShop = new BeautyShop { BeautyShopRef = shop.ID, Pos = new GrPos { X = 50, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = BeautyShopState.Normal, BuildAt = DateTime.Now };
+        });
+
+        // The beauty shop goes up to the next grade of its group: built at once, it waits for the tap that completes it.
+        On<BeautyShopUpgradeReq>((player, req) =>
+        {
+            var shop = player.Town.BeautyShop;
+            var current = shop == null ? null : Tables.BeautyShop[shop.BeautyShopRef];
+            var next = current == null ? null : Tables.BeautyShop.Records.Values.FirstOrDefault(b => b.GroupID == current.GroupID && b.Grade == current.Grade + 1);
+            if (next == null || next.LevLimit > player.Avatar.AvatarLevel.Level || shop.State != BeautyShopState.Normal)
+                return new BeautyShopUpgradeAck { Result = (BeautyShopResult)1 };
+            shop.BeautyShopRef = next.ID;
+            shop.State = BeautyShopState.WAIT_FOR_BUILD;
+            shop.BuildAt = DateTime.Now;
+            return new BeautyShopUpgradeAck { Result = BeautyShopResult.Success, BeautyShopChangeList = StateChange(shop) };
+        });
+
+        // The tap on a built beauty shop completes it.
+        On<BeautyShopCompleteReq>((player, req) =>
+        {
+            var shop = player.Town.BeautyShop;
+            if (shop == null || shop.State != BeautyShopState.WAIT_FOR_BUILD || shop.BuildAt > DateTime.Now)
+                return new BeautyShopCompleteAck { Result = (BeautyShopResult)1 };
+            shop.State = BeautyShopState.Normal;
+            return new BeautyShopCompleteAck { Result = BeautyShopResult.Success, BeautyShopChangeList = StateChange(shop) };
+        });
+
         // Another town's road shop item is bought: its price leaves the buyer's coins, its stuff goes to the buyer's
         // barn, and the slot is sold out to the buyer in the seller's town.
         On<RoadShopItemBuyReq>((player, req) =>
