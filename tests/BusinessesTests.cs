@@ -252,4 +252,55 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.Equal(ActionState.Active, Offered(new BeautyShopActionEnter(), shop));
         Assert.Equal(ActionState.Active, Offered(new BeautyShopActionUpgrade(), shop));
     }
+
+    /// <summary>The display stands of the shop interior the player is in.</summary>
+    static ShopDisplay[] Displays()
+    {
+        var shop = ManagerBase<InteriorManager>.Instance.FindController<ShopInteriorController>();
+        return shop == null || shop.GetGameObject() == null ? new ShopDisplay[0] : shop.GetGameObject().GetComponentsInChildren<ShopDisplay>();
+    }
+
+    /// <summary>A tap on a display stand of the shop the player is in: the DisplayFurniture Widget of its piece.</summary>
+    static DisplayFurnitureWidget TapDisplay(int slotNo)
+    {
+        var stand = Displays().First(d => d.slotNo == slotNo).gameObject;
+        Assert.Equal(ActionState.RunAsDefault, Offered(new DisplayActionSelect(), stand));
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new DisplayActionSelect(), stand);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.DisplayFurnitre
+            && Widget<DisplayFurnitureWidget>("DisplayFurniture Widget") is DisplayFurnitureWidget w && w.IsExpanded()));
+        return Widget<DisplayFurnitureWidget>("DisplayFurniture Widget");
+    }
+
+    [Fact]
+    public void TheFurnitureShopShowsTwoPiecesThatAreBoughtAndOneAboveTheLevelIsLocked()
+    {
+        Town.Enter(server, 19301, "Furnisher");
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+
+        // The shop's door: the player walks in, and its interior shows the pieces on its stands.
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new ShopActionEnter(), ManagerBase<BuildingManager>.Instance.FindController(new InstanceID(IdentifierType.Shop, 1)).GetGameObject());
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().InteriorID.idType == IdentifierType.ShopInterior
+            && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && Displays().Length == 4));
+        var shop = (ShopData)ManagerBase<DataManager>.Instance.GetBuilding(new InstanceID(IdentifierType.Shop, 1));
+
+        foreach (var (slotNo, furnitureRef) in new[] { (1, 40001), (2, 40002) })
+        {
+            int coins = me.Money.Coin;
+            var widget = TapDisplay(slotNo);
+            Assert.Equal(BlueprintStorage.Instance.Tables.Furniture[furnitureRef].L10N().ExtName, widget.itemName.text);
+            Assert.True(widget.transform.Find("Child/Buy").GetComponent<TButtonEnabler>().enableButton);
+            widget.OnClickBuy();
+            Assert.True(Town.RunFrames(() => me.FurnitureStorage.GetItem(furnitureRef) is var f && f != null && f.UnusedCount == 1));
+            Assert.True(Town.RunFrames(() => me.Money.Coin == coins - BlueprintStorage.Instance.Tables.Furniture[furnitureRef].DisplayShopCoin));
+            // The stand is sold out: its piece leaves it (the sold-out sign is of a numbered bundle, which does not load).
+            Assert.True(Town.RunFrames(() => shop.DpItems.First(i => i.SlotNo == slotNo).State == ShopItemState.SoldOut && !Displays().Any(d => d.slotNo == slotNo)));
+            Assert.Equal(ShopItemState.SoldOut, server.PlayerOf(19301).Town.ShopList[0].ItemList.First(i => i.SlotNo == slotNo).State);
+            Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("DisplayFurniture Widget")));
+        }
+
+        // A piece above the player's level shows its level lock, and its buy button is off.
+        var locked = TapDisplay(shop.DpItems.First(i => i.ItemRef == 40101).SlotNo);
+        Assert.True(locked.transform.Find("Child/Level/Lock").gameObject.activeSelf);
+        Assert.False(locked.transform.Find("Child/Buy").GetComponent<TButtonEnabler>().enableButton);
+    }
 }

@@ -30,6 +30,40 @@ public partial class GameServer
                 p.Town.BeautyShop = new BeautyShop { BeautyShopRef = shop.ID, Pos = new GrPos { X = 50, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = BeautyShopState.Normal, BuildAt = DateTime.Now };
         });
 
+        // The town's furniture display shop (the lowest furniture shop row), its stands showing the display pieces of
+        // the furniture table.
+        startingState.Add(p =>
+        {
+            var shop = Tables.Shop.Records.Values.Where(s => s.ShopType == QuavaRix.Blueprint.ShopType.FurnitureShop).OrderBy(s => s.ID).FirstOrDefault();
+            if (shop == null)
+                return;
+            var pieces = Tables.Furniture.Records.Values.Where(f => f.DisplayShopCoin > 0 || f.DisplayShopCrystal > 0).OrderBy(f => f.ID).Take(shop.StandCount).ToList();
+            p.Town.ShopList = new List<Shop> { new Shop { ShopNo = 1, ShopRef = shop.ID, Pos = new GrPos { X = 40, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = DateTime.Now.AddDays(1),
+                ItemList = pieces.Select((f, i) => new ShopItem { ShopNo = 1, SlotNo = i + 1, ItemRef = f.ID, State = ShopItemState.Selling }).ToList() } };
+        });
+
+        // A piece on display is bought: its price leaves the coins (or crystals), the piece goes to the storage and the
+        // stand is sold out.
+        On<ShopItemBuyReq>((player, req) =>
+        {
+            var shop = VisitedTown(player).Town.ShopList.FirstOrDefault(s => s.ShopNo == req.ShopNo);
+            var item = shop == null ? null : shop.ItemList.FirstOrDefault(i => i.SlotNo == req.SlotNo && i.ItemRef == req.ItemRef);
+            var furniture = Tables.Furniture[req.ItemRef];
+            if (item == null || furniture == null)
+                return new ShopItemBuyAck { Result = ShopResult.BadShopItemRef };
+            if (item.State == ShopItemState.SoldOut)
+                return new ShopItemBuyAck { Result = ShopResult.AlreadySoldOut };
+            var money = furniture.DisplayShopCoin > 0 ? Coin(player, -furniture.DisplayShopCoin) : Crystal(player, -furniture.DisplayShopCrystal);
+            item.State = ShopItemState.SoldOut;
+            return new ShopItemBuyAck
+            {
+                Result = ShopResult.Success,
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { money },
+                FurnitureChangeList = new List<FurnitureChangeBase> { Furniture(player, req.ItemRef, 1) },
+                ShopChangeList = new List<ShopChangeBase> { new ShopChangeBase { ShopChangeItemState = new ShopChangeItemState { ShopNo = shop.ShopNo, SlotNo = item.SlotNo, State = item.State, BuyerId = item.BuyerId } } },
+            };
+        });
+
         // The beauty shop goes up to the next grade of its group: built at once, it waits for the tap that completes it.
         On<BeautyShopUpgradeReq>((player, req) =>
         {

@@ -1,4 +1,5 @@
-// Table records of the businesses: the advert paper of the road shops, the beauty shop and its grades.
+// Table records of the businesses: the advert paper of the road shops, the beauty shop and its grades, the
+// furniture display shop.
 using QuavaRix.Blueprint;
 
 static partial class Program
@@ -17,5 +18,17 @@ static partial class Program
                 Exterior = "BeautyShop_0" + b.Item2, Interior = b.Item3 ? null : "BeautyShop_0" + b.Item2 + "_Interior", BGM = "BGM_BeautyShop", Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f() };
             t.L10N.BeautyShop.Records[b.Item1] = new QuavaRix.Blueprint.L10N.BeautyShop { ID = b.Item1, ExtName = b.Item5, Desc = "Hair and faces made over" };
         }
+
+        // The furniture display shop of the town, its four display slots (furniture on stands, Display 1) and its
+        // interior with the slots' sockets.
+        t.Shop.Records[101] = new Shop { ID = 101, GroupID = 1, ShopType = ShopType.FurnitureShop, Grade = 1, LevLimit = 1, StandCount = 4, BundleNumber = -1,
+            Exterior = "FurnitureShop_01", Interior = "FurnitureShop_01_Interior", BGM = "BGM_Shop", Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f() };
+        t.L10N.Shop.Records[101] = new QuavaRix.Blueprint.L10N.Shop { ID = 101, ExtName = "Furniture shop", Desc = "Furniture on display" };
+        // A display piece above a new player's level (the others on display are the furniture rows of the places).
+        t.Furniture.Records[40101] = new Furniture { ID = 40101, Name = "Furniture_Sofa", Type = FurnitureType.Furniture, Fillter = FurnitureFillterType.Furniture, Area = new QuavaRix.Vector3f { X = 2, Y = 1, Z = 1 },
+            PivotOffset = new QuavaRix.Vector2f(), Placement = 1, LevLimit = 10, BoardShopCoin = 200, DisplayShopCoin = 200, InteriorPoint = 20, BundleNumber = -1 };
+        t.L10N.Furniture.Records[40101] = new QuavaRix.Blueprint.L10N.Furniture { ID = 40101, ExtName = "Sofa" };
+        for (short slot = 1; slot <= 4; slot++)
+            t.ShopSchedule.Records[slot] = new ShopSchedule { ID = slot, ShopID = 101, Display = 1 };
     }
 }
