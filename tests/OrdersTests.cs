@@ -55,8 +55,10 @@ public class OrdersTests : IClassFixture<LoginServer>
         var achieve = Open<AchieveWidget>("Achieve Widget");
         Assert.True(Town.RunFrames(() => achieve.IsExpanded()));
         achieve.slotGrid.transform.Find(group).GetComponent<AchieveSlot>().OnClickGetItem();
-        Assert.True(Town.RunFrames(() => Me.Achievements.Find(a => a.GroupRef == int.Parse(group)).State == AchievementState.Complete));
+        // The widget ignores a close while it redraws after the answer: closed once it shows the result again.
+        Assert.True(Town.RunFrames(() => Me.Achievements.Find(a => a.GroupRef == int.Parse(group)).State == AchievementState.Complete && achieve.IsExpanded()));
         achieve.OnClickClose();
+        Assert.True(Town.RunFrames(() => !Shown("Achieve Widget")));
     }
 
     /// <summary>The level-up screen of each level in turn, each closed by the player.</summary>
@@ -131,12 +133,28 @@ public class OrdersTests : IClassFixture<LoginServer>
         var town = ManagerBase<DataManager>.Instance.GetTown();
         Assert.Equal(10, Me.Ticket.FindItemByRefID(501));
 
-        NetworkHelper.SendDwellerAdd(3101);
-        NetworkHelper.SendDwellerAdd(3201);
-        Assert.True(Town.RunFrames(() => town.Dwellers.Count == 2));
+        // The HUD's dweller button opens the list; each dweller's slot opens its detail, whose invite spends its tickets.
+        Hud.OnClickDweller();
+        var list = Open<DwellerWidget>("Dweller Widget");
+        Assert.True(Town.RunFrames(() => list.IsExpanded()));
+        foreach (var id in new[] { 3101, 3201 })
+        {
+            list.dwellerGrid.transform.Find(id.ToString()).GetComponent<DwellerListSlot>().OnClickDwellerInfo();
+            var detail = Open<DwellerDetailWidget>("Dweller Detail Widget");
+            // Once expanded, the detail shows the dweller's look, which the invite animates.
+            Assert.True(Town.RunFrames(() => detail.IsExpanded() && UI.dwellerCam != null));
+            Assert.True(detail.transform.Find("Child/Invite").gameObject.activeSelf);
+            detail.OnClickInvite();
+            Assert.True(Town.RunFrames(() => town.Dwellers.Exists(d => d.DwellerRef.ID == id) && detail.myDwellerData != null), "dweller " + id);
+            detail.OnClickClose();
+            Assert.True(Town.RunFrames(() => !Shown("Dweller Detail Widget")));
+        }
         Assert.Equal(new[] { 3101, 3201 }, town.Dwellers.Select(d => d.DwellerRef.ID).OrderBy(i => i));
         Assert.Equal(0, Me.Ticket.FindItemByRefID(501));
         Assert.Equal(0, Me.Ticket.FindItemByRefID(502));
+        // The list shows both as owned.
+        foreach (var id in new[] { "3101", "3201" })
+            Assert.True(list.dwellerGrid.transform.Find(id + "/Owned").gameObject.activeSelf);
     }
 
     [Fact]

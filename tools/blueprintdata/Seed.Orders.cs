@@ -20,6 +20,12 @@ static partial class Program
         t.Dweller.Records[3201] = new Dweller { ID = 3201, GroupID = 32, Grade = DwellerGradeType.B, TicketID = 502, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderExp, BoostPml = 50, DwellerOrderSlotCount = 1 };
         foreach (int id in new[] { 3101, 3111, 3201 })
             t.L10N.Dweller.Records[id] = new L10N.Dweller { ID = id, Constellation = "Aries", Hobby = "Fishing" };
+        // Each dweller is also an NPC of the same ID (its face, name and look); not active in the town's agents here.
+        foreach (var (id, name, gender, ext) in new[] { (3101, "NPC_Dweller31", Gender.Female, "Lily"), (3111, "NPC_Dweller31", Gender.Female, "Lily"), (3201, "NPC_Dweller32", Gender.Male, "Otto") })
+        {
+            t.Npc.Records[id] = new Npc { ID = id, Name = name, Gender = gender, Active = false };
+            t.L10N.Npc.Records[id] = new L10N.Npc { ID = id, ExtName = ext };
+        }
         t.Ticket.Records[501] = new Ticket { ID = 501, Type = TicketType.Dweller, Name = "Ticket_Dweller31", Exchange = true, Grade = TicketGrade.B };
         t.Ticket.Records[502] = new Ticket { ID = 502, Type = TicketType.Dweller, Name = "Ticket_Dweller32", Exchange = true, Grade = TicketGrade.B };
 
