@@ -186,14 +186,33 @@ public class OrdersTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void FameRankingIsRecorded()
+    public void FameRankingIsShown()
     {
         Town.Enter(server, 5208, "Fay");
-        bool next = false;
-        NetworkHelper.SendFameRankingRecord(GOAction.New().OnLive(() => next = true));
-        Assert.True(Town.RunFrames(() => next));
-        var ranking = ManagerBase<DataManager>.Instance.GetRankingListData().fameRankingData;
-        Assert.Equal(5208, ranking.MyRecord.AvatarId);
+        // The HUD's ranking button opens the fame tab, which asks for the ranking and lists it: the player, first.
+        Hud.OnClickRanking();
+        var ranking = Open<RankingWidget>("Ranking Widget");
+        Assert.True(Town.RunFrames(() => ranking.IsExpanded() && ranking.uiGrid.ViewCells.Any()));
+        var record = ManagerBase<DataManager>.Instance.GetRankingListData().fameRankingData.MyRecord;
+        Assert.Equal(5208, record.AvatarId);
+        var slot = ranking.uiGrid.ViewCells.Single().GetComponent<RankingSlot>();
+        Assert.Equal("Fay", slot.transform.Find("Child/Info/Name").GetComponent<UILabel>().text);
+        Assert.Equal("Newcomer", ranking.fameRankingInnerTab.transform.Find("FameIconBG/Label").GetComponent<UILabel>().text);
+        // The top ranker's look is shown at once.
+        Assert.True(Town.RunFrames(() => UI.rankerCam != null));
+
+        // Its fame button lists the fame grades; theirs opens what fame is.
+        ranking.OnClickFameInfo();
+        var rewards = Open<FameRewardInfoWidget>("Fame Reward Info Widget");
+        Assert.True(Town.RunFrames(() => rewards.IsExpanded()));
+        Assert.Equal(2, rewards.uiGrid.transform.childCount);
+        rewards.OnClickFameInfo();
+        var info = Open<FameInfoWidget>("Fame Info Widget");
+        Assert.True(Town.RunFrames(() => info.IsExpanded()));
+        info.OnClickClose();
+        Assert.True(Town.RunFrames(() => !Shown("Fame Info Widget") && Shown("Ranking Widget")));
+        ranking.OnClickClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
     }
 
     [Fact]

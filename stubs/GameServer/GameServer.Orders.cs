@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: the orders, quests and progress jobs. A new player holds the achievements of the
 // tables, the dwellers' tickets, goods for the orders, a raft, an empty boat list, this month's attendance and two
 // banner events; the answers (level and achievement rewards, time orders, dwellers and tickets, attendance, the raft,
-// boats, the fame ranking) carry the changes of a request (rewards from the tables' rows, levels from the level table)
+// boats, the fame ranking and the rankings' results) carry the changes of a request (rewards from the tables' rows, levels from the level table)
 // and keep them in the player's bags.
 using System;
 using System.Collections.Generic;
@@ -183,9 +183,13 @@ public partial class GameServer
             return new FameRankingRecordAck
             {
                 Result = RankingResult.Success,
-                FameRanking = new FameRanking { TurnId = 1, TurnCloseAt = DateTime.Now.AddDays(7), ExpireAt = DateTime.Now.AddDays(7), RecordList = new List<FameRankingRecord> { me }, MyRecord = me },
+                FameRanking = new FameRanking { TurnId = 1, TurnCloseAt = DateTime.Now.AddDays(7), ExpireAt = DateTime.Now.AddDays(7), RecordList = new List<FameRankingRecord> { me }, MyRecord = me,
+                    TopRanker = new FameRankingRanker { Gender = player.Gender, Outfit = player.Outfit, TownId = player.AvatarId } },
             };
         });
+
+        // The rankings' past turns: none ended yet, so no result waits for its reward.
+        On<RankingResultRecordReq>((player, req) => new RankingResultRecordAck { Result = RankingResult.Success, ResultRecordList = new List<RankingResultRecord>() });
 
         // A level's reward: the level table's coin; the reward level moves on to it (the client moves its own on, and a
         // level change in the ack would start the collecting again).
