@@ -61,13 +61,27 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => !Shown("Achieve Widget")));
     }
 
+    /// <summary>Frames run until the condition holds, the player closing the login's event popups on the way: a player
+    /// who passes level 5 gets those of the login (kept until then) on the next return to the basic state, and they
+    /// hold back the UI's next jobs (the level-up screens) until closed.</summary>
+    static bool ClosingLoginPopups(Func<bool> until)
+    {
+        return Town.RunFrames(() =>
+        {
+            var popup = Widgets.GetWidget<LoginEventWidget>("Login Event Widget");
+            if (popup != null && popup.IsExpanded())
+                popup.OnClickClose();
+            return until();
+        });
+    }
+
     /// <summary>The level-up screen of each level in turn, each closed by the player.</summary>
     static void LevelUpScreens(int from, int to)
     {
         for (int level = from; level <= to; level++)
         {
             LevelUpWidget levelUp = null;
-            Assert.True(Town.RunFrames(() => (levelUp = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && levelUp.level == level && levelUp.IsExpanded()), "level-up screen " + level + ", shown: " + (levelUp == null ? "none" : levelUp.level + " " + levelUp.viewType + " " + levelUp.IsExpanded()));
+            Assert.True(ClosingLoginPopups(() => (levelUp = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && levelUp.level == level && levelUp.IsExpanded()), "level-up screen " + level + ", shown: " + (levelUp == null ? "none" : levelUp.level + " " + levelUp.viewType + " " + levelUp.IsExpanded()));
             Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_UP, levelUp.viewType);
             levelUp.OnClose();
         }
@@ -157,18 +171,57 @@ public class OrdersTests : IClassFixture<LoginServer>
             Assert.True(list.dwellerGrid.transform.Find(id + "/Owned").gameObject.activeSelf);
     }
 
+    /// <summary>The Login Event Widget opened from the HUD's login event button, on this month's attendance.</summary>
+    static LoginEventWidget OpenLoginEvents()
+    {
+        Hud.OnClickLoginEvent();
+        var widget = Open<LoginEventWidget>("Login Event Widget");
+        Assert.True(Town.RunFrames(() => widget.IsExpanded()));
+        return widget;
+    }
+
     [Fact]
     public void AttendanceDaysAreAttended()
     {
         Town.Enter(server, 5209, "Tess");
         int coin = Me.Money.Coin, crystal = Me.Money.Crystal;
-        short month = Me.Attendance.Month;
 
-        NetworkHelper.SendAttendanceBasicAttend(month, 1, Vector2.zero);
-        Assert.True(Town.RunFrames(() => Me.AvatarAttendance.LastAttendDayNo == 1));
-        NetworkHelper.SendAttendanceBasicAttend(month, 2, Vector2.zero);
-        Assert.True(Town.RunFrames(() => Me.AvatarAttendance.LastAttendDayNo == 2 && Me.Money.Crystal == crystal + 5));
+        // The attendance tab lists the month's days; today's day is attended from its slot. The widget is redrawn at
+        // once only above level 5, so the next day is attended once it is opened again.
+        foreach (var day in new[] { 1, 2 })
+        {
+            var widget = OpenLoginEvents();
+            var slots = widget.eventView.Find("Attendance/Panel/Slots");
+            Assert.True(widget.eventView.Find("Attendance").gameObject.activeSelf);
+            Assert.Equal(2, slots.childCount);
+            var slot = slots.Find((day - 1).ToString("D2"));
+            Assert.True(slot.GetComponent<LoginEventSlot>().rewardable);
+            EventDelegate.Execute(slot.Find("Icon").GetComponent<UIEventTrigger>().onClick);
+            Assert.True(Town.RunFrames(() => Me.AvatarAttendance.LastAttendDayNo == day), "day " + day);
+            widget.OnClickClose();
+            Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Login Event Widget")));
+        }
+        Assert.True(Town.RunFrames(() => Me.Money.Crystal == crystal + 5));
         Assert.Equal(coin + 100, Me.Money.Coin);
+    }
+
+    [Fact]
+    public void LoginEventsAreListedByTab()
+    {
+        Town.Enter(server, 5211, "Lena");
+        var widget = OpenLoginEvents();
+        // A tab for the attendance and each banner event, in their order; the banner's tab shows its web link.
+        Assert.Equal(3, widget.tabs.transform.childCount);
+        Assert.Equal("Banner 1", widget.tabs.transform.Find("01/On/Label").GetComponent<UILabel>().text);
+        widget.OnClickTab(widget.tabs.transform.Find("01").gameObject);
+        Assert.True(widget.eventView.Find("WebLink").gameObject.activeSelf);
+        Assert.False(widget.eventView.Find("Attendance").gameObject.activeSelf);
+        Assert.True(widget.tabs.transform.Find("01/On").gameObject.activeSelf);
+        // The only category with events is the first; the others are hidden.
+        Assert.True(widget.categories.transform.Find("1").gameObject.activeSelf);
+        Assert.False(widget.categories.transform.Find("2").gameObject.activeSelf);
+        widget.OnClickClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
     }
 
     [Fact]

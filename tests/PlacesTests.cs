@@ -26,6 +26,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
             && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
+        Town.CloseLoginPopups();
         return player;
     }
 

@@ -42,6 +42,25 @@ public static class Town
         // The town is ready to play: loaded, in the basic UI state with the Main HUD open.
         Assert.True(RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal
             && ManagerBase<DataManager>.Instance.townLoadFinished && ManagerBase<WidgetManager>.Instance.IsWidgetActive("Main HUD Widget")));
+        CloseLoginPopups();
         return player;
+    }
+
+    /// <summary>The login's event popups (queued as UI jobs on reaching the basic state, for a player above level 5),
+    /// each closed by the player: a UI job queued after them runs once they are all closed.</summary>
+    public static void CloseLoginPopups()
+    {
+        bool settled = false;
+        JobHelper.PushUI(false, () => settled = true);
+        while (!settled)
+        {
+            LoginEventWidget popup = null;
+            Assert.True(RunFrames(() => settled || ((popup = ManagerBase<WidgetManager>.Instance.GetWidget<LoginEventWidget>("Login Event Widget")) != null && popup.IsExpanded())));
+            if (!settled)
+            {
+                popup.OnClickClose();
+                Assert.True(RunFrames(() => !popup.IsExpanded() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+            }
+        }
     }
 }

@@ -59,9 +59,9 @@ static partial class Program
         foreach (var action in new[] { PermitActionType.BoardOrder, PermitActionType.DwellerInvitation, PermitActionType.BoatOrder, PermitActionType.TimeOrder, PermitActionType.Ranking })
             t.ActionPermit.Records[(int)action] = new ActionPermit { No = (int)action, Action = action, Level = 1 };
 
-        // The events that the event banner and the login event list: attendance and the banner events. They do not pop
-        // up at login (ShowType NONE) until the Login Event Widget ships.
-        t.UIEvent.Records[1] = new UIEvent { Type = "Attendance", ShowType = 0, EventID = 0 };
-        t.UIEvent.Records[2] = new UIEvent { Type = "CafeEvent", ShowType = 0, EventID = 0 };
+        // The events that the event banner and the login event list: attendance and the banner events, each popping up
+        // at login (ShowType POPUP).
+        t.UIEvent.Records[1] = new UIEvent { Type = "Attendance", ShowType = 1, EventID = 0 };
+        t.UIEvent.Records[2] = new UIEvent { Type = "CafeEvent", ShowType = 1, EventID = 0 };
     }
 }
