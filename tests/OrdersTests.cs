@@ -224,6 +224,43 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
     }
 
+    /// <summary>The player's tap on a quest's slot in the quest column.</summary>
+    static void TapQuest(Transform slot)
+    {
+        EventDelegate.Execute(slot.Find("Icon").GetComponent<UIEventTrigger>().onClick);
+    }
+
+    [Fact]
+    public void QuestsOfTheLoginAreShownAndOneIsCompleted()
+    {
+        Town.Enter(server, 5213, "Quinn");
+        int coin = Me.Money.Coin;
+        // The quest column of the basic state shows the login's main and side quests.
+        var column = Open<QuestWidget>("Quest Widget");
+        var slots = column.view.transform.Find("Slots");
+        Assert.True(Town.RunFrames(() => slots.Find(QuestWidget.MainQuestSlot) != null && slots.Find(QuestWidget.SideQuestSlot) != null));
+
+        // The side quest, opened, shows its steps and rewards.
+        TapQuest(slots.Find(QuestWidget.SideQuestSlot));
+        var info = Open<QuestInfoWidget>("Quest Info Widget");
+        Assert.True(Town.RunFrames(() => info.IsExpanded()));
+        Assert.Equal("A workshop", info.title.text);
+        Assert.NotNull(info.rewards.Find("Coin"));
+        Assert.False(info.transform.Find("Child/Complete").gameObject.activeSelf);
+        info.OnClickClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Quest Info Widget")));
+
+        // The main quest, done, shows its rewards; closing them completes it: its coin is paid and the next one comes.
+        TapQuest(slots.Find(QuestWidget.MainQuestSlot));
+        var reward = Open<QuestRewardWidget>("Quest Reward Widget");
+        Assert.True(Town.RunFrames(() => reward.IsExpanded()));
+        Assert.NotNull(reward.transform.Find("Child/Reward/Grid/Coin"));
+        reward.OnClose();
+        var quests = ManagerBase<QuestManager>.Instance;
+        Assert.True(Town.RunFrames(() => quests.MainQuestData != null && quests.MainQuestData.refId == 102 && Me.Money.Coin == coin + 50));
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
+    }
+
     [Fact]
     public void RaftOpensNow()
     {

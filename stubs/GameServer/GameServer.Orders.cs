@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the orders, quests and progress jobs. A new player holds the achievements of the
-// tables, the dwellers' tickets, goods for the orders, a raft, an empty boat list, this month's attendance and two
-// banner events; the answers (level and achievement rewards, time orders, dwellers and tickets, attendance, the raft,
+// tables, the dwellers' tickets, goods for the orders, a raft, an empty boat list, this month's attendance, two
+// banner events, a main quest done and a side quest opened; the answers (level and achievement rewards, time orders, dwellers and tickets, attendance, the raft,
 // boats, the fame ranking and the rankings' results) carry the changes of a request (rewards from the tables' rows, levels from the level table)
 // and keep them in the player's bags.
 using System;
@@ -76,6 +76,10 @@ public partial class GameServer
             player.Avatar.AttendanceBasic = new AttendanceBasic { Month = (short)DateTime.Now.Month, EventCategory = 1, EventSort = 1,
                 DayList = new List<AttendanceDay> { new AttendanceDay { DayNo = 1, Coin = 100 }, new AttendanceDay { DayNo = 2, Crystal = 5 } } };
             player.Avatar.AvatarAttendanceBasic = new AvatarAttendanceBasic { LastAttendDayNo = 0, CanAttendDayNo = 1 };
+
+            // The first main quest done and waiting for its reward; the first side quest opened.
+            player.Avatar.MainQuest = new QuavaRix.MainQuest { MainQuestRef = Tables.MainQuest.Records.Keys.Min(), State = MainQuestState.WaitForClose, Cond1 = true, Value1 = 1 };
+            player.Avatar.SideQuest = new QuavaRix.SideQuest { SideQuestRef = Tables.SideQuest.Records.Keys.Min(), State = SideQuestState.Opened, AddAt = DateTime.Now };
 
             // Two banner events running now (the server's own, no table).
             player.Avatar.BannerEventList = Enumerable.Range(1, 2).Select(i => new QuavaRix.BannerEvent { BannerEventRef = i, EventCategory = 1, EventSort = (short)i,
@@ -229,6 +233,21 @@ public partial class GameServer
                 AchievementChangeList = new List<AchievementChangeBase> { change },
                 MoneyChangeList = Money(player, row.Coin, row.Crystal, row.Heart),
                 LevelChangeList = Exp(player, row.Exp),
+            };
+        });
+
+        // A main quest closed: its row's coin and exp are paid; the next main quest (the one after it) is added.
+        On<MainQuestCloseReq>((player, req) =>
+        {
+            var row = Tables.MainQuest[req.MainQuestRef];
+            var next = Tables.MainQuest.Records.Values.Where(q => q.PreQuest != null && q.PreQuest.Contains(req.MainQuestRef)).Select(q => q.ID).FirstOrDefault();
+            player.Avatar.MainQuest = next != 0 ? new QuavaRix.MainQuest { MainQuestRef = next, State = MainQuestState.Add } : null;
+            return new MainQuestCloseAck
+            {
+                Result = MainQuestResult.OK,
+                MoneyChangeList = Money(player, row.Coin),
+                LevelChangeList = Exp(player, row.Exp),
+                MainQuestChangeList = next != 0 ? new List<MainQuestChangeBase> { new MainQuestChangeBase { MainQuestChangeAdd = new MainQuestChangeAdd { MainQuestRef = next } } } : null,
             };
         });
 

@@ -55,6 +55,22 @@ static partial class Program
             ("OrderBoard_NoOrder_Desc", "A new order comes soon") })
             t.L10N.UIString.Records[key] = new L10N.UIString { Name = key, T = text };
 
+        // Quests: two main quests in turn (the mayor's talk, then an order of parcels) and two side quests (a juicer, a grill), each with its
+        // guide text; the main quests' shortcuts hold no movie.
+        t.MainQuest.Records[101] = new MainQuest { ID = 101, LevLimit = 1, OpenNpcID = 2007, Action1 = MainQuestActionType.NpcTalk, Action1Param1 = 2007, Action1Param2 = 1, Exp = 10, Coin = 50 };
+        t.MainQuest.Records[102] = new MainQuest { ID = 102, LevLimit = 1, PreQuest = new System.Collections.Generic.List<int> { 101 }, OpenNpcID = 2007,
+            Action1 = MainQuestActionType.FixedNpcOrderSupply, Action1Param1 = 29101, Action1Param2 = 2, Exp = 20, Coin = 80 };
+        t.SideQuest.Records[201] = new SideQuest { ID = 201, LevLimit = 1, OpenNpcID = 2007, Action1 = SideQuestActionType.FactoryCompletePossess, Action1Param1 = 1, Action1Param2 = 1, Exp = 5, Coin = 30 };
+        t.SideQuest.Records[202] = new SideQuest { ID = 202, LevLimit = 1, OpenNpcID = 2007, Action1 = SideQuestActionType.FactoryCompletePossess, Action1Param1 = 2, Action1Param2 = 1, Exp = 5, Coin = 40 };
+        foreach (int id in new[] { 101, 102 })
+            t.QuestShortCut.Records[id] = new QuestShortCut { MovieName = string.Empty, NpcSetting = string.Empty };
+        foreach (var (id, name, desc) in new[] { (101, "Meet the mayor", "Talk to the mayor."), (102, "Parcels for the mayor", "Bring the mayor two small parcels."),
+            (201, "A workshop", "Build a juicer."), (202, "A grill", "Build a grill.") })
+        {
+            t.QuestGuide.Records[id] = new QuestGuide { ID = id, IconName = "Quest", IconName2 = string.Empty, IconName3 = string.Empty };
+            t.L10N.QuestGuide.Records[id] = new L10N.QuestGuide { ID = id, Name = name, Desc = desc };
+        }
+
         // The jobs open from the first level.
         foreach (var action in new[] { PermitActionType.BoardOrder, PermitActionType.DwellerInvitation, PermitActionType.BoatOrder, PermitActionType.TimeOrder, PermitActionType.Ranking })
             t.ActionPermit.Records[(int)action] = new ActionPermit { No = (int)action, Action = action, Level = 1 };
