@@ -169,6 +169,14 @@ public class OrdersTests : IClassFixture<LoginServer>
         // The list shows both as owned.
         foreach (var id in new[] { "3101", "3201" })
             Assert.True(list.dwellerGrid.transform.Find(id + "/Owned").gameObject.activeSelf);
+
+        // The mission tab shows each owned dweller's grade; the action tab each waiting dweller and the six action slots.
+        list.OnClickTab(list.tabs.Find("1").gameObject);
+        Assert.Equal(2, list.missionGrid.transform.childCount);
+        list.OnClickTab(list.tabs.Find("3").gameObject);
+        Assert.Equal(2, list.actionWaitGrid.transform.childCount);
+        Assert.Equal(6, list.actionGrid.transform.childCount);
+        Assert.True(list.actionGrid.transform.Find("00/Empty").gameObject.activeSelf);
     }
 
     /// <summary>The Login Event Widget opened from the HUD's login event button, on this month's attendance.</summary>
