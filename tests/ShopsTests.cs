@@ -308,4 +308,40 @@ public class ShopsTests : IClassFixture<LoginServer>
         widget.OnClickOK();
         Assert.True(Town.RunFrames(() => player.Town.NamePlateList[0].Text == "Welcome" && ManagerBase<NamePlateManager>.Instance.FindController(1).GetData().NamePlateDesc == "Welcome"));
     }
+
+    [Fact]
+    public void PropStoreSellsABenchAndALampBoughtNowIntoPlace()
+    {
+        var player = Town.Enter(server, 5110, "Props");
+        var data = ManagerBase<DataManager>.Instance;
+        GameManager.Scene.CameraController.SetLookAtGround(MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(40, 40), 0f));
+        Town.RunFrames(30);
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickPropStore();
+        var store = Opened<PropStoreWidget>("Prop Store Widget");
+
+        // The themes, each with its two picks; the first theme's items.
+        var themes = store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().ToList();
+        Assert.Equal(new[] { "Garden", "Street" }, themes.Select(t => t.transform.Find("Name/Label").GetComponent<UILabel>().text));
+        Assert.Equal("3", themes[0].transform.Find("SelectPick/2/Count").GetComponent<UILabel>().text);
+        Click(themes[0].transform);
+        Assert.Equal(3, store.itemGrid.Items.Count);
+        var cells = store.itemGrid.ViewCells.Cast<PropStoreSlot>().ToList();
+        Assert.Equal("Bench", store.transform.Find("Child/R/Label").GetComponent<UILabel>().text);
+        Assert.NotNull(UIManager.Instance.propStoreCam);
+
+        // The bench, bought for its coins into storage.
+        int coin = Me.Money.Coin;
+        store.OnClickBuy(store.transform.Find("Child/R/Buttons/Buy").gameObject);
+        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(9601) == 1 && Me.Money.Coin == coin - 100 && !store.isRequetLock));
+
+        // The lamp, chosen and bought now: placed where the camera looks, bought as it is placed.
+        Click(store.itemGrid.ViewCells.Cast<PropStoreSlot>().First(c => c.itemData.ItemRefId == 9602).transform);
+        Assert.Equal("Lamp", store.transform.Find("Child/R/Label").GetComponent<UILabel>().text);
+        store.OnClickBuyNow();
+        Town.RunFrames(3);
+        var state = (UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase();
+        state.OkPlace();
+        Assert.True(Town.RunFrames(() => player.Town.FieldDecoList.Any(d => d.ArtifactRef == 9602) && Me.Money.Coin == coin - 300
+            && data.GetMyAvatar().GetUnusedArtifactItemCount(9602) == 0 && FieldDecoManager.Instance.FindController(player.Town.FieldDecoList.Last().FieldDecoNo) != null));
+    }
 }

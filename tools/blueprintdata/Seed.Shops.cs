@@ -46,16 +46,19 @@ static partial class Program
         }
         t.Payment.Records[8802] = new Payment { ID = 8802, GoogleProductCode = "chance_8802", AppleProductCode = "chance_8802", AdbrixPrice = 1.99 };
 
-        // The theme shop: a theme whose exchange lists two artifacts for coins (and a name plate).
-        t.ThemeShop.Records[9600] = new ThemeShop { ID = 9600, Name = "ThemeShop_9600", Activation = true, LevLimit = 1 };
-        t.L10N.ThemeShop.Records[9600] = new L10N.ThemeShop { ID = 9600, ExtName = "Garden Theme", Desc = "Garden Theme" };
+        // The prop store's themes (named in Seed.Places.cs), each with its two picks for theme tickets (ThemeShopPick
+        // 9611-9612); the first's exchange lists two props and a name plate, bought for coins.
+        foreach (var (id, name) in new (int, string)[] { (1, "Garden"), (2, "Street") })
+            t.ThemeShop.Records[id] = new ThemeShop { ID = id, Name = name, Activation = true, LevLimit = 1, Pick1 = 9611, Pick2 = 9612 };
+        t.ThemeShopPick.Records[9611] = new ThemeShopPick { ID = 9611, CostTicketID = 7201, CostTicketQty = 1, RewardQty = 1 };
+        t.ThemeShopPick.Records[9612] = new ThemeShopPick { ID = 9612, CostTicketID = 7201, CostTicketQty = 3, RewardQty = 3 };
         foreach (var (id, exterior, type, coin, name) in new (int, string, ArtifactType, int, string)[] {
-            (9601, "BenchA01", ArtifactType.Prop, 100, "Bench"), (9602, "LampA01", ArtifactType.Prop, 200, "Lamp"), (9603, "Prop_Bench", ArtifactType.NamePlate, 50, "Name Plate") })
+            (9601, "Prop_Bench", ArtifactType.Prop, 100, "Bench"), (9602, "Prop_Lamp", ArtifactType.Prop, 200, "Lamp"), (9603, "Prop_Bench", ArtifactType.NamePlate, 50, "Name Plate") })
         {
             t.Artifact.Records[id] = new Artifact { ID = id, Exterior = exterior, Type = type, Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 },
-                PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Shop = true, PriceCoin = coin, ViewPort = 1f, Collect = true, BundleNumber = -1 };
+                PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Shop = true, PriceCoin = coin, FieldPoint = 10, ViewPort = 1f, Collect = true, BundleNumber = -1 };
             t.L10N.Artifact.Records[id] = new L10N.Artifact { ExtName = name, Desc = name };
-            t.ThemeShopExchange.Records[id] = new ThemeShopExchange { ID = id, ThemeShop = 9600, Type = ThemeShopItemType.Artifact, ItemID = id, ItemQty = 1, RewardItemID = 7201 };
+            t.ThemeShopExchange.Records[id] = new ThemeShopExchange { ID = id, ThemeShop = 1, Type = ThemeShopItemType.Artifact, ItemID = id, ItemQty = 1, RewardItemID = 7201 };
         }
 
         // Adverts: the letter's and the road shop's, with the heart their fail reward gives.
