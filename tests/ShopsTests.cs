@@ -344,4 +344,26 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => player.Town.FieldDecoList.Any(d => d.ArtifactRef == 9602) && Me.Money.Coin == coin - 300
             && data.GetMyAvatar().GetUnusedArtifactItemCount(9602) == 0 && FieldDecoManager.Instance.FindController(player.Town.FieldDecoList.Last().FieldDecoNo) != null));
     }
+
+    [Fact]
+    public void ChanceShopOffersItsPurseAfterASiteLeftClosedAndSellsIt()
+    {
+        var player = Town.Enter(server, 5111, "Chancy");
+        // The site's widget closed without opening the site: the chance shop's site offer opens, for a day.
+        var site = ManagerBase<SiteManager>.Instance.FindController(new InstanceID(IdentifierType.Site, 101));
+        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), site.GetGameObject());
+        var siteWidget = Opened<SiteWidget>("Site Widget");
+        siteWidget.OnClickClose();
+        var offer = Opened<ChanceShopWidget>("ChanceShop Widget");
+        Assert.Equal(8801, offer.chanceShopRef);
+        Assert.Equal("Builder's Purse", offer.transform.Find("Child/Title/Label").GetComponent<UILabel>().text);
+        Assert.Equal("5", offer.transform.Find("Child/Button/Label").GetComponent<UILabel>().text);
+        Assert.Single(player.Avatar.AvatarChanceShopList);
+
+        // Bought for its crystals: its coins come and the offer ends.
+        int coin = Me.Money.Coin, crystal = Me.Money.Crystal;
+        EventDelegate.Execute(offer.transform.Find("Child/Button").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 1000 && Me.Money.Crystal == crystal - 5 && !offer.IsExpanded()));
+        Assert.True(Me.AvatarChanceShopList.Single().ExpireAt <= ManagerBase<NetworkManager>.Instance.Now);
+    }
 }

@@ -28,15 +28,14 @@ public partial class GameServer
             foreach (var box in Tables.RandomBox.Records.Values)
                 p.Avatar.TicketList.Add(new TicketItem { TicketRef = box.TicketID, Count = 1 });
             p.Avatar.TicketList.Add(new TicketItem { TicketRef = TicketOf(Blueprint.TicketType.ThemeShop), Count = 1 });
-            // The store's packs (each Money row, bought through its Payment row) and the chance shop's offers, open a day:
-            // one for crystals, the others through the store.
+            // The store's packs (each Money row, bought through its Payment row) and the chance shop's offers, priced: the
+            // first for crystals, the others through the store. An offer opens when the client asks (ChanceShopOpenReq).
             foreach (var money in Tables.Money.Records.Values)
                 p.Avatar.SaleItemList.Add(new SaleItem { ID = money.ID, Category = Blueprint.SaleItemCategory.Money, Payment = money.ID });
             foreach (var chance in Tables.ChanceShop.Records.Values.OrderBy(c => c.ChanceShopID))
             {
                 bool first = chance.ChanceShopID == Tables.ChanceShop.Records.Keys.Min();
                 p.Avatar.SaleItemList.Add(new SaleItem { ID = chance.ChanceShopID, Category = Blueprint.SaleItemCategory.ChanceShop, CostCrystal = first ? 5 : 0, Payment = first ? 0 : chance.ChanceShopID });
-                p.Avatar.AvatarChanceShopList.Add(new AvatarChanceShop { SaleItemRef = chance.ChanceShopID, ExpireAt = DateTime.Now.AddDays(1) });
             }
             // A name plate in the town (the first NamePlate artifact row).
             var plate = Tables.Artifact.Records.Values.Where(a => a.Type == Blueprint.ArtifactType.NamePlate).OrderBy(a => a.ID).FirstOrDefault();
@@ -161,9 +160,22 @@ public partial class GameServer
             return new TicketShopItemBuyAck { Result = TicketShopItemResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -item.CostCrystal) },
                 TicketChangeList = new List<TicketChangeBase> { Ticket(p, item.Ticket.ItemRef, item.Ticket.Count) } };
         });
+        // The chance shop: an offer opened for a day (one at a time); bought, it gives its goods as its text tells (a barn
+        // offer twenty barn spaces, the others a thousand coins) and ends (collected: its time set to now).
+        On<ChanceShopOpenReq>((p, req) =>
+        {
+            if (Tables.ChanceShop[req.SaleItemRef] == null)
+                return new ChanceShopOpenAck { Result = ChanceShopResult.AlreadyExpired };
+            if (p.Avatar.AvatarChanceShopList.Any(c => c.ExpireAt > DateTime.Now))
+                return new ChanceShopOpenAck { Result = ChanceShopResult.AlreadyOpenOtherChanceShop };
+            var open = new AvatarChanceShop { SaleItemRef = req.SaleItemRef, ExpireAt = DateTime.Now.AddDays(1) };
+            p.Avatar.AvatarChanceShopList.Add(open);
+            return new ChanceShopOpenAck { Result = ChanceShopResult.Success, ChanceShopChangeList = new List<ChanceShopChangeBase> { new ChanceShopChangeBase {
+                ChanceShopChangeAdd = new ChanceShopChangeAdd { SaleItemRef = open.SaleItemRef, ExpireAt = open.ExpireAt } } } };
+        });
         On<ChanceShopBuyReq>((p, req) =>
         {
-            // The offer's price is its sale item's; a barn capacity offer widens the barn by its value.
+            // The offer's price is its sale item's.
             var open = p.Avatar.AvatarChanceShopList.FirstOrDefault(c => c.SaleItemRef == req.SaleItemRef);
             var sale = p.Avatar.SaleItemList.FirstOrDefault(c => c.ID == req.SaleItemRef && c.Category == Blueprint.SaleItemCategory.ChanceShop);
             var chance = Tables.ChanceShop[req.SaleItemRef];
@@ -171,14 +183,18 @@ public partial class GameServer
                 return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyExpired };
             if (sale.Payment > 0 || p.Avatar.AvatarMoney.Crystal < sale.CostCrystal)
                 return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyBuyChanceShop };
-            p.Avatar.AvatarChanceShopList.Remove(open);
+            if (open.ExpireAt <= DateTime.Now)
+                return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyBuyChanceShop };
+            open.ExpireAt = DateTime.Now;
             var ack = new ChanceShopBuyAck { Result = ChanceShopResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -sale.CostCrystal) },
-                ChanceShopChangeList = new List<ChanceShopChangeBase> { new ChanceShopChangeBase { ChanceShopChangeRemove = new ChanceShopChangeRemove { SaleItemRef = req.SaleItemRef } } } };
+                ChanceShopChangeList = new List<ChanceShopChangeBase> { new ChanceShopChangeBase { ChanceShopChangeCollect = new ChanceShopChangeCollect { SaleItemRef = req.SaleItemRef, ExpireAt = open.ExpireAt } } } };
             if (chance.Action == Blueprint.ChanceShopAction.BarnCapacityIncrease)
             {
-                p.Avatar.Barn.BarnCapacity += (short)chance.Value;
+                p.Avatar.Barn.BarnCapacity += 20;
                 ack.BarnChangeList = new List<BarnChangeBase> { new BarnChangeBase { BarnChangeCapacity = new BarnChangeCapacity { BarnCapacity = p.Avatar.Barn.BarnCapacity } } };
             }
+            else
+                ack.MoneyChangeList.Add(Coin(p, 1000));
             return ack;
         });
 

@@ -38,11 +38,13 @@ static partial class Program
         for (short lv = 1; lv <= 10; lv++)
             t.CoinPack.Records[lv] = new CoinPack { Lv = lv, CoinPerCrystal = 10, CoinPack1 = 500 * lv, CoinPack2 = 1200 * lv };
 
-        // The chance shop's offers: the first for crystals, the second through the store (Payment row 8802).
-        foreach (var (id, value, title) in new (int, int, string)[] { (8801, 20, "Bigger Barn"), (8802, 50, "Much Bigger Barn") })
+        // The chance shop's offers: the first opens once the player has closed a site's widget without opening the site
+        // (for crystals, coins its goods), the second after a second barn upgrade (through the store, barn space).
+        foreach (var (id, action, value, title, desc) in new (int, ChanceShopAction, int, string, string)[] {
+            (8801, ChanceShopAction.SiteOpen, 1, "Builder's Purse", "+1,000 coins"), (8802, ChanceShopAction.BarnCapacityIncrease, 2, "Bigger Barn", "+20 barn space") })
         {
-            t.ChanceShop.Records[id] = new ChanceShop { ChanceShopID = id, Action = ChanceShopAction.BarnCapacityIncrease, LevLimit = 1, Value = value };
-            t.L10N.ChanceShop.Records[id] = new L10N.ChanceShop { ChanceShopID = id, Title = title, Desc = "+" + value + " barn space", ImageUrl = "" };
+            t.ChanceShop.Records[id] = new ChanceShop { ChanceShopID = id, Action = action, LevLimit = 1, Value = value };
+            t.L10N.ChanceShop.Records[id] = new L10N.ChanceShop { ChanceShopID = id, Title = title, Desc = desc, ImageUrl = "" };
         }
         t.Payment.Records[8802] = new Payment { ID = 8802, GoogleProductCode = "chance_8802", AppleProductCode = "chance_8802", AdbrixPrice = 1.99 };
 
