@@ -366,4 +366,59 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 1000 && Me.Money.Crystal == crystal - 5 && !offer.IsExpanded()));
         Assert.True(Me.AvatarChanceShopList.Single().ExpireAt <= ManagerBase<NetworkManager>.Instance.Now);
     }
+
+    /// <summary>The names shown by the items of a preview's grid (the ones not being destroyed).</summary>
+    static string[] Names(Transform grid)
+    {
+        return grid.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<TItemView>().uiLabel.text).ToArray();
+    }
+
+    [Fact]
+    public void ClothCollectionsListTheirPiecesAndPreviewTheirSets()
+    {
+        Town.Enter(server, 5112, "Collector");
+        new TalktreeClothCategorySelect().Run();
+        var collections = Opened<EquipmentCategoryWidget>("Equipment Category Widget");
+        var slots = collections.transform.Find("DRT/Slots/Grid").GetComponent<UIReuseGrid>().ViewCells.Cast<EquipmentCategorySlot>().ToList();
+        Assert.Equal(new[] { "First Outfit", "Gentleman's Outfit" }, slots.Select(s => s.transform.Find("Title/Label").GetComponent<UILabel>().text));
+        Assert.Equal(3, slots[0].transform.Find("Panel/Grid").GetComponent<UIReuseGrid>().ViewCells.Count());
+
+        // The first collection's preview: its name and its first set; the second set by its tab.
+        EventDelegate.Execute(slots[0].transform.Find("Preview").GetComponent<UIButton>().onClick);
+        var preview = Opened<EquipmentPreviewWidget>("Equipment Preview Widget");
+        Assert.Equal("First Outfit", preview.transform.Find("Child/Title").GetComponent<UILabel>().text);
+        Assert.Equal(new[] { "Dress", "Ribbon" }, Names(preview.itemGrid.transform));
+        preview.OnClickSet(preview.transform.Find("Child/Tabs/2").gameObject);
+        Town.RunFrames(2);
+        Assert.Equal(new[] { "Coat", "Hat", "Bag" }, Names(preview.itemGrid.transform));
+    }
+
+    [Fact]
+    public void AvatarChangeTakesTheSecondHairAndFaceOnConfirm()
+    {
+        var player = Town.Enter(server, 5113, "Looks");
+        UIManager.Instance.ChangeState(new UIStateChangeAvatar());
+        var change = Opened<AvatarChangeWidget>("Avatar Change Widget");
+
+        // The second hair and the second face, each from its tab's slots (a look is picked at random on opening).
+        var hairs = change.table.transform.Find("0/View/Item/Panel/Grids");
+        Assert.Equal(2, hairs.childCount);
+        foreach (var name in new[] { "00", "01" })
+            EventDelegate.Execute(hairs.Find(name).Find("BG").GetComponent<UIEventTrigger>().onClick);
+        change.OnClickPart(change.table.transform.Find("1").gameObject);
+        var faces = change.table.transform.Find("1/View/Item/Panel/Grids");
+        foreach (var name in new[] { "00", "01" })
+            EventDelegate.Execute(faces.Find(name).Find("BG").GetComponent<UIEventTrigger>().onClick);
+
+        // Confirmed in the account popup: sent, kept and worn.
+        change.OnClickChangeAvatar(change.transform.Find("Child/OK").gameObject);
+        var confirm = Opened<AccountWidget>("Account Widget");
+        Assert.Equal("Keep this new look?", confirm.uiDesc.text);
+        confirm.OnClickSubmit();
+        Assert.True(Town.RunFrames(() => player.Avatar.OutfitOriginReplaced && Me.OutfitOriginReplaced));
+        Assert.Equal(10013, player.Avatar.Outfit.HairRef);
+        Assert.Equal(10015, player.Avatar.Outfit.FaceRef);
+        Assert.True(Town.RunFrames(() => Me.Appearence.GetAvatarOutfit().HairRef == 10013 && Me.Appearence.GetAvatarOutfit().FaceRef == 10015
+            && UIManager.Instance.GetCurrentState() == UIState.Normal));
+    }
 }

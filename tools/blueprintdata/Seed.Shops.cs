@@ -1,5 +1,6 @@
 // The rows of gacha, bingo and random boxes, the wardrobe and profile, the shops, ads and coupons. The server's
 // stand-in (stubs/GameServer/GameServer.Shops.cs) repeats the IDs and values it answers with.
+using System.Collections.Generic;
 using QuavaRix.Blueprint;
 using L10N = QuavaRix.Blueprint.L10N;
 
@@ -82,15 +83,21 @@ static partial class Program
         }
         foreach (ClothBagType type in new[] { ClothBagType.HeadAcc, ClothBagType.BodyAcc, ClothBagType.Body })
             t.ClothBag.Records[(int)type] = new ClothBag { Capacity = 20 };
-        t.ClothCollection.Records[1] = new ClothCollection { ID = 1, RewardCrystal = 5 };
+        // The cloth collections: the women's and the men's first outfits, each previewed in two sets.
+        t.ClothCollection.Records[1] = new ClothCollection { ID = 1, RewardCrystal = 5, Item1 = 10111, Item2 = 10113, Item3 = 10115,
+            PreviewSet1 = new List<int> { 10111, 10113 }, PreviewSet2 = new List<int> { 10112, 10114, 10116 } };
+        t.ClothCollection.Records[2] = new ClothCollection { ID = 2, RewardCrystal = 5, Item1 = 10101, Item2 = 10103, Item3 = 10105,
+            PreviewSet1 = new List<int> { 10101, 10103 }, PreviewSet2 = new List<int> { 10102, 10104, 10106 } };
         t.L10N.ClothCollection.Records[1] = new L10N.ClothCollection { ID = 1, ExtName = "First Outfit" };
+        t.L10N.ClothCollection.Records[2] = new L10N.ClothCollection { ID = 2, ExtName = "Gentleman's Outfit" };
 
         foreach (var (key, text) in new (string, string)[] {
             ("Title_TicketShop_Gacha", "Gacha Tickets"), ("Gacha_Result_Text", "{0} won {1}"), ("Tooltip_Drag", "Drag a box here"),
             ("Bingo_Complete", "Line {0}"), ("Coin", "Coins"), ("Crystal", "Diamonds"), ("Coupon_Input_Default", "Enter a coupon code"),
             ("Alert_InputNickname", "Enter a new nickname"), ("Alert_NickNamePattern", "Letters and digits only"), ("Alert_Filter_Words", "That name is not allowed"),
             ("Question_NameSubmit", "Change your name to {0}?"), ("Alert_NickNameChanged", "Your nickname is changed"), ("Free", "Free"),
-            ("Time_Hour", "h"), ("Time_Min", "m"), ("Time_Sec", "s"), ("Tutorial_ClickHere", "Tap here to write") })
+            ("AvatarReset_Title", "A New Look"), ("AvatarReset_Desc", "Make your avatar anew?"),
+            ("AvatarReset_Confirm", "Keep this new look?"), ("Password_Input", "Enter your code"), ("Time_Hour", "h"), ("Time_Min", "m"), ("Time_Sec", "s"), ("Tutorial_ClickHere", "Tap here to write") })
             t.L10N.UIString.Records[key] = new L10N.UIString { Name = key, T = text };
     }
 }
