@@ -65,7 +65,7 @@ static partial class Program
         }
 
         // Adverts: the letter's and the road shop's, with the heart their fail reward gives.
-        t.Advert.Records[8901] = new Advert { ID = 8901, Type = AdvertType.Letter, CoolTime = 60, Crystal = 0, Heart = 3 };
+        t.Advert.Records[8901] = new Advert { ID = 8901, Type = AdvertType.Letter, CoolTime = 60, Crystal = 2, Heart = 3 };
         t.Advert.Records[8902] = new Advert { ID = 8902, Type = AdvertType.RoadShop, CoolTime = 60, Crystal = 0, Heart = 5 };
 
         // The wardrobe: two clothes, two hats and two bags of each gender (Equipment 10101-10116), the bags of each socket,
@@ -97,7 +97,7 @@ static partial class Program
             ("Alert_InputNickname", "Enter a new nickname"), ("Alert_NickNamePattern", "Letters and digits only"), ("Alert_Filter_Words", "That name is not allowed"),
             ("Question_NameSubmit", "Change your name to {0}?"), ("Alert_NickNameChanged", "Your nickname is changed"), ("Free", "Free"),
             ("AvatarReset_Title", "A New Look"), ("AvatarReset_Desc", "Make your avatar anew?"),
-            ("AvatarReset_Confirm", "Keep this new look?"), ("Password_Input", "Enter your code"), ("Time_Hour", "h"), ("Time_Min", "m"), ("Time_Sec", "s"), ("Tutorial_ClickHere", "Tap here to write") })
+            ("AvatarReset_Confirm", "Keep this new look?"), ("Password_Input", "Enter your code"), ("Alert_OutOfAdvert", "No advert to watch now"), ("Time_Hour", "h"), ("Time_Min", "m"), ("Time_Sec", "s"), ("Tutorial_ClickHere", "Tap here to write") })
             t.L10N.UIString.Records[key] = new L10N.UIString { Name = key, T = text };
     }
 }
