@@ -421,4 +421,22 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Appearence.GetAvatarOutfit().HairRef == 10013 && Me.Appearence.GetAvatarOutfit().FaceRef == 10015
             && UIManager.Instance.GetCurrentState() == UIState.Normal));
     }
+
+    [Fact]
+    public void ProfilePhotoPickedFromTheAlbumIsUploadedAndShown()
+    {
+        Town.Enter(server, 5115, "Photo");
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickProfile();
+        var profile = Opened<MySocialInfoWidget>("MySocialInfo Widget");
+        var icon = profile.transform.Find("Child/BaseInfo/User/Icon").GetComponent<UITexture>();
+        var shown = icon.mainTexture;
+
+        // The album's picture: its thumbnail and its large copy go to the image server, the thumbnail shows.
+        profile.OnClickCameraAlbum();
+        Assert.True(Town.RunFrames(() => profile.viewPictureEnabler.enableButton && profile.removePictureEnabler.enableButton));
+        lock (server.Images)
+            Assert.True(server.Images.ContainsKey("5115") && server.Images.ContainsKey("5115h"));
+        Assert.Equal(128, icon.mainTexture.width);
+        Assert.NotSame(shown, icon.mainTexture);
+    }
 }
