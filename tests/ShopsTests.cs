@@ -12,6 +12,19 @@ public class ShopsTests : IClassFixture<LoginServer>
 
     static MyAvatarData Me { get { return ManagerBase<DataManager>.Instance.GetMyAvatar(); } }
 
+    /// <summary>Into the town as Town.Enter does, a player whose saved state is first changed (coins spent, say).</summary>
+    GameServer.Player Enter(long avatarId, string nickname, System.Action<GameServer.Player> change)
+    {
+        var player = server.AddPlayer(avatarId, nickname);
+        change(player);
+        CylarixHubPlugin.SetShardId(avatarId.ToString());
+        Town.ToTitle();
+        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && ManagerBase<DataManager>.Instance.townLoadFinished
+            && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
+        return player;
+    }
+
     static T Widget<T>(string id) where T : WidgetBase
     {
         return ManagerBase<WidgetManager>.Instance.GetWidget<T>(id);
@@ -365,6 +378,13 @@ public class ShopsTests : IClassFixture<LoginServer>
         EventDelegate.Execute(offer.transform.Find("Child/Button").GetComponent<UIButton>().onClick);
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 1000 && Me.Money.Crystal == crystal - 5 && !offer.IsExpanded()));
         Assert.True(Me.AvatarChanceShopList.Single().ExpireAt <= ManagerBase<NetworkManager>.Instance.Now);
+
+        // The site's widget closed again: the offer the player has had is not asked for again.
+        int asked = server.Received<ChanceShopOpenReq>().Length;
+        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), site.GetGameObject());
+        Opened<SiteWidget>("Site Widget").OnClickClose();
+        Town.RunFrames(10);
+        Assert.Equal(asked, server.Received<ChanceShopOpenReq>().Length);
     }
 
     /// <summary>The names shown by the items of a preview's grid (the ones not being destroyed).</summary>
@@ -438,5 +458,28 @@ public class ShopsTests : IClassFixture<LoginServer>
             Assert.True(server.Images.ContainsKey("5115") && server.Images.ContainsKey("5115h"));
         Assert.Equal(128, icon.mainTexture.width);
         Assert.NotSame(shown, icon.mainTexture);
+    }
+
+    [Fact]
+    public void PropStoreSellsALampForCoinsShortOnlyOnceCrystalsPayTheShortfall()
+    {
+        Enter(5116, "Thrifty", p => p.Avatar.AvatarMoney.Coin = 150);
+        var data = ManagerBase<DataManager>.Instance;
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickPropStore();
+        var store = Opened<PropStoreWidget>("Prop Store Widget");
+        Click(store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().First(t => t.pickData.ThemeShop.ID == 1).transform);
+        Click(store.itemGrid.ViewCells.Cast<PropStoreSlot>().First(c => c.itemData.ItemRefId == 9602).transform);
+
+        // The lamp's 200 coins are 50 short: the crystal payment of the shortfall is offered, nothing is bought.
+        int crystal = Me.Money.Crystal, sent = server.Received<ArtifactItemBuyReq>().Length;
+        store.OnClickBuy(store.transform.Find("Child/R/Buttons/Buy").gameObject);
+        var payment = Opened<CrystalPaymentWidget>("CrystalPayment Widget");
+        Town.RunFrames(10);
+        Assert.Equal(sent, server.Received<ArtifactItemBuyReq>().Length);
+
+        // Paid: the coins come for crystals, then the lamp is bought with them.
+        payment.OnOkClick();
+        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(9602) == 1 && Me.Money.Coin == 0 && !store.isRequetLock));
+        Assert.True(Me.Money.Crystal < crystal);
     }
 }
