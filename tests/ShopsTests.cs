@@ -482,4 +482,34 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(9602) == 1 && Me.Money.Coin == 0 && !store.isRequetLock));
         Assert.True(Me.Money.Crystal < crystal);
     }
+
+    [Fact]
+    public void ANewLookOnceMoreCostsItsCrystalsAndWithoutThemTheDiamondShopOpens()
+    {
+        // A player whose look was made anew once: the settings' button, its question, the widget, the confirmation.
+        var player = Enter(5117, "Twice", p => p.Avatar.OutfitOriginReplaced = true);
+        var settings = new GameObject("Setting Widget");
+        settings.SetActive(false);
+        settings.AddComponent<SettingWidget>().OnClickAvatarLook();
+        var question = Opened<AccountWidget>("Account Widget");
+        Assert.Equal("Make your avatar anew?", question.uiDesc.text);
+        question.OnClickSubmit();
+        var change = Opened<AvatarChangeWidget>("Avatar Change Widget");
+        var hairs = change.table.transform.Find("0/View/Item/Panel/Grids");
+        foreach (var name in new[] { "00", "01" })
+            EventDelegate.Execute(hairs.Find(name).Find("BG").GetComponent<UIEventTrigger>().onClick);
+        int crystal = Me.Money.Crystal;
+        change.OnClickChangeAvatar(change.transform.Find("Child/OK").gameObject);
+        Opened<AccountWidget>("Account Widget").OnClickSubmit();
+        Assert.True(Town.RunFrames(() => player.Avatar.Outfit.HairRef == 10013 && Me.Money.Crystal == crystal - 10
+            && Me.Appearence.GetAvatarOutfit().HairRef == 10013));
+
+        // Another with fewer crystals than it costs: the diamond shop, and no question.
+        Enter(5118, "Poorer", p => { p.Avatar.OutfitOriginReplaced = true; p.Avatar.AvatarMoney.Crystal = 5; });
+        settings = new GameObject("Setting Widget");
+        settings.SetActive(false);
+        settings.AddComponent<SettingWidget>().OnClickAvatarLook();
+        Assert.True(Town.RunFrames(() => Widget<DiamondShopWidget>("Diamond Shop Widget") is DiamondShopWidget w && w.IsExpanded()));
+        Assert.False(WidgetManager.Instance.IsWidgetActive("Account Widget"));
+    }
 }

@@ -234,14 +234,16 @@ public partial class GameServer
             Wear(p.Avatar.Outfit, req.Socket, 0);
             return new OutfitRemoveAck { Result = Result.Success, OutfitChangeList = new List<OutfitChangeBase> { Basic(p.Avatar.Outfit) } };
         });
-        On<OutfitOriginReplaceReq>((p, req) =>
+        On<OutfitOriginReplaceReq>((p, req) => new OutfitOriginReplaceAck { Result = OutfitResult.Success, OutfitOriginReplaced = true,
+            OutfitChangeList = ReplaceOrigin(p, req.Gender, req.HairRef, req.FaceRef, req.HairColorRef, req.SkinColorRef) });
+        // Once replaced, the origin is replaced again for the crystals of the constant OutfitOriginReplaceCostCrystal.
+        On<OutfitOriginReplaceReq2>((p, req) =>
         {
-            var o = p.Avatar.Outfit;
-            p.Gender = p.Avatar.Gender = p.Town.Resident.Gender = req.Gender;
-            o.HairRef = req.HairRef; o.FaceRef = req.FaceRef; o.HairColorRef = req.HairColorRef; o.SkinColorRef = req.SkinColorRef;
-            p.Avatar.OutfitOriginReplaced = true;
-            return new OutfitOriginReplaceAck { Result = OutfitResult.Success, OutfitOriginReplaced = true, OutfitChangeList = new List<OutfitChangeBase> { new OutfitChangeBase {
-                OutfitChangeOrigin = new OutfitChangeOrigin { Gender = req.Gender, HairRef = req.HairRef, FaceRef = req.FaceRef, HairColorRef = req.HairColorRef, SkinColorRef = req.SkinColorRef } } } };
+            int cost = int.Parse(Tables.Constant[Blueprint.ConstantType.OutfitOriginReplaceCostCrystal].Value);
+            if (p.Avatar.AvatarMoney.Crystal < cost)
+                return new OutfitOriginReplaceAck2 { Result = (OutfitResult)1 };
+            return new OutfitOriginReplaceAck2 { Result = OutfitResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -cost) },
+                OutfitChangeList = ReplaceOrigin(p, req.Gender, req.HairRef, req.FaceRef, req.HairColorRef, req.SkinColorRef) };
         });
 
         // The profile: nickname (a change counted), greeting, town name, a name plate's text.
@@ -275,6 +277,16 @@ public partial class GameServer
             return new NamePlateTextChangeAck { Result = Result.Success, NamePlateChangeList = new List<NamePlateChangeBase> { new NamePlateChangeBase {
                 NamePlateChangeText = new NamePlateChangeText { NamePlateNo = plate.NamePlateNo, Text = plate.Text } } } };
         });
+    }
+
+    static List<OutfitChangeBase> ReplaceOrigin(Player p, Blueprint.Gender gender, int hairRef, int faceRef, int hairColorRef, int skinColorRef)
+    {
+        var o = p.Avatar.Outfit;
+        p.Gender = p.Avatar.Gender = p.Town.Resident.Gender = gender;
+        o.HairRef = hairRef; o.FaceRef = faceRef; o.HairColorRef = hairColorRef; o.SkinColorRef = skinColorRef;
+        p.Avatar.OutfitOriginReplaced = true;
+        return new List<OutfitChangeBase> { new OutfitChangeBase { OutfitChangeOrigin = new OutfitChangeOrigin {
+            Gender = gender, HairRef = hairRef, FaceRef = faceRef, HairColorRef = hairColorRef, SkinColorRef = skinColorRef } } };
     }
 
     static void Wear(AvatarOutfit outfit, Blueprint.Socket socket, int equipmentRef)
