@@ -443,7 +443,7 @@ public class ShopsTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void ProfilePhotoPickedFromTheAlbumIsUploadedAndShown()
+    public void ProfilePhotoPickedFromTheAlbumIsUploadedShownAndRemoved()
     {
         Town.Enter(server, 5115, "Photo");
         Widget<MainHUDWidget>("Main HUD Widget").OnClickProfile();
@@ -458,6 +458,11 @@ public class ShopsTests : IClassFixture<LoginServer>
             Assert.True(server.Images.ContainsKey("5115") && server.Images.ContainsKey("5115h"));
         Assert.Equal(128, icon.mainTexture.width);
         Assert.NotSame(shown, icon.mainTexture);
+
+        // Removed: both copies leave the image server, and there is nothing to view or remove.
+        profile.OnClickRemovePicture();
+        Assert.True(Town.RunFrames(() => { lock (server.Images) return !server.Images.ContainsKey("5115") && !server.Images.ContainsKey("5115h"); }));
+        Assert.False(profile.viewPictureEnabler.enableButton || profile.removePictureEnabler.enableButton);
     }
 
     [Fact]
