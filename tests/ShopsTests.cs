@@ -517,4 +517,27 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Widget<DiamondShopWidget>("Diamond Shop Widget") is DiamondShopWidget w && w.IsExpanded()));
         Assert.False(WidgetManager.Instance.IsWidgetActive("Account Widget"));
     }
+
+    [Fact]
+    public void ThemePickShortOfTicketsSendsToTheTicketShopWhichSellsThemeTickets()
+    {
+        Town.Enter(server, 5119, "Picker");
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickPropStore();
+        var store = Opened<PropStoreWidget>("Prop Store Widget");
+        var garden = store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().First(t => t.pickData.ThemeShop.ID == 1);
+
+        // The second pick takes three theme tickets, the player has one: the ticket shop of theme tickets, and no pick.
+        int asked = server.Received<ThemeShopBuyReq>().Length;
+        garden.OnClickPickBtn(garden.transform.Find("SelectPick/2").gameObject);
+        Assert.True(Town.RunFrames(() => Widget<TicketShopWidget>("Ticket Shop Widget") is TicketShopWidget w && w.IsExpanded()));
+        var shop = Widget<TicketShopWidget>("Ticket Shop Widget");
+        Assert.Equal("Theme Tickets", shop.transform.Find("Child/Title/Label").GetComponent<UILabel>().text);
+        Assert.Equal(2, shop.slotGrid.transform.childCount);
+        Assert.Equal(asked, server.Received<ThemeShopBuyReq>().Length);
+
+        // Its three-ticket pack, for its crystals.
+        int crystal = Me.Money.Crystal;
+        shop.slotGrid.transform.Find("2").GetComponent<TicketShopSlot>().OnClickBuy();
+        Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.ThemeShop, null) == 4 && Me.Money.Crystal == crystal - 10));
+    }
 }

@@ -28,6 +28,9 @@ static partial class Program
         // The ticket shop: gacha tickets for crystals.
         t.TicketShopItem.Records[8701] = new TicketShopItem { ID = 8701, ShopType = TicketShopType.Gacha, CostCrystal = 3, Ticket = new QuavaRix.RewardItem { ItemRef = 7001, Count = 1 } };
         t.TicketShopItem.Records[8702] = new TicketShopItem { ID = 8702, ShopType = TicketShopType.Gacha, CostCrystal = 8, Ticket = new QuavaRix.RewardItem { ItemRef = 7001, Count = 3 } };
+        // And the theme shop's tickets (of the prop store's picks).
+        t.TicketShopItem.Records[8711] = new TicketShopItem { ID = 8711, ShopType = TicketShopType.ThemeShop, CostCrystal = 4, Ticket = new QuavaRix.RewardItem { ItemRef = 7201, Count = 1 } };
+        t.TicketShopItem.Records[8712] = new TicketShopItem { ID = 8712, ShopType = TicketShopType.ThemeShop, CostCrystal = 10, Ticket = new QuavaRix.RewardItem { ItemRef = 7201, Count = 3 } };
 
         // The store: two coin packs and two crystal packs (Money rows), each bought through its Payment row; the coin
         // packs of level 1 to 10.
@@ -92,7 +95,7 @@ static partial class Program
         t.L10N.ClothCollection.Records[2] = new L10N.ClothCollection { ID = 2, ExtName = "Gentleman's Outfit" };
 
         foreach (var (key, text) in new (string, string)[] {
-            ("Title_TicketShop_Gacha", "Gacha Tickets"), ("Gacha_Result_Text", "{0} won {1}"), ("Tooltip_Drag", "Drag a box here"),
+            ("Title_TicketShop_Gacha", "Gacha Tickets"), ("Title_TicketShop_ThemeShop", "Theme Tickets"), ("Gacha_Result_Text", "{0} won {1}"), ("Tooltip_Drag", "Drag a box here"),
             ("Bingo_Complete", "Line {0}"), ("Coin", "Coins"), ("Crystal", "Diamonds"), ("Coupon_Input_Default", "Enter a coupon code"),
             ("Alert_InputNickname", "Enter a new nickname"), ("Alert_NickNamePattern", "Letters and digits only"), ("Alert_Filter_Words", "That name is not allowed"),
             ("Question_NameSubmit", "Change your name to {0}?"), ("Alert_NickNameChanged", "Your nickname is changed"), ("Free", "Free"),
