@@ -540,4 +540,23 @@ public class ShopsTests : IClassFixture<LoginServer>
         shop.slotGrid.transform.Find("2").GetComponent<TicketShopSlot>().OnClickBuy();
         Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.ThemeShop, null) == 4 && Me.Money.Crystal == crystal - 10));
     }
+
+    [Fact]
+    public void ClothCollectionOfPiecesAllHadPaysItsCrystalsOnceAndOneNotHadOffersNone()
+    {
+        Town.Enter(server, 5120, "Complete");
+        new TalktreeClothCategorySelect().Run();
+        var collections = Opened<EquipmentCategoryWidget>("Equipment Category Widget");
+        var slots = collections.transform.Find("DRT/Slots/Grid").GetComponent<UIReuseGrid>().ViewCells.Cast<EquipmentCategorySlot>().ToList();
+
+        // The women's outfit, whose pieces she has all had, offers its reward; the men's does not.
+        Assert.True(slots[0].transform.Find("Reward/On").gameObject.activeSelf);
+        Assert.True(slots[1].transform.Find("Reward/Off").gameObject.activeSelf && !slots[1].transform.Find("Reward/On").gameObject.activeSelf);
+
+        int crystal = Me.Money.Crystal;
+        EventDelegate.Execute(slots[0].transform.Find("Reward/On").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => Me.Money.Crystal == crystal + 5 && slots[0].transform.Find("Reward/Complete").gameObject.activeSelf));
+        Assert.False(slots[0].transform.Find("Reward/On").gameObject.activeSelf);
+        Assert.Contains(1, Me.ClothCollection.RewardedList);
+    }
 }

@@ -49,6 +49,11 @@ public partial class GameServer
                     p.Avatar.ClothBagList.Add(new ClothBag { ClothBagRef = (int)type, ClothBagType = type, ItemList = Tables.Equipment.Records.Values
                         .Where(e => e.Socket == SocketOf(type) && e.ID >= 10100 && e.ID < 10200 && (e.Gender == p.Gender || e.Gender == Blueprint.Gender.Both))
                         .Select(e => new ClothBagItem { EquipmentRef = e.ID, ItemCount = 1 }).ToList() });
+            // The clothes ever had (each kept in a bag), of which the cloth collections count the pieces. (No collection is
+            // rewarded yet: the avatar's ClothCollection stays unset, as the client reads a sent one's list unchecked.)
+            if (p.Avatar.ClothRecord == null)
+                p.Avatar.ClothRecord = new ClothRecord { ClothList = new List<int>() };
+            p.Avatar.ClothRecord.ClothList.AddRange(p.Avatar.ClothBagList.SelectMany(b => b.ItemList).Select(i => i.EquipmentRef));
         });
 
         // Gacha: a board of twelve closed boxes, coins and tickets by turns; a pick opens the next closed box.
@@ -244,6 +249,20 @@ public partial class GameServer
                 return new OutfitOriginReplaceAck2 { Result = (OutfitResult)1 };
             return new OutfitOriginReplaceAck2 { Result = OutfitResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -cost) },
                 OutfitChangeList = ReplaceOrigin(p, req.Gender, req.HairRef, req.FaceRef, req.HairColorRef, req.SkinColorRef) };
+        });
+
+        // A cloth collection whose pieces the player has all had pays its crystals, once.
+        On<ClothCollectionRewardCollectReq>((p, req) =>
+        {
+            var row = Tables.ClothCollection[req.CollectionRef];
+            var pieces = row == null ? null : new[] { row.Item1, row.Item2, row.Item3, row.Item4, row.Item5, row.Item6, row.Item7, row.Item8, row.Item9, row.Item10, row.Item11, row.Item12 };
+            if (row == null || p.Avatar.ClothCollection?.RewardedList?.Contains(row.ID) == true || pieces.Any(e => e != 0 && !p.Avatar.ClothRecord.ClothList.Contains(e)))
+                return new ClothCollectionRewardCollectAck { Result = (ClothCollectionRewardCollectResult)1 };
+            p.Avatar.ClothCollection = p.Avatar.ClothCollection ?? new QuavaRix.ClothCollection();
+            p.Avatar.ClothCollection.RewardedList = p.Avatar.ClothCollection.RewardedList ?? new List<int>();
+            p.Avatar.ClothCollection.RewardedList.Add(row.ID);
+            return new ClothCollectionRewardCollectAck { Result = ClothCollectionRewardCollectResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, row.RewardCrystal) },
+                ClothCollectionChangeList = new List<ClothCollectionChangeBase> { new ClothCollectionChangeBase { ClothCollectionChangeRewarded = new ClothCollectionChangeRewarded { CollectionRef = row.ID } } } };
         });
 
         // The profile: nickname (a change counted), greeting, town name, a name plate's text.
