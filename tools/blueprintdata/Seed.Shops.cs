@@ -1,5 +1,6 @@
 // The rows of gacha, bingo and random boxes, the wardrobe and profile, the shops, ads and coupons. The server's
 // stand-in (stubs/GameServer/GameServer.Shops.cs) repeats the IDs and values it answers with.
+using System.Collections.Generic;
 using QuavaRix.Blueprint;
 using L10N = QuavaRix.Blueprint.L10N;
 
@@ -27,6 +28,9 @@ static partial class Program
         // The ticket shop: gacha tickets for crystals.
         t.TicketShopItem.Records[8701] = new TicketShopItem { ID = 8701, ShopType = TicketShopType.Gacha, CostCrystal = 3, Ticket = new QuavaRix.RewardItem { ItemRef = 7001, Count = 1 } };
         t.TicketShopItem.Records[8702] = new TicketShopItem { ID = 8702, ShopType = TicketShopType.Gacha, CostCrystal = 8, Ticket = new QuavaRix.RewardItem { ItemRef = 7001, Count = 3 } };
+        // And the theme shop's tickets (of the prop store's picks).
+        t.TicketShopItem.Records[8711] = new TicketShopItem { ID = 8711, ShopType = TicketShopType.ThemeShop, CostCrystal = 4, Ticket = new QuavaRix.RewardItem { ItemRef = 7201, Count = 1 } };
+        t.TicketShopItem.Records[8712] = new TicketShopItem { ID = 8712, ShopType = TicketShopType.ThemeShop, CostCrystal = 10, Ticket = new QuavaRix.RewardItem { ItemRef = 7201, Count = 3 } };
 
         // The store: two coin packs and two crystal packs (Money rows), each bought through its Payment row; the coin
         // packs of level 1 to 10.
@@ -38,28 +42,33 @@ static partial class Program
         for (short lv = 1; lv <= 10; lv++)
             t.CoinPack.Records[lv] = new CoinPack { Lv = lv, CoinPerCrystal = 10, CoinPack1 = 500 * lv, CoinPack2 = 1200 * lv };
 
-        // The chance shop's offers: the first for crystals, the second through the store (Payment row 8802).
-        foreach (var (id, value, title) in new (int, int, string)[] { (8801, 20, "Bigger Barn"), (8802, 50, "Much Bigger Barn") })
+        // The chance shop's offers: the first opens once the player has closed a site's widget without opening the site
+        // (for crystals, coins its goods), the second after a second barn upgrade (through the store, barn space).
+        foreach (var (id, action, value, title, desc) in new (int, ChanceShopAction, int, string, string)[] {
+            (8801, ChanceShopAction.SiteOpen, 1, "Builder's Purse", "+1,000 coins"), (8802, ChanceShopAction.BarnCapacityIncrease, 2, "Bigger Barn", "+20 barn space") })
         {
-            t.ChanceShop.Records[id] = new ChanceShop { ChanceShopID = id, Action = ChanceShopAction.BarnCapacityIncrease, LevLimit = 1, Value = value };
-            t.L10N.ChanceShop.Records[id] = new L10N.ChanceShop { ChanceShopID = id, Title = title, Desc = "+" + value + " barn space", ImageUrl = "" };
+            t.ChanceShop.Records[id] = new ChanceShop { ChanceShopID = id, Action = action, LevLimit = 1, Value = value };
+            t.L10N.ChanceShop.Records[id] = new L10N.ChanceShop { ChanceShopID = id, Title = title, Desc = desc, ImageUrl = "" };
         }
         t.Payment.Records[8802] = new Payment { ID = 8802, GoogleProductCode = "chance_8802", AppleProductCode = "chance_8802", AdbrixPrice = 1.99 };
 
-        // The theme shop: a theme whose exchange lists two artifacts for coins (and a name plate).
-        t.ThemeShop.Records[9600] = new ThemeShop { ID = 9600, Name = "ThemeShop_9600", Activation = true, LevLimit = 1 };
-        t.L10N.ThemeShop.Records[9600] = new L10N.ThemeShop { ID = 9600, ExtName = "Garden Theme", Desc = "Garden Theme" };
+        // The prop store's themes (named in Seed.Places.cs), each with its two picks for theme tickets (ThemeShopPick
+        // 9611-9612); the first's exchange lists two props and a name plate, bought for coins.
+        foreach (var (id, name) in new (int, string)[] { (1, "Garden"), (2, "Street") })
+            t.ThemeShop.Records[id] = new ThemeShop { ID = id, Name = name, Activation = true, LevLimit = 1, Pick1 = 9611, Pick2 = 9612 };
+        t.ThemeShopPick.Records[9611] = new ThemeShopPick { ID = 9611, CostTicketID = 7201, CostTicketQty = 1, RewardQty = 1 };
+        t.ThemeShopPick.Records[9612] = new ThemeShopPick { ID = 9612, CostTicketID = 7201, CostTicketQty = 3, RewardQty = 3 };
         foreach (var (id, exterior, type, coin, name) in new (int, string, ArtifactType, int, string)[] {
-            (9601, "BenchA01", ArtifactType.Prop, 100, "Bench"), (9602, "LampA01", ArtifactType.Prop, 200, "Lamp"), (9603, "Prop_Bench", ArtifactType.NamePlate, 50, "Name Plate") })
+            (9601, "Prop_Bench", ArtifactType.Prop, 100, "Bench"), (9602, "Prop_Lamp", ArtifactType.Prop, 200, "Lamp"), (9603, "Prop_Bench", ArtifactType.NamePlate, 50, "Name Plate") })
         {
             t.Artifact.Records[id] = new Artifact { ID = id, Exterior = exterior, Type = type, Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 },
-                PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Shop = true, PriceCoin = coin, ViewPort = 1f, Collect = true, BundleNumber = -1 };
+                PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Shop = true, PriceCoin = coin, FieldPoint = 10, ViewPort = 1f, Collect = true, BundleNumber = -1 };
             t.L10N.Artifact.Records[id] = new L10N.Artifact { ExtName = name, Desc = name };
-            t.ThemeShopExchange.Records[id] = new ThemeShopExchange { ID = id, ThemeShop = 9600, Type = ThemeShopItemType.Artifact, ItemID = id, ItemQty = 1, RewardItemID = 7201 };
+            t.ThemeShopExchange.Records[id] = new ThemeShopExchange { ID = id, ThemeShop = 1, Type = ThemeShopItemType.Artifact, ItemID = id, ItemQty = 1, RewardItemID = 7201 };
         }
 
         // Adverts: the letter's and the road shop's, with the heart their fail reward gives.
-        t.Advert.Records[8901] = new Advert { ID = 8901, Type = AdvertType.Letter, CoolTime = 60, Crystal = 0, Heart = 3 };
+        t.Advert.Records[8901] = new Advert { ID = 8901, Type = AdvertType.Letter, CoolTime = 60, Crystal = 2, Heart = 3 };
         t.Advert.Records[8902] = new Advert { ID = 8902, Type = AdvertType.RoadShop, CoolTime = 60, Crystal = 0, Heart = 5 };
 
         // The wardrobe: two clothes, two hats and two bags of each gender (Equipment 10101-10116), the bags of each socket,
@@ -77,15 +86,21 @@ static partial class Program
         }
         foreach (ClothBagType type in new[] { ClothBagType.HeadAcc, ClothBagType.BodyAcc, ClothBagType.Body })
             t.ClothBag.Records[(int)type] = new ClothBag { Capacity = 20 };
-        t.ClothCollection.Records[1] = new ClothCollection { ID = 1, RewardCrystal = 5 };
+        // The cloth collections: the women's and the men's first outfits, each previewed in two sets.
+        t.ClothCollection.Records[1] = new ClothCollection { ID = 1, RewardCrystal = 5, Item1 = 10111, Item2 = 10113, Item3 = 10115,
+            PreviewSet1 = new List<int> { 10111, 10113 }, PreviewSet2 = new List<int> { 10112, 10114, 10116 } };
+        t.ClothCollection.Records[2] = new ClothCollection { ID = 2, RewardCrystal = 5, Item1 = 10101, Item2 = 10103, Item3 = 10105,
+            PreviewSet1 = new List<int> { 10101, 10103 }, PreviewSet2 = new List<int> { 10102, 10104, 10106 } };
         t.L10N.ClothCollection.Records[1] = new L10N.ClothCollection { ID = 1, ExtName = "First Outfit" };
+        t.L10N.ClothCollection.Records[2] = new L10N.ClothCollection { ID = 2, ExtName = "Gentleman's Outfit" };
 
         foreach (var (key, text) in new (string, string)[] {
-            ("Title_TicketShop_Gacha", "Gacha Tickets"), ("Gacha_Result_Text", "{0} won {1}"), ("Tooltip_Drag", "Drag a box here"),
+            ("Title_TicketShop_Gacha", "Gacha Tickets"), ("Title_TicketShop_ThemeShop", "Theme Tickets"), ("Gacha_Result_Text", "{0} won {1}"), ("Tooltip_Drag", "Drag a box here"),
             ("Bingo_Complete", "Line {0}"), ("Coin", "Coins"), ("Crystal", "Diamonds"), ("Coupon_Input_Default", "Enter a coupon code"),
             ("Alert_InputNickname", "Enter a new nickname"), ("Alert_NickNamePattern", "Letters and digits only"), ("Alert_Filter_Words", "That name is not allowed"),
             ("Question_NameSubmit", "Change your name to {0}?"), ("Alert_NickNameChanged", "Your nickname is changed"), ("Free", "Free"),
-            ("Time_Hour", "h"), ("Time_Min", "m"), ("Time_Sec", "s"), ("Tutorial_ClickHere", "Tap here to write") })
+            ("AvatarReset_Title", "A New Look"), ("AvatarReset_Desc", "Make your avatar anew?"),
+            ("AvatarReset_Confirm", "Keep this new look?"), ("Password_Input", "Enter your code"), ("Alert_OutOfAdvert", "No advert to watch now"), ("Time_Hour", "h"), ("Time_Min", "m"), ("Time_Sec", "s"), ("Tutorial_ClickHere", "Tap here to write") })
             t.L10N.UIString.Records[key] = new L10N.UIString { Name = key, T = text };
     }
 }
