@@ -221,6 +221,8 @@ public class DialogManager : ManagerBase<DialogManager>, EventListener, IUpdatab
             {
                 current.OnStop();
                 current = null;
+                // The talk's script has run to its end (PlayerHelper.SpeakAndWait waits for this).
+                WorldEventManager.Instance.SendEvent(E_WIDGET_EVENT.TALKATIVE_COMPLETED);
             }
         }
 

@@ -64,6 +64,8 @@ public class UIStateDialog : UIStateBase
 		{
 			ManagerBase<WorldEventManager>.Instance.SendEvent( E_WIDGET_EVENT.NPC_DIALOG_CLOSE, talk );
 		}
+		// The dialogue has ended: a cutscene's talk (NTAgentHelper.TalkAndWait) or a speech waits for this.
+		ManagerBase<WorldEventManager>.Instance.SendEvent( ManagerBase<CutsceneManager>.Instance.IsPlaying ? E_WIDGET_EVENT.CUTSCENE_DIALOGUE_FINISHED : E_WIDGET_EVENT.DIALOGUE_FINISHED );
 		base.Leave();
 	}
 

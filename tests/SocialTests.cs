@@ -155,4 +155,27 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal("hello channel", channel.buffer.Peek(0).message);
         Assert.True(chat.transform.Find("Child/ChatInput/Lock").gameObject.activeSelf);
     }
+
+    [Fact]
+    public void ANewPlayersTutorialGreetsJamesAndSavesTheStep()
+    {
+        CylarixHubPlugin.SetShardId("0"); // a hub account that has never played
+        Town.ToTitle();
+        Assert.True(Town.RunFrames(() => UnityEngine.Object.FindObjectOfType<AvatarMaker>() != null));
+        var maker = UnityEngine.Object.FindObjectOfType<AvatarMaker>();
+        PlayerLoop.RunFrame();
+        var button = new GameObject("Start");
+        button.AddComponent<TWaitSprite>();
+        maker.OnClickGameStart(button);
+
+        // The town starts the first tutorial: its start is saved, then it plays in the tutorial state.
+        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && CutsceneManager.Instance.GetCurrentTutorial() is T_GreetJames));
+        var player = server.Players[GameManager.Account.UserID];
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Dialog));
+        var dialog = WidgetManager.Instance.GetWidget<DialogWidget>("Dialog Widget");
+        // Taps type the rest of the line, then end the talk: the step is closed on the server, and the next one starts.
+        Assert.True(Town.RunFrames(() => { dialog.OnTouch(); return UIManager.Instance.GetCurrentState() != UIState.Dialog; }));
+        Assert.True(Town.RunFrames(() => player.Avatar.Tutorial.TutorialRef == 2));
+        Assert.Contains(server.Received<TutorialSaveReq>(), r => r.TutorialRef == 1 && r.State == TutorialState.Closed);
+    }
 }

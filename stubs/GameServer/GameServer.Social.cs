@@ -77,6 +77,12 @@ public partial class GameServer
                 player.Avatar.AvatarPreferenceList.First(p => p.Type == preference.Type).Active = preference.Active;
             return new AvatarPreferenceUpdateAck { Result = AvatarPreferenceUpdateResult.Success };
         });
+        // The tutorial's save: the step and its state are kept as the avatar's tutorial.
+        On<TutorialSaveReq>((player, req) =>
+        {
+            player.Avatar.Tutorial = new Tutorial { TutorialRef = req.TutorialRef, State = req.State };
+            return new TutorialSaveAck { Result = TutorialResult.Success };
+        });
         On<FriendPaperReq>((player, req) => new FriendPaperAck { Result = FriendResult.Success,
             FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = new List<FriendPaperItem>(FriendsOf(player.AvatarId)), ExpireAt = DateTime.Now.AddMinutes(5) } });
         On<FriendRecommendationListReq>((player, req) => new FriendRecommendationListAck { Result = FriendResult.Success,

@@ -10,7 +10,7 @@ public class UILabel : UIWidget
 	Effect mEffectStyle = Effect.None;
 	Color mEffectColor = Color.black;
 	Vector2 mEffectDistance = Vector2.one;
-	int mMaxLineCount = 0;
+	[SerializeField] int mMaxLineCount = 0;
 	int mFontSize = 16;
 	NGUIText.Alignment mAlignment = NGUIText.Alignment.Automatic;
 	Overflow mOverflow = Overflow.ShrinkContent;

@@ -17,5 +17,19 @@ static partial class Program
         foreach (AvatarPreferenceType type in System.Enum.GetValues(typeof(AvatarPreferenceType)))
             if (type != AvatarPreferenceType.Undefined)
                 t.AvatarPreference.Records[type] = new AvatarPreference { Type = type, Push = type != AvatarPreferenceType.RaftHelp };
+
+        // The tutorial's first steps (CutsceneManager plays "T_" + Name, in the order of their IDs), and the NPCs they
+        // meet: each an agent standing at its fixed waypoint (Map13.Npc.xml), talking from its dialog script.
+        t.Tutorial.Records[1] = new Tutorial { ID = 1, Name = "GreetJames", Activation = true, LevLimit = 1 };
+        t.Tutorial.Records[2] = new Tutorial { ID = 2, Name = "MeetWiz", Activation = true, LevLimit = 1 };
+        foreach (var npc in new[] { (1000, "NPC_James", "James"), (2001, "NPC_Wiz", "Wiz"), (1053, "NPC_Pierre", "Pierre") })
+        {
+            t.Npc.Records[npc.Item1] = new Npc { ID = npc.Item1, Name = npc.Item2, Active = true, BoneName = "human", AnimSets = new System.Collections.Generic.List<string> { "human" },
+                DefaultAgentState = "OutdoorFixed_Default", DialogFiles = new System.Collections.Generic.List<string> { npc.Item3 } };
+            t.L10N.Npc.Records[npc.Item1] = new QuavaRix.Blueprint.L10N.Npc { ID = npc.Item1, ExtName = npc.Item3 };
+        }
+        t.L10N.Dialog.Records["t0_greet_1"] = new QuavaRix.Blueprint.L10N.Dialog { ID = "t0_greet_1", Text01 = "Welcome to town! I am James, the station master." };
+        t.L10N.Dialog.Records["t00_meet_1"] = new QuavaRix.Blueprint.L10N.Dialog { ID = "t00_meet_1", Text01 = "Hello there, I am Wiz." };
+        t.L10N.Dialog.Records["t00_greet_pierre_1"] = new QuavaRix.Blueprint.L10N.Dialog { ID = "t00_greet_pierre_1", Text01 = "And I am Pierre, the craftsman." };
     }
 }
