@@ -178,4 +178,43 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => player.Avatar.Tutorial.TutorialRef == 2));
         Assert.Contains(server.Received<TutorialSaveReq>(), r => r.TutorialRef == 1 && r.State == TutorialState.Closed);
     }
+
+    [Fact(Skip = "A letter lying in a town is a model of the numbered Prop bundle 0 (ResourceHelper.CreateLetter, LetterController.cs:52), and numbered bundles never load under the build's StreamingAssets_For_BuiltInAssets source (AssetBundleLoader.cs:426): the letter sent, LetterController.OnLoad throws on the null object (LetterController.cs:53)")]
+    public void LettersAreLeftInTwoFriendsTownsAndReadByTheOwner()
+    {
+        server.AddPlayer(7151, "Hal");
+        server.AddPlayer(7152, "Ivy");
+        Town.Enter(server, 7150, "Jo");
+
+        // In each friend's town the HUD's letter tip leads to the Letter Widget; the letter is left where the player stands.
+        foreach (var (town, text) in new[] { (7151L, "hi Hal"), (7152L, "hi Ivy") })
+        {
+            SceneHelper.LeaveTown(town);
+            Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == town && UIManager.Instance.GetCurrentState() == UIState.Normal
+                && DataManager.Instance.townLoadFinished && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
+            Hud().OnClickLetter(null);
+            Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<HudtipLetter>("Hudtip Letter") is HudtipLetter w && w.IsExpanded()));
+            WidgetManager.Instance.GetWidget<HudtipLetter>("Hudtip Letter").OnClickWrite();
+            LetterWidget letter = null;
+            Assert.True(Town.RunFrames(() => (letter = WidgetManager.Instance.GetWidget<LetterWidget>("Letter Widget")) != null && letter.IsExpanded()));
+            letter.transform.Find("Child/Message").GetComponent<UIInput>().value = text;
+            letter.OnClickOkay();
+            Assert.True(Town.RunFrames(() => server.TownOf(town).Town.LetterList.Count == 1 && DataManager.Instance.GetLetterCount() == 1));
+        }
+        Assert.Equal(3, DataManager.Instance.GetMyAvatar().LetterPaper.LetterPaperCount);
+
+        // The owner finds the letter in the town, picks it up and reads it.
+        Town.Enter(server, 7151, "Hal");
+        Assert.Equal(1, DataManager.Instance.GetLetterCount());
+        var found = LetterManager.Instance.FindController(new InstanceID(IdentifierType.Letter, server.TownOf(7151).Town.LetterList[0].LetterNo));
+        Assert.True(Town.RunFrames(() => found.GetGameObject() != null));
+        var action = new LetterActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = found.GetGameObject(), identity = found.GetGameObject().GetComponent<Identity>() }));
+        action.Run();
+        LetterWidget read = null;
+        Assert.True(Town.RunFrames(() => (read = WidgetManager.Instance.GetWidget<LetterWidget>("Letter Widget")) != null && read.IsExpanded()));
+        Assert.Equal("hi Hal", read.transform.Find("Child/Message/Text").GetComponent<UILabel>().text);
+        Assert.Equal("Jo", read.transform.Find("Child/From/Who").GetComponent<UILabel>().text);
+        Assert.Equal(QuavaRix.LetterState.Read, DataManager.Instance.GetLetter((int)found.ID.id).State);
+    }
 }

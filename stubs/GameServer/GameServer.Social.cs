@@ -18,6 +18,18 @@ public partial class GameServer
         return list;
     }
 
+    /// <summary>What each letter says, by letter number (the town's bag holds only where it lies).</summary>
+    readonly Dictionary<int, LetterDetail> letters = new Dictionary<int, LetterDetail>();
+    int nextLetterNo;
+
+    /// <summary>The town that the sender of the request is in.</summary>
+    Player CurrentTown()
+    {
+        long townId;
+        townOf.TryGetValue(current, out townId);
+        return TownOf(townId);
+    }
+
     FriendPaperItem FriendItem(Player other)
     {
         return new FriendPaperItem { AvatarId = other.AvatarId, TownId = other.TownId, Nickname = other.Nickname, LevelPoint = 1, Relation = AvatarRelation.Friend, LoginAt = DateTime.Now };
@@ -82,6 +94,32 @@ public partial class GameServer
         {
             player.Avatar.Tutorial = new Tutorial { TutorialRef = req.TutorialRef, State = req.State };
             return new TutorialSaveAck { Result = TutorialResult.Success };
+        });
+        // A letter is left where the writer stands in the town visited, for its owner, on one of the writer's papers.
+        On<LetterAddReq>((player, req) =>
+        {
+            var owner = CurrentTown();
+            if (owner == null || owner == player)
+                return new LetterAddAck { Result = LetterResult.BadTownId };
+            if (string.IsNullOrEmpty(req.Text))
+                return new LetterAddAck { Result = LetterResult.BadText };
+            var letter = new Letter { LetterNo = ++nextLetterNo, Pos = req.Pos, State = LetterState.Unread, WillRemoveAt = DateTime.Now.AddDays(3) };
+            letters[letter.LetterNo] = new LetterDetail { SenderId = player.AvatarId, TownId = player.TownId, Nickname = player.Nickname, SendAt = DateTime.Now, Text = req.Text };
+            owner.Town.LetterList.Add(letter);
+            player.Avatar.LetterPaperInfo.LetterPaperCount--;
+            var add = new List<LetterChangeBase> { new LetterChangeBase { LetterChangeAdd = new LetterChangeAdd { NewLetter = letter } } };
+            PushToTown(owner.TownId, new LetterChangeNoti { LetterChangeList = add }, player.AvatarId);
+            return new LetterAddAck { Result = LetterResult.Success, LetterChangeList = add, LetterPaperInfo = player.Avatar.LetterPaperInfo };
+        });
+        // The owner reads a letter of the town: it is read, and its text comes with the answer.
+        On<LetterReadReq>((player, req) =>
+        {
+            var letter = player.Town.LetterList.FirstOrDefault(l => l.LetterNo == req.LetterNo);
+            if (letter == null)
+                return new LetterReadAck { Result = LetterResult.BadLetterNo };
+            letter.State = LetterState.Read;
+            return new LetterReadAck { Result = LetterResult.Success, LetterDetail = letters[letter.LetterNo], LetterChangeList = new List<LetterChangeBase> {
+                new LetterChangeBase { LetterChangeState = new LetterChangeState { LetterNo = letter.LetterNo, State = letter.State, WillRemoveAt = letter.WillRemoveAt } } } };
         });
         On<FriendPaperReq>((player, req) => new FriendPaperAck { Result = FriendResult.Success,
             FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = new List<FriendPaperItem>(FriendsOf(player.AvatarId)), ExpireAt = DateTime.Now.AddMinutes(5) } });
