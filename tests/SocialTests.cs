@@ -217,4 +217,106 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal("Jo", read.transform.Find("Child/From/Who").GetComponent<UILabel>().text);
         Assert.Equal(QuavaRix.LetterState.Read, DataManager.Instance.GetLetter((int)found.ID.id).State);
     }
+
+    /// <summary>Another player's client, as the ProudNet client of another device: it logs in to the town server,
+    /// sends requests as that player and keeps the one-to-one chat notices it is pushed.</summary>
+    sealed class Peer : System.IDisposable
+    {
+        readonly Nettention.Proud.NetClient net = new Nettention.Proud.NetClient();
+        public readonly System.Collections.Generic.List<object> Pushed = new System.Collections.Generic.List<object>();
+
+        public Peer(int port, long avatarId, long townId)
+        {
+            bool joined = false;
+            net.JoinServerCompleteHandler = (info, reply) => joined = info.errorType == Nettention.Proud.ErrorType.Ok;
+            net.ReceivedUserMessageHandler = (sender, context, payload) =>
+            {
+                var ms = new System.IO.MemoryStream(payload.data, 0, payload.Count);
+                if (new System.IO.BinaryReader(ms).ReadInt32() == MessageHash.ToId(typeof(OneToOneChatChangeNoti)))
+                    Pushed.Add(ProtocolSerializerFactory.Create().Deserialize(typeof(OneToOneChatChangeNoti), ms));
+            };
+            net.Connect(new Nettention.Proud.NetConnectionParam { serverIP = "127.0.0.1", serverPort = (ushort)port });
+            Assert.True(Town.RunFrames(() => { net.FrameMove(); return joined; }));
+            Send(new TSAccountAuthReq { AvatarId = avatarId });
+            Send(new AvatarTownLoginVisitReq { TownId = townId });
+        }
+
+        public void Send(ReqBase req)
+        {
+            var ms = new System.IO.MemoryStream();
+            new System.IO.BinaryWriter(ms).Write(MessageHash.ToId(req.GetType()));
+            ProtocolSerializerFactory.Create().Serialize(ms, req);
+            net.SendUserMessage(Nettention.Proud.HostID.HostID_Server, Nettention.Proud.RmiContext.ReliableSend, new Nettention.Proud.ByteArray(ms.ToArray(), (int)ms.Length));
+        }
+
+        public bool Pump() { net.FrameMove(); return true; }
+
+        public System.Collections.Generic.IEnumerable<OneToOneChatChangeBase> OneToOne()
+        {
+            return Pushed.OfType<OneToOneChatChangeNoti>().SelectMany(n => n.OneToOneChatChangeList);
+        }
+
+        public void Dispose() { net.Dispose(); }
+    }
+
+    [Fact]
+    public void AOneToOneChatIsProposedAcceptedAndClosedWithTwoMessagesEachWay()
+    {
+        Town.Enter(server, 7160, "Kim");
+        server.AddPlayer(7161, "Lee");
+        using (var peer = new Peer(server.TsPort, 7161, 7160))
+        {
+            Assert.True(Town.RunFrames(() => peer.Pump() && server.InTown(7160).Contains(7161)));
+
+            // The proposal waits for the other's answer; the other is told who proposes.
+            NetworkHelper.SendOneToOneChatPropose(7161);
+            Assert.True(Town.RunFrames(() => peer.Pump() && WidgetManager.Instance.GetWidget<OneToOneWaitWidget>("OneToOneWait Widget") is OneToOneWaitWidget w && w.IsExpanded()));
+            Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Any(c => c.OneToOneChatChangePropose != null && c.OneToOneChatChangePropose.ProposerId == 7160)));
+
+            // The other accepts: the chat opens (a pushed change).
+            peer.Send(new OneToOneChatProposeReplyReq { ProposerId = 7160, Type = OneToOneChatReplyType.Accept });
+            OneToOneChatWidget chat = null;
+            Assert.True(Town.RunFrames(() => peer.Pump() && (chat = WidgetManager.Instance.GetWidget<OneToOneChatWidget>("OneToOneChat Widget")) != null && chat.IsExpanded()));
+
+            // Two messages each way, each shown in order; the other receives the player's two.
+            foreach (var text in new[] { "hi Lee", "how are you" })
+            {
+                chat.inputBox.value = text;
+                chat.inputBox.Submit();
+                Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Count(c => c.OneToOneChatChangeMessage != null) == (text == "hi Lee" ? 1 : 2)));
+            }
+            peer.Send(new OneToOneChatSendReq { SendMessage = "hi Kim" });
+            peer.Send(new OneToOneChatSendReq { SendMessage = "fine" });
+            Assert.True(Town.RunFrames(() => peer.Pump() && chat.slotTable.transform.childCount == 4));
+            var slots = Enumerable.Range(0, 4).Select(i => chat.slotTable.transform.GetChild(i).GetComponent<OneToOneChatSlot>()).ToList();
+            Assert.Equal(new[] { true, true, false, false }, slots.Select(s => s.isMine));
+            Assert.Equal("fine", slots[3].transform.Find("You/Text").GetComponent<UILabel>().text);
+            Assert.Equal(new[] { "hi Lee", "how are you" }, peer.OneToOne().Where(c => c.OneToOneChatChangeMessage != null).Select(c => c.OneToOneChatChangeMessage.NewOneToOneChatMessage.SendMessage));
+
+            // Closing ends the chat for the other too.
+            chat.OnClickClose();
+            Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Any(c => c.OneToOneChatChangeClose != null && c.OneToOneChatChangeClose.AvatarId == 7160)));
+            Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+        }
+    }
+
+    [Fact]
+    public void AnotherPlayersProposalIsAcceptedFromItsNotice()
+    {
+        Town.Enter(server, 7170, "Max");
+        server.AddPlayer(7171, "Ned");
+        using (var peer = new Peer(server.TsPort, 7171, 7170))
+        {
+            Assert.True(Town.RunFrames(() => peer.Pump() && server.InTown(7170).Contains(7171)));
+            peer.Send(new OneToOneChatProposeReq { TargetAvatarId = 7170 });
+            OneToOneNotiWidget noti = null;
+            Assert.True(Town.RunFrames(() => peer.Pump() && (noti = WidgetManager.Instance.GetWidget<OneToOneNotiWidget>("OneToOneNoti Widget")) != null && noti.IsExpanded()));
+            Assert.Equal("Ned would like to chat", noti.transform.Find("Child/Info").GetComponent<UILabel>().text);
+
+            // The accept answers the proposer and opens the chat.
+            noti.OnClickAccept();
+            Assert.True(Town.RunFrames(() => peer.Pump() && WidgetManager.Instance.GetWidget<OneToOneChatWidget>("OneToOneChat Widget") is OneToOneChatWidget w && w.IsExpanded()));
+            Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Any(c => c.OneToOneChatChangeProposeReply != null && c.OneToOneChatChangeProposeReply.Type == OneToOneChatReplyType.Accept)));
+        }
+    }
 }

@@ -30,6 +30,15 @@ public partial class GameServer
         return TownOf(townId);
     }
 
+    /// <summary>One-to-one chats: the proposals waiting for an answer (proposer by target), the partners of each open chat.</summary>
+    readonly Dictionary<long, long> proposals = new Dictionary<long, long>();
+    readonly Dictionary<long, long> partners = new Dictionary<long, long>();
+
+    static OneToOneChatChangeNoti OneToOne(OneToOneChatChangeBase change)
+    {
+        return new OneToOneChatChangeNoti { OneToOneChatChangeList = new List<OneToOneChatChangeBase> { change } };
+    }
+
     FriendPaperItem FriendItem(Player other)
     {
         return new FriendPaperItem { AvatarId = other.AvatarId, TownId = other.TownId, Nickname = other.Nickname, LevelPoint = 1, Relation = AvatarRelation.Friend, LoginAt = DateTime.Now };
@@ -120,6 +129,55 @@ public partial class GameServer
             letter.State = LetterState.Read;
             return new LetterReadAck { Result = LetterResult.Success, LetterDetail = letters[letter.LetterNo], LetterChangeList = new List<LetterChangeBase> {
                 new LetterChangeBase { LetterChangeState = new LetterChangeState { LetterNo = letter.LetterNo, State = letter.State, WillRemoveAt = letter.WillRemoveAt } } } };
+        });
+        // One-to-one chat: a proposal reaches the other player (unless it takes none), whose answer reaches the proposer;
+        // an accepted chat relays each message to the partner, and its close tells the partner.
+        On<OneToOneChatProposeReq>((player, req) =>
+        {
+            Player target;
+            if (!Players.TryGetValue(req.TargetAvatarId, out target) || target == player)
+                return new OneToOneChatProposeAck { Result = OneToOneChatResult.BadTargetAvatarId };
+            if (!target.Avatar.AvatarPreferenceList.First(p => p.Type == QuavaRix.Blueprint.AvatarPreferenceType.OneToOneChatPropose).Active)
+                return new OneToOneChatProposeAck { Result = OneToOneChatResult.TargetPreferenceNotActive };
+            var expireAt = DateTime.Now.AddMinutes(1);
+            proposals[target.AvatarId] = player.AvatarId;
+            Push(target.AvatarId, OneToOne(new OneToOneChatChangeBase { OneToOneChatChangePropose = new OneToOneChatChangePropose {
+                Nickname = player.Nickname, ProposeExpireAt = expireAt, ProposerId = player.AvatarId } }));
+            return new OneToOneChatProposeAck { Result = OneToOneChatResult.Success, ProposeExpireAt = expireAt };
+        });
+        On<OneToOneChatProposeReplyReq>((player, req) =>
+        {
+            long proposer;
+            if (!proposals.TryGetValue(player.AvatarId, out proposer) || proposer != req.ProposerId)
+                return new OneToOneChatProposeReplyAck { Result = OneToOneChatResult.NotProposeState };
+            proposals.Remove(player.AvatarId);
+            if (req.Type == OneToOneChatReplyType.Accept)
+            {
+                partners[player.AvatarId] = proposer;
+                partners[proposer] = player.AvatarId;
+            }
+            Push(proposer, OneToOne(new OneToOneChatChangeBase { OneToOneChatChangeProposeReply = new OneToOneChatChangeProposeReply { Type = req.Type } }));
+            return new OneToOneChatProposeReplyAck { Result = OneToOneChatResult.Success };
+        });
+        On<OneToOneChatSendReq>((player, req) =>
+        {
+            long partner;
+            if (!partners.TryGetValue(player.AvatarId, out partner))
+                return new OneToOneChatSendAck { Result = OneToOneChatResult.CannotSendMessage };
+            Push(partner, OneToOne(new OneToOneChatChangeBase { OneToOneChatChangeMessage = new OneToOneChatChangeMessage {
+                NewOneToOneChatMessage = new OneToOneChatMessage { SenderId = player.AvatarId, SendMessage = req.SendMessage } } }));
+            return new OneToOneChatSendAck { Result = OneToOneChatResult.Success };
+        });
+        On<OneToOneChatCloseReq>((player, req) =>
+        {
+            long partner;
+            if (partners.TryGetValue(player.AvatarId, out partner))
+            {
+                partners.Remove(player.AvatarId);
+                partners.Remove(partner);
+                Push(partner, OneToOne(new OneToOneChatChangeBase { OneToOneChatChangeClose = new OneToOneChatChangeClose { AvatarId = player.AvatarId } }));
+            }
+            return new OneToOneChatCloseAck { Result = OneToOneChatResult.Success };
         });
         On<FriendPaperReq>((player, req) => new FriendPaperAck { Result = FriendResult.Success,
             FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = new List<FriendPaperItem>(FriendsOf(player.AvatarId)), ExpireAt = DateTime.Now.AddMinutes(5) } });

@@ -31,5 +31,14 @@ static partial class Program
         t.L10N.Dialog.Records["t0_greet_1"] = new QuavaRix.Blueprint.L10N.Dialog { ID = "t0_greet_1", Text01 = "Welcome to town! I am James, the station master." };
         t.L10N.Dialog.Records["t00_meet_1"] = new QuavaRix.Blueprint.L10N.Dialog { ID = "t00_meet_1", Text01 = "Hello there, I am Wiz." };
         t.L10N.Dialog.Records["t00_greet_pierre_1"] = new QuavaRix.Blueprint.L10N.Dialog { ID = "t00_greet_pierre_1", Text01 = "And I am Pierre, the craftsman." };
+
+        // The one-to-one chat's and the letters' texts.
+        foreach (var (key, text) in new[] {
+            ("Alert_OneToOne_Wait", "Waiting for an answer"), ("Alert_OneToOne_Block", "This player takes no one-to-one chat"),
+            ("Chat_OneToOne_Info", "{0} would like to chat"), ("Chat_OneToOne_Denied", "The chat was declined"),
+            ("Chat_OneToOne_Start", "The chat has begun"), ("Chat_OneToOne_End", "The chat has ended"), ("Tutorial_ClickHere", "Tap here"),
+            ("Letter_GuideToWrite", "A letter can't be left here. Walk to a free spot?"), ("Letter_AutoDeleteAfter", "Gone in {0}"),
+            ("HudLetter_MaxCount", "Full") })
+            t.L10N.UIString.Records[key] = new QuavaRix.Blueprint.L10N.UIString { Name = key, T = text };
     }
 }
