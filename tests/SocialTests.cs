@@ -319,4 +319,94 @@ public class SocialTests : IClassFixture<LoginServer>
             Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Any(c => c.OneToOneChatChangeProposeReply != null && c.OneToOneChatChangeProposeReply.Type == OneToOneChatReplyType.Accept)));
         }
     }
+
+    static SettingWidget OpenSettings()
+    {
+        Hud().OnClickSetting();
+        SettingWidget widget = null;
+        Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<SettingWidget>("Setting Widget")) != null && widget.IsExpanded()));
+        return widget;
+    }
+
+    [Fact]
+    public void TheAccountsCodeIsMadeAndEnteredAndNoExternalAccountIsLinked()
+    {
+        Town.Enter(server, 7180, "Oli");
+        var settings = OpenSettings();
+
+        // Making a code: its description, then the code; submitting closes.
+        settings.OnClickCreateID();
+        AccountWidget account = null;
+        Assert.True(Town.RunFrames(() => (account = WidgetManager.Instance.GetWidget<AccountWidget>("Account Widget")) != null && account.IsExpanded()));
+        Assert.Equal("Make a code to take this account to another device.", account.uiDesc.text);
+        account.OnClickSubmit();
+        Assert.Equal("created code", account.uiInput.value);
+        account.OnClickSubmit();
+        Assert.True(Town.RunFrames(() => !WidgetManager.Instance.IsWidgetActive("Account Widget")));
+
+        // Entering a code: an empty one is not taken.
+        settings.OnClickInputID();
+        Assert.True(Town.RunFrames(() => (account = WidgetManager.Instance.GetWidget<AccountWidget>("Account Widget")) != null && account.IsExpanded()));
+        account.OnClickSubmit();
+        Assert.Equal(AccountWidget.AccountWidgetState.Input, account.state);
+        account.OnClickSubmit();
+        Town.RunFrames(5);
+        Assert.True(account.IsExpanded());
+        account.uiInput.value = "K7Q2";
+        account.OnClickSubmit();
+        Assert.True(Town.RunFrames(() => !WidgetManager.Instance.IsWidgetActive("Account Widget")));
+
+        // Google and Facebook through their SDKs: their sign-in links no account, and the buttons still offer the link.
+        settings.OnClickGoogle();
+        settings.OnClickFacebook();
+        Town.RunFrames(10);
+        Assert.Equal(string.Empty, GameManager.Account.ExternalID);
+        Assert.Equal("Link Google Play", settings.accountView.Find("Connect/Grid/Google/Label").GetComponent<UILabel>().text);
+        Assert.Equal("Link Facebook", settings.accountView.Find("Connect/Grid/Facebook/Label").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void TheFaqShowsTheEntriesOfEachGroupsTab()
+    {
+        Town.Enter(server, 7190, "Pia");
+        OpenSettings().OnClickFAQ();
+        FAQWidget faq = null;
+        Assert.True(Town.RunFrames(() => (faq = WidgetManager.Instance.GetWidget<FAQWidget>("FAQ Widget")) != null && faq.IsExpanded()));
+        var table = faq.transform.Find("DRT/Contents/Table");
+        System.Func<string[]> shown = () => table.GetComponentsInChildren<FAQContentSlot>().Select(c => c.transform.Find("T/Label").GetComponent<UILabel>().text).ToArray();
+        Assert.True(Town.RunFrames(() => shown().Length == 2));
+        Assert.Equal(new[] { "Adding a friend", "Letters" }, shown());
+
+        // The other group's tab shows its own entries.
+        faq.OnClickTab(1);
+        Assert.True(Town.RunFrames(() => shown().SequenceEqual(new[] { "Crops", "Harvest" })));
+        Assert.Equal("Tap a ripe crop to harvest it.", table.GetComponentsInChildren<FAQContentSlot>()[1].transform.Find("C/Label").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void TheServersNoticeAndTheSettingsNoticeAreShown()
+    {
+        Town.Enter(server, 7195, "Quin");
+
+        // A notice that the servers push shows its title and text in the player's language.
+        var notice = new RealTimeNotice { StartAt = System.DateTime.Now.AddMinutes(-1), EndAt = System.DateTime.Now.AddHours(1),
+            Title = new System.Collections.Generic.Dictionary<string, string> { { "en", "Maintenance" } },
+            Content = new System.Collections.Generic.Dictionary<string, string> { { "en", "The town closes at noon." } } };
+        server.Push(7195, new RealTimeNoticeChangeNoti { RealTimeNoticeChangeList = new System.Collections.Generic.List<RealTimeNoticeChangeBase> {
+            new RealTimeNoticeChangeBase { RealTimeNoticeChangeAdd = new RealTimeNoticeChangeAdd { NewRealTimeNotice = notice } } } });
+        NoticeWidget shown = null;
+        Assert.True(Town.RunFrames(() => (shown = WidgetManager.Instance.GetWidget<NoticeWidget>("Notice Widget")) != null && shown.IsExpanded()));
+        Assert.Equal("Maintenance", shown.transform.Find("Child/Title").GetComponent<UILabel>().text);
+        Assert.Equal("The town closes at noon.", shown.transform.Find("Child/Info").GetComponent<UILabel>().text);
+
+        // Turning the notifications back on in the settings tells so in the sliding notice.
+        var settings = OpenSettings();
+        var allow = settings.notiView.Find("PushAllow/Box").GetComponent<UIToggle>();
+        allow.value = false;
+        Assert.False(WidgetManager.Instance.IsWidgetActive("Notice2 Widget"));
+        allow.value = true;
+        Notice2Widget banner = null;
+        Assert.True(Town.RunFrames(() => (banner = WidgetManager.Instance.GetWidget<Notice2Widget>("Notice2 Widget")) != null && banner.IsExpanded()));
+        Assert.StartsWith("Notifications: ", banner.transform.Find("Child/Info").GetComponent<UILabel>().text);
+    }
 }

@@ -40,5 +40,25 @@ static partial class Program
             ("Letter_GuideToWrite", "A letter can't be left here. Walk to a free spot?"), ("Letter_AutoDeleteAfter", "Gone in {0}"),
             ("HudLetter_MaxCount", "Full") })
             t.L10N.UIString.Records[key] = new QuavaRix.Blueprint.L10N.UIString { Name = key, T = text };
+
+        // The help: two groups (a tab each) of two entries.
+        foreach (var (id, group, title, sub, info) in new[] {
+            (1, 1, "Friends", "Adding a friend", "Search a friend by the id that the profile shows."),
+            (2, 1, "Friends", "Letters", "Leave a letter in a friend's town."),
+            (3, 2, "Farming", "Crops", "Plant seeds in a plot and water them."),
+            (4, 2, "Farming", "Harvest", "Tap a ripe crop to harvest it.") })
+        {
+            t.FAQ.Records[id] = new FAQ { ID = id, GroupID = group, Level = 1 };
+            t.L10N.FAQ.Records[id] = new QuavaRix.Blueprint.L10N.FAQ { ID = id, Title = title, SubTitle = sub, Info = info };
+        }
+
+        // The account's and the notices' texts.
+        foreach (var (key, text) in new[] {
+            ("Password_Title", "Account code"), ("Password_Input", "Enter the code"), ("AvatarReset_Desc1", "Make a code to take this account to another device."),
+            ("AvatarReset_Desc2", "Your code"), ("Password_Desc3", "Enter the code of the account to load."), ("Password_Desc4", "The code"),
+            ("Setting_GooglePlayConnected", "Google Play linked"), ("Setting_GooglePlayDisconnected", "Link Google Play"),
+            ("Setting_Facebook_Connected", "Facebook linked"), ("Setting_Facebook_Disconnected", "Link Facebook"),
+            ("Setting_PushNotice", "Notifications: {0}") })
+            t.L10N.UIString.Records[key] = new QuavaRix.Blueprint.L10N.UIString { Name = key, T = text };
     }
 }
