@@ -390,8 +390,8 @@ public class SocialTests : IClassFixture<LoginServer>
 
         // A notice that the servers push shows its title and text in the player's language.
         var notice = new RealTimeNotice { StartAt = System.DateTime.Now.AddMinutes(-1), EndAt = System.DateTime.Now.AddHours(1),
-            Title = new System.Collections.Generic.Dictionary<string, string> { { "en", "Maintenance" } },
-            Content = new System.Collections.Generic.Dictionary<string, string> { { "en", "The town closes at noon." } } };
+            Title = new System.Collections.Generic.Dictionary<string, string> { { GameConfig.GetLanguage(), "Maintenance" } },
+            Content = new System.Collections.Generic.Dictionary<string, string> { { GameConfig.GetLanguage(), "The town closes at noon." } } };
         server.Push(7195, new RealTimeNoticeChangeNoti { RealTimeNoticeChangeList = new System.Collections.Generic.List<RealTimeNoticeChangeBase> {
             new RealTimeNoticeChangeBase { RealTimeNoticeChangeAdd = new RealTimeNoticeChangeAdd { NewRealTimeNotice = notice } } } });
         NoticeWidget shown = null;
