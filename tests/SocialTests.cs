@@ -401,6 +401,8 @@ public class SocialTests : IClassFixture<LoginServer>
 
         // Turning the notifications back on in the settings tells so in the sliding notice.
         var settings = OpenSettings();
+        settings.OnClickTab(settings.transform.Find("View/Tabs/2").gameObject);
+        Town.RunFrames(2);
         var allow = settings.notiView.Find("PushAllow/Box").GetComponent<UIToggle>();
         allow.value = false;
         Assert.False(WidgetManager.Instance.IsWidgetActive("Notice2 Widget"));
