@@ -192,6 +192,11 @@ public class WalkTests : IClassFixture<LoginServer>
         Assert.False(DataManager.Instance.IsOutdoor());
         Assert.Equal(house.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
 
+        // Indoors the player walks over the house's floor grid.
+        var player = AvatarManager.Instance.GetPlayerCharacter();
+        Tap(player, 2, -3, false);
+        Assert.True(Town.RunFrames(() => UnityEngine.Vector2.Distance(player.currentPosition, new UnityEngine.Vector2(2, -3)) < 0.1f && player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
+
         // The interior's exit warp takes the player back out to the town, before the house's door.
         warp.OnWarp();
         Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && UnityEngine.Object.FindObjectOfType<Warp>() == null && UIManager.Instance.GetCurrentState() == UIState.Normal));
@@ -268,9 +273,9 @@ public class WalkTests : IClassFixture<LoginServer>
     }
 
     /// <summary>A ground tap as it reaches the player: the point that the tap's ray hits on the ground, at a cell of the map.</summary>
-    static void Tap(PlayerCharacter player, float x, float y)
+    static void Tap(PlayerCharacter player, float x, float y, bool outdoor = true)
     {
-        var hit = new RaycastHit { point = MathFunctions.GetWorldPhysicPosByLogicPos(true, new UnityEngine.Vector2(x, y)) };
+        var hit = new RaycastHit { point = MathFunctions.GetWorldPhysicPosByLogicPos(outdoor, new UnityEngine.Vector2(x, y)) };
         typeof(PlayerCharacter).GetMethod("OnUserRequestMove", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
             .Invoke(player, new object[] { UnityEngine.Vector3.zero, hit });
     }
