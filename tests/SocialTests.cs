@@ -179,7 +179,7 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Contains(server.Received<TutorialSaveReq>(), r => r.TutorialRef == 1 && r.State == TutorialState.Closed);
     }
 
-    [Fact(Skip = "A letter lying in a town is a model of the numbered Prop bundle 0 (ResourceHelper.CreateLetter, LetterController.cs:52), and numbered bundles never load under the build's StreamingAssets_For_BuiltInAssets source (AssetBundleLoader.cs:426): the letter sent, LetterController.OnLoad throws on the null object (LetterController.cs:53)")]
+    [Fact(Skip = "A letter lying in a town is a model of the numbered Prop bundle 0 (ResourceHelper.CreateLetter, LetterController.cs:52), which a player up to level 5 does not load (AssetBundleLoader.cs:426) and the asset server's list does not hold: the letter is sent, then LetterController.OnLoad throws on the null object (LetterController.cs:53)")]
     public void LettersAreLeftInTwoFriendsTownsAndReadByTheOwner()
     {
         server.AddPlayer(7151, "Hal");
