@@ -194,6 +194,14 @@ public static class Scenes
             slot.dimension = new Vector2(4, 4);
             slot.transform.position = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(site.Item2, site.Item3), 0f);
         }
+        // The field slots of the beach below the sea, where shellfish lie (the FieldSlot table's WildShellfish rows).
+        foreach (var beach in new[] { (201, 10, 86), (202, 14, 86) })
+        {
+            var slot = Node((GameObject)fields["fieldSlot"], "Shellfish/" + (beach.Item1 - 200), "FieldSlot").GetComponent<FieldSlot>();
+            slot.slotIndex = beach.Item1;
+            slot.dimension = new Vector2(1, 1);
+            slot.transform.position = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(beach.Item2, beach.Item3), 0f);
+        }
         // The player's character, found by its tag as the managers start; the town login maps it to the avatar.
         var player = Node((GameObject)fields["characterGroup"], "Player", "PlayerCharacter", "Pathfinding.Seeker");
         player.tag = "Player";

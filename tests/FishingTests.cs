@@ -183,4 +183,33 @@ public class FishingTests : IClassFixture<LoginServer>
             Assert.Equal(RoadShopSlot.SlotState.SALE, roadShop.uiGrid.transform.Find(slotNo.ToString("D3")).GetComponent<RoadShopSlot>().slotState);
         }
     }
+
+    [Fact]
+    public void TwoShellfishOnTheBeachArePickedIntoTheBarn()
+    {
+        Town.Enter(server, 19006, "Beachcomber");
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+        var shells = new System.Collections.Generic.List<GameObject>();
+        Assert.True(Town.RunFrames(() =>
+        {
+            shells.Clear();
+            ManagerBase<ShellfishManager>.Instance.ForEach(c => { if (c.GetGameObject() != null) shells.Add(c.GetGameObject()); });
+            return shells.Count == 2;
+        }));
+        int clams = me.StuffStorage.FindItemByRefID(20401);
+
+        // The gather action, dragged over both shellfish, picks them: they leave the beach and their clams go to the barn.
+        var gather = new ShellfishGather();
+        Assert.Equal(ActionState.Active, gather.UpdateTarget(new InputTarget { target = shells[0], identity = shells[0].GetComponent<Identity>() }));
+        gather.DragStart();
+        foreach (var shell in shells)
+        {
+            var state = (WorkStateBase)ManagerBase<UIManager>.Instance.GetUIStateBase();
+            if (state.CanMultiTargetCandidate(shell) && state.MultiTargetEnoughStuff(shell) && state.MultiTargetEnoughStorage(shell))
+                state.TryToUpdateMultiTargetSelection(shell);
+        }
+        gather.DragRelease(null);
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.Shellfishes.Count == 0 && me.StuffStorage.FindItemByRefID(20401) == clams + 2));
+        Assert.Empty(server.PlayerOf(19006).Town.ShellfishList);
+    }
 }

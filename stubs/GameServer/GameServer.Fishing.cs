@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: the fishing group's answers (sea fishing, fillets, the fish guide book, the aquarium,
-// the road shop) and what a new player holds for them (floats in the barn, a fish guide book, an aquarium, a road shop).
+// shellfish, the road shop) and what a new player holds for them (floats in the barn, a fish guide book, two shellfish
+// on the beach, an aquarium, a road shop).
 // The fish comes from the game's tables as the server reads them: the first fish of the float's habitat whose rarity is
 // the float's grade.
 using System;
@@ -20,6 +21,8 @@ public partial class GameServer
             // The guide book holds one fish already (an empty list is not written on the wire).
             p.Town.FishBook = new FishBook { FishBookItemList = new List<FishBookItem> { new FishBookItem { FishRef = 30001, SizeGrade1 = 900 } } };
             p.Town.RoadShop = new QuavaRix.RoadShop { Capacity = 4, RoadShopItemList = new List<RoadShopItem>(), CanAdvertAt = DateTime.Now };
+            // Two shellfish on the beach, there since before the login.
+            p.Town.ShellfishList = new List<QuavaRix.Shellfish> { new QuavaRix.Shellfish { ShellfishNo = 1, CreatedAt = DateTime.Now.AddHours(-1) }, new QuavaRix.Shellfish { ShellfishNo = 2, CreatedAt = DateTime.Now.AddHours(-1) } };
             var aquarium = Tables.Aquarium.Records.Values.OrderBy(a => a.ID).FirstOrDefault();
             if (aquarium != null)
                 p.Town.Aquarium = new QuavaRix.Aquarium { AquariumRef = aquarium.ID, Pos = new GrPos { X = 66, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = AquariumState.Normal, BuildAt = DateTime.Now,
@@ -90,6 +93,22 @@ public partial class GameServer
                 Result = AquariumResult.Success,
                 AquariumChangeList = new List<AquariumChangeBase> { new AquariumChangeBase { AquariumChangeFishAdd = new AquariumChangeFishAdd { NewFish = added } } },
                 FishKeepnetChangeList = new List<FishKeepnetChangeBase> { new FishKeepnetChangeBase { FishKeepnetChangeRemove = new FishKeepnetChangeRemove { FishRef = req.FishRef } } },
+            };
+        });
+
+        // The shellfish picked leave the beach, and each gives its reward (the Shellfish row's stuff) to the barn.
+        On<ShellfishCollectReq>((player, req) =>
+        {
+            var picked = player.Town.ShellfishList.Where(sf => req.ShellfishNoList.Contains(sf.ShellfishNo)).ToList();
+            var shellfish = Tables.Shellfish[1000];
+            if (picked.Count == 0 || picked.Count != req.ShellfishNoList.Count || shellfish == null)
+                return new ShellfishCollectAck { Result = ShellfishResult.BadShellfishIdList };
+            player.Town.ShellfishList.RemoveAll(picked.Contains);
+            return new ShellfishCollectAck
+            {
+                Result = ShellfishResult.Success,
+                ShellfishChangeList = picked.Select(sf => new ShellfishChangeBase { ShellfishChangeRemove = new ShellfishChangeRemove { ShellfishNo = sf.ShellfishNo } }).ToList(),
+                BarnChangeList = new List<BarnChangeBase> { Stuff(player, shellfish.Reward, picked.Count) },
             };
         });
 

@@ -42,6 +42,16 @@ static partial class Program
             PivotOffset = new QuavaRix.Vector2f(), Grade = 1, LevLimit = 1, Price = 100, SeaFishTank = 2, RiverFishTank = 2, CoinLimit = 100, VisitorMin = 1, VisitorMax = 2 };
         t.L10N.Aquarium.Records[1] = new QuavaRix.Blueprint.L10N.Aquarium { ExtName = "Aquarium", Desc = "Fish of the sea and the river" };
 
+        // Shellfish on the beach (every shellfish is the row 1000, ShellfishData.cs): a clam for the barn, on the two
+        // field slots of the beach.
+        t.Stuff.Records[20401] = new Stuff { ID = 20401, Name = "Shellfish_Clam", Type = StuffType.Barn, LevLimit = 1, Price = 15 };
+        t.L10N.Stuff.Records[20401] = new QuavaRix.Blueprint.L10N.Stuff { ID = 20401, ExtName = "Clam" };
+        t.Shellfish.Records[1000] = new Shellfish { ID = 1000, Name = "Shellfish_Clam", Reward = 20401, BundleNumber = -1 };
+        // The hoe that digs a shellfish up (CharacterStatePickShellfish).
+        t.Equipment.Records[21001] = new Equipment { ID = 21001, Name = "tool_clamhoe", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "clamhoe", LevLimit = 1, BundleNumber = -1 };
+        foreach (var slot in new[] { 201, 202 })
+            t.FieldSlot.Records[slot] = new QuavaRix.Blueprint.FieldSlot { Type = FieldSlotType.WildShellfish };
+
         // The road shop: four slots of eight, up to ten of an item a slot.
         t.ActionPermit.Records[(int)PermitActionType.RoadShop] = new ActionPermit { No = (int)PermitActionType.RoadShop, Action = PermitActionType.RoadShop, Level = 1 };
         foreach (var c in new (ConstantType, string)[] { (ConstantType.RoadShopCapacityDefault, "4"), (ConstantType.RoadShopCapacityMax, "8"), (ConstantType.RoadShopItemSellCountMax, "10"),
