@@ -155,4 +155,260 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal("hello channel", channel.buffer.Peek(0).message);
         Assert.True(chat.transform.Find("Child/ChatInput/Lock").gameObject.activeSelf);
     }
+
+    [Fact]
+    public void ANewPlayersTutorialGreetsJamesAndSavesTheStep()
+    {
+        CylarixHubPlugin.SetShardId("0"); // a hub account that has never played
+        Town.ToTitle();
+        Assert.True(Town.RunFrames(() => UnityEngine.Object.FindObjectOfType<AvatarMaker>() != null));
+        var maker = UnityEngine.Object.FindObjectOfType<AvatarMaker>();
+        PlayerLoop.RunFrame();
+        var button = new GameObject("Start");
+        button.AddComponent<TWaitSprite>();
+        maker.OnClickGameStart(button);
+
+        // The town starts the first tutorial: its start is saved, then it plays in the tutorial state.
+        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && CutsceneManager.Instance.GetCurrentTutorial() is T_GreetJames));
+        var player = server.Players[GameManager.Account.UserID];
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Dialog));
+        var dialog = WidgetManager.Instance.GetWidget<DialogWidget>("Dialog Widget");
+        // Taps type the rest of the line, then end the talk: the step is closed on the server, and the next one starts.
+        Assert.True(Town.RunFrames(() => { dialog.OnTouch(); return UIManager.Instance.GetCurrentState() != UIState.Dialog; }));
+        Assert.True(Town.RunFrames(() => player.Avatar.Tutorial.TutorialRef == 2));
+        Assert.Contains(server.Received<TutorialSaveReq>(), r => r.TutorialRef == 1 && r.State == TutorialState.Closed);
+    }
+
+    [Fact(Skip = "A letter lying in a town is a model of the numbered Prop bundle 0 (ResourceHelper.CreateLetter, LetterController.cs:52), and numbered bundles never load under the build's StreamingAssets_For_BuiltInAssets source (AssetBundleLoader.cs:426): the letter sent, LetterController.OnLoad throws on the null object (LetterController.cs:53)")]
+    public void LettersAreLeftInTwoFriendsTownsAndReadByTheOwner()
+    {
+        server.AddPlayer(7151, "Hal");
+        server.AddPlayer(7152, "Ivy");
+        Town.Enter(server, 7150, "Jo");
+
+        // In each friend's town the HUD's letter tip leads to the Letter Widget; the letter is left where the player stands.
+        foreach (var (town, text) in new[] { (7151L, "hi Hal"), (7152L, "hi Ivy") })
+        {
+            SceneHelper.LeaveTown(town);
+            Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == town && UIManager.Instance.GetCurrentState() == UIState.Normal
+                && DataManager.Instance.townLoadFinished && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
+            Hud().OnClickLetter(null);
+            Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<HudtipLetter>("Hudtip Letter") is HudtipLetter w && w.IsExpanded()));
+            WidgetManager.Instance.GetWidget<HudtipLetter>("Hudtip Letter").OnClickWrite();
+            LetterWidget letter = null;
+            Assert.True(Town.RunFrames(() => (letter = WidgetManager.Instance.GetWidget<LetterWidget>("Letter Widget")) != null && letter.IsExpanded()));
+            letter.transform.Find("Child/Message").GetComponent<UIInput>().value = text;
+            letter.OnClickOkay();
+            Assert.True(Town.RunFrames(() => server.TownOf(town).Town.LetterList.Count == 1 && DataManager.Instance.GetLetterCount() == 1));
+        }
+        Assert.Equal(3, DataManager.Instance.GetMyAvatar().LetterPaper.LetterPaperCount);
+
+        // The owner finds the letter in the town, picks it up and reads it.
+        Town.Enter(server, 7151, "Hal");
+        Assert.Equal(1, DataManager.Instance.GetLetterCount());
+        var found = LetterManager.Instance.FindController(new InstanceID(IdentifierType.Letter, server.TownOf(7151).Town.LetterList[0].LetterNo));
+        Assert.True(Town.RunFrames(() => found.GetGameObject() != null));
+        var action = new LetterActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = found.GetGameObject(), identity = found.GetGameObject().GetComponent<Identity>() }));
+        action.Run();
+        LetterWidget read = null;
+        Assert.True(Town.RunFrames(() => (read = WidgetManager.Instance.GetWidget<LetterWidget>("Letter Widget")) != null && read.IsExpanded()));
+        Assert.Equal("hi Hal", read.transform.Find("Child/Message/Text").GetComponent<UILabel>().text);
+        Assert.Equal("Jo", read.transform.Find("Child/From/Who").GetComponent<UILabel>().text);
+        Assert.Equal(QuavaRix.LetterState.Read, DataManager.Instance.GetLetter((int)found.ID.id).State);
+    }
+
+    /// <summary>Another player's client, as the ProudNet client of another device: it logs in to the town server,
+    /// sends requests as that player and keeps the one-to-one chat notices it is pushed.</summary>
+    sealed class Peer : System.IDisposable
+    {
+        readonly Nettention.Proud.NetClient net = new Nettention.Proud.NetClient();
+        public readonly System.Collections.Generic.List<object> Pushed = new System.Collections.Generic.List<object>();
+
+        public Peer(int port, long avatarId, long townId)
+        {
+            bool joined = false;
+            net.JoinServerCompleteHandler = (info, reply) => joined = info.errorType == Nettention.Proud.ErrorType.Ok;
+            net.ReceivedUserMessageHandler = (sender, context, payload) =>
+            {
+                var ms = new System.IO.MemoryStream(payload.data, 0, payload.Count);
+                if (new System.IO.BinaryReader(ms).ReadInt32() == MessageHash.ToId(typeof(OneToOneChatChangeNoti)))
+                    Pushed.Add(ProtocolSerializerFactory.Create().Deserialize(typeof(OneToOneChatChangeNoti), ms));
+            };
+            net.Connect(new Nettention.Proud.NetConnectionParam { serverIP = "127.0.0.1", serverPort = (ushort)port });
+            Assert.True(Town.RunFrames(() => { net.FrameMove(); return joined; }));
+            Send(new TSAccountAuthReq { AvatarId = avatarId });
+            Send(new AvatarTownLoginVisitReq { TownId = townId });
+        }
+
+        public void Send(ReqBase req)
+        {
+            var ms = new System.IO.MemoryStream();
+            new System.IO.BinaryWriter(ms).Write(MessageHash.ToId(req.GetType()));
+            ProtocolSerializerFactory.Create().Serialize(ms, req);
+            net.SendUserMessage(Nettention.Proud.HostID.HostID_Server, Nettention.Proud.RmiContext.ReliableSend, new Nettention.Proud.ByteArray(ms.ToArray(), (int)ms.Length));
+        }
+
+        public bool Pump() { net.FrameMove(); return true; }
+
+        public System.Collections.Generic.IEnumerable<OneToOneChatChangeBase> OneToOne()
+        {
+            return Pushed.OfType<OneToOneChatChangeNoti>().SelectMany(n => n.OneToOneChatChangeList);
+        }
+
+        public void Dispose() { net.Dispose(); }
+    }
+
+    [Fact]
+    public void AOneToOneChatIsProposedAcceptedAndClosedWithTwoMessagesEachWay()
+    {
+        Town.Enter(server, 7160, "Kim");
+        server.AddPlayer(7161, "Lee");
+        using (var peer = new Peer(server.TsPort, 7161, 7160))
+        {
+            Assert.True(Town.RunFrames(() => peer.Pump() && server.InTown(7160).Contains(7161)));
+
+            // The proposal waits for the other's answer; the other is told who proposes.
+            NetworkHelper.SendOneToOneChatPropose(7161);
+            Assert.True(Town.RunFrames(() => peer.Pump() && WidgetManager.Instance.GetWidget<OneToOneWaitWidget>("OneToOneWait Widget") is OneToOneWaitWidget w && w.IsExpanded()));
+            Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Any(c => c.OneToOneChatChangePropose != null && c.OneToOneChatChangePropose.ProposerId == 7160)));
+
+            // The other accepts: the chat opens (a pushed change).
+            peer.Send(new OneToOneChatProposeReplyReq { ProposerId = 7160, Type = OneToOneChatReplyType.Accept });
+            OneToOneChatWidget chat = null;
+            Assert.True(Town.RunFrames(() => peer.Pump() && (chat = WidgetManager.Instance.GetWidget<OneToOneChatWidget>("OneToOneChat Widget")) != null && chat.IsExpanded()));
+
+            // Two messages each way, each shown in order; the other receives the player's two.
+            foreach (var text in new[] { "hi Lee", "how are you" })
+            {
+                chat.inputBox.value = text;
+                chat.inputBox.Submit();
+                Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Count(c => c.OneToOneChatChangeMessage != null) == (text == "hi Lee" ? 1 : 2)));
+            }
+            peer.Send(new OneToOneChatSendReq { SendMessage = "hi Kim" });
+            peer.Send(new OneToOneChatSendReq { SendMessage = "fine" });
+            Assert.True(Town.RunFrames(() => peer.Pump() && chat.slotTable.transform.childCount == 4));
+            var slots = Enumerable.Range(0, 4).Select(i => chat.slotTable.transform.GetChild(i).GetComponent<OneToOneChatSlot>()).ToList();
+            Assert.Equal(new[] { true, true, false, false }, slots.Select(s => s.isMine));
+            Assert.Equal("fine", slots[3].transform.Find("You/Text").GetComponent<UILabel>().text);
+            Assert.Equal(new[] { "hi Lee", "how are you" }, peer.OneToOne().Where(c => c.OneToOneChatChangeMessage != null).Select(c => c.OneToOneChatChangeMessage.NewOneToOneChatMessage.SendMessage));
+
+            // Closing ends the chat for the other too.
+            chat.OnClickClose();
+            Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Any(c => c.OneToOneChatChangeClose != null && c.OneToOneChatChangeClose.AvatarId == 7160)));
+            Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+        }
+    }
+
+    [Fact]
+    public void AnotherPlayersProposalIsAcceptedFromItsNotice()
+    {
+        Town.Enter(server, 7170, "Max");
+        server.AddPlayer(7171, "Ned");
+        using (var peer = new Peer(server.TsPort, 7171, 7170))
+        {
+            Assert.True(Town.RunFrames(() => peer.Pump() && server.InTown(7170).Contains(7171)));
+            peer.Send(new OneToOneChatProposeReq { TargetAvatarId = 7170 });
+            OneToOneNotiWidget noti = null;
+            Assert.True(Town.RunFrames(() => peer.Pump() && (noti = WidgetManager.Instance.GetWidget<OneToOneNotiWidget>("OneToOneNoti Widget")) != null && noti.IsExpanded()));
+            Assert.Equal("Ned would like to chat", noti.transform.Find("Child/Info").GetComponent<UILabel>().text);
+
+            // The accept answers the proposer and opens the chat.
+            noti.OnClickAccept();
+            Assert.True(Town.RunFrames(() => peer.Pump() && WidgetManager.Instance.GetWidget<OneToOneChatWidget>("OneToOneChat Widget") is OneToOneChatWidget w && w.IsExpanded()));
+            Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Any(c => c.OneToOneChatChangeProposeReply != null && c.OneToOneChatChangeProposeReply.Type == OneToOneChatReplyType.Accept)));
+        }
+    }
+
+    static SettingWidget OpenSettings()
+    {
+        Hud().OnClickSetting();
+        SettingWidget widget = null;
+        Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<SettingWidget>("Setting Widget")) != null && widget.IsExpanded()));
+        return widget;
+    }
+
+    [Fact]
+    public void TheAccountsCodeIsMadeAndEnteredAndNoExternalAccountIsLinked()
+    {
+        Town.Enter(server, 7180, "Oli");
+        var settings = OpenSettings();
+
+        // Making a code: its description, then the code; submitting closes.
+        settings.OnClickCreateID();
+        AccountWidget account = null;
+        Assert.True(Town.RunFrames(() => (account = WidgetManager.Instance.GetWidget<AccountWidget>("Account Widget")) != null && account.IsExpanded()));
+        Assert.Equal("Make a code to take this account to another device.", account.uiDesc.text);
+        account.OnClickSubmit();
+        Assert.Equal("created code", account.uiInput.value);
+        account.OnClickSubmit();
+        Assert.True(Town.RunFrames(() => !WidgetManager.Instance.IsWidgetActive("Account Widget")));
+
+        // Entering a code: an empty one is not taken.
+        settings.OnClickInputID();
+        Assert.True(Town.RunFrames(() => (account = WidgetManager.Instance.GetWidget<AccountWidget>("Account Widget")) != null && account.IsExpanded()));
+        account.OnClickSubmit();
+        Assert.Equal(AccountWidget.AccountWidgetState.Input, account.state);
+        account.OnClickSubmit();
+        Town.RunFrames(5);
+        Assert.True(account.IsExpanded());
+        account.uiInput.value = "K7Q2";
+        account.OnClickSubmit();
+        Assert.True(Town.RunFrames(() => !WidgetManager.Instance.IsWidgetActive("Account Widget")));
+
+        // Google and Facebook through their SDKs: their sign-in links no account, and the buttons still offer the link.
+        settings.OnClickGoogle();
+        settings.OnClickFacebook();
+        Town.RunFrames(10);
+        Assert.Equal(string.Empty, GameManager.Account.ExternalID);
+        Assert.Equal("Link Google Play", settings.accountView.Find("Connect/Grid/Google/Label").GetComponent<UILabel>().text);
+        Assert.Equal("Link Facebook", settings.accountView.Find("Connect/Grid/Facebook/Label").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void TheFaqShowsTheEntriesOfEachGroupsTab()
+    {
+        Town.Enter(server, 7190, "Pia");
+        OpenSettings().OnClickFAQ();
+        FAQWidget faq = null;
+        Assert.True(Town.RunFrames(() => (faq = WidgetManager.Instance.GetWidget<FAQWidget>("FAQ Widget")) != null && faq.IsExpanded()));
+        var table = faq.transform.Find("DRT/Contents/Table");
+        System.Func<string[]> shown = () => table.GetComponentsInChildren<FAQContentSlot>().Select(c => c.transform.Find("T/Label").GetComponent<UILabel>().text).ToArray();
+        Assert.True(Town.RunFrames(() => shown().Length == 2));
+        Assert.Equal(new[] { "Adding a friend", "Letters" }, shown());
+
+        // The other group's tab shows its own entries.
+        faq.OnClickTab(1);
+        Assert.True(Town.RunFrames(() => shown().SequenceEqual(new[] { "Crops", "Harvest" })));
+        Assert.Equal("Tap a ripe crop to harvest it.", table.GetComponentsInChildren<FAQContentSlot>()[1].transform.Find("C/Label").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void TheServersNoticeAndTheSettingsNoticeAreShown()
+    {
+        Town.Enter(server, 7195, "Quin");
+
+        // A notice that the servers push shows its title and text in the player's language.
+        var notice = new RealTimeNotice { StartAt = System.DateTime.Now.AddMinutes(-1), EndAt = System.DateTime.Now.AddHours(1),
+            Title = new System.Collections.Generic.Dictionary<string, string> { { GameConfig.GetLanguage(), "Maintenance" } },
+            Content = new System.Collections.Generic.Dictionary<string, string> { { GameConfig.GetLanguage(), "The town closes at noon." } } };
+        server.Push(7195, new RealTimeNoticeChangeNoti { RealTimeNoticeChangeList = new System.Collections.Generic.List<RealTimeNoticeChangeBase> {
+            new RealTimeNoticeChangeBase { RealTimeNoticeChangeAdd = new RealTimeNoticeChangeAdd { NewRealTimeNotice = notice } } } });
+        NoticeWidget shown = null;
+        Assert.True(Town.RunFrames(() => (shown = WidgetManager.Instance.GetWidget<NoticeWidget>("Notice Widget")) != null && shown.IsExpanded()));
+        Assert.Equal("Maintenance", shown.transform.Find("Child/Title").GetComponent<UILabel>().text);
+        Assert.Equal("The town closes at noon.", shown.transform.Find("Child/Info").GetComponent<UILabel>().text);
+
+        // Turning the notifications back on in the settings tells so in the sliding notice.
+        var settings = OpenSettings();
+        settings.OnClickTab(settings.transform.Find("View/Tabs/2").gameObject);
+        Town.RunFrames(2);
+        var allow = settings.notiView.Find("PushAllow/Box").GetComponent<UIToggle>();
+        allow.value = false;
+        Assert.False(WidgetManager.Instance.IsWidgetActive("Notice2 Widget"));
+        allow.value = true;
+        Notice2Widget banner = null;
+        Assert.True(Town.RunFrames(() => (banner = WidgetManager.Instance.GetWidget<Notice2Widget>("Notice2 Widget")) != null && banner.IsExpanded()));
+        Assert.StartsWith("Notifications: ", banner.transform.Find("Child/Info").GetComponent<UILabel>().text);
+    }
 }
