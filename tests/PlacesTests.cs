@@ -23,11 +23,10 @@ public class PlacesTests : IClassFixture<LoginServer>
         if (coins >= 0)
             player.Avatar.AvatarMoney.Coin = coins;
         player.Town.FieldPoint = fieldPoints;
-        CylarixHubPlugin.SetShardId(avatarId.ToString());
-        Town.ToTitle();
-        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
+        Town.Login(avatarId);
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
             && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
+        Town.CloseLoginPopups();
         return player;
     }
 

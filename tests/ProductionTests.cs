@@ -232,6 +232,64 @@ public class ProductionTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void SpecialtyMakerIsLimitedToFriendsHelp()
+    {
+        // A maker at work (its product collected, the next one making): its widget's setting, sent on close.
+        var player = Enter(5117, "Picky", p => p.Town.SpecialtyMakerList[0].FinishAt = DateTime.Now.AddHours(1));
+        var maker = ManagerBase<SpecialtyMakerManager>.Instance.FindController(player.Town.SpecialtyMakerList[0].SpecialtyMakerNo);
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(maker.GetGameObject()));
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyWidget>("Specialty Widget");
+        var check = widget.transform.Find("Child/Inner/Setting/Friend/Box/Check").gameObject;
+        Assert.True(Town.RunFrames(() => widget.transform.Find("Child/Title/Label").GetComponent<UILabel>().text == maker.GetData().SpecialtyMakerRef.L10N().ExtName));
+        Assert.True(widget.transform.Find("Child/Inner/Setting").gameObject.activeSelf);
+        Assert.False(check.activeSelf);
+
+        widget.OnToggleFriendOnly();
+        Assert.True(check.activeSelf);
+        widget.OnClickClose();
+        Assert.True(Town.RunFrames(() => maker.GetData().HanderTargetType == QuavaRix.SpecialtyMakerHanderTargetType.Friend));
+        Assert.Equal(QuavaRix.SpecialtyMakerHanderTargetType.Friend, player.Town.SpecialtyMakerList[0].HanderTarget);
+    }
+
+    [Fact]
+    public void StorageItemsTooltipShowsEachAndTakesToItsFarm()
+    {
+        // A carrot seed too, whose crop opens at a level the player has not reached.
+        var player = Enter(5113, "Looker", p => { p.Avatar.Silo.SiloItemList.Add(new QuavaRix.SiloItem { SiloItemRef = 1103, SiloItemCount = 1 }); p.Avatar.Silo.TypeCount++; });
+        ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").OnClickStorage();
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Storage Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<StorageWidget>("Storage Widget");
+        Assert.True(Town.RunFrames(() => widget.uiGrid.ViewCells.Count() == 3));
+        StorageItemSlot Slot(int refId) => widget.uiGrid.ViewCells.Cast<StorageItemSlot>().Single(c => c.data.RefID == refId);
+        TooltipStorageItem Press(int refId)
+        {
+            Slot(refId).OnPressItemSlot();
+            var tip = ManagerBase<WidgetManager>.Instance.GetWidget<TooltipStorageItem>("Tooltip Storage Item");
+            Assert.True(Town.RunFrames(() => tip != null && tip.gameObject.activeSelf && tip.title == BlueprintStorage.Instance.Tables.Stuff[refId].L10N().ExtName));
+            return tip;
+        }
+
+        // Each seed pressed: its name, the count held, and the shortcut to a farm.
+        foreach (int seed in new[] { 1101, 1102 })
+        {
+            var tip = Press(seed);
+            Assert.Equal(Me.SeedStorage.FindItemByRefID(seed).ToString(), tip.transform.Find("Child/Have").GetComponent<UILabel>().text);
+            Assert.True(tip.transform.Find("Child/ShortCut/Button").gameObject.activeSelf);
+            Assert.False(tip.transform.Find("Child/Locked").gameObject.activeSelf);
+        }
+
+        // The carrot's level is not reached: locked, and no shortcut.
+        var carrot = Press(1103);
+        Assert.True(carrot.transform.Find("Child/Locked").gameObject.activeSelf);
+        Assert.False(carrot.transform.Find("Child/ShortCut/Button").gameObject.activeSelf);
+
+        // The wheat's shortcut takes the player to an empty plot, whose seed picker opens.
+        Press(1101).OnClickShortCut();
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Crop Seed Widget")));
+    }
+
+    [Fact]
     public void SkillLevelsUpForItsCoins()
     {
         // A player past the first level whose farm skill has the experience its next level takes.
@@ -251,6 +309,142 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.AvatarSkills.First(k => k.SkillType == SkillType.Farm).SkillLevel == 2));
         Assert.Equal(coins - 100, Me.Money.Coin);
         Assert.True(Town.RunFrames(() => view.transform.Find("Grid/Farm/Title/Star/Level").GetComponent<UILabel>().text == "2"));
+    }
+
+    [Fact]
+    public void SpecialtyMakersGiveTheirProductsToTheBarnAndOneIsUpgraded()
+    {
+        var player = Enter(5112, "Jammer");
+        var makers = player.Town.SpecialtyMakerList.Select(m => ManagerBase<SpecialtyMakerManager>.Instance.FindController(m.SpecialtyMakerNo)).ToArray();
+        Assert.Equal(2, makers.Length);
+        var products = makers.Select(m => m.GetData().SpecialtyMakerRef.Stuff.ItemRef).ToArray();
+
+        // A tap on a maker whose product is made collects it into the barn; the maker starts the next.
+        foreach (var maker in makers)
+        {
+            Assert.True(Town.RunFrames(() => !maker.GetData().IsLocked() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+            Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(maker.GetGameObject()));
+        }
+        Assert.True(Town.RunFrames(() => products.All(p => Me.StuffStorage.FindItemByRefID(p) == 1) && makers.All(m => !m.GetData().HasProduct() && !m.GetData().IsLocked())));
+
+        // Making now: a tap opens its widget, whose upgrade takes the next grade for the product just made.
+        var first = makers[0];
+        var next = BlueprintStorage.Instance.GetNextSpecialty(first.GetData().SpecialtyMakerRef.GroupID, first.GetData().SpecialtyMakerRef.Grade);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(first.GetGameObject()));
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyWidget>("Specialty Widget");
+        Assert.True(Town.RunFrames(() => widget.transform.Find("Child/Upgrade").gameObject.activeSelf));
+        widget.OnClickUpgrade();
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Upgrade Widget")));
+        var upgrade = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyUpgradeWidget>("Specialty Upgrade Widget");
+        Assert.True(Town.RunFrames(() => upgrade.IsExpanded() && upgrade.transform.Find("Child/UpgradeView/UpgradeBtn").GetComponent<TButtonEnabler>().enableButton));
+        upgrade.OnClickUpgradeConfirm();
+        Assert.True(Town.RunFrames(() => first.GetData().SpecialtyMakerRef.ID == next.ID));
+        Assert.Equal(0, Me.StuffStorage.FindItemByRefID(products[0]));
+        Assert.Equal(1, Me.StuffStorage.FindItemByRefID(products[1]));
+        // The upgrade's banner floats over the maker while the camera looks at it.
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetUIStateBase() is UIStateSpecialtyUpgrade));
+        var floating = (GameObject)typeof(UIStateSpecialtyUpgrade).GetField("widgetObj", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .GetValue(ManagerBase<UIManager>.Instance.GetUIStateBase());
+        Assert.Equal(first.GetGameObject().transform, floating.GetComponent<TFollowObject>().target);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+    }
+
+    [Fact]
+    public void LaboratoryExchangesTwoGoodsForSkillTickets()
+    {
+        Enter(5114, "Chemist");
+        int tickets = Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill);
+
+        // A tap on the laboratory opens the skills; their second tab is the ticket exchange.
+        var lab = ManagerBase<BuildingManager>.Instance.FindLaboratoryController().GetGameObject();
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(lab));
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Skill Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SkillWidget>("Skill Widget");
+        widget.ChangeTab((int)SkillWidget.SkillTab.Exchange);
+        var view = widget.transform.Find("Child/Views/1").GetComponent<SkillExchangeView>();
+        Assert.Equal(2, view.itemGrid.childCount);
+
+        // Each good picked (one of it, all the barn holds) and exchanged for its row's tickets.
+        foreach (var row in BlueprintStorage.Instance.Tables.SkillTicketExchange.Records.Values.ToList())
+        {
+            Assert.Equal(1, Me.StuffStorage.FindItemByRefID(row.StuffID));
+            view.OnClickItem(view.itemGrid.Find(row.StuffID.ToString("D6")).gameObject);
+            Assert.Equal(1, view.itemQtySpinner.value);
+            Assert.True(view.btnExchange.enableButton);
+            view.OnClickTicketExchange();
+            Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(row.StuffID) == 0 && view.btnSpinnerUp.enableButton));
+            tickets += row.Ticket.Count;
+            Assert.Equal(tickets, Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill));
+            Assert.Equal(tickets.ToString(), view.curPointView.Find("Value").GetComponent<UILabel>().text);
+        }
+
+        // A good the barn no longer holds: nothing to exchange, the button stays off.
+        view.OnClickItem(view.itemGrid.GetChild(0).gameObject);
+        Assert.Equal(0, view.itemQtySpinner.value);
+        Assert.False(view.btnExchange.enableButton);
+    }
+
+    [Fact]
+    public void FacilitiesShowTheirNameAndFieldPointsWhenTapped()
+    {
+        var player = Enter(5115, "Builder");
+        var facilities = player.Town.FacilityList.Select(f => ManagerBase<FacilityManager>.Instance.FindController(f.FacilityNo)).ToArray();
+        Assert.Equal(2, facilities.Length);
+
+        // A tap on each: its tooltip over it, with its name, and its field points when it has any.
+        foreach (var facility in facilities)
+        {
+            var row = facility.GetData().FacilityRef;
+            Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && facility.GetGameObject() != null));
+            Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(facility.GetGameObject()));
+            Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Tooltip Outdoor Prop")));
+            var tip = ManagerBase<WidgetManager>.Instance.GetWidget<TooltipOutdoorProp>("Tooltip Outdoor Prop");
+            Assert.True(Town.RunFrames(() => tip.transform.Find("Child/Desc").GetComponent<UILabel>().text == row.L10N().ExtName));
+            Assert.Equal(facility.GetGameObject().transform, tip.GetComponent<TFollowObject>().target);
+            Assert.Equal(row.FieldPoint != 0, tip.transform.Find("Child/SubFrame").gameObject.activeSelf);
+            if (row.FieldPoint != 0)
+                Assert.Equal(row.FieldPoint.ToString(), tip.transform.Find("Child/SubFrame/Value").GetComponent<UILabel>().text);
+            // It closes itself after a second.
+            Assert.True(Town.RunFrames(() => !tip.transform.Find("Child").gameObject.activeSelf));
+        }
+    }
+
+    [Fact]
+    public void SkillShortOfTicketsTakesThemFromTheExchange()
+    {
+        // The farm skill at its second level, with the experience its next takes, and no skill ticket.
+        Enter(5118, "Student", p => { p.Avatar.AvatarLevel.Level = 4; var farm = p.Avatar.SkillList.First(k => k.SkillType == SkillType.Farm); farm.SkillLevel = 2; farm.SkillExp = 20; });
+        int coins = Me.Money.Coin;
+        ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").OnClickSkill();
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Skill Widget")));
+        var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SkillWidget>("Skill Widget");
+        var view = widget.transform.Find("Child/Views/0").GetComponent<SkillView>();
+        Assert.True(Town.RunFrames(() => view.transform.Find("Grid").childCount == 4));
+        var levelUp = view.transform.Find("Tooltip/LevelUp/LevelUp").GetComponent<TButtonEnabler>();
+
+        // Two tickets short: the level-up is off, the tickets' plus shown.
+        view.transform.Find("Grid/Farm").GetComponent<SkillSlot>().OnClickLevelUp();
+        Assert.False(levelUp.enableButton);
+        Assert.True(view.transform.Find("Tooltip/LevelUp/Point/Plus").gameObject.activeSelf);
+
+        // To the exchange: the toast, good for two tickets.
+        view.OnClickGoExchange();
+        var exchange = widget.transform.Find("Child/Views/1").GetComponent<SkillExchangeView>();
+        Assert.True(exchange.gameObject.activeSelf);
+        exchange.OnClickItem(exchange.itemGrid.Find("002104").gameObject);
+        exchange.OnClickTicketExchange();
+        Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill) == 2 && exchange.btnSpinnerUp.enableButton));
+
+        // Back to the skills: the level-up is open now and takes the coins and the tickets.
+        widget.ChangeTab((int)SkillWidget.SkillTab.Skill);
+        view.transform.Find("Grid/Farm").GetComponent<SkillSlot>().OnClickLevelUp();
+        Assert.True(levelUp.enableButton);
+        view.OnClickLevelUp();
+        Assert.True(Town.RunFrames(() => Me.AvatarSkills.First(k => k.SkillType == SkillType.Farm).SkillLevel == 3));
+        Assert.Equal(coins - 200, Me.Money.Coin);
+        Assert.Equal(0, Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill));
     }
 
     GameObject[] Plot(GameServer.Player player) { return Plots(player, 2); }

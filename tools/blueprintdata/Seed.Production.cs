@@ -1,6 +1,7 @@
 // Table records of the production jobs: crops and their seeds (silo items), factory recipes and their
 // products (barn items), the silo and barn grades, skills and the skill ticket exchange, ranches, livestock and
-// their feed and products, fruit trees and their fruit.
+// their feed and products, fruit trees and their fruit, specialty makers and their products, the laboratory,
+// facilities.
 using QuavaRix.Blueprint;
 using L10N = QuavaRix.Blueprint.L10N;
 
@@ -41,10 +42,12 @@ static partial class Program
             t.L10N.WareHouse.Records[w.id] = new L10N.WareHouse { ID = w.id, ExtName = w.text };
         }
 
-        // Skills: each of the four at levels 1 to 3; a level's Exp is what it takes to reach the next (0 at the top).
+        // Skills: each of the four at levels 1 to 3; a level's Exp is what it takes to reach the next (0 at the top), and
+        // the second level's takes two skill tickets too.
         foreach (SkillType type in new[] { SkillType.Farm, SkillType.Factory, SkillType.Ranch, SkillType.Tree })
             for (short lv = 1; lv <= 3; lv++)
-                t.Skill.Records[4000 + (int)type * 10 + lv] = new Skill { SkillType = type, SkillLevel = lv, Exp = lv < 3 ? 10 * lv : 0, CostCoin = 100 * lv, ExpBoostPml = 50 * (lv - 1), TimeBoostPml = 50 * (lv - 1) };
+                t.Skill.Records[4000 + (int)type * 10 + lv] = new Skill { SkillType = type, SkillLevel = lv, Exp = lv < 3 ? 10 * lv : 0, CostCoin = 100 * lv, ExpBoostPml = 50 * (lv - 1), TimeBoostPml = 50 * (lv - 1),
+                    CostTicket = lv == 2 ? new QuavaRix.MaterialItem { ItemRef = 4901, Count = 2 } : null };
 
         // A ranch of each kind that holds livestock, and its animals (their models are Livestock_<name>), with their
         // feed and product (barn goods).
@@ -73,5 +76,42 @@ static partial class Program
             t.Stuff.Records[f.fruit] = new Stuff { ID = f.fruit, Name = f.fruitName, Type = StuffType.Silo, Exp = 1, LevLimit = 1, Price = 20, Desc = f.fruitText };
             t.L10N.Stuff.Records[f.fruit] = new L10N.Stuff { ID = f.fruit, ExtName = f.fruitText, Desc = f.fruitText };
         }
+
+        // Specialty makers: two groups of two grades; each makes its product (a barn item, named Stuff_Specialty_* as the
+        // storage tooltip finds its maker by), and the next grade takes one of it.
+        foreach (var m in new (int group, string name, string text, int product, string productName, string productText)[] {
+            (71, "Specialty_JamMaker", "Jam maker", 2301, "Stuff_Specialty_Jam", "Jam"), (72, "Specialty_HoneyMaker", "Honey maker", 2302, "Stuff_Specialty_Honey", "Honey") })
+        {
+            for (short grade = 1; grade <= 2; grade++)
+            {
+                int id = m.group * 100 + grade;
+                t.Specialty.Records[id] = new Specialty { ID = id, Exterior = m.name, Area = new QuavaRix.GrSize { Width = 2, Height = 2 }, PivotOffset = new QuavaRix.Vector2f(),
+                    LevLimit = 1, Shop = true, PriceCoin = 500, ProcessTime = 60 / grade, Stuff = new QuavaRix.MaterialItem { ItemRef = m.product, Count = 1 }, BundleNumber = -1,
+                    GroupID = m.group, Grade = grade, Material1 = new QuavaRix.MaterialItem { ItemRef = grade == 1 ? 0 : m.product, Count = (short)(grade == 1 ? 0 : 1) },
+                    Material2 = new QuavaRix.MaterialItem(), Material3 = new QuavaRix.MaterialItem() };
+                t.L10N.Specialty.Records[id] = new L10N.Specialty { ID = id, ExtName = m.text, Desc = m.text };
+            }
+            t.Stuff.Records[m.product] = new Stuff { ID = m.product, Name = m.productName, Type = StuffType.Barn, Exp = 3, LevLimit = 1, Price = 60, Desc = m.productText };
+            t.L10N.Stuff.Records[m.product] = new L10N.Stuff { ID = m.product, ExtName = m.productText, Desc = m.productText };
+        }
+
+        // The laboratory, where the skills are learnt (its first grade's ID is its group's, as the props list looks it
+        // up by group); its skill tickets, and two barn goods the exchange takes for them.
+        t.Laboratory.Records[1] = new Laboratory { ID = 1, GroupID = 1, Grade = 1, Exterior = "Laboratory_01", Area = new QuavaRix.GrSize { Width = 4, Height = 4 },
+            PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, Price = 1000, BundleNumber = -1 };
+        t.L10N.Laboratory.Records[1] = new L10N.Laboratory { ID = 1, ExtName = "Laboratory" };
+        t.Ticket.Records[4901] = new Ticket { ID = 4901, Type = TicketType.Skill, Name = "Ticket_Skill", LevLimit = 1, Crystal = 5, Grade = TicketGrade.B };
+        t.L10N.Ticket.Records[4901] = new L10N.Ticket { ID = 4901, ExtName = "Skill Ticket", Desc = "Skill Ticket" };
+        foreach (var (stuff, tickets) in new (int, short)[] { (2103, 1), (2104, 2) })
+            t.SkillTicketExchange.Records[stuff] = new SkillTicketExchange { StuffID = stuff, Ticket = new QuavaRix.RewardItem { ItemRef = 4901, Count = tickets } };
+
+        // Facilities: a fence (of no field points) and a well.
+        t.Facility.Records[9101] = new Facility { ID = 9101, Exterior = "Facility_Fence", Area = new QuavaRix.GrSize { Width = 2, Height = 2 }, PivotOffset = new QuavaRix.Vector2f(),
+            LevLimit = 1, MaxQty = 5, PriceCoin = 100, SortingOrder = 1, BundleNumber = -1, FieldPoint = 0, Material1 = new QuavaRix.MaterialItem { ItemRef = 2103, Count = 1 } };
+        t.Facility.Records[9102] = new Facility { ID = 9102, Exterior = "Facility_Well", Area = new QuavaRix.GrSize { Width = 2, Height = 2 }, PivotOffset = new QuavaRix.Vector2f(),
+            LevLimit = 1, MaxQty = 5, PriceCoin = 200, SortingOrder = 2, BundleNumber = -1, FieldPoint = 2, Material1 = new QuavaRix.MaterialItem { ItemRef = 2104, Count = 1 },
+            Material2 = new QuavaRix.MaterialItem { ItemRef = 20122, Count = 2 } };
+        t.L10N.Facility.Records[9101] = new L10N.Facility { ID = 9101, ExtName = "Fence" };
+        t.L10N.Facility.Records[9102] = new L10N.Facility { ID = 9102, ExtName = "Well" };
 }
 }
