@@ -24,9 +24,12 @@ public class PlacesTests : IClassFixture<LoginServer>
             player.Avatar.AvatarMoney.Coin = coins;
         player.Town.FieldPoint = fieldPoints;
         Town.Login(avatarId);
+        // Above level 5 the login's event popups may open as soon as the town is ready: they are closed first.
+        Assert.True(Town.RunFrames(() => (UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
+            && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")) || WidgetManager.Instance.IsWidgetActive("Login Event Widget")));
+        Town.CloseLoginPopups();
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
             && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
-        Town.CloseLoginPopups();
         return player;
     }
 
