@@ -17,5 +17,48 @@ static partial class Program
         foreach (AvatarPreferenceType type in System.Enum.GetValues(typeof(AvatarPreferenceType)))
             if (type != AvatarPreferenceType.Undefined)
                 t.AvatarPreference.Records[type] = new AvatarPreference { Type = type, Push = type != AvatarPreferenceType.RaftHelp };
+
+        // The tutorial's first steps (CutsceneManager plays "T_" + Name, in the order of their IDs), and the NPCs they
+        // meet: each an agent standing at its fixed waypoint (Map13.Npc.xml), talking from its dialog script.
+        t.Tutorial.Records[1] = new Tutorial { ID = 1, Name = "GreetJames", Activation = true, LevLimit = 1 };
+        t.Tutorial.Records[2] = new Tutorial { ID = 2, Name = "MeetWiz", Activation = true, LevLimit = 1 };
+        foreach (var npc in new[] { (1000, "NPC_James", "James"), (2001, "NPC_Wiz", "Wiz"), (1053, "NPC_Pierre", "Pierre") })
+        {
+            t.Npc.Records[npc.Item1] = new Npc { ID = npc.Item1, Name = npc.Item2, Active = true, BoneName = "human", AnimSets = new System.Collections.Generic.List<string> { "human" },
+                DefaultAgentState = "OutdoorFixed_Default", DialogFiles = new System.Collections.Generic.List<string> { npc.Item3 } };
+            t.L10N.Npc.Records[npc.Item1] = new QuavaRix.Blueprint.L10N.Npc { ID = npc.Item1, ExtName = npc.Item3 };
+        }
+        t.L10N.Dialog.Records["t0_greet_1"] = new QuavaRix.Blueprint.L10N.Dialog { ID = "t0_greet_1", Text01 = "Welcome to town! I am James, the station master." };
+        t.L10N.Dialog.Records["t00_meet_1"] = new QuavaRix.Blueprint.L10N.Dialog { ID = "t00_meet_1", Text01 = "Hello there, I am Wiz." };
+        t.L10N.Dialog.Records["t00_greet_pierre_1"] = new QuavaRix.Blueprint.L10N.Dialog { ID = "t00_greet_pierre_1", Text01 = "And I am Pierre, the craftsman." };
+
+        // The one-to-one chat's and the letters' texts.
+        foreach (var (key, text) in new[] {
+            ("Alert_OneToOne_Wait", "Waiting for an answer"), ("Alert_OneToOne_Block", "This player takes no one-to-one chat"),
+            ("Chat_OneToOne_Info", "{0} would like to chat"), ("Chat_OneToOne_Denied", "The chat was declined"),
+            ("Chat_OneToOne_Start", "The chat has begun"), ("Chat_OneToOne_End", "The chat has ended"), ("Tutorial_ClickHere", "Tap here"),
+            ("Letter_GuideToWrite", "A letter can't be left here. Walk to a free spot?"), ("Letter_AutoDeleteAfter", "Gone in {0}"),
+            ("HudLetter_MaxCount", "Full") })
+            t.L10N.UIString.Records[key] = new QuavaRix.Blueprint.L10N.UIString { Name = key, T = text };
+
+        // The help: two groups (a tab each) of two entries.
+        foreach (var (id, group, title, sub, info) in new[] {
+            (1, 1, "Friends", "Adding a friend", "Search a friend by the id that the profile shows."),
+            (2, 1, "Friends", "Letters", "Leave a letter in a friend's town."),
+            (3, 2, "Farming", "Crops", "Plant seeds in a plot and water them."),
+            (4, 2, "Farming", "Harvest", "Tap a ripe crop to harvest it.") })
+        {
+            t.FAQ.Records[id] = new FAQ { ID = id, GroupID = group, Level = 1 };
+            t.L10N.FAQ.Records[id] = new QuavaRix.Blueprint.L10N.FAQ { ID = id, Title = title, SubTitle = sub, Info = info };
+        }
+
+        // The account's and the notices' texts.
+        foreach (var (key, text) in new[] {
+            ("Password_Title", "Account code"), ("Password_Input", "Enter the code"), ("AvatarReset_Desc1", "Make a code to take this account to another device."),
+            ("AvatarReset_Desc2", "Your code"), ("Password_Desc3", "Enter the code of the account to load."), ("Password_Desc4", "The code"),
+            ("Setting_GooglePlayConnected", "Google Play linked"), ("Setting_GooglePlayDisconnected", "Link Google Play"),
+            ("Setting_Facebook_Connected", "Facebook linked"), ("Setting_Facebook_Disconnected", "Link Facebook"),
+            ("Setting_PushNotice", "Notifications: {0}") })
+            t.L10N.UIString.Records[key] = new QuavaRix.Blueprint.L10N.UIString { Name = key, T = text };
     }
 }
