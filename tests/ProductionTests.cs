@@ -252,6 +252,47 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.Equal(QuavaRix.SpecialtyMakerHanderTargetType.Friend, player.Town.SpecialtyMakerList[0].HanderTarget);
     }
 
+    /// <summary>A maker at work (its product not collected yet) opened, and its upgrade, short of that product.</summary>
+    GameServer.Player OpenUpgradeShortOfTheProduct(long avatarId, string nickname, int crystals, out SpecialtyUpgradeWidget upgrade)
+    {
+        var player = Enter(avatarId, nickname, p => { p.Town.SpecialtyMakerList[0].FinishAt = DateTime.Now.AddHours(1); p.Avatar.AvatarMoney.Crystal = crystals; });
+        var maker = ManagerBase<SpecialtyMakerManager>.Instance.FindController(player.Town.SpecialtyMakerList[0].SpecialtyMakerNo);
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(maker.GetGameObject()));
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget")));
+        ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyWidget>("Specialty Widget").OnClickUpgrade();
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Upgrade Widget")));
+        var widget = upgrade = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyUpgradeWidget>("Specialty Upgrade Widget");
+        Assert.True(Town.RunFrames(() => widget.IsExpanded()));
+        Assert.Equal("0/1", upgrade.transform.Find("Child/UpgradeView/Req/0/Qtys").GetComponent<UILabel>().text);
+        Assert.False(upgrade.transform.Find("Child/UpgradeView/UpgradeBtn").GetComponent<TButtonEnabler>().enableButton);
+        return player;
+    }
+
+    [Fact]
+    public void SpecialtyUpgradeBuysTheShortProductWithCrystals()
+    {
+        var player = OpenUpgradeShortOfTheProduct(5119, "Rich", 100, out var upgrade);
+        var product = BlueprintStorage.Instance.Tables.Specialty[player.Town.SpecialtyMakerList[0].SpecialtyRef].Stuff.ItemRef;
+        int price = BlueprintStorage.Instance.Tables.Stuff[product].CrystalCost;
+        var slot = upgrade.transform.Find("Child/UpgradeView/Req/0").gameObject;
+        Assert.Equal(price.ToString(), slot.transform.Find("Crystal/Crystal/Qtys").GetComponent<UILabel>().text);
+
+        // The shortfall bought: the product is in the barn, the crystals spent, and the upgrade opens.
+        upgrade.OnClickCrystal(slot);
+        Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(product) == 1 && upgrade.transform.Find("Child/UpgradeView/UpgradeBtn").GetComponent<TButtonEnabler>().enableButton));
+        Assert.Equal(100 - price, Me.Money.Crystal);
+        Assert.True(slot.transform.Find("Crystal/Check").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void SpecialtyUpgradeShortOfCrystalsOpensTheDiamondShop()
+    {
+        var player = OpenUpgradeShortOfTheProduct(5120, "Poor", 0, out var upgrade);
+        upgrade.OnClickCrystal(upgrade.transform.Find("Child/UpgradeView/Req/0").gameObject);
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Diamond Shop Widget")));
+        Assert.Equal(0, Me.StuffStorage.FindItemByRefID(BlueprintStorage.Instance.Tables.Specialty[player.Town.SpecialtyMakerList[0].SpecialtyRef].Stuff.ItemRef));
+    }
+
     [Fact]
     public void StorageItemsTooltipShowsEachAndTakesToItsFarm()
     {

@@ -10,7 +10,7 @@ namespace QuavaRix
   /// <summary>
   /// Reply to BarnItemBuyNowReq: result code, money changes and barn changes, each optional.
   /// </summary>
-  public class BarnItemBuyNowAck : AckBase
+  public class BarnItemBuyNowAck : AckBase, TBase
   {
     private BarnResult _Result;
     private List<AvatarMoneyChangeBase> _MoneyChangeList;

@@ -10,7 +10,7 @@ namespace QuavaRix
   /// <summary>
   /// 아이템 즉시구매.
   /// </summary>
-  public class BarnItemBuyNowReq : ReqBase
+  public class BarnItemBuyNowReq : ReqBase, TBase
   {
     /// <summary>
     /// ItemList and CostCrystal are both optional; an unset cost reads as 0 on the other side.

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the production jobs. Crops planted on farm plots and collected into the
 // silo, products made in a factory from silo or barn items and collected into the barn, specialty products
-// collected into the barn, their makers upgraded and their helpers limited to friends, barn goods exchanged for skill tickets, livestock fed from the
+// collected into the barn, their makers upgraded and their helpers limited to friends, barn goods exchanged for skill tickets or bought with crystals, livestock fed from the
 // barn and their products collected into it, fruit picked from trees into the silo; what a new player's silo, barn,
 // ranch, trees, specialty makers, laboratory and facilities hold. The changes are taken from the request, the
 // tables and the player's saved state.
@@ -96,6 +96,14 @@ public partial class GameServer
             maker.HanderTarget = req.HanderTarget;
             return new SpecialtyMakerHanderTargetAck { Result = SpecialtyResult.OK, SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase {
                 SpecialtyMakerChangeHanderTarget = new SpecialtyMakerChangeHanderTarget { SpecialtyMakerNo = maker.SpecialtyMakerNo, HanderTarget = maker.HanderTarget } } } };
+        });
+        // Barn goods a player is short of, bought with crystals (their table's crystal cost).
+        On<BarnItemBuyNowReq>((player, req) =>
+        {
+            if (req.CostCrystal > player.Avatar.AvatarMoney.Crystal)
+                return new BarnItemBuyNowAck { Result = BarnResult.UnderflowCrystal };
+            return new BarnItemBuyNowAck { Result = BarnResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -req.CostCrystal) },
+                BarnChangeList = req.ItemList.Select(m => Stuff(player, m.ItemRef, m.Count)).ToList() };
         });
         // A maker takes the next grade of its group, for that grade's materials from the barn.
         On<SpecialtyMakerUpgradeReq>((player, req) =>

@@ -91,7 +91,7 @@ static partial class Program
                     Material2 = new QuavaRix.MaterialItem(), Material3 = new QuavaRix.MaterialItem() };
                 t.L10N.Specialty.Records[id] = new L10N.Specialty { ID = id, ExtName = m.text, Desc = m.text };
             }
-            t.Stuff.Records[m.product] = new Stuff { ID = m.product, Name = m.productName, Type = StuffType.Barn, Exp = 3, LevLimit = 1, Price = 60, Desc = m.productText };
+            t.Stuff.Records[m.product] = new Stuff { ID = m.product, Name = m.productName, Type = StuffType.Barn, Exp = 3, LevLimit = 1, Price = 60, CrystalCost = 5, Desc = m.productText };
             t.L10N.Stuff.Records[m.product] = new L10N.Stuff { ID = m.product, ExtName = m.productText, Desc = m.productText };
         }
 
