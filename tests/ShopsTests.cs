@@ -12,6 +12,19 @@ public class ShopsTests : IClassFixture<LoginServer>
 
     static MyAvatarData Me { get { return ManagerBase<DataManager>.Instance.GetMyAvatar(); } }
 
+    /// <summary>Into the town as Town.Enter does, a player whose saved state is first changed (coins spent, say).</summary>
+    GameServer.Player Enter(long avatarId, string nickname, System.Action<GameServer.Player> change)
+    {
+        var player = server.AddPlayer(avatarId, nickname);
+        change(player);
+        CylarixHubPlugin.SetShardId(avatarId.ToString());
+        Town.ToTitle();
+        Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId));
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && ManagerBase<DataManager>.Instance.townLoadFinished
+            && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
+        return player;
+    }
+
     static T Widget<T>(string id) where T : WidgetBase
     {
         return ManagerBase<WidgetManager>.Instance.GetWidget<T>(id);
@@ -307,5 +320,243 @@ public class ShopsTests : IClassFixture<LoginServer>
         widget.uiInput.value = "Welcome";
         widget.OnClickOK();
         Assert.True(Town.RunFrames(() => player.Town.NamePlateList[0].Text == "Welcome" && ManagerBase<NamePlateManager>.Instance.FindController(1).GetData().NamePlateDesc == "Welcome"));
+    }
+
+    [Fact]
+    public void PropStoreSellsABenchAndALampBoughtNowIntoPlace()
+    {
+        var player = Town.Enter(server, 5110, "Props");
+        var data = ManagerBase<DataManager>.Instance;
+        GameManager.Scene.CameraController.SetLookAtGround(MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(40, 40), 0f));
+        Town.RunFrames(30);
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickPropStore();
+        var store = Opened<PropStoreWidget>("Prop Store Widget");
+
+        // The themes, each with its two picks; the first theme's items.
+        var themes = store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().ToList();
+        Assert.Equal(new[] { "Garden", "Street" }, themes.Select(t => t.transform.Find("Name/Label").GetComponent<UILabel>().text));
+        Assert.Equal("3", themes[0].transform.Find("SelectPick/2/Count").GetComponent<UILabel>().text);
+        Click(themes[0].transform);
+        Assert.Equal(3, store.itemGrid.Items.Count);
+        var cells = store.itemGrid.ViewCells.Cast<PropStoreSlot>().ToList();
+        Assert.Equal("Bench", store.transform.Find("Child/R/Label").GetComponent<UILabel>().text);
+        Assert.NotNull(UIManager.Instance.propStoreCam);
+
+        // The bench, bought for its coins into storage.
+        int coin = Me.Money.Coin;
+        store.OnClickBuy(store.transform.Find("Child/R/Buttons/Buy").gameObject);
+        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(9601) == 1 && Me.Money.Coin == coin - 100 && !store.isRequetLock));
+
+        // The lamp, chosen and bought now: placed where the camera looks, bought as it is placed.
+        Click(store.itemGrid.ViewCells.Cast<PropStoreSlot>().First(c => c.itemData.ItemRefId == 9602).transform);
+        Assert.Equal("Lamp", store.transform.Find("Child/R/Label").GetComponent<UILabel>().text);
+        store.OnClickBuyNow();
+        Town.RunFrames(3);
+        var state = (UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase();
+        state.OkPlace();
+        Assert.True(Town.RunFrames(() => player.Town.FieldDecoList.Any(d => d.ArtifactRef == 9602) && Me.Money.Coin == coin - 300
+            && data.GetMyAvatar().GetUnusedArtifactItemCount(9602) == 0 && FieldDecoManager.Instance.FindController(player.Town.FieldDecoList.Last().FieldDecoNo) != null));
+    }
+
+    [Fact]
+    public void ChanceShopOffersItsPurseAfterASiteLeftClosedAndSellsIt()
+    {
+        var player = Town.Enter(server, 5111, "Chancy");
+        // The site's widget closed without opening the site: the chance shop's site offer opens, for a day.
+        var site = ManagerBase<SiteManager>.Instance.FindController(new InstanceID(IdentifierType.Site, 101));
+        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), site.GetGameObject());
+        var siteWidget = Opened<SiteWidget>("Site Widget");
+        siteWidget.OnClickClose();
+        var offer = Opened<ChanceShopWidget>("ChanceShop Widget");
+        Assert.Equal(8801, offer.chanceShopRef);
+        Assert.Equal("Builder's Purse", offer.transform.Find("Child/Title/Label").GetComponent<UILabel>().text);
+        Assert.Equal("5", offer.transform.Find("Child/Button/Label").GetComponent<UILabel>().text);
+        Assert.Single(player.Avatar.AvatarChanceShopList);
+
+        // Bought for its crystals: its coins come and the offer ends.
+        int coin = Me.Money.Coin, crystal = Me.Money.Crystal;
+        EventDelegate.Execute(offer.transform.Find("Child/Button").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 1000 && Me.Money.Crystal == crystal - 5 && !offer.IsExpanded()));
+        Assert.True(Me.AvatarChanceShopList.Single().ExpireAt <= ManagerBase<NetworkManager>.Instance.Now);
+
+        // The site's widget closed again: the offer the player has had is not asked for again.
+        int asked = server.Received<ChanceShopOpenReq>().Length;
+        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), site.GetGameObject());
+        Opened<SiteWidget>("Site Widget").OnClickClose();
+        Town.RunFrames(10);
+        Assert.Equal(asked, server.Received<ChanceShopOpenReq>().Length);
+    }
+
+    /// <summary>The names shown by the items of a preview's grid (the ones not being destroyed).</summary>
+    static string[] Names(Transform grid)
+    {
+        return grid.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<TItemView>().uiLabel.text).ToArray();
+    }
+
+    [Fact]
+    public void ClothCollectionsListTheirPiecesAndPreviewTheirSets()
+    {
+        Town.Enter(server, 5112, "Collector");
+        new TalktreeClothCategorySelect().Run();
+        var collections = Opened<EquipmentCategoryWidget>("Equipment Category Widget");
+        var slots = collections.transform.Find("DRT/Slots/Grid").GetComponent<UIReuseGrid>().ViewCells.Cast<EquipmentCategorySlot>().ToList();
+        Assert.Equal(new[] { "First Outfit", "Gentleman's Outfit" }, slots.Select(s => s.transform.Find("Title/Label").GetComponent<UILabel>().text));
+        Assert.Equal(3, slots[0].transform.Find("Panel/Grid").GetComponent<UIReuseGrid>().ViewCells.Count());
+
+        // The first collection's preview: its name and its first set; the second set by its tab.
+        EventDelegate.Execute(slots[0].transform.Find("Preview").GetComponent<UIButton>().onClick);
+        var preview = Opened<EquipmentPreviewWidget>("Equipment Preview Widget");
+        Assert.Equal("First Outfit", preview.transform.Find("Child/Title").GetComponent<UILabel>().text);
+        Assert.Equal(new[] { "Dress", "Ribbon" }, Names(preview.itemGrid.transform));
+        preview.OnClickSet(preview.transform.Find("Child/Tabs/2").gameObject);
+        Town.RunFrames(2);
+        Assert.Equal(new[] { "Coat", "Hat", "Bag" }, Names(preview.itemGrid.transform));
+    }
+
+    [Fact]
+    public void AvatarChangeTakesTheSecondHairAndFaceOnConfirm()
+    {
+        var player = Town.Enter(server, 5113, "Looks");
+        UIManager.Instance.ChangeState(new UIStateChangeAvatar());
+        var change = Opened<AvatarChangeWidget>("Avatar Change Widget");
+
+        // The second hair and the second face, each from its tab's slots (a look is picked at random on opening).
+        var hairs = change.table.transform.Find("0/View/Item/Panel/Grids");
+        Assert.Equal(2, hairs.childCount);
+        foreach (var name in new[] { "00", "01" })
+            EventDelegate.Execute(hairs.Find(name).Find("BG").GetComponent<UIEventTrigger>().onClick);
+        change.OnClickPart(change.table.transform.Find("1").gameObject);
+        var faces = change.table.transform.Find("1/View/Item/Panel/Grids");
+        foreach (var name in new[] { "00", "01" })
+            EventDelegate.Execute(faces.Find(name).Find("BG").GetComponent<UIEventTrigger>().onClick);
+
+        // Confirmed in the account popup: sent, kept and worn.
+        change.OnClickChangeAvatar(change.transform.Find("Child/OK").gameObject);
+        var confirm = Opened<AccountWidget>("Account Widget");
+        Assert.Equal("Keep this new look?", confirm.uiDesc.text);
+        confirm.OnClickSubmit();
+        Assert.True(Town.RunFrames(() => player.Avatar.OutfitOriginReplaced && Me.OutfitOriginReplaced));
+        Assert.Equal(10013, player.Avatar.Outfit.HairRef);
+        Assert.Equal(10015, player.Avatar.Outfit.FaceRef);
+        Assert.True(Town.RunFrames(() => Me.Appearence.GetAvatarOutfit().HairRef == 10013 && Me.Appearence.GetAvatarOutfit().FaceRef == 10015
+            && UIManager.Instance.GetCurrentState() == UIState.Normal));
+    }
+
+    [Fact]
+    public void ProfilePhotoPickedFromTheAlbumIsUploadedShownAndRemoved()
+    {
+        Town.Enter(server, 5115, "Photo");
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickProfile();
+        var profile = Opened<MySocialInfoWidget>("MySocialInfo Widget");
+        var icon = profile.transform.Find("Child/BaseInfo/User/Icon").GetComponent<UITexture>();
+        var shown = icon.mainTexture;
+
+        // The album's picture: its thumbnail and its large copy go to the image server, the thumbnail shows.
+        profile.OnClickCameraAlbum();
+        Assert.True(Town.RunFrames(() => profile.viewPictureEnabler.enableButton && profile.removePictureEnabler.enableButton));
+        lock (server.Images)
+            Assert.True(server.Images.ContainsKey("5115") && server.Images.ContainsKey("5115h"));
+        Assert.Equal(128, icon.mainTexture.width);
+        Assert.NotSame(shown, icon.mainTexture);
+
+        // Removed: both copies leave the image server, and there is nothing to view or remove.
+        profile.OnClickRemovePicture();
+        Assert.True(Town.RunFrames(() => { lock (server.Images) return !server.Images.ContainsKey("5115") && !server.Images.ContainsKey("5115h"); }));
+        Assert.False(profile.viewPictureEnabler.enableButton || profile.removePictureEnabler.enableButton);
+    }
+
+    [Fact]
+    public void PropStoreSellsALampForCoinsShortOnlyOnceCrystalsPayTheShortfall()
+    {
+        Enter(5116, "Thrifty", p => p.Avatar.AvatarMoney.Coin = 150);
+        var data = ManagerBase<DataManager>.Instance;
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickPropStore();
+        var store = Opened<PropStoreWidget>("Prop Store Widget");
+        Click(store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().First(t => t.pickData.ThemeShop.ID == 1).transform);
+        Click(store.itemGrid.ViewCells.Cast<PropStoreSlot>().First(c => c.itemData.ItemRefId == 9602).transform);
+
+        // The lamp's 200 coins are 50 short: the crystal payment of the shortfall is offered, nothing is bought.
+        int crystal = Me.Money.Crystal, sent = server.Received<ArtifactItemBuyReq>().Length;
+        store.OnClickBuy(store.transform.Find("Child/R/Buttons/Buy").gameObject);
+        var payment = Opened<CrystalPaymentWidget>("CrystalPayment Widget");
+        Town.RunFrames(10);
+        Assert.Equal(sent, server.Received<ArtifactItemBuyReq>().Length);
+
+        // Paid: the coins come for crystals, then the lamp is bought with them.
+        payment.OnOkClick();
+        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(9602) == 1 && Me.Money.Coin == 0 && !store.isRequetLock));
+        Assert.True(Me.Money.Crystal < crystal);
+    }
+
+    [Fact]
+    public void ANewLookOnceMoreCostsItsCrystalsAndWithoutThemTheDiamondShopOpens()
+    {
+        // A player whose look was made anew once: the settings' button, its question, the widget, the confirmation.
+        var player = Enter(5117, "Twice", p => p.Avatar.OutfitOriginReplaced = true);
+        var settings = new GameObject("Setting Widget");
+        settings.SetActive(false);
+        settings.AddComponent<SettingWidget>().OnClickAvatarLook();
+        var question = Opened<AccountWidget>("Account Widget");
+        Assert.Equal("Make your avatar anew?", question.uiDesc.text);
+        question.OnClickSubmit();
+        var change = Opened<AvatarChangeWidget>("Avatar Change Widget");
+        var hairs = change.table.transform.Find("0/View/Item/Panel/Grids");
+        foreach (var name in new[] { "00", "01" })
+            EventDelegate.Execute(hairs.Find(name).Find("BG").GetComponent<UIEventTrigger>().onClick);
+        int crystal = Me.Money.Crystal;
+        change.OnClickChangeAvatar(change.transform.Find("Child/OK").gameObject);
+        Opened<AccountWidget>("Account Widget").OnClickSubmit();
+        Assert.True(Town.RunFrames(() => player.Avatar.Outfit.HairRef == 10013 && Me.Money.Crystal == crystal - 10
+            && Me.Appearence.GetAvatarOutfit().HairRef == 10013));
+
+        // Another with fewer crystals than it costs: the diamond shop, and no question.
+        Enter(5118, "Poorer", p => { p.Avatar.OutfitOriginReplaced = true; p.Avatar.AvatarMoney.Crystal = 5; });
+        settings = new GameObject("Setting Widget");
+        settings.SetActive(false);
+        settings.AddComponent<SettingWidget>().OnClickAvatarLook();
+        Assert.True(Town.RunFrames(() => Widget<DiamondShopWidget>("Diamond Shop Widget") is DiamondShopWidget w && w.IsExpanded()));
+        Assert.False(WidgetManager.Instance.IsWidgetActive("Account Widget"));
+    }
+
+    [Fact]
+    public void ThemePickShortOfTicketsSendsToTheTicketShopWhichSellsThemeTickets()
+    {
+        Town.Enter(server, 5119, "Picker");
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickPropStore();
+        var store = Opened<PropStoreWidget>("Prop Store Widget");
+        var garden = store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().First(t => t.pickData.ThemeShop.ID == 1);
+
+        // The second pick takes three theme tickets, the player has one: the ticket shop of theme tickets, and no pick.
+        int asked = server.Received<ThemeShopBuyReq>().Length;
+        garden.OnClickPickBtn(garden.transform.Find("SelectPick/2").gameObject);
+        Assert.True(Town.RunFrames(() => Widget<TicketShopWidget>("Ticket Shop Widget") is TicketShopWidget w && w.IsExpanded()));
+        var shop = Widget<TicketShopWidget>("Ticket Shop Widget");
+        Assert.Equal("Theme Tickets", shop.transform.Find("Child/Title/Label").GetComponent<UILabel>().text);
+        Assert.Equal(2, shop.slotGrid.transform.childCount);
+        Assert.Equal(asked, server.Received<ThemeShopBuyReq>().Length);
+
+        // Its three-ticket pack, for its crystals.
+        int crystal = Me.Money.Crystal;
+        shop.slotGrid.transform.Find("2").GetComponent<TicketShopSlot>().OnClickBuy();
+        Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.ThemeShop, null) == 4 && Me.Money.Crystal == crystal - 10));
+    }
+
+    [Fact]
+    public void ClothCollectionOfPiecesAllHadPaysItsCrystalsOnceAndOneNotHadOffersNone()
+    {
+        Town.Enter(server, 5120, "Complete");
+        new TalktreeClothCategorySelect().Run();
+        var collections = Opened<EquipmentCategoryWidget>("Equipment Category Widget");
+        var slots = collections.transform.Find("DRT/Slots/Grid").GetComponent<UIReuseGrid>().ViewCells.Cast<EquipmentCategorySlot>().ToList();
+
+        // The women's outfit, whose pieces she has all had, offers its reward; the men's does not.
+        Assert.True(slots[0].transform.Find("Reward/On").gameObject.activeSelf);
+        Assert.True(slots[1].transform.Find("Reward/Off").gameObject.activeSelf && !slots[1].transform.Find("Reward/On").gameObject.activeSelf);
+
+        int crystal = Me.Money.Crystal;
+        EventDelegate.Execute(slots[0].transform.Find("Reward/On").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => Me.Money.Crystal == crystal + 5 && slots[0].transform.Find("Reward/Complete").gameObject.activeSelf));
+        Assert.False(slots[0].transform.Find("Reward/On").gameObject.activeSelf);
+        Assert.Contains(1, Me.ClothCollection.RewardedList);
     }
 }

@@ -26,13 +26,25 @@ public partial class GameServer
             Artifact(p, 30001, 2);
             Artifact(p, 30002, 1);
             p.Town.FieldDecoList = new List<FieldDeco>();
-            // Two pieces of furniture and a wall item in storage.
-            foreach (int furniture in new[] { 40001, 40002, 40003 })
+            // Two pieces of furniture, a wall item and a wallpaper in storage.
+            foreach (int furniture in new[] { 40001, 40002, 40003, 40004 })
                 Furniture(p, furniture, 1);
             // The broken dock on its field slot, and no site opened yet.
             p.Town.SlotBuildingList = new List<SlotBuilding> { new SlotBuilding { SlotBuildingNo = 201, SlotBuildingRef = 1, Pos = new GrPos { X = 40, Y = 60 }, Direction = BP.Direction.South,
                 State = SlotBuildingState.Normal, BuildAt = DateTime.Now } };
             p.Town.SiteList = new List<int>();
+            // Some of a site's building materials in the barn: two nails and a plank.
+            Stuff(p, 21001, 2);
+            Stuff(p, 21002, 1);
+        });
+
+        // Barn items that are lacking, bought with crystals.
+        On<BarnItemBuyNowReq>((player, req) =>
+        {
+            if (req.CostCrystal > player.Avatar.AvatarMoney.Crystal)
+                return new BarnItemBuyNowAck { Result = BarnResult.UnderflowCrystal };
+            return new BarnItemBuyNowAck { Result = BarnResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -req.CostCrystal) },
+                BarnChangeList = req.ItemList.Select(i => Stuff(player, i.ItemRef, i.Count)).ToList() };
         });
 
         // A prop bought into storage.
@@ -89,13 +101,16 @@ public partial class GameServer
                 FieldDecoChangeList = new List<FieldDecoChangeBase> { new FieldDecoChangeBase { FieldDecoChangeRemove = new FieldDecoChangeRemove { FieldDecoNo = deco.FieldDecoNo } } } };
         });
     
-        // A site opened on its field slot.
+        // A site opened on its field slot, once the town has its field points: its materials are taken from the barn.
         On<SiteOpenReq>((player, req) =>
         {
-            if (player.Town.SiteList.Contains(req.FieldSlotRef))
+            var site = Tables.Site[Tables.FieldSlot[req.FieldSlotRef].ReferenceID];
+            var materials = new[] { site.Material1, site.Material2, site.Material3 }.Where(m => m != null).ToList();
+            if (player.Town.SiteList.Contains(req.FieldSlotRef) || player.Town.FieldPoint < site.FieldPointLimit
+                || materials.Any(m => (player.Avatar.Barn.BarnItemList.FirstOrDefault(i => i.BarnItemRef == m.ItemRef)?.BarnItemCount ?? 0) < m.Count))
                 return new SiteOpenAck { Result = (SiteOpenResult)1 };
             player.Town.SiteList.Add(req.FieldSlotRef);
-            return new SiteOpenAck { Result = SiteOpenResult.Success, SiteChangeList = new List<SiteChangeBase> { new SiteChangeBase { SiteChangeAdd = new SiteChangeAdd { FieldSlotRef = req.FieldSlotRef } } } };
+            return new SiteOpenAck { Result = SiteOpenResult.Success, BarnChangeList = materials.Select(m => Stuff(player, m.ItemRef, -m.Count)).ToList(), SiteChangeList = new List<SiteChangeBase> { new SiteChangeBase { SiteChangeAdd = new SiteChangeAdd { FieldSlotRef = req.FieldSlotRef } } } };
         });
 
         // The house raised to the grade asked for; its interior follows.
@@ -184,6 +199,21 @@ public partial class GameServer
             return new DecoItemRemoveAck { Result = RoadShopResult.Ok, FurnitureChangeList = new List<FurnitureChangeBase> { Furniture(player, item.ItemRef, 1) },
                 DecoItemChangeList = new List<DecoItemChangeBase> { new DecoItemChangeBase { DecoItemChangeRemove = new DecoItemChangeRemove { DecoItemNo = item.ItemNo } } },
                 HouseChangeList = InteriorPoint(player, -Tables.Furniture[item.ItemRef].InteriorPoint) };
+        });
+
+        // Wallpaper hung on the house's wall slots: each slot asked for holds it.
+        On<WallPaperReplaceReq>((player, req) =>
+        {
+            var house = player.Town.House;
+            if (house.WallPaperList == null)
+                house.WallPaperList = new List<WallPaper>();
+            foreach (var paper in req.WallPaperList)
+            {
+                house.WallPaperList.RemoveAll(w => w.SlotNo == paper.SlotNo);
+                house.WallPaperList.Add(new WallPaper { SlotNo = paper.SlotNo, FurnitureRef = paper.FurnitureRef });
+            }
+            return new WallPaperReplaceAck { Result = WallPaperResult.Success,
+                WallPaperChangeList = new List<WallPaperChangeBase> { new WallPaperChangeBase { WallPaperChangeReplace = new WallPaperChangeReplace { WallPaperList = req.WallPaperList } } } };
         });
     }
 

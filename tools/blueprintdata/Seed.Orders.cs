@@ -20,6 +20,12 @@ static partial class Program
         t.Dweller.Records[3201] = new Dweller { ID = 3201, GroupID = 32, Grade = DwellerGradeType.B, TicketID = 502, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderExp, BoostPml = 50, DwellerOrderSlotCount = 1 };
         foreach (int id in new[] { 3101, 3111, 3201 })
             t.L10N.Dweller.Records[id] = new L10N.Dweller { ID = id, Constellation = "Aries", Hobby = "Fishing" };
+        // Each dweller is also an NPC of the same ID (its face, name and look); not active in the town's agents here.
+        foreach (var (id, name, gender, ext) in new[] { (3101, "NPC_Dweller31", Gender.Female, "Lily"), (3111, "NPC_Dweller31", Gender.Female, "Lily"), (3201, "NPC_Dweller32", Gender.Male, "Otto") })
+        {
+            t.Npc.Records[id] = new Npc { ID = id, Name = name, Gender = gender, Active = false };
+            t.L10N.Npc.Records[id] = new L10N.Npc { ID = id, ExtName = ext };
+        }
         t.Ticket.Records[501] = new Ticket { ID = 501, Type = TicketType.Dweller, Name = "Ticket_Dweller31", Exchange = true, Grade = TicketGrade.B };
         t.Ticket.Records[502] = new Ticket { ID = 502, Type = TicketType.Dweller, Name = "Ticket_Dweller32", Exchange = true, Grade = TicketGrade.B };
 
@@ -49,13 +55,34 @@ static partial class Program
             ("OrderBoard_NoOrder_Desc", "A new order comes soon") })
             t.L10N.UIString.Records[key] = new L10N.UIString { Name = key, T = text };
 
+        // Quests: two main quests in turn (the mayor's talk, then an order of parcels) and two side quests (a juicer, a grill), each with its
+        // guide text; the main quests' shortcuts hold no movie.
+        t.MainQuest.Records[101] = new MainQuest { ID = 101, LevLimit = 1, OpenNpcID = 2007, Action1 = MainQuestActionType.NpcTalk, Action1Param1 = 2007, Action1Param2 = 1, Exp = 10, Coin = 50 };
+        t.MainQuest.Records[102] = new MainQuest { ID = 102, LevLimit = 1, PreQuest = new System.Collections.Generic.List<int> { 101 }, OpenNpcID = 2007,
+            Action1 = MainQuestActionType.FixedNpcOrderSupply, Action1Param1 = 29101, Action1Param2 = 2, Exp = 20, Coin = 80 };
+        t.SideQuest.Records[201] = new SideQuest { ID = 201, LevLimit = 1, OpenNpcID = 2007, Action1 = SideQuestActionType.FactoryCompletePossess, Action1Param1 = 1, Action1Param2 = 1, Exp = 5, Coin = 30 };
+        t.SideQuest.Records[202] = new SideQuest { ID = 202, LevLimit = 1, OpenNpcID = 2007, Action1 = SideQuestActionType.FactoryCompletePossess, Action1Param1 = 2, Action1Param2 = 1, Exp = 5, Coin = 40 };
+        // Two event quests of the mayor, each an order of goods that the server picks (none is added yet: adding one puts
+        // its NPC's agent in its event state, and the town has no NPC agents yet).
+        foreach (var (id, coin) in new[] { (301, (short)60), (302, (short)70) })
+            t.EventQuest.Records[id] = new EventQuest { ID = id, MinLevel = 1, MaxLevel = 99, OpenNpcID = 2007, Action1 = EventQuestActionType.NpcOrderSupply, TimeLimit = 60, Exp = 5, Coin = coin };
+        foreach (int id in new[] { 101, 102 })
+            t.QuestShortCut.Records[id] = new QuestShortCut { MovieName = string.Empty, NpcSetting = string.Empty };
+        foreach (var (id, name, desc) in new[] { (101, "Meet the mayor", "Talk to the mayor."), (102, "Parcels for the mayor", "Bring the mayor two small parcels."),
+            (201, "A workshop", "Build a juicer."), (202, "A grill", "Build a grill."),
+            (301, "The mayor's order", "Bring the mayor {1} {0}."), (302, "The mayor's second order", "Bring the mayor {1} {0}.") })
+        {
+            t.QuestGuide.Records[id] = new QuestGuide { ID = id, IconName = "Quest", IconName2 = string.Empty, IconName3 = string.Empty };
+            t.L10N.QuestGuide.Records[id] = new L10N.QuestGuide { ID = id, Name = name, Desc = desc };
+        }
+
         // The jobs open from the first level.
         foreach (var action in new[] { PermitActionType.BoardOrder, PermitActionType.DwellerInvitation, PermitActionType.BoatOrder, PermitActionType.TimeOrder, PermitActionType.Ranking })
             t.ActionPermit.Records[(int)action] = new ActionPermit { No = (int)action, Action = action, Level = 1 };
 
-        // The events that the event banner and the login event list: attendance and the banner events. They do not pop
-        // up at login (ShowType NONE) until the Login Event Widget ships.
-        t.UIEvent.Records[1] = new UIEvent { Type = "Attendance", ShowType = 0, EventID = 0 };
-        t.UIEvent.Records[2] = new UIEvent { Type = "CafeEvent", ShowType = 0, EventID = 0 };
+        // The events that the event banner and the login event list: attendance and the banner events, each popping up
+        // at login (ShowType POPUP).
+        t.UIEvent.Records[1] = new UIEvent { Type = "Attendance", ShowType = 1, EventID = 0 };
+        t.UIEvent.Records[2] = new UIEvent { Type = "CafeEvent", ShowType = 1, EventID = 0 };
     }
 }

@@ -1,0 +1,194 @@
+// Stand-in for the game's servers: the businesses' answers (the road shop's trade, buying from another town's road
+// shop, adverts; the beauty shop and its upgrade) and what a new player's town holds for them (a beauty shop).
+// The road shop's plain selling is answered in GameServer.Fishing.cs.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using QuavaRix;
+
+public partial class GameServer
+{
+    /// <summary>The owner of the town that the sender of the request being answered is in.</summary>
+    Player VisitedTown(Player player)
+    {
+        long townId;
+        return townOf.TryGetValue(current, out townId) ? TownOf(townId) ?? player : player;
+    }
+
+    static List<BeautyShopChangeBase> StateChange(BeautyShop shop)
+    {
+        return new List<BeautyShopChangeBase> { new BeautyShopChangeBase { BeautyShopChangeState = new BeautyShopChangeState { BeautyShopRef = shop.BeautyShopRef, State = shop.State, BuildAt = shop.BuildAt } } };
+    }
+
+    partial void RegisterBusinesses()
+    {
+        // The town's beauty shop: the lowest row of the table (the broken one, that is opened into the next grade).
+        startingState.Add(p =>
+        {
+            var shop = Tables.BeautyShop.Records.Values.OrderBy(b => b.ID).FirstOrDefault();
+            if (shop != null)
+                p.Town.BeautyShop = new BeautyShop { BeautyShopRef = shop.ID, Pos = new GrPos { X = 50, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = BeautyShopState.Normal, BuildAt = DateTime.Now };
+        });
+
+        // The town's furniture display shop (the lowest furniture shop row), its stands showing the display pieces of
+        // the furniture table.
+        startingState.Add(p =>
+        {
+            var shop = Tables.Shop.Records.Values.Where(s => s.ShopType == QuavaRix.Blueprint.ShopType.FurnitureShop).OrderBy(s => s.ID).FirstOrDefault();
+            if (shop == null)
+                return;
+            var pieces = Tables.Furniture.Records.Values.Where(f => f.DisplayShopCoin > 0 || f.DisplayShopCrystal > 0).OrderBy(f => f.ID).Take(shop.StandCount).ToList();
+            p.Town.ShopList = new List<Shop> { new Shop { ShopNo = 1, ShopRef = shop.ID, Pos = new GrPos { X = 40, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = DateTime.Now.AddDays(1),
+                ItemList = pieces.Select((f, i) => new ShopItem { ShopNo = 1, SlotNo = i + 1, ItemRef = f.ID, State = ShopItemState.Selling }).ToList() } };
+        });
+
+        // A piece on display is bought: its price leaves the coins (or crystals), the piece goes to the storage and the
+        // stand is sold out.
+        On<ShopItemBuyReq>((player, req) =>
+        {
+            var shop = VisitedTown(player).Town.ShopList.FirstOrDefault(s => s.ShopNo == req.ShopNo);
+            var item = shop == null ? null : shop.ItemList.FirstOrDefault(i => i.SlotNo == req.SlotNo && i.ItemRef == req.ItemRef);
+            var furniture = Tables.Furniture[req.ItemRef];
+            if (item == null || furniture == null)
+                return new ShopItemBuyAck { Result = ShopResult.BadShopItemRef };
+            if (item.State == ShopItemState.SoldOut)
+                return new ShopItemBuyAck { Result = ShopResult.AlreadySoldOut };
+            var money = furniture.DisplayShopCoin > 0 ? Coin(player, -furniture.DisplayShopCoin) : Crystal(player, -furniture.DisplayShopCrystal);
+            item.State = ShopItemState.SoldOut;
+            return new ShopItemBuyAck
+            {
+                Result = ShopResult.Success,
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { money },
+                FurnitureChangeList = new List<FurnitureChangeBase> { Furniture(player, req.ItemRef, 1) },
+                ShopChangeList = new List<ShopChangeBase> { new ShopChangeBase { ShopChangeItemState = new ShopChangeItemState { ShopNo = shop.ShopNo, SlotNo = item.SlotNo, State = item.State, BuyerId = item.BuyerId } } },
+            };
+        });
+
+        // The beauty shop goes up to the next grade of its group: built at once, it waits for the tap that completes it.
+        On<BeautyShopUpgradeReq>((player, req) =>
+        {
+            var shop = player.Town.BeautyShop;
+            var current = shop == null ? null : Tables.BeautyShop[shop.BeautyShopRef];
+            var next = current == null ? null : Tables.BeautyShop.Records.Values.FirstOrDefault(b => b.GroupID == current.GroupID && b.Grade == current.Grade + 1);
+            if (next == null || next.LevLimit > player.Avatar.AvatarLevel.Level || shop.State != BeautyShopState.Normal)
+                return new BeautyShopUpgradeAck { Result = (BeautyShopResult)1 };
+            shop.BeautyShopRef = next.ID;
+            shop.State = BeautyShopState.WAIT_FOR_BUILD;
+            shop.BuildAt = DateTime.Now;
+            return new BeautyShopUpgradeAck { Result = BeautyShopResult.Success, BeautyShopChangeList = StateChange(shop) };
+        });
+
+        // The tap on a built beauty shop completes it.
+        On<BeautyShopCompleteReq>((player, req) =>
+        {
+            var shop = player.Town.BeautyShop;
+            if (shop == null || shop.State != BeautyShopState.WAIT_FOR_BUILD || shop.BuildAt > DateTime.Now)
+                return new BeautyShopCompleteAck { Result = (BeautyShopResult)1 };
+            shop.State = BeautyShopState.Normal;
+            return new BeautyShopCompleteAck { Result = BeautyShopResult.Success, BeautyShopChangeList = StateChange(shop) };
+        });
+
+        // Another town's road shop item is bought: its price leaves the buyer's coins, its stuff goes to the buyer's
+        // barn, and the slot is sold out to the buyer in the seller's town.
+        On<RoadShopItemBuyReq>((player, req) =>
+        {
+            var owner = VisitedTown(player);
+            var item = owner.Town.RoadShop == null ? null : owner.Town.RoadShop.RoadShopItemList.FirstOrDefault(i => i.SlotNo == req.SlotNo);
+            if (owner == player || item == null || item.TraderId != 0)
+                return new RoadShopItemBuyAck { Result = RoadShopResult.BadSlotNo };
+            if (item.SellingState != RoadShopItemState.Selling)
+                return new RoadShopItemBuyAck { Result = RoadShopResult.AlreadySoldOut };
+            if (player.Avatar.AvatarMoney.Coin < item.Price)
+                return new RoadShopItemBuyAck { Result = RoadShopResult.UnderflowCoin };
+            item.SellingState = RoadShopItemState.SoldOut;
+            item.BuyerId = player.AvatarId;
+            item.Nickname = player.Nickname;
+            return new RoadShopItemBuyAck
+            {
+                Result = RoadShopResult.Ok,
+                RoadShopChangeList = new List<RoadShopChangeBase> { new RoadShopChangeBase { RoadShopChangeItemSellingState = new RoadShopChangeItemSellingState { SlotNo = item.SlotNo, SellingState = item.SellingState, BuyerId = item.BuyerId, Nickname = item.Nickname } } },
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -item.Price) },
+                BarnChangeList = new List<BarnChangeBase> { Stuff(player, item.StuffRef, item.Count) },
+            };
+        });
+
+        // A trade offered to a visitor: an item of the storage goes to a road shop slot, for that trader alone, at the
+        // price of the trade item asked.
+        On<RoadShopItemTradeSellReq>((player, req) =>
+        {
+            var shop = player.Town.RoadShop;
+            var stuff = Tables.Stuff[req.StuffItemRef];
+            var trader = PlayerOf(req.TraderId);
+            if (shop == null || req.SlotNo < 1 || req.SlotNo > shop.Capacity || shop.RoadShopItemList.Any(i => i.SlotNo == req.SlotNo))
+                return new RoadShopItemTradeSellAck { Result = RoadShopResult.BadSlotNo };
+            if (trader == null || trader == player)
+                return new RoadShopItemTradeSellAck { Result = RoadShopResult.BadTraderId };
+            if (stuff == null)
+                return new RoadShopItemTradeSellAck { Result = RoadShopResult.BadStuffRef };
+            if (Tables.Stuff[req.TradeItemRef] == null)
+                return new RoadShopItemTradeSellAck { Result = RoadShopResult.BadTradeItemRef };
+            if (req.TradeItemCount <= 0)
+                return new RoadShopItemTradeSellAck { Result = RoadShopResult.BadTradeItemCount };
+            bool silo = stuff.Type == QuavaRix.Blueprint.StuffType.Silo;
+            int held = silo ? player.Avatar.Silo.SiloItemList.Where(i => i.SiloItemRef == req.StuffItemRef).Sum(i => i.SiloItemCount)
+                : player.Avatar.Barn.BarnItemList.Where(i => i.BarnItemRef == req.StuffItemRef).Sum(i => i.BarnItemCount);
+            if (req.Count <= 0 || held < req.Count)
+                return new RoadShopItemTradeSellAck { Result = RoadShopResult.UnderflowStuff };
+            var item = new RoadShopItem { SlotNo = req.SlotNo, StuffRef = req.StuffItemRef, Count = req.Count, TraderId = req.TraderId, TradeItemRef = req.TradeItemRef, TradeItemCount = req.TradeItemCount,
+                SellingState = RoadShopItemState.Selling, AdvertState = RoadShopItemAdvertState.None, Nickname = trader.Nickname };
+            shop.RoadShopItemList.Add(item);
+            var ack = new RoadShopItemTradeSellAck
+            {
+                Result = RoadShopResult.Success,
+                RoadShopChangeList = new List<RoadShopChangeBase> { new RoadShopChangeBase { RoadShopChangeItemAdd = new RoadShopChangeItemAdd { NewItem = item } } },
+            };
+            if (silo)
+                ack.SiloChangeList = new List<SiloChangeBase> { Seed(player, req.StuffItemRef, -req.Count) };
+            else
+                ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, req.StuffItemRef, -req.Count) };
+            return ack;
+        });
+
+        // An item on sale is advertised, once the advert's cool time (ten minutes, as an advertised sale) is over.
+        On<RoadShopItemAdvertReq>((player, req) =>
+        {
+            var shop = player.Town.RoadShop;
+            var item = shop == null ? null : shop.RoadShopItemList.FirstOrDefault(i => i.SlotNo == req.SlotNo);
+            if (item == null)
+                return new RoadShopItemAdvertAck { Result = RoadShopResult.BadSlotNo };
+            if (item.TraderId != 0)
+                return new RoadShopItemAdvertAck { Result = RoadShopResult.CannotAdvertByTraderId };
+            if (item.AdvertState == RoadShopItemAdvertState.Advert)
+                return new RoadShopItemAdvertAck { Result = RoadShopResult.AlreadyAdvert };
+            if (shop.CanAdvertAt > DateTime.Now)
+                return new RoadShopItemAdvertAck { Result = RoadShopResult.BadAdvertCoolTime };
+            item.AdvertState = RoadShopItemAdvertState.Advert;
+            shop.CanAdvertAt = DateTime.Now.AddMinutes(10);
+            return new RoadShopItemAdvertAck { Result = RoadShopResult.Ok, CanAdvertAt = shop.CanAdvertAt, AdvertState = item.AdvertState };
+        });
+
+        // The advert's cool time is skipped for the crystals of the tables.
+        On<RoadShopAdvertCoolTimeSkipReq>((player, req) =>
+        {
+            int cost = int.Parse(Tables.Constant[QuavaRix.Blueprint.ConstantType.RoadShopAdvertCoolTimeSkipCostCrystal].Value);
+            if (player.Avatar.AvatarMoney.Crystal < cost)
+                return new RoadShopAdvertCoolTimeSkipAck { Result = RoadShopResult.UnderflowCrystal };
+            player.Town.RoadShop.CanAdvertAt = DateTime.Now;
+            return new RoadShopAdvertCoolTimeSkipAck { Result = RoadShopResult.Ok, CanAdvertAt = DateTime.Now, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) } };
+        });
+
+        // The advert paper: the advertised items on sale in the other players' road shops.
+        On<RoadShopAdvertPaperReq>((player, req) => new RoadShopAdvertPaperAck
+        {
+            Result = RoadShopResult.Ok,
+            AdvertPaper = new RoadShopAdvertPaper
+            {
+                ExpireAt = DateTime.Now.AddMinutes(10),
+                ItemList = Players.Values.Where(p => p != player && p.Town.RoadShop != null)
+                    .SelectMany(p => p.Town.RoadShop.RoadShopItemList.Where(i => i.AdvertState == RoadShopItemAdvertState.Advert && i.SellingState == RoadShopItemState.Selling)
+                        .Select(i => new RoadShopAdvertPaperItem { TownId = p.TownId, SellerId = p.AvatarId, Nickname = p.Nickname, StuffRef = i.StuffRef, Count = i.Count, Price = i.Price }))
+                    .ToList(),
+            },
+        });
+    }
+}
