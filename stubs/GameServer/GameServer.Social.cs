@@ -18,6 +18,27 @@ public partial class GameServer
         return list;
     }
 
+    /// <summary>What each letter says, by letter number (the town's bag holds only where it lies).</summary>
+    readonly Dictionary<int, LetterDetail> letters = new Dictionary<int, LetterDetail>();
+    int nextLetterNo;
+
+    /// <summary>The town that the sender of the request is in.</summary>
+    Player CurrentTown()
+    {
+        long townId;
+        townOf.TryGetValue(current, out townId);
+        return TownOf(townId);
+    }
+
+    /// <summary>One-to-one chats: the proposals waiting for an answer (proposer by target), the partners of each open chat.</summary>
+    readonly Dictionary<long, long> proposals = new Dictionary<long, long>();
+    readonly Dictionary<long, long> partners = new Dictionary<long, long>();
+
+    static OneToOneChatChangeNoti OneToOne(OneToOneChatChangeBase change)
+    {
+        return new OneToOneChatChangeNoti { OneToOneChatChangeList = new List<OneToOneChatChangeBase> { change } };
+    }
+
     FriendPaperItem FriendItem(Player other)
     {
         return new FriendPaperItem { AvatarId = other.AvatarId, TownId = other.TownId, Nickname = other.Nickname, LevelPoint = 1, Relation = AvatarRelation.Friend, LoginAt = DateTime.Now };
@@ -76,6 +97,87 @@ public partial class GameServer
             foreach (var preference in req.AvatarPreferenceList)
                 player.Avatar.AvatarPreferenceList.First(p => p.Type == preference.Type).Active = preference.Active;
             return new AvatarPreferenceUpdateAck { Result = AvatarPreferenceUpdateResult.Success };
+        });
+        // The tutorial's save: the step and its state are kept as the avatar's tutorial.
+        On<TutorialSaveReq>((player, req) =>
+        {
+            player.Avatar.Tutorial = new Tutorial { TutorialRef = req.TutorialRef, State = req.State };
+            return new TutorialSaveAck { Result = TutorialResult.Success };
+        });
+        // A letter is left where the writer stands in the town visited, for its owner, on one of the writer's papers.
+        On<LetterAddReq>((player, req) =>
+        {
+            var owner = CurrentTown();
+            if (owner == null || owner == player)
+                return new LetterAddAck { Result = LetterResult.BadTownId };
+            if (string.IsNullOrEmpty(req.Text))
+                return new LetterAddAck { Result = LetterResult.BadText };
+            var letter = new Letter { LetterNo = ++nextLetterNo, Pos = req.Pos, State = LetterState.Unread, WillRemoveAt = DateTime.Now.AddDays(3) };
+            letters[letter.LetterNo] = new LetterDetail { SenderId = player.AvatarId, TownId = player.TownId, Nickname = player.Nickname, SendAt = DateTime.Now, Text = req.Text };
+            owner.Town.LetterList.Add(letter);
+            player.Avatar.LetterPaperInfo.LetterPaperCount--;
+            var add = new List<LetterChangeBase> { new LetterChangeBase { LetterChangeAdd = new LetterChangeAdd { NewLetter = letter } } };
+            PushToTown(owner.TownId, new LetterChangeNoti { LetterChangeList = add }, player.AvatarId);
+            return new LetterAddAck { Result = LetterResult.Success, LetterChangeList = add, LetterPaperInfo = player.Avatar.LetterPaperInfo };
+        });
+        // The owner reads a letter of the town: it is read, and its text comes with the answer.
+        On<LetterReadReq>((player, req) =>
+        {
+            var letter = player.Town.LetterList.FirstOrDefault(l => l.LetterNo == req.LetterNo);
+            if (letter == null)
+                return new LetterReadAck { Result = LetterResult.BadLetterNo };
+            letter.State = LetterState.Read;
+            return new LetterReadAck { Result = LetterResult.Success, LetterDetail = letters[letter.LetterNo], LetterChangeList = new List<LetterChangeBase> {
+                new LetterChangeBase { LetterChangeState = new LetterChangeState { LetterNo = letter.LetterNo, State = letter.State, WillRemoveAt = letter.WillRemoveAt } } } };
+        });
+        // One-to-one chat: a proposal reaches the other player (unless it takes none), whose answer reaches the proposer;
+        // an accepted chat relays each message to the partner, and its close tells the partner.
+        On<OneToOneChatProposeReq>((player, req) =>
+        {
+            Player target;
+            if (!Players.TryGetValue(req.TargetAvatarId, out target) || target == player)
+                return new OneToOneChatProposeAck { Result = OneToOneChatResult.BadTargetAvatarId };
+            if (!target.Avatar.AvatarPreferenceList.First(p => p.Type == QuavaRix.Blueprint.AvatarPreferenceType.OneToOneChatPropose).Active)
+                return new OneToOneChatProposeAck { Result = OneToOneChatResult.TargetPreferenceNotActive };
+            var expireAt = DateTime.Now.AddMinutes(1);
+            proposals[target.AvatarId] = player.AvatarId;
+            Push(target.AvatarId, OneToOne(new OneToOneChatChangeBase { OneToOneChatChangePropose = new OneToOneChatChangePropose {
+                Nickname = player.Nickname, ProposeExpireAt = expireAt, ProposerId = player.AvatarId } }));
+            return new OneToOneChatProposeAck { Result = OneToOneChatResult.Success, ProposeExpireAt = expireAt };
+        });
+        On<OneToOneChatProposeReplyReq>((player, req) =>
+        {
+            long proposer;
+            if (!proposals.TryGetValue(player.AvatarId, out proposer) || proposer != req.ProposerId)
+                return new OneToOneChatProposeReplyAck { Result = OneToOneChatResult.NotProposeState };
+            proposals.Remove(player.AvatarId);
+            if (req.Type == OneToOneChatReplyType.Accept)
+            {
+                partners[player.AvatarId] = proposer;
+                partners[proposer] = player.AvatarId;
+            }
+            Push(proposer, OneToOne(new OneToOneChatChangeBase { OneToOneChatChangeProposeReply = new OneToOneChatChangeProposeReply { Type = req.Type } }));
+            return new OneToOneChatProposeReplyAck { Result = OneToOneChatResult.Success };
+        });
+        On<OneToOneChatSendReq>((player, req) =>
+        {
+            long partner;
+            if (!partners.TryGetValue(player.AvatarId, out partner))
+                return new OneToOneChatSendAck { Result = OneToOneChatResult.CannotSendMessage };
+            Push(partner, OneToOne(new OneToOneChatChangeBase { OneToOneChatChangeMessage = new OneToOneChatChangeMessage {
+                NewOneToOneChatMessage = new OneToOneChatMessage { SenderId = player.AvatarId, SendMessage = req.SendMessage } } }));
+            return new OneToOneChatSendAck { Result = OneToOneChatResult.Success };
+        });
+        On<OneToOneChatCloseReq>((player, req) =>
+        {
+            long partner;
+            if (partners.TryGetValue(player.AvatarId, out partner))
+            {
+                partners.Remove(player.AvatarId);
+                partners.Remove(partner);
+                Push(partner, OneToOne(new OneToOneChatChangeBase { OneToOneChatChangeClose = new OneToOneChatChangeClose { AvatarId = player.AvatarId } }));
+            }
+            return new OneToOneChatCloseAck { Result = OneToOneChatResult.Success };
         });
         On<FriendPaperReq>((player, req) => new FriendPaperAck { Result = FriendResult.Success,
             FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = new List<FriendPaperItem>(FriendsOf(player.AvatarId)), ExpireAt = DateTime.Now.AddMinutes(5) } });
