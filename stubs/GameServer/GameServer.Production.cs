@@ -48,13 +48,13 @@ public partial class GameServer
             // The laboratory, built.
             var lab = Tables.Laboratory.Records.Values.OrderBy(l => l.ID).FirstOrDefault();
             if (lab != null)
-                p.Town.Laboratory = new Laboratory { LaboratoryRef = lab.ID, Pos = new GrPos { X = 50, Y = 76 }, Direction = Blueprint.Direction.South, State = LaboratoryState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) };
+                p.Town.Laboratory = new Laboratory { LaboratoryRef = lab.ID, Pos = new GrPos { X = 30, Y = 40 }, Direction = Blueprint.Direction.South, State = LaboratoryState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) };
             // Two facilities, built.
             p.Town.FacilityList = Tables.Facility.Records.Values.OrderBy(f => f.ID).Take(2).Select((f, i) => new Facility { FacilityNo = i + 1, FacilityRef = f.ID,
-                Pos = new GrPos { X = (short)(86 + i * 3), Y = 76 }, Direction = Blueprint.Direction.South, State = FacilityState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) }).ToList();
+                Pos = new GrPos { X = (short)(50 + i * 3), Y = 40 }, Direction = Blueprint.Direction.South, State = FacilityState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) }).ToList();
             // Two specialty makers of the first grade of two groups, their products made.
             p.Town.SpecialtyMakerList = Tables.Specialty.Records.Values.Where(s => s.Grade == 1).OrderBy(s => s.ID).Take(2).Select((s, i) => new SpecialtyMaker { SpecialtyMakerNo = i + 1,
-                SpecialtyRef = s.ID, Pos = new GrPos { X = (short)(86 + i * 3), Y = 70 }, Direction = Blueprint.Direction.South, FinishAt = DateTime.Now.AddSeconds(-1),
+                SpecialtyRef = s.ID, Pos = new GrPos { X = (short)(40 + i * 3), Y = 40 }, Direction = Blueprint.Direction.South, FinishAt = DateTime.Now.AddSeconds(-1),
                 HanderTarget = SpecialtyMakerHanderTargetType.Any, ProductRef = s.Stuff.ItemRef, ProductCount = s.Stuff.Count }).ToList();
         });
 
