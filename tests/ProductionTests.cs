@@ -395,7 +395,9 @@ public class ProductionTests : IClassFixture<LoginServer>
     [Fact]
     public void LaboratoryExchangesTwoGoodsForSkillTickets()
     {
-        Enter(5114, "Chemist");
+        // A player who has built the laboratory.
+        Enter(5114, "Chemist", p => p.Town.Laboratory = new QuavaRix.Laboratory { LaboratoryRef = BlueprintStorage.Instance.Tables.Laboratory.Records.Keys.Min(),
+            Pos = new QuavaRix.GrPos { X = 22, Y = 82 }, Direction = QuavaRix.Blueprint.Direction.South, State = QuavaRix.LaboratoryState.Normal, BuildAt = DateTime.Now.AddMinutes(-1) });
         int tickets = Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill);
 
         // A tap on the laboratory opens the skills; their second tab is the ticket exchange.

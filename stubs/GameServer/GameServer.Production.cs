@@ -2,7 +2,7 @@
 // silo, products made in a factory from silo or barn items and collected into the barn, specialty products
 // collected into the barn, their makers upgraded and their helpers limited to friends, barn goods exchanged for skill tickets, livestock fed from the
 // barn and their products collected into it, fruit picked from trees into the silo; what a new player's silo, barn,
-// ranch, trees, specialty makers, laboratory and facilities hold. The changes are taken from the request, the
+// ranch, trees, specialty makers and facilities hold. The changes are taken from the request, the
 // tables and the player's saved state.
 using System;
 using System.Collections.Generic;
@@ -45,16 +45,12 @@ public partial class GameServer
             // Two fruit trees, their fruit ready to pick.
             p.Town.TreeList = Tables.Tree.Records.Values.OrderBy(t => t.ID).Take(2).Select((t, i) => new Tree { TreeNo = i + 1, TreeRef = t.ID,
                 Pos = new GrPos { X = (short)(80 + i * 3), Y = 60 }, State = TreeState.Growing, FruitAt = DateTime.Now.AddSeconds(-1), RemainCount = t.QuantityMax }).ToList();
-            // The laboratory, built.
-            var lab = Tables.Laboratory.Records.Values.OrderBy(l => l.ID).FirstOrDefault();
-            if (lab != null)
-                p.Town.Laboratory = new Laboratory { LaboratoryRef = lab.ID, Pos = new GrPos { X = 30, Y = 40 }, Direction = Blueprint.Direction.South, State = LaboratoryState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) };
             // Two facilities, built.
             p.Town.FacilityList = Tables.Facility.Records.Values.OrderBy(f => f.ID).Take(2).Select((f, i) => new Facility { FacilityNo = i + 1, FacilityRef = f.ID,
-                Pos = new GrPos { X = (short)(50 + i * 3), Y = 40 }, Direction = Blueprint.Direction.South, State = FacilityState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) }).ToList();
+                Pos = new GrPos { X = (short)(33 + i * 3), Y = 82 }, Direction = Blueprint.Direction.South, State = FacilityState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) }).ToList();
             // Two specialty makers of the first grade of two groups, their products made.
             p.Town.SpecialtyMakerList = Tables.Specialty.Records.Values.Where(s => s.Grade == 1).OrderBy(s => s.ID).Take(2).Select((s, i) => new SpecialtyMaker { SpecialtyMakerNo = i + 1,
-                SpecialtyRef = s.ID, Pos = new GrPos { X = (short)(40 + i * 3), Y = 40 }, Direction = Blueprint.Direction.South, FinishAt = DateTime.Now.AddSeconds(-1),
+                SpecialtyRef = s.ID, Pos = new GrPos { X = (short)(27 + i * 3), Y = 82 }, Direction = Blueprint.Direction.South, FinishAt = DateTime.Now.AddSeconds(-1),
                 HanderTarget = SpecialtyMakerHanderTargetType.Any, ProductRef = s.Stuff.ItemRef, ProductCount = s.Stuff.Count }).ToList();
         });
 
