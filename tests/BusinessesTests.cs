@@ -253,6 +253,14 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.Equal(ActionState.Active, Offered(new BeautyShopActionUpgrade(), shop));
     }
 
+    /// <summary>The tap on a display shop's door: the player goes in, and the interior's stands are loaded.</summary>
+    static void EnterShop(int shopNo, int stands)
+    {
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new ShopActionEnter(), ManagerBase<BuildingManager>.Instance.FindController(new InstanceID(IdentifierType.Shop, shopNo)).GetGameObject());
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().InteriorID.idType == IdentifierType.ShopInterior
+            && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && Displays().Length == stands));
+    }
+
     /// <summary>The display stands of the shop interior the player is in.</summary>
     static ShopDisplay[] Displays()
     {
@@ -278,9 +286,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
 
         // The shop's door: the player walks in, and its interior shows the pieces on its stands.
-        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new ShopActionEnter(), ManagerBase<BuildingManager>.Instance.FindController(new InstanceID(IdentifierType.Shop, 1)).GetGameObject());
-        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().InteriorID.idType == IdentifierType.ShopInterior
-            && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && Displays().Length == 4));
+        EnterShop(1, 4);
         var shop = (ShopData)ManagerBase<DataManager>.Instance.GetBuilding(new InstanceID(IdentifierType.Shop, 1));
 
         foreach (var (slotNo, furnitureRef) in new[] { (1, 40001), (2, 40002) })
@@ -302,5 +308,19 @@ public class BusinessesTests : IClassFixture<LoginServer>
         var locked = TapDisplay(shop.DpItems.First(i => i.ItemRef == 40101).SlotNo);
         Assert.True(locked.transform.Find("Child/Level/Lock").gameObject.activeSelf);
         Assert.False(locked.transform.Find("Child/Buy").GetComponent<TButtonEnabler>().enableButton);
+    }
+
+    [Fact]
+    public void TheClothesShopsMannequinsShowItsEquipment()
+    {
+        Town.Enter(server, 19302, "Dresser");
+        EnterShop(2, 3);
+
+        // Each mannequin's stand shows a piece of the equipment on display: a body accessory, spinning, to be tapped.
+        var shown = Displays().OrderBy(d => d.slotNo).ToList();
+        Assert.Equal(new[] { 21101, 21102, 21103 }, shown.Select(d => d.refId));
+        Assert.All(shown, d => Assert.Equal(StorageType.Equipment, d.storageType));
+        Assert.All(shown, d => Assert.Equal(ActionState.RunAsDefault, Offered(new DisplayActionSelect(), d.gameObject)));
+        Assert.All(shown, d => Assert.NotNull(d.GetComponent<TweenRotation>()));
     }
 }

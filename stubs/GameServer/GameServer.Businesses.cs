@@ -30,7 +30,7 @@ public partial class GameServer
                 p.Town.BeautyShop = new BeautyShop { BeautyShopRef = shop.ID, Pos = new GrPos { X = 50, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = BeautyShopState.Normal, BuildAt = DateTime.Now };
         });
 
-        // The town's furniture display shop (the lowest furniture shop row), its stands showing the display pieces of
+        // The town's display shops: the furniture shop (the lowest furniture shop row), its stands showing the display pieces of
         // the furniture table.
         startingState.Add(p =>
         {
@@ -40,6 +40,13 @@ public partial class GameServer
             var pieces = Tables.Furniture.Records.Values.Where(f => f.DisplayShopCoin > 0 || f.DisplayShopCrystal > 0).OrderBy(f => f.ID).Take(shop.StandCount).ToList();
             p.Town.ShopList = new List<Shop> { new Shop { ShopNo = 1, ShopRef = shop.ID, Pos = new GrPos { X = 40, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = DateTime.Now.AddDays(1),
                 ItemList = pieces.Select((f, i) => new ShopItem { ShopNo = 1, SlotNo = i + 1, ItemRef = f.ID, State = ShopItemState.Selling }).ToList() } };
+            // The equipment display shop (the lowest equipment shop row), its mannequins showing the equipment sold on display.
+            var clothes = Tables.Shop.Records.Values.Where(s => s.ShopType == QuavaRix.Blueprint.ShopType.EquipmentShop).OrderBy(s => s.ID).FirstOrDefault();
+            if (clothes == null)
+                return;
+            var worn = Tables.Equipment.Records.Values.Where(e => e.DisplayShopCrystal > 0 || e.DisplayShopHeart > 0).OrderBy(e => e.ID).Take(clothes.StandCount).ToList();
+            p.Town.ShopList.Add(new Shop { ShopNo = 2, ShopRef = clothes.ID, Pos = new GrPos { X = 30, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = DateTime.Now.AddDays(1),
+                ItemList = worn.Select((e, i) => new ShopItem { ShopNo = 2, SlotNo = i + 1, ItemRef = e.ID, State = ShopItemState.Selling }).ToList() });
         });
 
         // A piece on display is bought: its price leaves the coins (or crystals), the piece goes to the storage and the

@@ -1,5 +1,5 @@
 // Table records of the businesses: the advert paper of the road shops, the beauty shop and its grades, the
-// furniture display shop.
+// furniture and equipment display shops.
 using QuavaRix.Blueprint;
 
 static partial class Program
@@ -30,5 +30,16 @@ static partial class Program
         t.L10N.Furniture.Records[40101] = new QuavaRix.Blueprint.L10N.Furniture { ID = 40101, ExtName = "Sofa" };
         for (short slot = 1; slot <= 4; slot++)
             t.ShopSchedule.Records[slot] = new ShopSchedule { ID = slot, ShopID = 101, Display = 1 };
+
+        // The equipment display shop: body accessories on its mannequins (shown spinning on their stands), two for
+        // either gender and one for men only.
+        t.Shop.Records[201] = new Shop { ID = 201, GroupID = 2, ShopType = ShopType.EquipmentShop, Grade = 1, LevLimit = 1, StandCount = 3, BundleNumber = -1,
+            Exterior = "EquipmentShop_01", Interior = "EquipmentShop_01_Interior", BGM = "BGM_Shop", Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f() };
+        t.L10N.Shop.Records[201] = new QuavaRix.Blueprint.L10N.Shop { ID = 201, ExtName = "Clothes shop", Desc = "Clothes on display" };
+        foreach (var e in new (int, string, Gender, string)[] { (21101, "Acc_Bag01", Gender.Both, "Shoulder bag"), (21102, "Acc_Wing01", Gender.Both, "Paper wings"), (21103, "Acc_Cape01", Gender.Male, "Knight's cape") })
+        {
+            t.Equipment.Records[e.Item1] = new Equipment { ID = e.Item1, Name = e.Item2, Socket = Socket.BodyAcc, Gender = e.Item3, Grade = EquipmentGrade.C, LevLimit = 1, DisplayShopCrystal = 5, DpRate = 1, BundleNumber = -1 };
+            t.L10N.Equipment.Records[e.Item1] = new QuavaRix.Blueprint.L10N.Equipment { ID = e.Item1, ExtName = e.Item4 };
+        }
     }
 }
