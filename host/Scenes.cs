@@ -99,6 +99,27 @@ public static class Scenes
         var main = Root("DownloadSceneMain", "DownloadSceneMain");
         var ui = Hud(main);
         var screen = Node(main, "DownloadScreen", "DownloadScreen", "DownloadScreenplay");
+        // What the screen finds while the bundles download: the progress, the background, two figures with their
+        // dialog bubbles and effects (named by FigureFXs + 1).
+        Node(screen, "Anchor/Progress", "UIProgressBar");
+        Node(screen, "Anchor/Progress/Offset/Current", "UILabel");
+        Node(screen, "Anchor/Progress/Offset/Total", "UILabel");
+        // The background draws with its own material (the shader the screen's fade sets "_Distance" of).
+        Node(screen, "Background/BG", "UITexture").GetComponent<UITexture>().material = new Material((Shader)null);
+        Node(screen, "Background/FenceHeight");
+        Node(screen, "Bottom");
+        foreach (var figure in new[] { "FigureL/Base", "FigureR/Base" })
+        {
+            foreach (var part in new[] { "Pose", "Face", "Mouth" })
+                Node(screen, figure + "/" + part);
+            Node(screen, figure + "/Dialog", "UIWidget");
+            Node(screen, figure + "/Dialog/Message", "UILabel", "TypewriterEffect");
+            foreach (var fx in new[] { "1", "2", "3" })
+            {
+                Node(screen, figure + "/FX/" + fx + "/Sprite", "UIWidget");
+                Node(screen, figure + "/FX/" + fx + "/Dir");
+            }
+        }
         Set(main, "DownloadSceneMain", new Dictionary<string, object> { { "downloadScreen", screen.GetComponent("DownloadScreen") } });
         Activate(ui, main);
     }
@@ -220,8 +241,13 @@ public static class Scenes
         roadShop.transform.position = new Vector3(6f, 0f, -6f);
         Node(roadShop, "NestSocket");
         Set(roadShop, "RoadShop", new Dictionary<string, object> { { "curtain", Node(roadShop, "Curtain").transform } });
+        // The water's path along the sea at the top of the map, that a fish of the sea swims along.
+        var waterPath = Node(ground, "WaterPath", "BezierSplineComponent");
+        Vector3 west = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-100, 95), 0f), east = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(100, 95), 0f);
+        Set(waterPath, "BezierSplineComponent", new Dictionary<string, object> { { "points", new[] { west, Vector3.Lerp(west, east, 1 / 3f), Vector3.Lerp(west, east, 2 / 3f), east } } });
         Set(ground, "Ground", new Dictionary<string, object>
         {
+            { "waterPath", waterPath.GetComponent("BezierSplineComponent") },
             { "orderBoard", OrderBoard(Node(world, "GroundDeco", "GroundDeco")) },
             { "pond", pond.GetComponent("Pond") },
             { "fishguideBook", guidebook.GetComponent("FishGuidebook") },

@@ -55,8 +55,24 @@ public class OrdersTests : IClassFixture<LoginServer>
         var achieve = Open<AchieveWidget>("Achieve Widget");
         Assert.True(Town.RunFrames(() => achieve.IsExpanded()));
         achieve.slotGrid.transform.Find(group).GetComponent<AchieveSlot>().OnClickGetItem();
-        Assert.True(Town.RunFrames(() => Me.Achievements.Find(a => a.GroupRef == int.Parse(group)).State == AchievementState.Complete));
+        // The widget ignores a close while it redraws after the answer: closed once it shows the result again.
+        Assert.True(Town.RunFrames(() => Me.Achievements.Find(a => a.GroupRef == int.Parse(group)).State == AchievementState.Complete && achieve.IsExpanded()));
         achieve.OnClickClose();
+        Assert.True(Town.RunFrames(() => !Shown("Achieve Widget")));
+    }
+
+    /// <summary>Frames run until the condition holds, the player closing the login's event popups on the way: a player
+    /// who passes level 5 gets those of the login (kept until then) on the next return to the basic state, and they
+    /// hold back the UI's next jobs (the level-up screens) until closed.</summary>
+    static bool ClosingLoginPopups(Func<bool> until)
+    {
+        return Town.RunFrames(() =>
+        {
+            var popup = Widgets.GetWidget<LoginEventWidget>("Login Event Widget");
+            if (popup != null && popup.IsExpanded())
+                popup.OnClickClose();
+            return until();
+        });
     }
 
     /// <summary>The level-up screen of each level in turn, each closed by the player.</summary>
@@ -65,7 +81,7 @@ public class OrdersTests : IClassFixture<LoginServer>
         for (int level = from; level <= to; level++)
         {
             LevelUpWidget levelUp = null;
-            Assert.True(Town.RunFrames(() => (levelUp = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && levelUp.level == level && levelUp.IsExpanded()), "level-up screen " + level + ", shown: " + (levelUp == null ? "none" : levelUp.level + " " + levelUp.viewType + " " + levelUp.IsExpanded()));
+            Assert.True(ClosingLoginPopups(() => (levelUp = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && levelUp.level == level && levelUp.IsExpanded()), "level-up screen " + level + ", shown: " + (levelUp == null ? "none" : levelUp.level + " " + levelUp.viewType + " " + levelUp.IsExpanded()));
             Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_UP, levelUp.viewType);
             levelUp.OnClose();
         }
@@ -131,12 +147,45 @@ public class OrdersTests : IClassFixture<LoginServer>
         var town = ManagerBase<DataManager>.Instance.GetTown();
         Assert.Equal(10, Me.Ticket.FindItemByRefID(501));
 
-        NetworkHelper.SendDwellerAdd(3101);
-        NetworkHelper.SendDwellerAdd(3201);
-        Assert.True(Town.RunFrames(() => town.Dwellers.Count == 2));
+        // The HUD's dweller button opens the list; each dweller's slot opens its detail, whose invite spends its tickets.
+        Hud.OnClickDweller();
+        var list = Open<DwellerWidget>("Dweller Widget");
+        Assert.True(Town.RunFrames(() => list.IsExpanded()));
+        foreach (var id in new[] { 3101, 3201 })
+        {
+            list.dwellerGrid.transform.Find(id.ToString()).GetComponent<DwellerListSlot>().OnClickDwellerInfo();
+            var detail = Open<DwellerDetailWidget>("Dweller Detail Widget");
+            // Once expanded, the detail shows the dweller's look, which the invite animates.
+            Assert.True(Town.RunFrames(() => detail.IsExpanded() && UI.dwellerCam != null));
+            Assert.True(detail.transform.Find("Child/Invite").gameObject.activeSelf);
+            detail.OnClickInvite();
+            Assert.True(Town.RunFrames(() => town.Dwellers.Exists(d => d.DwellerRef.ID == id) && detail.myDwellerData != null), "dweller " + id);
+            detail.OnClickClose();
+            Assert.True(Town.RunFrames(() => !Shown("Dweller Detail Widget")));
+        }
         Assert.Equal(new[] { 3101, 3201 }, town.Dwellers.Select(d => d.DwellerRef.ID).OrderBy(i => i));
         Assert.Equal(0, Me.Ticket.FindItemByRefID(501));
         Assert.Equal(0, Me.Ticket.FindItemByRefID(502));
+        // The list shows both as owned.
+        foreach (var id in new[] { "3101", "3201" })
+            Assert.True(list.dwellerGrid.transform.Find(id + "/Owned").gameObject.activeSelf);
+
+        // The mission tab shows each owned dweller's grade; the action tab each waiting dweller and the six action slots.
+        list.OnClickTab(list.tabs.Find("1").gameObject);
+        Assert.Equal(2, list.missionGrid.transform.childCount);
+        list.OnClickTab(list.tabs.Find("3").gameObject);
+        Assert.Equal(2, list.actionWaitGrid.transform.childCount);
+        Assert.Equal(6, list.actionGrid.transform.childCount);
+        Assert.True(list.actionGrid.transform.Find("00/Empty").gameObject.activeSelf);
+    }
+
+    /// <summary>The Login Event Widget opened from the HUD's login event button, on this month's attendance.</summary>
+    static LoginEventWidget OpenLoginEvents()
+    {
+        Hud.OnClickLoginEvent();
+        var widget = Open<LoginEventWidget>("Login Event Widget");
+        Assert.True(Town.RunFrames(() => widget.IsExpanded()));
+        return widget;
     }
 
     [Fact]
@@ -144,13 +193,80 @@ public class OrdersTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 5209, "Tess");
         int coin = Me.Money.Coin, crystal = Me.Money.Crystal;
-        short month = Me.Attendance.Month;
 
-        NetworkHelper.SendAttendanceBasicAttend(month, 1, Vector2.zero);
-        Assert.True(Town.RunFrames(() => Me.AvatarAttendance.LastAttendDayNo == 1));
-        NetworkHelper.SendAttendanceBasicAttend(month, 2, Vector2.zero);
-        Assert.True(Town.RunFrames(() => Me.AvatarAttendance.LastAttendDayNo == 2 && Me.Money.Crystal == crystal + 5));
+        // The attendance tab lists the month's days; today's day is attended from its slot. The widget is redrawn at
+        // once only above level 5, so the next day is attended once it is opened again.
+        foreach (var day in new[] { 1, 2 })
+        {
+            var widget = OpenLoginEvents();
+            var slots = widget.eventView.Find("Attendance/Panel/Slots");
+            Assert.True(widget.eventView.Find("Attendance").gameObject.activeSelf);
+            Assert.Equal(2, slots.childCount);
+            var slot = slots.Find((day - 1).ToString("D2"));
+            Assert.True(slot.GetComponent<LoginEventSlot>().rewardable);
+            EventDelegate.Execute(slot.Find("Icon").GetComponent<UIEventTrigger>().onClick);
+            Assert.True(Town.RunFrames(() => Me.AvatarAttendance.LastAttendDayNo == day), "day " + day);
+            widget.OnClickClose();
+            Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Login Event Widget")));
+        }
+        Assert.True(Town.RunFrames(() => Me.Money.Crystal == crystal + 5));
         Assert.Equal(coin + 100, Me.Money.Coin);
+    }
+
+    [Fact]
+    public void LoginEventsAreListedByTab()
+    {
+        Town.Enter(server, 5211, "Lena");
+        var widget = OpenLoginEvents();
+        // A tab for the attendance and each banner event, in their order; the banner's tab shows its web link.
+        Assert.Equal(3, widget.tabs.transform.childCount);
+        Assert.Equal("Banner 1", widget.tabs.transform.Find("01/On/Label").GetComponent<UILabel>().text);
+        widget.OnClickTab(widget.tabs.transform.Find("01").gameObject);
+        Assert.True(widget.eventView.Find("WebLink").gameObject.activeSelf);
+        Assert.False(widget.eventView.Find("Attendance").gameObject.activeSelf);
+        Assert.True(widget.tabs.transform.Find("01/On").gameObject.activeSelf);
+        // The only category with events is the first; the others are hidden.
+        Assert.True(widget.categories.transform.Find("1").gameObject.activeSelf);
+        Assert.False(widget.categories.transform.Find("2").gameObject.activeSelf);
+        widget.OnClickClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
+    }
+
+    /// <summary>The player's tap on a quest's slot in the quest column.</summary>
+    static void TapQuest(Transform slot)
+    {
+        EventDelegate.Execute(slot.Find("Icon").GetComponent<UIEventTrigger>().onClick);
+    }
+
+    [Fact]
+    public void QuestsOfTheLoginAreShownAndOneIsCompleted()
+    {
+        Town.Enter(server, 5213, "Quinn");
+        int coin = Me.Money.Coin;
+        // The quest column of the basic state shows the login's main and side quests.
+        var column = Open<QuestWidget>("Quest Widget");
+        var slots = column.view.transform.Find("Slots");
+        Assert.True(Town.RunFrames(() => slots.Find(QuestWidget.MainQuestSlot) != null && slots.Find(QuestWidget.SideQuestSlot) != null));
+
+        // The side quest, opened, shows its steps and rewards.
+        TapQuest(slots.Find(QuestWidget.SideQuestSlot));
+        var info = Open<QuestInfoWidget>("Quest Info Widget");
+        Assert.True(Town.RunFrames(() => info.IsExpanded()));
+        Assert.Equal("A workshop", info.title.text);
+        Assert.NotNull(info.rewards.Find("Coin"));
+        Assert.False(info.transform.Find("Child/Complete").gameObject.activeSelf);
+        info.OnClickClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Quest Info Widget")));
+
+        // The main quest, done, shows its rewards; closing them completes it: its coin is paid and the next one comes.
+        TapQuest(slots.Find(QuestWidget.MainQuestSlot));
+        var reward = Open<QuestRewardWidget>("Quest Reward Widget");
+        Assert.True(Town.RunFrames(() => reward.IsExpanded()));
+        Assert.NotNull(reward.transform.Find("Child/Reward/Grid/Coin"));
+        reward.OnClose();
+        var quests = ManagerBase<QuestManager>.Instance;
+        Assert.True(Town.RunFrames(() => quests.MainQuestData != null && quests.MainQuestData.refId == 102 && Me.Money.Coin == coin + 50));
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
     }
 
     [Fact]
@@ -168,14 +284,33 @@ public class OrdersTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void FameRankingIsRecorded()
+    public void FameRankingIsShown()
     {
         Town.Enter(server, 5208, "Fay");
-        bool next = false;
-        NetworkHelper.SendFameRankingRecord(GOAction.New().OnLive(() => next = true));
-        Assert.True(Town.RunFrames(() => next));
-        var ranking = ManagerBase<DataManager>.Instance.GetRankingListData().fameRankingData;
-        Assert.Equal(5208, ranking.MyRecord.AvatarId);
+        // The HUD's ranking button opens the fame tab, which asks for the ranking and lists it: the player, first.
+        Hud.OnClickRanking();
+        var ranking = Open<RankingWidget>("Ranking Widget");
+        Assert.True(Town.RunFrames(() => ranking.IsExpanded() && ranking.uiGrid.ViewCells.Any()));
+        var record = ManagerBase<DataManager>.Instance.GetRankingListData().fameRankingData.MyRecord;
+        Assert.Equal(5208, record.AvatarId);
+        var slot = ranking.uiGrid.ViewCells.Single().GetComponent<RankingSlot>();
+        Assert.Equal("Fay", slot.transform.Find("Child/Info/Name").GetComponent<UILabel>().text);
+        Assert.Equal("Newcomer", ranking.fameRankingInnerTab.transform.Find("FameIconBG/Label").GetComponent<UILabel>().text);
+        // The top ranker's look is shown at once.
+        Assert.True(Town.RunFrames(() => UI.rankerCam != null));
+
+        // Its fame button lists the fame grades; theirs opens what fame is.
+        ranking.OnClickFameInfo();
+        var rewards = Open<FameRewardInfoWidget>("Fame Reward Info Widget");
+        Assert.True(Town.RunFrames(() => rewards.IsExpanded()));
+        Assert.Equal(2, rewards.uiGrid.transform.childCount);
+        rewards.OnClickFameInfo();
+        var info = Open<FameInfoWidget>("Fame Info Widget");
+        Assert.True(Town.RunFrames(() => info.IsExpanded()));
+        info.OnClickClose();
+        Assert.True(Town.RunFrames(() => !Shown("Fame Info Widget") && Shown("Ranking Widget")));
+        ranking.OnClickClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
     }
 
     [Fact]
