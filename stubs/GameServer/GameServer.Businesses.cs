@@ -31,13 +31,13 @@ public partial class GameServer
         });
 
         // The town's display shops: the furniture shop (the lowest furniture shop row), its stands showing the display pieces of
-        // the furniture table.
+        // the furniture table (wallpapers and floors are for its material slots, that this shop has not).
         startingState.Add(p =>
         {
             var shop = Tables.Shop.Records.Values.Where(s => s.ShopType == QuavaRix.Blueprint.ShopType.FurnitureShop).OrderBy(s => s.ID).FirstOrDefault();
             if (shop == null)
                 return;
-            var pieces = Tables.Furniture.Records.Values.Where(f => f.DisplayShopCoin > 0 || f.DisplayShopCrystal > 0).OrderBy(f => f.ID).Take(shop.StandCount).ToList();
+            var pieces = Tables.Furniture.Records.Values.Where(f => f.Type == QuavaRix.Blueprint.FurnitureType.Furniture && (f.DisplayShopCoin > 0 || f.DisplayShopCrystal > 0)).OrderBy(f => f.ID).Take(shop.StandCount).ToList();
             p.Town.ShopList = new List<Shop> { new Shop { ShopNo = 1, ShopRef = shop.ID, Pos = new GrPos { X = 40, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = DateTime.Now.AddDays(1),
                 ItemList = pieces.Select((f, i) => new ShopItem { ShopNo = 1, SlotNo = i + 1, ItemRef = f.ID, State = ShopItemState.Selling }).ToList() } };
             // The equipment display shop (the lowest equipment shop row), its mannequins showing the equipment sold on display.
