@@ -166,11 +166,13 @@ public partial class GameServer
             };
         });
 
-        // A boat bought: its row's coin is paid and the boat starts supplying.
+        // A boat bought: its row's coin is paid and the boat starts supplying, a box for each of the boats' goods.
         On<BoatAddReq>((player, req) =>
         {
             var row = Tables.Boat[req.BoatRef];
-            var boat = new QuavaRix.Boat { BoatRef = req.BoatRef, BoatState = BoatState.Supplying, RewardAt = DateTime.Now };
+            var goods = Tables.Stuff.Records.Values.Where(st => st.BoatOrder).OrderBy(st => st.ID).Take(2).ToList();
+            var boat = new QuavaRix.Boat { BoatRef = req.BoatRef, BoatState = BoatState.Supplying, RewardAt = DateTime.Now,
+                BoxList = goods.Select((st, i) => new BoatBox { BoxNo = (short)(i + 1), BoxState = BoatBoxState.Opened, ItemRef = st.ID, ItemCount = (short)(i + 2), HelpState = BoatBoxHelpState.None }).ToList() };
             player.Town.BoatList.Add(boat);
             return new BoatAddAck
             {
