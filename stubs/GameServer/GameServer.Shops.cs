@@ -28,15 +28,14 @@ public partial class GameServer
             foreach (var box in Tables.RandomBox.Records.Values)
                 p.Avatar.TicketList.Add(new TicketItem { TicketRef = box.TicketID, Count = 1 });
             p.Avatar.TicketList.Add(new TicketItem { TicketRef = TicketOf(Blueprint.TicketType.ThemeShop), Count = 1 });
-            // The store's packs (each Money row, bought through its Payment row) and the chance shop's offers, open a day:
-            // one for crystals, the others through the store.
+            // The store's packs (each Money row, bought through its Payment row) and the chance shop's offers, priced: the
+            // first for crystals, the others through the store. An offer opens when the client asks (ChanceShopOpenReq).
             foreach (var money in Tables.Money.Records.Values)
                 p.Avatar.SaleItemList.Add(new SaleItem { ID = money.ID, Category = Blueprint.SaleItemCategory.Money, Payment = money.ID });
             foreach (var chance in Tables.ChanceShop.Records.Values.OrderBy(c => c.ChanceShopID))
             {
                 bool first = chance.ChanceShopID == Tables.ChanceShop.Records.Keys.Min();
                 p.Avatar.SaleItemList.Add(new SaleItem { ID = chance.ChanceShopID, Category = Blueprint.SaleItemCategory.ChanceShop, CostCrystal = first ? 5 : 0, Payment = first ? 0 : chance.ChanceShopID });
-                p.Avatar.AvatarChanceShopList.Add(new AvatarChanceShop { SaleItemRef = chance.ChanceShopID, ExpireAt = DateTime.Now.AddDays(1) });
             }
             // A name plate in the town (the first NamePlate artifact row).
             var plate = Tables.Artifact.Records.Values.Where(a => a.Type == Blueprint.ArtifactType.NamePlate).OrderBy(a => a.ID).FirstOrDefault();
@@ -50,6 +49,11 @@ public partial class GameServer
                     p.Avatar.ClothBagList.Add(new ClothBag { ClothBagRef = (int)type, ClothBagType = type, ItemList = Tables.Equipment.Records.Values
                         .Where(e => e.Socket == SocketOf(type) && e.ID >= 10100 && e.ID < 10200 && (e.Gender == p.Gender || e.Gender == Blueprint.Gender.Both))
                         .Select(e => new ClothBagItem { EquipmentRef = e.ID, ItemCount = 1 }).ToList() });
+            // The clothes ever had (each kept in a bag), of which the cloth collections count the pieces. (No collection is
+            // rewarded yet: the avatar's ClothCollection stays unset, as the client reads a sent one's list unchecked.)
+            if (p.Avatar.ClothRecord == null)
+                p.Avatar.ClothRecord = new ClothRecord { ClothList = new List<int>() };
+            p.Avatar.ClothRecord.ClothList.AddRange(p.Avatar.ClothBagList.SelectMany(b => b.ItemList).Select(i => i.EquipmentRef));
         });
 
         // Gacha: a board of twelve closed boxes, coins and tickets by turns; a pick opens the next closed box.
@@ -161,9 +165,22 @@ public partial class GameServer
             return new TicketShopItemBuyAck { Result = TicketShopItemResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -item.CostCrystal) },
                 TicketChangeList = new List<TicketChangeBase> { Ticket(p, item.Ticket.ItemRef, item.Ticket.Count) } };
         });
+        // The chance shop: an offer opened for a day (one at a time); bought, it gives its goods as its text tells (a barn
+        // offer twenty barn spaces, the others a thousand coins) and ends (collected: its time set to now).
+        On<ChanceShopOpenReq>((p, req) =>
+        {
+            if (Tables.ChanceShop[req.SaleItemRef] == null)
+                return new ChanceShopOpenAck { Result = ChanceShopResult.AlreadyExpired };
+            if (p.Avatar.AvatarChanceShopList.Any(c => c.ExpireAt > DateTime.Now))
+                return new ChanceShopOpenAck { Result = ChanceShopResult.AlreadyOpenOtherChanceShop };
+            var open = new AvatarChanceShop { SaleItemRef = req.SaleItemRef, ExpireAt = DateTime.Now.AddDays(1) };
+            p.Avatar.AvatarChanceShopList.Add(open);
+            return new ChanceShopOpenAck { Result = ChanceShopResult.Success, ChanceShopChangeList = new List<ChanceShopChangeBase> { new ChanceShopChangeBase {
+                ChanceShopChangeAdd = new ChanceShopChangeAdd { SaleItemRef = open.SaleItemRef, ExpireAt = open.ExpireAt } } } };
+        });
         On<ChanceShopBuyReq>((p, req) =>
         {
-            // The offer's price is its sale item's; a barn capacity offer widens the barn by its value.
+            // The offer's price is its sale item's.
             var open = p.Avatar.AvatarChanceShopList.FirstOrDefault(c => c.SaleItemRef == req.SaleItemRef);
             var sale = p.Avatar.SaleItemList.FirstOrDefault(c => c.ID == req.SaleItemRef && c.Category == Blueprint.SaleItemCategory.ChanceShop);
             var chance = Tables.ChanceShop[req.SaleItemRef];
@@ -171,14 +188,18 @@ public partial class GameServer
                 return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyExpired };
             if (sale.Payment > 0 || p.Avatar.AvatarMoney.Crystal < sale.CostCrystal)
                 return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyBuyChanceShop };
-            p.Avatar.AvatarChanceShopList.Remove(open);
+            if (open.ExpireAt <= DateTime.Now)
+                return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyBuyChanceShop };
+            open.ExpireAt = DateTime.Now;
             var ack = new ChanceShopBuyAck { Result = ChanceShopResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -sale.CostCrystal) },
-                ChanceShopChangeList = new List<ChanceShopChangeBase> { new ChanceShopChangeBase { ChanceShopChangeRemove = new ChanceShopChangeRemove { SaleItemRef = req.SaleItemRef } } } };
+                ChanceShopChangeList = new List<ChanceShopChangeBase> { new ChanceShopChangeBase { ChanceShopChangeCollect = new ChanceShopChangeCollect { SaleItemRef = req.SaleItemRef, ExpireAt = open.ExpireAt } } } };
             if (chance.Action == Blueprint.ChanceShopAction.BarnCapacityIncrease)
             {
-                p.Avatar.Barn.BarnCapacity += (short)chance.Value;
+                p.Avatar.Barn.BarnCapacity += 20;
                 ack.BarnChangeList = new List<BarnChangeBase> { new BarnChangeBase { BarnChangeCapacity = new BarnChangeCapacity { BarnCapacity = p.Avatar.Barn.BarnCapacity } } };
             }
+            else
+                ack.MoneyChangeList.Add(Coin(p, 1000));
             return ack;
         });
 
@@ -218,14 +239,30 @@ public partial class GameServer
             Wear(p.Avatar.Outfit, req.Socket, 0);
             return new OutfitRemoveAck { Result = Result.Success, OutfitChangeList = new List<OutfitChangeBase> { Basic(p.Avatar.Outfit) } };
         });
-        On<OutfitOriginReplaceReq>((p, req) =>
+        On<OutfitOriginReplaceReq>((p, req) => new OutfitOriginReplaceAck { Result = OutfitResult.Success, OutfitOriginReplaced = true,
+            OutfitChangeList = ReplaceOrigin(p, req.Gender, req.HairRef, req.FaceRef, req.HairColorRef, req.SkinColorRef) });
+        // Once replaced, the origin is replaced again for the crystals of the constant OutfitOriginReplaceCostCrystal.
+        On<OutfitOriginReplaceReq2>((p, req) =>
         {
-            var o = p.Avatar.Outfit;
-            p.Gender = p.Avatar.Gender = p.Town.Resident.Gender = req.Gender;
-            o.HairRef = req.HairRef; o.FaceRef = req.FaceRef; o.HairColorRef = req.HairColorRef; o.SkinColorRef = req.SkinColorRef;
-            p.Avatar.OutfitOriginReplaced = true;
-            return new OutfitOriginReplaceAck { Result = OutfitResult.Success, OutfitOriginReplaced = true, OutfitChangeList = new List<OutfitChangeBase> { new OutfitChangeBase {
-                OutfitChangeOrigin = new OutfitChangeOrigin { Gender = req.Gender, HairRef = req.HairRef, FaceRef = req.FaceRef, HairColorRef = req.HairColorRef, SkinColorRef = req.SkinColorRef } } } };
+            int cost = int.Parse(Tables.Constant[Blueprint.ConstantType.OutfitOriginReplaceCostCrystal].Value);
+            if (p.Avatar.AvatarMoney.Crystal < cost)
+                return new OutfitOriginReplaceAck2 { Result = (OutfitResult)1 };
+            return new OutfitOriginReplaceAck2 { Result = OutfitResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -cost) },
+                OutfitChangeList = ReplaceOrigin(p, req.Gender, req.HairRef, req.FaceRef, req.HairColorRef, req.SkinColorRef) };
+        });
+
+        // A cloth collection whose pieces the player has all had pays its crystals, once.
+        On<ClothCollectionRewardCollectReq>((p, req) =>
+        {
+            var row = Tables.ClothCollection[req.CollectionRef];
+            var pieces = row == null ? null : new[] { row.Item1, row.Item2, row.Item3, row.Item4, row.Item5, row.Item6, row.Item7, row.Item8, row.Item9, row.Item10, row.Item11, row.Item12 };
+            if (row == null || p.Avatar.ClothCollection?.RewardedList?.Contains(row.ID) == true || pieces.Any(e => e != 0 && !p.Avatar.ClothRecord.ClothList.Contains(e)))
+                return new ClothCollectionRewardCollectAck { Result = (ClothCollectionRewardCollectResult)1 };
+            p.Avatar.ClothCollection = p.Avatar.ClothCollection ?? new QuavaRix.ClothCollection();
+            p.Avatar.ClothCollection.RewardedList = p.Avatar.ClothCollection.RewardedList ?? new List<int>();
+            p.Avatar.ClothCollection.RewardedList.Add(row.ID);
+            return new ClothCollectionRewardCollectAck { Result = ClothCollectionRewardCollectResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, row.RewardCrystal) },
+                ClothCollectionChangeList = new List<ClothCollectionChangeBase> { new ClothCollectionChangeBase { ClothCollectionChangeRewarded = new ClothCollectionChangeRewarded { CollectionRef = row.ID } } } };
         });
 
         // The profile: nickname (a change counted), greeting, town name, a name plate's text.
@@ -259,6 +296,16 @@ public partial class GameServer
             return new NamePlateTextChangeAck { Result = Result.Success, NamePlateChangeList = new List<NamePlateChangeBase> { new NamePlateChangeBase {
                 NamePlateChangeText = new NamePlateChangeText { NamePlateNo = plate.NamePlateNo, Text = plate.Text } } } };
         });
+    }
+
+    static List<OutfitChangeBase> ReplaceOrigin(Player p, Blueprint.Gender gender, int hairRef, int faceRef, int hairColorRef, int skinColorRef)
+    {
+        var o = p.Avatar.Outfit;
+        p.Gender = p.Avatar.Gender = p.Town.Resident.Gender = gender;
+        o.HairRef = hairRef; o.FaceRef = faceRef; o.HairColorRef = hairColorRef; o.SkinColorRef = skinColorRef;
+        p.Avatar.OutfitOriginReplaced = true;
+        return new List<OutfitChangeBase> { new OutfitChangeBase { OutfitChangeOrigin = new OutfitChangeOrigin {
+            Gender = gender, HairRef = hairRef, FaceRef = faceRef, HairColorRef = hairColorRef, SkinColorRef = skinColorRef } } };
     }
 
     static void Wear(AvatarOutfit outfit, Blueprint.Socket socket, int equipmentRef)

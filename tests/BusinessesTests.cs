@@ -1,0 +1,306 @@
+using System;
+using System.IO;
+using System.Linq;
+using Nettention.Proud;
+using QuavaRix;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The businesses' jobs, from the start into the town and on to each job's result: the road shop's trade,
+/// buying from another town's road shop and adverts; the beauty shop and its upgrade; the display shops.</summary>
+public class BusinessesTests : IClassFixture<LoginServer>
+{
+    readonly GameServer server;
+
+    public BusinessesTests(LoginServer fixture) { server = fixture.Server; }
+
+    static T Widget<T>(string name) where T : WidgetBase
+    {
+        return ManagerBase<WidgetManager>.Instance.GetWidget<T>(name);
+    }
+
+    /// <summary>The tap on the town's road shop: the RoadShop Widget of the town the player is in.</summary>
+    static RoadShopWidget TapRoadShop()
+    {
+        var shop = GameManager.Scene.Ground.GetComponent<Ground>().roadShop;
+        var action = new RoadShopActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = shop.gameObject, identity = shop.GetComponent<Identity>() }));
+        action.Run();
+        Assert.True(Town.RunFrames(() => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded()));
+        return Widget<RoadShopWidget>("RoadShop Widget");
+    }
+
+    static RoadShopSlot Slot(RoadShopWidget widget, short slotNo)
+    {
+        return widget.uiGrid.transform.Find(slotNo.ToString("D3")).GetComponent<RoadShopSlot>();
+    }
+
+    [Fact]
+    public void AnotherTownsRoadShopSellsTwoItemsAndAPriceAboveTheCoinsAsksForCrystals()
+    {
+        // The seller puts up three items of the barn in the road shop: two for a few coins, one above a buyer's coins.
+        Town.Enter(server, 19101, "Grocer");
+        foreach (var (slotNo, stuffRef, price) in new[] { ((short)1, 20219, 10), ((short)2, 20220, 20), ((short)3, 20219, 9000) })
+            NetworkHelper.SendRoadShopItemSell(slotNo, stuffRef, price, 1, RoadShopItemAdvertState.None);
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList.Count == 3));
+
+        // The buyer visits the seller's town and taps its road shop.
+        Town.Enter(server, 19102, "Shopper");
+        SceneHelper.LeaveTown(19101);
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 19101 && GameManager.IsTownConfigured() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        var widget = TapRoadShop();
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+
+        foreach (var (slotNo, stuffRef, price) in new[] { ((short)1, 20219, 10), ((short)2, 20220, 20) })
+        {
+            int coins = me.Money.Coin, stock = me.StuffStorage.FindItemByRefID(stuffRef);
+            var slot = Slot(widget, slotNo);
+            Assert.True(slot.buyButton.activeSelf);
+            slot.OnClickBuy();
+            Assert.True(Town.RunFrames(() => me.StuffStorage.FindItemByRefID(stuffRef) == stock + 1 && me.Money.Coin == coins - price));
+            Assert.Equal(RoadShopItemState.SoldOut, ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList.First(i => i.SlotNo == slotNo).SellingState);
+            Assert.True(Slot(widget, slotNo).soldOut.activeSelf);
+        }
+        Assert.All(server.PlayerOf(19101).Town.RoadShop.RoadShopItemList.Where(i => i.SlotNo < 3), i => Assert.Equal(19102, i.BuyerId));
+
+        // Too few coins for the third: the crystal payment prompt instead of the purchase.
+        Slot(widget, 3).OnClickBuy();
+        Assert.True(Town.RunFrames(() => Widget<CrystalPaymentWidget>("CrystalPayment Widget") is CrystalPaymentWidget w && w.gameObject.activeInHierarchy));
+        Assert.Equal(RoadShopItemState.Selling, server.PlayerOf(19101).Town.RoadShop.RoadShopItemList.First(i => i.SlotNo == 3).SellingState);
+    }
+
+    /// <summary>A tap on a slot of the player's own road shop: the RoadShopItem Widget of its item.</summary>
+    static RoadShopItemWidget TapSlot(RoadShopWidget widget, short slotNo)
+    {
+        Slot(widget, slotNo).OnClickSlot();
+        Assert.True(Town.RunFrames(() => Widget<RoadShopItemWidget>("RoadShopItem Widget") is RoadShopItemWidget w && w.IsExpanded()));
+        return Widget<RoadShopItemWidget>("RoadShopItem Widget");
+    }
+
+    [Fact]
+    public void TwoItemsOnSaleAreAdvertisedOneAfterItsCoolTimeIsSkippedAndTheAdvertPaperLeadsToThem()
+    {
+        Town.Enter(server, 19103, "Crier");
+        foreach (var (slotNo, stuffRef) in new[] { ((short)1, 20219), ((short)2, 20220) })
+            NetworkHelper.SendRoadShopItemSell(slotNo, stuffRef, 10, 1, RoadShopItemAdvertState.None);
+        var shop = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
+        Assert.True(Town.RunFrames(() => shop.RoadShopItemList.Count == 2));
+        var widget = TapRoadShop();
+
+        // The first item is advertised: its slot shows the advert, and the next advert waits for the cool time.
+        var item = TapSlot(widget, 1);
+        Assert.True(item.transform.Find("Child/Sell/AD/Text").gameObject.activeSelf);
+        item.OnClickOk();
+        Assert.True(Town.RunFrames(() => shop.RoadShopItemList.First(i => i.SlotNo == 1).AdvertState == RoadShopItemAdvertState.Advert));
+        Assert.True(Slot(widget, 1).transform.Find("Child/SALE/Ad").gameObject.activeSelf);
+        Assert.True(shop.CanAdvertAt > NetworkManager.Instance.Now);
+        item.OnClickClose();
+        Town.RunFrames(10);
+
+        // The second waits out the cool time: the widget shows it and its crystals; skipping it pays them and advertises.
+        item = TapSlot(widget, 2);
+        Assert.True(item.transform.Find("Child/Sell/ADTime").gameObject.activeSelf);
+        Assert.False(item.transform.Find("Child/Sell/AD").gameObject.activeSelf);
+        int crystals = ManagerBase<DataManager>.Instance.GetMyAvatar().Money.Crystal;
+        item.OnClickAdCoolTimeSkip();
+        Assert.True(Town.RunFrames(() => shop.RoadShopItemList.First(i => i.SlotNo == 2).AdvertState == RoadShopItemAdvertState.Advert));
+        Assert.Equal(crystals - BlueprintStorage.Instance.GetConstantInt(QuavaRix.Blueprint.ConstantType.RoadShopAdvertCoolTimeSkipCostCrystal), ManagerBase<DataManager>.Instance.GetMyAvatar().Money.Crystal);
+        Assert.True(Slot(widget, 2).transform.Find("Child/SALE/Ad").gameObject.activeSelf);
+        Assert.All(server.PlayerOf(19103).Town.RoadShop.RoadShopItemList, i => Assert.Equal(RoadShopItemAdvertState.Advert, i.AdvertState));
+
+        // Another player's post box: the advert paper shows both items with their seller, whose town it visits.
+        Town.Enter(server, 19106, "Reader");
+        var box = GameManager.Scene.GroundDeco.GetComponent<GroundDeco>().postBox;
+        var open = new PostBoxActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, open.UpdateTarget(new InputTarget { target = box, identity = box.GetComponent<Identity>() }));
+        open.Run();
+        Assert.True(Town.RunFrames(() => Widget<AdPaperWidget>("AdPaper Widget") is AdPaperWidget w && w.IsExpanded() && w.pages.Count > 0));
+        var ads = Widget<AdPaperWidget>("AdPaper Widget").pages.SelectMany(p => p.adList).Where(a => a != null).Select(a => a.adProduct).ToList();
+        Assert.Equal(new[] { 20219, 20220 }, ads.Where(a => a.SellerId == 19103).Select(a => a.StuffRef).OrderBy(r => r));
+        var slot = Widget<AdPaperWidget>("AdPaper Widget").GetComponentsInChildren<AdItemSlot>().First(a => a.transform.Find("On/Seller/Name").GetComponent<UILabel>().text == "Crier");
+        slot.OnClickVisitTown();
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 19103 && GameManager.IsTownConfigured() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+    }
+
+    /// <summary>A visitor's client in the player's town, as the ProudNet client of another device: it logs in to the town
+    /// server, joins the town's P2P group and spawns there (the route the game relays, RMI id 1002).</summary>
+    class Visitor : RmiProxy, IDisposable
+    {
+        readonly NetClient net = new NetClient();
+        readonly HostID group;
+
+        public Visitor(GameServer server, long avatarId, long townId, string nickname)
+        {
+            group = GameServer.GroupOf(townId);
+            bool joined = false;
+            net.AttachProxy(this);
+            net.JoinServerCompleteHandler = (info, reply) => joined = info.errorType == ErrorType.Ok;
+            net.Connect(new NetConnectionParam { serverIP = "127.0.0.1", serverPort = (ushort)server.TsPort });
+            Assert.True(Town.RunFrames(() => { net.FrameMove(); return joined; }));
+            Send(new TSAccountAuthReq { AvatarId = avatarId });
+            Send(new AvatarTownLoginVisitReq { TownId = townId });
+            Assert.True(Town.RunFrames(() => Pump() && ManagerBase<DataManager>.Instance.GetPeerLocations().Count == 1));
+            var spawn = new PositionSpawnRoute { ActorId = avatarId, Broadcast = true, CurPos = new Vector2f { X = 8, Y = 8 },
+                PeerInfo = new PeerInfo { Nickname = nickname, Outfit = new AvatarOutfit(), LevelPoint = 1 } };
+            var ms = new MemoryStream();
+            ProtocolSerializerFactory.Create().Serialize(ms, spawn);
+            var msg = new Message();
+            msg.Write(1002);
+            Marshaler.Write(msg, new ByteArray(ms.ToArray(), (int)ms.Length));
+            RmiSend(new[] { group }, new RmiContext { enableLoopback = false }, msg, "", (RmiID)1002);
+        }
+
+        void Send(ReqBase req)
+        {
+            var ms = new MemoryStream();
+            new BinaryWriter(ms).Write(MessageHash.ToId(req.GetType()));
+            ProtocolSerializerFactory.Create().Serialize(ms, req);
+            net.SendUserMessage(HostID.HostID_Server, RmiContext.ReliableSend, new ByteArray(ms.ToArray(), (int)ms.Length));
+        }
+
+        public override RmiID[] GetRmiIDList() { return new RmiID[0]; }
+
+        public bool Pump() { net.FrameMove(); return true; }
+
+        public void Dispose() { net.Dispose(); }
+    }
+
+    [Fact]
+    public void TwoTradesAreOfferedToAVisitorAndNoneWithoutAnItem()
+    {
+        Town.Enter(server, 19104, "Trader");
+        server.AddPlayer(19105, "Guest");
+        using (var visitor = new Visitor(server, 19105, 19104, "Guest"))
+        {
+            AvatarData guest = null;
+            Assert.True(Town.RunFrames(() => visitor.Pump() && ManagerBase<AvatarManager>.Instance.TryGetAvatar(19105, out guest) && guest.Character != null));
+            var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+            var shop = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
+
+            foreach (var (slotNo, give, take) in new[] { ((short)1, 20219, 20220), ((short)2, 20220, 20219) })
+            {
+                // The tap on the visitor offers a trade: the Trade Widget for the first free slot of the road shop.
+                var action = new FriendActionTrade();
+                var target = guest.Character.gameObject;
+                Assert.Equal(ActionState.Active, action.UpdateTarget(new InputTarget { target = target, identity = target.GetComponent<Identity>() }));
+                action.Run();
+                Assert.True(Town.RunFrames(() => visitor.Pump() && Widget<TradeWidget>("Trade Widget") is TradeWidget w && w.IsExpanded() && w.slotNo == slotNo));
+                var trade = Widget<TradeWidget>("Trade Widget");
+                trade.OnClickTab(trade.tabs.Find("1").gameObject);
+                if (slotNo == 1)
+                {
+                    // Nothing chosen yet: OK sends nothing and the widget stays open.
+                    trade.OnClickOk();
+                    Town.RunFrames(5);
+                    Assert.True(trade.IsExpanded());
+                    Assert.Empty(shop.RoadShopItemList);
+                }
+                int stock = me.StuffStorage.FindItemByRefID(give);
+                // The item given, from the barn; then the item taken, from the tables' items.
+                trade.OnClickItemSlot(trade.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == give).gameObject);
+                trade.OnClickTradeItemSlot(trade.rightChildView.Find("Buy").gameObject);
+                trade.OnClickItemSlot(trade.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == take).gameObject);
+                trade.OnClickOk();
+                Assert.True(Town.RunFrames(() => visitor.Pump() && shop.RoadShopItemList.Any(i => i.SlotNo == slotNo)));
+                var item = shop.RoadShopItemList.First(i => i.SlotNo == slotNo);
+                Assert.Equal((give, (short)1, 19105L, take, (short)1), (item.StuffRef, item.Count, item.TraderId, item.TradeItemRef, item.TradeItemCount));
+                Assert.True(Town.RunFrames(() => visitor.Pump() && me.StuffStorage.FindItemByRefID(give) == stock - 1));
+            }
+            Assert.Equal(2, server.PlayerOf(19104).Town.RoadShop.RoadShopItemList.Count(i => i.TraderId == 19105));
+
+            // The road shop shows the trades by the visitor's name.
+            var widget = TapRoadShop();
+            Assert.True(Slot(widget, 1).tradeView.activeSelf);
+            Assert.Equal("Guest", Slot(widget, 1).tradeView.transform.Find("Label").GetComponent<UILabel>().text);
+        }
+    }
+
+    static ActionState Offered(ITargetAction action, GameObject target)
+    {
+        return action.UpdateTarget(new InputTarget { target = target, identity = target.GetComponent<Identity>() });
+    }
+
+    [Fact]
+    public void TheBrokenBeautyShopIsOpenedIntoItsNextGradeAndATapCompletesIt()
+    {
+        Town.Enter(server, 19201, "Stylist");
+        var data = ManagerBase<DataManager>.Instance.GetBuilding<BeautyShopData>();
+        var shop = ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject();
+        Assert.True(data.BeautyShopRef.Dummy);
+
+        // The broken shop offers its repair, not an upgrade: the Building Open Widget of the next grade, and its build.
+        Assert.Equal(ActionState.Unavailable, Offered(new BeautyShopActionUpgrade(), shop));
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new BeautyShopActionRepair(), shop);
+        Assert.True(Town.RunFrames(() => Widget<BuildingOpenWidget>("Building Open Widget") is BuildingOpenWidget w && w.IsExpanded()));
+        var open = Widget<BuildingOpenWidget>("Building Open Widget");
+        Assert.Equal("Beauty shop", open.transform.Find("Child/Info/Name").GetComponent<UILabel>().text);
+        Assert.True(open.transform.Find("Child/Button").GetComponent<TButtonEnabler>().enableButton);
+        open.OnClickOK();
+        Assert.True(Town.RunFrames(() => data.BeautyShopRef.ID == 2 && data.BuildingState == BeautyShopState.WAIT_FOR_BUILD && !data.IsLocked()));
+
+        // While it waits to be completed, no upgrade is offered; the tap (its default action) completes it.
+        shop = ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject();
+        Assert.Equal(ActionState.Unavailable, Offered(new BeautyShopActionUpgrade(), shop));
+        Assert.True(Town.RunFrames(() => data.BuildAt < ManagerBase<NetworkManager>.Instance.Now));
+        Assert.Equal(ActionState.RunAsDefault, Offered(new BeautyShopActionSelect(), shop));
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new BeautyShopActionSelect(), shop);
+        Assert.True(Town.RunFrames(() => data.BuildingState == BeautyShopState.Normal && !data.IsLocked()));
+        Assert.Equal(BeautyShopState.Normal, server.PlayerOf(19201).Town.BeautyShop.State);
+
+        // Complete, it is entered, and upgraded (a third grade is in the table).
+        shop = ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject();
+        Assert.Equal(ActionState.Active, Offered(new BeautyShopActionEnter(), shop));
+        Assert.Equal(ActionState.Active, Offered(new BeautyShopActionUpgrade(), shop));
+    }
+
+    /// <summary>The display stands of the shop interior the player is in.</summary>
+    static ShopDisplay[] Displays()
+    {
+        var shop = ManagerBase<InteriorManager>.Instance.FindController<ShopInteriorController>();
+        return shop == null || shop.GetGameObject() == null ? new ShopDisplay[0] : shop.GetGameObject().GetComponentsInChildren<ShopDisplay>();
+    }
+
+    /// <summary>A tap on a display stand of the shop the player is in: the DisplayFurniture Widget of its piece.</summary>
+    static DisplayFurnitureWidget TapDisplay(int slotNo)
+    {
+        var stand = Displays().First(d => d.slotNo == slotNo).gameObject;
+        Assert.Equal(ActionState.RunAsDefault, Offered(new DisplayActionSelect(), stand));
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new DisplayActionSelect(), stand);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.DisplayFurnitre
+            && Widget<DisplayFurnitureWidget>("DisplayFurniture Widget") is DisplayFurnitureWidget w && w.IsExpanded()));
+        return Widget<DisplayFurnitureWidget>("DisplayFurniture Widget");
+    }
+
+    [Fact]
+    public void TheFurnitureShopShowsTwoPiecesThatAreBoughtAndOneAboveTheLevelIsLocked()
+    {
+        Town.Enter(server, 19301, "Furnisher");
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+
+        // The shop's door: the player walks in, and its interior shows the pieces on its stands.
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new ShopActionEnter(), ManagerBase<BuildingManager>.Instance.FindController(new InstanceID(IdentifierType.Shop, 1)).GetGameObject());
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().InteriorID.idType == IdentifierType.ShopInterior
+            && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && Displays().Length == 4));
+        var shop = (ShopData)ManagerBase<DataManager>.Instance.GetBuilding(new InstanceID(IdentifierType.Shop, 1));
+
+        foreach (var (slotNo, furnitureRef) in new[] { (1, 40001), (2, 40002) })
+        {
+            int coins = me.Money.Coin;
+            var widget = TapDisplay(slotNo);
+            Assert.Equal(BlueprintStorage.Instance.Tables.Furniture[furnitureRef].L10N().ExtName, widget.itemName.text);
+            Assert.True(widget.transform.Find("Child/Buy").GetComponent<TButtonEnabler>().enableButton);
+            widget.OnClickBuy();
+            Assert.True(Town.RunFrames(() => me.FurnitureStorage.GetItem(furnitureRef) is var f && f != null && f.UnusedCount == 1));
+            Assert.True(Town.RunFrames(() => me.Money.Coin == coins - BlueprintStorage.Instance.Tables.Furniture[furnitureRef].DisplayShopCoin));
+            // The stand is sold out: its piece leaves it (the sold-out sign is of a numbered bundle, which does not load).
+            Assert.True(Town.RunFrames(() => shop.DpItems.First(i => i.SlotNo == slotNo).State == ShopItemState.SoldOut && !Displays().Any(d => d.slotNo == slotNo)));
+            Assert.Equal(ShopItemState.SoldOut, server.PlayerOf(19301).Town.ShopList[0].ItemList.First(i => i.SlotNo == slotNo).State);
+            Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("DisplayFurniture Widget")));
+        }
+
+        // A piece above the player's level shows its level lock, and its buy button is off.
+        var locked = TapDisplay(shop.DpItems.First(i => i.ItemRef == 40101).SlotNo);
+        Assert.True(locked.transform.Find("Child/Level/Lock").gameObject.activeSelf);
+        Assert.False(locked.transform.Find("Child/Buy").GetComponent<TButtonEnabler>().enableButton);
+    }
+}
