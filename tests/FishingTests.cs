@@ -24,8 +24,7 @@ public class FishingTests : IClassFixture<LoginServer>
         var player = server.AddPlayer(avatarId, nickname);
         player.Avatar.AvatarLevel.Level = 6;
         Town.Login(avatarId);
-        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal
-            && ManagerBase<DataManager>.Instance.townLoadFinished && ManagerBase<WidgetManager>.Instance.IsWidgetActive("Main HUD Widget")));
+        Town.Ready();
         Assert.True(ResourceHelper.IsFullAssetsLoaded());
         return player;
     }

@@ -24,9 +24,7 @@ public class PlacesTests : IClassFixture<LoginServer>
             player.Avatar.AvatarMoney.Coin = coins;
         player.Town.FieldPoint = fieldPoints;
         Town.Login(avatarId);
-        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
-            && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
-        Town.CloseLoginPopups();
+        Town.Ready();
         return player;
     }
 

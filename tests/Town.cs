@@ -54,28 +54,29 @@ public static class Town
     {
         var player = server.AddPlayer(avatarId, nickname);
         Login(avatarId);
-        // The town is ready to play: loaded, in the basic UI state with the Main HUD open.
-        Assert.True(RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal
-            && ManagerBase<DataManager>.Instance.townLoadFinished && ManagerBase<WidgetManager>.Instance.IsWidgetActive("Main HUD Widget")));
-        CloseLoginPopups();
+        Ready();
         return player;
     }
 
-    /// <summary>The login's event popups (queued as UI jobs on reaching the basic state, for a player above level 5),
-    /// each closed by the player: a UI job queued after them runs once they are all closed.</summary>
-    public static void CloseLoginPopups()
+    /// <summary>The town is ready to play: loaded, in the basic UI state with the Main HUD open; the login's event popups
+    /// (queued as UI jobs on reaching the basic state, for a player above level 5) each closed by the player, until a UI
+    /// job queued after them runs.</summary>
+    public static void Ready()
     {
+        Assert.True(RunFrames(() => !CloseLoginPopup() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal
+            && ManagerBase<DataManager>.Instance.townLoadFinished && ManagerBase<WidgetManager>.Instance.IsWidgetActive("Main HUD Widget")));
         bool settled = false;
         JobHelper.PushUI(false, () => settled = true);
-        while (!settled)
-        {
-            LoginEventWidget popup = null;
-            Assert.True(RunFrames(() => settled || ((popup = ManagerBase<WidgetManager>.Instance.GetWidget<LoginEventWidget>("Login Event Widget")) != null && popup.IsExpanded())));
-            if (!settled)
-            {
-                popup.OnClickClose();
-                Assert.True(RunFrames(() => !popup.IsExpanded() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
-            }
-        }
+        Assert.True(RunFrames(() => !CloseLoginPopup() && settled && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+    }
+
+    /// <summary>A login event popup shown is closed, as the player closes it (true if one was).</summary>
+    static bool CloseLoginPopup()
+    {
+        var popup = ManagerBase<WidgetManager>.Instance.GetWidget<LoginEventWidget>("Login Event Widget");
+        if (popup == null || !popup.IsExpanded())
+            return false;
+        popup.OnClickClose();
+        return true;
     }
 }
