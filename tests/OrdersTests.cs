@@ -111,9 +111,23 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Level Up Widget")));
 
         // The second takes the player to the last level of the table, where the tap has no next level to preview.
+        // Level 6 of this mixed build goes on to its download scene (UIJobs.cs:80, DownloadSceneMain.cs:85): once its
+        // bundles are in (another player above level 5 logged in before in this run), that scene logs the player in
+        // again at once, and the rewards above level 6 are not collected; else its question waits and the screens go on.
+        int logins = server.Received<AvatarTownLoginVisitReq>().Length;
         CollectAchievement("002");
-        LevelUpScreens(4, 10);
-        Assert.Equal(10, Me.RewardLevel);
+        LevelUpScreens(4, 6);
+        LevelUpWidget seventh = null;
+        Assert.True(ClosingLoginPopups(() => server.Received<AvatarTownLoginVisitReq>().Length > logins
+            || ((seventh = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && seventh.level == 7 && seventh.IsExpanded())));
+        if (server.Received<AvatarTownLoginVisitReq>().Length > logins)
+            Town.Ready();
+        else
+        {
+            LevelUpScreens(7, 10);
+            Assert.Equal(10, Me.RewardLevel);
+        }
+        Assert.Equal(10, Me.Level);
         Hud.OnClickLevel();
         Town.RunFrames(10);
         Assert.Equal(UIState.Normal, UI.GetCurrentState());
