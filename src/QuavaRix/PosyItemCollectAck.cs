@@ -13,7 +13,7 @@ namespace QuavaRix
   /// list with nothing to report therefore arrives as null, so callers must handle null for each
   /// one.
   /// </summary>
-  public class PosyItemCollectAck : AckBase
+  public class PosyItemCollectAck : AckBase, TBase
   {
     private PosyResult _Result;
     private List<PosyChangeBase> _PosyChangeList;

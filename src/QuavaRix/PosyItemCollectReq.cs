@@ -9,7 +9,7 @@ namespace QuavaRix
   /// <summary>
   /// Asks to collect the gift numbered PosyNo.
   /// </summary>
-  public class PosyItemCollectReq : ReqBase
+  public class PosyItemCollectReq : ReqBase, TBase
   {
     private int _PosyNo;
 

@@ -9,7 +9,7 @@ namespace QuavaRix
   /// <summary>
   /// Reply to a read request: a result code plus the gift's details.
   /// </summary>
-  public class PosyReadAck : AckBase
+  public class PosyReadAck : AckBase, TBase
   {
     private PosyResult _Result;
     private PosyDetail _PosyDetail;

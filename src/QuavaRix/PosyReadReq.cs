@@ -10,7 +10,7 @@ namespace QuavaRix
   /// Asks for the details of the gift numbered PosyNo. Its layout is a single I32 at ID 1, the same
   /// as PosyItemCollectReq.
   /// </summary>
-  public class PosyReadReq : ReqBase
+  public class PosyReadReq : ReqBase, TBase
   {
     private int _PosyNo;
 

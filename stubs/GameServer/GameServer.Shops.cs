@@ -146,15 +146,7 @@ public partial class GameServer
                 MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, coin) }, RandomBoxReward = new RandomBoxReward { Coin = new List<int> { coin } } };
         });
 
-        // The shops: an artifact for its coins, a ticket pack or a chance shop offer for its crystals.
-        On<ArtifactItemBuyReq>((p, req) =>
-        {
-            var artifact = Tables.Artifact[req.ArtifactRef];
-            if (artifact == null || p.Avatar.AvatarMoney.Coin < artifact.PriceCoin || p.Avatar.AvatarMoney.Crystal < artifact.PriceCrystal)
-                return new ArtifactItemBuyAck { Result = (Result)1 };
-            return new ArtifactItemBuyAck { Result = Result.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, -artifact.PriceCoin), Crystal(p, -artifact.PriceCrystal) },
-                ArtifactChangeList = new List<ArtifactChangeBase> { Artifact(p, req.ArtifactRef, 1) } };
-        });
+        // The shops: a ticket pack or a chance shop offer for its crystals (an artifact is answered with the places).
         On<TicketShopItemBuyReq>((p, req) =>
         {
             var item = Tables.TicketShopItem[req.ItemRef];
