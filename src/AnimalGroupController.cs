@@ -82,7 +82,8 @@ public class AnimalGroupController : ObjectController
             do
             {
                 id = siteIDs.Dequeue();
-                Site site = BlueprintStorage.Instance.Tables.Site[id];
+                // The ids are the sites' field slots; a slot's Site row is its ReferenceID, as SiteData reads it.
+                Site site = BlueprintStorage.Instance.Tables.Site[BlueprintStorage.Instance.Tables.FieldSlot[id].ReferenceID];
                 if (site.LevLimit <= level)
                 {
                     found = true;
