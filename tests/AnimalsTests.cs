@@ -64,4 +64,74 @@ public class AnimalsTests : IClassFixture<LoginServer>
         }
         Assert.Equal(UIState.Normal, ManagerBase<UIManager>.Instance.GetCurrentState());
     }
+
+    /// <summary>A tap on the feed of a tank of the aquarium's current grade, as it reaches the feeding action.</summary>
+    static GameObject Feed(QuavaRix.Blueprint.FishHabitat habitat)
+    {
+        var aquarium = UnityEngine.Object.FindObjectOfType<IndoorAquarium>();
+        var feed = (habitat == QuavaRix.Blueprint.FishHabitat.Sea ? aquarium.GetCurrentSeaFeed() : aquarium.GetCurrentRiverFeed()).gameObject;
+        var action = new AquariumTankActionFeed();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = feed, identity = feed.GetComponent<Identity>() }));
+        action.Run();
+        return feed;
+    }
+
+    /// <summary>To the friend's town, and through its aquarium's door into its interior.</summary>
+    static AquariumData VisitAquarium(long townId)
+    {
+        SceneHelper.LeaveTown(townId);
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == townId && GameManager.IsTownConfigured() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        var data = ManagerBase<DataManager>.Instance.GetBuilding<AquariumData>();
+        var building = ManagerBase<BuildingManager>.Instance.FindController(data.BuildingId).GetGameObject();
+        var enter = new AquariumActionEnter();
+        Assert.Equal(ActionState.Active, enter.UpdateTarget(new InputTarget { target = building, identity = building.GetComponent<Identity>() }));
+        enter.Run();
+        Assert.True(Town.RunFrames(() => UnityEngine.Object.FindObjectOfType<IndoorAquarium>() != null && ManagerBase<WidgetManager>.Instance.sceneFXState != SceneFXState.Play
+            && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        return data;
+    }
+
+    /// <summary>A friend whose aquarium holds fish of the given habitats (fished and added there before).</summary>
+    GameServer.Player Friend(long avatarId, string nickname, params QuavaRix.Blueprint.FishHabitat[] habitats)
+    {
+        var friend = server.AddPlayer(avatarId, nickname);
+        foreach (var habitat in habitats)
+            friend.Town.Aquarium.FishList.Add(new QuavaRix.Fish { FishNo = (int)habitat + 1, FishRef = habitat == QuavaRix.Blueprint.FishHabitat.Sea ? 30101 : 30001, Grade = 1, FishSize = 1500, Habitat = habitat });
+        return friend;
+    }
+
+    [Fact]
+    public void AVisitorFeedsTheSeaAndRiverTanksOfAFriendsAquariumAndWithNoFeedLeftFeedsNone()
+    {
+        var sea = QuavaRix.Blueprint.FishHabitat.Sea;
+        var river = QuavaRix.Blueprint.FishHabitat.River;
+        var friend = Friend(19202, "Keeper", sea, river);
+        var other = Friend(19203, "Diver", sea);
+        // Two feeds left today.
+        server.AddPlayer(19201, "Visitor").Avatar.AquariumFishFeedInfo.AquariumFishFeedCount = 2;
+        Town.Login(19201);
+        Town.Ready();
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+        var data = VisitAquarium(19202);
+
+        // Each feed takes one of the visitor's feeds and gives hearts; the visitor becomes the tank's helper, and the
+        // tank's feed is put away.
+        foreach (var habitat in new[] { sea, river })
+        {
+            int feeds = me.AquariumFeed.AquariumFishFeedCount;
+            int hearts = me.Money.Heart;
+            var feed = Feed(habitat);
+            Assert.True(Town.RunFrames(() => me.AquariumFeed.AquariumFishFeedCount == feeds - 1 && me.Money.Heart == hearts + 2 && !feed.activeSelf));
+            Assert.Equal(19201, (habitat == sea ? data.InteriorData.SeaFishTank : data.InteriorData.RiverFishTank).HelperId);
+            Assert.Equal(19201, friend.Town.Aquarium.FishTankList.Single(t => (int)t.Habitat == (int)habitat).HelperId);
+        }
+
+        // No feed left: at another friend's aquarium the tap alerts and feeds nothing.
+        VisitAquarium(19203);
+        Feed(sea);
+        Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "No fish feed left");
+        Town.RunFrames(10);
+        Assert.Equal(0, me.AquariumFeed.AquariumFishFeedCount);
+        Assert.DoesNotContain(other.Town.Aquarium.FishTankList ?? new List<FishTank>(), t => t.HelperId != 0);
+    }
 }

@@ -11,5 +11,6 @@ static partial class Program
             t.Animal.Records[a.Item1] = new Animal { ID = a.Item1, Name = a.Item2, BoneName = a.Item3, LevLimit = 1, WalkSpeed = 1f, RunSpeed = 3f, BundleNumber = 0 };
         t.Equipment.Records[22002] = new Equipment { ID = 22002, Name = "tool_slingshot", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "slingshot", LevLimit = 1, BundleNumber = -1 };
         t.Constant.Records[ConstantType.AquariumFishFeedHelperRewardHeart] = new Constant { ID = ConstantType.AquariumFishFeedHelperRewardHeart, Value = "2" };
+        t.L10N.UIString.Records["Alert_FishFeedCountMax"] = new QuavaRix.Blueprint.L10N.UIString { Name = "Alert_FishFeedCountMax", T = "No fish feed left" };
     }
 }
