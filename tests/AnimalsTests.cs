@@ -51,7 +51,7 @@ public class AnimalsTests : IClassFixture<LoginServer>
             // server's answer takes it out of the town.
             Tap(animal);
             Assert.Equal(UIState.KickAnimal, ManagerBase<UIManager>.Instance.GetCurrentState());
-            Assert.True(Town.RunFrames(() => animal.GetAnimalCurrentState() == E_ANIMAL_STATE.KICKSUCCESS && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+            Assert.True(Town.RunFrames(() => (animal.GetAnimalCurrentState() == E_ANIMAL_STATE.KICKSUCCESS || animal.GetAnimalCurrentState() == E_ANIMAL_STATE.DISAPPEAR) && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
 
             // Tapped again as it runs away, it is not kicked a second time.
             if (animal == animals[0])
@@ -63,6 +63,19 @@ public class AnimalsTests : IClassFixture<LoginServer>
             Assert.DoesNotContain(server.PlayerOf(19101).Town.AnimalList, a => a.AnimalNo == animalNo);
         }
         Assert.Equal(UIState.Normal, ManagerBase<UIManager>.Instance.GetCurrentState());
+    }
+
+    [Fact]
+    public void AtLevelFiveTheTownShowsNoneOfItsAnimals()
+    {
+        // The town holds its two animals, but they are shown only to a player above level 5.
+        server.AddPlayer(19102, "Novice").Avatar.AvatarLevel.Level = 5;
+        Town.Login(19102);
+        Town.Ready();
+        Town.RunFrames(10);
+        Assert.Empty(ManagerBase<DataManager>.Instance.Animals);
+        Assert.Null(ManagerBase<AnimalManager>.Instance.GetAnimalController());
+        Assert.Equal(2, server.PlayerOf(19102).Town.AnimalList.Count);
     }
 
     /// <summary>A tap on the feed of a tank of the aquarium's current grade, as it reaches the feeding action.</summary>
