@@ -19,7 +19,8 @@ public class FyberAdapter : MonoBehaviour
     public Advert roadShopAdvertRef;
     public Advert letterAdvertRef;
 
-    private bool adAvailable = false;
+    // The network is asked each time: an ad it offered may be gone by the time it is to be shown.
+    private bool adAvailable { get { return RewardedVideo.IsAvailable(); } }
 
     public void CacheBlueprint()
     {
@@ -44,7 +45,6 @@ public class FyberAdapter : MonoBehaviour
     {
         RewardedVideo.Request(available =>
         {
-            adAvailable = available;
             handler(available ? FyberAdResult.Ready : FyberAdResult.NoAd);
         });
     }
@@ -85,7 +85,6 @@ public class FyberAdapter : MonoBehaviour
         {
             return;
         }
-        adAvailable = false;
         RewardedVideo.Show(finished =>
         {
             if (finished)

@@ -559,4 +559,74 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.False(slots[0].transform.Find("Reward/On").gameObject.activeSelf);
         Assert.Contains(1, Me.ClothCollection.RewardedList);
     }
+
+    /// <summary>Into the town as a player above level 5, whose login brings the asset server's numbered bundles (the advert
+    /// letter's model is in the Prop bundle 0), while the ad network (its test switch) has an ad: the town places the
+    /// advert letter. The letter is tapped and picked up, which opens its widget.</summary>
+    GameServer.Player PickUpAdvertLetter(long avatarId, string nickname)
+    {
+        FyberPlugin.RewardedVideo.AdForTest = true;
+        var player = server.AddPlayer(avatarId, nickname);
+        player.Avatar.AvatarLevel.Level = 6;
+        Town.Login(avatarId);
+        Town.Ready();
+        var letter = ManagerBase<LetterManager>.Instance.FindAdvertController(new InstanceID(IdentifierType.LetterAdvert, 77778L));
+        Assert.NotNull(letter?.GetGameObject());
+        UIManager.Instance.ActionCtrl.RunAction(new LetterAdvertActionSelect(), letter.GetGameObject());
+        Assert.Equal("2", Opened<LetterAdvertWidget>("Letter Advert Widget").transform.Find("Child/Reward/Crystal/Value").GetComponent<UILabel>().text);
+        return player;
+    }
+
+    static bool AdvertLetterGone()
+    {
+        return ManagerBase<LetterManager>.Instance.FindAdvertController(new InstanceID(IdentifierType.LetterAdvert, 77778L)) == null
+            && UIManager.Instance.GetCurrentState() == UIState.Normal;
+    }
+
+    [Fact]
+    public void AdvertLetterPlaysItsAdForItsCrystals()
+    {
+        try
+        {
+            var player = PickUpAdvertLetter(5131, "Viewer");
+            int crystal = Me.Money.Crystal;
+            Widget<LetterAdvertWidget>("Letter Advert Widget").OnClickPlayAd();
+            Assert.True(Town.RunFrames(() => AdvertLetterGone() && Me.Money.Crystal == crystal + 2));
+            Assert.Contains(Me.LastAdverts, a => a.AdvertRef == 8901);
+            Assert.Equal(crystal + 2, player.Avatar.AvatarMoney.Crystal);
+        }
+        finally { FyberPlugin.RewardedVideo.AdForTest = false; }
+    }
+
+    [Fact]
+    public void AdvertLetterWhoseAdIsGoneByTheTapGivesItsFailRewardAndTheOutOfAdvertAlert()
+    {
+        try
+        {
+            PickUpAdvertLetter(5132, "Latecomer");
+            // The ad network's ad is gone before the tap on play.
+            FyberPlugin.RewardedVideo.AdForTest = false;
+            int crystal = Me.Money.Crystal, heart = Me.Money.Heart;
+            Widget<LetterAdvertWidget>("Letter Advert Widget").OnClickPlayAd();
+            Assert.True(Town.RunFrames(() => AdvertLetterGone() && Me.Money.Heart == heart + 3));
+            Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "No advert to watch now");
+            Assert.Equal(crystal, Me.Money.Crystal);
+        }
+        finally { FyberPlugin.RewardedVideo.AdForTest = false; }
+    }
+
+    [Fact]
+    public void AdvertLetterThrownAwayIsAbandonedWithNoReward()
+    {
+        try
+        {
+            var player = PickUpAdvertLetter(5133, "Tidy");
+            int crystal = Me.Money.Crystal, heart = Me.Money.Heart;
+            Widget<LetterAdvertWidget>("Letter Advert Widget").OnClickRemove();
+            Assert.True(Town.RunFrames(() => AdvertLetterGone() && player.Avatar.AdvertList.Any(a => a.AdvertRef == 8901)));
+            Assert.True(Town.RunFrames(() => Me.LastAdverts.Any(a => a.AdvertRef == 8901)));
+            Assert.Equal((crystal, heart), (Me.Money.Crystal, Me.Money.Heart));
+        }
+        finally { FyberPlugin.RewardedVideo.AdForTest = false; }
+    }
 }

@@ -195,14 +195,29 @@ public partial class GameServer
             return ack;
         });
 
-        // Ads: with no ad shown, the advert's fail reward.
+        // Ads: an ad watched gives the advert's crystals, none shown its fail reward (hearts), a letter thrown away nothing;
+        // each keeps the advert's time (no cool time to wait out).
+        On<AdvertRewardCollectReq>((p, req) =>
+        {
+            var advert = Tables.Advert[req.AdvertRef];
+            if (advert == null)
+                return new AdvertRewardCollectAck { Result = (AdvertResult)1 };
+            return new AdvertRewardCollectAck { Result = AdvertResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, advert.Crystal) },
+                AdvertChangeList = new List<AdvertChangeBase> { AdvertSeen(p, advert.ID) } };
+        });
         On<AdvertFailRewardCollectReq>((p, req) =>
         {
             var advert = Tables.Advert[req.AdvertRef];
             if (advert == null)
                 return new AdvertFailRewardCollectAck { Result = (AdvertResult)1 };
             return new AdvertFailRewardCollectAck { Result = AdvertResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Heart(p, advert.Heart) },
-                AdvertChangeList = new List<AdvertChangeBase> { new AdvertChangeBase { AdvertChangeState = new AdvertChangeState { AdvertRef = req.AdvertRef, WillAdvertRewardAt = DateTime.Now } } } };
+                AdvertChangeList = new List<AdvertChangeBase> { AdvertSeen(p, advert.ID) } };
+        });
+        On<AdvertAbandonReq>((p, req) =>
+        {
+            if (Tables.Advert[req.AdvertRef] == null)
+                return new AdvertAbandonAck { Result = (AdvertResult)1 };
+            return new AdvertAbandonAck { Result = AdvertResult.Success, AdvertChangeList = new List<AdvertChangeBase> { AdvertSeen(p, req.AdvertRef) } };
         });
 
         // A coupon's code: a mail holding its coins.
@@ -310,6 +325,16 @@ public partial class GameServer
     static OutfitChangeBase Basic(AvatarOutfit outfit)
     {
         return new OutfitChangeBase { OutfitChangeBasic = new OutfitChangeBasic { BodyRef = outfit.BodyRef, HeadAccRef = outfit.HeadAccRef, BodyAccRef = outfit.BodyAccRef } };
+    }
+
+    /// <summary>The advert's time kept in the avatar's adverts (added the first time), as its change.</summary>
+    static AdvertChangeBase AdvertSeen(Player p, int advertRef)
+    {
+        var advert = p.Avatar.AdvertList.FirstOrDefault(a => a.AdvertRef == advertRef);
+        if (advert == null)
+            p.Avatar.AdvertList.Add(advert = new Advert { AdvertRef = advertRef });
+        advert.WillAdvertRewardAt = DateTime.Now;
+        return new AdvertChangeBase { AdvertChangeState = new AdvertChangeState { AdvertRef = advertRef, WillAdvertRewardAt = advert.WillAdvertRewardAt } };
     }
 
     static int TicketCount(Player p, int ticketRef)
