@@ -37,7 +37,7 @@ public partial class GameServer
             var aquarium = owner.Town.Aquarium;
             var feed = player.Avatar.AquariumFishFeedInfo;
             var habitat = (FishTank.FishTankHabitat)req.Habitat;
-            if (aquarium == null || feed == null || feed.AquariumFishFeedCount <= 0 || owner == player)
+            if (aquarium == null || feed == null || feed.AquariumFishFeedCount <= 0)
                 return new AquariumFishFeedAck { Result = (AquariumResult)4 };
             aquarium.FishTankList ??= new List<FishTank>();
             var tank = aquarium.FishTankList.FirstOrDefault(t => t.Habitat == habitat);
