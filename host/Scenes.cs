@@ -266,6 +266,7 @@ public static class Scenes
             { "trainSocket", Node(ground, "TrainSocket").transform },
             { "trainPlatformSocket", Node(ground, "TrainPlatformSocket").transform },
             { "dock", Dock(ground) },
+            { "deliveryPot", DeliveryPot(ground) },
         });
         var deco = Node(world, "GroundDeco", "GroundDeco");
         var decoFields = new Dictionary<string, object>();
@@ -313,6 +314,34 @@ public static class Scenes
         var dock = Node(ground, "Dock", "Dock");
         Set(dock, "Dock", new Dictionary<string, object> { { "broken", Node(dock, "Broken").transform }, { "unbroken", Node(dock, "Unbroken").transform } });
         return dock;
+    }
+
+    // The ground's delivery pot of the boat orders, broken below the boats' permit level: whole, a paper and a dragon a
+    // boat of the Boat table (its ID - 1), the dragon's model with its clips' effects and the points where the lemur
+    // that rides it takes off and lands.
+    static Component DeliveryPot(GameObject ground)
+    {
+        var pot = Node(ground, "DeliveryPot", "TraitTouchable", "Identity", "DeliveryPot");
+        pot.transform.position = new Vector3(-30f, 0f, 36f);
+        var unbroken = Node(pot, "Unbroken", "DeliveryPotUnbroken");
+        var papers = new List<Transform>();
+        var dragons = new List<Transform>();
+        foreach (var n in new[] { 1, 2 })
+        {
+            papers.Add(Node(unbroken, "Paper" + n, "Animation").transform);
+            var dragon = Node(unbroken, "Dragon" + n, "DeliveryDragon");
+            var model = Node(dragon, "DeliveryEle_DragonA01", "Animation", "TraitDeliveryDragon");
+            Set(model, "TraitDeliveryDragon", new Dictionary<string, object>
+            {
+                { "fxIdle", Node(model, "FX_Idle").transform }, { "fxStart", Node(model, "FX_Start").transform }, { "fxEnd", Node(model, "FX_End").transform },
+            });
+            Node(model, "DeliveryEle_DragonA01_start_Point");
+            Node(model, "DeliveryEle_DragonA01_end_Point");
+            dragons.Add(dragon.transform);
+        }
+        Set(unbroken, "DeliveryPotUnbroken", new Dictionary<string, object> { { "papers", papers }, { "dragons", dragons } });
+        Set(pot, "DeliveryPot", new Dictionary<string, object> { { "broken", Node(pot, "Broken").transform }, { "unbroken", unbroken.transform } });
+        return pot.GetComponent("DeliveryPot");
     }
 
     // The main camera with its controller, which holds a preset of every camera state (default options).

@@ -1,0 +1,76 @@
+using System.Linq;
+using QuavaRix;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The delivery pot's boats, from the town as the player reaches it.</summary>
+public class BoatsTests : IClassFixture<LoginServer>
+{
+    readonly GameServer server;
+
+    public BoatsTests(LoginServer fixture) { server = fixture.Server; }
+
+    static WidgetManager Widgets { get { return ManagerBase<WidgetManager>.Instance; } }
+    static MyAvatarData Me { get { return ManagerBase<DataManager>.Instance.GetMyAvatar(); } }
+    static System.Collections.Generic.Dictionary<int, BoatData> Boats { get { return ManagerBase<DataManager>.Instance.GetBoatList(); } }
+
+    /// <summary>The player's tap on the town's delivery pot.</summary>
+    static DragonBoatWidget TapPot()
+    {
+        var pot = GameManager.Scene.Ground.GetComponent<Ground>().deliveryPot.gameObject;
+        var action = new DeliveryPotActionShipStuff();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = pot, identity = pot.GetComponent<Identity>() }));
+        action.Run();
+        Assert.True(Town.RunFrames(() => Widgets.GetWidget<DragonBoatWidget>("DragonBoat Widget") is DragonBoatWidget w && w.IsExpanded()));
+        return Widgets.GetWidget<DragonBoatWidget>("DragonBoat Widget");
+    }
+
+    /// <summary>A box of a boat at the pier shipped from its action menu.</summary>
+    static void Ship(DragonBoatWidget widget, DragonBoat boat, int box)
+    {
+        var slot = boat.transform.Find("Exist/Boat-Send/ItemGrid/" + box).gameObject;
+        // The boat takes no tap while it sails in.
+        Assert.True(Town.RunFrames(() =>
+        {
+            boat.OnClickCell(slot);
+            return widget.transform.Find("Child/Action").gameObject.activeSelf;
+        }));
+        widget.OnClickActionShipping();
+    }
+
+    [Fact]
+    public void BoatsAreBuiltLoadedAndBringTheirRewards()
+    {
+        Town.Enter(server, 20101, "Skipper");
+        // The pot asks for the first boat as the town comes up; its dragon arrives at the pot.
+        Assert.True(Town.RunFrames(() => Boats.Count == 1 && Boats[1].BoxList.Count == 2));
+        var pot = GameManager.Scene.Ground.GetComponent<Ground>().deliveryPot;
+        Assert.True(pot.unbroken.Find("Dragon1").gameObject.activeSelf);
+
+        var widget = TapPot();
+        var first = widget.dragonBoatList[0].GetComponent<DragonBoat>();
+        var second = widget.dragonBoatList[1].GetComponent<DragonBoat>();
+        // The second boat is built from its empty slot.
+        Assert.True(second.transform.Find("Empty").gameObject.activeSelf);
+        second.OnClickBuildBoat();
+        Assert.True(Town.RunFrames(() => Boats.Count == 2 && second.transform.Find("Exist/Boat-Send").gameObject.activeInHierarchy));
+
+        // The first boat's two boxes are shipped: the goods leave the barn and the boat sails off, back with its rewards.
+        int planks = Me.StuffStorage.FindItemByRefID(21002);
+        Ship(widget, first, 1);
+        Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].BoxState == BoatBoxState.Closed));
+        Ship(widget, first, 2);
+        Assert.True(Town.RunFrames(() => Boats[1].BoatState == BoatState.SupplyDone && first.transform.Find("Exist/Boat-Receive").gameObject.activeInHierarchy));
+        Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
+        Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
+
+        // Its rewards go to the barn and it comes back with new boxes.
+        first.OnClickReward();
+        Assert.True(Town.RunFrames(() => Boats[1].BoatState == BoatState.Supplying && Me.StuffStorage.FindItemByRefID(21002) == planks + 1));
+
+        // The second boat's second box asks for three big parcels, and two are left: the crystals are asked for them.
+        Ship(widget, second, 2);
+        Assert.True(Town.RunFrames(() => Widgets.IsWidgetActive("CrystalPayment Widget")));
+        Assert.Equal(BoatBoxState.Opened, Boats[2].BoxList[1].BoxState);
+    }
+}
