@@ -56,7 +56,6 @@ public class BoatsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Boats.Count == 2 && second.transform.Find("Exist/Boat-Send").gameObject.activeInHierarchy));
 
         // The first boat's two boxes are shipped: the goods leave the barn and the boat sails off, back with its rewards.
-        int planks = Me.StuffStorage.FindItemByRefID(21002);
         Ship(widget, first, 1);
         Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].BoxState == BoatBoxState.Closed));
         Ship(widget, first, 2);
@@ -64,13 +63,48 @@ public class BoatsTests : IClassFixture<LoginServer>
         Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
         Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
 
-        // Its rewards go to the barn and it comes back with new boxes.
+        // Back at the pot, the player opens the boats again: the first one waits with its rewards (those that boats bring
+        // are listed too), which go to the barn; the boat comes back with new boxes.
+        widget.OnClickClose();
+        Assert.True(Town.RunFrames(() => !widget.IsExpanded() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        widget = TapPot();
+        first = widget.dragonBoatList[0].GetComponent<DragonBoat>();
+        second = widget.dragonBoatList[1].GetComponent<DragonBoat>();
+        widget.OnClickShowReward();
+        var rewards = widget.rewardView.GetComponent<DragonBoatRewardWidget>();
+        Assert.True(Town.RunFrames(() => rewards.IsExpanded()));
+        Assert.Equal(new[] { 21001, 21002 }, rewards.uiGrid.ViewCells.Select(c => ((DragonBoatRewardSlot)c).data.RefID));
+        rewards.OnClickClose();
+        Assert.True(Town.RunFrames(() => first.transform.Find("Button-Reward").gameObject.activeSelf));
+        int planks = Me.StuffStorage.FindItemByRefID(21002);
         first.OnClickReward();
         Assert.True(Town.RunFrames(() => Boats[1].BoatState == BoatState.Supplying && Me.StuffStorage.FindItemByRefID(21002) == planks + 1));
+        Assert.True(Town.RunFrames(() => first.transform.Find("Exist/Boat-Send").gameObject.activeInHierarchy));
 
         // The second boat's second box asks for three big parcels, and two are left: the crystals are asked for them.
         Ship(widget, second, 2);
         Assert.True(Town.RunFrames(() => Widgets.IsWidgetActive("CrystalPayment Widget")));
         Assert.Equal(BoatBoxState.Opened, Boats[2].BoxList[1].BoxState);
+    }
+
+    [Fact]
+    public void BoatsComeBackWithTheLogin()
+    {
+        Town.Enter(server, 20102, "Harbour");
+        Assert.True(Town.RunFrames(() => Boats.Count == 1));
+        var widget = TapPot();
+        Ship(widget, widget.dragonBoatList[0].GetComponent<DragonBoat>(), 1);
+        Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].BoxState == BoatBoxState.Closed));
+        widget.OnClickClose();
+
+        // Logged in again, the town's boat is the one it had, its first box shipped (no new boat is asked for), and its
+        // dragon waits at the pot.
+        Town.Login(20102);
+        Town.Ready();
+        Assert.Single(Boats);
+        Assert.Equal(new[] { BoatBoxState.Closed, BoatBoxState.Opened }, Boats[1].BoxList.Select(b => b.BoxState));
+        var pot = GameManager.Scene.Ground.GetComponent<Ground>().deliveryPot;
+        Assert.True(Town.RunFrames(() => pot.unbroken.Find("Dragon1").gameObject.activeSelf));
+        Assert.False(pot.unbroken.Find("Dragon2").gameObject.activeSelf);
     }
 }
