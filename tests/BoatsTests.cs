@@ -25,17 +25,17 @@ public class BoatsTests : IClassFixture<LoginServer>
         return Widgets.GetWidget<DragonBoatWidget>("DragonBoat Widget");
     }
 
-    /// <summary>A box of a boat at the pier shipped from its action menu.</summary>
-    static void Ship(DragonBoatWidget widget, DragonBoat boat, int box)
+    /// <summary>A box of a boat at the pier shipped from its action menu (or what else the menu offers).</summary>
+    static void Ship(DragonBoatWidget widget, DragonBoat boat, int box, string menu = "Action", System.Action<DragonBoatWidget> choice = null)
     {
         var slot = boat.transform.Find("Exist/Boat-Send/ItemGrid/" + box).gameObject;
         // The boat takes no tap while it sails in.
         Assert.True(Town.RunFrames(() =>
         {
             boat.OnClickCell(slot);
-            return widget.transform.Find("Child/Action").gameObject.activeSelf;
+            return widget.transform.Find("Child/" + menu).gameObject.activeSelf;
         }));
-        widget.OnClickActionShipping();
+        (choice ?? (w => w.OnClickActionShipping()))(widget);
     }
 
     [Fact]
@@ -106,5 +106,45 @@ public class BoatsTests : IClassFixture<LoginServer>
         var pot = GameManager.Scene.Ground.GetComponent<Ground>().deliveryPot;
         Assert.True(Town.RunFrames(() => pot.unbroken.Find("Dragon1").gameObject.activeSelf));
         Assert.False(pot.unbroken.Find("Dragon2").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AVisitorFillsTheBoxThatAsksForHelp()
+    {
+        // The owner's first box asks for help.
+        Town.Enter(server, 20202, "Owner");
+        Assert.True(Town.RunFrames(() => Boats.Count == 1));
+        var widget = TapPot();
+        var boat = widget.dragonBoatList[0].GetComponent<DragonBoat>();
+        Ship(widget, boat, 1, "Action", w => w.OnClickActionHelp());
+        Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].HelpState == BoatBoxHelpState.NeedHelp && boat.transform.Find("Exist/Boat-Send/ItemGrid/1/Item/Help").gameObject.activeSelf));
+        widget.OnClickClose();
+
+        // A visitor of the town fills it from the help menu with the visitor's goods, paid their help coin; the box that
+        // asks for no help is the owner's alone.
+        Town.Enter(server, 20201, "Helper");
+        int coin = Me.Money.Coin;
+        SceneHelper.LeaveTown(20202);
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 20202 && GameManager.IsTownConfigured() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        widget = TapPot();
+        boat = widget.dragonBoatList[0].GetComponent<DragonBoat>();
+        boat.OnClickCell(boat.transform.Find("Exist/Boat-Send/ItemGrid/2").gameObject);
+        Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "Only the town's owner fills this box");
+        Assert.False(widget.transform.Find("Child/HelpAction").gameObject.activeSelf);
+        Ship(widget, boat, 1, "HelpAction", w => w.OnClickActionHelpShipping());
+        Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].HelperId == 20201 && Me.Money.Coin == coin + 2 * 5));
+        Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
+
+        // Back in the town, the owner closes the box the helper filled.
+        Town.Login(20202);
+        Town.Ready();
+        widget = TapPot();
+        boat = widget.dragonBoatList[0].GetComponent<DragonBoat>();
+        Assert.True(boat.transform.Find("Exist/Boat-Send/ItemGrid/1/Item/Helper").gameObject.activeSelf);
+        // (once the boat is in: it takes no tap while it sails in)
+        Town.RunFrames(5);
+        boat.OnClickCell(boat.transform.Find("Exist/Boat-Send/ItemGrid/1").gameObject);
+        Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].BoxState == BoatBoxState.Closed));
+        Assert.Equal(5, Me.StuffStorage.FindItemByRefID(29101));
     }
 }
