@@ -58,6 +58,10 @@ public class BoatsTests : IClassFixture<LoginServer>
         // The first boat's two boxes are shipped: the goods leave the barn and the boat sails off, back with its rewards.
         Ship(widget, first, 1);
         Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].BoxState == BoatBoxState.Closed));
+        // A shipped box tells when the boat delivers (at once here).
+        first.OnClickCell(first.transform.Find("Exist/Boat-Send/ItemGrid/1").gameObject);
+        Assert.True(Town.RunFrames(() => Widgets.GetWidget<TooltipMessage>("Tooltip Message") is TooltipMessage t && t.IsExpanded()));
+        Assert.Equal("Delivers in 0 minutes", Widgets.GetWidget<TooltipMessage>("Tooltip Message").transform.Find("Child/Message").GetComponent<UILabel>().text);
         Ship(widget, first, 2);
         Assert.True(Town.RunFrames(() => Boats[1].BoatState == BoatState.SupplyDone && first.transform.Find("Exist/Boat-Receive").gameObject.activeInHierarchy));
         Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
