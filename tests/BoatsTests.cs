@@ -86,8 +86,11 @@ public class BoatsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => first.transform.Find("Exist/Boat-Send").gameObject.activeInHierarchy));
 
         // The second boat's second box asks for three big parcels, and two are left: the crystals are asked for them.
+        int supplies = server.Received<BoatBoxSupplyReq>().Length;
         Ship(widget, second, 2);
         Assert.True(Town.RunFrames(() => Widgets.IsWidgetActive("CrystalPayment Widget")));
+        Town.RunFrames(10);
+        Assert.Equal(supplies, server.Received<BoatBoxSupplyReq>().Length);
         Assert.Equal(BoatBoxState.Opened, Boats[2].BoxList[1].BoxState);
     }
 
