@@ -56,6 +56,7 @@ public partial class GameServer : IDisposable
     partial void RegisterSocial();
     partial void RegisterBusinesses();
     partial void RegisterAnimals();
+    partial void RegisterBoats();
 
     readonly HttpListener http = new HttpListener();
     readonly NetServer ds = new NetServer();
@@ -87,6 +88,7 @@ public partial class GameServer : IDisposable
         RegisterSocial();
         RegisterBusinesses();
         RegisterAnimals();
+        RegisterBoats();
     }
 
     /// <summary>Serves HTTP on the given port of 127.0.0.1 and the DS and TS on free ports.</summary>

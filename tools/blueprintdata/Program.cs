@@ -81,6 +81,7 @@ static partial class Program
         SeedWalk(t);
         SeedBusinesses(t);
         SeedAnimals(t);
+        SeedBoats(t);
     }
 
     static partial void SeedTown(BlueprintTables t);
@@ -94,6 +95,7 @@ static partial class Program
     static partial void SeedWalk(BlueprintTables t);
     static partial void SeedBusinesses(BlueprintTables t);
     static partial void SeedAnimals(BlueprintTables t);
+    static partial void SeedBoats(BlueprintTables t);
 
     /// <summary>Every table of tables (and of its L10N part) made with empty records, so that each group adds to them:
     /// t.House.Records[id] = ...</summary>
