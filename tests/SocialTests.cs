@@ -179,12 +179,23 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Contains(server.Received<TutorialSaveReq>(), r => r.TutorialRef == 1 && r.State == TutorialState.Closed);
     }
 
-    [Fact(Skip = "A letter lying in a town is a model of the numbered Prop bundle 0 (ResourceHelper.CreateLetter, LetterController.cs:52), which a player up to level 5 does not load (AssetBundleLoader.cs:426) and the asset server's list does not hold: the letter is sent, then LetterController.OnLoad throws on the null object (LetterController.cs:53)")]
+    /// <summary>Into the town as a player above level 5 of this mixed build, whose login brings the numbered bundles from
+    /// the asset server (Prop bundle 0 holds the letters, parcels and roses that lie in a town).</summary>
+    GameServer.Player EnterSeasoned(long avatarId, string nickname)
+    {
+        var player = server.AddPlayer(avatarId, nickname);
+        player.Avatar.AvatarLevel.Level = 6;
+        Town.Login(avatarId);
+        Town.Ready();
+        return player;
+    }
+
+    [Fact]
     public void LettersAreLeftInTwoFriendsTownsAndReadByTheOwner()
     {
-        server.AddPlayer(7151, "Hal");
+        server.AddPlayer(7151, "Hal").Avatar.AvatarLevel.Level = 6;
         server.AddPlayer(7152, "Ivy");
-        Town.Enter(server, 7150, "Jo");
+        EnterSeasoned(7150, "Jo");
 
         // In each friend's town the HUD's letter tip leads to the Letter Widget; the letter is left where the player stands.
         foreach (var (town, text) in new[] { (7151L, "hi Hal"), (7152L, "hi Ivy") })
@@ -204,7 +215,8 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal(3, DataManager.Instance.GetMyAvatar().LetterPaper.LetterPaperCount);
 
         // The owner finds the letter in the town, picks it up and reads it.
-        Town.Enter(server, 7151, "Hal");
+        Town.Login(7151);
+        Town.Ready();
         Assert.Equal(1, DataManager.Instance.GetLetterCount());
         var found = LetterManager.Instance.FindController(new InstanceID(IdentifierType.Letter, server.TownOf(7151).Town.LetterList[0].LetterNo));
         Assert.True(Town.RunFrames(() => found.GetGameObject() != null));
