@@ -423,4 +423,71 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => (banner = WidgetManager.Instance.GetWidget<Notice2Widget>("Notice2 Widget")) != null && banner.IsExpanded()));
         Assert.StartsWith("Notifications: ", banner.transform.Find("Child/Info").GetComponent<UILabel>().text);
     }
+
+    /// <summary>A player above level 5 visits a town, ready to play there.</summary>
+    static void Visit(long townId)
+    {
+        SceneHelper.LeaveTown(townId);
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == townId && UIManager.Instance.GetCurrentState() == UIState.Normal
+            && DataManager.Instance.townLoadFinished && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
+    }
+
+    static T Shown<T>(string name) where T : WidgetBaseEx
+    {
+        T widget = null;
+        Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<T>(name)) != null && widget.IsExpanded()), name);
+        return widget;
+    }
+
+    [Fact]
+    public void AParcelOfTwoItemsIsLeftInAFriendsTownAndCollectedByTheOwner()
+    {
+        var owner = server.AddPlayer(7201, "Kai");
+        owner.Avatar.AvatarLevel.Level = 6;
+        var sender = EnterSeasoned(7200, "Lou");
+        Visit(7201);
+
+        // The HUD's parcel tip leads to the Package Widget; OK before an item is chosen sends nothing.
+        Hud().OnClickPackage();
+        Shown<HudtipPackage>("Hudtip Package").OnClickWrite();
+        var parcel = Shown<PackageWidget>("Package Widget");
+        int sent = server.Received<PackageAddReq>().Length;
+        parcel.OnClickOkay();
+        Town.RunFrames(10);
+        Assert.Equal(sent, server.Received<PackageAddReq>().Length);
+        Assert.True(parcel.IsExpanded());
+
+        // The item is chosen in the storage's goods tab, two of it, and sent with the message on a stamp.
+        parcel.OnClickSelectItem();
+        var storage = Shown<StorageWidget>("Storage Widget");
+        storage.ChangeTab(1);
+        Town.RunFrames(2);
+        var slot = storage.uiGrid.ViewCells.First(c => c.gameObject.activeSelf).GetComponent<StorageItemSlot>();
+        int item = slot.data.RefID, held = slot.data.TotalCount;
+        slot.OnClickItemSlot();
+        while (storage.packageSlotData.UsedCount > 2)
+            storage.OnClickMinusPackageItem();
+        storage.OnClickSendPackage();
+        parcel.transform.Find("Child/Message").GetComponent<UIInput>().value = "for Kai";
+        parcel.OnClickOkay();
+        Assert.True(Town.RunFrames(() => owner.Town.PackageList.Count == 1 && DataManager.Instance.GetPackageCount() == 1));
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item) == held - 2));
+        Assert.Equal(1, DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.PackageStamp));
+
+        // The owner finds the parcel, reads it and collects its two items.
+        Town.Login(7201);
+        Town.Ready();
+        int before = DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item);
+        var found = PackageManager.Instance.FindController(new InstanceID(IdentifierType.Package, owner.Town.PackageList[0].PackageNo));
+        Assert.True(Town.RunFrames(() => found.GetGameObject() != null));
+        var action = new PackageActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = found.GetGameObject(), identity = found.GetGameObject().GetComponent<Identity>() }));
+        action.Run();
+        var read = Shown<PackageWidget>("Package Widget");
+        Assert.Equal("Lou", read.transform.Find("Child/From/Who").GetComponent<UILabel>().text);
+        Assert.Equal("for Kai", read.transform.Find("Child/Message/Text").GetComponent<UILabel>().text);
+        read.OnClickReceive();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item) == before + 2));
+        Assert.Equal(QuavaRix.PackageItemState.Collected, DataManager.Instance.GetPackage((int)found.ID.id).ItemState);
+    }
 }

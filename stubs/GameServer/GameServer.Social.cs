@@ -22,6 +22,11 @@ public partial class GameServer
     readonly Dictionary<int, LetterDetail> letters = new Dictionary<int, LetterDetail>();
     int nextLetterNo;
 
+    /// <summary>What each parcel holds and says, and who gave each posy, by number (the town's bag holds only where it lies).</summary>
+    readonly Dictionary<int, PackageDetail> packages = new Dictionary<int, PackageDetail>();
+    readonly Dictionary<int, PosyDetail> posies = new Dictionary<int, PosyDetail>();
+    int nextPackageNo, nextPosyNo;
+
     /// <summary>The town that the sender of the request is in.</summary>
     Player CurrentTown()
     {
@@ -69,6 +74,12 @@ public partial class GameServer
             p.Avatar.MailList.Add(new Mail { MailNo = 1, Message = "Welcome", Coin = 200, ExpireAt = DateTime.Now.AddDays(7) });
             p.Avatar.MailList.Add(new Mail { MailNo = 2, Message = "Welcome", ExpireAt = DateTime.Now.AddDays(7),
                 Stuff = new List<RewardItem> { new RewardItem { ItemRef = 29101, Count = 2 }, new RewardItem { ItemRef = 29102, Count = 1 } } });
+        });
+        // Two parcel stamps and two pink roses to give.
+        startingState.Add(p =>
+        {
+            Ticket(p, 6000, 2);
+            Ticket(p, 7000, 2);
         });
         On<MailReadReq>((player, req) =>
         {
@@ -129,6 +140,97 @@ public partial class GameServer
             letter.State = LetterState.Read;
             return new LetterReadAck { Result = LetterResult.Success, LetterDetail = letters[letter.LetterNo], LetterChangeList = new List<LetterChangeBase> {
                 new LetterChangeBase { LetterChangeState = new LetterChangeState { LetterNo = letter.LetterNo, State = letter.State, WillRemoveAt = letter.WillRemoveAt } } } };
+        });
+        // A parcel is left where the sender stands in the town visited, for its owner: its items leave the sender's storage,
+        // and a stamp ticket is spent.
+        On<PackageAddReq>((player, req) =>
+        {
+            var owner = CurrentTown();
+            if (owner == null || owner == player)
+                return new PackageAddAck { Result = PackageResult.BadTownId };
+            var stuff = Tables.Stuff[req.ItemRef];
+            bool silo = stuff != null && stuff.Type == QuavaRix.Blueprint.StuffType.Silo;
+            int held = stuff == null ? 0 : silo ? player.Avatar.Silo.SiloItemList.Where(i => i.SiloItemRef == req.ItemRef).Sum(i => i.SiloItemCount)
+                : player.Avatar.Barn.BarnItemList.Where(i => i.BarnItemRef == req.ItemRef).Sum(i => i.BarnItemCount);
+            if (req.ItemCount <= 0 || held < req.ItemCount)
+                return new PackageAddAck { Result = PackageResult.UnderflowMaterial };
+            var stamp = player.Avatar.TicketList.FirstOrDefault(t => t.Count > 0 && Tables.Ticket[t.TicketRef]?.Type == QuavaRix.Blueprint.TicketType.PackageStamp);
+            if (stamp == null)
+                return new PackageAddAck { Result = PackageResult.UnderflowTicket };
+            var package = new Package { PackageNo = ++nextPackageNo, Pos = req.Pos, State = PackageState.Unread, ItemState = PackageItemState.Uncollected, WillRemoveAt = DateTime.Now.AddDays(3) };
+            packages[package.PackageNo] = new PackageDetail { SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = 1, TownId = player.TownId,
+                SendAt = DateTime.Now, ItemRef = req.ItemRef, ItemCount = req.ItemCount, Text = req.Text ?? string.Empty };
+            owner.Town.PackageList.Add(package);
+            var add = new List<PackageChangeBase> { new PackageChangeBase { PackageChangeAdd = new PackageChangeAdd { NewPackage = package } } };
+            PushToTown(owner.TownId, new PackageChangeNoti { PackageChangeList = add }, player.AvatarId);
+            var ack = new PackageAddAck { Result = PackageResult.Success, PackageChangeList = add, TicketChangeList = new List<TicketChangeBase> { Ticket(player, stamp.TicketRef, -1) } };
+            if (silo) ack.SiloChangeList = new List<SiloChangeBase> { Seed(player, req.ItemRef, -req.ItemCount) };
+            else ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, req.ItemRef, -req.ItemCount) };
+            return ack;
+        });
+        // The owner reads a parcel of the town: it is read, and what it holds and says comes with the answer.
+        On<PackageReadReq>((player, req) =>
+        {
+            var package = player.Town.PackageList.FirstOrDefault(p => p.PackageNo == req.PackageNo);
+            if (package == null)
+                return new PackageReadAck { Result = PackageResult.BadPackageNo };
+            package.State = PackageState.Read;
+            return new PackageReadAck { Result = PackageResult.Success, PackageDetail = packages[package.PackageNo], PackageChangeList = new List<PackageChangeBase> {
+                new PackageChangeBase { PackageChangeState = new PackageChangeState { PackageNo = package.PackageNo, State = package.State, WillRemoveAt = package.WillRemoveAt } } } };
+        });
+        // The owner collects a parcel's items once: they go to the owner's storage.
+        On<PackageItemCollectReq>((player, req) =>
+        {
+            var package = player.Town.PackageList.FirstOrDefault(p => p.PackageNo == req.PackageNo);
+            if (package == null)
+                return new PackageItemCollectAck { Result = PackageResult.BadPackageNo };
+            if (package.ItemState == PackageItemState.Collected)
+                return new PackageItemCollectAck { Result = PackageResult.BadItemState };
+            package.ItemState = PackageItemState.Collected;
+            var detail = packages[package.PackageNo];
+            var ack = new PackageItemCollectAck { Result = PackageResult.Success, PackageChangeList = new List<PackageChangeBase> {
+                new PackageChangeBase { PackageChangeItemState = new PackageChangeItemState { PackageNo = package.PackageNo, ItemState = package.ItemState } } } };
+            if (Tables.Stuff[detail.ItemRef].Type == QuavaRix.Blueprint.StuffType.Silo) ack.SiloChangeList = new List<SiloChangeBase> { Seed(player, detail.ItemRef, detail.ItemCount) };
+            else ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, detail.ItemRef, detail.ItemCount) };
+            return ack;
+        });
+        // Roses are left where the giver stands in the town visited, for its owner: the rose tickets are spent; the posy's
+        // model is the rose's (PosyController: 1000 pink, 1003 red bud).
+        On<PosyAddReq>((player, req) =>
+        {
+            var owner = CurrentTown();
+            if (owner == null || owner == player)
+                return new PosyAddAck { Result = PosyResult.BadTownId };
+            if (Tables.Ticket[req.TicketRef]?.Type != QuavaRix.Blueprint.TicketType.Rose)
+                return new PosyAddAck { Result = PosyResult.BadTicketRef };
+            if (req.TicketCount <= 0 || (player.Avatar.TicketList.FirstOrDefault(t => t.TicketRef == req.TicketRef)?.Count ?? 0) < req.TicketCount)
+                return new PosyAddAck { Result = PosyResult.BadTicketCount };
+            var posy = new Posy { PosyNo = ++nextPosyNo, PosyRef = req.TicketRef == 7001 ? 1003 : 1000, Pos = req.Pos };
+            posies[posy.PosyNo] = new PosyDetail { SenderId = player.AvatarId, Nickname = player.Nickname, TicketRef = req.TicketRef, TicketCount = req.TicketCount, TownId = player.TownId };
+            owner.Town.PosyList.Add(posy);
+            var add = new List<PosyChangeBase> { new PosyChangeBase { PosyChangeAdd = new PosyChangeAdd { PosyNo = posy.PosyNo, PosyRef = posy.PosyRef, Pos = posy.Pos } } };
+            PushToTown(owner.TownId, new PosyChangeNoti { PosyChangeList = add }, player.AvatarId);
+            return new PosyAddAck { Result = PosyResult.OK, PosyChangeList = add, TicketChangeList = new List<TicketChangeBase> { Ticket(player, req.TicketRef, -req.TicketCount) } };
+        });
+        // The owner reads a posy of the town: who gave how many roses.
+        On<PosyReadReq>((player, req) =>
+        {
+            var posy = player.Town.PosyList.FirstOrDefault(p => p.PosyNo == req.PosyNo);
+            if (posy == null)
+                return new PosyReadAck { Result = PosyResult.BadPosyNo };
+            return new PosyReadAck { Result = PosyResult.OK, PosyDetail = posies[posy.PosyNo] };
+        });
+        // The owner collects a posy: its roses become the owner's rose tickets, and it leaves the town.
+        On<PosyItemCollectReq>((player, req) =>
+        {
+            var posy = player.Town.PosyList.FirstOrDefault(p => p.PosyNo == req.PosyNo);
+            if (posy == null)
+                return new PosyItemCollectAck { Result = PosyResult.BadPosyNo };
+            player.Town.PosyList.Remove(posy);
+            var detail = posies[posy.PosyNo];
+            return new PosyItemCollectAck { Result = PosyResult.OK,
+                PosyChangeList = new List<PosyChangeBase> { new PosyChangeBase { PosyChangeRemove = new PosyChangeRemove { PosyNo = posy.PosyNo } } },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(player, detail.TicketRef, detail.TicketCount) } };
         });
         // One-to-one chat: a proposal reaches the other player (unless it takes none), whose answer reaches the proposer;
         // an accepted chat relays each message to the partner, and its close tells the partner.

@@ -41,6 +41,19 @@ static partial class Program
             ("HudLetter_MaxCount", "Full") })
             t.L10N.UIString.Records[key] = new QuavaRix.Blueprint.L10N.UIString { Name = key, T = text };
 
+        // The parcel's stamp (PackageWidget.packageStampTicketRef) and the pink rose (RoseGiftWidget.pinkRoseTicketRef); the
+        // red rose bud's 7001 is the shops' gacha ticket in these tables.
+        t.Ticket.Records[6000] = new Ticket { ID = 6000, Type = TicketType.PackageStamp, Name = "Ticket_PackageStamp", LevLimit = 1, Crystal = 2, Grade = TicketGrade.B };
+        t.L10N.Ticket.Records[6000] = new QuavaRix.Blueprint.L10N.Ticket { ID = 6000, ExtName = "Parcel stamp", Desc = "Sends a parcel." };
+        t.Ticket.Records[7000] = new Ticket { ID = 7000, Type = TicketType.Rose, Name = "Ticket_RosePink", LevLimit = 1, Crystal = 1, Grade = TicketGrade.B };
+        t.L10N.Ticket.Records[7000] = new QuavaRix.Blueprint.L10N.Ticket { ID = 7000, ExtName = "Pink rose", Desc = "A rose to give." };
+        foreach (var (key, text) in new[] {
+            ("HudParcel_GuideToWrite", "A parcel can't be left here. Walk to a free spot?"), ("HudParcel_Warning_Full", "This town holds all the parcels it can"),
+            ("HudParcel_Warning_Delete", "Delete the parcel and its items?"), ("Rose_GuideToWrite", "Roses can't be left here. Walk to a free spot?"),
+            ("Rose_Pink", "Pink roses"), ("Rose_Red_Bud", "Red rose buds"), ("RoseGift_Desc2", "How many roses?"), ("RoseGift_Desc3", "No roses to give"),
+            ("RoseGift_Warning_Full", "This town holds all the roses it can"), ("RoseGift_Warning_2", "Roses are given outdoors") })
+            t.L10N.UIString.Records[key] = new QuavaRix.Blueprint.L10N.UIString { Name = key, T = text };
+
         // The help: two groups (a tab each) of two entries.
         foreach (var (id, group, title, sub, info) in new[] {
             (1, 1, "Friends", "Adding a friend", "Search a friend by the id that the profile shows."),
