@@ -490,4 +490,51 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item) == before + 2));
         Assert.Equal(QuavaRix.PackageItemState.Collected, DataManager.Instance.GetPackage((int)found.ID.id).ItemState);
     }
+
+    [Fact]
+    public void TwoRosesAreGivenInAFriendsTownNotTwiceOnOneSpotAndCollectedByTheOwner()
+    {
+        var owner = server.AddPlayer(7211, "Mo");
+        owner.Avatar.AvatarLevel.Level = 6;
+        EnterSeasoned(7210, "Nia");
+        Visit(7211);
+
+        // The HUD's rose tip leads to the Rose Gift Widget: two pink roses are counted up and given where the player stands.
+        Hud().OnClickRose();
+        Shown<HudtipRose>("Hudtip Rose").OnClickGift();
+        var gift = Shown<RoseGiftWidget>("Rose Gift Widget");
+        gift.OnClickPlus();
+        gift.OnClickPlus();
+        Assert.True(gift.btnGift.isEnabled);
+        gift.OnClickGiftRose();
+        Assert.True(Town.RunFrames(() => owner.Town.PosyList.Count == 1 && DataManager.Instance.GetPosiesCount() == 1 && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Assert.Equal(0, DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000));
+
+        // The spot now holds the posy: another gift there is led to a free spot instead (once the first tip, hidden while
+        // it still opened, has gone).
+        int sent = server.Received<PosyAddReq>().Length;
+        Assert.True(Town.RunFrames(() => !UIManager.Instance.IsActiveHudTips()));
+        Hud().OnClickRose();
+        Shown<HudtipRose>("Hudtip Rose").OnClickGift();
+        var guide = Shown<LetterGuideWidget>("Letter Guide Widget");
+        Assert.Equal("Roses can't be left here. Walk to a free spot?", guide.transform.Find("Child/Desc").GetComponent<UILabel>().text);
+        Assert.Equal(sent, server.Received<PosyAddReq>().Length);
+        guide.OnClickClose();
+
+        // The owner finds the posy, reads who gave how many, and collects the roses.
+        Town.Login(7211);
+        Town.Ready();
+        int before = DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000);
+        var found = PosyManager.Instance.FindController(new InstanceID(IdentifierType.Posy, owner.Town.PosyList[0].PosyNo));
+        Assert.True(Town.RunFrames(() => found.GetGameObject() != null));
+        var action = new PosyActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = found.GetGameObject(), identity = found.GetGameObject().GetComponent<Identity>() }));
+        action.Run();
+        var read = Shown<RoseGiftWidget>("Rose Gift Widget");
+        Assert.Equal("Nia", read.readView.Find("From/Who").GetComponent<UILabel>().text);
+        Assert.Equal("2", read.readView.Find("RoseItemBG/Label").GetComponent<UILabel>().text);
+        read.OnClickReceive();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000) == before + 2 && DataManager.Instance.GetPosiesCount() == 0));
+        Assert.Empty(owner.Town.PosyList);
+    }
 }
