@@ -208,6 +208,15 @@ public class SocialTests : IClassFixture<LoginServer>
             WidgetManager.Instance.GetWidget<HudtipLetter>("Hudtip Letter").OnClickWrite();
             LetterWidget letter = null;
             Assert.True(Town.RunFrames(() => (letter = WidgetManager.Instance.GetWidget<LetterWidget>("Letter Widget")) != null && letter.IsExpanded()));
+            if (town == 7151)
+            {
+                // An empty letter is not sent: the message takes the focus, and the widget stays.
+                int sent = server.Received<LetterAddReq>().Length;
+                letter.OnClickOkay();
+                Town.RunFrames(10);
+                Assert.Equal(sent, server.Received<LetterAddReq>().Length);
+                Assert.True(letter.transform.Find("Child/Message").GetComponent<UIInput>().isSelected && letter.IsExpanded());
+            }
             letter.transform.Find("Child/Message").GetComponent<UIInput>().value = text;
             letter.OnClickOkay();
             Assert.True(Town.RunFrames(() => server.TownOf(town).Town.LetterList.Count == 1 && DataManager.Instance.GetLetterCount() == 1));
