@@ -14,7 +14,7 @@ static partial class Program
 
         // Tickets: the gacha's, two random boxes (with their cool time) and the theme shop's.
         foreach (var (id, type, name) in new (int, TicketType, string)[] {
-            (7001, TicketType.Gacha, "Gacha Ticket"), (7101, TicketType.RandomBox, "Wooden Box"),
+            (7301, TicketType.Gacha, "Gacha Ticket"), (7101, TicketType.RandomBox, "Wooden Box"),
             (7102, TicketType.RandomBox, "Silver Box"), (7201, TicketType.ThemeShop, "Theme Ticket") })
         {
             t.Ticket.Records[id] = new Ticket { ID = id, Type = type, Name = "Ticket_" + id, LevLimit = 1, Crystal = 5, Grade = TicketGrade.B };
@@ -26,8 +26,8 @@ static partial class Program
         t.L10N.RandomBox.Records[7102] = new L10N.RandomBox { ID = 7102, ExtName = "Silver Box", Desc = "Silver Box" };
 
         // The ticket shop: gacha tickets for crystals.
-        t.TicketShopItem.Records[8701] = new TicketShopItem { ID = 8701, ShopType = TicketShopType.Gacha, CostCrystal = 3, Ticket = new QuavaRix.RewardItem { ItemRef = 7001, Count = 1 } };
-        t.TicketShopItem.Records[8702] = new TicketShopItem { ID = 8702, ShopType = TicketShopType.Gacha, CostCrystal = 8, Ticket = new QuavaRix.RewardItem { ItemRef = 7001, Count = 3 } };
+        t.TicketShopItem.Records[8701] = new TicketShopItem { ID = 8701, ShopType = TicketShopType.Gacha, CostCrystal = 3, Ticket = new QuavaRix.RewardItem { ItemRef = 7301, Count = 1 } };
+        t.TicketShopItem.Records[8702] = new TicketShopItem { ID = 8702, ShopType = TicketShopType.Gacha, CostCrystal = 8, Ticket = new QuavaRix.RewardItem { ItemRef = 7301, Count = 3 } };
         // And the theme shop's tickets (of the prop store's picks).
         t.TicketShopItem.Records[8711] = new TicketShopItem { ID = 8711, ShopType = TicketShopType.ThemeShop, CostCrystal = 4, Ticket = new QuavaRix.RewardItem { ItemRef = 7201, Count = 1 } };
         t.TicketShopItem.Records[8712] = new TicketShopItem { ID = 8712, ShopType = TicketShopType.ThemeShop, CostCrystal = 10, Ticket = new QuavaRix.RewardItem { ItemRef = 7201, Count = 3 } };

@@ -41,8 +41,7 @@ static partial class Program
             ("HudLetter_MaxCount", "Full") })
             t.L10N.UIString.Records[key] = new QuavaRix.Blueprint.L10N.UIString { Name = key, T = text };
 
-        // The parcel's stamp (PackageWidget.packageStampTicketRef) and the pink rose (RoseGiftWidget.pinkRoseTicketRef); the
-        // red rose bud's 7001 is the shops' gacha ticket in these tables.
+        // The parcel's stamp (PackageWidget.packageStampTicketRef) and the pink rose (RoseGiftWidget.pinkRoseTicketRef).
         t.Ticket.Records[6000] = new Ticket { ID = 6000, Type = TicketType.PackageStamp, Name = "Ticket_PackageStamp", LevLimit = 1, Crystal = 2, Grade = TicketGrade.B };
         t.L10N.Ticket.Records[6000] = new QuavaRix.Blueprint.L10N.Ticket { ID = 6000, ExtName = "Parcel stamp", Desc = "Sends a parcel." };
         t.Ticket.Records[7000] = new Ticket { ID = 7000, Type = TicketType.Rose, Name = "Ticket_RosePink", LevLimit = 1, Crystal = 1, Grade = TicketGrade.B };
