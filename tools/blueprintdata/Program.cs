@@ -165,6 +165,7 @@ static partial class Program
             app.AppUIString.Records.Add("ABProgress_Download" + i, new QuavaRix.Blueprint.L10N.AppUIString { Text = "Downloading... {0}%" });
         app.SystemString = new QuavaRix.Blueprint.L10N.SystemStringTable { Records = new Dictionary<string, QuavaRix.Blueprint.L10N.SystemString>() };
         app.SystemString.Records.Add("EntryPoint_UnderMaintenance", new QuavaRix.Blueprint.L10N.SystemString { Key = "EntryPoint_UnderMaintenance", Text = "The game is under maintenance until {0}." });
+        app.SystemString.Records.Add("DS_BannedAccount", new QuavaRix.Blueprint.L10N.SystemString { Key = "DS_BannedAccount", Text = "This account can no longer play." });
     }
 
     static QuavaRix.Color Rgb(short r, short g, short b)
