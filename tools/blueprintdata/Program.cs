@@ -145,7 +145,7 @@ static partial class Program
             (10002, "Face_M01", Socket.Face, Gender.Male), (10003, "Hair_F01", Socket.Hair, Gender.Female),
             (10004, "Body_F01", Socket.Body, Gender.Female), (10005, "Face_F01", Socket.Face, Gender.Female) })
         {
-            t.Equipment.Records.Add(e.Item1, new Equipment { ID = e.Item1, Name = e.Item2, Socket = e.Item3, Gender = e.Item4, Grade = EquipmentGrade.C, LevLimit = 1 });
+            t.Equipment.Records.Add(e.Item1, new Equipment { ID = e.Item1, Name = e.Item2, Socket = e.Item3, Gender = e.Item4, Grade = EquipmentGrade.C, LevLimit = 1, BundleNumber = -1 });
             t.AvatarMakeItem.Records.Add(e.Item1, new AvatarMakeItem { ID = e.Item1, Gender = e.Item4, SortKey = 1 });
         }
 

@@ -81,7 +81,7 @@ static partial class Program
             (10113, Socket.HeadAcc, Gender.Female, "Ribbon"), (10114, Socket.HeadAcc, Gender.Female, "Hat"),
             (10115, Socket.BodyAcc, Gender.Female, "Scarf"), (10116, Socket.BodyAcc, Gender.Female, "Bag") })
         {
-            t.Equipment.Records[id] = new Equipment { ID = id, Name = "Equip_" + id, Socket = socket, Gender = gender, Grade = EquipmentGrade.C, LevLimit = 1, Collect = true };
+            t.Equipment.Records[id] = new Equipment { ID = id, Name = "Equip_" + id, Socket = socket, Gender = gender, Grade = EquipmentGrade.C, LevLimit = 1, Collect = true, BundleNumber = -1 };
             t.L10N.Equipment.Records[id] = new L10N.Equipment { ID = id, ExtName = name };
         }
         foreach (ClothBagType type in new[] { ClothBagType.HeadAcc, ClothBagType.BodyAcc, ClothBagType.Body })

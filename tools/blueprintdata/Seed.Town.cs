@@ -40,7 +40,7 @@ static partial class Program
             (10012, "Face_M02", Socket.Face, Gender.Male), (10013, "Hair_F02", Socket.Hair, Gender.Female),
             (10014, "Body_F02", Socket.Body, Gender.Female), (10015, "Face_F02", Socket.Face, Gender.Female) })
         {
-            t.Equipment.Records[e.Item1] = new Equipment { ID = e.Item1, Name = e.Item2, Socket = e.Item3, Gender = e.Item4, Grade = EquipmentGrade.C, LevLimit = 1 };
+            t.Equipment.Records[e.Item1] = new Equipment { ID = e.Item1, Name = e.Item2, Socket = e.Item3, Gender = e.Item4, Grade = EquipmentGrade.C, LevLimit = 1, BundleNumber = -1 };
             t.AvatarMakeItem.Records[e.Item1] = new AvatarMakeItem { ID = e.Item1, Gender = e.Item4, SortKey = 2 };
         }
 
