@@ -142,6 +142,10 @@ public class UIStateShellfishPick : WorkStateBase
 			return;
 		}
 
+		// The hoe is held before the dig: the pick state equips it only if missing, and an equip there
+		// would leave that state at once. Leave takes it off again.
+		TryToEquipTool(21001);
+
 		// 작업 대상을 향해 다가감(그냥 일을 할 수 있는 거리가 됨)
 		GameManager.Scene.TownCamera.GetComponent<PlayerCamera>().ChangeState(new CameraStatePlayerWork(ts.gameObject.transform.position));
 
