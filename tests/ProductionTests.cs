@@ -17,15 +17,10 @@ public class ProductionTests : IClassFixture<LoginServer>
     /// <summary>Logs in a known player whose saved state the setup changed first (as a past session left it).</summary>
     GameServer.Player Enter(long avatarId, string nickname, Action<GameServer.Player> before = null)
     {
-        // A test before left its player in the town: log out to the title first, as the game does.
-        if (SceneManager.GetActiveScene().name == "TownScene")
-        {
-            SceneHelper.BackToFrontendMenu();
-            Assert.True(Town.RunFrames(() => SceneManager.GetActiveScene().name == "FrontendMenu" && NetworkManager.Instance.GetAuthContext() == null));
-        }
         var player = server.AddPlayer(avatarId, nickname);
         if (before != null)
             before(player);
+        // To the title once (logging out a player a test before left in the town), where the login of this player starts.
         CylarixHubPlugin.SetShardId(avatarId.ToString());
         Town.ToTitle();
         // Until the town is loaded and its HUD up, as the player finds it.
