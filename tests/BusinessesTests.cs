@@ -298,8 +298,9 @@ public class BusinessesTests : IClassFixture<LoginServer>
             widget.OnClickBuy();
             Assert.True(Town.RunFrames(() => me.FurnitureStorage.GetItem(furnitureRef) is var f && f != null && f.UnusedCount == 1));
             Assert.True(Town.RunFrames(() => me.Money.Coin == coins - BlueprintStorage.Instance.Tables.Furniture[furnitureRef].DisplayShopCoin));
-            // The stand is sold out: its piece leaves it (the sold-out sign is of a numbered bundle, which does not load).
-            Assert.True(Town.RunFrames(() => shop.DpItems.First(i => i.SlotNo == slotNo).State == ShopItemState.SoldOut && !Displays().Any(d => d.slotNo == slotNo)));
+            // The stand is sold out: its piece leaves it (the sold-out sign is of a numbered bundle, which loads once a player
+            // above level 5 has logged in before in the run).
+            Assert.True(Town.RunFrames(() => shop.DpItems.First(i => i.SlotNo == slotNo).State == ShopItemState.SoldOut && Displays().All(d => d.slotNo != slotNo || d.sellingState == ShopItemState.SoldOut)));
             Assert.Equal(ShopItemState.SoldOut, server.PlayerOf(19301).Town.ShopList[0].ItemList.First(i => i.SlotNo == slotNo).State);
             Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("DisplayFurniture Widget")));
         }
