@@ -323,4 +323,41 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.All(shown, d => Assert.Equal(ActionState.RunAsDefault, Offered(new DisplayActionSelect(), d.gameObject)));
         Assert.All(shown, d => Assert.NotNull(d.GetComponent<TweenRotation>()));
     }
+
+    [Fact]
+    public void TwoPiecesAreTriedOnAtTheirMannequins()
+    {
+        // Into the clothes shop: the tap comes once the visit is over (the visit places the player at the entrance as the
+        // scene is prepared, which stops a walk begun before; the transition's input block keeps the player's taps out).
+        Town.Enter(server, 19303, "Fitter");
+        EnterShop(2, 3);
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+        var player = ManagerBase<AvatarManager>.Instance.GetPlayerCharacter();
+
+        foreach (var slotNo in new[] { 1, 2 })
+        {
+            // The tap on a mannequin: the player walks up to it, and the TryOn Widget dresses the avatar in its piece.
+            var stand = Displays().First(d => d.slotNo == slotNo);
+            Assert.Equal(ActionState.RunAsDefault, Offered(new DisplayActionSelect(), stand.gameObject));
+            ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new DisplayActionSelect(), stand.gameObject);
+            Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.TryOn
+                && Widget<TryOnWidget>("TryOn Widget") is TryOnWidget w && w.IsExpanded()));
+            var widget = Widget<TryOnWidget>("TryOn Widget");
+            Assert.Equal(BlueprintStorage.Instance.Tables.Equipment[stand.refId].L10N().ExtName, widget.itemName.text);
+            Assert.Equal(stand.refId, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.BodyAcc].ID);
+            Assert.True(UnityEngine.Vector3.Distance(player.transform.position, stand.transform.position) <= 1.5f);
+
+            // Back: the piece comes off again.
+            widget.OnClickBack();
+            Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("TryOn Widget")));
+            Assert.Null(me.Appearence.Outfit[QuavaRix.Blueprint.Socket.BodyAcc]);
+        }
+
+        // The third is for men only: the player (a woman) is told so, and nothing is put on.
+        var cape = Displays().First(d => d.slotNo == 3);
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new DisplayActionSelect(), cape.gameObject);
+        Assert.True(Town.RunFrames(() => Resources.FindObjectsOfTypeAll<FloatingMessage>().Any(m => m.GetComponentInChildren<UILabel>().text == "This is for men only")));
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("TryOn Widget")));
+        Assert.Null(me.Appearence.Outfit[QuavaRix.Blueprint.Socket.BodyAcc]);
+    }
 }

@@ -41,5 +41,7 @@ static partial class Program
             t.Equipment.Records[e.Item1] = new Equipment { ID = e.Item1, Name = e.Item2, Socket = Socket.BodyAcc, Gender = e.Item3, Grade = EquipmentGrade.C, LevLimit = 1, DisplayShopCrystal = 5, DpRate = 1, BundleNumber = -1 };
             t.L10N.Equipment.Records[e.Item1] = new QuavaRix.Blueprint.L10N.Equipment { ID = e.Item1, ExtName = e.Item4 };
         }
+        t.L10N.UIString.Records["Alert_ItemForMan"] = new QuavaRix.Blueprint.L10N.UIString { Name = "Alert_ItemForMan", T = "This is for men only" };
+        t.L10N.UIString.Records["Alert_ItemForWoman"] = new QuavaRix.Blueprint.L10N.UIString { Name = "Alert_ItemForWoman", T = "This is for women only" };
     }
 }
