@@ -253,6 +253,82 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.Equal(ActionState.Active, Offered(new BeautyShopActionUpgrade(), shop));
     }
 
+    /// <summary>The tap on the hair designer in the beauty shop: the Beauty Shop Widget opens.</summary>
+    static BeautyShopWidget Makeover(NPC designer)
+    {
+        Assert.Equal(ActionState.RunAsDefault, Offered(new NpcActionMakeover(), designer.gameObject));
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new NpcActionMakeover(), designer.gameObject);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.BeautyShop
+            && Widget<BeautyShopWidget>("Beauty Shop Widget") is BeautyShopWidget w && w.IsExpanded()));
+        return Widget<BeautyShopWidget>("Beauty Shop Widget");
+    }
+
+    /// <summary>The player has got up from the makeover chair.</summary>
+    static bool Stood()
+    {
+        return ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE;
+    }
+
+    /// <summary>The slot of a grid of the Beauty Shop Widget ("0/View/Item": the hairs), by its number.</summary>
+    static GameObject BeautySlot(BeautyShopWidget widget, string grid, int index)
+    {
+        return widget.uiTable.transform.Find(grid + "/Panel/Grids/" + index.ToString("D2")).gameObject;
+    }
+
+    [Fact]
+    public void TheHairDesignerGivesANewHairAndANewFaceAndAHairAboveTheCrystalsIsNotAsked()
+    {
+        // The player opened the beauty shop before, and wears a hair and a face of the designer's.
+        var player = server.AddPlayer(19202, "Curly");
+        player.Town.BeautyShop.BeautyShopRef = 2;
+        player.Outfit.HairRef = 10101;
+        player.Outfit.FaceRef = 10111;
+        player.Avatar.OutfitBeautyBoughtList = new System.Collections.Generic.List<int> { 10101, 10111 };
+        Town.Login(19202);
+        Town.Ready();
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+
+        // Its door: the player walks in, and the hair designer stands in the shop.
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new BeautyShopActionEnter(), ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject());
+        NPC designer = null;
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().InteriorID.idType == IdentifierType.BeautyShopInterior
+            && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && (designer = ManagerBase<NPCManager>.Instance.GetNPC(1371)) != null && designer.gameObject.activeInHierarchy));
+
+        // A new hair, for its crystals: the player sits in the makeover chair (the hair's preview then plays the change of
+        // parts, after which the player no longer waits seated: the chair stays taken until the shop is entered anew).
+        var widget = Makeover(designer);
+        Assert.True(Town.RunFrames(() => ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().GetCurrentCharacterState() == E_CHARACTER_STATE.BEAUTY_WAIT));
+        int crystals = me.Money.Crystal, hearts = me.Money.Heart;
+        widget.OnSelectHair(BeautySlot(widget, "0/View/Item", 1));
+        Assert.Equal("5", widget.transform.Find("Child/Price/Crystal/Label").GetComponent<UILabel>().text);
+        widget.OnClickSubmit();
+        Assert.True(Town.RunFrames(() => me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID == 10102 && me.OutfitBeautyBoughtList.Contains(10102) && me.Money.Crystal == crystals - 5));
+        Assert.Equal(hearts, me.Money.Heart);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Beauty Shop Widget") && Stood()));
+
+        // A new face, for its hearts, the new hair kept.
+        widget = Makeover(designer);
+        widget.OnClickPart(widget.transform.Find("Child/Tabs/1").gameObject);
+        widget.OnSelectFace(BeautySlot(widget, "1/View/Item", 1));
+        Assert.Equal("10", widget.transform.Find("Child/Price/Heart/Label").GetComponent<UILabel>().text);
+        widget.OnClickSubmit();
+        Assert.True(Town.RunFrames(() => me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Face].ID == 10112 && me.Money.Heart == hearts - 10));
+        Assert.Equal(10102, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID);
+        Assert.Equal((10102, 10112), (player.Outfit.HairRef, player.Outfit.FaceRef));
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Beauty Shop Widget") && Stood()));
+
+        // A hair above the player's crystals: its price shows red, the button is off, and the makeover asks nothing.
+        widget = Makeover(designer);
+        widget.OnSelectHair(BeautySlot(widget, "0/View/Item", 2));
+        Assert.Equal(UnityEngine.Color.red, widget.transform.Find("Child/Price/Crystal/Label").GetComponent<UILabel>().color);
+        Assert.False(widget.button.enableButton);
+        widget.OnClickSubmit();
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Beauty Shop Widget") && Stood()));
+        Assert.Equal(10102, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID);
+        Assert.Equal(10102, player.Outfit.HairRef);
+        Assert.Equal(crystals - 5, me.Money.Crystal);
+    }
+
     /// <summary>The tap on a display shop's door: the player goes in, and the interior's stands are loaded.</summary>
     static void EnterShop(int shopNo, int stands)
     {

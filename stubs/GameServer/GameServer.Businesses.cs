@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: the businesses' answers (the road shop's trade, buying from another town's road
-// shop, adverts; the beauty shop and its upgrade) and what a new player's town holds for them (a beauty shop).
+// shop, adverts; the beauty shop, its upgrade and its makeover) and what a new player's town holds for them (a beauty shop).
 // The road shop's plain selling is answered in GameServer.Fishing.cs.
 using System;
 using System.Collections.Generic;
@@ -40,11 +40,12 @@ public partial class GameServer
             var pieces = Tables.Furniture.Records.Values.Where(f => f.Type == QuavaRix.Blueprint.FurnitureType.Furniture && (f.DisplayShopCoin > 0 || f.DisplayShopCrystal > 0)).OrderBy(f => f.ID).Take(shop.StandCount).ToList();
             p.Town.ShopList = new List<Shop> { new Shop { ShopNo = 1, ShopRef = shop.ID, Pos = new GrPos { X = 40, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = DateTime.Now.AddDays(1),
                 ItemList = pieces.Select((f, i) => new ShopItem { ShopNo = 1, SlotNo = i + 1, ItemRef = f.ID, State = ShopItemState.Selling }).ToList() } };
-            // The equipment display shop (the lowest equipment shop row), its mannequins showing the equipment sold on display.
+            // The equipment display shop (the lowest equipment shop row), its mannequins showing the equipment sold on display
+            // (not the hairs and faces of the beauty shop, that are priced in the same columns).
             var clothes = Tables.Shop.Records.Values.Where(s => s.ShopType == QuavaRix.Blueprint.ShopType.EquipmentShop).OrderBy(s => s.ID).FirstOrDefault();
             if (clothes == null)
                 return;
-            var worn = Tables.Equipment.Records.Values.Where(e => e.DisplayShopCrystal > 0 || e.DisplayShopHeart > 0).OrderBy(e => e.ID).Take(clothes.StandCount).ToList();
+            var worn = Tables.Equipment.Records.Values.Where(e => (e.DisplayShopCrystal > 0 || e.DisplayShopHeart > 0) && e.BeautyShop == 0).OrderBy(e => e.ID).Take(clothes.StandCount).ToList();
             p.Town.ShopList.Add(new Shop { ShopNo = 2, ShopRef = clothes.ID, Pos = new GrPos { X = 30, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = DateTime.Now.AddDays(1),
                 ItemList = worn.Select((e, i) => new ShopItem { ShopNo = 2, SlotNo = i + 1, ItemRef = e.ID, State = ShopItemState.Selling }).ToList() });
         });
@@ -93,6 +94,43 @@ public partial class GameServer
                 return new BeautyShopCompleteAck { Result = (BeautyShopResult)1 };
             shop.State = BeautyShopState.Normal;
             return new BeautyShopCompleteAck { Result = BeautyShopResult.Success, BeautyShopChangeList = StateChange(shop) };
+        });
+
+        // The makeover: the hair, hair colour, face and skin colour asked for go on the avatar. A hair or face not worn
+        // and not bought before is paid for (its display price) and kept as bought; a colour changed is paid for (its price).
+        On<OutfitBeautyReplaceReq>((player, req) =>
+        {
+            var outfit = player.Avatar.Outfit;
+            var bought = player.Avatar.OutfitBeautyBoughtList ?? (player.Avatar.OutfitBeautyBoughtList = new List<int>());
+            var hair = Tables.Equipment[req.HairRef];
+            var face = Tables.Equipment[req.FaceRef];
+            var hairColor = Tables.HairColor[req.HairColorRef];
+            var skinColor = Tables.SkinColor[req.SkinColorRef];
+            if (hair == null || hair.Socket != QuavaRix.Blueprint.Socket.Hair || face == null || face.Socket != QuavaRix.Blueprint.Socket.Face || hairColor == null || skinColor == null)
+                return new OutfitBeautyReplaceAck { Result = (OutfitBeautyReplaceResult)1 };
+            var newBought = new[] { (hair, outfit.HairRef), (face, outfit.FaceRef) }.Where(e => e.Item1.ID != e.Item2 && !bought.Contains(e.Item1.ID)).Select(e => e.Item1).ToList();
+            int heart = newBought.Sum(e => e.DisplayShopHeart), crystal = newBought.Sum(e => e.DisplayShopCrystal);
+            if (hairColor.ID != outfit.HairColorRef) { heart += hairColor.PriceHeart; crystal += hairColor.PriceCrystal; }
+            if (skinColor.ID != outfit.SkinColorRef) { heart += skinColor.PriceHeart; crystal += skinColor.PriceCrystal; }
+            if (player.Avatar.AvatarMoney.Heart < heart || player.Avatar.AvatarMoney.Crystal < crystal)
+                return new OutfitBeautyReplaceAck { Result = (OutfitBeautyReplaceResult)2 };
+            outfit.HairRef = hair.ID;
+            outfit.HairColorRef = hairColor.ID;
+            outfit.FaceRef = face.ID;
+            outfit.SkinColorRef = skinColor.ID;
+            bought.AddRange(newBought.Select(e => e.ID));
+            var money = new List<AvatarMoneyChangeBase>();
+            if (heart > 0)
+                money.Add(Heart(player, -heart));
+            if (crystal > 0)
+                money.Add(Crystal(player, -crystal));
+            return new OutfitBeautyReplaceAck
+            {
+                Result = OutfitBeautyReplaceResult.Success,
+                OutfitChangeList = new List<OutfitChangeBase> { new OutfitChangeBase { OutfitChangeBeauty = new OutfitChangeBeauty { HairRef = hair.ID, HairColorRef = hairColor.ID, FaceRef = face.ID, SkinColorRef = skinColor.ID } } },
+                NewBoughtList = newBought.Select(e => e.ID).ToList(),
+                MoneyChangeList = money,
+            };
         });
 
         // Another town's road shop item is bought: its price leaves the buyer's coins, its stuff goes to the buyer's

@@ -7,6 +7,7 @@
 // <Resources path> (another prefab or asset), [v, v, ...] (an array or list; for an AnimationCurve its keys, each
 // (time, value[, inTangent[, outTangent]])), (x, y[, z[, w]]) (a vector or colour),
 // @<path>:<Script>.<Method> (an event delegate that calls the method of that script, e.g. a button's onClick),
+// {<member> = <value>, ...} (an object of a serializable class, e.g. an item of a list of socket sets),
 // or a plain number, bool, enum name or text. A script that no assembly holds is reported missing and skipped.
 // Once every value is set, a script that is an ISerializationCallbackReceiver gets its OnAfterDeserialize, as the
 // engine's deserializer calls it (an indoor grid's cells are read from its serializedValues list there).
@@ -144,6 +145,17 @@ namespace UnityEngine
                 foreach (var item in items) list.Add(item);
                 return list;
             }
+            if (text.StartsWith("{") && text.EndsWith("}") && type != typeof(string))
+            {
+                var obj = Activator.CreateInstance(type);
+                foreach (var item in Split(text.Substring(1, text.Length - 2)))
+                {
+                    int eq = item.IndexOf('=');
+                    var f = FindField(type, item.Substring(0, eq).Trim());
+                    f.SetValue(obj, Value(root, item.Substring(eq + 1).Trim(), f.FieldType));
+                }
+                return obj;
+            }
             if (text.StartsWith("@") && type.Name == "EventDelegate")
             {
                 int colon = text.LastIndexOf(':');
@@ -194,8 +206,8 @@ namespace UnityEngine
                     if (item.Length > 0) yield return item;
                     start = i + 1;
                 }
-                else if (text[i] == '(' || text[i] == '[' || text[i] == '<') depth++;
-                else if (text[i] == ')' || text[i] == ']' || text[i] == '>') depth--;
+                else if (text[i] == '(' || text[i] == '[' || text[i] == '<' || text[i] == '{') depth++;
+                else if (text[i] == ')' || text[i] == ']' || text[i] == '>' || text[i] == '}') depth--;
             }
         }
     }

@@ -19,6 +19,28 @@ static partial class Program
             t.L10N.BeautyShop.Records[b.Item1] = new QuavaRix.Blueprint.L10N.BeautyShop { ID = b.Item1, ExtName = b.Item5, Desc = "Hair and faces made over" };
         }
 
+        // The hair designer of the beauty shop (group 1, by its opened grade's row): she stands at the shop's keeper
+        // socket and makes the player over (her default action).
+        t.Npc.Records[1371] = new Npc { ID = 1371, Name = "NPC_HairDesigner", Gender = Gender.Female, Active = true, BuildingID = 2, IndoorPos = new QuavaRix.Vector2f { X = 2, Y = 2 },
+            BoneName = "human", AnimSets = new System.Collections.Generic.List<string> { "human" }, DefaultAgentState = "HairDesigner_Default", DefaultActionString = Action.Makeover };
+        t.L10N.Npc.Records[1371] = new QuavaRix.Blueprint.L10N.Npc { ID = 1371, ExtName = "Hair designer" };
+        // Her hairs and faces (for either gender): two for hearts, one for crystals, and a hair above a new player's
+        // crystals.
+        foreach (var e in new (int, string, Socket, int, int, string)[] { (10101, "Hair_B11", Socket.Hair, 5, 0, "Bob cut"), (10102, "Hair_B12", Socket.Hair, 0, 5, "Long waves"),
+            (10103, "Hair_B13", Socket.Hair, 0, 500, "Golden braid"), (10111, "Face_B11", Socket.Face, 5, 0, "Smiling face"), (10112, "Face_B12", Socket.Face, 10, 0, "Freckled face") })
+        {
+            t.Equipment.Records[e.Item1] = new Equipment { ID = e.Item1, Name = e.Item2, Socket = e.Item3, Gender = Gender.Both, Grade = EquipmentGrade.C, LevLimit = 1, BeautyShop = 1,
+                DisplayShopHeart = e.Item4, DisplayShopCrystal = e.Item5, BundleNumber = -1 };
+            t.L10N.Equipment.Records[e.Item1] = new QuavaRix.Blueprint.L10N.Equipment { ID = e.Item1, ExtName = e.Item6 };
+        }
+        // The hues of hair: the browns of the avatar maker (its group 0, the pure brown first) and a group of reds.
+        t.HairColor.Records[11] = new HairColor { ID = 11, ColorR = Rgb(120, 80, 50), ColorG = Rgb(95, 60, 40), ColorB = Rgb(70, 45, 30), RimColor = Rgb(210, 170, 130), RimPower = 2f,
+            GUIColor = Rgb(120, 80, 50), HueGroup = 0, PureHue = true, HueSortKey = 2, SortKey = 9, PriceHeart = 2 };
+        t.HairColor.Records[21] = new HairColor { ID = 21, ColorR = Rgb(170, 40, 30), ColorG = Rgb(140, 30, 20), ColorB = Rgb(110, 20, 15), RimColor = Rgb(240, 120, 100), RimPower = 2f,
+            GUIColor = Rgb(170, 40, 30), HueGroup = 1, PureHue = true, HueSortKey = 1, SortKey = 2, PriceHeart = 3 };
+        t.HairColor.Records[22] = new HairColor { ID = 22, ColorR = Rgb(110, 25, 20), ColorG = Rgb(90, 20, 15), ColorB = Rgb(70, 15, 10), RimColor = Rgb(200, 90, 80), RimPower = 2f,
+            GUIColor = Rgb(110, 25, 20), HueGroup = 1, HueSortKey = 1, SortKey = 1, PriceHeart = 3 };
+
         // The furniture display shop of the town, its four display slots (furniture on stands, Display 1) and its
         // interior with the slots' sockets.
         t.Shop.Records[101] = new Shop { ID = 101, GroupID = 1, ShopType = ShopType.FurnitureShop, Grade = 1, LevLimit = 1, StandCount = 4, BundleNumber = -1,
