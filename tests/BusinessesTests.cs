@@ -281,9 +281,9 @@ public class BusinessesTests : IClassFixture<LoginServer>
         // The player opened the beauty shop before, and wears a hair and a face of the designer's.
         var player = server.AddPlayer(19202, "Curly");
         player.Town.BeautyShop.BeautyShopRef = 2;
-        player.Outfit.HairRef = 10101;
-        player.Outfit.FaceRef = 10111;
-        player.Avatar.OutfitBeautyBoughtList = new System.Collections.Generic.List<int> { 10101, 10111 };
+        player.Outfit.HairRef = 10301;
+        player.Outfit.FaceRef = 10311;
+        player.Avatar.OutfitBeautyBoughtList = new System.Collections.Generic.List<int> { 10301, 10311 };
         Town.Login(19202);
         Town.Ready();
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
@@ -302,7 +302,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
         widget.OnSelectHair(BeautySlot(widget, "0/View/Item", 1));
         Assert.Equal("5", widget.transform.Find("Child/Price/Crystal/Label").GetComponent<UILabel>().text);
         widget.OnClickSubmit();
-        Assert.True(Town.RunFrames(() => me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID == 10102 && me.OutfitBeautyBoughtList.Contains(10102) && me.Money.Crystal == crystals - 5));
+        Assert.True(Town.RunFrames(() => me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID == 10302 && me.OutfitBeautyBoughtList.Contains(10302) && me.Money.Crystal == crystals - 5));
         Assert.Equal(hearts, me.Money.Heart);
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Beauty Shop Widget") && Stood()));
 
@@ -312,9 +312,9 @@ public class BusinessesTests : IClassFixture<LoginServer>
         widget.OnSelectFace(BeautySlot(widget, "1/View/Item", 1));
         Assert.Equal("10", widget.transform.Find("Child/Price/Heart/Label").GetComponent<UILabel>().text);
         widget.OnClickSubmit();
-        Assert.True(Town.RunFrames(() => me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Face].ID == 10112 && me.Money.Heart == hearts - 10));
-        Assert.Equal(10102, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID);
-        Assert.Equal((10102, 10112), (player.Outfit.HairRef, player.Outfit.FaceRef));
+        Assert.True(Town.RunFrames(() => me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Face].ID == 10312 && me.Money.Heart == hearts - 10));
+        Assert.Equal(10302, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID);
+        Assert.Equal((10302, 10312), (player.Outfit.HairRef, player.Outfit.FaceRef));
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Beauty Shop Widget") && Stood()));
 
         // A hair above the player's crystals: its price shows red, the button is off, and the makeover asks nothing.
@@ -324,8 +324,8 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.False(widget.button.enableButton);
         widget.OnClickSubmit();
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Beauty Shop Widget") && Stood()));
-        Assert.Equal(10102, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID);
-        Assert.Equal(10102, player.Outfit.HairRef);
+        Assert.Equal(10302, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID);
+        Assert.Equal(10302, player.Outfit.HairRef);
         Assert.Equal(crystals - 5, me.Money.Crystal);
     }
 

@@ -26,8 +26,8 @@ static partial class Program
         t.L10N.Npc.Records[1371] = new QuavaRix.Blueprint.L10N.Npc { ID = 1371, ExtName = "Hair designer" };
         // Her hairs and faces (for either gender): two for hearts, one for crystals, and a hair above a new player's
         // crystals.
-        foreach (var e in new (int, string, Socket, int, int, string)[] { (10101, "Hair_B11", Socket.Hair, 5, 0, "Bob cut"), (10102, "Hair_B12", Socket.Hair, 0, 5, "Long waves"),
-            (10103, "Hair_B13", Socket.Hair, 0, 500, "Golden braid"), (10111, "Face_B11", Socket.Face, 5, 0, "Smiling face"), (10112, "Face_B12", Socket.Face, 10, 0, "Freckled face") })
+        foreach (var e in new (int, string, Socket, int, int, string)[] { (10301, "Hair_B11", Socket.Hair, 5, 0, "Bob cut"), (10302, "Hair_B12", Socket.Hair, 0, 5, "Long waves"),
+            (10303, "Hair_B13", Socket.Hair, 0, 500, "Golden braid"), (10311, "Face_B11", Socket.Face, 5, 0, "Smiling face"), (10312, "Face_B12", Socket.Face, 10, 0, "Freckled face") })
         {
             t.Equipment.Records[e.Item1] = new Equipment { ID = e.Item1, Name = e.Item2, Socket = e.Item3, Gender = Gender.Both, Grade = EquipmentGrade.C, LevLimit = 1, BeautyShop = 1,
                 DisplayShopHeart = e.Item4, DisplayShopCrystal = e.Item5, BundleNumber = -1 };
