@@ -55,6 +55,8 @@ public partial class GameServer : IDisposable
     partial void RegisterShops();
     partial void RegisterSocial();
     partial void RegisterBusinesses();
+    partial void RegisterAnimals();
+    partial void RegisterBoats();
 
     readonly HttpListener http = new HttpListener();
     readonly NetServer ds = new NetServer();
@@ -85,6 +87,8 @@ public partial class GameServer : IDisposable
         RegisterShops();
         RegisterSocial();
         RegisterBusinesses();
+        RegisterAnimals();
+        RegisterBoats();
     }
 
     /// <summary>Serves HTTP on the given port of 127.0.0.1 and the DS and TS on free ports.</summary>
