@@ -1,5 +1,5 @@
-// Table records of the businesses: the advert paper of the road shops, the beauty shop and its grades, the
-// furniture and equipment display shops.
+// Table records of the businesses: the advert paper of the road shops, the beauty shop, its grades, its hair designer and
+// her makeover's hairs, faces and hair colours, the furniture and equipment display shops.
 using QuavaRix.Blueprint;
 
 static partial class Program
