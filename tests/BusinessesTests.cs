@@ -253,6 +253,82 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.Equal(ActionState.Active, Offered(new BeautyShopActionUpgrade(), shop));
     }
 
+    /// <summary>The tap on the hair designer in the beauty shop: the Beauty Shop Widget opens.</summary>
+    static BeautyShopWidget Makeover(NPC designer)
+    {
+        Assert.Equal(ActionState.RunAsDefault, Offered(new NpcActionMakeover(), designer.gameObject));
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new NpcActionMakeover(), designer.gameObject);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.BeautyShop
+            && Widget<BeautyShopWidget>("Beauty Shop Widget") is BeautyShopWidget w && w.IsExpanded()));
+        return Widget<BeautyShopWidget>("Beauty Shop Widget");
+    }
+
+    /// <summary>The player has got up from the makeover chair.</summary>
+    static bool Stood()
+    {
+        return ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE;
+    }
+
+    /// <summary>The slot of a grid of the Beauty Shop Widget ("0/View/Item": the hairs), by its number.</summary>
+    static GameObject BeautySlot(BeautyShopWidget widget, string grid, int index)
+    {
+        return widget.uiTable.transform.Find(grid + "/Panel/Grids/" + index.ToString("D2")).gameObject;
+    }
+
+    [Fact]
+    public void TheHairDesignerGivesANewHairAndANewFaceAndAHairAboveTheCrystalsIsNotAsked()
+    {
+        // The player opened the beauty shop before, and wears a hair and a face of the designer's.
+        var player = server.AddPlayer(19202, "Curly");
+        player.Town.BeautyShop.BeautyShopRef = 2;
+        player.Outfit.HairRef = 10301;
+        player.Outfit.FaceRef = 10311;
+        player.Avatar.OutfitBeautyBoughtList = new System.Collections.Generic.List<int> { 10301, 10311 };
+        Town.Login(19202);
+        Town.Ready();
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+
+        // Its door: the player walks in, and the hair designer stands in the shop.
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new BeautyShopActionEnter(), ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject());
+        NPC designer = null;
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().InteriorID.idType == IdentifierType.BeautyShopInterior
+            && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && (designer = ManagerBase<NPCManager>.Instance.GetNPC(1371)) != null && designer.gameObject.activeInHierarchy));
+
+        // A new hair, for its crystals: the player sits in the makeover chair (the hair's preview then plays the change of
+        // parts, after which the player no longer waits seated: the chair stays taken until the shop is entered anew).
+        var widget = Makeover(designer);
+        Assert.True(Town.RunFrames(() => ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().GetCurrentCharacterState() == E_CHARACTER_STATE.BEAUTY_WAIT));
+        int crystals = me.Money.Crystal, hearts = me.Money.Heart;
+        widget.OnSelectHair(BeautySlot(widget, "0/View/Item", 1));
+        Assert.Equal("5", widget.transform.Find("Child/Price/Crystal/Label").GetComponent<UILabel>().text);
+        widget.OnClickSubmit();
+        Assert.True(Town.RunFrames(() => me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID == 10302 && me.OutfitBeautyBoughtList.Contains(10302) && me.Money.Crystal == crystals - 5));
+        Assert.Equal(hearts, me.Money.Heart);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Beauty Shop Widget") && Stood()));
+
+        // A new face, for its hearts, the new hair kept.
+        widget = Makeover(designer);
+        widget.OnClickPart(widget.transform.Find("Child/Tabs/1").gameObject);
+        widget.OnSelectFace(BeautySlot(widget, "1/View/Item", 1));
+        Assert.Equal("10", widget.transform.Find("Child/Price/Heart/Label").GetComponent<UILabel>().text);
+        widget.OnClickSubmit();
+        Assert.True(Town.RunFrames(() => me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Face].ID == 10312 && me.Money.Heart == hearts - 10));
+        Assert.Equal(10302, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID);
+        Assert.Equal((10302, 10312), (player.Outfit.HairRef, player.Outfit.FaceRef));
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Beauty Shop Widget") && Stood()));
+
+        // A hair above the player's crystals: its price shows red, the button is off, and the makeover asks nothing.
+        widget = Makeover(designer);
+        widget.OnSelectHair(BeautySlot(widget, "0/View/Item", 2));
+        Assert.Equal(UnityEngine.Color.red, widget.transform.Find("Child/Price/Crystal/Label").GetComponent<UILabel>().color);
+        Assert.False(widget.button.enableButton);
+        widget.OnClickSubmit();
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Beauty Shop Widget") && Stood()));
+        Assert.Equal(10302, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID);
+        Assert.Equal(10302, player.Outfit.HairRef);
+        Assert.Equal(crystals - 5, me.Money.Crystal);
+    }
+
     /// <summary>The tap on a display shop's door: the player goes in, and the interior's stands are loaded.</summary>
     static void EnterShop(int shopNo, int stands)
     {
@@ -323,5 +399,42 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.All(shown, d => Assert.Equal(StorageType.Equipment, d.storageType));
         Assert.All(shown, d => Assert.Equal(ActionState.RunAsDefault, Offered(new DisplayActionSelect(), d.gameObject)));
         Assert.All(shown, d => Assert.NotNull(d.GetComponent<TweenRotation>()));
+    }
+
+    [Fact]
+    public void TwoPiecesAreTriedOnAtTheirMannequins()
+    {
+        // Into the clothes shop: the tap comes once the visit is over (the visit places the player at the entrance as the
+        // scene is prepared, which stops a walk begun before; the transition's input block keeps the player's taps out).
+        Town.Enter(server, 19303, "Fitter");
+        EnterShop(2, 3);
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+        var player = ManagerBase<AvatarManager>.Instance.GetPlayerCharacter();
+
+        foreach (var slotNo in new[] { 1, 2 })
+        {
+            // The tap on a mannequin: the player walks up to it, and the TryOn Widget dresses the avatar in its piece.
+            var stand = Displays().First(d => d.slotNo == slotNo);
+            Assert.Equal(ActionState.RunAsDefault, Offered(new DisplayActionSelect(), stand.gameObject));
+            ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new DisplayActionSelect(), stand.gameObject);
+            Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.TryOn
+                && Widget<TryOnWidget>("TryOn Widget") is TryOnWidget w && w.IsExpanded()));
+            var widget = Widget<TryOnWidget>("TryOn Widget");
+            Assert.Equal(BlueprintStorage.Instance.Tables.Equipment[stand.refId].L10N().ExtName, widget.itemName.text);
+            Assert.Equal(stand.refId, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.BodyAcc].ID);
+            Assert.True(UnityEngine.Vector3.Distance(player.transform.position, stand.transform.position) <= 1.5f);
+
+            // Back: the piece comes off again.
+            widget.OnClickBack();
+            Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("TryOn Widget")));
+            Assert.Null(me.Appearence.Outfit[QuavaRix.Blueprint.Socket.BodyAcc]);
+        }
+
+        // The third is for men only: the player (a woman) is told so, and nothing is put on.
+        var cape = Displays().First(d => d.slotNo == 3);
+        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new DisplayActionSelect(), cape.gameObject);
+        Assert.True(Town.RunFrames(() => Resources.FindObjectsOfTypeAll<FloatingMessage>().Any(m => m.GetComponentInChildren<UILabel>().text == "This is for men only")));
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("TryOn Widget")));
+        Assert.Null(me.Appearence.Outfit[QuavaRix.Blueprint.Socket.BodyAcc]);
     }
 }
