@@ -336,13 +336,24 @@ public static class Scenes
         };
         foreach (var state in Enum.GetNames(Type.GetType("E_CAMERA_STATE, Game")))
             presets.Add(setting(state));
+        // The camera stands back from and above what it looks at and moves to it at a speed (the presets leave these
+        // as they are): with none, it sits on its look-at point and never counts as idle (CameraController.UpdateCamera).
+        var current = setting("None");
+        foreach (var range in new[] { "distanceRange", "heightRange" })
+        {
+            var option = settingType.GetField(range).GetValue(current);
+            option.GetType().GetField("min").SetValue(option, 10f);
+            option.GetType().GetField("max").SetValue(option, 10f);
+        }
+        var speed = settingType.GetField("speed").GetValue(current);
+        speed.GetType().GetField("value").SetValue(speed, 10f);
         Set(camera, "CameraController", new Dictionary<string, object>
         {
             { "targetCamera", camera.GetComponent<Camera>() },
             { "cameraTransform", camera.transform },
-            { "audioListenerTransform", camera.transform },
+            { "audioListenerTransform", Node(camera, "Audio Listener").transform }, // it follows the look-at point, the camera stays back
             { "presets", presets },
-            { "currentSetting", setting("None") },
+            { "currentSetting", current },
         });
         return camera;
     }

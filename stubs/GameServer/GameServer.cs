@@ -55,6 +55,7 @@ public partial class GameServer : IDisposable
     partial void RegisterShops();
     partial void RegisterSocial();
     partial void RegisterBusinesses();
+    partial void RegisterQuests();
 
     readonly HttpListener http = new HttpListener();
     readonly NetServer ds = new NetServer();
@@ -85,6 +86,7 @@ public partial class GameServer : IDisposable
         RegisterShops();
         RegisterSocial();
         RegisterBusinesses();
+        RegisterQuests();
     }
 
     /// <summary>Serves HTTP on the given port of 127.0.0.1 and the DS and TS on free ports.</summary>

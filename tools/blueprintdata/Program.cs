@@ -80,6 +80,7 @@ static partial class Program
         SeedSocial(t);
         SeedWalk(t);
         SeedBusinesses(t);
+        SeedQuests(t);
     }
 
     static partial void SeedTown(BlueprintTables t);
@@ -92,6 +93,7 @@ static partial class Program
     static partial void SeedServer(BlueprintTables t);
     static partial void SeedWalk(BlueprintTables t);
     static partial void SeedBusinesses(BlueprintTables t);
+    static partial void SeedQuests(BlueprintTables t);
 
     /// <summary>Every table of tables (and of its L10N part) made with empty records, so that each group adds to them:
     /// t.House.Records[id] = ...</summary>

@@ -1,0 +1,100 @@
+using System.Linq;
+using QuavaRix;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The event quests from the town as the player reaches them: the mayor's orders.</summary>
+public class QuestsTests : IClassFixture<LoginServer>
+{
+    readonly GameServer server;
+
+    public QuestsTests(LoginServer fixture) { server = fixture.Server; }
+
+    static UIManager UI { get { return ManagerBase<UIManager>.Instance; } }
+    static WidgetManager Widgets { get { return ManagerBase<WidgetManager>.Instance; } }
+    static QuestManager Quests { get { return ManagerBase<QuestManager>.Instance; } }
+    static MyAvatarData Me { get { return ManagerBase<DataManager>.Instance.GetMyAvatar(); } }
+    static NPC Mayor { get { return ManagerBase<NPCManager>.Instance.GetNPC(2007); } }
+    static string MayorState { get { return ManagerBase<AgentManager>.Instance.GetCurrentState(new InstanceID(IdentifierType.Npc, 2007)); } }
+
+    static T Open<T>(string widget) where T : MonoBehaviour
+    {
+        Assert.True(Town.RunFrames(() => Widgets.GetWidget<T>(widget) != null && Widgets.IsWidgetActive(widget)));
+        return Widgets.GetWidget<T>(widget);
+    }
+
+    /// <summary>The player's tap on the mayor: he is walked to and talks (false when the tap does nothing).</summary>
+    static bool TapMayor()
+    {
+        var talk = new NpcActionTalk();
+        if (talk.UpdateTarget(new InputTarget { target = Mayor.gameObject, identity = Mayor.identity }) != ActionState.RunAsDefault)
+            return false;
+        talk.Run();
+        return true;
+    }
+
+    /// <summary>The mayor's talk of a quest, read to its quest button.</summary>
+    static Transform QuestButton()
+    {
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Dialog));
+        var dialog = Widgets.GetWidget<DialogWidget>("Dialog Widget");
+        var button = dialog.transform.Find("Child/Buttons/0_Quest");
+        // The player's taps on the talk type its text out and turn its pages, up to the one with the quest's button.
+        Assert.True(Town.RunFrames(() => { if (!button.gameObject.activeInHierarchy) dialog.OnTouch(); return button.gameObject.activeInHierarchy; }));
+        return button;
+    }
+
+    [Fact]
+    public void EventQuestsOfTheLoginAndTheSyncAreTakenToTheMayor()
+    {
+        Town.Enter(server, 5301, "Eve");
+        int coin = Me.Money.Coin;
+        // The login brings the mayor's order of jam, taken before: the mayor waits in the town with it, and the quest
+        // column shows it.
+        Assert.True(Town.RunFrames(() => Mayor != null && Mayor.gameObject.activeSelf && MayorState == "OutdoorFixed_EventQuest"));
+        var column = Open<QuestWidget>("Quest Widget");
+        Assert.True(Town.RunFrames(() => column.view.transform.Find("Slots/301") != null));
+
+        // The mayor's tap hands him the jam: it leaves the barn and the quest's reward shows; closing it pays the jam's
+        // order coin, and the mayor, his quests done, runs off (a tap on him then does nothing).
+        Assert.True(TapMayor());
+        var hand = QuestButton();
+        Assert.Equal("Hand over", hand.Find("Text").GetComponent<UILabel>().text);
+        EventDelegate.Execute(hand.GetComponent<UIButton>().onClick);
+        var reward = Open<QuestRewardWidget>("Quest Reward Widget");
+        Assert.True(Town.RunFrames(() => reward.IsExpanded()));
+        Assert.Equal(3 - 2, Me.StuffStorage.FindItemByRefID(29111));
+        Assert.NotNull(reward.transform.Find("Child/Reward/Grid/Coin"));
+        reward.OnClose();
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 30 && Quests.FindQuestById(301) == null && column.view.transform.Find("Slots/301") == null));
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && MayorState == "OutdoorFixed_RunAndDisappear"));
+        Assert.False(TapMayor());
+
+        // The town's next sync brings the mayor's order of honey, and him back.
+        NetworkHelper.SendEventQuestSync();
+        Assert.True(Town.RunFrames(() => Quests.FindQuestById(302) != null && MayorState == "OutdoorFixed_EventQuest" && Mayor != null && Mayor.gameObject.activeSelf));
+
+        // His tap offers it: two pots of honey; accepting it shows the quest, and the quest column then lists it.
+        Assert.True(TapMayor());
+        var accept = QuestButton();
+        Assert.Equal("Honey X2", Widgets.GetWidget<DialogWidget>("Dialog Widget").transform.Find("Child/Views/Quest/Content/Label").GetComponent<UILabel>().text);
+        EventDelegate.Execute(accept.GetComponent<UIButton>().onClick);
+        var info = Open<QuestInfoWidget>("Quest Info Widget");
+        Assert.True(Town.RunFrames(() => info.IsExpanded()));
+        Assert.Equal("The mayor's second order", info.title.text);
+        Assert.True(Quests.FindQuestById(302).IsOpened());
+        info.OnClickClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && column.view.transform.Find("Slots/302") != null));
+
+        // With one pot in the barn, the mayor's tap only asks again for the honey: nothing is handed over.
+        Assert.True(TapMayor());
+        var later = QuestButton();
+        Assert.Equal("Later", later.Find("Text").GetComponent<UILabel>().text);
+        EventDelegate.Execute(later.GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
+        Town.RunFrames(10);
+        Assert.DoesNotContain(server.Received<EventQuestNpcOrderSupplyReq>(), r => r.EventQuestRef == 302);
+        Assert.Equal(1, Me.StuffStorage.FindItemByRefID(29112));
+        Assert.True(Quests.FindQuestById(302).IsOpened());
+    }
+}
