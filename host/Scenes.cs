@@ -336,8 +336,8 @@ public static class Scenes
         };
         foreach (var state in Enum.GetNames(Type.GetType("E_CAMERA_STATE, Game")))
             presets.Add(setting(state));
-        // The camera stands back from and above what it looks at and moves to it at a speed (the presets leave these
-        // as they are): with none, it sits on its look-at point and never counts as idle (CameraController.UpdateCamera).
+        // The camera stands back from and above what it looks at and follows it at once (the presets leave these as they
+        // are): with none, it sits on its look-at point and never counts as idle (CameraController.UpdateCamera).
         var current = setting("None");
         foreach (var range in new[] { "distanceRange", "heightRange" })
         {
@@ -346,7 +346,7 @@ public static class Scenes
             option.GetType().GetField("max").SetValue(option, 10f);
         }
         var speed = settingType.GetField("speed").GetValue(current);
-        speed.GetType().GetField("value").SetValue(speed, 10f);
+        speed.GetType().GetField("value").SetValue(speed, 100f);
         Set(camera, "CameraController", new Dictionary<string, object>
         {
             { "targetCamera", camera.GetComponent<Camera>() },

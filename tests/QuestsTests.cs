@@ -56,7 +56,7 @@ public class QuestsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => column.view.transform.Find("Slots/301") != null));
 
         // The mayor's tap hands him the jam: it leaves the barn and the quest's reward shows; closing it pays the jam's
-        // order coin, and the mayor, his quests done, runs off (a tap on him then does nothing).
+        // order coin, and the mayor, his quests done, runs off and is gone.
         Assert.True(TapMayor());
         var hand = QuestButton();
         Assert.Equal("Hand over", hand.Find("Text").GetComponent<UILabel>().text);
@@ -67,8 +67,7 @@ public class QuestsTests : IClassFixture<LoginServer>
         Assert.NotNull(reward.transform.Find("Child/Reward/Grid/Coin"));
         reward.OnClose();
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 30 && Quests.FindQuestById(301) == null && column.view.transform.Find("Slots/301") == null));
-        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && MayorState == "OutdoorFixed_RunAndDisappear"));
-        Assert.False(TapMayor());
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && MayorState == "Inactive" && (Mayor == null || !Mayor.gameObject.activeSelf)));
 
         // The town's next sync brings the mayor's order of honey, and him back.
         NetworkHelper.SendEventQuestSync();

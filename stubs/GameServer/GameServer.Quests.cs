@@ -4,7 +4,8 @@
 // the n-th goods. The answers: the town's sync adds the next event quest when none is open; accepting opens it;
 // supplying takes its goods from the barn and it waits for its close; closing pays the goods' NpcOrderCoin and
 // NpcOrderExp for each piece (as the client's EventQuestData shows them); a quest dropped is closed. The player's
-// list keeps its closed quests (the client lists none of them).
+// list keeps its closed quests (the client lists none of them). A request for a quest the player does not hold (or
+// holds closed) is answered BadEventQuestRef.
 using System.Collections.Generic;
 using System.Linq;
 using QuavaRix;
@@ -68,7 +69,10 @@ public partial class GameServer
 
         On<EventQuestAcceptReq>((player, req) =>
         {
-            HeldEventQuest(player, req.EventQuestRef).State = EventQuestState.Opened;
+            var quest = HeldEventQuest(player, req.EventQuestRef);
+            if (quest == null)
+                return new EventQuestAcceptAck { Result = EventQuestResult.BadEventQuestRef };
+            quest.State = EventQuestState.Opened;
             return new EventQuestAcceptAck { Result = EventQuestResult.OK,
                 EventQuestChangeList = new List<EventQuestChangeBase> { new EventQuestChangeBase { EventQuestChangeAccept = new EventQuestChangeAccept { EventQuestRef = req.EventQuestRef } } } };
         });
@@ -77,6 +81,8 @@ public partial class GameServer
         On<EventQuestNpcOrderSupplyReq>((player, req) =>
         {
             var quest = HeldEventQuest(player, req.EventQuestRef);
+            if (quest == null)
+                return new EventQuestNpcOrderSupplyAck { Result = EventQuestResult.BadEventQuestRef };
             var order = quest.NpcOrder;
             quest.State = EventQuestState.WaitForClose;
             quest.Cond1 = true;
@@ -95,6 +101,8 @@ public partial class GameServer
         On<EventQuestCloseReq>((player, req) =>
         {
             var quest = HeldEventQuest(player, req.EventQuestRef);
+            if (quest == null)
+                return new EventQuestCloseAck { Result = EventQuestResult.BadEventQuestRef };
             var row = Tables.EventQuest[req.EventQuestRef];
             var goods = Tables.Stuff[quest.NpcOrder.ID];
             quest.State = EventQuestState.Closed;
@@ -110,6 +118,8 @@ public partial class GameServer
         On<EventQuestRemoveReq>((player, req) =>
         {
             var quest = HeldEventQuest(player, req.EventQuestRef);
+            if (quest == null)
+                return new EventQuestRemoveAck { Result = EventQuestResult.BadEventQuestRef };
             quest.State = EventQuestState.Closed;
             return new EventQuestRemoveAck { Result = EventQuestResult.OK,
                 EventQuestChangeList = new List<EventQuestChangeBase> { new EventQuestChangeBase { EventQuestChangeRemove = new EventQuestChangeRemove { EventQuestRef = req.EventQuestRef } } } };

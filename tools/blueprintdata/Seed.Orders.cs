@@ -62,8 +62,7 @@ static partial class Program
             Action1 = MainQuestActionType.FixedNpcOrderSupply, Action1Param1 = 29101, Action1Param2 = 2, Exp = 20, Coin = 80 };
         t.SideQuest.Records[201] = new SideQuest { ID = 201, LevLimit = 1, OpenNpcID = 2007, Action1 = SideQuestActionType.FactoryCompletePossess, Action1Param1 = 1, Action1Param2 = 1, Exp = 5, Coin = 30 };
         t.SideQuest.Records[202] = new SideQuest { ID = 202, LevLimit = 1, OpenNpcID = 2007, Action1 = SideQuestActionType.FactoryCompletePossess, Action1Param1 = 2, Action1Param2 = 1, Exp = 5, Coin = 40 };
-        // Two event quests of the mayor, each an order of goods that the server picks (none is added yet: adding one puts
-        // its NPC's agent in its event state, and the town has no NPC agents yet).
+        // Two event quests of the mayor, each an order of goods that the server picks (the mayor's agent: Seed.Quests.cs).
         foreach (var (id, coin) in new[] { (301, (short)60), (302, (short)70) })
             t.EventQuest.Records[id] = new EventQuest { ID = id, MinLevel = 1, MaxLevel = 99, OpenNpcID = 2007, Action1 = EventQuestActionType.NpcOrderSupply, TimeLimit = 60, Exp = 5, Coin = coin };
         foreach (int id in new[] { 101, 102 })
