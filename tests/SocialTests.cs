@@ -179,12 +179,23 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Contains(server.Received<TutorialSaveReq>(), r => r.TutorialRef == 1 && r.State == TutorialState.Closed);
     }
 
-    [Fact(Skip = "A letter lying in a town is a model of the numbered Prop bundle 0 (ResourceHelper.CreateLetter, LetterController.cs:52), which a player up to level 5 does not load (AssetBundleLoader.cs:426) and the asset server's list does not hold: the letter is sent, then LetterController.OnLoad throws on the null object (LetterController.cs:53)")]
+    /// <summary>Into the town as a player above level 5 of this mixed build, whose login brings the numbered bundles from
+    /// the asset server (Prop bundle 0 holds the letters, parcels and roses that lie in a town).</summary>
+    GameServer.Player EnterSeasoned(long avatarId, string nickname)
+    {
+        var player = server.AddPlayer(avatarId, nickname);
+        player.Avatar.AvatarLevel.Level = 6;
+        Town.Login(avatarId);
+        Town.Ready();
+        return player;
+    }
+
+    [Fact]
     public void LettersAreLeftInTwoFriendsTownsAndReadByTheOwner()
     {
-        server.AddPlayer(7151, "Hal");
+        server.AddPlayer(7151, "Hal").Avatar.AvatarLevel.Level = 6;
         server.AddPlayer(7152, "Ivy");
-        Town.Enter(server, 7150, "Jo");
+        EnterSeasoned(7150, "Jo");
 
         // In each friend's town the HUD's letter tip leads to the Letter Widget; the letter is left where the player stands.
         foreach (var (town, text) in new[] { (7151L, "hi Hal"), (7152L, "hi Ivy") })
@@ -197,6 +208,15 @@ public class SocialTests : IClassFixture<LoginServer>
             WidgetManager.Instance.GetWidget<HudtipLetter>("Hudtip Letter").OnClickWrite();
             LetterWidget letter = null;
             Assert.True(Town.RunFrames(() => (letter = WidgetManager.Instance.GetWidget<LetterWidget>("Letter Widget")) != null && letter.IsExpanded()));
+            if (town == 7151)
+            {
+                // An empty letter is not sent: the message takes the focus, and the widget stays.
+                int sent = server.Received<LetterAddReq>().Length;
+                letter.OnClickOkay();
+                Town.RunFrames(10);
+                Assert.Equal(sent, server.Received<LetterAddReq>().Length);
+                Assert.True(letter.transform.Find("Child/Message").GetComponent<UIInput>().isSelected && letter.IsExpanded());
+            }
             letter.transform.Find("Child/Message").GetComponent<UIInput>().value = text;
             letter.OnClickOkay();
             Assert.True(Town.RunFrames(() => server.TownOf(town).Town.LetterList.Count == 1 && DataManager.Instance.GetLetterCount() == 1));
@@ -204,7 +224,8 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal(3, DataManager.Instance.GetMyAvatar().LetterPaper.LetterPaperCount);
 
         // The owner finds the letter in the town, picks it up and reads it.
-        Town.Enter(server, 7151, "Hal");
+        Town.Login(7151);
+        Town.Ready();
         Assert.Equal(1, DataManager.Instance.GetLetterCount());
         var found = LetterManager.Instance.FindController(new InstanceID(IdentifierType.Letter, server.TownOf(7151).Town.LetterList[0].LetterNo));
         Assert.True(Town.RunFrames(() => found.GetGameObject() != null));
@@ -410,5 +431,119 @@ public class SocialTests : IClassFixture<LoginServer>
         Notice2Widget banner = null;
         Assert.True(Town.RunFrames(() => (banner = WidgetManager.Instance.GetWidget<Notice2Widget>("Notice2 Widget")) != null && banner.IsExpanded()));
         Assert.StartsWith("Notifications: ", banner.transform.Find("Child/Info").GetComponent<UILabel>().text);
+    }
+
+    /// <summary>A player above level 5 visits a town, ready to play there.</summary>
+    static void Visit(long townId)
+    {
+        SceneHelper.LeaveTown(townId);
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == townId && UIManager.Instance.GetCurrentState() == UIState.Normal
+            && DataManager.Instance.townLoadFinished && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
+    }
+
+    static T Shown<T>(string name) where T : WidgetBaseEx
+    {
+        T widget = null;
+        Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<T>(name)) != null && widget.IsExpanded()), name);
+        return widget;
+    }
+
+    [Fact]
+    public void AParcelOfTwoItemsIsLeftInAFriendsTownAndCollectedByTheOwner()
+    {
+        var owner = server.AddPlayer(7201, "Kai");
+        owner.Avatar.AvatarLevel.Level = 6;
+        var sender = EnterSeasoned(7200, "Lou");
+        Visit(7201);
+
+        // The HUD's parcel tip leads to the Package Widget; OK before an item is chosen sends nothing.
+        Hud().OnClickPackage();
+        Shown<HudtipPackage>("Hudtip Package").OnClickWrite();
+        var parcel = Shown<PackageWidget>("Package Widget");
+        int sent = server.Received<PackageAddReq>().Length;
+        parcel.OnClickOkay();
+        Town.RunFrames(10);
+        Assert.Equal(sent, server.Received<PackageAddReq>().Length);
+        Assert.True(parcel.IsExpanded());
+
+        // The item is chosen in the storage's goods tab, two of it, and sent with the message on a stamp.
+        parcel.OnClickSelectItem();
+        var storage = Shown<StorageWidget>("Storage Widget");
+        storage.ChangeTab(1);
+        Town.RunFrames(2);
+        var slot = storage.uiGrid.ViewCells.First(c => c.gameObject.activeSelf).GetComponent<StorageItemSlot>();
+        int item = slot.data.RefID, held = slot.data.TotalCount;
+        slot.OnClickItemSlot();
+        while (storage.packageSlotData.UsedCount > 2)
+            storage.OnClickMinusPackageItem();
+        storage.OnClickSendPackage();
+        parcel.transform.Find("Child/Message").GetComponent<UIInput>().value = "for Kai";
+        parcel.OnClickOkay();
+        Assert.True(Town.RunFrames(() => owner.Town.PackageList.Count == 1 && DataManager.Instance.GetPackageCount() == 1));
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item) == held - 2));
+        Assert.Equal(1, DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.PackageStamp));
+
+        // The owner finds the parcel, reads it and collects its two items.
+        Town.Login(7201);
+        Town.Ready();
+        int before = DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item);
+        var found = PackageManager.Instance.FindController(new InstanceID(IdentifierType.Package, owner.Town.PackageList[0].PackageNo));
+        Assert.True(Town.RunFrames(() => found.GetGameObject() != null));
+        var action = new PackageActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = found.GetGameObject(), identity = found.GetGameObject().GetComponent<Identity>() }));
+        action.Run();
+        var read = Shown<PackageWidget>("Package Widget");
+        Assert.Equal("Lou", read.transform.Find("Child/From/Who").GetComponent<UILabel>().text);
+        Assert.Equal("for Kai", read.transform.Find("Child/Message/Text").GetComponent<UILabel>().text);
+        read.OnClickReceive();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item) == before + 2));
+        Assert.Equal(QuavaRix.PackageItemState.Collected, DataManager.Instance.GetPackage((int)found.ID.id).ItemState);
+    }
+
+    [Fact]
+    public void TwoRosesAreGivenInAFriendsTownNotTwiceOnOneSpotAndCollectedByTheOwner()
+    {
+        var owner = server.AddPlayer(7211, "Mo");
+        owner.Avatar.AvatarLevel.Level = 6;
+        EnterSeasoned(7210, "Nia");
+        Visit(7211);
+
+        // The HUD's rose tip leads to the Rose Gift Widget: two pink roses are counted up and given where the player stands.
+        Hud().OnClickRose();
+        Shown<HudtipRose>("Hudtip Rose").OnClickGift();
+        var gift = Shown<RoseGiftWidget>("Rose Gift Widget");
+        gift.OnClickPlus();
+        gift.OnClickPlus();
+        Assert.True(gift.btnGift.isEnabled);
+        gift.OnClickGiftRose();
+        Assert.True(Town.RunFrames(() => owner.Town.PosyList.Count == 1 && DataManager.Instance.GetPosiesCount() == 1 && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Assert.Equal(0, DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000));
+
+        // The spot now holds the posy: another gift there is led to a free spot instead (once the first tip, hidden while
+        // it still opened, has gone).
+        int sent = server.Received<PosyAddReq>().Length;
+        Assert.True(Town.RunFrames(() => !UIManager.Instance.IsActiveHudTips()));
+        Hud().OnClickRose();
+        Shown<HudtipRose>("Hudtip Rose").OnClickGift();
+        var guide = Shown<LetterGuideWidget>("Letter Guide Widget");
+        Assert.Equal("Roses can't be left here. Walk to a free spot?", guide.transform.Find("Child/Desc").GetComponent<UILabel>().text);
+        Assert.Equal(sent, server.Received<PosyAddReq>().Length);
+        guide.OnClickClose();
+
+        // The owner finds the posy, reads who gave how many, and collects the roses.
+        Town.Login(7211);
+        Town.Ready();
+        int before = DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000);
+        var found = PosyManager.Instance.FindController(new InstanceID(IdentifierType.Posy, owner.Town.PosyList[0].PosyNo));
+        Assert.True(Town.RunFrames(() => found.GetGameObject() != null));
+        var action = new PosyActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = found.GetGameObject(), identity = found.GetGameObject().GetComponent<Identity>() }));
+        action.Run();
+        var read = Shown<RoseGiftWidget>("Rose Gift Widget");
+        Assert.Equal("Nia", read.readView.Find("From/Who").GetComponent<UILabel>().text);
+        Assert.Equal("2", read.readView.Find("RoseItemBG/Label").GetComponent<UILabel>().text);
+        read.OnClickReceive();
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000) == before + 2 && DataManager.Instance.GetPosiesCount() == 0));
+        Assert.Empty(owner.Town.PosyList);
     }
 }

@@ -55,6 +55,8 @@ public partial class GameServer : IDisposable
     partial void RegisterShops();
     partial void RegisterSocial();
     partial void RegisterBusinesses();
+    partial void RegisterAnimals();
+    partial void RegisterBoats();
     partial void RegisterQuests();
 
     readonly HttpListener http = new HttpListener();
@@ -86,6 +88,8 @@ public partial class GameServer : IDisposable
         RegisterShops();
         RegisterSocial();
         RegisterBusinesses();
+        RegisterAnimals();
+        RegisterBoats();
         RegisterQuests();
     }
 

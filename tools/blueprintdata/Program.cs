@@ -80,6 +80,8 @@ static partial class Program
         SeedSocial(t);
         SeedWalk(t);
         SeedBusinesses(t);
+        SeedAnimals(t);
+        SeedBoats(t);
         SeedQuests(t);
     }
 
@@ -93,6 +95,8 @@ static partial class Program
     static partial void SeedServer(BlueprintTables t);
     static partial void SeedWalk(BlueprintTables t);
     static partial void SeedBusinesses(BlueprintTables t);
+    static partial void SeedAnimals(BlueprintTables t);
+    static partial void SeedBoats(BlueprintTables t);
     static partial void SeedQuests(BlueprintTables t);
 
     /// <summary>Every table of tables (and of its L10N part) made with empty records, so that each group adds to them:
