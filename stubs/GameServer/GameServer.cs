@@ -57,6 +57,7 @@ public partial class GameServer : IDisposable
     partial void RegisterBusinesses();
     partial void RegisterAnimals();
     partial void RegisterBoats();
+    partial void RegisterQuests();
 
     readonly HttpListener http = new HttpListener();
     readonly NetServer ds = new NetServer();
@@ -89,6 +90,7 @@ public partial class GameServer : IDisposable
         RegisterBusinesses();
         RegisterAnimals();
         RegisterBoats();
+        RegisterQuests();
     }
 
     /// <summary>Serves HTTP on the given port of 127.0.0.1 and the DS and TS on free ports.</summary>

@@ -82,6 +82,7 @@ static partial class Program
         SeedBusinesses(t);
         SeedAnimals(t);
         SeedBoats(t);
+        SeedQuests(t);
     }
 
     static partial void SeedTown(BlueprintTables t);
@@ -96,6 +97,7 @@ static partial class Program
     static partial void SeedBusinesses(BlueprintTables t);
     static partial void SeedAnimals(BlueprintTables t);
     static partial void SeedBoats(BlueprintTables t);
+    static partial void SeedQuests(BlueprintTables t);
 
     /// <summary>Every table of tables (and of its L10N part) made with empty records, so that each group adds to them:
     /// t.House.Records[id] = ...</summary>
