@@ -284,17 +284,50 @@ public class OrdersTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void RaftOpensNow()
+    public void RaftIsOpenedNowAndTwoBoxesAreShipped()
     {
-        Town.Enter(server, 5202, "Rafe");
-        var raft = ManagerBase<DataManager>.Instance.GetRaft();
-        Assert.NotNull(raft);
+        // A player who has rebuilt the town's broken dock.
+        var player = server.AddPlayer(5202, "Rafe");
+        player.Town.SlotBuildingList[0].SlotBuildingRef = 2;
+        Town.Login(5202);
+        Town.Ready();
+        int coin = Me.Money.Coin;
 
-        bool opened = false;
-        NetworkHelper.SendRaftOpenNow(0, () => opened = true, null);
-        Assert.True(Town.RunFrames(() => opened));
+        // The dock's tap shows the raft waiting to open with its order's two goods; its crystal button opens it now.
+        var dock = BuildingManager.Instance.FindController(new InstanceID(IdentifierType.SlotBuilding, 201)).GetGameObject();
+        UI.ActionCtrl.RunAction(new DockActionShipStuff(), dock);
+        var wait = Open<RaftWaitWidget>("Raft Wait Widget");
+        Assert.True(Town.RunFrames(() => wait.IsExpanded()));
+        Assert.True(wait.transform.Find("Child/Container/1/Slot/Open").gameObject.activeSelf);
+        Assert.False(wait.transform.Find("Child/Container/2").gameObject.activeSelf);
+        wait.OnClickSkip();
+        var raft = Open<RaftWidget>("Raft Widget");
+        Assert.True(Town.RunFrames(() => raft.IsExpanded()));
         Assert.Equal(QuavaRix.RaftState.Playing, ManagerBase<DataManager>.Instance.GetRaft().State);
 
+        // Three rows of a box for each good; the first row's two boxes are shipped from their action menu.
+        var grids = raft.transform.Find("Child/Grids");
+        Assert.Equal(6, grids.childCount);
+        foreach (var box in new[] { "11", "12" })
+        {
+            grids.Find(box).GetComponent<RaftBoxSlot>().OnClickSlot();
+            Assert.True(raft.transform.Find("Child/Action").gameObject.activeSelf);
+            raft.OnClickActionRaft();
+            Assert.True(Town.RunFrames(() => grids.Find(box) != null && grids.Find(box + "/Closed").gameObject.activeSelf), "box " + box);
+        }
+        Assert.True(Town.RunFrames(() => raft.transform.Find("Child/L1/Value").GetComponent<UILabel>().text == "2/2"));
+        Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
+        Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
+
+        // The second row's box of the second good asks for three more, and the barn holds two: the crystal payment
+        // asks for the lacking goods, and nothing is shipped.
+        int sent = server.Received<RaftBoxSupplyReq>().Length;
+        grids.Find("22").GetComponent<RaftBoxSlot>().OnClickSlot();
+        raft.OnClickActionRaft();
+        Assert.True(Town.RunFrames(() => Widgets.IsWidgetActive("CrystalPayment Widget")));
+        Assert.Equal(sent, server.Received<RaftBoxSupplyReq>().Length);
+        Assert.True(grids.Find("22/Active").gameObject.activeSelf);
     }
 
     [Fact]

@@ -86,6 +86,34 @@ public partial class GameServer
                 StartAt = DateTime.Now.AddDays(-1), EndAt = DateTime.Now.AddDays(30), Title = "Banner " + i, ImageUrl = string.Empty, LinkUrl = string.Empty }).ToList();
         });
 
+        // The raft's order: a column for each of the raft's goods (two of the first, three of the second), and a box
+        // of each column in each of the three rows (box number = row * 10 + column).
+        startingState.Add(player =>
+        {
+            var goods = Tables.Stuff.Records.Values.Where(st => st.RaftOrder).OrderBy(st => st.ID).Take(2).ToList();
+            player.Town.Raft.Columns = goods.Select((st, i) => new RaftColumn { ColumnNo = i + 1, ItemRef = st.ID, ItemCount = (short)(i + 2) }).ToList();
+            player.Town.Raft.Boxes = (from row in Enumerable.Range(1, 3) from column in player.Town.Raft.Columns
+                select new RaftBox { BoxNo = row * 10 + column.ColumnNo, BoxState = RaftBoxState.Opened, HelpState = RaftBoxHelpState.None }).ToList();
+        });
+
+        // A raft's box supplied: its column's goods leave the barn, the goods' raft coin and exp are paid, the box is closed.
+        On<RaftBoxSupplyReq>((player, req) =>
+        {
+            var raft = player.Town.Raft;
+            var box = raft.Boxes.Find(b => b.BoxNo == req.BoxNo);
+            var column = raft.Columns.Find(c => c.ColumnNo == box.BoxNo % 10);
+            var stuff = Tables.Stuff[column.ItemRef];
+            box.BoxState = RaftBoxState.Closed;
+            return new RaftBoxSupplyAck
+            {
+                Result = RaftResult.Success,
+                BarnChangeList = new List<BarnChangeBase> { Stuff(player, column.ItemRef, -column.ItemCount) },
+                MoneyChangeList = Money(player, stuff.RaftCoin * column.ItemCount),
+                LevelChangeList = Exp(player, stuff.RaftExp * column.ItemCount),
+                RaftChangeList = new List<RaftChangeBase> { new RaftChangeBase { RaftChangeBoxState = new RaftChangeBoxState { BoxNo = req.BoxNo, BoxState = box.BoxState, HelpState = box.HelpState, HelperId = box.HelperId } } },
+            };
+        });
+
         // A time order added (the town asks when it has none): the first row for the level, a box for each of the
         // orders' goods.
         On<TimeOrderAddReq>((player, req) =>

@@ -30,7 +30,8 @@ static partial class Program
         t.Ticket.Records[502] = new Ticket { ID = 502, Type = TicketType.Dweller, Name = "Ticket_Dweller32", Exchange = true, Grade = TicketGrade.B };
 
         // The raft's order and two boats.
-        t.RaftOrder.Records[1] = new RaftOrder { Line1CoinPml = 1000, Line1RaftPointPml = 1000, Line2CoinPml = 1000, Line2RaftPointPml = 1000, Line3RaftPointPml = 1000, HelperRewardHeart = 1 };
+        t.RaftOrder.Records[1] = new RaftOrder { Line1CoinPml = 1000, Line1RaftPointPml = 1000, Line2CoinPml = 1000, Line2RaftPointPml = 1000, Line3RaftPointPml = 1000, HelperRewardHeart = 1,
+            Line3RewardTicket = new QuavaRix.RewardItem { ItemRef = 501, Count = 1 } };
         t.Boat.Records[1] = new Boat { ID = 1, Lv = 1, PriceCoin = 0 };
         t.Boat.Records[2] = new Boat { ID = 2, Lv = 1, PriceCoin = 0 };
 
