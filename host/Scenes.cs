@@ -336,11 +336,26 @@ public static class Scenes
         };
         foreach (var state in Enum.GetNames(Type.GetType("E_CAMERA_STATE, Game")))
             presets.Add(setting(state));
+        // The focus on a target (an NPC the player walks to) frames it from above and behind, moving there at a speed:
+        // the camera then comes to rest, which the walk waits for (UIStateFocusTargetAndMoveTo.cs:70).
+        var focus = presets.Cast<object>().First(p => (string)settingType.GetField("state").GetValue(p) == "TargetFocus");
+        foreach (var (option, min, max) in new[] { ("fovRange", 30f, 60f), ("distanceRange", 10f, 20f), ("heightRange", 8f, 16f), ("speed", 10f, 0f), ("zoomRate", 1f, 0f) })
+        {
+            var value = settingType.GetField(option).GetValue(focus);
+            value.GetType().GetField("enable").SetValue(value, true);
+            if (value.GetType().GetField("value") != null)
+                value.GetType().GetField("value").SetValue(value, min);
+            else
+            {
+                value.GetType().GetField("min").SetValue(value, min);
+                value.GetType().GetField("max").SetValue(value, max);
+            }
+        }
         Set(camera, "CameraController", new Dictionary<string, object>
         {
             { "targetCamera", camera.GetComponent<Camera>() },
             { "cameraTransform", camera.transform },
-            { "audioListenerTransform", camera.transform },
+            { "audioListenerTransform", Node(camera, "Audio Listener").transform }, // moved to the look-at point each frame
             { "presets", presets },
             { "currentSetting", setting("None") },
         });

@@ -156,11 +156,11 @@ public class DialogWidget : WidgetBase
 
 	protected override bool OnHide()
 	{
-		// Returning false delays the hide until the slide-down tween has finished, and ForceHide
-		// then completes it.
+		// Returning false delays the hide until the slide-down tween has finished, and SetIdle
+		// then completes it (and clears the busy flag, which would hold back the next hide).
 		LeanTween.moveLocalY(this.parent.gameObject, -140, 0.3f).setEase(LeanTweenType.easeInOutQuad).setOnComplete(delegate(object obj)
 		{
-			this.ForceHide();
+			this.SetIdle();
 		});
 		return false;
 	}

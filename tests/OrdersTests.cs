@@ -134,24 +134,89 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.False(Shown("Level Up Widget"));
     }
 
+    /// <summary>The time order's NPC talked to (the player walks there); the dialog's text is tapped through until it
+    /// shows the view the condition waits for.</summary>
+    static DialogWidget TalkUntil(Func<DialogWidget, bool> until)
+    {
+        DialogWidget dialog = null;
+        Assert.True(Town.RunFrames(() =>
+        {
+            dialog = Widgets.GetWidget<DialogWidget>("Dialog Widget");
+            if (dialog == null || UI.GetCurrentState() != UIState.Dialog)
+                return false;
+            if (until(dialog))
+                return true;
+            dialog.OnTouch();
+            return false;
+        }), "talk: " + UI.GetCurrentState());
+        return dialog;
+    }
+
     [Fact]
-    public void TimeOrderIsAddedByTheTownAndSupplied()
+    public void TimeOrderIsAddedByTheTownAndItsBoxesSupplied()
     {
         Town.Enter(server, 5203, "Tim");
         var quests = ManagerBase<QuestManager>.Instance;
-        // The town's own check asks for a time order when it has none.
+        // The town's own check asks for a time order when it has none (at most once a minute, QuestManager.cs:279).
         Assert.True(Town.RunFrames(() => quests.TimeOrderData != null));
         var order = quests.TimeOrderData.TimeOrder;
-        Assert.Equal(2, order.BoxList.Count);
+        Assert.Equal(3, order.BoxList.Count);
 
-        // Each box is supplied with its goods from the barn.
+        // The order's NPC's talk action shows the order, which the player accepts: the supply widget opens. (The column's
+        // tap offers that action in the target action menu, UIManager.cs:1785, whose widget no prefab holds yet.)
+        var npc = ManagerBase<NPCManager>.Instance.GetNPC(BlueprintStorage.Instance.Tables.TimeOrder[order.TimeOrderRef].NpcID);
+        var talk = new NpcActionTimeTalk();
+        talk.UpdateTarget(new InputTarget { target = npc.gameObject, identity = npc.identity });
+        talk.Run();
+        var dialog = TalkUntil(d => d.transform.Find("Child/Views/TimeOrder").gameObject.activeSelf);
+        EventDelegate.Execute(dialog.transform.Find("Child/Views/TimeOrder/Accept").GetComponent<UIButton>().onClick);
+        var supply = Open<TimeOrderSupplyWidget>("TimeOrder Supply Widget");
+        Assert.True(Town.RunFrames(() => supply.IsExpanded()));
+        Assert.Equal(TimeOrderState.Accepted, order.TimeOrderState);
+
+        // Each of the first two boxes: its tooltip's supply walks the player to the NPC, whose talk hands the goods
+        // over; the box's reward shows, and is collected when closed. The widget, opened again from the column, shows
+        // the box checked.
+        var grid = supply.actions.Find("Grid");
         int coin = Me.Money.Coin;
-        foreach (var box in order.BoxList.ToList())
-            NetworkHelper.SendTimeOrderSupply(order.TimeOrderRef, box.BoxNo);
-        Assert.True(Town.RunFrames(() => order.BoxList.All(b => b.BoxState == TimeOrderBoxState.Closed)));
+        foreach (var box in new[] { "1", "2" })
+        {
+            EventDelegate.Execute(grid.Find(box + "/Icon/Box").GetComponent<UIEventTrigger>().onClick);
+            EventDelegate.Execute(supply.tooltip.Find("Supply").GetComponent<UIEventTrigger>().onClick);
+            dialog = TalkUntil(d => d.transform.Find("Child/Buttons/0_Quest").gameObject.activeSelf);
+            // The hand-over: the NPC's thanks, tapped through, end the talk; then the box's reward shows, and closing it
+            // supplies the box.
+            dialog.OnClickQuest();
+            Assert.True(Town.RunFrames(() =>
+            {
+                if (UI.GetCurrentState() == UIState.Dialog)
+                    dialog.OnTouch();
+                return Shown("Quest Reward Widget");
+            }), "box " + box + " reward");
+            Widgets.GetWidget<QuestRewardWidget>("Quest Reward Widget").OnClose();
+            Assert.True(Town.RunFrames(() => order.BoxList[int.Parse(box) - 1].BoxState == TimeOrderBoxState.Closed && UI.GetCurrentState() == UIState.Normal), "box " + box);
+            // The quest column, shown again, holds the order's slot, whose tap opens the widget again.
+            var slots = Open<QuestWidget>("Quest Widget").view.transform.Find("Slots");
+            Assert.True(Town.RunFrames(() => slots.Find(QuestWidget.TimeOrderSlot) != null));
+            TapQuest(slots.Find(QuestWidget.TimeOrderSlot));
+            supply = Open<TimeOrderSupplyWidget>("TimeOrder Supply Widget");
+            Assert.True(Town.RunFrames(() => supply.IsExpanded()));
+            grid = supply.actions.Find("Grid");
+            Assert.True(grid.Find(box + "/Check").gameObject.activeSelf);
+        }
         Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
         Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
+
+        // The third box asks for four of the first goods, and the barn holds three: its supply asks the crystal
+        // payment for the lacking goods, and nothing is supplied.
+        int sent = server.Received<TimeOrderSupplyReq>().Length;
+        EventDelegate.Execute(grid.Find("3/Icon/Box").GetComponent<UIEventTrigger>().onClick);
+        Assert.Equal("3/4", supply.tooltip.Find("Item/Count").GetComponent<UILabel>().text);
+        EventDelegate.Execute(supply.tooltip.Find("Supply").GetComponent<UIEventTrigger>().onClick);
+        Assert.True(Town.RunFrames(() => Widgets.IsWidgetActive("CrystalPayment Widget")));
+        Assert.Equal(sent, server.Received<TimeOrderSupplyReq>().Length);
+        Assert.Equal(TimeOrderBoxState.Opened, order.BoxList[2].BoxState);
     }
 
     [Fact]

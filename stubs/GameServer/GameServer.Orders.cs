@@ -114,17 +114,26 @@ public partial class GameServer
             };
         });
 
-        // A time order added (the town asks when it has none): the first row for the level, a box for each of the
-        // orders' goods.
+        // A time order added (the town asks when it has none): the first row for the level, three boxes of the orders'
+        // goods in turn (two of the first, three of the second, four of the first).
         On<TimeOrderAddReq>((player, req) =>
         {
             var level = player.Avatar.AvatarLevel.Level;
             var row = Tables.TimeOrder.Records.Values.First(o => o.MinLevel <= level && level <= o.MaxLevel);
             var goods = Tables.Stuff.Records.Values.Where(st => st.TimeOrder).OrderBy(st => st.ID).Take(2).ToList();
             player.Avatar.TimeOrder = new QuavaRix.TimeOrder { TimeOrderRef = row.ID, TimeOrderState = TimeOrderState.Added, ExpireAt = DateTime.Now.AddDays(1),
-                BoxList = goods.Select((st, i) => new TimeOrderBox { BoxNo = (short)(i + 1), BoxState = TimeOrderBoxState.Opened, ItemRef = st.ID, ItemCount = (short)(i + 2) }).ToList() };
+                BoxList = Enumerable.Range(0, 3).Select(i => new TimeOrderBox { BoxNo = (short)(i + 1), BoxState = TimeOrderBoxState.Opened, ItemRef = goods[i % goods.Count].ID, ItemCount = (short)(i + 2) }).ToList() };
             return new TimeOrderAddAck { Result = TimeOrderResult.OK,
                 TimeOrderChangeList = new List<TimeOrderChangeBase> { new TimeOrderChangeBase { TimeOrderChangeAdd = new TimeOrderChangeAdd { NewTimeOrder = player.Avatar.TimeOrder } } } };
+        });
+
+        // A time order accepted: it waits for its boxes.
+        On<TimeOrderAcceptReq>((player, req) =>
+        {
+            var order = player.Avatar.TimeOrder;
+            order.TimeOrderState = TimeOrderState.Accepted;
+            return new TimeOrderAcceptAck { Result = TimeOrderResult.OK,
+                TimeOrderChangeList = new List<TimeOrderChangeBase> { new TimeOrderChangeBase { TimeOrderChangeState = new TimeOrderChangeState { TimeOrderRef = order.TimeOrderRef, State = order.TimeOrderState, ExpireAt = order.ExpireAt } } } };
         });
 
         // A time order's box supplied: its goods leave the barn, the goods' coin and exp are paid, the box is closed.

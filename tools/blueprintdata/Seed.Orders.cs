@@ -43,11 +43,15 @@ static partial class Program
         t.L10N.Stuff.Records[29101] = new L10N.Stuff { ID = 29101, ExtName = "Small parcel", Desc = "A parcel for an order." };
         t.L10N.Stuff.Records[29102] = new L10N.Stuff { ID = 29102, ExtName = "Big parcel", Desc = "A parcel for an order." };
 
-        // Time orders for every level.
-        t.TimeOrder.Records[1] = new TimeOrder { ID = 1, MinLevel = 1, MaxLevel = 99, StringID = 1 };
-        t.TimeOrder.Records[2] = new TimeOrder { ID = 2, MinLevel = 1, MaxLevel = 99, StringID = 2 };
+        // Time orders for every level, each of an NPC of the town (James, Pierre), with its talk.
+        t.TimeOrder.Records[1] = new TimeOrder { ID = 1, MinLevel = 1, MaxLevel = 99, StringID = 1, NpcID = 1000, Fame = 5 };
+        t.TimeOrder.Records[2] = new TimeOrder { ID = 2, MinLevel = 1, MaxLevel = 99, StringID = 2, NpcID = 1053, Fame = 5 };
         t.L10N.TimeOrder.Records[1] = new L10N.TimeOrder { ID = 1, Title = "Parcels for the market" };
         t.L10N.TimeOrder.Records[2] = new L10N.TimeOrder { ID = 2, Title = "Parcels for the station" };
+        foreach (int id in new[] { 1, 2 })
+            t.L10N.TimeOrderString.Records[id] = new L10N.TimeOrderString { ID = id, Open = "I need parcels before the day is out.", NotYet = "Not yet?",
+                Action1 = "Have you got my parcels?", Action2 = "One more box to go.", Action3 = "Two more boxes to go.", Action4 = "Just a few boxes left.",
+                Complete1 = "Thank you, that is the first.", Complete2 = "Thank you, that is the second.", Complete3 = "Thank you, that is the third.", Complete4 = "Thank you!" };
 
         // The crystal price of the board's n-th order bought at once (skipping its cool time).
         t.BoardCost.Records[1] = new BoardOrderCost { Num = 1, PriceCrystal = 5 };
