@@ -219,18 +219,15 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.Equal(TimeOrderBoxState.Opened, order.BoxList[2].BoxState);
     }
 
-    [Fact]
-    public void DwellersAreInvitedWithTheirTickets()
+    /// <summary>The dwellers invited from the Dweller Widget (the HUD's dweller button): each one's slot opens its detail,
+    /// whose invite spends its tickets. The list stays open.</summary>
+    static DwellerWidget InviteDwellers(params int[] ids)
     {
-        Town.Enter(server, 5205, "Dora");
         var town = ManagerBase<DataManager>.Instance.GetTown();
-        Assert.Equal(10, Me.Ticket.FindItemByRefID(501));
-
-        // The HUD's dweller button opens the list; each dweller's slot opens its detail, whose invite spends its tickets.
         Hud.OnClickDweller();
         var list = Open<DwellerWidget>("Dweller Widget");
         Assert.True(Town.RunFrames(() => list.IsExpanded()));
-        foreach (var id in new[] { 3101, 3201 })
+        foreach (var id in ids)
         {
             list.dwellerGrid.transform.Find(id.ToString()).GetComponent<DwellerListSlot>().OnClickDwellerInfo();
             var detail = Open<DwellerDetailWidget>("Dweller Detail Widget");
@@ -242,6 +239,18 @@ public class OrdersTests : IClassFixture<LoginServer>
             detail.OnClickClose();
             Assert.True(Town.RunFrames(() => !Shown("Dweller Detail Widget")));
         }
+        return list;
+    }
+
+    [Fact]
+    public void DwellersAreInvitedWithTheirTickets()
+    {
+        Town.Enter(server, 5205, "Dora");
+        var town = ManagerBase<DataManager>.Instance.GetTown();
+        Assert.Equal(10, Me.Ticket.FindItemByRefID(501));
+
+        // The HUD's dweller button opens the list; each dweller's slot opens its detail, whose invite spends its tickets.
+        var list = InviteDwellers(3101, 3201);
         Assert.Equal(new[] { 3101, 3201 }, town.Dwellers.Select(d => d.DwellerRef.ID).OrderBy(i => i));
         Assert.Equal(0, Me.Ticket.FindItemByRefID(501));
         Assert.Equal(0, Me.Ticket.FindItemByRefID(502));
@@ -463,5 +472,60 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
         Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
         Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
+    }
+
+    [Fact]
+    public void DwellerOrdersAreSuppliedAndTheirRewardsCollected()
+    {
+        Town.Enter(server, 5214, "Olly");
+        var town = ManagerBase<DataManager>.Instance.GetTown();
+        // Both dwellers invited; their orders take jam and honey, and the barn holds two jams.
+        InviteDwellers(3101, 3201).OnClickClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
+        int tickets = Me.Ticket.FindItemByRefID(501), parcels = Me.StuffStorage.FindItemByRefID(29101);
+
+        // The quest column's dweller order slot lists the dwellers' orders.
+        var slots = Open<QuestWidget>("Quest Widget").view.transform.Find("Slots");
+        Assert.True(Town.RunFrames(() => slots.Find("0") != null));
+        TapQuest(slots.Find("0"));
+        var orders = Open<DwellerOrderWidget>("Dweller Order Widget");
+        Assert.True(Town.RunFrames(() => orders.IsExpanded() && orders.dwellerGrid.transform.Find("3201") != null));
+        Func<string, Transform> dweller = id => orders.dwellerGrid.transform.Find(id);
+        foreach (var id in new[] { "3101", "3201" })
+        {
+            // Each dweller's order button opens its order, with the goods it takes and one open cell (grade B).
+            dweller(id).GetComponent<DwellerOrderSlot>().OnClickOrder();
+            var supply = Open<DwellerOrderSupplyWidget>("Dweller Order Supply Widget");
+            Assert.True(Town.RunFrames(() => supply.IsExpanded()));
+            Func<string, Transform> good = name => supply.gridT.transform.Find(name);
+            Assert.True(supply.gridB.transform.Find("2/Off").gameObject.activeSelf);
+            if (id == "3101")
+            {
+                // The barn holds no honey: its tap shows where it comes from.
+                Assert.Equal("0", good("01").Find("Child/Storage").GetComponent<UILabel>().text);
+                good("01").GetComponent<DwellerOrderSupplySlot>().OnClickSlot();
+                Assert.True(supply.transform.Find("Child/Tooltip").gameObject.activeSelf);
+            }
+            // A jam dragged down fills the open cell; the supply sends it. The order's reward is ready at once.
+            supply.AddDwellerOrder(good("00").gameObject);
+            Assert.True(supply.gridB.transform.Find("1/On/Item").gameObject.activeSelf);
+            supply.OnClickSupplyButton();
+            Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Order Supply Widget") && dweller(id) != null && dweller(id).Find("Reward").gameObject.activeSelf), "order of " + id);
+        }
+        Assert.Equal(2, town.DwellerOrders.Count);
+        Assert.Equal(0, Me.StuffStorage.FindItemByRefID(2301));
+
+        // Each reward button shows the order's rewards; collecting them brings the first dweller's tickets and a parcel.
+        foreach (var id in new[] { "3101", "3201" })
+        {
+            dweller(id).GetComponent<DwellerOrderSlot>().OnClickRewrad();
+            var supply = Open<DwellerOrderSupplyWidget>("Dweller Order Supply Widget");
+            Assert.True(Town.RunFrames(() => supply.IsExpanded()));
+            Assert.Equal("2", supply.gridB.transform.Find("1/On/Item/Count").GetComponent<UILabel>().text);
+            supply.OnClickSupplyButton();
+            Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Order Supply Widget") && dweller(id) != null && dweller(id).Find("Order").gameObject.activeSelf), "reward of " + id);
+        }
+        Assert.Empty(town.DwellerOrders);
+        Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefID(501) == tickets + 2 * 2 && Me.StuffStorage.FindItemByRefID(29101) == parcels + 2));
     }
 }

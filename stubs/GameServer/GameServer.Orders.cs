@@ -166,6 +166,39 @@ public partial class GameServer
             };
         });
 
+        // Two jams for the dwellers' orders in the barn (no honey).
+        startingState.Add(player => Stuff(player, 2301, 2));
+
+        // A dweller's order supplied: its goods leave the barn; the order is added, its rewards (each of the order
+        // rewards' table) ready at once.
+        On<DwellerOrderSupplyReq>((player, req) =>
+        {
+            var order = new QuavaRix.DwellerOrder { DwellerGroupRef = req.DwellerGroupRef, RewardAt = DateTime.Now, RewardList = Tables.DwellerOrderReward.Records.Keys.OrderBy(id => id).ToList() };
+            player.Town.DwellerOrderList.RemoveAll(o => o.DwellerGroupRef == req.DwellerGroupRef);
+            player.Town.DwellerOrderList.Add(order);
+            return new DwellerOrderSupplyAck
+            {
+                Result = DwellerOrderResult.Success,
+                BarnChangeList = req.ItemList.GroupBy(id => id).Select(g => Stuff(player, g.Key, -g.Count())).ToList(),
+                DwellerOrderChangeList = new List<DwellerOrderChangeBase> { new DwellerOrderChangeBase { DwellerOrderChangeAdd = new DwellerOrderChangeAdd { NewDwellerOrder = order } } },
+            };
+        });
+
+        // A dweller's order collected: its tickets and goods arrive, and the order is gone.
+        On<DwellerOrderCollectReq>((player, req) =>
+        {
+            var order = player.Town.DwellerOrderList.Find(o => o.DwellerGroupRef == req.DwellerGroupRef);
+            player.Town.DwellerOrderList.Remove(order);
+            var rewards = order.RewardList.Select(id => Tables.DwellerOrderReward[id]).ToList();
+            return new DwellerOrderCollectAck
+            {
+                Result = DwellerOrderResult.Success,
+                TicketChangeList = rewards.Where(r => r.RewardItemType == DwellerOrderRewardType.Ticket).Select(r => Ticket(player, r.RewardItemId, r.Qty)).ToList(),
+                BarnChangeList = rewards.Where(r => r.RewardItemType == DwellerOrderRewardType.Stuff).Select(r => Stuff(player, r.RewardItemId, r.Qty)).ToList(),
+                DwellerOrderChangeList = new List<DwellerOrderChangeBase> { new DwellerOrderChangeBase { DwellerOrderChangeRemove = new DwellerOrderChangeRemove { DwellerGroupRef = req.DwellerGroupRef } } },
+            };
+        });
+
         // Tickets exchanged one for one: the source's count goes to the target.
         On<DwellerTicketExchangeReq>((player, req) => new DwellerTicketExchangeAck
         {

@@ -15,9 +15,12 @@ static partial class Program
         t.L10N.Achievement.Records[2001] = new L10N.Achievement { Title = "Good neighbour", Desc = "Make 5 friends." };
 
         // Dwellers: two groups, each at grade B, invited with ten of its own ticket; the next grade of the first.
-        t.Dweller.Records[3101] = new Dweller { ID = 3101, GroupID = 31, Grade = DwellerGradeType.B, TicketID = 501, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderCoin, BoostPml = 50, DwellerOrderSlotCount = 1 };
-        t.Dweller.Records[3111] = new Dweller { ID = 3111, GroupID = 31, Grade = DwellerGradeType.A, TicketID = 501, TicketAmount = 30, BoostType = DwellerBoostType.BoardOrderCoin, BoostPml = 100, DwellerOrderSlotCount = 2 };
-        t.Dweller.Records[3201] = new Dweller { ID = 3201, GroupID = 32, Grade = DwellerGradeType.B, TicketID = 502, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderExp, BoostPml = 50, DwellerOrderSlotCount = 1 };
+        t.Dweller.Records[3101] = new Dweller { ID = 3101, GroupID = 31, Grade = DwellerGradeType.B, TicketID = 501, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderCoin, BoostPml = 50, DwellerOrderSlotCount = 1,
+            DwellerOrderStuff = new System.Collections.Generic.List<int> { 2301, 2302 } };
+        t.Dweller.Records[3111] = new Dweller { ID = 3111, GroupID = 31, Grade = DwellerGradeType.A, TicketID = 501, TicketAmount = 30, BoostType = DwellerBoostType.BoardOrderCoin, BoostPml = 100, DwellerOrderSlotCount = 2,
+            DwellerOrderStuff = new System.Collections.Generic.List<int> { 2301, 2302 } };
+        t.Dweller.Records[3201] = new Dweller { ID = 3201, GroupID = 32, Grade = DwellerGradeType.B, TicketID = 502, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderExp, BoostPml = 50, DwellerOrderSlotCount = 1,
+            DwellerOrderStuff = new System.Collections.Generic.List<int> { 2301, 2302 } };
         foreach (int id in new[] { 3101, 3111, 3201 })
             t.L10N.Dweller.Records[id] = new L10N.Dweller { ID = id, Constellation = "Aries", Hobby = "Fishing" };
         // Each dweller is also an NPC of the same ID (its face, name and look); not active in the town's agents here.
@@ -28,6 +31,13 @@ static partial class Program
         }
         t.Ticket.Records[501] = new Ticket { ID = 501, Type = TicketType.Dweller, Name = "Ticket_Dweller31", Exchange = true, Grade = TicketGrade.B };
         t.Ticket.Records[502] = new Ticket { ID = 502, Type = TicketType.Dweller, Name = "Ticket_Dweller32", Exchange = true, Grade = TicketGrade.B };
+
+        // The goods the dwellers' orders take (the specialties, a record each), and what an order pays: tickets of the
+        // first dweller, and parcels.
+        foreach (int id in new[] { 2301, 2302 })
+            t.DwellerOrder.Records[id] = new DwellerOrder { ID = id };
+        t.DwellerOrderReward.Records[1] = new DwellerOrderReward { ID = 1, RewardItemType = DwellerOrderRewardType.Ticket, RewardItemId = 501, Qty = 2, RandomRatio = 100, RewardGroup = 1 };
+        t.DwellerOrderReward.Records[2] = new DwellerOrderReward { ID = 2, RewardItemType = DwellerOrderRewardType.Stuff, RewardItemId = 29101, Qty = 1, RandomRatio = 100, RewardGroup = 1 };
 
         // The raft's order and two boats.
         t.RaftOrder.Records[1] = new RaftOrder { Line1CoinPml = 1000, Line1RaftPointPml = 1000, Line2CoinPml = 1000, Line2RaftPointPml = 1000, Line3RaftPointPml = 1000, HelperRewardHeart = 1,
