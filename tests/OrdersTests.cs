@@ -491,6 +491,15 @@ public class OrdersTests : IClassFixture<LoginServer>
         var orders = Open<DwellerOrderWidget>("Dweller Order Widget");
         Assert.True(Town.RunFrames(() => orders.IsExpanded() && orders.dwellerGrid.transform.Find("3201") != null));
         Func<string, Transform> dweller = id => orders.dwellerGrid.transform.Find(id);
+
+        // Its rewards button lists what the orders may pay, by grade: a reward of grade B, one of A, none of S.
+        orders.OnClickReward();
+        var rewards = Open<DwellerOrderRewardWidget>("Dweller Order Reward Widget");
+        Assert.True(Town.RunFrames(() => rewards.IsExpanded()));
+        Assert.Equal(new[] { 1, 1, 0 }, rewards.itemGrid.Select(g => g.ViewCells.Count()));
+        Assert.Equal("2", rewards.itemGrid[0].ViewCells.Single().transform.Find("Child/Storage").GetComponent<UILabel>().text);
+        rewards.OnClickClose();
+        Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Order Reward Widget")));
         foreach (var id in new[] { "3101", "3201" })
         {
             // Each dweller's order button opens its order, with the goods it takes and one open cell (grade B).

@@ -33,11 +33,11 @@ static partial class Program
         t.Ticket.Records[502] = new Ticket { ID = 502, Type = TicketType.Dweller, Name = "Ticket_Dweller32", Exchange = true, Grade = TicketGrade.B };
 
         // The goods the dwellers' orders take (the specialties, a record each), and what an order pays: tickets of the
-        // first dweller, and parcels.
+        // first dweller (the rewards of grade B, group 1000), and parcels (grade A, 1001).
         foreach (int id in new[] { 2301, 2302 })
             t.DwellerOrder.Records[id] = new DwellerOrder { ID = id };
-        t.DwellerOrderReward.Records[1] = new DwellerOrderReward { ID = 1, RewardItemType = DwellerOrderRewardType.Ticket, RewardItemId = 501, Qty = 2, RandomRatio = 100, RewardGroup = 1 };
-        t.DwellerOrderReward.Records[2] = new DwellerOrderReward { ID = 2, RewardItemType = DwellerOrderRewardType.Stuff, RewardItemId = 29101, Qty = 1, RandomRatio = 100, RewardGroup = 1 };
+        t.DwellerOrderReward.Records[1] = new DwellerOrderReward { ID = 1, RewardItemType = DwellerOrderRewardType.Ticket, RewardItemId = 501, Qty = 2, RandomRatio = 100, RewardGroup = 1000 };
+        t.DwellerOrderReward.Records[2] = new DwellerOrderReward { ID = 2, RewardItemType = DwellerOrderRewardType.Stuff, RewardItemId = 29101, Qty = 1, RandomRatio = 100, RewardGroup = 1001 };
 
         // The raft's order and two boats.
         t.RaftOrder.Records[1] = new RaftOrder { Line1CoinPml = 1000, Line1RaftPointPml = 1000, Line2CoinPml = 1000, Line2RaftPointPml = 1000, Line3RaftPointPml = 1000, HelperRewardHeart = 1,
