@@ -537,4 +537,42 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.Empty(town.DwellerOrders);
         Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefID(501) == tickets + 2 * 2 && Me.StuffStorage.FindItemByRefID(29101) == parcels + 2));
     }
+
+    [Fact]
+    public void DwellerTicketsAreExchangedAtTheRatio()
+    {
+        Town.Enter(server, 5215, "Tex");
+        Hud.OnClickDweller();
+        var list = Open<DwellerWidget>("Dweller Widget");
+        Assert.True(Town.RunFrames(() => list.IsExpanded()));
+        // Lily's ten tickets for one of Otto's, then Otto's ten (of eleven) for one of Lily's: each dweller's detail
+        // (its ticket button) opens the exchange, where the other dweller is chosen and a step of ten added.
+        foreach (var (from, to, ticket) in new[] { ("3101", "3201", 501), ("3201", "3101", 502) })
+        {
+            list.dwellerGrid.transform.Find(from).GetComponent<DwellerListSlot>().OnClickDwellerInfo();
+            var detail = Open<DwellerDetailWidget>("Dweller Detail Widget");
+            Assert.True(Town.RunFrames(() => detail.IsExpanded()));
+            detail.OnClickTicketInfo();
+            var change = Open<DwellerTicketChangeWidget>("Dweller Ticket Change Widget");
+            Assert.True(Town.RunFrames(() => change.IsExpanded() && change.dwellerGrid.transform.Find(to) != null));
+            change.dwellerGrid.transform.Find(to).GetComponent<DwellerFaceListSlot>().OnClickDweller();
+            change.OnClickPlus();
+            // A second step asks ten more than are left: it is refused.
+            change.OnClickPlus();
+            var counts = change.transform.Find("Child/Change");
+            Assert.Equal("1", counts.Find("Right/Count").GetComponent<UILabel>().text);
+            Assert.Equal(Me.Ticket.FindItemByRefID(ticket) - 10 + "/10", counts.Find("Left/Count").GetComponent<UILabel>().text);
+            int left = Me.Ticket.FindItemByRefID(ticket) - 10;
+            change.OnClickExchange();
+            Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefID(ticket) == left), "exchange from " + from);
+            // Closed, the exchange goes back to the detail.
+            change.OnClickClose();
+            detail = Open<DwellerDetailWidget>("Dweller Detail Widget");
+            Assert.True(Town.RunFrames(() => detail.IsExpanded()));
+            detail.OnClickClose();
+            Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Detail Widget") && !Widgets.IsWidgetActive("Dweller Ticket Change Widget")));
+        }
+        Assert.Equal(1, Me.Ticket.FindItemByRefID(501));
+        Assert.Equal(1, Me.Ticket.FindItemByRefID(502));
+    }
 }

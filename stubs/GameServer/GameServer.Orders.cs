@@ -199,11 +199,12 @@ public partial class GameServer
             };
         });
 
-        // Tickets exchanged one for one: the source's count goes to the target.
+        // Tickets exchanged at the table's ratio: the source's count is spent, the target gets one for each ratio's worth.
         On<DwellerTicketExchangeReq>((player, req) => new DwellerTicketExchangeAck
         {
             Result = DwellerResult.OK,
-            TicketChangeList = new List<TicketChangeBase> { Ticket(player, req.SourceTicketRef, -req.SourceTicketCount), Ticket(player, req.TargetTicketRef, req.SourceTicketCount) },
+            TicketChangeList = new List<TicketChangeBase> { Ticket(player, req.SourceTicketRef, -req.SourceTicketCount),
+                Ticket(player, req.TargetTicketRef, req.SourceTicketCount / int.Parse(Tables.Constant[ConstantType.DwellerTicketExchangeRatio].Value)) },
         });
 
         // A day attended: the day's money; the next day is the one to attend.
