@@ -479,7 +479,7 @@ public class OrdersTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 5214, "Olly");
         var town = ManagerBase<DataManager>.Instance.GetTown();
-        // Both dwellers invited; their orders take jam and honey, and the barn holds two jams.
+        // Both dwellers invited; their orders take tea and honey, and the barn holds two teas.
         InviteDwellers(3101, 3201).OnClickClose();
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
         int tickets = Me.Ticket.FindItemByRefID(501), parcels = Me.StuffStorage.FindItemByRefID(29101);
@@ -515,14 +515,14 @@ public class OrdersTests : IClassFixture<LoginServer>
                 good("01").GetComponent<DwellerOrderSupplySlot>().OnClickSlot();
                 Assert.True(supply.transform.Find("Child/Tooltip").gameObject.activeSelf);
             }
-            // A jam dragged down fills the open cell; the supply sends it. The order's reward is ready at once.
+            // A tea dragged down fills the open cell; the supply sends it. The order's reward is ready at once.
             supply.AddDwellerOrder(good("00").gameObject);
             Assert.True(supply.gridB.transform.Find("1/On/Item").gameObject.activeSelf);
             supply.OnClickSupplyButton();
             Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Order Supply Widget") && dweller(id) != null && dweller(id).Find("Reward").gameObject.activeSelf), "order of " + id);
         }
         Assert.Equal(2, town.DwellerOrders.Count);
-        Assert.Equal(0, Me.StuffStorage.FindItemByRefID(2301));
+        Assert.Equal(0, Me.StuffStorage.FindItemByRefID(2303));
 
         // Each reward button shows the order's rewards; collecting them brings the first dweller's tickets and a parcel.
         foreach (var id in new[] { "3101", "3201" })

@@ -166,8 +166,8 @@ public partial class GameServer
             };
         });
 
-        // Two jams for the dwellers' orders in the barn (no honey).
-        startingState.Add(player => Stuff(player, 2301, 2));
+        // Two teas for the dwellers' orders in the barn (no honey).
+        startingState.Add(player => Stuff(player, 2303, 2));
 
         // A dweller's order supplied: its goods leave the barn; the order is added, its rewards (each of the order
         // rewards' table) ready at once.

@@ -16,11 +16,11 @@ static partial class Program
 
         // Dwellers: two groups, each at grade B, invited with ten of its own ticket; the next grade of the first.
         t.Dweller.Records[3101] = new Dweller { ID = 3101, GroupID = 31, Grade = DwellerGradeType.B, TicketID = 501, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderCoin, BoostPml = 50, DwellerOrderSlotCount = 1,
-            DwellerOrderStuff = new System.Collections.Generic.List<int> { 2301, 2302 } };
+            DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
         t.Dweller.Records[3111] = new Dweller { ID = 3111, GroupID = 31, Grade = DwellerGradeType.A, TicketID = 501, TicketAmount = 30, BoostType = DwellerBoostType.BoardOrderCoin, BoostPml = 100, DwellerOrderSlotCount = 2,
-            DwellerOrderStuff = new System.Collections.Generic.List<int> { 2301, 2302 } };
+            DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
         t.Dweller.Records[3201] = new Dweller { ID = 3201, GroupID = 32, Grade = DwellerGradeType.B, TicketID = 502, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderExp, BoostPml = 50, DwellerOrderSlotCount = 1,
-            DwellerOrderStuff = new System.Collections.Generic.List<int> { 2301, 2302 } };
+            DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
         foreach (int id in new[] { 3101, 3111, 3201 })
             t.L10N.Dweller.Records[id] = new L10N.Dweller { ID = id, Constellation = "Aries", Hobby = "Fishing" };
         // Each dweller is also an NPC of the same ID (its face, name and look); not active in the town's agents here.
@@ -32,9 +32,12 @@ static partial class Program
         t.Ticket.Records[501] = new Ticket { ID = 501, Type = TicketType.Dweller, Name = "Ticket_Dweller31", Exchange = true, Grade = TicketGrade.B };
         t.Ticket.Records[502] = new Ticket { ID = 502, Type = TicketType.Dweller, Name = "Ticket_Dweller32", Exchange = true, Grade = TicketGrade.B };
 
-        // The goods the dwellers' orders take (the specialties, a record each), and what an order pays: tickets of the
-        // first dweller (the rewards of grade B, group 1000), and parcels (grade A, 1001).
-        foreach (int id in new[] { 2301, 2302 })
+        // The goods the dwellers' orders take (specialties, a record each: tea, which no maker makes, and the honey maker's
+        // honey), and what an order pays: tickets of the first dweller (the rewards of grade B, group 1000), and parcels
+        // (grade A, 1001).
+        t.Stuff.Records[2303] = new Stuff { ID = 2303, Name = "Stuff_Specialty_Tea", Type = StuffType.Barn, Exp = 3, LevLimit = 1, Price = 60, CrystalCost = 5, Desc = "Tea" };
+        t.L10N.Stuff.Records[2303] = new L10N.Stuff { ID = 2303, ExtName = "Tea", Desc = "Tea" };
+        foreach (int id in new[] { 2303, 2302 })
             t.DwellerOrder.Records[id] = new DwellerOrder { ID = id };
         t.DwellerOrderReward.Records[1] = new DwellerOrderReward { ID = 1, RewardItemType = DwellerOrderRewardType.Ticket, RewardItemId = 501, Qty = 2, RandomRatio = 100, RewardGroup = 1000 };
         t.DwellerOrderReward.Records[2] = new DwellerOrderReward { ID = 2, RewardItemType = DwellerOrderRewardType.Stuff, RewardItemId = 29101, Qty = 1, RandomRatio = 100, RewardGroup = 1001 };
