@@ -134,38 +134,100 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.False(Shown("Level Up Widget"));
     }
 
-    [Fact]
-    public void TimeOrderIsAddedByTheTownAndSupplied()
+    /// <summary>The time order's NPC talked to (the player walks there); the dialog's text is tapped through until it
+    /// shows the view the condition waits for.</summary>
+    static DialogWidget TalkUntil(Func<DialogWidget, bool> until)
     {
-        Town.Enter(server, 5203, "Tim");
-        var quests = ManagerBase<QuestManager>.Instance;
-        // The town's own check asks for a time order when it has none.
-        Assert.True(Town.RunFrames(() => quests.TimeOrderData != null));
-        var order = quests.TimeOrderData.TimeOrder;
-        Assert.Equal(2, order.BoxList.Count);
-
-        // Each box is supplied with its goods from the barn.
-        int coin = Me.Money.Coin;
-        foreach (var box in order.BoxList.ToList())
-            NetworkHelper.SendTimeOrderSupply(order.TimeOrderRef, box.BoxNo);
-        Assert.True(Town.RunFrames(() => order.BoxList.All(b => b.BoxState == TimeOrderBoxState.Closed)));
-        Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
-        Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
-        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
+        DialogWidget dialog = null;
+        Assert.True(Town.RunFrames(() =>
+        {
+            dialog = Widgets.GetWidget<DialogWidget>("Dialog Widget");
+            if (dialog == null || UI.GetCurrentState() != UIState.Dialog)
+                return false;
+            if (until(dialog))
+                return true;
+            dialog.OnTouch();
+            return false;
+        }), "talk: " + UI.GetCurrentState());
+        return dialog;
     }
 
     [Fact]
-    public void DwellersAreInvitedWithTheirTickets()
+    public void TimeOrderIsAddedByTheTownAndItsBoxesSupplied()
     {
-        Town.Enter(server, 5205, "Dora");
-        var town = ManagerBase<DataManager>.Instance.GetTown();
-        Assert.Equal(10, Me.Ticket.FindItemByRefID(501));
+        Town.Enter(server, 5203, "Tim");
+        var quests = ManagerBase<QuestManager>.Instance;
+        // The town's own check asks for a time order when it has none (at most once a minute, QuestManager.cs:279).
+        Assert.True(Town.RunFrames(() => quests.TimeOrderData != null));
+        var order = quests.TimeOrderData.TimeOrder;
+        Assert.Equal(3, order.BoxList.Count);
 
-        // The HUD's dweller button opens the list; each dweller's slot opens its detail, whose invite spends its tickets.
+        // The order's NPC's talk action shows the order, which the player accepts: the supply widget opens. (The column's
+        // tap offers that action in the target action menu, UIManager.cs:1785, whose widget no prefab holds yet.)
+        var npc = ManagerBase<NPCManager>.Instance.GetNPC(BlueprintStorage.Instance.Tables.TimeOrder[order.TimeOrderRef].NpcID);
+        var talk = new NpcActionTimeTalk();
+        talk.UpdateTarget(new InputTarget { target = npc.gameObject, identity = npc.identity });
+        talk.Run();
+        var dialog = TalkUntil(d => d.transform.Find("Child/Views/TimeOrder").gameObject.activeSelf);
+        EventDelegate.Execute(dialog.transform.Find("Child/Views/TimeOrder/Accept").GetComponent<UIButton>().onClick);
+        var supply = Open<TimeOrderSupplyWidget>("TimeOrder Supply Widget");
+        Assert.True(Town.RunFrames(() => supply.IsExpanded()));
+        Assert.Equal(TimeOrderState.Accepted, order.TimeOrderState);
+
+        // Each of the first two boxes: its tooltip's supply walks the player to the NPC, whose talk hands the goods
+        // over; the box's reward shows, and is collected when closed. The widget, opened again from the column, shows
+        // the box checked.
+        var grid = supply.actions.Find("Grid");
+        int coin = Me.Money.Coin;
+        foreach (var box in new[] { "1", "2" })
+        {
+            EventDelegate.Execute(grid.Find(box + "/Icon/Box").GetComponent<UIEventTrigger>().onClick);
+            EventDelegate.Execute(supply.tooltip.Find("Supply").GetComponent<UIEventTrigger>().onClick);
+            dialog = TalkUntil(d => d.transform.Find("Child/Buttons/0_Quest").gameObject.activeSelf);
+            // The hand-over: the NPC's thanks, tapped through, end the talk; then the box's reward shows, and closing it
+            // supplies the box.
+            dialog.OnClickQuest();
+            Assert.True(Town.RunFrames(() =>
+            {
+                if (UI.GetCurrentState() == UIState.Dialog)
+                    dialog.OnTouch();
+                return Shown("Quest Reward Widget");
+            }), "box " + box + " reward");
+            Widgets.GetWidget<QuestRewardWidget>("Quest Reward Widget").OnClose();
+            Assert.True(Town.RunFrames(() => order.BoxList[int.Parse(box) - 1].BoxState == TimeOrderBoxState.Closed && UI.GetCurrentState() == UIState.Normal), "box " + box);
+            // The quest column, shown again, holds the order's slot, whose tap opens the widget again.
+            var slots = Open<QuestWidget>("Quest Widget").view.transform.Find("Slots");
+            Assert.True(Town.RunFrames(() => slots.Find(QuestWidget.TimeOrderSlot) != null));
+            TapQuest(slots.Find(QuestWidget.TimeOrderSlot));
+            supply = Open<TimeOrderSupplyWidget>("TimeOrder Supply Widget");
+            Assert.True(Town.RunFrames(() => supply.IsExpanded()));
+            grid = supply.actions.Find("Grid");
+            Assert.True(grid.Find(box + "/Check").gameObject.activeSelf);
+        }
+        Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
+        Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
+
+        // The third box asks for four of the first goods, and the barn holds three: its supply asks the crystal
+        // payment for the lacking goods, and nothing is supplied.
+        int sent = server.Received<TimeOrderSupplyReq>().Length;
+        EventDelegate.Execute(grid.Find("3/Icon/Box").GetComponent<UIEventTrigger>().onClick);
+        Assert.Equal("3/4", supply.tooltip.Find("Item/Count").GetComponent<UILabel>().text);
+        EventDelegate.Execute(supply.tooltip.Find("Supply").GetComponent<UIEventTrigger>().onClick);
+        Assert.True(Town.RunFrames(() => Widgets.IsWidgetActive("CrystalPayment Widget")));
+        Assert.Equal(sent, server.Received<TimeOrderSupplyReq>().Length);
+        Assert.Equal(TimeOrderBoxState.Opened, order.BoxList[2].BoxState);
+    }
+
+    /// <summary>The dwellers invited from the Dweller Widget (the HUD's dweller button): each one's slot opens its detail,
+    /// whose invite spends its tickets. The list stays open.</summary>
+    static DwellerWidget InviteDwellers(params int[] ids)
+    {
+        var town = ManagerBase<DataManager>.Instance.GetTown();
         Hud.OnClickDweller();
         var list = Open<DwellerWidget>("Dweller Widget");
         Assert.True(Town.RunFrames(() => list.IsExpanded()));
-        foreach (var id in new[] { 3101, 3201 })
+        foreach (var id in ids)
         {
             list.dwellerGrid.transform.Find(id.ToString()).GetComponent<DwellerListSlot>().OnClickDwellerInfo();
             var detail = Open<DwellerDetailWidget>("Dweller Detail Widget");
@@ -177,6 +239,18 @@ public class OrdersTests : IClassFixture<LoginServer>
             detail.OnClickClose();
             Assert.True(Town.RunFrames(() => !Shown("Dweller Detail Widget")));
         }
+        return list;
+    }
+
+    [Fact]
+    public void DwellersAreInvitedWithTheirTickets()
+    {
+        Town.Enter(server, 5205, "Dora");
+        var town = ManagerBase<DataManager>.Instance.GetTown();
+        Assert.Equal(10, Me.Ticket.FindItemByRefID(501));
+
+        // The HUD's dweller button opens the list; each dweller's slot opens its detail, whose invite spends its tickets.
+        var list = InviteDwellers(3101, 3201);
         Assert.Equal(new[] { 3101, 3201 }, town.Dwellers.Select(d => d.DwellerRef.ID).OrderBy(i => i));
         Assert.Equal(0, Me.Ticket.FindItemByRefID(501));
         Assert.Equal(0, Me.Ticket.FindItemByRefID(502));
@@ -284,17 +358,50 @@ public class OrdersTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void RaftOpensNow()
+    public void RaftIsOpenedNowAndTwoBoxesAreShipped()
     {
-        Town.Enter(server, 5202, "Rafe");
-        var raft = ManagerBase<DataManager>.Instance.GetRaft();
-        Assert.NotNull(raft);
+        // A player who has rebuilt the town's broken dock.
+        var player = server.AddPlayer(5202, "Rafe");
+        player.Town.SlotBuildingList[0].SlotBuildingRef = 2;
+        Town.Login(5202);
+        Town.Ready();
+        int coin = Me.Money.Coin;
 
-        bool opened = false;
-        NetworkHelper.SendRaftOpenNow(0, () => opened = true, null);
-        Assert.True(Town.RunFrames(() => opened));
+        // The dock's tap shows the raft waiting to open with its order's two goods; its crystal button opens it now.
+        var dock = BuildingManager.Instance.FindController(new InstanceID(IdentifierType.SlotBuilding, 201)).GetGameObject();
+        UI.ActionCtrl.RunAction(new DockActionShipStuff(), dock);
+        var wait = Open<RaftWaitWidget>("Raft Wait Widget");
+        Assert.True(Town.RunFrames(() => wait.IsExpanded()));
+        Assert.True(wait.transform.Find("Child/Container/1/Slot/Open").gameObject.activeSelf);
+        Assert.False(wait.transform.Find("Child/Container/2").gameObject.activeSelf);
+        wait.OnClickSkip();
+        var raft = Open<RaftWidget>("Raft Widget");
+        Assert.True(Town.RunFrames(() => raft.IsExpanded()));
         Assert.Equal(QuavaRix.RaftState.Playing, ManagerBase<DataManager>.Instance.GetRaft().State);
 
+        // Three rows of a box for each good; the first row's two boxes are shipped from their action menu.
+        var grids = raft.transform.Find("Child/Grids");
+        Assert.Equal(6, grids.childCount);
+        foreach (var box in new[] { "11", "12" })
+        {
+            grids.Find(box).GetComponent<RaftBoxSlot>().OnClickSlot();
+            Assert.True(raft.transform.Find("Child/Action").gameObject.activeSelf);
+            raft.OnClickActionRaft();
+            Assert.True(Town.RunFrames(() => grids.Find(box) != null && grids.Find(box + "/Closed").gameObject.activeSelf), "box " + box);
+        }
+        Assert.True(Town.RunFrames(() => raft.transform.Find("Child/L1/Value").GetComponent<UILabel>().text == "2/2"));
+        Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
+        Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
+
+        // The second row's box of the second good asks for three more, and the barn holds two: the crystal payment
+        // asks for the lacking goods, and nothing is shipped.
+        int sent = server.Received<RaftBoxSupplyReq>().Length;
+        grids.Find("22").GetComponent<RaftBoxSlot>().OnClickSlot();
+        raft.OnClickActionRaft();
+        Assert.True(Town.RunFrames(() => Widgets.IsWidgetActive("CrystalPayment Widget")));
+        Assert.Equal(sent, server.Received<RaftBoxSupplyReq>().Length);
+        Assert.True(grids.Find("22/Active").gameObject.activeSelf);
     }
 
     [Fact]
@@ -365,5 +472,107 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
         Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
         Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
+    }
+
+    [Fact]
+    public void DwellerOrdersAreSuppliedAndTheirRewardsCollected()
+    {
+        Town.Enter(server, 5214, "Olly");
+        var town = ManagerBase<DataManager>.Instance.GetTown();
+        // Both dwellers invited; their orders take tea and honey, and the barn holds two teas.
+        InviteDwellers(3101, 3201).OnClickClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
+        int tickets = Me.Ticket.FindItemByRefID(501), parcels = Me.StuffStorage.FindItemByRefID(29101);
+
+        // The quest column's dweller order slot lists the dwellers' orders.
+        var slots = Open<QuestWidget>("Quest Widget").view.transform.Find("Slots");
+        Assert.True(Town.RunFrames(() => slots.Find("0") != null));
+        TapQuest(slots.Find("0"));
+        var orders = Open<DwellerOrderWidget>("Dweller Order Widget");
+        Assert.True(Town.RunFrames(() => orders.IsExpanded() && orders.dwellerGrid.transform.Find("3201") != null));
+        Func<string, Transform> dweller = id => orders.dwellerGrid.transform.Find(id);
+
+        // Its rewards button lists what the orders may pay, by grade: a reward of grade B, one of A, none of S.
+        orders.OnClickReward();
+        var rewards = Open<DwellerOrderRewardWidget>("Dweller Order Reward Widget");
+        Assert.True(Town.RunFrames(() => rewards.IsExpanded()));
+        Assert.Equal(new[] { 1, 1, 0 }, rewards.itemGrid.Select(g => g.ViewCells.Count()));
+        Assert.Equal("2", rewards.itemGrid[0].ViewCells.Single().transform.Find("Child/Storage").GetComponent<UILabel>().text);
+        rewards.OnClickClose();
+        Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Order Reward Widget")));
+        foreach (var id in new[] { "3101", "3201" })
+        {
+            // Each dweller's order button opens its order, with the goods it takes and one open cell (grade B).
+            dweller(id).GetComponent<DwellerOrderSlot>().OnClickOrder();
+            var supply = Open<DwellerOrderSupplyWidget>("Dweller Order Supply Widget");
+            Assert.True(Town.RunFrames(() => supply.IsExpanded()));
+            Func<string, Transform> good = name => supply.gridT.transform.Find(name);
+            Assert.True(supply.gridB.transform.Find("2/Off").gameObject.activeSelf);
+            if (id == "3101")
+            {
+                // The barn holds no honey: its tap shows where it comes from.
+                Assert.Equal("0", good("01").Find("Child/Storage").GetComponent<UILabel>().text);
+                good("01").GetComponent<DwellerOrderSupplySlot>().OnClickSlot();
+                Assert.True(supply.transform.Find("Child/Tooltip").gameObject.activeSelf);
+            }
+            // A tea dragged down fills the open cell; the supply sends it. The order's reward is ready at once.
+            supply.AddDwellerOrder(good("00").gameObject);
+            Assert.True(supply.gridB.transform.Find("1/On/Item").gameObject.activeSelf);
+            supply.OnClickSupplyButton();
+            Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Order Supply Widget") && dweller(id) != null && dweller(id).Find("Reward").gameObject.activeSelf), "order of " + id);
+        }
+        Assert.Equal(2, town.DwellerOrders.Count);
+        Assert.Equal(0, Me.StuffStorage.FindItemByRefID(2303));
+
+        // Each reward button shows the order's rewards; collecting them brings the first dweller's tickets and a parcel.
+        foreach (var id in new[] { "3101", "3201" })
+        {
+            dweller(id).GetComponent<DwellerOrderSlot>().OnClickRewrad();
+            var supply = Open<DwellerOrderSupplyWidget>("Dweller Order Supply Widget");
+            Assert.True(Town.RunFrames(() => supply.IsExpanded()));
+            Assert.Equal("2", supply.gridB.transform.Find("1/On/Item/Count").GetComponent<UILabel>().text);
+            supply.OnClickSupplyButton();
+            Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Order Supply Widget") && dweller(id) != null && dweller(id).Find("Order").gameObject.activeSelf), "reward of " + id);
+        }
+        Assert.Empty(town.DwellerOrders);
+        Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefID(501) == tickets + 2 * 2 && Me.StuffStorage.FindItemByRefID(29101) == parcels + 2));
+    }
+
+    [Fact]
+    public void DwellerTicketsAreExchangedAtTheRatio()
+    {
+        Town.Enter(server, 5215, "Tex");
+        Hud.OnClickDweller();
+        var list = Open<DwellerWidget>("Dweller Widget");
+        Assert.True(Town.RunFrames(() => list.IsExpanded()));
+        // Lily's ten tickets for one of Otto's, then Otto's ten (of eleven) for one of Lily's: each dweller's detail
+        // (its ticket button) opens the exchange, where the other dweller is chosen and a step of ten added.
+        foreach (var (from, to, ticket) in new[] { ("3101", "3201", 501), ("3201", "3101", 502) })
+        {
+            list.dwellerGrid.transform.Find(from).GetComponent<DwellerListSlot>().OnClickDwellerInfo();
+            var detail = Open<DwellerDetailWidget>("Dweller Detail Widget");
+            Assert.True(Town.RunFrames(() => detail.IsExpanded()));
+            detail.OnClickTicketInfo();
+            var change = Open<DwellerTicketChangeWidget>("Dweller Ticket Change Widget");
+            Assert.True(Town.RunFrames(() => change.IsExpanded() && change.dwellerGrid.transform.Find(to) != null));
+            change.dwellerGrid.transform.Find(to).GetComponent<DwellerFaceListSlot>().OnClickDweller();
+            change.OnClickPlus();
+            // A second step asks ten more than are left: it is refused.
+            change.OnClickPlus();
+            var counts = change.transform.Find("Child/Change");
+            Assert.Equal("1", counts.Find("Right/Count").GetComponent<UILabel>().text);
+            Assert.Equal(Me.Ticket.FindItemByRefID(ticket) - 10 + "/10", counts.Find("Left/Count").GetComponent<UILabel>().text);
+            int left = Me.Ticket.FindItemByRefID(ticket) - 10;
+            change.OnClickExchange();
+            Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefID(ticket) == left), "exchange from " + from);
+            // Closed, the exchange goes back to the detail.
+            change.OnClickClose();
+            detail = Open<DwellerDetailWidget>("Dweller Detail Widget");
+            Assert.True(Town.RunFrames(() => detail.IsExpanded()));
+            detail.OnClickClose();
+            Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Detail Widget") && !Widgets.IsWidgetActive("Dweller Ticket Change Widget")));
+        }
+        Assert.Equal(1, Me.Ticket.FindItemByRefID(501));
+        Assert.Equal(1, Me.Ticket.FindItemByRefID(502));
     }
 }

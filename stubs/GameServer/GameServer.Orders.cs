@@ -86,17 +86,54 @@ public partial class GameServer
                 StartAt = DateTime.Now.AddDays(-1), EndAt = DateTime.Now.AddDays(30), Title = "Banner " + i, ImageUrl = string.Empty, LinkUrl = string.Empty }).ToList();
         });
 
-        // A time order added (the town asks when it has none): the first row for the level, a box for each of the
-        // orders' goods.
+        // The raft's order: a column for each of the raft's goods (two of the first, three of the second), and a box
+        // of each column in each of the three rows (box number = row * 10 + column).
+        startingState.Add(player =>
+        {
+            var goods = Tables.Stuff.Records.Values.Where(st => st.RaftOrder).OrderBy(st => st.ID).Take(2).ToList();
+            player.Town.Raft.Columns = goods.Select((st, i) => new RaftColumn { ColumnNo = i + 1, ItemRef = st.ID, ItemCount = (short)(i + 2) }).ToList();
+            player.Town.Raft.Boxes = (from row in Enumerable.Range(1, 3) from column in player.Town.Raft.Columns
+                select new RaftBox { BoxNo = row * 10 + column.ColumnNo, BoxState = RaftBoxState.Opened, HelpState = RaftBoxHelpState.None }).ToList();
+        });
+
+        // A raft's box supplied: its column's goods leave the barn, the goods' raft coin and exp are paid, the box is closed.
+        On<RaftBoxSupplyReq>((player, req) =>
+        {
+            var raft = player.Town.Raft;
+            var box = raft.Boxes.Find(b => b.BoxNo == req.BoxNo);
+            var column = raft.Columns.Find(c => c.ColumnNo == box.BoxNo % 10);
+            var stuff = Tables.Stuff[column.ItemRef];
+            box.BoxState = RaftBoxState.Closed;
+            return new RaftBoxSupplyAck
+            {
+                Result = RaftResult.Success,
+                BarnChangeList = new List<BarnChangeBase> { Stuff(player, column.ItemRef, -column.ItemCount) },
+                MoneyChangeList = Money(player, stuff.RaftCoin * column.ItemCount),
+                LevelChangeList = Exp(player, stuff.RaftExp * column.ItemCount),
+                RaftChangeList = new List<RaftChangeBase> { new RaftChangeBase { RaftChangeBoxState = new RaftChangeBoxState { BoxNo = req.BoxNo, BoxState = box.BoxState, HelpState = box.HelpState, HelperId = box.HelperId } } },
+            };
+        });
+
+        // A time order added (the town asks when it has none): the first row for the level, three boxes of the orders'
+        // goods in turn (two of the first, three of the second, four of the first).
         On<TimeOrderAddReq>((player, req) =>
         {
             var level = player.Avatar.AvatarLevel.Level;
             var row = Tables.TimeOrder.Records.Values.First(o => o.MinLevel <= level && level <= o.MaxLevel);
             var goods = Tables.Stuff.Records.Values.Where(st => st.TimeOrder).OrderBy(st => st.ID).Take(2).ToList();
             player.Avatar.TimeOrder = new QuavaRix.TimeOrder { TimeOrderRef = row.ID, TimeOrderState = TimeOrderState.Added, ExpireAt = DateTime.Now.AddDays(1),
-                BoxList = goods.Select((st, i) => new TimeOrderBox { BoxNo = (short)(i + 1), BoxState = TimeOrderBoxState.Opened, ItemRef = st.ID, ItemCount = (short)(i + 2) }).ToList() };
+                BoxList = Enumerable.Range(0, 3).Select(i => new TimeOrderBox { BoxNo = (short)(i + 1), BoxState = TimeOrderBoxState.Opened, ItemRef = goods[i % goods.Count].ID, ItemCount = (short)(i + 2) }).ToList() };
             return new TimeOrderAddAck { Result = TimeOrderResult.OK,
                 TimeOrderChangeList = new List<TimeOrderChangeBase> { new TimeOrderChangeBase { TimeOrderChangeAdd = new TimeOrderChangeAdd { NewTimeOrder = player.Avatar.TimeOrder } } } };
+        });
+
+        // A time order accepted: it waits for its boxes.
+        On<TimeOrderAcceptReq>((player, req) =>
+        {
+            var order = player.Avatar.TimeOrder;
+            order.TimeOrderState = TimeOrderState.Accepted;
+            return new TimeOrderAcceptAck { Result = TimeOrderResult.OK,
+                TimeOrderChangeList = new List<TimeOrderChangeBase> { new TimeOrderChangeBase { TimeOrderChangeState = new TimeOrderChangeState { TimeOrderRef = order.TimeOrderRef, State = order.TimeOrderState, ExpireAt = order.ExpireAt } } } };
         });
 
         // A time order's box supplied: its goods leave the barn, the goods' coin and exp are paid, the box is closed.
@@ -129,11 +166,45 @@ public partial class GameServer
             };
         });
 
-        // Tickets exchanged one for one: the source's count goes to the target.
+        // Two teas for the dwellers' orders in the barn (no honey).
+        startingState.Add(player => Stuff(player, 2303, 2));
+
+        // A dweller's order supplied: its goods leave the barn; the order is added, its rewards (each of the order
+        // rewards' table) ready at once.
+        On<DwellerOrderSupplyReq>((player, req) =>
+        {
+            var order = new QuavaRix.DwellerOrder { DwellerGroupRef = req.DwellerGroupRef, RewardAt = DateTime.Now, RewardList = Tables.DwellerOrderReward.Records.Keys.OrderBy(id => id).ToList() };
+            player.Town.DwellerOrderList.RemoveAll(o => o.DwellerGroupRef == req.DwellerGroupRef);
+            player.Town.DwellerOrderList.Add(order);
+            return new DwellerOrderSupplyAck
+            {
+                Result = DwellerOrderResult.Success,
+                BarnChangeList = req.ItemList.GroupBy(id => id).Select(g => Stuff(player, g.Key, -g.Count())).ToList(),
+                DwellerOrderChangeList = new List<DwellerOrderChangeBase> { new DwellerOrderChangeBase { DwellerOrderChangeAdd = new DwellerOrderChangeAdd { NewDwellerOrder = order } } },
+            };
+        });
+
+        // A dweller's order collected: its tickets and goods arrive, and the order is gone.
+        On<DwellerOrderCollectReq>((player, req) =>
+        {
+            var order = player.Town.DwellerOrderList.Find(o => o.DwellerGroupRef == req.DwellerGroupRef);
+            player.Town.DwellerOrderList.Remove(order);
+            var rewards = order.RewardList.Select(id => Tables.DwellerOrderReward[id]).ToList();
+            return new DwellerOrderCollectAck
+            {
+                Result = DwellerOrderResult.Success,
+                TicketChangeList = rewards.Where(r => r.RewardItemType == DwellerOrderRewardType.Ticket).Select(r => Ticket(player, r.RewardItemId, r.Qty)).ToList(),
+                BarnChangeList = rewards.Where(r => r.RewardItemType == DwellerOrderRewardType.Stuff).Select(r => Stuff(player, r.RewardItemId, r.Qty)).ToList(),
+                DwellerOrderChangeList = new List<DwellerOrderChangeBase> { new DwellerOrderChangeBase { DwellerOrderChangeRemove = new DwellerOrderChangeRemove { DwellerGroupRef = req.DwellerGroupRef } } },
+            };
+        });
+
+        // Tickets exchanged at the table's ratio: the source's count is spent, the target gets one for each ratio's worth.
         On<DwellerTicketExchangeReq>((player, req) => new DwellerTicketExchangeAck
         {
             Result = DwellerResult.OK,
-            TicketChangeList = new List<TicketChangeBase> { Ticket(player, req.SourceTicketRef, -req.SourceTicketCount), Ticket(player, req.TargetTicketRef, req.SourceTicketCount) },
+            TicketChangeList = new List<TicketChangeBase> { Ticket(player, req.SourceTicketRef, -req.SourceTicketCount),
+                Ticket(player, req.TargetTicketRef, req.SourceTicketCount / int.Parse(Tables.Constant[ConstantType.DwellerTicketExchangeRatio].Value)) },
         });
 
         // A day attended: the day's money; the next day is the one to attend.

@@ -15,9 +15,12 @@ static partial class Program
         t.L10N.Achievement.Records[2001] = new L10N.Achievement { Title = "Good neighbour", Desc = "Make 5 friends." };
 
         // Dwellers: two groups, each at grade B, invited with ten of its own ticket; the next grade of the first.
-        t.Dweller.Records[3101] = new Dweller { ID = 3101, GroupID = 31, Grade = DwellerGradeType.B, TicketID = 501, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderCoin, BoostPml = 50, DwellerOrderSlotCount = 1 };
-        t.Dweller.Records[3111] = new Dweller { ID = 3111, GroupID = 31, Grade = DwellerGradeType.A, TicketID = 501, TicketAmount = 30, BoostType = DwellerBoostType.BoardOrderCoin, BoostPml = 100, DwellerOrderSlotCount = 2 };
-        t.Dweller.Records[3201] = new Dweller { ID = 3201, GroupID = 32, Grade = DwellerGradeType.B, TicketID = 502, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderExp, BoostPml = 50, DwellerOrderSlotCount = 1 };
+        t.Dweller.Records[3101] = new Dweller { ID = 3101, GroupID = 31, Grade = DwellerGradeType.B, TicketID = 501, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderCoin, BoostPml = 50, DwellerOrderSlotCount = 1,
+            DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
+        t.Dweller.Records[3111] = new Dweller { ID = 3111, GroupID = 31, Grade = DwellerGradeType.A, TicketID = 501, TicketAmount = 30, BoostType = DwellerBoostType.BoardOrderCoin, BoostPml = 100, DwellerOrderSlotCount = 2,
+            DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
+        t.Dweller.Records[3201] = new Dweller { ID = 3201, GroupID = 32, Grade = DwellerGradeType.B, TicketID = 502, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderExp, BoostPml = 50, DwellerOrderSlotCount = 1,
+            DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
         foreach (int id in new[] { 3101, 3111, 3201 })
             t.L10N.Dweller.Records[id] = new L10N.Dweller { ID = id, Constellation = "Aries", Hobby = "Fishing" };
         // Each dweller is also an NPC of the same ID (its face, name and look); not active in the town's agents here.
@@ -29,8 +32,19 @@ static partial class Program
         t.Ticket.Records[501] = new Ticket { ID = 501, Type = TicketType.Dweller, Name = "Ticket_Dweller31", Exchange = true, Grade = TicketGrade.B };
         t.Ticket.Records[502] = new Ticket { ID = 502, Type = TicketType.Dweller, Name = "Ticket_Dweller32", Exchange = true, Grade = TicketGrade.B };
 
+        // The goods the dwellers' orders take (specialties, a record each: tea, which no maker makes, and the honey maker's
+        // honey), and what an order pays: tickets of the first dweller (the rewards of grade B, group 1000), and parcels
+        // (grade A, 1001).
+        t.Stuff.Records[2303] = new Stuff { ID = 2303, Name = "Stuff_Specialty_Tea", Type = StuffType.Barn, Exp = 3, LevLimit = 1, Price = 60, CrystalCost = 5, Desc = "Tea" };
+        t.L10N.Stuff.Records[2303] = new L10N.Stuff { ID = 2303, ExtName = "Tea", Desc = "Tea" };
+        foreach (int id in new[] { 2303, 2302 })
+            t.DwellerOrder.Records[id] = new DwellerOrder { ID = id };
+        t.DwellerOrderReward.Records[1] = new DwellerOrderReward { ID = 1, RewardItemType = DwellerOrderRewardType.Ticket, RewardItemId = 501, Qty = 2, RandomRatio = 100, RewardGroup = 1000 };
+        t.DwellerOrderReward.Records[2] = new DwellerOrderReward { ID = 2, RewardItemType = DwellerOrderRewardType.Stuff, RewardItemId = 29101, Qty = 1, RandomRatio = 100, RewardGroup = 1001 };
+
         // The raft's order and two boats.
-        t.RaftOrder.Records[1] = new RaftOrder { Line1CoinPml = 1000, Line1RaftPointPml = 1000, Line2CoinPml = 1000, Line2RaftPointPml = 1000, Line3RaftPointPml = 1000, HelperRewardHeart = 1 };
+        t.RaftOrder.Records[1] = new RaftOrder { Line1CoinPml = 1000, Line1RaftPointPml = 1000, Line2CoinPml = 1000, Line2RaftPointPml = 1000, Line3RaftPointPml = 1000, HelperRewardHeart = 1,
+            Line3RewardTicket = new QuavaRix.RewardItem { ItemRef = 501, Count = 1 } };
         t.Boat.Records[1] = new Boat { ID = 1, Lv = 1, PriceCoin = 0 };
         t.Boat.Records[2] = new Boat { ID = 2, Lv = 1, PriceCoin = 0 };
 
@@ -42,11 +56,15 @@ static partial class Program
         t.L10N.Stuff.Records[29101] = new L10N.Stuff { ID = 29101, ExtName = "Small parcel", Desc = "A parcel for an order." };
         t.L10N.Stuff.Records[29102] = new L10N.Stuff { ID = 29102, ExtName = "Big parcel", Desc = "A parcel for an order." };
 
-        // Time orders for every level.
-        t.TimeOrder.Records[1] = new TimeOrder { ID = 1, MinLevel = 1, MaxLevel = 99, StringID = 1 };
-        t.TimeOrder.Records[2] = new TimeOrder { ID = 2, MinLevel = 1, MaxLevel = 99, StringID = 2 };
+        // Time orders for every level, each of an NPC of the town (James, Pierre), with its talk.
+        t.TimeOrder.Records[1] = new TimeOrder { ID = 1, MinLevel = 1, MaxLevel = 99, StringID = 1, NpcID = 1000, Fame = 5 };
+        t.TimeOrder.Records[2] = new TimeOrder { ID = 2, MinLevel = 1, MaxLevel = 99, StringID = 2, NpcID = 1053, Fame = 5 };
         t.L10N.TimeOrder.Records[1] = new L10N.TimeOrder { ID = 1, Title = "Parcels for the market" };
         t.L10N.TimeOrder.Records[2] = new L10N.TimeOrder { ID = 2, Title = "Parcels for the station" };
+        foreach (int id in new[] { 1, 2 })
+            t.L10N.TimeOrderString.Records[id] = new L10N.TimeOrderString { ID = id, Open = "I need parcels before the day is out.", NotYet = "Not yet?",
+                Action1 = "Have you got my parcels?", Action2 = "One more box to go.", Action3 = "Two more boxes to go.", Action4 = "Just a few boxes left.",
+                Complete1 = "Thank you, that is the first.", Complete2 = "Thank you, that is the second.", Complete3 = "Thank you, that is the third.", Complete4 = "Thank you!" };
 
         // The crystal price of the board's n-th order bought at once (skipping its cool time).
         t.BoardCost.Records[1] = new BoardOrderCost { Num = 1, PriceCrystal = 5 };
