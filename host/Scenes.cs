@@ -241,6 +241,12 @@ public static class Scenes
         var pond = Node(ground, "Pond", "TraitTouchable", "Pond");
         pond.transform.position = new Vector3(-25.5f, 0f, 24.5f);
         Set(pond, "Pond", new Dictionary<string, object> { { "pondFishSpawnPoint", Node(pond, "FishSpawnPoint").transform } });
+        // Its water (the map's pond cells, x -30..-21, y 20..29), that a tap hits and the walk to it comes close to.
+        var pondWater = Node(pond, "TouchCollider", "BoxCollider");
+        pondWater.layer = LayerMask.NameToLayer("Water");
+        Vector3 pondLow = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-30, 20), 0f), pondHigh = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-20, 30), 0f);
+        pondWater.transform.position = new Vector3((pondLow.x + pondHigh.x) / 2, -0.5f, (pondLow.z + pondHigh.z) / 2);
+        pondWater.GetComponent<BoxCollider>().size = new Vector3(Mathf.Abs(pondHigh.x - pondLow.x), 1f, Mathf.Abs(pondHigh.z - pondLow.z));
         var guidebook = Node(ground, "FishGuidebook", "TraitTouchable", "CueBirdNest", "FishGuidebook", "Identity");
         guidebook.transform.position = new Vector3(-18f, 0f, 18f);
         guidebook.GetComponent<Identity>().instanceID = new InstanceID { idType = IdentifierType.FishGuidebook };
@@ -332,6 +338,17 @@ public static class Scenes
             foreach (var option in settingType.GetFields())
                 if (option.FieldType.Name.StartsWith("CameraOption"))
                     option.SetValue(preset, Activator.CreateInstance(option.FieldType));
+            // Every state's view alike: the camera above and behind the point it looks at, with a field of view, at
+            // a zoom rate and speed (zero values put it on the point, looking nowhere).
+            foreach (var (name, min, max) in new[] { ("fovRange", 30f, 30f), ("distanceRange", 15f, 25f), ("heightRange", 15f, 25f), ("speed", 10f, 0f), ("zoomRate", 1.5f, 0f) })
+            {
+                var option = settingType.GetField(name).GetValue(preset);
+                option.GetType().GetField("enable").SetValue(option, true);
+                option.GetType().GetField(option.GetType().GetField("value") != null ? "value" : "min").SetValue(option, min);
+                if (option.GetType().GetField("max") != null)
+                    option.GetType().GetField("max").SetValue(option, max);
+            }
+            settingType.GetField("defaultZoomRate").SetValue(preset, true);
             return preset;
         };
         foreach (var state in Enum.GetNames(Type.GetType("E_CAMERA_STATE, Game")))

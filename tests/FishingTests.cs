@@ -211,4 +211,62 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.Shellfishes.Count == 0 && me.StuffStorage.FindItemByRefID(20401) == clams + 2));
         Assert.Empty(server.PlayerOf(19006).Town.ShellfishList);
     }
+
+    /// <summary>The pond's tap: the camera turned to the pond's water, the tap on it reaches the pond's action.</summary>
+    static PondFishingWidget TapPond()
+    {
+        var pond = GameManager.Scene.Ground.GetComponent<Ground>().pond;
+        var water = pond.transform.Find("TouchCollider").position;
+        GameManager.Scene.CameraController.SetLookAtGround(water);
+        Town.RunFrames(30);
+        var action = new PondActionSelect();
+        var tap = new InputTarget { target = pond.gameObject, identity = pond.GetComponent<Identity>(), inputScreenPos = GameManager.Scene.CameraController.targetCamera.WorldToScreenPoint(water) };
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(tap));
+        action.Run();
+        Assert.True(Town.RunFrames(() => Widget<PondFishingWidget>("Pond Fishing Widget") is PondFishingWidget w && w.IsExpanded()));
+        return Widget<PondFishingWidget>("Pond Fishing Widget");
+    }
+
+    static bool Shown(PondFishingWidget widget, string path)
+    {
+        return widget.transform.Find("Child/Current/NonReward/" + path).gameObject.activeInHierarchy;
+    }
+
+    [Fact]
+    public void APondContestOpensFromTheHudAndAVisitorJoinsItForAToken()
+    {
+        // The owner opens the town's contest from the HUD, and plays in it.
+        Town.Enter(server, 19007, "Host");
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickPondFishing();
+        Assert.True(Town.RunFrames(() => Widget<PondFishingWidget>("Pond Fishing Widget") is PondFishingWidget w && w.IsExpanded()));
+        var widget = Widget<PondFishingWidget>("Pond Fishing Widget");
+        Assert.True(Shown(widget, "ButtonOn"));
+        widget.OnClickStart();
+        var town = ManagerBase<DataManager>.Instance.GetTown();
+        Assert.True(Town.RunFrames(() => town.IsPondFishingStarted() && town.IsJoinedPondFishing(19007)));
+
+        // Visitors with one token and with none tap the owner's pond: the first joins for its token, the second
+        // cannot join.
+        foreach (var (avatarId, tokens) in new[] { (19008L, 1), (19009L, 0) })
+        {
+            server.AddPlayer(avatarId, "Guest" + tokens).Avatar.AvatarPondFishing.TokenCount = tokens;
+            Town.Login(avatarId);
+            Town.Ready();
+            SceneHelper.LeaveTown(19007);
+            Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 19007 && ManagerBase<DataManager>.Instance.townLoadFinished
+                && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+            town = ManagerBase<DataManager>.Instance.GetTown();
+            widget = TapPond();
+            Assert.Equal(tokens == 1, Shown(widget, "ButtonJoin"));
+            Assert.Equal(tokens == 0, Shown(widget, "ButtonJoinOff"));
+            Assert.Equal(tokens + "/5", widget.transform.Find("Child/Current/JoinCount/Count").GetComponent<UILabel>().text);
+            if (tokens == 1)
+            {
+                widget.OnClickJoin();
+                Assert.True(Town.RunFrames(() => town.IsJoinedPondFishing(avatarId) && ManagerBase<DataManager>.Instance.GetMyAvatar().PondFishing.TokenCount == 0));
+                Assert.Equal(TownData.PondFishingContestJoinState.Joined, town.FishingContestJoinState);
+            }
+        }
+        Assert.Equal(new long[] { 19007, 19008 }, server.PlayerOf(19007).Town.PondFishingContest.PlayerList.Select(p => p.PlayerId));
+    }
 }

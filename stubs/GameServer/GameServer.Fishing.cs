@@ -1,5 +1,5 @@
-// Stand-in for the game's servers: the fishing group's answers (sea fishing, fillets, the fish guide book, the aquarium,
-// shellfish, the road shop) and what a new player holds for them (floats in the barn, a fish guide book, two shellfish
+// Stand-in for the game's servers: the fishing group's answers (sea fishing, fillets, the fish guide book, the pond's
+// fishing contest, the aquarium, shellfish, the road shop) and what a new player holds for them (floats in the barn, a fish guide book, two shellfish
 // on the beach, an aquarium, a road shop).
 // The fish comes from the game's tables as the server reads them: the first fish of the float's habitat whose rarity is
 // the float's grade.
@@ -12,6 +12,18 @@ using FishHabitat = QuavaRix.Blueprint.FishHabitat;
 
 public partial class GameServer
 {
+    /// <summary>A player's record in a pond fishing contest as it joins: no fish yet (three sizes of 0), no rank.</summary>
+    static PondFishingPlayer ContestPlayer(Player player)
+    {
+        return new PondFishingPlayer { PlayerId = player.AvatarId, Nickname = player.Nickname, FishSizeList = new List<int> { 0, 0, 0 } };
+    }
+
+    int ConstantOf(QuavaRix.Blueprint.ConstantType type)
+    {
+        var row = Tables.Constant[type];
+        return row == null ? 0 : int.Parse(row.Value);
+    }
+
     partial void RegisterFishing()
     {
         startingState.Add(p =>
@@ -73,6 +85,49 @@ public partial class GameServer
             if (grade != null && grade.StuffReward != null)
                 ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, grade.StuffReward.ItemRef, grade.StuffReward.Count) };
             return ack;
+        });
+
+        // The owner opens the town's pond fishing contest, and plays in it: it closes after the play time, and the next
+        // may open after the wait time.
+        On<PondFishingContestOpenReq>((player, req) =>
+        {
+            var contest = player.Town.PondFishingContest;
+            if (VisitedTown(player) != player)
+                return new PondFishingContestOpenAck { Result = PondFishingContestResult.BadTownId };
+            if (contest != null && (contest.WillCloseAt > DateTime.Now || contest.WillNextOpenAt > DateTime.Now))
+                return new PondFishingContestOpenAck { Result = PondFishingContestResult.AlreadyOpened };
+            var closeAt = DateTime.Now.AddMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.PondFishingPlayTimeMinute));
+            player.Town.PondFishingContest = contest = new PondFishingContest { WillCloseAt = closeAt,
+                WillNextOpenAt = closeAt.AddMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.PondFishingWaitTimeMinute)), PlayerList = new List<PondFishingPlayer> { ContestPlayer(player) } };
+            return new PondFishingContestOpenAck
+            {
+                Result = PondFishingContestResult.Success,
+                PondFishingContestChangeList = new List<PondFishingContestChangeBase> { new PondFishingContestChangeBase { PondFishingContestChangeAdd = new PondFishingContestChangeAdd { NewPondFishingContest = contest } } },
+            };
+        });
+
+        // A visitor joins the contest open in the town it is in, for one of its tokens.
+        On<PondFishingContestJoinReq>((player, req) =>
+        {
+            var contest = VisitedTown(player).Town.PondFishingContest;
+            var tokens = player.Avatar.AvatarPondFishing;
+            if (contest == null || contest.WillCloseAt <= DateTime.Now)
+                return new PondFishingContestJoinAck { Result = PondFishingContestResult.NotOpened };
+            if (contest.PlayerList.Any(p => p.PlayerId == player.AvatarId))
+                return new PondFishingContestJoinAck { Result = PondFishingContestResult.AlreadyJoined };
+            if (contest.PlayerList.Count >= ConstantOf(QuavaRix.Blueprint.ConstantType.PondFishingPlayerCountMax))
+                return new PondFishingContestJoinAck { Result = PondFishingContestResult.OverflowPlayer };
+            if (tokens == null || tokens.TokenCount < 1)
+                return new PondFishingContestJoinAck { Result = PondFishingContestResult.UnderflowToken };
+            var joined = ContestPlayer(player);
+            contest.PlayerList.Add(joined);
+            tokens.TokenCount--;
+            return new PondFishingContestJoinAck
+            {
+                Result = PondFishingContestResult.Success,
+                PondFishingContestChangeList = new List<PondFishingContestChangeBase> { new PondFishingContestChangeBase { PondFishingContestChangePlayerJoin = new PondFishingContestChangePlayerJoin { Player = joined } } },
+                PondFishingChangeList = new List<PondFishingChangeBase> { new PondFishingChangeBase { PondFishingChangeToken = new PondFishingChangeToken { TokenCount = tokens.TokenCount, TokenLastUpdateAt = tokens.TokenLastUpdateAt } } },
+            };
         });
 
         // The keepnet's fish goes to the aquarium's tank of its habitat, while the tank has room.

@@ -1,5 +1,5 @@
 // Table records of the fishing group: floats and fish (sea and river), fish grades and fillets, the fishing grades,
-// the rods, the aquarium, the beauty shop, shellfish and wild animals, and what the road shop sells.
+// the rods, pond fishing and its contest, the aquarium, the beauty shop, shellfish and wild animals, and what the road shop sells.
 using QuavaRix.Blueprint;
 
 static partial class Program
@@ -51,6 +51,12 @@ static partial class Program
         t.Equipment.Records[21001] = new Equipment { ID = 21001, Name = "tool_clamhoe", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "clamhoe", LevLimit = 1, BundleNumber = -1 };
         foreach (var slot in new[] { 201, 202 })
             t.FieldSlot.Records[slot] = new QuavaRix.Blueprint.FieldSlot { Type = FieldSlotType.WildShellfish };
+
+        // Pond fishing and its contest: from the first level; a contest plays for an hour, the next opens a day after
+        // it closes (the token's count and cool time and the players' maximum are the town's constants).
+        t.ActionPermit.Records[(int)PermitActionType.PondFishing] = new ActionPermit { No = (int)PermitActionType.PondFishing, Action = PermitActionType.PondFishing, Level = 1 };
+        foreach (var c in new (ConstantType, string)[] { (ConstantType.PondFishingPlayTimeMinute, "60"), (ConstantType.PondFishingWaitTimeMinute, "1440") })
+            t.Constant.Records[c.Item1] = new Constant { ID = c.Item1, Value = c.Item2 };
 
         // The road shop: four slots of eight, up to ten of an item a slot.
         t.ActionPermit.Records[(int)PermitActionType.RoadShop] = new ActionPermit { No = (int)PermitActionType.RoadShop, Action = PermitActionType.RoadShop, Level = 1 };
