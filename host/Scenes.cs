@@ -338,17 +338,6 @@ public static class Scenes
             foreach (var option in settingType.GetFields())
                 if (option.FieldType.Name.StartsWith("CameraOption"))
                     option.SetValue(preset, Activator.CreateInstance(option.FieldType));
-            // Every state's view alike: the camera above and behind the point it looks at, with a field of view, at
-            // a zoom rate and speed (zero values put it on the point, looking nowhere).
-            foreach (var (name, min, max) in new[] { ("fovRange", 30f, 30f), ("distanceRange", 15f, 25f), ("heightRange", 15f, 25f), ("speed", 10f, 0f), ("zoomRate", 1.5f, 0f) })
-            {
-                var option = settingType.GetField(name).GetValue(preset);
-                option.GetType().GetField("enable").SetValue(option, true);
-                option.GetType().GetField(option.GetType().GetField("value") != null ? "value" : "min").SetValue(option, min);
-                if (option.GetType().GetField("max") != null)
-                    option.GetType().GetField("max").SetValue(option, max);
-            }
-            settingType.GetField("defaultZoomRate").SetValue(preset, true);
             return preset;
         };
         foreach (var state in Enum.GetNames(Type.GetType("E_CAMERA_STATE, Game")))

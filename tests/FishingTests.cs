@@ -212,15 +212,16 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.Empty(server.PlayerOf(19006).Town.ShellfishList);
     }
 
-    /// <summary>The pond's tap: the camera turned to the pond's water, the tap on it reaches the pond's action.</summary>
+    /// <summary>The pond's tap: the camera panned to the pond's south shore, looking north over the water, a tap at the
+    /// middle of the screen reaches the pond's action.</summary>
     static PondFishingWidget TapPond()
     {
         var pond = GameManager.Scene.Ground.GetComponent<Ground>().pond;
-        var water = pond.transform.Find("TouchCollider").position;
-        GameManager.Scene.CameraController.SetLookAtGround(water);
+        var water = pond.transform.Find("TouchCollider").GetComponent<BoxCollider>();
+        GameManager.Scene.CameraController.SetLookAtGround(water.transform.position - new Vector3(0f, 0f, water.size.z / 2 + 2f));
         Town.RunFrames(30);
         var action = new PondActionSelect();
-        var tap = new InputTarget { target = pond.gameObject, identity = pond.GetComponent<Identity>(), inputScreenPos = GameManager.Scene.CameraController.targetCamera.WorldToScreenPoint(water) };
+        var tap = new InputTarget { target = pond.gameObject, identity = pond.GetComponent<Identity>(), inputScreenPos = new Vector3(Screen.width / 2, Screen.height / 2) };
         Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(tap));
         action.Run();
         Assert.True(Town.RunFrames(() => Widget<PondFishingWidget>("Pond Fishing Widget") is PondFishingWidget w && w.IsExpanded()));
