@@ -56,14 +56,17 @@ public class FishingTests : IClassFixture<LoginServer>
         state.TryFishing(drag.Context.target);
     }
 
-    /// <summary>Taps the sea, casts the float and waits for its fish in the keepnet; then the rod is put away.</summary>
+    /// <summary>Taps the sea, casts the float and waits for its fish in the keepnet; the fishing gauge runs out, the fish
+    /// is landed and shown (in frames of a tenth of a second, to keep the test short), and the player closes the result,
+    /// which puts the rod away.</summary>
     static FishKeepnet Catch(int floatRef)
     {
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
         Cast(TapSea(floatRef));
         Assert.True(Town.RunFrames(() => me.Keepnet.Count == 1));
-        Town.RunFrames(30);
+        Assert.True(PlayerLoop.RunUntil(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.FishingResult, 600, 0.1f));
         ManagerBase<UIManager>.Instance.ChangeToBasicState();
+        Town.RunFrames(5);
         return me.Keepnet[0];
     }
 

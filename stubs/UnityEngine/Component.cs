@@ -34,6 +34,7 @@ namespace UnityEngine
             if (m_Destroyed) return;
             if (this is MonoBehaviour mb) mb.Teardown();
             m_Destroyed = true;
+            if (this is Renderer && m_GameObject != null) Renderer.Changed(m_GameObject);
             m_GameObject?.m_Components.RemoveAll(x => ReferenceEquals(x, this));
         }
     }

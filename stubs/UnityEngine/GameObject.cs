@@ -59,6 +59,7 @@ namespace UnityEngine
         {
             foreach (var c in m_Components.ToArray())
                 if (c is MonoBehaviour mb) mb.UpdateActivation();
+            Renderer.Changed(this);
             foreach (var child in m_Transform.m_Children.ToArray())
                 child.gameObject.ActivateTree();
         }
@@ -68,6 +69,7 @@ namespace UnityEngine
             if (m_Destroyed) return;
             foreach (var child in m_Transform.m_Children.ToArray())
                 child.gameObject.DestroyTree(false);
+            Renderer.Destroying(this);
             foreach (var c in m_Components.ToArray())
                 if (c is MonoBehaviour mb) mb.Teardown();
             foreach (var c in m_Components) c.m_Destroyed = true;
@@ -87,6 +89,7 @@ namespace UnityEngine
             foreach (var attr in componentType.GetCustomAttributes<RequireComponent>(true))
                 if (attr.m_Type != null && GetComponent(attr.m_Type) == null && !attr.m_Type.IsAbstract) AddComponent(attr.m_Type);
             if (c is MonoBehaviour mb) mb.UpdateActivation();
+            else if (c is Renderer) Renderer.Changed(this);
             return c;
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for the game engine's (UnityEngine) player loop: the public entry that host/ drives frame by frame.
-// A frame: advance Time, load queued scenes, Start, Update, Invoke, coroutines, LateUpdate, end-of-frame coroutines, destroys.
+// A frame: advance Time, load queued scenes, Start, Update, Invoke, coroutines, LateUpdate, the render (what the camera
+// sees: OnBecameVisible/OnBecameInvisible), end-of-frame coroutines, destroys.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -53,6 +54,7 @@ namespace UnityEngine
             RunInvokes();
             StepRoutines(false);
             foreach (var mb in Snapshot()) if (Runs(mb)) mb.Call("LateUpdate");
+            Renderer.Render();
             s_EndOfFrame = true;
             try { StepRoutines(true); } finally { s_EndOfFrame = false; }
             RunDestroys();

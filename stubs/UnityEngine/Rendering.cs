@@ -1,5 +1,6 @@
 // Stand-in for the game engine's (UnityEngine) renderers, materials, shaders, meshes and textures:
-// blank placeholders that hold the values set on them.
+// blank placeholders that hold the values set on them; a renderer is seen by the camera while enabled and active in a
+// scene (no culling).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,8 +8,41 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material[] m_Materials = new Material[0];
+        bool m_Enabled = true;
 
-        public bool enabled { get; set; } = true;
+        public bool enabled { get => m_Enabled; set { if (m_Enabled == value) return; m_Enabled = value; s_Changed.Add(this); } }
+
+        // What the camera sees, with no culling: a renderer enabled and active in a scene is seen from the next render
+        // on, and the scripts of its GameObject get OnBecameVisible; OnBecameInvisible once it is disabled, inactive or
+        // destroyed.
+        static readonly HashSet<Renderer> s_Seen = new HashSet<Renderer>(), s_Changed = new HashSet<Renderer>();
+
+        internal static void Changed(GameObject go)
+        {
+            foreach (var c in go.m_Components)
+                if (c is Renderer r) s_Changed.Add(r);
+        }
+
+        // A GameObject being destroyed: its renderers leave the view before its scripts go.
+        internal static void Destroying(GameObject go)
+        {
+            foreach (var c in go.m_Components.ToArray())
+                if (c is Renderer r && s_Seen.Remove(r)) go.SendMessage("OnBecameInvisible", SendMessageOptions.DontRequireReceiver);
+        }
+
+        // The render of a frame (after LateUpdate): the renderers that came into or left the view since the last.
+        internal static void Render()
+        {
+            if (s_Changed.Count == 0) return;
+            var changed = new List<Renderer>(s_Changed);
+            s_Changed.Clear();
+            foreach (var r in changed)
+            {
+                bool seen = !r.m_Destroyed && r.m_Enabled && r.m_GameObject != null && r.m_GameObject.activeInHierarchy;
+                if (seen ? s_Seen.Add(r) : s_Seen.Remove(r))
+                    r.m_GameObject?.SendMessage(seen ? "OnBecameVisible" : "OnBecameInvisible", SendMessageOptions.DontRequireReceiver);
+            }
+        }
         public Material sharedMaterial { get => m_Materials.Length > 0 ? m_Materials[0] : null; set => m_Materials = new[] { value }; }
         public Material material
         {
