@@ -82,6 +82,7 @@ static partial class Program
         SeedBusinesses(t);
         SeedAnimals(t);
         SeedBoats(t);
+        SeedQuests(t);
     }
 
     static partial void SeedTown(BlueprintTables t);
@@ -96,6 +97,7 @@ static partial class Program
     static partial void SeedBusinesses(BlueprintTables t);
     static partial void SeedAnimals(BlueprintTables t);
     static partial void SeedBoats(BlueprintTables t);
+    static partial void SeedQuests(BlueprintTables t);
 
     /// <summary>Every table of tables (and of its L10N part) made with empty records, so that each group adds to them:
     /// t.House.Records[id] = ...</summary>
@@ -145,7 +147,7 @@ static partial class Program
             (10002, "Face_M01", Socket.Face, Gender.Male), (10003, "Hair_F01", Socket.Hair, Gender.Female),
             (10004, "Body_F01", Socket.Body, Gender.Female), (10005, "Face_F01", Socket.Face, Gender.Female) })
         {
-            t.Equipment.Records.Add(e.Item1, new Equipment { ID = e.Item1, Name = e.Item2, Socket = e.Item3, Gender = e.Item4, Grade = EquipmentGrade.C, LevLimit = 1 });
+            t.Equipment.Records.Add(e.Item1, new Equipment { ID = e.Item1, Name = e.Item2, Socket = e.Item3, Gender = e.Item4, Grade = EquipmentGrade.C, LevLimit = 1, BundleNumber = -1 });
             t.AvatarMakeItem.Records.Add(e.Item1, new AvatarMakeItem { ID = e.Item1, Gender = e.Item4, SortKey = 1 });
         }
 
@@ -165,6 +167,7 @@ static partial class Program
             app.AppUIString.Records.Add("ABProgress_Download" + i, new QuavaRix.Blueprint.L10N.AppUIString { Text = "Downloading... {0}%" });
         app.SystemString = new QuavaRix.Blueprint.L10N.SystemStringTable { Records = new Dictionary<string, QuavaRix.Blueprint.L10N.SystemString>() };
         app.SystemString.Records.Add("EntryPoint_UnderMaintenance", new QuavaRix.Blueprint.L10N.SystemString { Key = "EntryPoint_UnderMaintenance", Text = "The game is under maintenance until {0}." });
+        app.SystemString.Records.Add("DS_BannedAccount", new QuavaRix.Blueprint.L10N.SystemString { Key = "DS_BannedAccount", Text = "This account can no longer play." });
     }
 
     static QuavaRix.Color Rgb(short r, short g, short b)
