@@ -73,10 +73,8 @@ namespace UnityEngine
             p = p.TrimEnd('/', '\\');
             string bundleName = Path.GetFileNameWithoutExtension(p);
             if (s_Loaded.TryGetValue(bundleName, out var loaded)) return loaded;
-            // The game names its bundles in snake case ("game_data", "character_equipment_0"); the data folder by the bundle
-            // type and its number ("GameData", "CharacterEquipment_0").
-            string dir = Directory.Exists(p) && !p.Contains("://") ? p : AssetFiles.ResolveDir(Root, bundleName) ?? AssetFiles.ResolveDir(Root, bundleName.Replace("_", ""))
-                ?? AssetFiles.ResolveDir(Root, System.Text.RegularExpressions.Regex.Replace(bundleName, "_(?=[a-zA-Z])", ""));
+            // The game names its bundles in snake case ("game_data"); the data folder by the bundle type ("GameData").
+            string dir = Directory.Exists(p) && !p.Contains("://") ? p : AssetFiles.ResolveDir(Root, bundleName) ?? AssetFiles.ResolveDir(Root, bundleName.Replace("_", ""));
             // A bundle whose folder is not shipped (art) is an empty one: what is asked of it is a blank placeholder.
             return s_Loaded[bundleName] = new AssetBundle(dir, bundleName);
         }
