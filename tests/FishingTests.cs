@@ -56,14 +56,17 @@ public class FishingTests : IClassFixture<LoginServer>
         state.TryFishing(drag.Context.target);
     }
 
-    /// <summary>Taps the sea, casts the float and waits for its fish in the keepnet; then the rod is put away.</summary>
+    /// <summary>Taps the sea, casts the float and waits for its fish in the keepnet; the fishing gauge runs out, the fish
+    /// is landed and shown (in frames of a tenth of a second, to keep the test short), and the player closes the result,
+    /// which puts the rod away.</summary>
     static FishKeepnet Catch(int floatRef)
     {
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
         Cast(TapSea(floatRef));
         Assert.True(Town.RunFrames(() => me.Keepnet.Count == 1));
-        Town.RunFrames(30);
+        Assert.True(PlayerLoop.RunUntil(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.FishingResult, 600, 0.1f));
         ManagerBase<UIManager>.Instance.ChangeToBasicState();
+        Town.RunFrames(5);
         return me.Keepnet[0];
     }
 
@@ -210,5 +213,64 @@ public class FishingTests : IClassFixture<LoginServer>
         gather.DragRelease(null);
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.Shellfishes.Count == 0 && me.StuffStorage.FindItemByRefID(20401) == clams + 2));
         Assert.Empty(server.PlayerOf(19006).Town.ShellfishList);
+    }
+
+    /// <summary>The pond's tap: the camera panned to the pond's south shore, looking north over the water, a tap at the
+    /// middle of the screen reaches the pond's action.</summary>
+    static PondFishingWidget TapPond()
+    {
+        var pond = GameManager.Scene.Ground.GetComponent<Ground>().pond;
+        var water = pond.transform.Find("TouchCollider").GetComponent<BoxCollider>();
+        GameManager.Scene.CameraController.SetLookAtGround(water.transform.position - new Vector3(0f, 0f, water.size.z / 2 + 2f));
+        Town.RunFrames(30);
+        var action = new PondActionSelect();
+        var tap = new InputTarget { target = pond.gameObject, identity = pond.GetComponent<Identity>(), inputScreenPos = new Vector3(Screen.width / 2, Screen.height / 2) };
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(tap));
+        action.Run();
+        Assert.True(Town.RunFrames(() => Widget<PondFishingWidget>("Pond Fishing Widget") is PondFishingWidget w && w.IsExpanded()));
+        return Widget<PondFishingWidget>("Pond Fishing Widget");
+    }
+
+    static bool Shown(PondFishingWidget widget, string path)
+    {
+        return widget.transform.Find("Child/Current/NonReward/" + path).gameObject.activeInHierarchy;
+    }
+
+    [Fact]
+    public void APondContestOpensFromTheHudAndAVisitorJoinsItForAToken()
+    {
+        // The owner opens the town's contest from the HUD, and plays in it.
+        Town.Enter(server, 19007, "Host");
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickPondFishing();
+        Assert.True(Town.RunFrames(() => Widget<PondFishingWidget>("Pond Fishing Widget") is PondFishingWidget w && w.IsExpanded()));
+        var widget = Widget<PondFishingWidget>("Pond Fishing Widget");
+        Assert.True(Shown(widget, "ButtonOn"));
+        widget.OnClickStart();
+        var town = ManagerBase<DataManager>.Instance.GetTown();
+        Assert.True(Town.RunFrames(() => town.IsPondFishingStarted() && town.IsJoinedPondFishing(19007)));
+
+        // Visitors with one token and with none tap the owner's pond: the first joins for its token, the second
+        // cannot join.
+        foreach (var (avatarId, tokens) in new[] { (19008L, 1), (19009L, 0) })
+        {
+            server.AddPlayer(avatarId, "Guest" + tokens).Avatar.AvatarPondFishing.TokenCount = tokens;
+            Town.Login(avatarId);
+            Town.Ready();
+            SceneHelper.LeaveTown(19007);
+            Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 19007 && ManagerBase<DataManager>.Instance.townLoadFinished
+                && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+            town = ManagerBase<DataManager>.Instance.GetTown();
+            widget = TapPond();
+            Assert.Equal(tokens == 1, Shown(widget, "ButtonJoin"));
+            Assert.Equal(tokens == 0, Shown(widget, "ButtonJoinOff"));
+            Assert.Equal(tokens + "/5", widget.transform.Find("Child/Current/JoinCount/Count").GetComponent<UILabel>().text);
+            if (tokens == 1)
+            {
+                widget.OnClickJoin();
+                Assert.True(Town.RunFrames(() => town.IsJoinedPondFishing(avatarId) && ManagerBase<DataManager>.Instance.GetMyAvatar().PondFishing.TokenCount == 0));
+                Assert.Equal(TownData.PondFishingContestJoinState.Joined, town.FishingContestJoinState);
+            }
+        }
+        Assert.Equal(new long[] { 19007, 19008 }, server.PlayerOf(19007).Town.PondFishingContest.PlayerList.Select(p => p.PlayerId));
     }
 }
