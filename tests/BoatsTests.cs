@@ -153,5 +153,10 @@ public class BoatsTests : IClassFixture<LoginServer>
         boat.OnClickCell(boat.transform.Find("Exist/Boat-Send/ItemGrid/1").gameObject);
         Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].BoxState == BoatBoxState.Closed));
         Assert.Equal(5, Me.StuffStorage.FindItemByRefID(29101));
+
+        // The owner's tap on the closed box shows its helper's profile.
+        boat.OnClickCell(boat.transform.Find("Exist/Boat-Send/ItemGrid/1").gameObject);
+        Assert.True(Town.RunFrames(() => Widgets.GetWidget<SocialInfoWidget>("SocialInfo Widget") is SocialInfoWidget w && w.IsExpanded()
+            && w.transform.Find("Child/BaseInfo/Name").GetComponent<UILabel>().text == "Helper"));
     }
 }

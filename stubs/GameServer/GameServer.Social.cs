@@ -315,5 +315,23 @@ public partial class GameServer
             return new FriendRemoveAck { Result = FriendResult.Success, FriendChangeList = new List<FriendChangeBase> {
                 new FriendChangeBase { FriendChangeRemove = new FriendChangeRemove { GameFriendCount = player.Avatar.GameFriendCount } } } };
         });
+        // Another avatar's profile: its look, level, greeting, counts and its relation to the asker (a friend of the
+        // asker's, a follower when the asker is its friend).
+        On<AvatarPreviewReq>((player, req) =>
+        {
+            Player other;
+            if (!Players.TryGetValue(req.AvatarId, out other))
+                return new AvatarPreviewAck { Result = PreviewResult.BadAvatarId };
+            var relation = AvatarRelation.None;
+            if (FriendsOf(player.AvatarId).Any(f => f.AvatarId == other.AvatarId))
+                relation |= AvatarRelation.Friend;
+            if (FriendsOf(other.AvatarId).Any(f => f.AvatarId == player.AvatarId))
+                relation |= AvatarRelation.Follower;
+            return new AvatarPreviewAck { Result = PreviewResult.Success, Preview = new AvatarPreview {
+                LevelPoint = other.Avatar.AvatarLevel.Level, Nickname = other.Nickname, Gender = other.Gender, Outfit = other.Outfit,
+                Greeting = other.Avatar.Greeting ?? "", TownId = other.TownId, GameFriendCount = other.Avatar.GameFriendCount,
+                FollowerCount = (short)Players.Keys.Count(id => FriendsOf(id).Any(f => f.AvatarId == other.AvatarId)), Relation = relation,
+                FameRef = other.Avatar.AvatarFame != null ? other.Avatar.AvatarFame.FameRef : 0 } };
+        });
     }
 }
