@@ -265,6 +265,15 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.Equal(2, list.actionWaitGrid.transform.childCount);
         Assert.Equal(6, list.actionGrid.transform.childCount);
         Assert.True(list.actionGrid.transform.Find("00/Empty").gameObject.activeSelf);
+        list.OnClickClose();
+
+        // Logged in again, the town holds both (the server's state), and each one's agent waits indoors.
+        Town.Login(5205);
+        Town.Ready();
+        town = ManagerBase<DataManager>.Instance.GetTown();
+        Assert.Equal(new[] { 3101, 3201 }, town.Dwellers.Select(d => d.DwellerRef.ID).OrderBy(i => i));
+        foreach (var id in new[] { 3101, 3201 })
+            Assert.True(Town.RunFrames(() => ManagerBase<AgentManager>.Instance.GetAgent(new InstanceID(IdentifierType.Npc, id))?.currentExec?.currentState?.ID == "IndoorDweller_Active"), "agent " + id);
     }
 
     /// <summary>The Login Event Widget opened from the HUD's login event button, on this month's attendance.</summary>

@@ -23,10 +23,13 @@ static partial class Program
             DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
         foreach (int id in new[] { 3101, 3111, 3201 })
             t.L10N.Dweller.Records[id] = new L10N.Dweller { ID = id, Constellation = "Aries", Hobby = "Fishing" };
-        // Each dweller is also an NPC of the same ID (its face, name and look); not active in the town's agents here.
+        // Each dweller is also an NPC of the same ID (its face, name and look) and an agent of the town (NPCManager takes
+        // the active rows, AgentManager.AddAgent those with a default state): it waits Inactive until the login's
+        // SpawnActiveDwellers (or an action change) moves it to its indoor or outdoor state.
         foreach (var (id, name, gender, ext) in new[] { (3101, "NPC_Dweller31", Gender.Female, "Lily"), (3111, "NPC_Dweller31", Gender.Female, "Lily"), (3201, "NPC_Dweller32", Gender.Male, "Otto") })
         {
-            t.Npc.Records[id] = new Npc { ID = id, Name = name, Gender = gender, Active = false };
+            t.Npc.Records[id] = new Npc { ID = id, Name = name, Gender = gender, Active = true, BoneName = "human",
+                AnimSets = new System.Collections.Generic.List<string> { "human" }, DefaultAgentState = "Inactive" };
             t.L10N.Npc.Records[id] = new L10N.Npc { ID = id, ExtName = ext };
         }
         t.Ticket.Records[501] = new Ticket { ID = 501, Type = TicketType.Dweller, Name = "Ticket_Dweller31", Exchange = true, Grade = TicketGrade.B };
