@@ -274,6 +274,20 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.Equal(new[] { 3101, 3201 }, town.Dwellers.Select(d => d.DwellerRef.ID).OrderBy(i => i));
         foreach (var id in new[] { 3101, 3201 })
             Assert.True(Town.RunFrames(() => ManagerBase<AgentManager>.Instance.GetAgent(new InstanceID(IdentifierType.Npc, id))?.currentExec?.currentState?.ID == "IndoorDweller_Active"), "agent " + id);
+
+        // The mission tab's icon of the first opens its missions: the two of its row, each box owing its count.
+        Hud.OnClickDweller();
+        list = Open<DwellerWidget>("Dweller Widget");
+        Assert.True(Town.RunFrames(() => list.IsExpanded()));
+        list.OnClickTab(list.tabs.Find("1").gameObject);
+        list.missionGrid.transform.Find("00").GetComponent<DwellerMissionIconSlot>().OnClickIcon();
+        var missions = Open<DwellerMissionWidget>("Dweller Mission Widget");
+        Assert.True(Town.RunFrames(() => missions.IsExpanded()));
+        Assert.Equal(2, missions.missionGrid.childCount);
+        Assert.Equal("0/2", missions.missionGrid.GetChild(0).Find("Slots/Grid/1/Open/Count").GetComponent<UILabel>().text);
+        Assert.Equal(2, missions.missionGrid.GetChild(1).Find("Slots/Grid").childCount);
+        missions.OnClickClose();
+        Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Mission Widget") && Widgets.IsWidgetActive("Dweller Widget")));
     }
 
     /// <summary>The Login Event Widget opened from the HUD's login event button, on this month's attendance.</summary>

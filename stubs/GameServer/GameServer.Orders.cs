@@ -158,8 +158,21 @@ public partial class GameServer
             var row = Tables.Dweller[req.DwellerRef];
             var dweller = new Dweller { DwellerGroupRef = row.GroupID, DwellerRef = row.ID, ActionState = DwellerActionState.Idle, ActionRewardStartAt = DateTime.Now };
             player.Town.DwellerInfo.DwellerList.Add(dweller);
+            // Its missions (the row's) are added open, each box owing its count.
+            var missions = new[] { row.MissionID1, row.MissionID2, row.MissionID3 }.Where(id => id != 0).Select(id =>
+            {
+                var mission = Tables.DwellerMission[id];
+                int no = player.Town.DwellerMissionList.Count + 1;
+                var boxes = new[] { mission.Box1, mission.Box2, mission.Box3, mission.Box4, mission.Box5, mission.Box6 }
+                    .Select((box, i) => box == null ? null : new DwellerMissionBox { MissionNo = no, BoxNo = (short)(i + 1), ItemRef = box.ItemRef, RemainCount = box.Count, BoxState = MissionBoxState.Opened })
+                    .Where(box => box != null).ToList();
+                var added = new DwellerMission { MissionNo = no, DwellerRef = row.ID, MissionRef = id, State = MissionState.Opened, MissionBoxList = boxes };
+                player.Town.DwellerMissionList.Add(added);
+                return added;
+            }).ToList();
             return new DwellerAddAck
             {
+                DwellerMissionChangeList = new List<DwellerMissionChangeBase> { new DwellerMissionChangeBase { DwellerMissionChangeAdd = new DwellerMissionChangeAdd { DwellerMissionList = missions } } },
                 Result = DwellerResult.OK,
                 TicketChangeList = new List<TicketChangeBase> { Ticket(player, row.TicketID, -row.TicketAmount) },
                 DwellerChangeList = new List<DwellerChangeBase> { new DwellerChangeBase { DwellerChangeAdd = new DwellerChangeAdd { NewDweller = dweller } } },

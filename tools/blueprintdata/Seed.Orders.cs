@@ -21,6 +21,15 @@ static partial class Program
             DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
         t.Dweller.Records[3201] = new Dweller { ID = 3201, GroupID = 32, Grade = DwellerGradeType.B, TicketID = 502, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderExp, BoostPml = 50, DwellerOrderSlotCount = 1,
             DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
+        // Two missions of each grade B dweller (the Dweller Mission Widget's rows): each asks for the dwellers' goods.
+        foreach (var (id, first, second) in new[] { (3101, 3301, 3302), (3201, 3311, 3312) })
+        {
+            t.Dweller.Records[id].MissionID1 = first;
+            t.Dweller.Records[id].MissionID2 = second;
+            t.DwellerMission.Records[first] = new DwellerMission { ID = first, Box1 = new QuavaRix.MaterialItem { ItemRef = 2303, Count = 2 } };
+            t.DwellerMission.Records[second] = new DwellerMission { ID = second, Box1 = new QuavaRix.MaterialItem { ItemRef = 2302, Count = 1 },
+                Box2 = new QuavaRix.MaterialItem { ItemRef = 2303, Count = 3 } };
+        }
         foreach (int id in new[] { 3101, 3111, 3201 })
             t.L10N.Dweller.Records[id] = new L10N.Dweller { ID = id, Constellation = "Aries", Hobby = "Fishing" };
         // Each dweller is also an NPC of the same ID (its face, name and look) and an agent of the town (NPCManager takes
