@@ -21,12 +21,24 @@ static partial class Program
             DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
         t.Dweller.Records[3201] = new Dweller { ID = 3201, GroupID = 32, Grade = DwellerGradeType.B, TicketID = 502, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderExp, BoostPml = 50, DwellerOrderSlotCount = 1,
             DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
+        // Two missions of each grade B dweller (the Dweller Mission Widget's rows): each asks for the dwellers' goods.
+        foreach (var (id, first, second) in new[] { (3101, 3301, 3302), (3201, 3311, 3312) })
+        {
+            t.Dweller.Records[id].MissionID1 = first;
+            t.Dweller.Records[id].MissionID2 = second;
+            t.DwellerMission.Records[first] = new DwellerMission { ID = first, Box1 = new QuavaRix.MaterialItem { ItemRef = 2303, Count = 2 } };
+            t.DwellerMission.Records[second] = new DwellerMission { ID = second, Box1 = new QuavaRix.MaterialItem { ItemRef = 2302, Count = 1 },
+                Box2 = new QuavaRix.MaterialItem { ItemRef = 2303, Count = 3 } };
+        }
         foreach (int id in new[] { 3101, 3111, 3201 })
             t.L10N.Dweller.Records[id] = new L10N.Dweller { ID = id, Constellation = "Aries", Hobby = "Fishing" };
-        // Each dweller is also an NPC of the same ID (its face, name and look); not active in the town's agents here.
+        // Each dweller is also an NPC of the same ID (its face, name and look) and an agent of the town (NPCManager takes
+        // the active rows, AgentManager.AddAgent those with a default state): it waits Inactive until the login's
+        // SpawnActiveDwellers (or an action change) moves it to its indoor or outdoor state.
         foreach (var (id, name, gender, ext) in new[] { (3101, "NPC_Dweller31", Gender.Female, "Lily"), (3111, "NPC_Dweller31", Gender.Female, "Lily"), (3201, "NPC_Dweller32", Gender.Male, "Otto") })
         {
-            t.Npc.Records[id] = new Npc { ID = id, Name = name, Gender = gender, Active = false };
+            t.Npc.Records[id] = new Npc { ID = id, Name = name, Gender = gender, Active = true, BoneName = "human",
+                AnimSets = new System.Collections.Generic.List<string> { "human" }, DefaultAgentState = "Inactive" };
             t.L10N.Npc.Records[id] = new L10N.Npc { ID = id, ExtName = ext };
         }
         t.Ticket.Records[501] = new Ticket { ID = 501, Type = TicketType.Dweller, Name = "Ticket_Dweller31", Exchange = true, Grade = TicketGrade.B };
