@@ -162,12 +162,14 @@ public class OrdersTests : IClassFixture<LoginServer>
         var order = quests.TimeOrderData.TimeOrder;
         Assert.Equal(3, order.BoxList.Count);
 
-        // The order's NPC's talk action shows the order, which the player accepts: the supply widget opens. (The column's
-        // tap offers that action in the target action menu, UIManager.cs:1785, whose widget no prefab holds yet.)
-        var npc = ManagerBase<NPCManager>.Instance.GetNPC(BlueprintStorage.Instance.Tables.TimeOrder[order.TimeOrderRef].NpcID);
-        var talk = new NpcActionTimeTalk();
-        talk.UpdateTarget(new InputTarget { target = npc.gameObject, identity = npc.identity });
-        talk.Run();
+        // The column's tap on the new order offers its NPC's talk in the target action menu; its button shows the order,
+        // which the player accepts: the supply widget opens.
+        var column = Open<QuestWidget>("Quest Widget").view.transform.Find("Slots");
+        Assert.True(Town.RunFrames(() => column.Find(QuestWidget.TimeOrderSlot) != null));
+        TapQuest(column.Find(QuestWidget.TimeOrderSlot));
+        var menu = Open<TargetActionWidget>("Target Action Widget");
+        Assert.True(Town.RunFrames(() => menu.IsExpanded()));
+        menu.GetButton(ActionButtonID.TimeTalk).GetComponent<TargetActionButton>().OnClick();
         var dialog = TalkUntil(d => d.transform.Find("Child/Views/TimeOrder").gameObject.activeSelf);
         EventDelegate.Execute(dialog.transform.Find("Child/Views/TimeOrder/Accept").GetComponent<UIButton>().onClick);
         var supply = Open<TimeOrderSupplyWidget>("TimeOrder Supply Widget");

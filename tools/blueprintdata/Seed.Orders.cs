@@ -66,6 +66,13 @@ static partial class Program
                 Action1 = "Have you got my parcels?", Action2 = "One more box to go.", Action3 = "Two more boxes to go.", Action4 = "Just a few boxes left.",
                 Complete1 = "Thank you, that is the first.", Complete2 = "Thank you, that is the second.", Complete3 = "Thank you, that is the third.", Complete4 = "Thank you!" };
 
+        // The target action menu's buttons of an NPC: its talk and its time order's talk (the column's tap offers the latter).
+        foreach (var (id, priority, label) in new[] { ("Talk", (short)10, "Talk"), ("TimeTalk", (short)20, "Order") })
+        {
+            t.TargetAction.Records[id] = new TargetAction { ID = id, Name = id, Priority = priority };
+            t.L10N.TargetAction.Records[id] = new L10N.TargetAction { ID = id, Label = label };
+        }
+
         // The crystal price of the board's n-th order bought at once (skipping its cool time).
         t.BoardCost.Records[1] = new BoardOrderCost { Num = 1, PriceCrystal = 5 };
         t.BoardCost.Records[2] = new BoardOrderCost { Num = 2, PriceCrystal = 10 };
