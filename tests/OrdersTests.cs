@@ -404,6 +404,19 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Widgets.IsWidgetActive("CrystalPayment Widget")));
         Assert.Equal(sent, server.Received<RaftBoxSupplyReq>().Length);
         Assert.True(grids.Find("22/Active").gameObject.activeSelf);
+
+        // The payment declined, the raft is sent with its first row filled: that row's coin (the boxes' 65) is paid, and
+        // a new raft of the next order waits at the dock.
+        var payment = Widgets.GetWidget<CrystalPaymentWidget>("CrystalPayment Widget");
+        Assert.True(Town.RunFrames(() => payment.IsExpanded()));
+        payment.OnCancelClick();
+        Assert.True(Town.RunFrames(() => !payment.IsExpanded() && raft.IsExpanded()));
+        coin = Me.Money.Coin;
+        raft.OnClickSend(raft.transform.Find("Child/Button").gameObject);
+        EventDelegate.Execute(raft.transform.Find("Child/Confirm/Child/OK").GetComponent<UIButton>().onClick);
+        var data = ManagerBase<DataManager>.Instance;
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 65 && data.GetRaft().State == QuavaRix.RaftState.Waiting && UI.GetCurrentState() == UIState.Normal));
+        Assert.True(data.GetRaft().Boxes.All(b => b.BoxState == RaftBoxState.Opened));
     }
 
     [Fact]

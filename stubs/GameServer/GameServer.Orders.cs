@@ -88,12 +88,29 @@ public partial class GameServer
 
         // The raft's order: a column for each of the raft's goods (two of the first, three of the second), and a box
         // of each column in each of the three rows (box number = row * 10 + column).
-        startingState.Add(player =>
+        Action<QuavaRix.Raft> fillRaft = raft =>
         {
             var goods = Tables.Stuff.Records.Values.Where(st => st.RaftOrder).OrderBy(st => st.ID).Take(2).ToList();
-            player.Town.Raft.Columns = goods.Select((st, i) => new RaftColumn { ColumnNo = i + 1, ItemRef = st.ID, ItemCount = (short)(i + 2) }).ToList();
-            player.Town.Raft.Boxes = (from row in Enumerable.Range(1, 3) from column in player.Town.Raft.Columns
+            raft.Columns = goods.Select((st, i) => new RaftColumn { ColumnNo = i + 1, ItemRef = st.ID, ItemCount = (short)(i + 2) }).ToList();
+            raft.Boxes = (from row in Enumerable.Range(1, 3) from column in raft.Columns
                 select new RaftBox { BoxNo = row * 10 + column.ColumnNo, BoxState = RaftBoxState.Opened, HelpState = RaftBoxHelpState.None }).ToList();
+        };
+        startingState.Add(player => fillRaft(player.Town.Raft));
+
+        // The raft sent: the reward coin the client asks for is paid, and a new raft of the next order (the first after
+        // the last) waits at the dock.
+        On<RaftCloseReq>((player, req) =>
+        {
+            var orders = Tables.RaftOrder.Records.Keys.OrderBy(k => k).ToList();
+            int next = orders.FirstOrDefault(k => k > player.Town.Raft.RaftOrderRef, orders[0]);
+            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = next, State = QuavaRix.RaftState.Waiting, WillOpenAt = DateTime.Now.AddHours(1) };
+            fillRaft(player.Town.Raft);
+            return new RaftCloseAck
+            {
+                Result = RaftResult.Success,
+                RaftChangeList = new List<RaftChangeBase> { new RaftChangeBase { RaftChangeAdd = new RaftChangeAdd { NewRaft = player.Town.Raft } } },
+                MoneyChangeList = Money(player, req.RewardCoin),
+            };
         });
 
         // A raft's box supplied: its column's goods leave the barn, the goods' raft coin and exp are paid, the box is closed.
