@@ -164,6 +164,12 @@ public class OrdersTests : IClassFixture<LoginServer>
 
         // The column's tap on the new order offers its NPC's talk in the target action menu; its button shows the order,
         // which the player accepts: the supply widget opens.
+        // The column takes in a new order when it is shown next (QuestWidget.ResetLayout): the player looks at the
+        // achievements first.
+        Hud.OnClickAchieve();
+        var achieve = Open<AchieveWidget>("Achieve Widget");
+        Assert.True(Town.RunFrames(() => achieve.IsExpanded()));
+        achieve.OnClickClose();
         var column = Open<QuestWidget>("Quest Widget").view.transform.Find("Slots");
         Assert.True(Town.RunFrames(() => column.Find(QuestWidget.TimeOrderSlot) != null));
         TapQuest(column.Find(QuestWidget.TimeOrderSlot));
