@@ -162,12 +162,20 @@ public class OrdersTests : IClassFixture<LoginServer>
         var order = quests.TimeOrderData.TimeOrder;
         Assert.Equal(3, order.BoxList.Count);
 
-        // The order's NPC's talk action shows the order, which the player accepts: the supply widget opens. (The column's
-        // tap offers that action in the target action menu, UIManager.cs:1785, whose widget no prefab holds yet.)
-        var npc = ManagerBase<NPCManager>.Instance.GetNPC(BlueprintStorage.Instance.Tables.TimeOrder[order.TimeOrderRef].NpcID);
-        var talk = new NpcActionTimeTalk();
-        talk.UpdateTarget(new InputTarget { target = npc.gameObject, identity = npc.identity });
-        talk.Run();
+        // The column's tap on the new order offers its NPC's talk in the target action menu; its button shows the order,
+        // which the player accepts: the supply widget opens.
+        // The column takes in a new order when it is shown next (QuestWidget.ResetLayout): the player looks at the
+        // achievements first.
+        Hud.OnClickAchieve();
+        var achieve = Open<AchieveWidget>("Achieve Widget");
+        Assert.True(Town.RunFrames(() => achieve.IsExpanded()));
+        achieve.OnClickClose();
+        var column = Open<QuestWidget>("Quest Widget").view.transform.Find("Slots");
+        Assert.True(Town.RunFrames(() => column.Find(QuestWidget.TimeOrderSlot) != null));
+        TapQuest(column.Find(QuestWidget.TimeOrderSlot));
+        var menu = Open<TargetActionWidget>("Target Action Widget");
+        Assert.True(Town.RunFrames(() => menu.IsExpanded()));
+        menu.GetButton(ActionButtonID.TimeTalk).GetComponent<TargetActionButton>().OnClick();
         var dialog = TalkUntil(d => d.transform.Find("Child/Views/TimeOrder").gameObject.activeSelf);
         EventDelegate.Execute(dialog.transform.Find("Child/Views/TimeOrder/Accept").GetComponent<UIButton>().onClick);
         var supply = Open<TimeOrderSupplyWidget>("TimeOrder Supply Widget");
@@ -425,6 +433,19 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Widgets.IsWidgetActive("CrystalPayment Widget")));
         Assert.Equal(sent, server.Received<RaftBoxSupplyReq>().Length);
         Assert.True(grids.Find("22/Active").gameObject.activeSelf);
+
+        // The payment declined, the raft is sent with its first row filled: that row's coin (the boxes' 65) is paid, and
+        // a new raft of the next order waits at the dock.
+        var payment = Widgets.GetWidget<CrystalPaymentWidget>("CrystalPayment Widget");
+        Assert.True(Town.RunFrames(() => payment.IsExpanded()));
+        payment.OnCancelClick();
+        Assert.True(Town.RunFrames(() => !payment.IsExpanded() && raft.IsExpanded()));
+        coin = Me.Money.Coin;
+        raft.OnClickSend(raft.transform.Find("Child/Button").gameObject);
+        EventDelegate.Execute(raft.transform.Find("Child/Confirm/Child/OK").GetComponent<UIButton>().onClick);
+        var data = ManagerBase<DataManager>.Instance;
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 65 && data.GetRaft().State == QuavaRix.RaftState.Waiting && UI.GetCurrentState() == UIState.Normal));
+        Assert.True(data.GetRaft().Boxes.All(b => b.BoxState == RaftBoxState.Opened));
     }
 
     [Fact]
