@@ -1,5 +1,7 @@
 // Table records of the orders, quests and progress jobs: achievements, dwellers and their tickets, the raft's
 // order, boats, the jobs' permits and the UI events.
+using System;
+using System.Text.RegularExpressions;
 using QuavaRix.Blueprint;
 using L10N = QuavaRix.Blueprint.L10N;
 
@@ -78,7 +80,13 @@ static partial class Program
                 Action1 = "Have you got my parcels?", Action2 = "One more box to go.", Action3 = "Two more boxes to go.", Action4 = "Just a few boxes left.",
                 Complete1 = "Thank you, that is the first.", Complete2 = "Thank you, that is the second.", Complete3 = "Thank you, that is the third.", Complete4 = "Thank you!" };
 
-        // The target action menu's buttons of an NPC: its talk and its time order's talk (the column's tap offers the latter).
+        // The target action menu's buttons, one a button id (a menu reads the row of each button it offers), labelled by
+        // their names; an NPC's talk and its time order's talk (the column's tap offers the latter) come first.
+        foreach (var id in Enum.GetNames(typeof(ActionButtonID)))
+        {
+            t.TargetAction.Records[id] = new TargetAction { ID = id, Name = id };
+            t.L10N.TargetAction.Records[id] = new L10N.TargetAction { ID = id, Label = Regex.Replace(id, "(?<=[a-z])(?=[A-Z])", " ") };
+        }
         foreach (var (id, priority, label) in new[] { ("Talk", (short)10, "Talk"), ("TimeTalk", (short)20, "Order") })
         {
             t.TargetAction.Records[id] = new TargetAction { ID = id, Name = id, Priority = priority };
