@@ -82,7 +82,7 @@ public partial class GameServer
         if (req is TSAccountAuthReq)
         {
             sessions[host] = ((TSAccountAuthReq)req).AvatarId;
-            return new TSAccountAuthAck { Result = TSAccountAuthResult.Succeed, SessionId = (long)host, ServerTime = DateTime.Now };
+            return new TSAccountAuthAck { Result = TSAccountAuthResult.Succeed, SessionId = (long)host, ServerTime = Now };
         }
         long avatarId;
         sessions.TryGetValue(host, out avatarId);

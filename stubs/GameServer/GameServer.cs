@@ -70,6 +70,10 @@ public partial class GameServer : IDisposable
     long nextAvatarId = 1000;
 
     public readonly Dictionary<long, Player> Players = new Dictionary<long, Player>();
+    /// <summary>The stand-in's clock: the machine's time, moved on where a test lets time pass (Advance).</summary>
+    public DateTime Now { get { return DateTime.Now + clockOffset; } }
+    TimeSpan clockOffset;
+    public void Advance(TimeSpan span) { clockOffset += span; }
     public int HttpPort { get; private set; }
     public int DsPort { get { return ds.Port; } }
     public int TsPort { get { return ts.Port; } }
