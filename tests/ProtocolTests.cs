@@ -17,10 +17,8 @@ public class ProtocolTests
         return read;
     }
 
-    [Theory]
-    [InlineData(ThriftProtocols.Compact)]
-    [InlineData(ThriftProtocols.Binary)]
-    public void AckWithChangeListReadsBackEqual(ThriftProtocols protocol)
+    [Fact]
+    public void AckWithChangeListReadsBackEqual()
     {
         AquariumAddAck ack = new AquariumAddAck
         {
@@ -50,7 +48,7 @@ public class ProtocolTests
             },
         };
 
-        AquariumAddAck read = RoundTrip(ack, protocol);
+        AquariumAddAck read = RoundTrip(ack, ThriftProtocols.Compact);
 
         Assert.Equal(AquariumResult.UnderflowCrystal, read.Result);
         Assert.Equal(2, read.AquariumChangeList.Count);

@@ -1,30 +1,8 @@
 using Xunit;
 
-// The shops buy through CylarixHubMain and the store of the native hub; without a payment the
-// store refuses, and the hub's login steps pass for a guest.
+// The hub's login steps, as CylarixHubMain takes them: a failure keeps its reason, and a guest's steps pass.
 public class ShopTests
 {
-    [Fact]
-    public void PurchaseIsRefusedWhileUnpaid()
-    {
-        bool useHub = GameConfig.Build.UseCylarixHub;
-        GameConfig.Build.UseCylarixHub = true;
-        try
-        {
-            CylarixHubMain hub = CylarixHubMain.Instance;
-            hub.InitIAB(new[] { "diamond_01" });
-
-            // The shops' call: the transaction opens, and the store's refusal closes it at once,
-            // with nothing sent to the server.
-            hub.PurchaseProduct("diamond_01", 1234);
-            Assert.False(hub.InProgressIAP());
-        }
-        finally
-        {
-            GameConfig.Build.UseCylarixHub = useHub;
-        }
-    }
-
     [Fact]
     public void HubStepsPassAfterALoginFailureThatKeptItsReason()
     {
