@@ -259,10 +259,24 @@ public static class Scenes
         var waterPath = Node(ground, "WaterPath", "BezierSplineComponent");
         Vector3 west = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-100, 95), 0f), east = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(100, 95), 0f);
         Set(waterPath, "BezierSplineComponent", new Dictionary<string, object> { { "points", new[] { west, Vector3.Lerp(west, east, 1 / 3f), Vector3.Lerp(west, east, 2 / 3f), east } } });
+        // The gacha machine (its identity's type set in the scene: no script of its own sets it), the bingo board and the
+        // town's name sign, each with a collider that a tap hits.
+        var gacha = Node(ground, "Gacha", "TraitTouchable", "Identity");
+        gacha.transform.position = new Vector3(16f, 0f, -6f);
+        gacha.GetComponent<Identity>().instanceID = new InstanceID { idType = IdentifierType.Gacha };
+        TapCollider(gacha, new Vector3(2f, 3f, 2f));
+        var bingo = BingoBoard(ground);
+        var sign = Node(ground, "TownNameSign", "TraitTouchable", "Identity", "TownNameSign");
+        sign.transform.position = new Vector3(-6f, 0f, -6f);
+        Node(sign, "TownName", "TextMesh");
+        TapCollider(sign, new Vector3(3f, 2f, 0.5f));
         Set(ground, "Ground", new Dictionary<string, object>
         {
             { "waterPath", waterPath.GetComponent("BezierSplineComponent") },
             { "orderBoard", OrderBoard(Node(world, "GroundDeco", "GroundDeco")) },
+            { "hotAirBalloon", Node(world, "GroundDeco/OrderBoard/BalloonDRT/Balloon").GetComponent("HotAirBalloon") },
+            { "bingoBoard", bingo },
+            { "gacha", gacha.GetComponent<Identity>() },
             { "pond", pond.GetComponent("Pond") },
             { "fishguideBook", guidebook.GetComponent("FishGuidebook") },
             { "roadShop", roadShop.GetComponent("RoadShop") },
@@ -311,7 +325,37 @@ public static class Scenes
             { "balloonCoin", Node(board, "BalloonDRT/Balloon/Coin").transform },
         };
         Set(board, "OrderBoard", fields);
+        // The hot-air balloon that brings a delivered order's reward: a tap on it collects the reward as the board's does.
+        var balloon = Node(board, "BalloonDRT/Balloon", "TraitTouchable", "Identity", "HotAirBalloon");
+        TapCollider(balloon, new Vector3(2f, 3f, 2f));
         return board.GetComponent("OrderBoard");
+    }
+
+    // The ground's bingo board: a paper of each of its nine boxes, opened or not, and its curtain below the bingo's level.
+    static Component BingoBoard(GameObject ground)
+    {
+        var board = Node(ground, "BingoBoard", "TraitTimeTrigger", "TraitTouchable", "CueBirdNest", "Identity", "BingoBoard");
+        board.transform.position = new Vector3(18f, 0f, 6f);
+        Node(board, "NestSocket");
+        var papers = Node(board, "Papers", "MeshCombiner");
+        Set(board, "BingoBoard", new Dictionary<string, object>
+        {
+            { "notEnoughSlots", Enumerable.Range(1, 9).Select(i => Node(papers, "NotEnough" + i).transform).ToList() },
+            { "enoughSlots", Enumerable.Range(1, 9).Select(i => Node(papers, "Enough" + i).transform).ToList() },
+            { "slotPaperCombiner", papers.GetComponent("MeshCombiner") },
+            { "curtain", Node(board, "Curtain").transform },
+        });
+        TapCollider(board, new Vector3(3f, 3f, 1f));
+        return board.GetComponent("BingoBoard");
+    }
+
+    // A town object's collider that a tap's ray hits (on the touchable layer), standing on the ground around the object.
+    static void TapCollider(GameObject target, Vector3 size)
+    {
+        var collider = Node(target, "TapCollider", "BoxCollider");
+        collider.layer = LayerMask.NameToLayer("Touchable");
+        collider.transform.localPosition = new Vector3(0f, size.y / 2, 0f);
+        collider.GetComponent<BoxCollider>().size = size;
     }
 
     // The ground's dock, broken or rebuilt as the town's dock slot building is.

@@ -196,6 +196,62 @@ public partial class GameServer
             };
         });
 
+        // A dweller mission's box supplied with a count of its goods: they leave the barn (or the silo), their mission exp
+        // is paid and the box owes that much less, closed once it owes none; fewer goods held than the count supply none.
+        On<DwellerMissionBoxSupplyReq>((player, req) =>
+        {
+            var mission = player.Town.DwellerMissionList.Find(m => m.MissionNo == req.MissionNo);
+            var box = mission.MissionBoxList.Find(b => b.BoxNo == req.BoxNo);
+            var stuff = Tables.Stuff[box.ItemRef];
+            bool silo = stuff.Type == StuffType.Silo;
+            int held = silo ? player.Avatar.Silo.SiloItemList.Where(i => i.SiloItemRef == box.ItemRef).Sum(i => i.SiloItemCount)
+                : player.Avatar.Barn.BarnItemList.Where(i => i.BarnItemRef == box.ItemRef).Sum(i => i.BarnItemCount);
+            int count = Math.Min(req.Count, box.RemainCount);
+            if (count <= 0 || held < count)
+                return new DwellerMissionBoxSupplyAck { Result = DwellerMissionResult.UnderflowStuff };
+            box.RemainCount -= (short)count;
+            if (box.RemainCount == 0)
+                box.BoxState = MissionBoxState.Closed;
+            var ack = new DwellerMissionBoxSupplyAck
+            {
+                Result = DwellerMissionResult.OK,
+                DwellerMissionChangeList = new List<DwellerMissionChangeBase> { new DwellerMissionChangeBase { DwellerMissionChangeBoxState = new DwellerMissionChangeBoxState
+                    { MissionNo = req.MissionNo, BoxNo = req.BoxNo, BoxState = box.BoxState, RemainCount = box.RemainCount } } },
+                LevelChangeList = Exp(player, stuff.DwellerMissionExp * count),
+            };
+            if (silo)
+                ack.SiloChangeList = new List<SiloChangeBase> { Seed(player, box.ItemRef, -count) };
+            else
+                ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, box.ItemRef, -count) };
+            return ack;
+        });
+
+        // A dweller mission whose boxes are all supplied closed: its row's clothing reward goes to the bag of its socket.
+        On<DwellerMissionCloseReq>((player, req) =>
+        {
+            var mission = player.Town.DwellerMissionList.Find(m => m.MissionNo == req.MissionNo);
+            mission.State = MissionState.Closed;
+            var ack = new DwellerMissionCloseAck
+            {
+                Result = DwellerMissionResult.OK,
+                DwellerMissionChangeList = new List<DwellerMissionChangeBase> { new DwellerMissionChangeBase { DwellerMissionChangeState = new DwellerMissionChangeState { MissionNo = req.MissionNo, State = mission.State } } },
+            };
+            var reward = Tables.Equipment[Tables.DwellerMission[mission.MissionRef].EquipmentReward];
+            var bag = reward == null ? null : player.Avatar.ClothBagList.Find(b => SocketOf(b.ClothBagType) == reward.Socket);
+            if (bag != null)
+            {
+                var item = bag.ItemList.Find(i => i.EquipmentRef == reward.ID);
+                if (item == null)
+                    bag.ItemList.Add(item = new ClothBagItem { EquipmentRef = reward.ID });
+                item.ItemCount++;
+                if (!player.Avatar.ClothRecord.ClothList.Contains(reward.ID))
+                    player.Avatar.ClothRecord.ClothList.Add(reward.ID);
+                ack.ClothBagChangeList = new List<ClothBagChangeBase> { new ClothBagChangeBase { ClothBagChangeItemCount = new ClothBagChangeItemCount
+                    { ClothBagType = bag.ClothBagType, EquipmentRef = reward.ID, NewItemCount = item.ItemCount } } };
+            }
+            return ack;
+        });
+
         // Two teas for the dwellers' orders in the barn (no honey).
         startingState.Add(player => Stuff(player, 2303, 2));
 

@@ -23,12 +23,13 @@ static partial class Program
             DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
         t.Dweller.Records[3201] = new Dweller { ID = 3201, GroupID = 32, Grade = DwellerGradeType.B, TicketID = 502, TicketAmount = 10, BoostType = DwellerBoostType.BoardOrderExp, BoostPml = 50, DwellerOrderSlotCount = 1,
             DwellerOrderStuff = new System.Collections.Generic.List<int> { 2303, 2302 } };
-        // Two missions of each grade B dweller (the Dweller Mission Widget's rows): each asks for the dwellers' goods.
+        // Two missions of each grade B dweller (the Dweller Mission Widget's rows): each asks for the dwellers' goods; the
+        // first gives a shoulder bag when closed.
         foreach (var (id, first, second) in new[] { (3101, 3301, 3302), (3201, 3311, 3312) })
         {
             t.Dweller.Records[id].MissionID1 = first;
             t.Dweller.Records[id].MissionID2 = second;
-            t.DwellerMission.Records[first] = new DwellerMission { ID = first, Box1 = new QuavaRix.MaterialItem { ItemRef = 2303, Count = 2 } };
+            t.DwellerMission.Records[first] = new DwellerMission { ID = first, Box1 = new QuavaRix.MaterialItem { ItemRef = 2303, Count = 2 }, EquipmentReward = 21101 };
             t.DwellerMission.Records[second] = new DwellerMission { ID = second, Box1 = new QuavaRix.MaterialItem { ItemRef = 2302, Count = 1 },
                 Box2 = new QuavaRix.MaterialItem { ItemRef = 2303, Count = 3 } };
         }
@@ -49,7 +50,7 @@ static partial class Program
         // The goods the dwellers' orders take (specialties, a record each: tea, which no maker makes, and the honey maker's
         // honey), and what an order pays: tickets of the first dweller (the rewards of grade B, group 1000), and parcels
         // (grade A, 1001).
-        t.Stuff.Records[2303] = new Stuff { ID = 2303, Name = "Stuff_Specialty_Tea", Type = StuffType.Barn, Exp = 3, LevLimit = 1, Price = 60, CrystalCost = 5, Desc = "Tea" };
+        t.Stuff.Records[2303] = new Stuff { ID = 2303, Name = "Stuff_Specialty_Tea", Type = StuffType.Barn, Exp = 3, LevLimit = 1, Price = 60, CrystalCost = 5, Desc = "Tea", DwellerMissionExp = 4 };
         t.L10N.Stuff.Records[2303] = new L10N.Stuff { ID = 2303, ExtName = "Tea", Desc = "Tea" };
         foreach (int id in new[] { 2303, 2302 })
             t.DwellerOrder.Records[id] = new DwellerOrder { ID = id };
