@@ -41,21 +41,15 @@ public class ShopsTests : IClassFixture<LoginServer>
         return widget;
     }
 
-    /// <summary>The player's tap on a town object of a type, as the target action of that type takes it.</summary>
-    static void Tap(TargetActionBase action, IdentifierType type)
-    {
-        var target = new GameObject("Target");
-        var identity = target.AddComponent<Identity>();
-        identity.instanceID.idType = type;
-        action.UpdateTarget(new InputTarget { target = target, identity = identity });
-        action.Run();
-    }
-
     [Fact]
     public void GachaPicksTwoBoxesThenSendsToTheTicketShopWhichSellsTickets()
     {
         Town.Enter(server, 5101, "Gacha");
-        Tap(new GachaActionSelect(), IdentifierType.Gacha);
+        // The town's gacha machine tapped: its target action opens the board.
+        var machine = GameManager.Scene.Ground.GetComponent<Ground>().gacha.gameObject;
+        var select = new GachaActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, select.UpdateTarget(new InputTarget { target = machine, identity = machine.GetComponent<Identity>() }));
+        select.Run();
 
         // The board comes on open; three tickets pay the first pick (one) and the second (two).
         var gacha = Opened<GachaWidget>("Gacha Widget");
@@ -120,6 +114,20 @@ public class ShopsTests : IClassFixture<LoginServer>
             Assert.True(Town.RunFrames(() => !coins.waitPanel.IsPlaying() && !CylarixHubMain.Instance.InProgressIAP()));
         }
         Assert.Equal(coin, Me.Money.Coin);
+        coins.OnClickClose();
+        Assert.True(Town.RunFrames(() => !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Coin Shop Widget")));
+
+        // Closed, each opens again from the HUD's "+", and a purchase is still refused unpaid.
+        hud.OnClickAddCrystal();
+        Assert.True(Town.RunFrames(() => Widget<DiamondShopWidget>("Diamond Shop Widget") is DiamondShopWidget w && w.IsExpanded()));
+        var again = Widget<DiamondShopWidget>("Diamond Shop Widget");
+        again.OnBuyDiamond(again.slots.Find("0").gameObject);
+        Assert.True(Town.RunFrames(() => !again.waitPanel.IsPlaying() && !CylarixHubMain.Instance.InProgressIAP()));
+        Assert.Equal(crystal, Me.Money.Crystal);
+        again.OnClickClose();
+        Assert.True(Town.RunFrames(() => !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Diamond Shop Widget")));
+        hud.OnClickAddCoin();
+        Assert.True(Town.RunFrames(() => Widget<CoinShopWidget>("Coin Shop Widget") is CoinShopWidget w && w.IsExpanded()));
     }
 
     [Fact]
@@ -161,7 +169,11 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void BingoCollectsTwoBoxesAndTheirLine()
     {
         Town.Enter(server, 5104, "Bingo");
-        Tap(new BingoActionSelect(), IdentifierType.BingoBoard);
+        // The town's bingo board tapped: its target action opens the bingo.
+        var board = GameManager.Scene.Ground.GetComponent<Ground>().bingoBoard.gameObject;
+        var select = new BingoActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, select.UpdateTarget(new InputTarget { target = board, identity = board.GetComponent<Identity>() }));
+        select.Run();
         var bingo = Opened<BingoWidget>("Bingo Widget");
         Assert.True(Town.RunFrames(() => Me.Bingo != null && bingo.slotGrid.transform.childCount == 9 && bingo.lineGrid.transform.childCount == 8));
         var tooltip = bingo.GetComponentInChildren<BingoTooltipWidget>(true);
@@ -286,7 +298,13 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void TownSignTakesANewNameButNotAnEmptyOne()
     {
         var player = Town.Enter(server, 5108, "Signy");
-        Tap(new TownNameActionSelect(), IdentifierType.TownSign);
+        // The town's name sign, that shows the name, tapped: its target action opens the town name.
+        var board = GameManager.Scene.Ground.transform.Find("TownNameSign").gameObject;
+        var name = board.transform.Find("TownName").GetComponent<TextMesh>();
+        Assert.True(Town.RunFrames(() => name.text != ""));
+        var select = new TownNameActionSelect();
+        Assert.Equal(ActionState.RunAsDefault, select.UpdateTarget(new InputTarget { target = board, identity = board.GetComponent<Identity>() }));
+        select.Run();
         var sign = Opened<TownNameWidget>("TownName Widget");
         Assert.Equal("Signy", sign.uiInput.value);
 
@@ -299,6 +317,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         sign.uiInput.value = "Maple Hill";
         sign.OnClickOK();
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().Name == "Maple Hill" && player.Town.TownName == "Maple Hill"));
+        Assert.True(Town.RunFrames(() => name.text == "Maple Hill"));
     }
 
     [Fact]
@@ -482,8 +501,14 @@ public class ShopsTests : IClassFixture<LoginServer>
         Town.RunFrames(10);
         Assert.Equal(sent, server.Received<ArtifactItemBuyReq>().Length);
 
-        // Paid: the coins come for crystals, then the lamp is bought with them.
-        payment.OnOkClick();
+        // Paid: the OK's first tap asks to confirm the crystals (the double-tap guard) and buys nothing yet; the confirm's
+        // tap pays, the coins come for crystals, then the lamp is bought with them.
+        var ok = payment.transform.Find("Child/Count");
+        EventDelegate.Execute(ok.GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => ok.GetComponentInChildren<CrystalUseConfirmWidget>() != null));
+        Assert.Equal(crystal, Me.Money.Crystal);
+        Assert.True(payment.IsExpanded());
+        EventDelegate.Execute(ok.GetComponentInChildren<CrystalUseConfirmWidget>().transform.Find("Child/Msg").GetComponent<UIEventTrigger>().onClick);
         Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(9602) == 1 && Me.Money.Coin == 0 && !store.isRequetLock));
         Assert.True(Me.Money.Crystal < crystal);
     }
