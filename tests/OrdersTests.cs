@@ -298,6 +298,67 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Mission Widget") && Widgets.IsWidgetActive("Dweller Widget")));
     }
 
+    [Fact]
+    public void ADwellerMissionsBoxIsSuppliedFromItsWidgetThenTheMissionGivesItsReward()
+    {
+        var player = Town.Enter(server, 5216, "Mia");
+        var town = ManagerBase<DataManager>.Instance.GetTown();
+        var list = InviteDwellers(3101);
+        list.OnClickTab(list.tabs.Find("1").gameObject);
+        list.missionGrid.transform.Find("00").GetComponent<DwellerMissionIconSlot>().OnClickIcon();
+        var missions = Open<DwellerMissionWidget>("Dweller Mission Widget");
+        Assert.True(Town.RunFrames(() => missions.IsExpanded()));
+        var mission = town.DwellerMissions.Find(m => m.MissionRef == 3301);
+        var box = mission.MissionBoxList[0];
+        int exp = Me.Stat.Exp;
+
+        // The first mission's box of two teas tapped: its supply widget, the barn's two teas and a button of each count.
+        DwellerSupplyWidget OpenSupply()
+        {
+            EventDelegate.Execute(missions.missionGrid.GetChild(0).Find("Slots/Grid/1/Frame").GetComponent<UIEventTrigger>().onClick);
+            var widget = Open<DwellerSupplyWidget>("Dweller Supply Widget");
+            Assert.True(Town.RunFrames(() => widget.IsExpanded()));
+            return widget;
+        }
+        var supply = OpenSupply();
+        Assert.Equal("2", supply.itemView.Find("Count").GetComponent<UILabel>().text);
+        Assert.Equal("0/2", supply.gage.Find("Value").GetComponent<UILabel>().text);
+        Assert.False(supply.buttons.Find("5/Button").gameObject.activeSelf);
+        UIButton One(DwellerSupplyWidget widget) { return widget.buttons.Find("1/Button/BG").GetComponent<UIButton>(); }
+
+        // One tea supplied: it leaves the barn, pays its mission exp, and the box owes one.
+        EventDelegate.Execute(One(supply).onClick);
+        Assert.True(Town.RunFrames(() => box.RemainCount == 1 && Me.StuffStorage.FindItemByRefID(2303) == 1));
+        Assert.Equal("1/2", supply.gage.Find("Value").GetComponent<UILabel>().text);
+        Assert.True(Town.RunFrames(() => Me.Stat.Exp == exp + 4));
+
+        // The other tea gone meanwhile (the server's barn): the supply is refused as lacking, the client told to try again.
+        server.Stuff(player, 2303, -1);
+        int alerts = Resources.FindObjectsOfTypeAll<FloatingMessage>().Length;
+        EventDelegate.Execute(One(supply).onClick);
+        Assert.True(Town.RunFrames(() => Resources.FindObjectsOfTypeAll<FloatingMessage>().Length > alerts));
+        Assert.Equal(1, box.RemainCount);
+        Assert.Equal(1, player.Town.DwellerMissionList.Find(m => m.MissionRef == 3301).MissionBoxList[0].RemainCount);
+        EventDelegate.Execute(supply.transform.Find("Child/Close").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Supply Widget")));
+
+        // The tea back, the box is opened again and supplied in full: it is done, and the mission's reward button shows.
+        server.Stuff(player, 2303, 1);
+        supply = OpenSupply();
+        EventDelegate.Execute(One(supply).onClick);
+        Assert.True(Town.RunFrames(() => box.BoxState == QuavaRix.MissionBoxState.Closed && supply.transform.Find("Child/Complete").gameObject.activeSelf));
+        Assert.False(supply.buttons.gameObject.activeSelf);
+        EventDelegate.Execute(supply.transform.Find("Child/Close").GetComponent<UIButton>().onClick);
+        var reward = missions.missionGrid.GetChild(0).Find("On/Reward/Button");
+        Assert.True(Town.RunFrames(() => reward.gameObject.activeSelf));
+
+        // Its reward collected: the mission is closed, and its shoulder bag is in the bag of body accessories.
+        EventDelegate.Execute(reward.GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => mission.State == QuavaRix.MissionState.Closed));
+        Assert.True(Town.RunFrames(() => Me.ClothBagList.Exists(b => b.ItemList.Exists(i => i.EquipmentRef == 21101))));
+        Assert.Equal(QuavaRix.MissionState.Closed, player.Town.DwellerMissionList.Find(m => m.MissionRef == 3301).State);
+    }
+
     /// <summary>The Login Event Widget opened from the HUD's login event button, on this month's attendance.</summary>
     static LoginEventWidget OpenLoginEvents()
     {
@@ -507,10 +568,19 @@ public class OrdersTests : IClassFixture<LoginServer>
             Assert.True(Town.RunFrames(() => board.IsExpanded() && Me.Orders.Count == 2 && board.slotGrid.transform.childCount == 2));
 
             // The order delivered from its slot takes its goods from the barn; once the balloon is back, the board's
-            // tap collects its reward, the goods' coin, and the slot takes a new order.
+            // tap (the first time) or the hot-air balloon's (the second) collects its reward, the goods' coin, and the
+            // slot takes a new order.
             board.OnClickDeliver(board.slotGrid.transform.Find(slot).gameObject);
             Assert.True(Town.RunFrames(() => Me.GetDeliveredOrder() != null && Me.DeliveringOrder == null && UI.GetCurrentState() == UIState.Normal), "slot " + slot + " delivered");
-            TapBoard();
+            if (slot == "1")
+                TapBoard();
+            else
+            {
+                var balloon = GameManager.Scene.Ground.GetComponent<Ground>().hotAirBalloon.gameObject;
+                var action = new OrderBoardActionSelect();
+                Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = balloon, identity = balloon.GetComponent<Identity>() }));
+                action.Run();
+            }
             Assert.True(Town.RunFrames(() => Me.GetDeliveredOrder() == null), "slot " + slot + " collected");
         }
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));

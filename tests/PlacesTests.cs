@@ -55,6 +55,15 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.NotNull(menu.FindSlot(30001));
         Assert.NotNull(menu.FindSlot(30002));
 
+        // A slot held a while shows its prop's tooltip, the prop's name and description; let go, the tooltip goes.
+        var held = menu.FindSlot(30002).GetComponent<UIEventTrigger>();
+        EventDelegate.Execute(held.onPress);
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Tooltip Prop Action")));
+        var tooltip = WidgetManager.Instance.GetWidget<TooltipPropAction>("Tooltip Prop Action");
+        Assert.Equal("Lamp", tooltip.transform.Find("Child/Title").GetComponent<UILabel>().text);
+        EventDelegate.Execute(held.onRelease);
+        Assert.True(Town.RunFrames(() => !WidgetManager.Instance.IsWidgetActive("Tooltip Prop Action")));
+
         // A slot dragged up starts placing its prop under the finger: there the road, off the estate.
         UIManager.Instance.ChangeState(new UIStatePlaceOutdoor(30001, IdentifierType.FieldDeco, Center, 0, 0, 0));
         Town.RunFrames(3);
