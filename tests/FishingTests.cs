@@ -219,6 +219,13 @@ public class FishingTests : IClassFixture<LoginServer>
     /// middle of the screen reaches the pond's action.</summary>
     static PondFishingWidget TapPond()
     {
+        TapPondWater();
+        Assert.True(Town.RunFrames(() => Widget<PondFishingWidget>("Pond Fishing Widget") is PondFishingWidget w && w.IsExpanded()));
+        return Widget<PondFishingWidget>("Pond Fishing Widget");
+    }
+
+    static void TapPondWater()
+    {
         var pond = GameManager.Scene.Ground.GetComponent<Ground>().pond;
         var water = pond.transform.Find("TouchCollider").GetComponent<BoxCollider>();
         GameManager.Scene.CameraController.SetLookAtGround(water.transform.position - new Vector3(0f, 0f, water.size.z / 2 + 2f));
@@ -227,8 +234,6 @@ public class FishingTests : IClassFixture<LoginServer>
         var tap = new InputTarget { target = pond.gameObject, identity = pond.GetComponent<Identity>(), inputScreenPos = new Vector3(Screen.width / 2, Screen.height / 2) };
         Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(tap));
         action.Run();
-        Assert.True(Town.RunFrames(() => Widget<PondFishingWidget>("Pond Fishing Widget") is PondFishingWidget w && w.IsExpanded()));
-        return Widget<PondFishingWidget>("Pond Fishing Widget");
     }
 
     static bool Shown(PondFishingWidget widget, string path)
@@ -236,16 +241,49 @@ public class FishingTests : IClassFixture<LoginServer>
         return widget.transform.Find("Child/Current/NonReward/" + path).gameObject.activeInHierarchy;
     }
 
-    [Fact]
-    public void APondContestOpensFromTheHudAndAVisitorJoinsItForAToken()
+    /// <summary>A button of the Pond Fishing Widget tapped (a path under its Child).</summary>
+    static void Tap(PondFishingWidget widget, string path)
     {
-        // The owner opens the town's contest from the HUD, and plays in it.
+        EventDelegate.Execute(widget.transform.Find("Child/" + path).GetComponent<UIButton>().onClick);
+    }
+
+    /// <summary>A cast in the pond of the contest joined: the tap on the water walks the player to it and casts; the
+    /// fish bites, and the player holds the reel while the fish does not resist and lets go while it does, until the
+    /// fish is caught (in frames of a tenth of a second, to keep the test short). Returns the widgets' record of the
+    /// cast: the best catches the Best widget showed, and the rank board's rows.</summary>
+    static (string[] best, string[] board) CastInPond()
+    {
+        TapPondWater();
+        Assert.True(PlayerLoop.RunUntil(() => ManagerBase<UIManager>.Instance.GetUIStateBase() is UIStatePondFishing s && s.GetCastPayload() != null, 600, 0.1f),
+            "DIAG " + ManagerBase<UIManager>.Instance.GetCurrentState() + " " + PlayerHelper.GetPlayer().GetCurrentCharacterState() + " " + PlayerHelper.GetPlayer().transform.position);
+        var state = (UIStatePondFishing)ManagerBase<UIManager>.Instance.GetUIStateBase();
+        var bestWidget = Widget<PondFishingBestWidget>("Pond Fishing Best Widget");
+        var best = bestWidget.sizeSlot.Select(slot => slot.Find("Label-Value").GetComponent<UILabel>().text).ToArray();
+        var boardWidget = Widget<PondFishingRankBoardWidget>("Pond Fishing Rank Board Widget");
+        var board = Enumerable.Range(0, 3).Select(i => boardWidget.transform.Find("Child/" + i)).Where(row => row.gameObject.activeSelf)
+            .Select(row => row.Find("Info").GetComponent<UILabel>().text).ToArray();
+        var reel = Widget<PondFishingReelWidget>("Pond Fishing Reel Widget").transform.Find("Child/Base").GetComponent<UIEventTrigger>();
+        var rod = PlayerHelper.GetPlayer().pondFishingrod;
+        Assert.True(PlayerLoop.RunUntil(() => Widget<PondFishingHPWidget>("Pond Fishing HP Widget") is PondFishingHPWidget w && w.gameObject.activeInHierarchy, 600, 0.1f));
+        Assert.True(PlayerLoop.RunUntil(() =>
+        {
+            if (state.GetIsCatched())
+                return true;
+            EventDelegate.Execute(rod.GetFishObject().GetCurrentPondFishState() == E_POND_FISH_STATE.RESIST ? reel.onRelease : reel.onPress);
+            return false;
+        }, 1200, 0.1f));
+        Assert.True(PlayerLoop.RunUntil(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal, 600, 0.1f));
+        return (best, board);
+    }
+
+    [Fact]
+    public void APondContestOpensFromThePondAndAVisitorJoinsItForAToken()
+    {
+        // The owner opens the town's contest from the pond, and plays in it.
         Town.Enter(server, 19007, "Host");
-        Widget<MainHUDWidget>("Main HUD Widget").OnClickPondFishing();
-        Assert.True(Town.RunFrames(() => Widget<PondFishingWidget>("Pond Fishing Widget") is PondFishingWidget w && w.IsExpanded()));
-        var widget = Widget<PondFishingWidget>("Pond Fishing Widget");
+        var widget = TapPond();
         Assert.True(Shown(widget, "ButtonOn"));
-        widget.OnClickStart();
+        Tap(widget, "Current/NonReward/ButtonOn");
         var town = ManagerBase<DataManager>.Instance.GetTown();
         Assert.True(Town.RunFrames(() => town.IsPondFishingStarted() && town.IsJoinedPondFishing(19007)));
 
@@ -266,11 +304,75 @@ public class FishingTests : IClassFixture<LoginServer>
             Assert.Equal(tokens + "/5", widget.transform.Find("Child/Current/JoinCount/Count").GetComponent<UILabel>().text);
             if (tokens == 1)
             {
-                widget.OnClickJoin();
+                Tap(widget, "Current/NonReward/ButtonJoin");
                 Assert.True(Town.RunFrames(() => town.IsJoinedPondFishing(avatarId) && ManagerBase<DataManager>.Instance.GetMyAvatar().PondFishing.TokenCount == 0));
                 Assert.Equal(TownData.PondFishingContestJoinState.Joined, town.FishingContestJoinState);
             }
         }
         Assert.Equal(new long[] { 19007, 19008 }, server.PlayerOf(19007).Town.PondFishingContest.PlayerList.Select(p => p.PlayerId));
+    }
+
+    [Fact]
+    public void TwoCastsInThePondAreRecordedAndTheContestsRewardIsCollectedAtTheNextLogin()
+    {
+        var host = EnterSeasoned(19010, "Angela");
+        var widget = TapPond();
+        Tap(widget, "Current/NonReward/ButtonOn");
+        var town = ManagerBase<DataManager>.Instance.GetTown();
+        Assert.True(Town.RunFrames(() => town.IsPondFishingStarted() && town.IsJoinedPondFishing(19010)));
+
+        // Two casts: the pond's fish of the tables bite one after the other; each catch is recorded in the contest, and
+        // the next cast shows it among the best catches and on the rank board.
+        var record = server.PlayerOf(19010).Town.PondFishingContest.PlayerList.Single(p => p.PlayerId == 19010);
+        var first = CastInPond();
+        Assert.All(first.best, text => Assert.Equal(StringUtil.GetUIString("Unit_Kilogram", "- "), text));
+        Assert.Empty(first.board);
+        Assert.True(Town.RunFrames(() => town.FishingContest.MyRecord.FishSizeList.Contains(1500)));
+        Assert.Equal(new[] { 1500, 0, 0 }, record.FishSizeList.OrderByDescending(f => f));
+        Assert.Equal(1, record.Rank);
+        var second = CastInPond();
+        Assert.Equal(StringUtil.GetWeight(1.5f), second.best[0]);
+        Assert.Single(second.board);
+        Assert.Contains("Angela", second.board[0]);
+        Assert.True(Town.RunFrames(() => town.FishingContest.MyRecord.FishSizeList.Contains(2000)));
+        Assert.Equal(new[] { 2000, 1500, 0 }, record.FishSizeList.OrderByDescending(f => f));
+        Assert.Equal(3500, town.FishingContest.MyRecord.GetTotalWeight());
+
+        // The contest closes; at the next login the reward of the first rank is shown, and collecting it adds its fame
+        // and exp on both sides.
+        server.Advance(TimeSpan.FromMinutes(61));
+        var me = host.Avatar;
+        long fame = me.AvatarFame.FamePoint;
+        var (level, exp) = (me.AvatarLevel.Level, me.AvatarLevel.Exp);
+        Town.Login(19010);
+        Assert.True(Town.RunFrames(() => Widget<PondFishingWidget>("Pond Fishing Widget") is PondFishingWidget w && w.IsExpanded()
+            && w.transform.Find("Child/Current/Reward").gameObject.activeInHierarchy));
+        widget = Widget<PondFishingWidget>("Pond Fishing Widget");
+        town = ManagerBase<DataManager>.Instance.GetTown();
+        Assert.Equal(TownData.PondFishingContestJoinState.HasReward, town.FishingContestJoinState);
+        Assert.Equal(1, town.FishingContestReward.Rank);
+        Assert.Equal("50", widget.transform.Find("Child/Current/Reward/RewardFame/Count").GetComponent<UILabel>().text);
+        Assert.Equal("300", widget.transform.Find("Child/Current/Reward/RewardExp/Count").GetComponent<UILabel>().text);
+        Tap(widget, "Current/Reward/Button");
+        var client = ManagerBase<DataManager>.Instance.GetMyAvatar();
+        Assert.True(Town.RunFrames(() => client.AvatarFame.FamePoint == fame + 50 && town.FishingContestJoinState == TownData.PondFishingContestJoinState.NotJoined));
+        Assert.Equal(fame + 50, me.AvatarFame.FamePoint);
+        Assert.True(record.Rewarded);
+        Assert.NotEqual((level, exp), (me.AvatarLevel.Level, me.AvatarLevel.Exp));
+        Assert.True(Town.RunFrames(() => client.Level == me.AvatarLevel.Level && client.Stat.Exp == me.AvatarLevel.Exp));
+
+        // A player who joined no contest: its login after the close brings no reward, and the pond offers none.
+        var guest = Town.Enter(server, 19011, "Bystander");
+        long guestFame = guest.Avatar.AvatarFame.FamePoint;
+        SceneHelper.LeaveTown(19010);
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 19010 && ManagerBase<DataManager>.Instance.townLoadFinished
+            && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        town = ManagerBase<DataManager>.Instance.GetTown();
+        widget = TapPond();
+        Assert.Equal(TownData.PondFishingContestJoinState.NotJoined, town.FishingContestJoinState);
+        Assert.Null(town.FishingContestReward);
+        Assert.False(widget.transform.Find("Child/Current/Reward").gameObject.activeInHierarchy);
+        Assert.Equal(guestFame, guest.Avatar.AvatarFame.FamePoint);
+        Assert.Equal(guestFame, ManagerBase<DataManager>.Instance.GetMyAvatar().AvatarFame.FamePoint);
     }
 }

@@ -18,6 +18,34 @@ public partial class GameServer
         return new PondFishingPlayer { PlayerId = player.AvatarId, Nickname = player.Nickname, FishSizeList = new List<int> { 0, 0, 0 } };
     }
 
+    /// <summary>Each player's last cast in the pond: how many it made, and the fish that bit (none once its play ended).</summary>
+    readonly Dictionary<long, (int Count, int FishRef, int FishSize)> pondCasts = new Dictionary<long, (int, int, int)>();
+
+    /// <summary>The reward row of a rank of the pond contest: the first whose order reaches the rank (none for no rank).</summary>
+    QuavaRix.Blueprint.PondFishingReward RewardOf(int rank)
+    {
+        return rank <= 0 ? null : Tables.PondFishingReward.Records.Values.Where(r => r.RewardOrder >= rank).OrderBy(r => r.RewardOrder).FirstOrDefault();
+    }
+
+    /// <summary>Ranks the contest's players who caught a fish by the weight of their three best (the first to join
+    /// first among equals), with the fame of their rank's reward row; the changes of rank.</summary>
+    List<PondFishingContestChangeBase> RankContest(PondFishingContest contest)
+    {
+        var changes = new List<PondFishingContestChangeBase>();
+        var ranked = contest.PlayerList.Where(p => p.FishSizeList.Sum() > 0).OrderByDescending(p => p.FishSizeList.Sum()).ToList();
+        foreach (var p in contest.PlayerList)
+        {
+            int rank = ranked.IndexOf(p) + 1;
+            int fame = RewardOf(rank)?.RewardFame ?? 0;
+            if (p.Rank == rank && p.RewardFame == fame)
+                continue;
+            p.Rank = rank;
+            p.RewardFame = fame;
+            changes.Add(new PondFishingContestChangeBase { PondFishingContestChangePlayerRank = new PondFishingContestChangePlayerRank { PlayerId = p.PlayerId, Rank = rank, RewardFame = fame } });
+        }
+        return changes;
+    }
+
     int ConstantOf(QuavaRix.Blueprint.ConstantType type)
     {
         var row = Tables.Constant[type];
@@ -94,9 +122,9 @@ public partial class GameServer
             var contest = player.Town.PondFishingContest;
             if (VisitedTown(player) != player)
                 return new PondFishingContestOpenAck { Result = PondFishingContestResult.BadTownId };
-            if (contest != null && (contest.WillCloseAt > DateTime.Now || contest.WillNextOpenAt > DateTime.Now))
+            if (contest != null && (contest.WillCloseAt > Now || contest.WillNextOpenAt > Now))
                 return new PondFishingContestOpenAck { Result = PondFishingContestResult.AlreadyOpened };
-            var closeAt = DateTime.Now.AddMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.PondFishingPlayTimeMinute));
+            var closeAt = Now.AddMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.PondFishingPlayTimeMinute));
             player.Town.PondFishingContest = contest = new PondFishingContest { WillCloseAt = closeAt,
                 WillNextOpenAt = closeAt.AddMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.PondFishingWaitTimeMinute)), PlayerList = new List<PondFishingPlayer> { ContestPlayer(player) } };
             return new PondFishingContestOpenAck
@@ -111,7 +139,7 @@ public partial class GameServer
         {
             var contest = VisitedTown(player).Town.PondFishingContest;
             var tokens = player.Avatar.AvatarPondFishing;
-            if (contest == null || contest.WillCloseAt <= DateTime.Now)
+            if (contest == null || contest.WillCloseAt <= Now)
                 return new PondFishingContestJoinAck { Result = PondFishingContestResult.NotOpened };
             if (contest.PlayerList.Any(p => p.PlayerId == player.AvatarId))
                 return new PondFishingContestJoinAck { Result = PondFishingContestResult.AlreadyJoined };
@@ -127,6 +155,110 @@ public partial class GameServer
                 Result = PondFishingContestResult.Success,
                 PondFishingContestChangeList = new List<PondFishingContestChangeBase> { new PondFishingContestChangeBase { PondFishingContestChangePlayerJoin = new PondFishingContestChangePlayerJoin { Player = joined } } },
                 PondFishingChangeList = new List<PondFishingChangeBase> { new PondFishingChangeBase { PondFishingChangeToken = new PondFishingChangeToken { TokenCount = tokens.TokenCount, TokenLastUpdateAt = tokens.TokenLastUpdateAt } } },
+            };
+        });
+
+        // A cast in the pond of the contest the player joined (in the town it is in): the fish that bites is the pond's
+        // (a river fish of the tables), one after the other cast by cast, its size by its rarity; the end of the play
+        // must name it.
+        On<PondFishingPlayBeginReq>((player, req) =>
+        {
+            var contest = VisitedTown(player).Town.PondFishingContest;
+            if (contest == null || contest.WillCloseAt <= Now)
+                return new PondFishingPlayBeginAck { Result = PondFishingContestResult.NotOpened };
+            if (!contest.PlayerList.Any(p => p.PlayerId == player.AvatarId))
+                return new PondFishingPlayBeginAck { Result = PondFishingContestResult.NotJoined };
+            var fishes = Tables.Fish.Records.Values.Where(f => f.Habitat == FishHabitat.River).OrderBy(f => f.ID).ToList();
+            if (fishes.Count == 0)
+                return new PondFishingPlayBeginAck { Result = PondFishingContestResult.BadPondFishData };
+            pondCasts.TryGetValue(player.AvatarId, out var last);
+            var fish = fishes[(last.Count) % fishes.Count];
+            pondCasts[player.AvatarId] = (last.Count + 1, fish.ID, 1000 + 500 * fish.FishRarity);
+            return new PondFishingPlayBeginAck { Result = PondFishingContestResult.Success, FishRef = fish.ID, FishSize = 1000 + 500 * fish.FishRarity };
+        });
+
+        // The play's end: a catch of the fish that bit goes into the player's three best of the contest (in place of the
+        // smallest), and the players are ranked again; a miss records nothing.
+        On<PondFishingPlayEndReq>((player, req) =>
+        {
+            var contest = VisitedTown(player).Town.PondFishingContest;
+            if (contest == null || contest.WillCloseAt <= Now)
+                return new PondFishingPlayEndAck { Result = PondFishingContestResult.NotOpened };
+            var record = contest.PlayerList.FirstOrDefault(p => p.PlayerId == player.AvatarId);
+            if (record == null)
+                return new PondFishingPlayEndAck { Result = PondFishingContestResult.NotJoined };
+            if (!pondCasts.TryGetValue(player.AvatarId, out var cast) || cast.FishRef != req.FishRef || cast.FishSize != req.FishSize)
+                return new PondFishingPlayEndAck { Result = PondFishingContestResult.BadPlayFish };
+            pondCasts[player.AvatarId] = (cast.Count, 0, 0);
+            if (req.PlayResult != PondFishingPlayResult.Catch)
+                return new PondFishingPlayEndAck { Result = PondFishingContestResult.Success };
+            int smallest = record.FishSizeList.IndexOf(record.FishSizeList.Min());
+            record.FishSizeList[smallest] = req.FishSize;
+            var changes = new List<PondFishingContestChangeBase> { new PondFishingContestChangeBase { PondFishingContestChangePlayerRecord = new PondFishingContestChangePlayerRecord { PlayerId = player.AvatarId, FishSize = req.FishSize } } };
+            changes.AddRange(RankContest(contest));
+            return new PondFishingPlayEndAck { Result = PondFishingContestResult.Success, PondFishingContestChangeList = changes };
+        });
+
+        // A token now, while the player waits for the next: for the crystals of the time left (the time cost rows).
+        On<PondFishingTokenAddNowReq>((player, req) =>
+        {
+            var tokens = player.Avatar.AvatarPondFishing;
+            var nextAt = tokens.TokenLastUpdateAt.AddMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.PondFishingTokenCoolTimeMinute));
+            if (tokens.TokenCount >= ConstantOf(QuavaRix.Blueprint.ConstantType.PondFishingTokenCountMax) || nextAt <= Now)
+                return new PondFishingTokenAddNowAck { Result = PondFishingContestResult.BadTokenCount };
+            double minutes = (nextAt - Now).TotalMinutes, lastMinutes = 0;
+            int cost = -1;
+            foreach (var row in Tables.TimeCost.Records.Values.OrderBy(r => r.PondFishingTokenTime))
+            {
+                if (cost < 0 && lastMinutes < minutes && minutes <= row.PondFishingTokenTime)
+                    cost = row.Crystal;
+                lastMinutes = row.PondFishingTokenTime;
+            }
+            if (cost < 0 || req.CostCrystal != cost || player.Avatar.AvatarMoney.Crystal < cost)
+                return new PondFishingTokenAddNowAck { Result = PondFishingContestResult.BadAvatarPondFishing };
+            tokens.TokenCount++;
+            tokens.TokenLastUpdateAt = Now;
+            return new PondFishingTokenAddNowAck
+            {
+                Result = PondFishingContestResult.Success,
+                PondFishingChangeList = new List<PondFishingChangeBase> { new PondFishingChangeBase { PondFishingChangeToken = new PondFishingChangeToken { TokenCount = tokens.TokenCount, TokenLastUpdateAt = tokens.TokenLastUpdateAt } } },
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+            };
+        });
+
+        // Once the contest of the town the player is in has closed: the player's rank and its reward row, while not
+        // collected (none for a player who did not join or caught nothing).
+        On<PondFishingContestRewardInfoReq>((player, req) =>
+        {
+            var contest = VisitedTown(player).Town.PondFishingContest;
+            if (contest != null && contest.WillCloseAt > Now)
+                return new PondFishingContestRewardInfoAck { Result = PondFishingContestResult.NotClosed };
+            var record = contest?.PlayerList.FirstOrDefault(p => p.PlayerId == player.AvatarId);
+            var row = record == null || record.Rewarded ? null : RewardOf(record.Rank);
+            return new PondFishingContestRewardInfoAck { Result = PondFishingContestResult.Success,
+                Reward = row == null ? null : new AvatarPondFishingContestReward { Rank = record.Rank, RewardFame = row.RewardFame, RewardExp = row.RewardExp } };
+        });
+
+        // The reward collected: its fame and exp to the player, once.
+        On<PondFishingContestRewardCollectReq>((player, req) =>
+        {
+            var contest = VisitedTown(player).Town.PondFishingContest;
+            if (contest != null && contest.WillCloseAt > Now)
+                return new PondFishingContestRewardCollectAck { Result = PondFishingContestResult.NotClosed };
+            var record = contest?.PlayerList.FirstOrDefault(p => p.PlayerId == player.AvatarId);
+            if (record == null)
+                return new PondFishingContestRewardCollectAck { Result = PondFishingContestResult.NotJoined };
+            var row = RewardOf(record.Rank);
+            if (record.Rewarded || row == null)
+                return new PondFishingContestRewardCollectAck { Result = PondFishingContestResult.BadReward };
+            record.Rewarded = true;
+            var fame = player.Avatar.AvatarFame;
+            fame.FamePoint += row.RewardFame;
+            return new PondFishingContestRewardCollectAck
+            {
+                Result = PondFishingContestResult.Success,
+                FameChangeList = new List<FameChangeBase> { new FameChangeBase { FameChangePoint = new FameChangePoint { NewFamePoint = (int)fame.FamePoint, DeltaFamePoint = row.RewardFame } } },
+                LevelChangeList = Exp(player, row.RewardExp),
             };
         });
 

@@ -187,9 +187,10 @@ namespace UnityEngine
                 if (go.m_Destroyed || !go.activeInHierarchy) continue;
                 if (name.Contains("/"))
                 {
+                    // A path that starts with "/" starts at a root object; any other starts at an object of any depth.
                     string path = name.TrimStart('/');
                     int slash = path.IndexOf('/');
-                    if (go.m_Transform.m_Parent == null && go.name == path.Substring(0, slash))
+                    if ((go.m_Transform.m_Parent == null || name[0] != '/') && go.name == path.Substring(0, slash))
                     {
                         var t = go.m_Transform.Find(path.Substring(slash + 1));
                         if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;

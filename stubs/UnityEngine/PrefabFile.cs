@@ -42,12 +42,17 @@ namespace UnityEngine
                 string rest = line.Substring(colon + 2).Trim();
                 if (rest.Contains("=")) fields.Add((go, rest, file));
                 else
-                    foreach (var script in rest.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    var scripts = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    for (int i = 0; i < scripts.Length; i++)
                     {
+                        string script = scripts[i];
                         var type = FindType(script);
                         if (type == null || !typeof(Component).IsAssignableFrom(type)) Debug.LogWarning("The referenced script (" + script + ") on " + go.name + " is missing!");
-                        else if (go.GetComponent(type) == null) go.AddComponent(type);
+                        // A script named twice on a line is held twice by its object (e.g. two bars on one object).
+                        else if (Array.FindAll(go.GetComponents<Component>(), c => type.IsInstanceOfType(c)).Length < Array.FindAll(scripts[..(i + 1)], n => n == script).Length) go.AddComponent(type);
                     }
+                }
             }
             // Values after every object and script, so that a reference may point at any of them.
             foreach (var (go, assignment, source) in fields)

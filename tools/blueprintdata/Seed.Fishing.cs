@@ -33,9 +33,9 @@ static partial class Program
         t.FishingGrade.Records[1] = new FishingGrade { Grade = 1, GoalValue = 3000, RewardValue = 10, FishNibbleTime = 2f, FishPullTime = 2f };
         t.FishingGrade.Records[2] = new FishingGrade { Grade = 2, GoalValue = 10000, RewardValue = 20, FishNibbleTime = 2f, FishPullTime = 2f };
 
-        // The rods: the sea rod that casting equips (21015) and the pond's rod.
+        // The rods: the sea rod that casting equips (21015) and the pond's rod that its states equip (21017).
         t.Equipment.Records[21015] = new Equipment { ID = 21015, Name = "fishrod1", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "fishrod", LevLimit = 1, BundleNumber = -1 };
-        t.Equipment.Records[21016] = new Equipment { ID = 21016, Name = "fishrod2", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "fishrod", LevLimit = 1, BundleNumber = -1 };
+        t.Equipment.Records[21017] = new Equipment { ID = 21017, Name = "fishrod2", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "fishrod", LevLimit = 1, BundleNumber = -1 };
 
         // The aquarium a new town holds, with tanks of two fish each (a third overflows).
         t.Aquarium.Records[1] = new Aquarium { ID = 1, GroupID = 1, Exterior = "Aquarium_01", Interior = "Aquarium_01_Interior", Area = new QuavaRix.GrSize { Width = 4, Height = 4 },
@@ -57,6 +57,16 @@ static partial class Program
         t.ActionPermit.Records[(int)PermitActionType.PondFishing] = new ActionPermit { No = (int)PermitActionType.PondFishing, Action = PermitActionType.PondFishing, Level = 1 };
         foreach (var c in new (ConstantType, string)[] { (ConstantType.PondFishingPlayTimeMinute, "60"), (ConstantType.PondFishingWaitTimeMinute, "1440") })
             t.Constant.Records[c.Item1] = new Constant { ID = c.Item1, Value = c.Item2 };
+        // The contest's rewards: a row for each of the first three ranks and one for the ranks after, up to the 20th.
+        foreach (var r in new (int, int, int)[] { (1, 300, 50), (2, 200, 30), (3, 100, 20), (20, 50, 10) })
+            t.PondFishingReward.Records[r.Item1] = new PondFishingReward { RewardOrder = r.Item1, RewardExp = r.Item2, RewardFame = r.Item3 };
+        // The crystals of a token now, by the minutes left until the next (the time cost rows' pond column).
+        foreach (var c in new (int, int, int)[] { (1, 10, 1), (2, 30, 2) })
+        {
+            if (!t.TimeCost.Records.TryGetValue(c.Item1, out var cost))
+                t.TimeCost.Records[c.Item1] = cost = new TimeCost { Crystal = c.Item3 };
+            cost.PondFishingTokenTime = c.Item2;
+        }
 
         // The road shop: four slots of eight, up to ten of an item a slot.
         t.ActionPermit.Records[(int)PermitActionType.RoadShop] = new ActionPermit { No = (int)PermitActionType.RoadShop, Action = PermitActionType.RoadShop, Level = 1 };
