@@ -248,14 +248,13 @@ public class FishingTests : IClassFixture<LoginServer>
     }
 
     /// <summary>A cast in the pond of the contest joined: the tap on the water walks the player to it and casts; the
-    /// fish bites, and the player holds the reel while the fish does not resist and lets go while it does, until the
-    /// fish is caught (in frames of a tenth of a second, to keep the test short). Returns the widgets' record of the
-    /// cast: the best catches the Best widget showed, and the rank board's rows.</summary>
-    static (string[] best, string[] board) CastInPond()
+    /// fish bites, and the player holds the reel while the fish does not resist and lets go while it does (or, hasty,
+    /// holds it throughout), until the play ends (in frames of a tenth of a second, to keep the test short). Returns the
+    /// widgets' record of the cast: the best catches the Best widget showed, the rank board's rows, and the catch.</summary>
+    static (string[] best, string[] board, bool caught) CastInPond(bool hasty = false)
     {
         TapPondWater();
-        Assert.True(PlayerLoop.RunUntil(() => ManagerBase<UIManager>.Instance.GetUIStateBase() is UIStatePondFishing s && s.GetCastPayload() != null, 600, 0.1f),
-            "DIAG " + ManagerBase<UIManager>.Instance.GetCurrentState() + " " + PlayerHelper.GetPlayer().GetCurrentCharacterState() + " " + PlayerHelper.GetPlayer().transform.position);
+        Assert.True(PlayerLoop.RunUntil(() => ManagerBase<UIManager>.Instance.GetUIStateBase() is UIStatePondFishing s && s.GetCastPayload() != null, 600, 0.1f));
         var state = (UIStatePondFishing)ManagerBase<UIManager>.Instance.GetUIStateBase();
         var bestWidget = Widget<PondFishingBestWidget>("Pond Fishing Best Widget");
         var best = bestWidget.sizeSlot.Select(slot => slot.Find("Label-Value").GetComponent<UILabel>().text).ToArray();
@@ -267,13 +266,13 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.True(PlayerLoop.RunUntil(() => Widget<PondFishingHPWidget>("Pond Fishing HP Widget") is PondFishingHPWidget w && w.gameObject.activeInHierarchy, 600, 0.1f));
         Assert.True(PlayerLoop.RunUntil(() =>
         {
-            if (state.GetIsCatched())
+            if (ManagerBase<UIManager>.Instance.GetUIStateBase() != state || state.GetIsCatched())
                 return true;
-            EventDelegate.Execute(rod.GetFishObject().GetCurrentPondFishState() == E_POND_FISH_STATE.RESIST ? reel.onRelease : reel.onPress);
+            EventDelegate.Execute(!hasty && rod.GetFishObject().GetCurrentPondFishState() == E_POND_FISH_STATE.RESIST ? reel.onRelease : reel.onPress);
             return false;
         }, 1200, 0.1f));
         Assert.True(PlayerLoop.RunUntil(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal, 600, 0.1f));
-        return (best, board);
+        return (best, board, state.GetIsCatched());
     }
 
     [Fact]
@@ -325,12 +324,14 @@ public class FishingTests : IClassFixture<LoginServer>
         // the next cast shows it among the best catches and on the rank board.
         var record = server.PlayerOf(19010).Town.PondFishingContest.PlayerList.Single(p => p.PlayerId == 19010);
         var first = CastInPond();
+        Assert.True(first.caught);
         Assert.All(first.best, text => Assert.Equal(StringUtil.GetUIString("Unit_Kilogram", "- "), text));
         Assert.Empty(first.board);
         Assert.True(Town.RunFrames(() => town.FishingContest.MyRecord.FishSizeList.Contains(1500)));
         Assert.Equal(new[] { 1500, 0, 0 }, record.FishSizeList.OrderByDescending(f => f));
         Assert.Equal(1, record.Rank);
         var second = CastInPond();
+        Assert.True(second.caught);
         Assert.Equal(StringUtil.GetWeight(1.5f), second.best[0]);
         Assert.Single(second.board);
         Assert.Contains("Angela", second.board[0]);
@@ -374,5 +375,24 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.False(widget.transform.Find("Child/Current/Reward").gameObject.activeInHierarchy);
         Assert.Equal(guestFame, guest.Avatar.AvatarFame.FamePoint);
         Assert.Equal(guestFame, ManagerBase<DataManager>.Instance.GetMyAvatar().AvatarFame.FamePoint);
+    }
+
+    [Fact]
+    public void AReelHeldWhileTheFishResistsBreaksTheLineAndTheContestRecordsNothing()
+    {
+        EnterSeasoned(19012, "Hasty");
+        Tap(TapPond(), "Current/NonReward/ButtonOn");
+        var town = ManagerBase<DataManager>.Instance.GetTown();
+        Assert.True(Town.RunFrames(() => town.IsPondFishingStarted() && town.IsJoinedPondFishing(19012)));
+
+        // The line's tension reaches its end: the fish gets away, and the miss is reported; nothing is recorded.
+        int misses = server.Received<PondFishingPlayEndReq>().Count(r => r.PlayResult == PondFishingPlayResult.Miss);
+        Assert.False(CastInPond(hasty: true).caught);
+        Assert.True(Town.RunFrames(() => server.Received<PondFishingPlayEndReq>().Count(r => r.PlayResult == PondFishingPlayResult.Miss) == misses + 1));
+        Town.RunFrames(5);
+        var record = server.PlayerOf(19012).Town.PondFishingContest.PlayerList.Single(p => p.PlayerId == 19012);
+        Assert.Equal(new[] { 0, 0, 0 }, record.FishSizeList);
+        Assert.Equal(0, record.Rank);
+        Assert.Equal(0, town.FishingContest.MyRecord.GetTotalWeight());
     }
 }

@@ -59,6 +59,8 @@ public partial class GameServer
             Stuff(p, 20219, 3);
             Stuff(p, 20220, 3);
             // The guide book holds one fish already (an empty list is not written on the wire).
+            // The first fishing grade, with no fish weighed yet and none of its rewards taken.
+            p.Avatar.AvatarFishingGrade = new AvatarFishingGrade { Grade = Tables.FishingGrade.Records.Keys.DefaultIfEmpty(1).Min(), RewardGrade = Tables.FishingGrade.Records.Keys.DefaultIfEmpty(1).Min() };
             p.Town.FishBook = new FishBook { FishBookItemList = new List<FishBookItem> { new FishBookItem { FishRef = 30001, SizeGrade1 = 900 } } };
             p.Town.RoadShop = new QuavaRix.RoadShop { Capacity = 4, RoadShopItemList = new List<RoadShopItem>(), CanAdvertAt = DateTime.Now };
             // Two shellfish on the beach, there since before the login.

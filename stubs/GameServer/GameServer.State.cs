@@ -83,7 +83,7 @@ public partial class GameServer
         avatar.FarmWaterBucketInfo = new FarmWaterBucketInfo { FarmWaterBucketCount = 3, FarmWaterBucketLastUpdateAt = now };
         avatar.AquariumFishFeedInfo = new AquariumFishFeedInfo { AquariumFishFeedCount = 3, AquariumFishFeedLastUpdateAt = now };
         avatar.HandInfo = new AvatarSpecialtyMakerHandInfo { HandCount = 3, LastUpdateAt = now };
-        avatar.AvatarPondFishing = new AvatarPondFishing { TokenCount = 5, TokenLastUpdateAt = now };
+        avatar.AvatarPondFishing = new AvatarPondFishing { TokenCount = 5, TokenLastUpdateAt = Now };
 
         var town = p.Town;
         var house = Tables.House.Records.Values.OrderBy(h => h.ID).FirstOrDefault();
