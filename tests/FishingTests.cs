@@ -276,7 +276,7 @@ public class FishingTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void APondContestOpensFromThePondAndAVisitorJoinsItForAToken()
+    public void APondContestOpensFromThePondAndAVisitorJoinsItForATokenOrBuysOneForCrystals()
     {
         // The owner opens the town's contest from the pond, and plays in it.
         Town.Enter(server, 19007, "Host");
@@ -306,6 +306,19 @@ public class FishingTests : IClassFixture<LoginServer>
                 Tap(widget, "Current/NonReward/ButtonJoin");
                 Assert.True(Town.RunFrames(() => town.IsJoinedPondFishing(avatarId) && ManagerBase<DataManager>.Instance.GetMyAvatar().PondFishing.TokenCount == 0));
                 Assert.Equal(TownData.PondFishingContestJoinState.Joined, town.FishingContestJoinState);
+            }
+            else
+            {
+                // With none left, a token now for the crystals of the time until the next (a time cost row): the join
+                // is offered.
+                var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+                int crystals = me.Money.Crystal;
+                Assert.True(Town.RunFrames(() => widget.transform.Find("Child/Current/JoinCount/Crystal").gameObject.activeInHierarchy));
+                Assert.Equal("2", widget.transform.Find("Child/Current/JoinCount/Crystal/Value").GetComponent<UILabel>().text);
+                Tap(widget, "Current/JoinCount/Crystal");
+                Assert.True(Town.RunFrames(() => me.PondFishing.TokenCount == 1 && me.Money.Crystal == crystals - 2 && Shown(widget, "ButtonJoin")));
+                Assert.Equal(1, server.PlayerOf(avatarId).Avatar.AvatarPondFishing.TokenCount);
+                Assert.Equal(crystals - 2, server.PlayerOf(avatarId).Avatar.AvatarMoney.Crystal);
             }
         }
         Assert.Equal(new long[] { 19007, 19008 }, server.PlayerOf(19007).Town.PondFishingContest.PlayerList.Select(p => p.PlayerId));

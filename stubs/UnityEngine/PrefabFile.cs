@@ -1,6 +1,7 @@
 // Stand-in for the game engine's prefab assets: a prefab ships as a plain text file (data/**/<name>.prefab) that is
 // built here as the engine builds a prefab, without art. One line an entry; "#" starts a comment:
 //   <path>: <Script> <Script> ...        the object at path (made as needed; "." is the root) with these scripts
+//                                        (a script named twice on the line is held twice)
 //   <path>: <Script>.<member> = <value>  a serialized field (or property) of a script on that object; the script
 //                                        "GameObject" sets the object's own active, tag and layer
 // A value is @<path> (an object of this prefab: the GameObject, or its component of the field's type),
@@ -49,7 +50,6 @@ namespace UnityEngine
                         string script = scripts[i];
                         var type = FindType(script);
                         if (type == null || !typeof(Component).IsAssignableFrom(type)) Debug.LogWarning("The referenced script (" + script + ") on " + go.name + " is missing!");
-                        // A script named twice on a line is held twice by its object (e.g. two bars on one object).
                         else if (Array.FindAll(go.GetComponents<Component>(), c => type.IsInstanceOfType(c)).Length < Array.FindAll(scripts[..(i + 1)], n => n == script).Length) go.AddComponent(type);
                     }
                 }
