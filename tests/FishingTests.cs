@@ -388,10 +388,12 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.False(widget.transform.Find("Child/Current/Reward").gameObject.activeInHierarchy);
         Assert.Equal(guestFame, guest.Avatar.AvatarFame.FamePoint);
         Assert.Equal(guestFame, ManagerBase<DataManager>.Instance.GetMyAvatar().AvatarFame.FamePoint);
+        // The stand-in's clock set back, for the tests after this one (each logs in afresh, at the clock's time).
+        server.Advance(TimeSpan.FromMinutes(-61));
     }
 
     [Fact]
-    public void AReelHeldWhileTheFishResistsBreaksTheLineAndTheContestRecordsNothing()
+    public void AReelHeldWhileTheFishResistsBreaksTheLineAndNoCatchHasNoReward()
     {
         EnterSeasoned(19012, "Hasty");
         Tap(TapPond(), "Current/NonReward/ButtonOn");
@@ -407,5 +409,18 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.Equal(new[] { 0, 0, 0 }, record.FishSizeList);
         Assert.Equal(0, record.Rank);
         Assert.Equal(0, town.FishingContest.MyRecord.GetTotalWeight());
+
+        // The contest closes with no catch of the player: the next login asks for its reward, and there is none.
+        server.Advance(TimeSpan.FromMinutes(61));
+        int asked = server.Received<PondFishingContestRewardInfoReq>().Length;
+        Town.Login(19012);
+        Town.Ready();
+        Assert.True(Town.RunFrames(() => server.Received<PondFishingContestRewardInfoReq>().Length == asked + 1));
+        Town.RunFrames(5);
+        town = ManagerBase<DataManager>.Instance.GetTown();
+        Assert.Equal(TownData.PondFishingContestJoinState.NotJoined, town.FishingContestJoinState);
+        Assert.Null(town.FishingContestReward);
+        Assert.False(ManagerBase<WidgetManager>.Instance.IsWidgetActive("Pond Fishing Widget"));
+        server.Advance(TimeSpan.FromMinutes(-61));
     }
 }
