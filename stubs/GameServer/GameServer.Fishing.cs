@@ -58,9 +58,9 @@ public partial class GameServer
         {
             Stuff(p, 20219, 3);
             Stuff(p, 20220, 3);
-            // The guide book holds one fish already (an empty list is not written on the wire).
             // The first fishing grade, with no fish weighed yet and none of its rewards taken.
             p.Avatar.AvatarFishingGrade = new AvatarFishingGrade { Grade = Tables.FishingGrade.Records.Keys.DefaultIfEmpty(1).Min(), RewardGrade = Tables.FishingGrade.Records.Keys.DefaultIfEmpty(1).Min() };
+            // The guide book holds one fish already (an empty list is not written on the wire).
             p.Town.FishBook = new FishBook { FishBookItemList = new List<FishBookItem> { new FishBookItem { FishRef = 30001, SizeGrade1 = 900 } } };
             p.Town.RoadShop = new QuavaRix.RoadShop { Capacity = 4, RoadShopItemList = new List<RoadShopItem>(), CanAdvertAt = DateTime.Now };
             // Two shellfish on the beach, there since before the login.
@@ -174,9 +174,9 @@ public partial class GameServer
             if (fishes.Count == 0)
                 return new PondFishingPlayBeginAck { Result = PondFishingContestResult.BadPondFishData };
             pondCasts.TryGetValue(player.AvatarId, out var last);
-            var fish = fishes[(last.Count) % fishes.Count];
+            var fish = fishes[last.Count % fishes.Count];
             pondCasts[player.AvatarId] = (last.Count + 1, fish.ID, 1000 + 500 * fish.FishRarity);
-            return new PondFishingPlayBeginAck { Result = PondFishingContestResult.Success, FishRef = fish.ID, FishSize = 1000 + 500 * fish.FishRarity };
+            return new PondFishingPlayBeginAck { Result = PondFishingContestResult.Success, FishRef = fish.ID, FishSize = pondCasts[player.AvatarId].FishSize };
         });
 
         // The play's end: a catch of the fish that bit goes into the player's three best of the contest (in place of the
@@ -241,7 +241,8 @@ public partial class GameServer
                 Reward = row == null ? null : new AvatarPondFishingContestReward { Rank = record.Rank, RewardFame = row.RewardFame, RewardExp = row.RewardExp } };
         });
 
-        // The reward collected: its fame and exp to the player, once.
+        // The reward collected: its fame and exp to the player, once (fame past its row's up score moves the player's fame
+        // to the next row).
         On<PondFishingContestRewardCollectReq>((player, req) =>
         {
             var contest = VisitedTown(player).Town.PondFishingContest;
@@ -255,11 +256,16 @@ public partial class GameServer
                 return new PondFishingContestRewardCollectAck { Result = PondFishingContestResult.BadReward };
             record.Rewarded = true;
             var fame = player.Avatar.AvatarFame;
+            int oldFame = fame.FameRef;
             fame.FamePoint += row.RewardFame;
+            while (Tables.Fame[fame.FameRef] != null && Tables.Fame[fame.FameRef + 1] != null && fame.FamePoint >= Tables.Fame[fame.FameRef].UpScore)
+                fame.FameRef++;
             return new PondFishingContestRewardCollectAck
             {
                 Result = PondFishingContestResult.Success,
-                FameChangeList = new List<FameChangeBase> { new FameChangeBase { FameChangePoint = new FameChangePoint { NewFamePoint = (int)fame.FamePoint, DeltaFamePoint = row.RewardFame } } },
+                FameChangeList = new List<FameChangeBase> { fame.FameRef != oldFame
+                    ? new FameChangeBase { FameChangeFame = new FameChangeFame { OldFameRef = oldFame, NewFameRef = fame.FameRef, NewFamePoint = (int)fame.FamePoint } }
+                    : new FameChangeBase { FameChangePoint = new FameChangePoint { NewFamePoint = (int)fame.FamePoint, DeltaFamePoint = row.RewardFame } } },
                 LevelChangeList = Exp(player, row.RewardExp),
             };
         });
