@@ -33,8 +33,10 @@ static partial class Program
         t.FishingGrade.Records[1] = new FishingGrade { Grade = 1, GoalValue = 3000, RewardValue = 10, FishNibbleTime = 2f, FishPullTime = 2f };
         t.FishingGrade.Records[2] = new FishingGrade { Grade = 2, GoalValue = 10000, RewardValue = 20, FishNibbleTime = 2f, FishPullTime = 2f };
 
-        // The rods: the sea rod that casting equips (21015) and the pond's rod that its states equip (21017).
+        // The rods: the sea rod that casting equips (21015) and the pond's rod.
         t.Equipment.Records[21015] = new Equipment { ID = 21015, Name = "fishrod1", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "fishrod", LevLimit = 1, BundleNumber = -1 };
+        t.Equipment.Records[21016] = new Equipment { ID = 21016, Name = "fishrod2", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "fishrod", LevLimit = 1, BundleNumber = -1 };
+        // The pond's rod that its states equip (CharacterStatePondFishingCast).
         t.Equipment.Records[21017] = new Equipment { ID = 21017, Name = "fishrod2", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "fishrod", LevLimit = 1, BundleNumber = -1 };
 
         // The aquarium a new town holds, with tanks of two fish each (a third overflows).
