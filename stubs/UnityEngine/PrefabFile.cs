@@ -6,7 +6,8 @@
 // A value is @<path> (an object of this prefab: the GameObject, or its component of the field's type),
 // <Resources path> (another prefab or asset), [v, v, ...] (an array or list; for an AnimationCurve its keys, each
 // (time, value[, inTangent[, outTangent]])), (x, y[, z[, w]]) (a vector or colour),
-// @<path>:<Script>.<Method> (an event delegate that calls the method of that script, e.g. a button's onClick),
+// @<path>:<Script>.<Method> (an event delegate that calls the method of that script, e.g. a button's onClick;
+// @<path>:<Script>.<Method>(<value>) hands it that value (an object @<path>), where the method takes one),
 // {<member> = <value>, ...} (an object of a serializable class, e.g. an item of a list of socket sets),
 // or a plain number, bool, enum name or text. A script that no assembly holds is reported missing and skipped.
 // Once every value is set, a script that is an ISerializationCallbackReceiver gets its OnAfterDeserialize, as the
@@ -158,11 +159,27 @@ namespace UnityEngine
             }
             if (text.StartsWith("@") && type.Name == "EventDelegate")
             {
+                // A parameter, as the inspector sets it: @<path>:<Script>.<Method>(<value>), the value (an object
+                // @<path>, or its component of the parameter's type) that the method gets.
+                string argument = null;
+                if (text.EndsWith(")"))
+                {
+                    int open = text.IndexOf('(');
+                    argument = text.Substring(open + 1, text.Length - open - 2).Trim();
+                    text = text.Substring(0, open);
+                }
                 int colon = text.LastIndexOf(':');
                 string call = text.Substring(colon + 1);
                 int dot = call.LastIndexOf('.');
                 var target = Node(root, text.Substring(1, colon - 1)).GetComponent(call.Substring(0, dot));
-                return Activator.CreateInstance(type, target, call.Substring(dot + 1));
+                var del = Activator.CreateInstance(type, target, call.Substring(dot + 1));
+                if (argument != null)
+                {
+                    var method = target.GetType().GetMethod(call.Substring(dot + 1), Members | BindingFlags.Public);
+                    var parameter = ((Array)type.GetProperty("parameters").GetValue(del)).GetValue(0);
+                    parameter.GetType().GetProperty("value").SetValue(parameter, Value(root, argument, method.GetParameters()[0].ParameterType));
+                }
+                return del;
             }
             if (text.StartsWith("@")) return Reference(Node(root, text.Substring(1)), type);
             if (text.StartsWith("<") && text.EndsWith(">"))
