@@ -14,6 +14,25 @@ public class SocialTests : IClassFixture<LoginServer>
         return WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
     }
 
+    /// <summary>A tap on a shown button of a widget (its onClick, as NGUI sends it); a button that asks again
+    /// before it spends (a double-tap button) is tapped again.</summary>
+    static void Tap(Component widget, string path)
+    {
+        var button = widget.transform.Find(path);
+        Assert.True(button != null && button.gameObject.activeInHierarchy, path);
+        EventDelegate.Execute(button.GetComponent<UIButton>().onClick);
+        if (TDoubleClickButton.current != null && TDoubleClickButton.current.transform == button)
+            EventDelegate.Execute(button.GetComponent<UIButton>().onClick);
+    }
+
+    /// <summary>The HUD's menu bar opened, then one of its sub menu's buttons tapped.</summary>
+    static void TapHudMenu(string item)
+    {
+        if (!Hud().GetSubMenu().IsActive())
+            Tap(Hud(), "RBSafe/H/MenuBar");
+        Tap(Hud(), "RBSafe/H/SubMenu/" + item + "/BG");
+    }
+
     [Fact]
     public void FriendsAreFoundByIdAddedAndRemoved()
     {
@@ -21,11 +40,11 @@ public class SocialTests : IClassFixture<LoginServer>
         server.AddPlayer(7102, "Bo");
         Town.Enter(server, 7100, "Cy");
 
-        Hud().OnClickFriend();
+        TapHudMenu("A-Friend");
         // The widget asks for its list (the first page) as it opens.
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetFriend().FriendList.Count == 1));
         var friendWidget = WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget");
-        friendWidget.OnClickAddFriend();
+        Tap(friendWidget, "Child/FriendText/Add");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget") is FriendRecommendWidget w && w.IsExpanded()));
         var recommend = WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget");
 
@@ -33,10 +52,10 @@ public class SocialTests : IClassFixture<LoginServer>
         foreach (var id in new long[] { 7101, 7102 })
         {
             recommend.searchInput.value = DataHelper.ChageValueToBase32(id);
-            recommend.OnClickSearchButton();
+            Tap(recommend, "Child/Search/Button");
             Assert.True(Town.RunFrames(() => recommend.uiGrid.transform.childCount == 1
                 && recommend.uiGrid.transform.GetChild(0).GetComponent<FriendRecommendSlot>().avatarId == id));
-            recommend.OnAddFriend(recommend.uiGrid.transform.GetChild(0).gameObject);
+            Tap(recommend.uiGrid.transform.GetChild(0), "Add");
             Assert.True(Town.RunFrames(() => DataManager.Instance.GetFriend().FriendList.Values.Any(p => p.ItemList != null && p.ItemList.Any(f => f.AvatarId == id))));
         }
         Assert.Equal(2, DataManager.Instance.GetMyAvatar().GameFriendCount);
@@ -50,7 +69,7 @@ public class SocialTests : IClassFixture<LoginServer>
     public void SettingsToggleTheSoundAndSendTheChangedPreferenceOnClose()
     {
         var player = Town.Enter(server, 7110, "Dee");
-        Hud().OnClickSetting();
+        Tap(Hud(), "RBUnsafe/H/H/Setting");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<SettingWidget>("Setting Widget") is SettingWidget w && w.IsExpanded()));
         var widget = WidgetManager.Instance.GetWidget<SettingWidget>("Setting Widget");
 
@@ -61,7 +80,7 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.False(GameConfig.CurrentSetting.BackgroundMusic);
         Assert.False(GameConfig.CurrentSetting.FXSound);
         widget.settingView.Find("Other/Grid/2/Box").GetComponent<UIToggle>().value = false;
-        widget.OnClickClose();
+        Tap(widget, "View/Close");
         Assert.True(Town.RunFrames(() => !DataManager.Instance.GetMyAvatar().AvatarPreferences[QuavaRix.Blueprint.AvatarPreferenceType.OneToOneChatPropose]));
         Assert.False(player.Avatar.AvatarPreferenceList.First(p => p.Type == QuavaRix.Blueprint.AvatarPreferenceType.OneToOneChatPropose).Active);
     }
@@ -75,21 +94,21 @@ public class SocialTests : IClassFixture<LoginServer>
         int coin = me.Money.Coin, first = me.StuffStorage.FindItemByRefID(29101), second = me.StuffStorage.FindItemByRefID(29102);
 
         // The mailbox lists both mails; its "get all" reads every mail at once.
-        Hud().OnClickMailBox();
+        TapHudMenu("4-MailBox");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<MailBoxWidget>("MailBox Widget") is MailBoxWidget w && w.IsExpanded()));
         var widget = WidgetManager.Instance.GetWidget<MailBoxWidget>("MailBox Widget");
         Assert.Equal(2, widget.slotGrid.Items.Count);
-        widget.OnClickGetAll();
+        Tap(widget, "Child/Button");
         Assert.True(Town.RunFrames(() => me.MailBoxList.Count == 1));
         Assert.Equal(coin + 200, me.Money.Coin);
 
         // "Get all" leaves a mail of several items to its own view, which shows each item and collects them.
         Assert.True(Town.RunFrames(() => widget.slotGrid.Items.Count == 1 && widget.IsExpanded()));
-        widget.slotGrid.ViewCells.First(c => c.gameObject.activeSelf).GetComponent<MailBoxSlot>().ReadMail();
+        Tap(widget.slotGrid.ViewCells.First(c => c.gameObject.activeSelf), "Child/View");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<MailBoxMultiWidget>("MailBox Multi Widget") is MailBoxMultiWidget w && w.IsExpanded()));
         var multi = WidgetManager.Instance.GetWidget<MailBoxMultiWidget>("MailBox Multi Widget");
         Assert.Equal(2, multi.itemGrid.GetChildList().Count(t => t.gameObject.activeSelf));
-        multi.OnClickCollect();
+        Tap(multi, "Child/Collect");
         Assert.True(Town.RunFrames(() => me.MailBoxList.Count == 0));
         Assert.Equal(first + 2, me.StuffStorage.FindItemByRefID(29101));
         Assert.Equal(second + 1, me.StuffStorage.FindItemByRefID(29102));
@@ -108,16 +127,16 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
             && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
 
-        Hud().OnClickFriend();
+        TapHudMenu("A-Friend");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetFriend().FriendList.Count == 1));
-        WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget").OnClickAddFriend();
+        Tap(WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget"), "Child/FriendText/Add");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget") is FriendRecommendWidget w && w.IsExpanded()));
         var recommend = WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget");
         recommend.searchInput.value = DataHelper.ChageValueToBase32(7131);
-        recommend.OnClickSearchButton();
+        recommend.searchInput.Submit();
         Assert.True(Town.RunFrames(() => recommend.uiGrid.transform.childCount == 1));
 
-        recommend.OnAddFriend(recommend.uiGrid.transform.GetChild(0).gameObject);
+        Tap(recommend.uiGrid.transform.GetChild(0), "Add");
         Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "Your friend list is full");
         Town.RunFrames(10);
         Assert.Equal(50, player.Avatar.GameFriendCount);
@@ -128,7 +147,7 @@ public class SocialTests : IClassFixture<LoginServer>
     public void ChatSendsTownAndChannelMessagesButNoEmptyOne()
     {
         Town.Enter(server, 7120, "Eve");
-        Hud().OnClickChatting();
+        Tap(Hud(), "RUnsafe/H/Chat");
         ChatWidget chat = null;
         Assert.True(Town.RunFrames(() => (chat = WidgetManager.Instance.GetWidget<ChatWidget>("Chat Widget")) != null && chat.IsExpanded()));
         var town = DataManager.Instance.GetTownChat();
@@ -137,20 +156,20 @@ public class SocialTests : IClassFixture<LoginServer>
 
         // An empty message sends nothing.
         chat.chatInput.value = string.Empty;
-        chat.OnSubmit();
+        chat.chatInput.Submit();
         Town.RunFrames(10);
         Assert.Equal(townBefore, town.buffer.GetCount());
         Assert.Equal(channelBefore, channel.buffer.GetCount());
 
         // The town tab's message comes back to the town's chat; the channel tab's to the channel's, and locks the input.
-        chat.OnClickTab(chat.transform.Find("Child/Tabs/1").gameObject);
+        Tap(chat, "Child/Tabs/1");
         chat.chatInput.value = "hello town";
-        chat.OnSubmit();
+        chat.chatInput.Submit();
         Assert.True(Town.RunFrames(() => town.buffer.GetCount() == townBefore + 1));
         Assert.Equal("hello town", town.buffer.Peek(0).message);
-        chat.OnClickTab(chat.transform.Find("Child/Tabs/0").gameObject);
+        Tap(chat, "Child/Tabs/0");
         chat.chatInput.value = "hello channel";
-        chat.OnSubmit();
+        chat.chatInput.Submit();
         Assert.True(Town.RunFrames(() => channel.buffer.GetCount() == channelBefore + 1));
         Assert.Equal("hello channel", channel.buffer.Peek(0).message);
         Assert.True(chat.transform.Find("Child/ChatInput/Lock").gameObject.activeSelf);
@@ -203,22 +222,22 @@ public class SocialTests : IClassFixture<LoginServer>
             SceneHelper.LeaveTown(town);
             Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == town && UIManager.Instance.GetCurrentState() == UIState.Normal
                 && DataManager.Instance.townLoadFinished && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
-            Hud().OnClickLetter(null);
+            Tap(Hud(), "LT/H/Letter");
             Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<HudtipLetter>("Hudtip Letter") is HudtipLetter w && w.IsExpanded()));
-            WidgetManager.Instance.GetWidget<HudtipLetter>("Hudtip Letter").OnClickWrite();
+            Tap(WidgetManager.Instance.GetWidget<HudtipLetter>("Hudtip Letter"), "Child/Frame/WriteButton");
             LetterWidget letter = null;
             Assert.True(Town.RunFrames(() => (letter = WidgetManager.Instance.GetWidget<LetterWidget>("Letter Widget")) != null && letter.IsExpanded()));
             if (town == 7151)
             {
                 // An empty letter is not sent: the message takes the focus, and the widget stays.
                 int sent = server.Received<LetterAddReq>().Length;
-                letter.OnClickOkay();
+                Tap(letter, "Child/OK");
                 Town.RunFrames(10);
                 Assert.Equal(sent, server.Received<LetterAddReq>().Length);
                 Assert.True(letter.transform.Find("Child/Message").GetComponent<UIInput>().isSelected && letter.IsExpanded());
             }
             letter.transform.Find("Child/Message").GetComponent<UIInput>().value = text;
-            letter.OnClickOkay();
+            Tap(letter, "Child/OK");
             Assert.True(Town.RunFrames(() => server.TownOf(town).Town.LetterList.Count == 1 && DataManager.Instance.GetLetterCount() == 1));
         }
         Assert.Equal(3, DataManager.Instance.GetMyAvatar().LetterPaper.LetterPaperCount);
@@ -315,7 +334,7 @@ public class SocialTests : IClassFixture<LoginServer>
             Assert.Equal(new[] { "hi Lee", "how are you" }, peer.OneToOne().Where(c => c.OneToOneChatChangeMessage != null).Select(c => c.OneToOneChatChangeMessage.NewOneToOneChatMessage.SendMessage));
 
             // Closing ends the chat for the other too.
-            chat.OnClickClose();
+            Tap(chat, "Child/Close");
             Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Any(c => c.OneToOneChatChangeClose != null && c.OneToOneChatChangeClose.AvatarId == 7160)));
             Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
         }
@@ -335,7 +354,7 @@ public class SocialTests : IClassFixture<LoginServer>
             Assert.Equal("Ned would like to chat", noti.transform.Find("Child/Info").GetComponent<UILabel>().text);
 
             // The accept answers the proposer and opens the chat.
-            noti.OnClickAccept();
+            Tap(noti, "Child/Accept");
             Assert.True(Town.RunFrames(() => peer.Pump() && WidgetManager.Instance.GetWidget<OneToOneChatWidget>("OneToOneChat Widget") is OneToOneChatWidget w && w.IsExpanded()));
             Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Any(c => c.OneToOneChatChangeProposeReply != null && c.OneToOneChatChangeProposeReply.Type == OneToOneChatReplyType.Accept)));
         }
@@ -343,7 +362,7 @@ public class SocialTests : IClassFixture<LoginServer>
 
     static SettingWidget OpenSettings()
     {
-        Hud().OnClickSetting();
+        Tap(Hud(), "RBUnsafe/H/H/Setting");
         SettingWidget widget = null;
         Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<SettingWidget>("Setting Widget")) != null && widget.IsExpanded()));
         return widget;
@@ -356,30 +375,31 @@ public class SocialTests : IClassFixture<LoginServer>
         var settings = OpenSettings();
 
         // Making a code: its description, then the code; submitting closes.
-        settings.OnClickCreateID();
+        Tap(settings, "View/Tabs/3");
+        Tap(settings, "View/Views/3/CreateID");
         AccountWidget account = null;
         Assert.True(Town.RunFrames(() => (account = WidgetManager.Instance.GetWidget<AccountWidget>("Account Widget")) != null && account.IsExpanded()));
         Assert.Equal("Make a code to take this account to another device.", account.uiDesc.text);
-        account.OnClickSubmit();
+        Tap(account, "Child/Buttons/Submit");
         Assert.Equal("created code", account.uiInput.value);
-        account.OnClickSubmit();
+        Tap(account, "Child/Buttons/Submit");
         Assert.True(Town.RunFrames(() => !WidgetManager.Instance.IsWidgetActive("Account Widget")));
 
         // Entering a code: an empty one is not taken.
-        settings.OnClickInputID();
+        Tap(settings, "View/Views/3/InputID");
         Assert.True(Town.RunFrames(() => (account = WidgetManager.Instance.GetWidget<AccountWidget>("Account Widget")) != null && account.IsExpanded()));
-        account.OnClickSubmit();
+        Tap(account, "Child/Buttons/Submit");
         Assert.Equal(AccountWidget.AccountWidgetState.Input, account.state);
-        account.OnClickSubmit();
+        Tap(account, "Child/Buttons/Submit");
         Town.RunFrames(5);
         Assert.True(account.IsExpanded());
         account.uiInput.value = "K7Q2";
-        account.OnClickSubmit();
+        Tap(account, "Child/Buttons/Submit");
         Assert.True(Town.RunFrames(() => !WidgetManager.Instance.IsWidgetActive("Account Widget")));
 
         // Google and Facebook through their SDKs: their sign-in links no account, and the buttons still offer the link.
-        settings.OnClickGoogle();
-        settings.OnClickFacebook();
+        Tap(settings, "View/Views/3/Connect/Grid/Google");
+        Tap(settings, "View/Views/3/Connect/Grid/Facebook");
         Town.RunFrames(10);
         Assert.Equal(string.Empty, GameManager.Account.ExternalID);
         Assert.Equal("Link Google Play", settings.accountView.Find("Connect/Grid/Google/Label").GetComponent<UILabel>().text);
@@ -390,7 +410,9 @@ public class SocialTests : IClassFixture<LoginServer>
     public void TheFaqShowsTheEntriesOfEachGroupsTab()
     {
         Town.Enter(server, 7190, "Pia");
-        OpenSettings().OnClickFAQ();
+        var settings = OpenSettings();
+        Tap(settings, "View/Tabs/0");
+        Tap(settings, "View/Views/0/FAQ");
         FAQWidget faq = null;
         Assert.True(Town.RunFrames(() => (faq = WidgetManager.Instance.GetWidget<FAQWidget>("FAQ Widget")) != null && faq.IsExpanded()));
         var table = faq.transform.Find("DRT/Contents/Table");
@@ -399,7 +421,7 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal(new[] { "Adding a friend", "Letters" }, shown());
 
         // The other group's tab shows its own entries.
-        faq.OnClickTab(1);
+        Tap(faq.GetComponentsInChildren<FAQTabSlot>().First(t => t.data.Index == 1), "Off");
         Assert.True(Town.RunFrames(() => shown().SequenceEqual(new[] { "Crops", "Harvest" })));
         Assert.Equal("Tap a ripe crop to harvest it.", table.GetComponentsInChildren<FAQContentSlot>()[1].transform.Find("C/Label").GetComponent<UILabel>().text);
     }
@@ -422,7 +444,7 @@ public class SocialTests : IClassFixture<LoginServer>
 
         // Turning the notifications back on in the settings tells so in the sliding notice.
         var settings = OpenSettings();
-        settings.OnClickTab(settings.transform.Find("View/Tabs/2").gameObject);
+        Tap(settings, "View/Tabs/2");
         Town.RunFrames(2);
         var allow = settings.notiView.Find("PushAllow/Box").GetComponent<UIToggle>();
         allow.value = false;
@@ -457,28 +479,28 @@ public class SocialTests : IClassFixture<LoginServer>
         Visit(7201);
 
         // The HUD's parcel tip leads to the Package Widget; OK before an item is chosen sends nothing.
-        Hud().OnClickPackage();
-        Shown<HudtipPackage>("Hudtip Package").OnClickWrite();
+        Tap(Hud(), "LT/H/Package");
+        Tap(Shown<HudtipPackage>("Hudtip Package"), "Child/Frame/WriteButton");
         var parcel = Shown<PackageWidget>("Package Widget");
         int sent = server.Received<PackageAddReq>().Length;
-        parcel.OnClickOkay();
+        Tap(parcel, "Child/OK");
         Town.RunFrames(10);
         Assert.Equal(sent, server.Received<PackageAddReq>().Length);
         Assert.True(parcel.IsExpanded());
 
         // The item is chosen in the storage's goods tab, two of it, and sent with the message on a stamp.
-        parcel.OnClickSelectItem();
+        Tap(parcel, "Child/SelectButton");
         var storage = Shown<StorageWidget>("Storage Widget");
-        storage.ChangeTab(1);
+        Tap(storage, "Child/PackageTabs/1");
         Town.RunFrames(2);
         var slot = storage.uiGrid.ViewCells.First(c => c.gameObject.activeSelf).GetComponent<StorageItemSlot>();
         int item = slot.data.RefID, held = slot.data.TotalCount;
-        slot.OnClickItemSlot();
+        EventDelegate.Execute(slot.GetComponent<UIEventTrigger>().onClick);
         while (storage.packageSlotData.UsedCount > 2)
-            storage.OnClickMinusPackageItem();
-        storage.OnClickSendPackage();
+            Tap(storage, "Child/PackageSelect/Item/ItemBG/Button-Minus");
+        Tap(storage, "Child/PackageSelect/Item/Button-Select");
         parcel.transform.Find("Child/Message").GetComponent<UIInput>().value = "for Kai";
-        parcel.OnClickOkay();
+        Tap(parcel, "Child/OK");
         Assert.True(Town.RunFrames(() => owner.Town.PackageList.Count == 1 && DataManager.Instance.GetPackageCount() == 1));
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item) == held - 2));
         Assert.Equal(1, DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.PackageStamp));
@@ -495,7 +517,7 @@ public class SocialTests : IClassFixture<LoginServer>
         var read = Shown<PackageWidget>("Package Widget");
         Assert.Equal("Lou", read.transform.Find("Child/From/Who").GetComponent<UILabel>().text);
         Assert.Equal("for Kai", read.transform.Find("Child/Message/Text").GetComponent<UILabel>().text);
-        read.OnClickReceive();
+        Tap(read, "Child/ReceiveButton");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item) == before + 2));
         Assert.Equal(QuavaRix.PackageItemState.Collected, DataManager.Instance.GetPackage((int)found.ID.id).ItemState);
     }
@@ -509,13 +531,13 @@ public class SocialTests : IClassFixture<LoginServer>
         Visit(7211);
 
         // The HUD's rose tip leads to the Rose Gift Widget: two pink roses are counted up and given where the player stands.
-        Hud().OnClickRose();
-        Shown<HudtipRose>("Hudtip Rose").OnClickGift();
+        Tap(Hud(), "LT/H/Rose");
+        Tap(Shown<HudtipRose>("Hudtip Rose"), "Child/Frame/Button");
         var gift = Shown<RoseGiftWidget>("Rose Gift Widget");
-        gift.OnClickPlus();
-        gift.OnClickPlus();
+        Tap(gift, "Child/Write/CountBG/Button-Plus");
+        Tap(gift, "Child/Write/CountBG/Button-Plus");
         Assert.True(gift.btnGift.isEnabled);
-        gift.OnClickGiftRose();
+        Tap(gift, "Child/Write/Gift");
         Assert.True(Town.RunFrames(() => owner.Town.PosyList.Count == 1 && DataManager.Instance.GetPosiesCount() == 1 && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.Equal(0, DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000));
 
@@ -523,12 +545,12 @@ public class SocialTests : IClassFixture<LoginServer>
         // it still opened, has gone).
         int sent = server.Received<PosyAddReq>().Length;
         Assert.True(Town.RunFrames(() => !UIManager.Instance.IsActiveHudTips()));
-        Hud().OnClickRose();
-        Shown<HudtipRose>("Hudtip Rose").OnClickGift();
+        Tap(Hud(), "LT/H/Rose");
+        Tap(Shown<HudtipRose>("Hudtip Rose"), "Child/Frame/Button");
         var guide = Shown<LetterGuideWidget>("Letter Guide Widget");
         Assert.Equal("Roses can't be left here. Walk to a free spot?", guide.transform.Find("Child/Desc").GetComponent<UILabel>().text);
         Assert.Equal(sent, server.Received<PosyAddReq>().Length);
-        guide.OnClickClose();
+        Tap(guide, "Child/Close");
 
         // The owner finds the posy, reads who gave how many, and collects the roses.
         Town.Login(7211);
@@ -542,7 +564,7 @@ public class SocialTests : IClassFixture<LoginServer>
         var read = Shown<RoseGiftWidget>("Rose Gift Widget");
         Assert.Equal("Nia", read.readView.Find("From/Who").GetComponent<UILabel>().text);
         Assert.Equal("2", read.readView.Find("RoseItemBG/Label").GetComponent<UILabel>().text);
-        read.OnClickReceive();
+        Tap(read, "Child/Read/Receive");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000) == before + 2 && DataManager.Instance.GetPosiesCount() == 0));
         Assert.Empty(owner.Town.PosyList);
     }
