@@ -41,6 +41,36 @@ public class ShopsTests : IClassFixture<LoginServer>
         return widget;
     }
 
+    /// <summary>A tap on a shown button of a widget (its onClick, as NGUI sends it); a button that asks again before it
+    /// spends (a double-tap button) is tapped again.</summary>
+    static void TapButton(Component widget, string path)
+    {
+        var button = widget.transform.Find(path);
+        Assert.True(button != null && button.gameObject.activeInHierarchy, path);
+        EventDelegate.Execute(button.GetComponent<UIButton>().onClick);
+        if (TDoubleClickButton.current != null && TDoubleClickButton.current.transform == button)
+            EventDelegate.Execute(button.GetComponent<UIButton>().onClick);
+    }
+
+    static MainHUDWidget Hud() { return Widget<MainHUDWidget>("Main HUD Widget"); }
+
+    /// <summary>The HUD's menu bar opened, then one of its sub menu's buttons tapped.</summary>
+    static void TapHudMenu(string item)
+    {
+        if (!Hud().GetSubMenu().IsActive())
+            TapButton(Hud(), "RBSafe/H/MenuBar");
+        TapButton(Hud(), "RBSafe/H/SubMenu/" + item + "/BG");
+    }
+
+    /// <summary>The settings opened from the HUD, on one of its tabs.</summary>
+    static SettingWidget OpenSettings(int tab)
+    {
+        TapButton(Hud(), "RBUnsafe/H/H/Setting");
+        var settings = Opened<SettingWidget>("Setting Widget");
+        TapButton(settings, "View/Tabs/" + tab);
+        return settings;
+    }
+
     /// <summary>The player's tap on a town object of a type, as the target action of that type takes it.</summary>
     static void Tap(TargetActionBase action, IdentifierType type)
     {
@@ -63,7 +93,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         int coin = Me.Money.Coin;
         for (int pick = 1; pick <= 2; pick++)
         {
-            gacha.OnClickStart();
+            TapButton(gacha, "Panel/Left/BtnStart");
             Assert.False(gacha.transform.Find("Panel/Close").gameObject.activeSelf);
             Assert.True(Town.RunFrames(() => !gacha.IsRunning()));
             Assert.Equal(pick, Me.Gacha.PickCount);
@@ -74,7 +104,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 50));
 
         // No ticket for the third: the ticket shop opens instead of a spin.
-        gacha.OnClickStart();
+        TapButton(gacha, "Panel/Left/BtnStart");
         Assert.True(Town.RunFrames(() => Widget<TicketShopWidget>("Ticket Shop Widget") is TicketShopWidget shop && shop.IsExpanded()));
         var shop = Widget<TicketShopWidget>("Ticket Shop Widget");
         Assert.Equal(2, shop.slotGrid.transform.childCount);
@@ -82,7 +112,7 @@ public class ShopsTests : IClassFixture<LoginServer>
 
         // The shop's second pack (three tickets for eight diamonds) is bought.
         int crystal = Me.Money.Crystal;
-        shop.slotGrid.transform.Find("2").GetComponent<TicketShopSlot>().OnClickBuy();
+        TapButton(shop.slotGrid.transform.Find("2"), "Child/Button");
         Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Gacha, null) == 3 && Me.Money.Crystal == crystal - 8));
     }
 
@@ -94,7 +124,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         int crystal = Me.Money.Crystal, coin = Me.Money.Coin;
 
         // The diamond shop: one slot a crystal pack; each purchase goes to the store, which refuses it unpaid.
-        hud.OnClickAddCrystal();
+        TapButton(hud, "RT/V/Crystal/Add");
         Assert.True(Town.RunFrames(() => Widget<DiamondShopWidget>("Diamond Shop Widget") is DiamondShopWidget w && w.IsExpanded()));
         var diamonds = Widget<DiamondShopWidget>("Diamond Shop Widget");
         var slots = diamonds.slots;
@@ -102,21 +132,21 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.EndsWith("60", slots.Find("0/Name").GetComponent<UILabel>().text);
         foreach (var pack in new[] { "0", "1" })
         {
-            diamonds.OnBuyDiamond(slots.Find(pack).gameObject);
+            TapButton(slots.Find(pack), "Button");
             Assert.True(Town.RunFrames(() => !diamonds.waitPanel.IsPlaying() && !CylarixHubMain.Instance.InProgressIAP()));
         }
         Assert.Equal(crystal, Me.Money.Crystal);
-        diamonds.OnClickClose();
+        TapButton(diamonds, "Child/Close");
         Assert.True(Town.RunFrames(() => !diamonds.IsExpanded()));
 
         // The coin shop likewise, its packs by the player's level.
-        hud.OnClickAddCoin();
+        TapButton(hud, "RT/V/Coin/Add");
         Assert.True(Town.RunFrames(() => Widget<CoinShopWidget>("Coin Shop Widget") is CoinShopWidget w && w.IsExpanded()));
         var coins = Widget<CoinShopWidget>("Coin Shop Widget");
         Assert.EndsWith("1,200", coins.slots.Find("1/Name").GetComponent<UILabel>().text);
         foreach (var pack in new[] { "0", "1" })
         {
-            coins.OnBuyDiamond(coins.slots.Find(pack).gameObject);
+            TapButton(coins.slots.Find(pack), "Button");
             Assert.True(Town.RunFrames(() => !coins.waitPanel.IsPlaying() && !CylarixHubMain.Instance.InProgressIAP()));
         }
         Assert.Equal(coin, Me.Money.Coin);
@@ -126,16 +156,15 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void CouponCodeBringsAMailAndAnEmptyCodeNothing()
     {
         Town.Enter(server, 5103, "Coupon");
-        // The settings' coupon button (the settings widget itself is not opened).
-        var settings = new GameObject("Setting Widget");
-        settings.SetActive(false);
-        settings.AddComponent<SettingWidget>().OnClickCoupon();
+        // The settings' coupon button, on its support tab.
+        var settings = OpenSettings(0);
+        TapButton(settings, "View/Views/0/CouponInfo");
         Assert.True(Town.RunFrames(() => Widget<CouponWidget>("Coupon Widget") is CouponWidget w && w.IsExpanded()));
         var coupon = Widget<CouponWidget>("Coupon Widget");
         int mails = Me.MailBoxList.Count;
 
         // An empty code sends nothing and the popup stays.
-        coupon.OnClickSubmit();
+        TapButton(coupon, "Child/Submit");
         Town.RunFrames(30);
         Assert.True(coupon.IsExpanded());
 
@@ -143,9 +172,9 @@ public class ShopsTests : IClassFixture<LoginServer>
         foreach (var code in new[] { "SPRING", "SUMMER" })
         {
             coupon.uiInput.value = code;
-            coupon.OnClickSubmit();
+            coupon.uiInput.Submit();
             Assert.True(Town.RunFrames(() => !coupon.IsExpanded()));
-            coupon.Show();
+            TapButton(settings, "View/Views/0/CouponInfo");
             Assert.True(Town.RunFrames(() => coupon.IsExpanded()));
         }
         Assert.Equal(mails + 2, Me.MailBoxList.Count);
@@ -172,7 +201,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         {
             Click(bingo.slotGrid.transform.Find((no - 1).ToString("D2")));
             Assert.True(Town.RunFrames(() => tooltip.IsExpanded() && tooltip.selectBox != null));
-            bingo.OnClickBoxReward();
+            TapButton(bingo, "Child/Selected/Child/Reward");
             Assert.True(Town.RunFrames(() => Me.Bingo.BoxList.Find(b => b.BoxNo == no).BoxState == BingoBoxState.Rewarded));
         }
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 10 + 20 + 30));
@@ -191,13 +220,13 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void RandomBoxesOpenOneByOneAndGiveTheirRewards()
     {
         Town.Enter(server, 5105, "Boxes");
-        Widget<MainHUDWidget>("Main HUD Widget").OnClickRandomBox();
+        TapHudMenu("2-RandomBox");
         var boxes = Opened<RandomBoxWidget>("RandomBox Widget");
         Assert.Equal(2, boxes.uiGrid.transform.childCount);
         int coin = Me.Money.Coin;
 
         // Open with no box put on the working place: nothing is sent.
-        boxes.OnClickOpen();
+        TapButton(boxes, "Child/Working/Open");
         Town.RunFrames(10);
         Assert.Null(Me.RandomBox);
 
@@ -206,12 +235,12 @@ public class ShopsTests : IClassFixture<LoginServer>
         {
             var slot = boxes.uiGrid.transform.Cast<Transform>().First(t => t.GetComponent<RandomBoxSlot>().ticketRef.ID == box);
             boxes.SetNewRandomBox(slot.gameObject);
-            boxes.OnClickOpen();
+            TapButton(boxes, "Child/Working/Open");
             Assert.True(Town.RunFrames(() => Me.RandomBox != null && Me.RandomBox.RandomBoxRef == box && boxes.workingView.transform.Find("Reward").gameObject.activeSelf));
-            boxes.OnClickReward();
+            TapButton(boxes, "Child/Working/Reward");
             var rewardWidget = Opened<RandomBoxRewardWidget>("RandomBox Reward Widget");
             Assert.Equal(reward.ToString(), rewardWidget.uiGrid.transform.GetChild(0).Find("Qtys").GetComponent<UILabel>().text);
-            rewardWidget.OnClickClose();
+            TapButton(rewardWidget, "Child/Close");
             Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + reward && Me.RandomBox.State == RandomBoxState.Closed
                 && Widget<RandomBoxRewardWidget>("RandomBox Reward Widget") == null));
             coin = Me.Money.Coin;
@@ -223,21 +252,21 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void ProfileTakesANewNicknameAndGreetingButNoEmptyName()
     {
         var player = Town.Enter(server, 5106, "Profile");
-        Widget<MainHUDWidget>("Main HUD Widget").OnClickProfile();
+        TapButton(Hud(), "LT/H/Profile");
         var profile = Opened<MySocialInfoWidget>("MySocialInfo Widget");
         Assert.Equal("Profile", profile.socialInfoView.Find("Name").GetComponent<UILabel>().text);
 
         // An empty nickname: the code's alert, and no question.
-        profile.OnClickEditName();
+        TapButton(profile, "Child/BaseInfo/Name/Edit");
         Assert.True(profile.editNameTooltip.gameObject.activeSelf);
         profile.nickname.value = "";
-        profile.OnClickNameChange();
+        TapButton(profile, "Child/EditName/Button");
         Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "Enter a new nickname");
         Assert.Null(Widget<QuestionWidget>("Question Widget"));
 
         // A new nickname, confirmed.
         profile.nickname.value = "Minako";
-        profile.OnClickNameChange();
+        TapButton(profile, "Child/EditName/Button");
         var question = Opened<QuestionWidget>("Question Widget");
         EventDelegate.Execute(question.transform.Find("Child/Buttons/Yes").GetComponent<UIButton>().onClick);
         Assert.True(Town.RunFrames(() => Me.Nickname == "Minako" && !profile.editNameTooltip.gameObject.activeSelf));
@@ -246,7 +275,7 @@ public class ShopsTests : IClassFixture<LoginServer>
 
         // A greeting, sent as the profile closes.
         profile.userGreeting.value = "Hello from town";
-        profile.OnClickClose();
+        TapButton(profile, "Child/Close");
         Assert.True(Town.RunFrames(() => player.Avatar.Greeting == "Hello from town" && ManagerBase<DataManager>.Instance.GetResident().Greeting == "Hello from town"));
     }
 
@@ -261,7 +290,7 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void WardrobeWearsAHatAndADressAndTakesTheHatOff()
     {
         var player = Town.Enter(server, 5107, "Dressy");
-        Widget<MainHUDWidget>("Main HUD Widget").OnClickCostume();
+        TapHudMenu("7-ClothBag");
         var wardrobe = Opened<AvatarEquipWidget>("Avatar Equip Widget");
         var outfit = Me.Appearence.Outfit;
 
@@ -292,12 +321,12 @@ public class ShopsTests : IClassFixture<LoginServer>
 
         // An empty name is not sent.
         sign.uiInput.value = "";
-        sign.OnClickOK();
+        TapButton(sign, "Child/OK");
         Town.RunFrames(10);
         Assert.True(sign.IsExpanded());
 
         sign.uiInput.value = "Maple Hill";
-        sign.OnClickOK();
+        TapButton(sign, "Child/OK");
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().Name == "Maple Hill" && player.Town.TownName == "Maple Hill"));
     }
 
@@ -313,12 +342,12 @@ public class ShopsTests : IClassFixture<LoginServer>
         var widget = Opened<NamePlateWidget>("NamePlate Widget");
 
         widget.uiInput.value = "";
-        widget.OnClickOK();
+        TapButton(widget, "Child/OK");
         Town.RunFrames(10);
         Assert.True(widget.IsExpanded());
 
         widget.uiInput.value = "Welcome";
-        widget.OnClickOK();
+        TapButton(widget, "Child/OK");
         Assert.True(Town.RunFrames(() => player.Town.NamePlateList[0].Text == "Welcome" && ManagerBase<NamePlateManager>.Instance.FindController(1).GetData().NamePlateDesc == "Welcome"));
     }
 
@@ -329,7 +358,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         var data = ManagerBase<DataManager>.Instance;
         GameManager.Scene.CameraController.SetLookAtGround(MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(40, 40), 0f));
         Town.RunFrames(30);
-        Widget<MainHUDWidget>("Main HUD Widget").OnClickPropStore();
+        TapButton(Hud(), "LB/H/Grid/PropShop");
         var store = Opened<PropStoreWidget>("Prop Store Widget");
 
         // The themes, each with its two picks; the first theme's items.
@@ -344,16 +373,14 @@ public class ShopsTests : IClassFixture<LoginServer>
 
         // The bench, bought for its coins into storage.
         int coin = Me.Money.Coin;
-        store.OnClickBuy(store.transform.Find("Child/R/Buttons/Buy").gameObject);
+        TapButton(store, "Child/R/Buttons/Buy");
         Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(9601) == 1 && Me.Money.Coin == coin - 100 && !store.isRequetLock));
 
         // The lamp, chosen and bought now: placed where the camera looks, bought as it is placed.
         Click(store.itemGrid.ViewCells.Cast<PropStoreSlot>().First(c => c.itemData.ItemRefId == 9602).transform);
         Assert.Equal("Lamp", store.transform.Find("Child/R/Label").GetComponent<UILabel>().text);
-        store.OnClickBuyNow();
-        Town.RunFrames(3);
-        var state = (UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase();
-        state.OkPlace();
+        TapButton(store, "Child/R/Buttons/BuyNow");
+        TapButton(Opened<MoveOutdoorWidget>("MoveOutdoor Widget"), "Child/Buttons/Place");
         Assert.True(Town.RunFrames(() => player.Town.FieldDecoList.Any(d => d.ArtifactRef == 9602) && Me.Money.Coin == coin - 300
             && data.GetMyAvatar().GetUnusedArtifactItemCount(9602) == 0 && FieldDecoManager.Instance.FindController(player.Town.FieldDecoList.Last().FieldDecoNo) != null));
     }
@@ -366,7 +393,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         var site = ManagerBase<SiteManager>.Instance.FindController(new InstanceID(IdentifierType.Site, 101));
         UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), site.GetGameObject());
         var siteWidget = Opened<SiteWidget>("Site Widget");
-        siteWidget.OnClickClose();
+        TapButton(siteWidget, "Child/Close");
         var offer = Opened<ChanceShopWidget>("ChanceShop Widget");
         Assert.Equal(8801, offer.chanceShopRef);
         Assert.Equal("Builder's Purse", offer.transform.Find("Child/Title/Label").GetComponent<UILabel>().text);
@@ -382,7 +409,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         // The site's widget closed again: the offer the player has had is not asked for again.
         int asked = server.Received<ChanceShopOpenReq>().Length;
         UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), site.GetGameObject());
-        Opened<SiteWidget>("Site Widget").OnClickClose();
+        TapButton(Opened<SiteWidget>("Site Widget"), "Child/Close");
         Town.RunFrames(10);
         Assert.Equal(asked, server.Received<ChanceShopOpenReq>().Length);
     }
@@ -408,7 +435,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         var preview = Opened<EquipmentPreviewWidget>("Equipment Preview Widget");
         Assert.Equal("First Outfit", preview.transform.Find("Child/Title").GetComponent<UILabel>().text);
         Assert.Equal(new[] { "Dress", "Ribbon" }, Names(preview.itemGrid.transform));
-        preview.OnClickSet(preview.transform.Find("Child/Tabs/2").gameObject);
+        TapButton(preview, "Child/Tabs/2");
         Town.RunFrames(2);
         Assert.Equal(new[] { "Coat", "Hat", "Bag" }, Names(preview.itemGrid.transform));
     }
@@ -425,16 +452,16 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.Equal(2, hairs.childCount);
         foreach (var name in new[] { "00", "01" })
             EventDelegate.Execute(hairs.Find(name).Find("BG").GetComponent<UIEventTrigger>().onClick);
-        change.OnClickPart(change.table.transform.Find("1").gameObject);
+        TapButton(change.table, "1/Frame/Top");
         var faces = change.table.transform.Find("1/View/Item/Panel/Grids");
         foreach (var name in new[] { "00", "01" })
             EventDelegate.Execute(faces.Find(name).Find("BG").GetComponent<UIEventTrigger>().onClick);
 
         // Confirmed in the account popup: sent, kept and worn.
-        change.OnClickChangeAvatar(change.transform.Find("Child/OK").gameObject);
+        TapButton(change, "Child/OK");
         var confirm = Opened<AccountWidget>("Account Widget");
         Assert.Equal("Keep this new look?", confirm.uiDesc.text);
-        confirm.OnClickSubmit();
+        TapButton(confirm, "Child/Buttons/Submit");
         Assert.True(Town.RunFrames(() => player.Avatar.OutfitOriginReplaced && Me.OutfitOriginReplaced));
         Assert.Equal(10013, player.Avatar.Outfit.HairRef);
         Assert.Equal(10015, player.Avatar.Outfit.FaceRef);
@@ -446,13 +473,14 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void ProfilePhotoPickedFromTheAlbumIsUploadedShownAndRemoved()
     {
         Town.Enter(server, 5115, "Photo");
-        Widget<MainHUDWidget>("Main HUD Widget").OnClickProfile();
+        TapButton(Hud(), "LT/H/Profile");
         var profile = Opened<MySocialInfoWidget>("MySocialInfo Widget");
         var icon = profile.transform.Find("Child/BaseInfo/User/Icon").GetComponent<UITexture>();
         var shown = icon.mainTexture;
 
         // The album's picture: its thumbnail and its large copy go to the image server, the thumbnail shows.
-        profile.OnClickCameraAlbum();
+        TapButton(profile, "Child/BaseInfo/User/Icon");
+        TapButton(profile, "Child/PictureTooltip/Album");
         Assert.True(Town.RunFrames(() => profile.viewPictureEnabler.enableButton && profile.removePictureEnabler.enableButton));
         lock (server.Images)
             Assert.True(server.Images.ContainsKey("5115") && server.Images.ContainsKey("5115h"));
@@ -460,7 +488,8 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.NotSame(shown, icon.mainTexture);
 
         // Removed: both copies leave the image server, and there is nothing to view or remove.
-        profile.OnClickRemovePicture();
+        TapButton(profile, "Child/BaseInfo/User/Icon");
+        TapButton(profile, "Child/PictureTooltip/Remove");
         Assert.True(Town.RunFrames(() => { lock (server.Images) return !server.Images.ContainsKey("5115") && !server.Images.ContainsKey("5115h"); }));
         Assert.False(profile.viewPictureEnabler.enableButton || profile.removePictureEnabler.enableButton);
     }
@@ -470,20 +499,20 @@ public class ShopsTests : IClassFixture<LoginServer>
     {
         Enter(5116, "Thrifty", p => p.Avatar.AvatarMoney.Coin = 150);
         var data = ManagerBase<DataManager>.Instance;
-        Widget<MainHUDWidget>("Main HUD Widget").OnClickPropStore();
+        TapButton(Hud(), "LB/H/Grid/PropShop");
         var store = Opened<PropStoreWidget>("Prop Store Widget");
         Click(store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().First(t => t.pickData.ThemeShop.ID == 1).transform);
         Click(store.itemGrid.ViewCells.Cast<PropStoreSlot>().First(c => c.itemData.ItemRefId == 9602).transform);
 
         // The lamp's 200 coins are 50 short: the crystal payment of the shortfall is offered, nothing is bought.
         int crystal = Me.Money.Crystal, sent = server.Received<ArtifactItemBuyReq>().Length;
-        store.OnClickBuy(store.transform.Find("Child/R/Buttons/Buy").gameObject);
+        TapButton(store, "Child/R/Buttons/Buy");
         var payment = Opened<CrystalPaymentWidget>("CrystalPayment Widget");
         Town.RunFrames(10);
         Assert.Equal(sent, server.Received<ArtifactItemBuyReq>().Length);
 
         // Paid: the coins come for crystals, then the lamp is bought with them.
-        payment.OnOkClick();
+        TapButton(payment, "Child/Count");
         Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(9602) == 1 && Me.Money.Coin == 0 && !store.isRequetLock));
         Assert.True(Me.Money.Crystal < crystal);
     }
@@ -493,27 +522,23 @@ public class ShopsTests : IClassFixture<LoginServer>
     {
         // A player whose look was made anew once: the settings' button, its question, the widget, the confirmation.
         var player = Enter(5117, "Twice", p => p.Avatar.OutfitOriginReplaced = true);
-        var settings = new GameObject("Setting Widget");
-        settings.SetActive(false);
-        settings.AddComponent<SettingWidget>().OnClickAvatarLook();
+        TapButton(OpenSettings(3), "View/Views/3/AvatarReset");
         var question = Opened<AccountWidget>("Account Widget");
         Assert.Equal("Make your avatar anew?", question.uiDesc.text);
-        question.OnClickSubmit();
+        TapButton(question, "Child/Buttons/Submit");
         var change = Opened<AvatarChangeWidget>("Avatar Change Widget");
         var hairs = change.table.transform.Find("0/View/Item/Panel/Grids");
         foreach (var name in new[] { "00", "01" })
             EventDelegate.Execute(hairs.Find(name).Find("BG").GetComponent<UIEventTrigger>().onClick);
         int crystal = Me.Money.Crystal;
-        change.OnClickChangeAvatar(change.transform.Find("Child/OK").gameObject);
-        Opened<AccountWidget>("Account Widget").OnClickSubmit();
+        TapButton(change, "Child/OK");
+        TapButton(Opened<AccountWidget>("Account Widget"), "Child/Buttons/Submit");
         Assert.True(Town.RunFrames(() => player.Avatar.Outfit.HairRef == 10013 && Me.Money.Crystal == crystal - 10
             && Me.Appearence.GetAvatarOutfit().HairRef == 10013));
 
         // Another with fewer crystals than it costs: the diamond shop, and no question.
         Enter(5118, "Poorer", p => { p.Avatar.OutfitOriginReplaced = true; p.Avatar.AvatarMoney.Crystal = 5; });
-        settings = new GameObject("Setting Widget");
-        settings.SetActive(false);
-        settings.AddComponent<SettingWidget>().OnClickAvatarLook();
+        TapButton(OpenSettings(3), "View/Views/3/AvatarReset");
         Assert.True(Town.RunFrames(() => Widget<DiamondShopWidget>("Diamond Shop Widget") is DiamondShopWidget w && w.IsExpanded()));
         Assert.False(WidgetManager.Instance.IsWidgetActive("Account Widget"));
     }
@@ -522,13 +547,13 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void ThemePickShortOfTicketsSendsToTheTicketShopWhichSellsThemeTickets()
     {
         Town.Enter(server, 5119, "Picker");
-        Widget<MainHUDWidget>("Main HUD Widget").OnClickPropStore();
+        TapButton(Hud(), "LB/H/Grid/PropShop");
         var store = Opened<PropStoreWidget>("Prop Store Widget");
         var garden = store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().First(t => t.pickData.ThemeShop.ID == 1);
 
         // The second pick takes three theme tickets, the player has one: the ticket shop of theme tickets, and no pick.
         int asked = server.Received<ThemeShopBuyReq>().Length;
-        garden.OnClickPickBtn(garden.transform.Find("SelectPick/2").gameObject);
+        TapButton(garden, "SelectPick/2");
         Assert.True(Town.RunFrames(() => Widget<TicketShopWidget>("Ticket Shop Widget") is TicketShopWidget w && w.IsExpanded()));
         var shop = Widget<TicketShopWidget>("Ticket Shop Widget");
         Assert.Equal("Theme Tickets", shop.transform.Find("Child/Title/Label").GetComponent<UILabel>().text);
@@ -537,7 +562,7 @@ public class ShopsTests : IClassFixture<LoginServer>
 
         // Its three-ticket pack, for its crystals.
         int crystal = Me.Money.Crystal;
-        shop.slotGrid.transform.Find("2").GetComponent<TicketShopSlot>().OnClickBuy();
+        TapButton(shop.slotGrid.transform.Find("2"), "Child/Button");
         Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.ThemeShop, null) == 4 && Me.Money.Crystal == crystal - 10));
     }
 
@@ -590,7 +615,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         {
             var player = PickUpAdvertLetter(5131, "Viewer");
             int crystal = Me.Money.Crystal;
-            Widget<LetterAdvertWidget>("Letter Advert Widget").OnClickPlayAd();
+            TapButton(Widget<LetterAdvertWidget>("Letter Advert Widget"), "Child/Play");
             Assert.True(Town.RunFrames(() => AdvertLetterGone() && Me.Money.Crystal == crystal + 2));
             Assert.Contains(Me.LastAdverts, a => a.AdvertRef == 8901);
             Assert.Equal(crystal + 2, player.Avatar.AvatarMoney.Crystal);
@@ -607,7 +632,7 @@ public class ShopsTests : IClassFixture<LoginServer>
             // The ad network's ad is gone before the tap on play.
             FyberPlugin.RewardedVideo.AdForTest = false;
             int crystal = Me.Money.Crystal, heart = Me.Money.Heart;
-            Widget<LetterAdvertWidget>("Letter Advert Widget").OnClickPlayAd();
+            TapButton(Widget<LetterAdvertWidget>("Letter Advert Widget"), "Child/Play");
             Assert.True(Town.RunFrames(() => AdvertLetterGone() && Me.Money.Heart == heart + 3));
             Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "No advert to watch now");
             Assert.Equal(crystal, Me.Money.Crystal);
@@ -622,7 +647,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         {
             var player = PickUpAdvertLetter(5133, "Tidy");
             int crystal = Me.Money.Crystal, heart = Me.Money.Heart;
-            Widget<LetterAdvertWidget>("Letter Advert Widget").OnClickRemove();
+            TapButton(Widget<LetterAdvertWidget>("Letter Advert Widget"), "Child/Remove");
             Assert.True(Town.RunFrames(() => AdvertLetterGone() && player.Avatar.AdvertList.Any(a => a.AdvertRef == 8901)));
             Assert.True(Town.RunFrames(() => Me.LastAdverts.Any(a => a.AdvertRef == 8901)));
             Assert.Equal((crystal, heart), (Me.Money.Crystal, Me.Money.Heart));

@@ -32,6 +32,11 @@ public partial class GameServer
             // first for crystals, the others through the store. An offer opens when the client asks (ChanceShopOpenReq).
             foreach (var money in Tables.Money.Records.Values)
                 p.Avatar.SaleItemList.Add(new SaleItem { ID = money.ID, Category = Blueprint.SaleItemCategory.Money, Payment = money.ID });
+            // The coupon is offered in both markets (the settings show its entry only where the market's option is on).
+            if (p.Avatar.MarketOptionList == null)
+                p.Avatar.MarketOptionList = new List<MarketOption>();
+            foreach (var market in new[] { MarketType.GooglePlayStore, MarketType.AppleAppStore })
+                p.Avatar.MarketOptionList.Add(new MarketOption { MarketType = market, OptionType = MarketOptionType.Coupon, Active = true });
             foreach (var chance in Tables.ChanceShop.Records.Values.OrderBy(c => c.ChanceShopID))
             {
                 bool first = chance.ChanceShopID == Tables.ChanceShop.Records.Keys.Min();
