@@ -62,7 +62,7 @@ public static class Scenes
 
     static void FrontendMenu()
     {
-        var gameMain = Root("GameMain", "GameMain");
+        var gameMain = Root("GameMain", "GameMain", "TBackNavigation");
         var tools = Root("InGameTools", "InGameTools");
         var toolsScript = tools.GetComponent("InGameTools");
         if (toolsScript != null)

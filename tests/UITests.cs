@@ -1,21 +1,19 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
-public class UITests
+public class UITests : IClassFixture<LoginServer>
 {
-	// A FAQ tab cell as its prefab holds it: On/Label and Off/Label.
+	readonly GameServer server;
+
+	public UITests(LoginServer fixture) { server = fixture.Server; }
+
+	// A copy of the FAQ tab cell that the FAQ Widget's prefab ships (On/Label and Off/Label).
 	static GameObject NewTabCell()
 	{
-		GameObject cell = new GameObject("Tab");
-		foreach (string side in new[] { "On", "Off" })
-		{
-			GameObject view = new GameObject(side);
-			view.transform.SetParent(cell.transform, false);
-			new GameObject("Label", typeof(UILabel)).transform.SetParent(view.transform, false);
-		}
-		cell.AddComponent<FAQTabSlot>();
-		return cell;
+		var faq = Resources.Load<GameObject>("Prefabs/Widgets/FAQ Widget");
+		return Object.Instantiate(faq.transform.Find("DRT/Tabs/Grid/Slot").gameObject);
 	}
 
 	static string Shown(UIReuseScrollViewCell cell) => cell.transform.Find("On/Label").GetComponent<UILabel>().text;
@@ -65,20 +63,15 @@ public class UITests
 	}
 
 	[Fact]
-	public void BackKeyOpensTheQuitPromptAndThenClosesIt()
+	public void BackKeyAtTheTitleOpensTheQuitPromptAndThenClosesIt()
 	{
-		// The scene's UI root with the centre anchor of its front panel, and the HUD setup.
-		GameObject root = new GameObject("UI Root", typeof(UIRoot)) { tag = "UIRoot" };
-		new GameObject("Camera", typeof(Camera)).transform.SetParent(root.transform, false);
-		GameObject front = new GameObject("Panel (Front)");
-		front.transform.SetParent(root.transform, false);
-		new GameObject("Anchor (Center)").transform.SetParent(front.transform, false);
-		GameObject sceneMain = new GameObject("SceneMain", typeof(HUDSetup)) { tag = "SceneMain" };
-		sceneMain.GetComponent<HUDSetup>().uiRootOverlay = new GameObject("UI Root (Overlay)", typeof(UIRoot));
-		WidgetManager.Instance.Start();
-		GameObject main = new GameObject("GameMain", typeof(TBackNavigation), typeof(GameMain));
+		// The title: its main object (at the bottom of the back key's layers) and the widgets ready.
+		server.AddPlayer(7300, "Backy");
+		CylarixHubPlugin.SetShardId("7300");
+		Town.ToTitle();
+		Assert.True(Town.RunFrames(() => SceneManager.GetActiveScene().name == "FrontendMenu" && Object.FindObjectOfType<GameMain>() != null && WidgetManager.Instance.IsReady()));
 
-		// Nothing is open outside the town, so the main object asks whether to quit.
+		// Nothing is open at the title, so the back key (as the main object takes it) asks whether to quit.
 		TBackNavigation.OnPressBackKey();
 		QuestionWidget question = WidgetManager.Instance.GetWidget<QuestionWidget>("Question Widget");
 		Assert.True(question.applicationQuit);
@@ -87,9 +80,5 @@ public class UITests
 		TBackNavigation.OnPressBackKey();
 		Assert.Equal(QuestionResult.No, question.result);
 		Assert.False(PlayerLoop.QuitRequested);
-
-		WidgetManager.Instance.UnloadGame();
-		foreach (GameObject go in new[] { main, question.gameObject, root, sceneMain })
-			Object.DestroyImmediate(go);
 	}
 }
