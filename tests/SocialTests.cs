@@ -14,15 +14,16 @@ public class SocialTests : IClassFixture<LoginServer>
         return WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
     }
 
-    /// <summary>A tap on a shown button of a widget (its onClick, as NGUI sends it); a button that asks again
-    /// before it spends (a double-tap button) is tapped again.</summary>
+    /// <summary>A tap on a shown button of a widget (its onClick, as NGUI sends it); a button that spends crystals
+    /// asks first (the double-tap guard), and its confirm's tap goes on.</summary>
     static void Tap(Component widget, string path)
     {
         var button = widget.transform.Find(path);
         Assert.True(button != null && button.gameObject.activeInHierarchy, path);
         EventDelegate.Execute(button.GetComponent<UIButton>().onClick);
-        if (TDoubleClickButton.current != null && TDoubleClickButton.current.transform == button)
-            EventDelegate.Execute(button.GetComponent<UIButton>().onClick);
+        var confirm = button.GetComponentInChildren<CrystalUseConfirmWidget>(true);
+        if (confirm != null)
+            EventDelegate.Execute(confirm.transform.Find("Child/Msg").GetComponent<UIEventTrigger>().onClick);
     }
 
     /// <summary>The HUD's menu bar opened, then one of its sub menu's buttons tapped.</summary>
