@@ -61,7 +61,19 @@ public class SocialTests : IClassFixture<LoginServer>
         }
         Assert.Equal(2, DataManager.Instance.GetMyAvatar().GameFriendCount);
 
-        NetworkHelper.SendFriendRemove(7101);
+        // Ana removed from her profile, opened from her row of the friend list: the question's Yes removes her.
+        Tap(recommend, "Child/Close");
+        var friends = WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget");
+        FriendSlot ana = null;
+        Assert.True(Town.RunFrames(() => (ana = friends.GetComponentsInChildren<FriendSlot>().FirstOrDefault(f => f.cellData?.Data?.AvatarId == 7101)) != null));
+        EventDelegate.Execute(ana.transform.Find("Frame").GetComponent<UIEventTrigger>().onClick);
+        SocialInfoWidget profile = null;
+        Assert.True(Town.RunFrames(() => (profile = WidgetManager.Instance.GetWidget<SocialInfoWidget>("SocialInfo Widget")) != null && profile.IsExpanded()
+            && profile.transform.Find("Child/RelationFriend/DelFriend").gameObject.activeInHierarchy));
+        Tap(profile, "Child/RelationFriend/DelFriend");
+        QuestionWidget question = null;
+        Assert.True(Town.RunFrames(() => (question = WidgetManager.Instance.GetWidget<QuestionWidget>("Question Widget")) != null && question.IsExpanded()));
+        Tap(question, "Child/Buttons/Yes");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().GameFriendCount == 1));
         Assert.DoesNotContain(DataManager.Instance.GetFriend().FriendList.Values.Where(p => p.ItemList != null).SelectMany(p => p.ItemList), f => f.AvatarId == 7101);
     }
