@@ -464,7 +464,9 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void AvatarChangeTakesTheSecondHairAndFaceOnConfirm()
     {
         var player = Town.Enter(server, 5113, "Looks");
-        UIManager.Instance.ChangeState(new UIStateChangeAvatar());
+        // The settings' button, its question's OK, the widget.
+        TapButton(OpenSettings(3), "View/Views/3/AvatarReset");
+        TapButton(Opened<AccountWidget>("Account Widget"), "Child/Buttons/Submit");
         var change = Opened<AvatarChangeWidget>("Avatar Change Widget");
 
         // The second hair and the second face, each from its tab's slots (a look is picked at random on opening).
