@@ -8,7 +8,8 @@
 // <Resources path> (another prefab or asset), [v, v, ...] (an array or list; for an AnimationCurve its keys, each
 // (time, value[, inTangent[, outTangent]])), (x, y[, z[, w]]) (a vector or colour),
 // @<path>:<Script>.<Method> (an event delegate that calls the method of that script, e.g. a button's onClick; with
-// (@<path>) after it, the object it passes to the method, as a delegate's parameter set in the engine's inspector),
+// (@<path>) after it, the object it passes to the method (or a plain value of the method's parameter), as a
+// delegate's parameter set in the engine's inspector),
 // {<member> = <value>, ...} (an object of a serializable class, e.g. an item of a list of socket sets),
 // or a plain number, bool, enum name or text. A script that no assembly holds is reported missing and skipped.
 // Once every value is set, a script that is an ISerializationCallbackReceiver gets its OnAfterDeserialize, as the
@@ -181,7 +182,8 @@ namespace UnityEngine
                 {
                     var parameters = (Array)type.GetProperty("parameters").GetValue(del);
                     var parameter = parameters.GetValue(0);
-                    parameter.GetType().GetField("obj").SetValue(parameter, Value(root, argument, typeof(GameObject)));
+                    var method = target.GetType().GetMethod(call.Substring(dot + 1), Members);
+                    parameter.GetType().GetProperty("value").SetValue(parameter, Value(root, argument, method.GetParameters()[0].ParameterType));
                 }
                 return del;
             }
