@@ -388,8 +388,6 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.False(widget.transform.Find("Child/Current/Reward").gameObject.activeInHierarchy);
         Assert.Equal(guestFame, guest.Avatar.AvatarFame.FamePoint);
         Assert.Equal(guestFame, ManagerBase<DataManager>.Instance.GetMyAvatar().AvatarFame.FamePoint);
-        // The stand-in's clock set back, for the tests after this one (each logs in afresh, at the clock's time).
-        server.Advance(TimeSpan.FromMinutes(-61));
     }
 
     [Fact]
@@ -421,6 +419,5 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.Equal(TownData.PondFishingContestJoinState.NotJoined, town.FishingContestJoinState);
         Assert.Null(town.FishingContestReward);
         Assert.False(ManagerBase<WidgetManager>.Instance.IsWidgetActive("Pond Fishing Widget"));
-        server.Advance(TimeSpan.FromMinutes(-61));
     }
 }

@@ -24,7 +24,7 @@ public partial class GameServer
         if (boat.BoxList.All(b => b.BoxState == BoatBoxState.Closed))
         {
             boat.BoatState = BoatState.SupplyDone;
-            boat.RewardAt = DateTime.Now;
+            boat.RewardAt = Now;
             boat.RewardList = Tables.BoatOrderReward.Records.Values.Select(r => new RewardItem { ItemRef = r.RewardItemId, Count = 1 }).ToList();
             changes.Add(new BoatChangeBase { BoatChangeState = new BoatChangeState { BoatRef = boat.BoatRef, BoatState = boat.BoatState, RewardAt = boat.RewardAt, RewardList = boat.RewardList } });
         }
@@ -58,7 +58,7 @@ public partial class GameServer
             var index = player.Town.BoatList.FindIndex(b => b.BoatRef == req.BoatRef);
             var rewards = player.Town.BoatList[index].RewardList;
             var goods = Tables.Stuff.Records.Values.Where(st => st.BoatOrder).OrderBy(st => st.ID).Take(2).ToList();
-            var boat = player.Town.BoatList[index] = new QuavaRix.Boat { BoatRef = req.BoatRef, BoatState = BoatState.Supplying, RewardAt = DateTime.Now,
+            var boat = player.Town.BoatList[index] = new QuavaRix.Boat { BoatRef = req.BoatRef, BoatState = BoatState.Supplying, RewardAt = Now,
                 BoxList = goods.Select((st, i) => new BoatBox { BoxNo = (short)(i + 1), BoxState = BoatBoxState.Opened, ItemRef = st.ID, ItemCount = (short)(i + 2), HelpState = BoatBoxHelpState.None }).ToList() };
             return new BoatRewardCollectAck
             {

@@ -62,13 +62,13 @@ public partial class GameServer
             p.Avatar.AvatarFishingGrade = new AvatarFishingGrade { Grade = Tables.FishingGrade.Records.Keys.DefaultIfEmpty(1).Min(), RewardGrade = Tables.FishingGrade.Records.Keys.DefaultIfEmpty(1).Min() };
             // The guide book holds one fish already (an empty list is not written on the wire).
             p.Town.FishBook = new FishBook { FishBookItemList = new List<FishBookItem> { new FishBookItem { FishRef = 30001, SizeGrade1 = 900 } } };
-            p.Town.RoadShop = new QuavaRix.RoadShop { Capacity = 4, RoadShopItemList = new List<RoadShopItem>(), CanAdvertAt = DateTime.Now };
+            p.Town.RoadShop = new QuavaRix.RoadShop { Capacity = 4, RoadShopItemList = new List<RoadShopItem>(), CanAdvertAt = Now };
             // Two shellfish on the beach, there since before the login.
-            p.Town.ShellfishList = new List<QuavaRix.Shellfish> { new QuavaRix.Shellfish { ShellfishNo = 1, CreatedAt = DateTime.Now.AddHours(-1) }, new QuavaRix.Shellfish { ShellfishNo = 2, CreatedAt = DateTime.Now.AddHours(-1) } };
+            p.Town.ShellfishList = new List<QuavaRix.Shellfish> { new QuavaRix.Shellfish { ShellfishNo = 1, CreatedAt = Now.AddHours(-1) }, new QuavaRix.Shellfish { ShellfishNo = 2, CreatedAt = Now.AddHours(-1) } };
             var aquarium = Tables.Aquarium.Records.Values.OrderBy(a => a.ID).FirstOrDefault();
             if (aquarium != null)
-                p.Town.Aquarium = new QuavaRix.Aquarium { AquariumRef = aquarium.ID, Pos = new GrPos { X = 66, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = AquariumState.Normal, BuildAt = DateTime.Now,
-                    FishList = new List<QuavaRix.Fish>(), FishRewardInfo = new AquariumFishRewardInfo { FishRewardStartAt = DateTime.Now } };
+                p.Town.Aquarium = new QuavaRix.Aquarium { AquariumRef = aquarium.ID, Pos = new GrPos { X = 66, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = AquariumState.Normal, BuildAt = Now,
+                    FishList = new List<QuavaRix.Fish>(), FishRewardInfo = new AquariumFishRewardInfo { FishRewardStartAt = Now } };
         });
 
         On<FishingReq>((player, req) =>
@@ -319,7 +319,7 @@ public partial class GameServer
             var item = new RoadShopItem { SlotNo = req.SlotNo, StuffRef = req.StuffItemRef, Count = req.Count, Price = req.Price, AdvertState = req.AdvertState, SellingState = RoadShopItemState.Selling, Nickname = player.Nickname };
             shop.RoadShopItemList.Add(item);
             if (req.AdvertState == RoadShopItemAdvertState.Advert)
-                shop.CanAdvertAt = DateTime.Now.AddMinutes(10);
+                shop.CanAdvertAt = Now.AddMinutes(10);
             return new RoadShopItemSellAck
             {
                 Result = RoadShopResult.Success,

@@ -31,7 +31,7 @@ public partial class GameServer
                 Furniture(p, furniture, 1);
             // The broken dock on its field slot, and no site opened yet.
             p.Town.SlotBuildingList = new List<SlotBuilding> { new SlotBuilding { SlotBuildingNo = 201, SlotBuildingRef = 1, Pos = new GrPos { X = 40, Y = 60 }, Direction = BP.Direction.South,
-                State = SlotBuildingState.Normal, BuildAt = DateTime.Now } };
+                State = SlotBuildingState.Normal, BuildAt = Now } };
             p.Town.SiteList = new List<int>();
             // Some of a site's building materials in the barn: two nails and a plank.
             Stuff(p, 21001, 2);
@@ -133,7 +133,7 @@ public partial class GameServer
                 return new SlotBuildingUpgradeAck { Result = SlotBuildingResult.BadBuildingState };
             building.SlotBuildingRef = next.ID;
             building.State = SlotBuildingState.WaitForBuild;
-            building.BuildAt = DateTime.Now;
+            building.BuildAt = Now;
             return new SlotBuildingUpgradeAck { Result = SlotBuildingResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -next.Price) },
                 SlotBuildingChangeList = new List<SlotBuildingChangeBase> { new SlotBuildingChangeBase { SlotBuildingChangeState = new SlotBuildingChangeState { SlotBuildingNo = building.SlotBuildingNo, SlotBuildingRef = next.ID, State = building.State, BuildAt = building.BuildAt } } } };
         });

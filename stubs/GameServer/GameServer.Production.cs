@@ -40,17 +40,17 @@ public partial class GameServer
                 Stuff(p, animal.Feed, 2);
             if (animal != null)
                 p.Town.RanchList = new List<Ranch> { new Ranch { RanchNo = 1, RanchRef = ranch.ID, Pos = new GrPos { X = 70, Y = 70 }, Direction = Blueprint.Direction.South,
-                    State = RanchState.Normal, BuildAt = DateTime.Now.AddSeconds(-1), LivestockList = Enumerable.Range(1, 2).Select(n =>
-                        new Livestock { LivestockNo = (short)n, LivestockRef = animal.ID, RanchNo = 1, ProduceAt = DateTime.Now.AddSeconds(-1) }).ToList() } };
+                    State = RanchState.Normal, BuildAt = Now.AddSeconds(-1), LivestockList = Enumerable.Range(1, 2).Select(n =>
+                        new Livestock { LivestockNo = (short)n, LivestockRef = animal.ID, RanchNo = 1, ProduceAt = Now.AddSeconds(-1) }).ToList() } };
             // Two fruit trees, their fruit ready to pick.
             p.Town.TreeList = Tables.Tree.Records.Values.OrderBy(t => t.ID).Take(2).Select((t, i) => new Tree { TreeNo = i + 1, TreeRef = t.ID,
-                Pos = new GrPos { X = (short)(80 + i * 3), Y = 60 }, State = TreeState.Growing, FruitAt = DateTime.Now.AddSeconds(-1), RemainCount = t.QuantityMax }).ToList();
+                Pos = new GrPos { X = (short)(80 + i * 3), Y = 60 }, State = TreeState.Growing, FruitAt = Now.AddSeconds(-1), RemainCount = t.QuantityMax }).ToList();
             // Two facilities, built.
             p.Town.FacilityList = Tables.Facility.Records.Values.OrderBy(f => f.ID).Take(2).Select((f, i) => new Facility { FacilityNo = i + 1, FacilityRef = f.ID,
-                Pos = new GrPos { X = (short)(33 + i * 3), Y = 82 }, Direction = Blueprint.Direction.South, State = FacilityState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) }).ToList();
+                Pos = new GrPos { X = (short)(33 + i * 3), Y = 82 }, Direction = Blueprint.Direction.South, State = FacilityState.Normal, BuildAt = Now.AddSeconds(-1) }).ToList();
             // Two specialty makers of the first grade of two groups, their products made.
             p.Town.SpecialtyMakerList = Tables.Specialty.Records.Values.Where(s => s.Grade == 1).OrderBy(s => s.ID).Take(2).Select((s, i) => new SpecialtyMaker { SpecialtyMakerNo = i + 1,
-                SpecialtyRef = s.ID, Pos = new GrPos { X = (short)(27 + i * 3), Y = 82 }, Direction = Blueprint.Direction.South, FinishAt = DateTime.Now.AddSeconds(-1),
+                SpecialtyRef = s.ID, Pos = new GrPos { X = (short)(27 + i * 3), Y = 82 }, Direction = Blueprint.Direction.South, FinishAt = Now.AddSeconds(-1),
                 HanderTarget = SpecialtyMakerHanderTargetType.Any, ProductRef = s.Stuff.ItemRef, ProductCount = s.Stuff.Count }).ToList();
         });
 
@@ -64,7 +64,7 @@ public partial class GameServer
                 var row = Tables.Tree[tree.TreeRef];
                 ack.SiloChangeList.Add(Seed(player, row.FruitID, row.Quantity));
                 tree.RemainCount--;
-                tree.FruitAt = DateTime.Now.AddSeconds(-1);
+                tree.FruitAt = Now.AddSeconds(-1);
                 if (tree.RemainCount <= 0)
                     tree.State = TreeState.Dead;
                 ack.TreeChangeList.Add(new TreeChangeBase { TreeChangeState = new TreeChangeState { TreeNo = tree.TreeNo, State = tree.State, FruitAt = tree.FruitAt, RemainCount = tree.RemainCount } });
@@ -78,7 +78,7 @@ public partial class GameServer
             var maker = player.Town.SpecialtyMakerList.First(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
             var row = Tables.Specialty[maker.SpecialtyRef];
             var ack = new SpecialtyMakerCollectAck { Result = SpecialtyResult.OK, BarnChangeList = new List<BarnChangeBase> { Stuff(player, row.Stuff.ItemRef, row.Stuff.Count) } };
-            maker.FinishAt = DateTime.Now.AddMinutes(row.ProcessTime);
+            maker.FinishAt = Now.AddMinutes(row.ProcessTime);
             maker.ProductRef = row.Stuff.ItemRef;
             maker.ProductCount = row.Stuff.Count;
             ack.SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase { SpecialtyMakerChangeState = new SpecialtyMakerChangeState {
@@ -115,7 +115,7 @@ public partial class GameServer
             foreach (var livestock in Livestock(player, req.RanchLiveStockList))
             {
                 ack.BarnChangeList.Add(Stuff(player, Tables.Livestock[livestock.LivestockRef].Feed, -1));
-                livestock.ProduceAt = DateTime.Now.AddSeconds(-1);
+                livestock.ProduceAt = Now.AddSeconds(-1);
                 ack.LivestockChangeList.Add(LivestockState(livestock));
             }
             return ack;
@@ -208,7 +208,7 @@ public partial class GameServer
                 }
             if (factory.ProductList == null)
                 factory.ProductList = new List<FactoryProduct>();
-            var product = new FactoryProduct { ProductNo = factory.ProductList.Select(x => x.ProductNo).DefaultIfEmpty(0).Max() + 1, ItemRef = req.ItemRef, FinishAt = DateTime.Now, State = Making };
+            var product = new FactoryProduct { ProductNo = factory.ProductList.Select(x => x.ProductNo).DefaultIfEmpty(0).Max() + 1, ItemRef = req.ItemRef, FinishAt = Now, State = Making };
             factory.ProductList.Add(product);
             ack.ProductNo = product.ProductNo;
             ack.Count = (short)factory.ProductList.Count;
@@ -252,7 +252,7 @@ public partial class GameServer
         {
             // Grown at once: the stand-in has no timers to wait out.
             farm.CropRef = cropRef;
-            farm.GrowAt = DateTime.Now.AddSeconds(-1);
+            farm.GrowAt = Now.AddSeconds(-1);
             changes.Add(new FarmChangeBase { FarmChangeCropState = new FarmChangeCropState { FarmNo = farm.FarmNo, CropRef = cropRef, GrowAt = farm.GrowAt } });
         }
         return changes;
