@@ -1,6 +1,6 @@
 // Stand-in for the game engine's (UnityEngine) renderers, materials, shaders, meshes and textures:
 // blank placeholders that hold the values set on them; a renderer is seen by the camera while enabled and active in a
-// scene (no culling).
+// scene (no culling); a texture's image data is decoded and encoded by SkiaSharp.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -46,7 +46,8 @@ namespace UnityEngine
         public Material sharedMaterial { get => m_Materials.Length > 0 ? m_Materials[0] : null; set => m_Materials = new[] { value }; }
         public Material material
         {
-            get { if (m_Materials.Length == 0) m_Materials = new[] { new Material((Shader)null) }; return m_Materials[0]; }
+            // A renderer with no material draws with the engine's default one, which has its shader.
+            get { if (m_Materials.Length == 0 || m_Materials[0] == null) m_Materials = new[] { new Material(Shader.Find("Standard")) }; return m_Materials[0]; }
             set => m_Materials = new[] { value };
         }
         public Material[] materials { get => m_Materials; set => m_Materials = value ?? new Material[0]; }
@@ -162,14 +163,65 @@ namespace UnityEngine
             m_Pixels = new Color[System.Math.Max(0, width * height)];
         }
 
-        // The art is not decoded: any non-empty data loads as a blank image.
-        public bool LoadImage(byte[] data) => data != null && data.Length > 0;
+        // An image's data (PNG, JPEG...) decoded by SkiaSharp: the texture takes its size and pixels, row 0 at the
+        // bottom as the engine keeps them.
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length == 0) return false;
+            using (var bitmap = SkiaSharp.SKBitmap.Decode(data))
+            {
+                if (bitmap == null) return false;
+                using (var rgba = new SkiaSharp.SKBitmap(new SkiaSharp.SKImageInfo(bitmap.Width, bitmap.Height, SkiaSharp.SKColorType.Rgba8888, SkiaSharp.SKAlphaType.Unpremul)))
+                {
+                    if (!bitmap.CopyTo(rgba, SkiaSharp.SKColorType.Rgba8888)) return false;
+                    width = rgba.Width;
+                    height = rgba.Height;
+                    format = TextureFormat.RGBA32;
+                    m_Pixels = new Color[width * height];
+                    for (int y = 0; y < height; y++)
+                        for (int x = 0; x < width; x++)
+                        {
+                            var c = rgba.GetPixel(x, height - 1 - y);
+                            m_Pixels[y * width + x] = new Color(c.Red / 255f, c.Green / 255f, c.Blue / 255f, c.Alpha / 255f);
+                        }
+                }
+            }
+            return true;
+        }
 
         public TextureFormat format { get; private set; }
-        public byte[] EncodeToPNG() => new byte[0];
-        public byte[] EncodeToJPG(int quality) => new byte[0];
+        public byte[] EncodeToPNG() => Encode(SkiaSharp.SKEncodedImageFormat.Png, 100);
+        public byte[] EncodeToJPG(int quality) => Encode(SkiaSharp.SKEncodedImageFormat.Jpeg, quality);
+
+        // The pixels encoded by SkiaSharp, the top row first.
+        byte[] Encode(SkiaSharp.SKEncodedImageFormat encoding, int quality)
+        {
+            using (var bitmap = new SkiaSharp.SKBitmap(new SkiaSharp.SKImageInfo(width, height, SkiaSharp.SKColorType.Rgba8888, SkiaSharp.SKAlphaType.Unpremul)))
+            {
+                for (int y = 0; y < height; y++)
+                    for (int x = 0; x < width; x++)
+                    {
+                        var c = m_Pixels[y * width + x];
+                        bitmap.SetPixel(x, height - 1 - y, new SkiaSharp.SKColor(Byte(c.r), Byte(c.g), Byte(c.b), Byte(c.a)));
+                    }
+                using (var image = SkiaSharp.SKImage.FromBitmap(bitmap))
+                using (var encoded = image.Encode(encoding, quality))
+                    return encoded.ToArray();
+            }
+        }
+
+        static byte Byte(float v) => (byte)System.Math.Round(System.Math.Clamp(v, 0f, 1f) * 255f);
+
         public Color GetPixel(int x, int y) => x >= 0 && y >= 0 && x < width && y < height ? m_Pixels[y * width + x] : Color.clear;
-        public Color GetPixelBilinear(float u, float v) => GetPixel((int)(u * (width - 1)), (int)(v * (height - 1)));
+        // Bilinear between the four nearest pixels, the texture clamped at its edges.
+        public Color GetPixelBilinear(float u, float v)
+        {
+            float fx = u * width - 0.5f, fy = v * height - 0.5f;
+            int x0 = (int)System.Math.Floor(fx), y0 = (int)System.Math.Floor(fy);
+            float tx = fx - x0, ty = fy - y0;
+            Color At(int x, int y) => GetPixel(System.Math.Clamp(x, 0, width - 1), System.Math.Clamp(y, 0, height - 1));
+            return Color.Lerp(Color.Lerp(At(x0, y0), At(x0 + 1, y0), tx), Color.Lerp(At(x0, y0 + 1), At(x0 + 1, y0 + 1), tx), ty);
+        }
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) m_Pixels[y * width + x] = color; }
         public Color[] GetPixels(int miplevel = 0) => (Color[])m_Pixels.Clone();
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
