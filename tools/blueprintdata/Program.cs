@@ -83,6 +83,7 @@ static partial class Program
         SeedAnimals(t);
         SeedBoats(t);
         SeedQuests(t);
+        SeedTexts(t);
     }
 
     static partial void SeedTown(BlueprintTables t);
@@ -98,6 +99,7 @@ static partial class Program
     static partial void SeedAnimals(BlueprintTables t);
     static partial void SeedBoats(BlueprintTables t);
     static partial void SeedQuests(BlueprintTables t);
+    static partial void SeedTexts(BlueprintTables t);
 
     /// <summary>Every table of tables (and of its L10N part) made with empty records, so that each group adds to them:
     /// t.House.Records[id] = ...</summary>
@@ -168,6 +170,7 @@ static partial class Program
         app.SystemString = new QuavaRix.Blueprint.L10N.SystemStringTable { Records = new Dictionary<string, QuavaRix.Blueprint.L10N.SystemString>() };
         app.SystemString.Records.Add("EntryPoint_UnderMaintenance", new QuavaRix.Blueprint.L10N.SystemString { Key = "EntryPoint_UnderMaintenance", Text = "The game is under maintenance until {0}." });
         app.SystemString.Records.Add("DS_BannedAccount", new QuavaRix.Blueprint.L10N.SystemString { Key = "DS_BannedAccount", Text = "This account can no longer play." });
+        SeedAppTexts(app);
     }
 
     static QuavaRix.Color Rgb(short r, short g, short b)
