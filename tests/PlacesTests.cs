@@ -187,7 +187,14 @@ public class PlacesTests : IClassFixture<LoginServer>
     [Fact]
     public void HouseIsUpgradedToItsNextGrade()
     {
-        Enter(5301, "Builder", level: 6);
+        // The builder has the planks and nails that the next grade takes.
+        var builder = server.AddPlayer(5301, "Builder");
+        builder.Avatar.AvatarLevel.Level = 6;
+        var materials = new[] { server.Tables.House[2].Material1, server.Tables.House[2].Material2 };
+        foreach (var m in materials)
+            server.Stuff(builder, m.ItemRef, m.Count);
+        Town.Login(5301);
+        Town.Ready();
         var house = BuildingManager.Instance.FindHouseController();
         Assert.Equal(1, DataManager.Instance.GetMyHouse().HouseRef.ID);
 
@@ -205,6 +212,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         requirement.OnClickOK();
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyHouse().HouseRef.ID == 2));
         Assert.Equal(2, server.PlayerOf(5301).Town.House.HouseRef);
+        Assert.All(materials, m => Assert.Equal(0, DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef)));
     }
 
     [Fact]

@@ -51,7 +51,7 @@ public partial class GameServer
         });
 
         // A piece on display is bought: its price leaves the coins (or crystals), the piece goes to the storage and the
-        // stand is sold out.
+        // stand is sold out to its buyer.
         On<ShopItemBuyReq>((player, req) =>
         {
             var shop = VisitedTown(player).Town.ShopList.FirstOrDefault(s => s.ShopNo == req.ShopNo);
@@ -63,6 +63,7 @@ public partial class GameServer
                 return new ShopItemBuyAck { Result = ShopResult.AlreadySoldOut };
             var money = furniture.DisplayShopCoin > 0 ? Coin(player, -furniture.DisplayShopCoin) : Crystal(player, -furniture.DisplayShopCrystal);
             item.State = ShopItemState.SoldOut;
+            item.BuyerId = player.AvatarId;
             return new ShopItemBuyAck
             {
                 Result = ShopResult.Success,

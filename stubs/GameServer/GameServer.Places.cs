@@ -113,14 +113,18 @@ public partial class GameServer
             return new SiteOpenAck { Result = SiteOpenResult.Success, BarnChangeList = materials.Select(m => Stuff(player, m.ItemRef, -m.Count)).ToList(), SiteChangeList = new List<SiteChangeBase> { new SiteChangeBase { SiteChangeAdd = new SiteChangeAdd { FieldSlotRef = req.FieldSlotRef } } } };
         });
 
-        // The house raised to the grade asked for; its interior follows.
+        // The house raised to the grade asked for, for the materials of that grade; its interior follows.
         On<HouseUpgradeReq>((player, req) =>
         {
             var next = Tables.House[req.HouseRef];
             if (next == null || next.LevLimit > player.Avatar.AvatarLevel.Level)
                 return new HouseUpgradeAck { Result = HouseResult.BadAvatarLevel };
+            var materials = new[] { next.Material1, next.Material2, next.Material3 }.Where(m => m != null && m.ItemRef != 0).ToList();
+            if (materials.Any(m => (player.Avatar.Barn.BarnItemList.FirstOrDefault(i => i.BarnItemRef == m.ItemRef)?.BarnItemCount ?? 0) < m.Count))
+                return new HouseUpgradeAck { Result = HouseResult.UnderflowMaterial };
             player.Town.House.HouseRef = req.HouseRef;
-            return new HouseUpgradeAck { Result = HouseResult.Success, HouseChangeList = new List<HouseChangeBase> { new HouseChangeBase { HouseChangeState = new HouseChangeState { HouseRef = req.HouseRef } } } };
+            return new HouseUpgradeAck { Result = HouseResult.Success, BarnChangeList = materials.Select(m => Stuff(player, m.ItemRef, -m.Count)).ToList(),
+                HouseChangeList = new List<HouseChangeBase> { new HouseChangeBase { HouseChangeState = new HouseChangeState { HouseRef = req.HouseRef } } } };
         });
 
         // A slot building rebuilt to its next grade: paid, then under construction until completed.

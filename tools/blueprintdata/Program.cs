@@ -84,6 +84,7 @@ static partial class Program
         SeedBoats(t);
         SeedQuests(t);
         SeedTexts(t);
+        SeedCosts(t);
     }
 
     static partial void SeedTown(BlueprintTables t);
@@ -100,6 +101,7 @@ static partial class Program
     static partial void SeedBoats(BlueprintTables t);
     static partial void SeedQuests(BlueprintTables t);
     static partial void SeedTexts(BlueprintTables t);
+    static partial void SeedCosts(BlueprintTables t);
 
     /// <summary>Every table of tables (and of its L10N part) made with empty records, so that each group adds to them:
     /// t.House.Records[id] = ...</summary>
