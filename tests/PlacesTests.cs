@@ -187,16 +187,12 @@ public class PlacesTests : IClassFixture<LoginServer>
     [Fact]
     public void HouseIsUpgradedToItsNextGrade()
     {
-        // The builder has the planks and nails that the next grade takes.
-        var builder = server.AddPlayer(5301, "Builder");
-        builder.Avatar.AvatarLevel.Level = 6;
-        var materials = new[] { server.Tables.House[2].Material1, server.Tables.House[2].Material2 };
-        foreach (var m in materials)
-            server.Stuff(builder, m.ItemRef, m.Count);
-        Town.Login(5301);
-        Town.Ready();
+        Enter(5301, "Builder", level: 6);
         var house = BuildingManager.Instance.FindHouseController();
         Assert.Equal(1, DataManager.Instance.GetMyHouse().HouseRef.ID);
+        // What the next grade takes (planks and nails, which a new town's barn holds).
+        var materials = new[] { server.Tables.House[2].Material1, server.Tables.House[2].Material2 };
+        var held = materials.Select(m => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef)).ToArray();
 
         // A tap on the house offers the upgrade; it opens the upgrade widget with the next grade.
         UIManager.Instance.ActionCtrl.RunAction(new HouseActionUpgrade(), house.GetGameObject());
@@ -212,7 +208,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         requirement.OnClickOK();
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyHouse().HouseRef.ID == 2));
         Assert.Equal(2, server.PlayerOf(5301).Town.House.HouseRef);
-        Assert.All(materials, m => Assert.Equal(0, DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef)));
+        Assert.True(Town.RunFrames(() => materials.Select((m, i) => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef) == held[i] - m.Count).All(taken => taken)));
     }
 
     [Fact]

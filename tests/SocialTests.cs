@@ -546,4 +546,55 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000) == before + 2 && DataManager.Instance.GetPosiesCount() == 0));
         Assert.Empty(owner.Town.PosyList);
     }
+
+    /// <summary>The album's picture (a red one) as a texture shows it: its size, and red at its centre (a JPEG keeps no
+    /// alpha and a colour within a step or two).</summary>
+    static bool ShowsTheAlbumsPicture(Texture shown, int size)
+    {
+        if (!(shown is Texture2D tex) || tex.width != size || tex.height != size)
+            return false;
+        var c = tex.GetPixel(size / 2, size / 2);
+        return c.r > 0.9f && c.g < 0.1f && c.b < 0.1f;
+    }
+
+    [Fact]
+    public void TheProfilePhotoIsKeptShownAgainOnReopeningAndToAnotherPlayer()
+    {
+        Town.Enter(server, 7150, "Snap");
+        var widgets = WidgetManager.Instance;
+        EventDelegate.Execute(Hud().transform.Find("LT/H/Profile").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => widgets.GetWidget<MySocialInfoWidget>("MySocialInfo Widget") is MySocialInfoWidget w && w.IsExpanded()));
+        var profile = widgets.GetWidget<MySocialInfoWidget>("MySocialInfo Widget");
+        var icon = profile.transform.Find("Child/BaseInfo/User/Icon");
+
+        // The photo's tap opens its menu; the album's picture is cut to a thumbnail and a large copy, both kept by the
+        // image server as pictures of their size.
+        EventDelegate.Execute(icon.GetComponent<UIButton>().onClick);
+        Assert.True(profile.pictureTooltip.gameObject.activeSelf);
+        EventDelegate.Execute(profile.transform.Find("Child/PictureTooltip/Album").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => profile.viewPictureEnabler.enableButton));
+        foreach (var (key, size) in new[] { ("7150", 128), ("7150h", 512) })
+        {
+            var kept = new Texture2D(2, 2);
+            lock (server.Images)
+                Assert.True(kept.LoadImage(server.Images[key]));
+            Assert.True(ShowsTheAlbumsPicture(kept, size));
+        }
+
+        // Closed and opened again: the photo comes back from the image server.
+        EventDelegate.Execute(profile.transform.Find("Child/Close").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && !profile.IsExpanded()));
+        EventDelegate.Execute(Hud().transform.Find("LT/H/Profile").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => widgets.GetWidget<MySocialInfoWidget>("MySocialInfo Widget") is MySocialInfoWidget w && w.IsExpanded()
+            && ShowsTheAlbumsPicture(w.transform.Find("Child/BaseInfo/User/Icon").GetComponent<UITexture>().mainTexture, 128)));
+
+        // Another player sees it on the profile, and its tap shows the large copy.
+        Town.Enter(server, 7151, "Peer");
+        widgets.ShowAvatarInfo(7150);
+        Assert.True(Town.RunFrames(() => widgets.GetWidget<SocialInfoWidget>("SocialInfo Widget") is SocialInfoWidget w && w.IsExpanded()
+            && ShowsTheAlbumsPicture(w.transform.Find("Child/BaseInfo/User/Icon").GetComponent<UITexture>().mainTexture, 128)));
+        var info = widgets.GetWidget<SocialInfoWidget>("SocialInfo Widget");
+        EventDelegate.Execute(info.transform.Find("Child/BaseInfo/User/Icon").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => ShowsTheAlbumsPicture(info.transform.Find("Child/PictureViewer/Image").GetComponent<UITexture>().mainTexture, 512)));
+    }
 }

@@ -193,10 +193,11 @@ namespace UnityEngine
         public byte[] EncodeToPNG() => Encode(SkiaSharp.SKEncodedImageFormat.Png, 100);
         public byte[] EncodeToJPG(int quality) => Encode(SkiaSharp.SKEncodedImageFormat.Jpeg, quality);
 
-        // The pixels encoded by SkiaSharp, the top row first.
+        // The pixels encoded by SkiaSharp, the top row first; a JPEG keeps no alpha, as the engine's drops it.
         byte[] Encode(SkiaSharp.SKEncodedImageFormat encoding, int quality)
         {
-            using (var bitmap = new SkiaSharp.SKBitmap(new SkiaSharp.SKImageInfo(width, height, SkiaSharp.SKColorType.Rgba8888, SkiaSharp.SKAlphaType.Unpremul)))
+            var alpha = encoding == SkiaSharp.SKEncodedImageFormat.Jpeg ? SkiaSharp.SKAlphaType.Opaque : SkiaSharp.SKAlphaType.Unpremul;
+            using (var bitmap = new SkiaSharp.SKBitmap(new SkiaSharp.SKImageInfo(width, height, SkiaSharp.SKColorType.Rgba8888, alpha)))
             {
                 for (int y = 0; y < height; y++)
                     for (int x = 0; x < width; x++)
