@@ -14,15 +14,16 @@ public class PlacesTests : IClassFixture<LoginServer>
 
     /// <summary>Into the town, ready to play (as Town.Enter); a player who has played up to the level, spent coins, or earned
     /// the town field points.</summary>
-    GameServer.Player Enter(long avatarId, string nickname, short level = 1, int coins = -1, int fieldPoints = 0)
+    GameServer.Player Enter(long avatarId, string nickname, short level = 1, int coins = -1, int fieldPoints = 0, Action<GameServer.Player> before = null)
     {
-        if (level == 1 && coins < 0 && fieldPoints == 0)
+        if (level == 1 && coins < 0 && fieldPoints == 0 && before == null)
             return Town.Enter(server, avatarId, nickname);
         var player = server.AddPlayer(avatarId, nickname);
         player.Avatar.AvatarLevel.Level = level;
         if (coins >= 0)
             player.Avatar.AvatarMoney.Coin = coins;
         player.Town.FieldPoint = fieldPoints;
+        before?.Invoke(player);
         Town.Login(avatarId);
         Town.Ready();
         return player;
@@ -187,11 +188,11 @@ public class PlacesTests : IClassFixture<LoginServer>
     [Fact]
     public void HouseIsUpgradedToItsNextGrade()
     {
-        Enter(5301, "Builder", level: 6);
+        // The builder's barn holds the planks and nails that the next grade takes.
+        var materials = new[] { server.Tables.House[2].Material1, server.Tables.House[2].Material2 };
+        Enter(5301, "Builder", level: 6, before: p => { foreach (var m in materials) server.Stuff(p, m.ItemRef, m.Count); });
         var house = BuildingManager.Instance.FindHouseController();
         Assert.Equal(1, DataManager.Instance.GetMyHouse().HouseRef.ID);
-        // What the next grade takes (planks and nails, which a new town's barn holds).
-        var materials = new[] { server.Tables.House[2].Material1, server.Tables.House[2].Material2 };
         var held = materials.Select(m => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef)).ToArray();
 
         // A tap on the house offers the upgrade; it opens the upgrade widget with the next grade.
