@@ -14,15 +14,16 @@ public class PlacesTests : IClassFixture<LoginServer>
 
     /// <summary>Into the town, ready to play (as Town.Enter); a player who has played up to the level, spent coins, or earned
     /// the town field points.</summary>
-    GameServer.Player Enter(long avatarId, string nickname, short level = 1, int coins = -1, int fieldPoints = 0)
+    GameServer.Player Enter(long avatarId, string nickname, short level = 1, int coins = -1, int fieldPoints = 0, Action<GameServer.Player> before = null)
     {
-        if (level == 1 && coins < 0 && fieldPoints == 0)
+        if (level == 1 && coins < 0 && fieldPoints == 0 && before == null)
             return Town.Enter(server, avatarId, nickname);
         var player = server.AddPlayer(avatarId, nickname);
         player.Avatar.AvatarLevel.Level = level;
         if (coins >= 0)
             player.Avatar.AvatarMoney.Coin = coins;
         player.Town.FieldPoint = fieldPoints;
+        before?.Invoke(player);
         Town.Login(avatarId);
         Town.Ready();
         return player;
@@ -196,9 +197,12 @@ public class PlacesTests : IClassFixture<LoginServer>
     [Fact]
     public void HouseIsUpgradedToItsNextGrade()
     {
-        Enter(5301, "Builder", level: 6);
+        // The builder's barn holds the planks and nails that the next grade takes.
+        var materials = new[] { server.Tables.House[2].Material1, server.Tables.House[2].Material2 };
+        Enter(5301, "Builder", level: 6, before: p => { foreach (var m in materials) server.Stuff(p, m.ItemRef, m.Count); });
         var house = BuildingManager.Instance.FindHouseController();
         Assert.Equal(1, DataManager.Instance.GetMyHouse().HouseRef.ID);
+        var held = materials.Select(m => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef)).ToArray();
 
         // A tap on the house offers the upgrade; it opens the upgrade widget with the next grade.
         UIManager.Instance.ActionCtrl.RunAction(new HouseActionUpgrade(), house.GetGameObject());
@@ -214,6 +218,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         requirement.OnClickOK();
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyHouse().HouseRef.ID == 2));
         Assert.Equal(2, server.PlayerOf(5301).Town.House.HouseRef);
+        Assert.True(Town.RunFrames(() => materials.Select((m, i) => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef) == held[i] - m.Count).All(taken => taken)));
     }
 
     [Fact]
