@@ -1,0 +1,47 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The player's tap on a screen's shipped button, trigger or toggle: the onClick (a toggle's change) that its
+/// prefab wires, run as the tap runs it. A hidden or disabled one takes no tap.</summary>
+public static class JobTap
+{
+    public static void On(Transform button)
+    {
+        Assert.NotNull(button);
+        Assert.True(button.gameObject.activeInHierarchy, button.name + " is hidden");
+        var uiButton = button.GetComponent<UIButton>();
+        if (uiButton != null)
+        {
+            Assert.True(uiButton.isEnabled, button.name + " is disabled");
+            Assert.NotEmpty(uiButton.onClick);
+            EventDelegate.Execute(uiButton.onClick);
+            return;
+        }
+        var trigger = button.GetComponent<UIEventTrigger>();
+        if (trigger != null)
+        {
+            Assert.NotEmpty(trigger.onClick);
+            EventDelegate.Execute(trigger.onClick);
+            return;
+        }
+        var toggle = button.GetComponent<UIToggle>();
+        Assert.True(toggle != null, button.name + " takes no tap");
+        Assert.NotEmpty(toggle.onChange);
+        toggle.value = !toggle.value;
+    }
+
+    public static void On(Component screen, string path)
+    {
+        On(screen.transform.Find(path));
+    }
+
+    /// <summary>The Main HUD's button that runs the handler.</summary>
+    public static void Hud(string handler)
+    {
+        var hud = ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+        var button = hud.GetComponentsInChildren<UIButton>(true).FirstOrDefault(b => b.gameObject.activeInHierarchy && b.onClick.Any(d => d.methodName == handler));
+        Assert.True(button != null, "no HUD button shown runs " + handler);
+        On(button.transform);
+    }
+}
