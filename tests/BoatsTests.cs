@@ -18,24 +18,22 @@ public class BoatsTests : IClassFixture<LoginServer>
     static DragonBoatWidget TapPot()
     {
         var pot = GameManager.Scene.Ground.GetComponent<Ground>().deliveryPot.gameObject;
-        var action = new DeliveryPotActionShipStuff();
-        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = pot, identity = pot.GetComponent<Identity>() }));
-        action.Run();
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(pot));
         Assert.True(Town.RunFrames(() => Widgets.GetWidget<DragonBoatWidget>("DragonBoat Widget") is DragonBoatWidget w && w.IsExpanded()));
         return Widgets.GetWidget<DragonBoatWidget>("DragonBoat Widget");
     }
 
-    /// <summary>A box of a boat at the pier shipped from its action menu (or what else the menu offers).</summary>
-    static void Ship(DragonBoatWidget widget, DragonBoat boat, int box, string menu = "Action", System.Action<DragonBoatWidget> choice = null)
+    /// <summary>A box of a boat at the pier shipped from its action menu (or what else the menu's button offers).</summary>
+    static void Ship(DragonBoatWidget widget, DragonBoat boat, int box, string menu = "Action", string button = "Ship")
     {
         var slot = boat.transform.Find("Exist/Boat-Send/ItemGrid/" + box).gameObject;
         // The boat takes no tap while it sails in.
         Assert.True(Town.RunFrames(() =>
         {
-            boat.OnClickCell(slot);
+            JobTap.On(slot.transform);
             return widget.transform.Find("Child/" + menu).gameObject.activeSelf;
         }));
-        (choice ?? (w => w.OnClickActionShipping()))(widget);
+        JobTap.On(widget, "Child/" + menu + "/Child/" + button);
     }
 
     [Fact]
@@ -52,14 +50,14 @@ public class BoatsTests : IClassFixture<LoginServer>
         var second = widget.dragonBoatList[1].GetComponent<DragonBoat>();
         // The second boat is built from its empty slot.
         Assert.True(second.transform.Find("Empty").gameObject.activeSelf);
-        second.OnClickBuildBoat();
+        JobTap.On(second, "Empty/Button-Build");
         Assert.True(Town.RunFrames(() => Boats.Count == 2 && second.transform.Find("Exist/Boat-Send").gameObject.activeInHierarchy));
 
         // The first boat's two boxes are shipped: the goods leave the barn and the boat sails off, back with its rewards.
         Ship(widget, first, 1);
         Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].BoxState == BoatBoxState.Closed));
         // A shipped box tells when the boat delivers (at once here).
-        first.OnClickCell(first.transform.Find("Exist/Boat-Send/ItemGrid/1").gameObject);
+        JobTap.On(first, "Exist/Boat-Send/ItemGrid/1");
         Assert.True(Town.RunFrames(() => Widgets.GetWidget<TooltipMessage>("Tooltip Message") is TooltipMessage t && t.IsExpanded()));
         Assert.Equal("Delivers in 0 minutes", Widgets.GetWidget<TooltipMessage>("Tooltip Message").transform.Find("Child/Message").GetComponent<UILabel>().text);
         Ship(widget, first, 2);
@@ -69,19 +67,19 @@ public class BoatsTests : IClassFixture<LoginServer>
 
         // Back at the pot, the player opens the boats again: the first one waits with its rewards (those that boats bring
         // are listed too), which go to the barn; the boat comes back with new boxes.
-        widget.OnClickClose();
+        JobTap.On(widget, "Child/Close");
         Assert.True(Town.RunFrames(() => !widget.IsExpanded() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
         widget = TapPot();
         first = widget.dragonBoatList[0].GetComponent<DragonBoat>();
         second = widget.dragonBoatList[1].GetComponent<DragonBoat>();
-        widget.OnClickShowReward();
+        JobTap.On(widget, "Child/ShowReward");
         var rewards = widget.rewardView.GetComponent<DragonBoatRewardWidget>();
         Assert.True(Town.RunFrames(() => rewards.IsExpanded()));
         Assert.Equal(new[] { 21001, 21002 }, rewards.uiGrid.ViewCells.Select(c => ((DragonBoatRewardSlot)c).data.RefID));
-        rewards.OnClickClose();
+        JobTap.On(rewards, "Child/Close");
         Assert.True(Town.RunFrames(() => first.transform.Find("Button-Reward").gameObject.activeSelf));
         int planks = Me.StuffStorage.FindItemByRefID(21002);
-        first.OnClickReward();
+        JobTap.On(first, "Button-Reward");
         Assert.True(Town.RunFrames(() => Boats[1].BoatState == BoatState.Supplying && Me.StuffStorage.FindItemByRefID(21002) == planks + 1));
         Assert.True(Town.RunFrames(() => first.transform.Find("Exist/Boat-Send").gameObject.activeInHierarchy));
 
@@ -102,7 +100,7 @@ public class BoatsTests : IClassFixture<LoginServer>
         var widget = TapPot();
         Ship(widget, widget.dragonBoatList[0].GetComponent<DragonBoat>(), 1);
         Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].BoxState == BoatBoxState.Closed));
-        widget.OnClickClose();
+        JobTap.On(widget, "Child/Close");
 
         // Logged in again, the town's boat is the one it had, its first box shipped (no new boat is asked for), and its
         // dragon waits at the pot.
@@ -123,9 +121,9 @@ public class BoatsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Boats.Count == 1));
         var widget = TapPot();
         var boat = widget.dragonBoatList[0].GetComponent<DragonBoat>();
-        Ship(widget, boat, 1, "Action", w => w.OnClickActionHelp());
+        Ship(widget, boat, 1, "Action", "Help");
         Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].HelpState == BoatBoxHelpState.NeedHelp && boat.transform.Find("Exist/Boat-Send/ItemGrid/1/Item/Help").gameObject.activeSelf));
-        widget.OnClickClose();
+        JobTap.On(widget, "Child/Close");
 
         // A visitor of the town fills it from the help menu with the visitor's goods, paid their help coin; the box that
         // asks for no help is the owner's alone.
@@ -135,10 +133,10 @@ public class BoatsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 20202 && GameManager.IsTownConfigured() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
         widget = TapPot();
         boat = widget.dragonBoatList[0].GetComponent<DragonBoat>();
-        boat.OnClickCell(boat.transform.Find("Exist/Boat-Send/ItemGrid/2").gameObject);
+        JobTap.On(boat, "Exist/Boat-Send/ItemGrid/2");
         Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "Only the town's owner fills this box");
         Assert.False(widget.transform.Find("Child/HelpAction").gameObject.activeSelf);
-        Ship(widget, boat, 1, "HelpAction", w => w.OnClickActionHelpShipping());
+        Ship(widget, boat, 1, "HelpAction");
         Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].HelperId == 20201 && Me.Money.Coin == coin + 2 * 5));
         Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
 
@@ -150,12 +148,12 @@ public class BoatsTests : IClassFixture<LoginServer>
         Assert.True(boat.transform.Find("Exist/Boat-Send/ItemGrid/1/Item/Helper").gameObject.activeSelf);
         // (once the boat is in: it takes no tap while it sails in)
         Town.RunFrames(5);
-        boat.OnClickCell(boat.transform.Find("Exist/Boat-Send/ItemGrid/1").gameObject);
+        JobTap.On(boat, "Exist/Boat-Send/ItemGrid/1");
         Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].BoxState == BoatBoxState.Closed));
         Assert.Equal(5, Me.StuffStorage.FindItemByRefID(29101));
 
         // The owner's tap on the closed box shows its helper's profile.
-        boat.OnClickCell(boat.transform.Find("Exist/Boat-Send/ItemGrid/1").gameObject);
+        JobTap.On(boat, "Exist/Boat-Send/ItemGrid/1");
         Assert.True(Town.RunFrames(() => Widgets.GetWidget<SocialInfoWidget>("SocialInfo Widget") is SocialInfoWidget w && w.IsExpanded()
             && w.transform.Find("Child/BaseInfo/Name").GetComponent<UILabel>().text == "Helper"));
     }
