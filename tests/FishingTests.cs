@@ -73,7 +73,7 @@ public class FishingTests : IClassFixture<LoginServer>
     /// <summary>The keepnet from the HUD: the Fishing Result Widget with its fish.</summary>
     static FishingResultWidget OpenKeepnet()
     {
-        Widget<MainHUDWidget>("Main HUD Widget").OnClickKeepnet();
+        JobTap.Hud("OnClickKeepnet");
         Assert.True(Town.RunFrames(() => Widget<FishingResultWidget>("Fishing Result Widget") is FishingResultWidget w && w.IsExpanded()));
         return Widget<FishingResultWidget>("Fishing Result Widget");
     }
@@ -94,7 +94,7 @@ public class FishingTests : IClassFixture<LoginServer>
             var result = OpenKeepnet();
             Assert.Equal(fishRef, result.fishRefID);
             int fillets = me.StuffStorage.FindItemByRefID(20301);
-            result.OnClickFillet();
+            JobTap.On(result, "Child/Button/FilletButton");
             Assert.True(Town.RunFrames(() => me.Keepnet.Count == 0 && me.StuffStorage.FindItemByRefID(20301) == fillets + 1));
         }
     }
@@ -121,16 +121,16 @@ public class FishingTests : IClassFixture<LoginServer>
         foreach (var floatRef in new[] { 20219, 20220 })
         {
             int fishRef = Catch(floatRef).FishRef;
-            OpenKeepnet().OnClickAquarium();
+            JobTap.On(OpenKeepnet(), "Child/Button/AquariumButton");
             Assert.True(Town.RunFrames(() => tank.FishList.Any(f => f.FishRef == fishRef) && ManagerBase<DataManager>.Instance.GetMyAvatar().Keepnet.Count == 0));
         }
 
         // The sea tank holds two: the third fish stays in the keepnet and the message leads to the aquarium.
         Catch(20219);
-        OpenKeepnet().OnClickAquarium();
+        JobTap.On(OpenKeepnet(), "Child/Button/AquariumButton");
         Assert.True(Town.RunFrames(() => Widget<FishingMessageWidget>("Fishing Message Widget") is FishingMessageWidget w && w.gameObject.activeInHierarchy));
         Assert.Equal(FishingMessage.AquariumFull, Widget<FishingMessageWidget>("Fishing Message Widget").message);
-        Widget<FishingMessageWidget>("Fishing Message Widget").OnClickViewKeepnet();
+        JobTap.On(Widget<FishingMessageWidget>("Fishing Message Widget"), "Yes");
         Assert.True(Town.RunFrames(() => Widget<AquariumWidget>("Aquarium Widget") is AquariumWidget w && w.IsExpanded()));
         Assert.Equal(2, Widget<AquariumWidget>("Aquarium Widget").transform.Find("Child/R/Sea").childCount);
     }
@@ -140,9 +140,7 @@ public class FishingTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 19004, "Reader");
         var book = GameManager.Scene.Ground.GetComponent<Ground>().fishguideBook;
-        var action = new FishGuidebookActionSelect();
-        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = book.gameObject, identity = book.GetComponent<Identity>() }));
-        action.Run();
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(book.gameObject));
         Assert.True(Town.RunFrames(() => Widget<FishGuidebookWidget>("Fish Guidebook Widget") is FishGuidebookWidget w && w.IsExpanded()));
         var widget = Widget<FishGuidebookWidget>("Fish Guidebook Widget");
         // A paper a fish and two more; the book opens at the fish the town has recorded.
@@ -155,9 +153,7 @@ public class FishingTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 19005, "Seller");
         var shop = GameManager.Scene.Ground.GetComponent<Ground>().roadShop;
-        var action = new RoadShopActionSelect();
-        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = shop.gameObject, identity = shop.GetComponent<Identity>() }));
-        action.Run();
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(shop.gameObject));
         Assert.True(Town.RunFrames(() => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded()));
         var roadShop = Widget<RoadShopWidget>("RoadShop Widget");
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
@@ -165,21 +161,21 @@ public class FishingTests : IClassFixture<LoginServer>
         foreach (var (slotNo, stuffRef) in new[] { ((short)1, 20219), ((short)2, 20220) })
         {
             int stock = me.StuffStorage.FindItemByRefID(stuffRef);
-            roadShop.AddItemClicked(slotNo);
+            JobTap.On(roadShop.uiGrid.transform.Find(slotNo.ToString("D3") + "/Child/Frame"));
             Assert.True(Town.RunFrames(() => Widget<RoadShopSellWidget>("RoadShopSell Widget") is RoadShopSellWidget w && w.IsExpanded()));
             var sell = Widget<RoadShopSellWidget>("RoadShopSell Widget");
-            sell.OnClickTab(sell.tabs.Find("1").gameObject);
+            JobTap.On(sell.tabs.Find("1"));
             if (slotNo == 1)
             {
-                // No item chosen yet: OK sends nothing and the widget stays open.
-                sell.OnClickOk();
+                // No item chosen yet: the OK of the item's view is not shown, and nothing is put up.
+                Assert.False(sell.rightChildView.gameObject.activeInHierarchy);
                 Town.RunFrames(5);
                 Assert.True(sell.IsExpanded());
                 Assert.Empty(ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList);
             }
             var cell = sell.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == stuffRef);
-            sell.OnClickItemSlot(cell.gameObject);
-            sell.OnClickOk();
+            JobTap.On(cell.transform);
+            JobTap.On(sell.rightChildView.Find("OK"));
             Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList.Any(i => i.SlotNo == slotNo && i.StuffRef == stuffRef)));
             Assert.True(Town.RunFrames(() => me.StuffStorage.FindItemByRefID(stuffRef) < stock));
             Assert.Equal(RoadShopSlot.SlotState.SALE, roadShop.uiGrid.transform.Find(slotNo.ToString("D3")).GetComponent<RoadShopSlot>().slotState);

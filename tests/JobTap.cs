@@ -11,14 +11,14 @@ public static class JobTap
         Assert.NotNull(button);
         Assert.True(button.gameObject.activeInHierarchy, button.name + " is hidden");
         var uiButton = button.GetComponent<UIButton>();
-        if (uiButton != null)
+        var trigger = button.GetComponent<UIEventTrigger>();
+        if (uiButton != null && (trigger == null || uiButton.onClick.Count > 0))
         {
             Assert.True(uiButton.isEnabled, button.name + " is disabled");
             Assert.NotEmpty(uiButton.onClick);
             EventDelegate.Execute(uiButton.onClick);
             return;
         }
-        var trigger = button.GetComponent<UIEventTrigger>();
         if (trigger != null)
         {
             Assert.NotEmpty(trigger.onClick);
