@@ -6,8 +6,8 @@
 // A value is @<path> (an object of this prefab: the GameObject, or its component of the field's type),
 // <Resources path> (another prefab or asset), [v, v, ...] (an array or list; for an AnimationCurve its keys, each
 // (time, value[, inTangent[, outTangent]])), (x, y[, z[, w]]) (a vector or colour),
-// @<path>:<Script>.<Method> (an event delegate that calls the method of that script, e.g. a button's onClick; a
-// handler that takes parameters gets them as @<path>:<Script>.<Method>(@<path>, ...), each an object of this prefab),
+// @<path>:<Script>.<Method> (an event delegate that calls the method of that script, e.g. a button's onClick; with
+// (@<path>) after it, the object it passes to the method, as a delegate's parameter set in the engine's inspector),
 // {<member> = <value>, ...} (an object of a serializable class, e.g. an item of a list of socket sets),
 // or a plain number, bool, enum name or text. A script that no assembly holds is reported missing and skipped.
 // Once every value is set, a script that is an ISerializationCallbackReceiver gets its OnAfterDeserialize, as the
@@ -159,26 +159,24 @@ namespace UnityEngine
             }
             if (text.StartsWith("@") && type.Name == "EventDelegate")
             {
-                // The parameters of a handler that takes them, each an object of this prefab: (@<path>, ...).
-                string args = null;
-                int open = text.IndexOf('(');
-                if (open >= 0 && text.EndsWith(")")) { args = text.Substring(open + 1, text.Length - open - 2); text = text.Substring(0, open); }
+                // A call's argument, as the inspector sets a delegate's parameter: @<path>:<Script>.<Method>(@<path>).
+                string argument = null;
+                if (text.EndsWith(")"))
+                {
+                    int open = text.IndexOf('(');
+                    argument = text.Substring(open + 1, text.Length - open - 2);
+                    text = text.Substring(0, open);
+                }
                 int colon = text.LastIndexOf(':');
                 string call = text.Substring(colon + 1);
                 int dot = call.LastIndexOf('.');
                 var target = Node(root, text.Substring(1, colon - 1)).GetComponent(call.Substring(0, dot));
-                object del = Activator.CreateInstance(type, target, call.Substring(dot + 1));
-                if (args != null)
+                var del = Activator.CreateInstance(type, target, call.Substring(dot + 1));
+                if (argument != null)
                 {
-                    var method = target.GetType().GetMethod(call.Substring(dot + 1), Members);
                     var parameters = (Array)type.GetProperty("parameters").GetValue(del);
-                    int i = 0;
-                    foreach (var arg in Split(args))
-                    {
-                        var parameter = parameters.GetValue(i);
-                        var obj = Reference(Node(root, arg.Substring(1)), method.GetParameters()[i++].ParameterType) as Object;
-                        parameter.GetType().GetField("obj").SetValue(parameter, obj);
-                    }
+                    var parameter = parameters.GetValue(0);
+                    parameter.GetType().GetField("obj").SetValue(parameter, Value(root, argument, typeof(GameObject)));
                 }
                 return del;
             }
