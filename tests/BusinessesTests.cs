@@ -22,10 +22,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
     /// <summary>The tap on the town's road shop: the RoadShop Widget of the town the player is in.</summary>
     static RoadShopWidget TapRoadShop()
     {
-        var shop = GameManager.Scene.Ground.GetComponent<Ground>().roadShop;
-        var action = new RoadShopActionSelect();
-        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = shop.gameObject, identity = shop.GetComponent<Identity>() }));
-        action.Run();
+        JobTap.Object(GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject);
         Assert.True(Town.RunFrames(() => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded()));
         return Widget<RoadShopWidget>("RoadShop Widget");
     }
@@ -56,7 +53,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
             int coins = me.Money.Coin, stock = me.StuffStorage.FindItemByRefID(stuffRef);
             var slot = Slot(widget, slotNo);
             Assert.True(slot.buyButton.activeSelf);
-            slot.OnClickBuy();
+            JobTap.On(slot.buyButton.transform);
             Assert.True(Town.RunFrames(() => me.StuffStorage.FindItemByRefID(stuffRef) == stock + 1 && me.Money.Coin == coins - price));
             Assert.Equal(RoadShopItemState.SoldOut, ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList.First(i => i.SlotNo == slotNo).SellingState);
             Assert.True(Slot(widget, slotNo).soldOut.activeSelf);
@@ -64,7 +61,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.All(server.PlayerOf(19101).Town.RoadShop.RoadShopItemList.Where(i => i.SlotNo < 3), i => Assert.Equal(19102, i.BuyerId));
 
         // Too few coins for the third: the crystal payment prompt instead of the purchase.
-        Slot(widget, 3).OnClickBuy();
+        JobTap.On(Slot(widget, 3).buyButton.transform);
         Assert.True(Town.RunFrames(() => Widget<CrystalPaymentWidget>("CrystalPayment Widget") is CrystalPaymentWidget w && w.gameObject.activeInHierarchy));
         Assert.Equal(RoadShopItemState.Selling, server.PlayerOf(19101).Town.RoadShop.RoadShopItemList.First(i => i.SlotNo == 3).SellingState);
     }
@@ -72,7 +69,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
     /// <summary>A tap on a slot of the player's own road shop: the RoadShopItem Widget of its item.</summary>
     static RoadShopItemWidget TapSlot(RoadShopWidget widget, short slotNo)
     {
-        Slot(widget, slotNo).OnClickSlot();
+        JobTap.On(Slot(widget, slotNo), "Child/Frame");
         Assert.True(Town.RunFrames(() => Widget<RoadShopItemWidget>("RoadShopItem Widget") is RoadShopItemWidget w && w.IsExpanded()));
         return Widget<RoadShopItemWidget>("RoadShopItem Widget");
     }
@@ -90,11 +87,11 @@ public class BusinessesTests : IClassFixture<LoginServer>
         // The first item is advertised: its slot shows the advert, and the next advert waits for the cool time.
         var item = TapSlot(widget, 1);
         Assert.True(item.transform.Find("Child/Sell/AD/Text").gameObject.activeSelf);
-        item.OnClickOk();
+        JobTap.On(item, "Child/Sell/AD");
         Assert.True(Town.RunFrames(() => shop.RoadShopItemList.First(i => i.SlotNo == 1).AdvertState == RoadShopItemAdvertState.Advert));
         Assert.True(Slot(widget, 1).transform.Find("Child/SALE/Ad").gameObject.activeSelf);
         Assert.True(shop.CanAdvertAt > NetworkManager.Instance.Now);
-        item.OnClickClose();
+        JobTap.On(item, "Child/Close");
         Town.RunFrames(10);
 
         // The second waits out the cool time: the widget shows it and its crystals; skipping it pays them and advertises.
@@ -102,7 +99,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.True(item.transform.Find("Child/Sell/ADTime").gameObject.activeSelf);
         Assert.False(item.transform.Find("Child/Sell/AD").gameObject.activeSelf);
         int crystals = ManagerBase<DataManager>.Instance.GetMyAvatar().Money.Crystal;
-        item.OnClickAdCoolTimeSkip();
+        JobTap.On(item, "Child/Sell/ADTime");
         Assert.True(Town.RunFrames(() => shop.RoadShopItemList.First(i => i.SlotNo == 2).AdvertState == RoadShopItemAdvertState.Advert));
         Assert.Equal(crystals - BlueprintStorage.Instance.GetConstantInt(QuavaRix.Blueprint.ConstantType.RoadShopAdvertCoolTimeSkipCostCrystal), ManagerBase<DataManager>.Instance.GetMyAvatar().Money.Crystal);
         Assert.True(Slot(widget, 2).transform.Find("Child/SALE/Ad").gameObject.activeSelf);
@@ -111,14 +108,12 @@ public class BusinessesTests : IClassFixture<LoginServer>
         // Another player's post box: the advert paper shows both items with their seller, whose town it visits.
         Town.Enter(server, 19106, "Reader");
         var box = GameManager.Scene.GroundDeco.GetComponent<GroundDeco>().postBox;
-        var open = new PostBoxActionSelect();
-        Assert.Equal(ActionState.RunAsDefault, open.UpdateTarget(new InputTarget { target = box, identity = box.GetComponent<Identity>() }));
-        open.Run();
+        JobTap.Object(box);
         Assert.True(Town.RunFrames(() => Widget<AdPaperWidget>("AdPaper Widget") is AdPaperWidget w && w.IsExpanded() && w.pages.Count > 0));
         var ads = Widget<AdPaperWidget>("AdPaper Widget").pages.SelectMany(p => p.adList).Where(a => a != null).Select(a => a.adProduct).ToList();
         Assert.Equal(new[] { 20219, 20220 }, ads.Where(a => a.SellerId == 19103).Select(a => a.StuffRef).OrderBy(r => r));
         var slot = Widget<AdPaperWidget>("AdPaper Widget").GetComponentsInChildren<AdItemSlot>().First(a => a.transform.Find("On/Seller/Name").GetComponent<UILabel>().text == "Crier");
-        slot.OnClickVisitTown();
+        JobTap.On(slot, "On/Visit");
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 19103 && GameManager.IsTownConfigured() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
     }
 
@@ -180,27 +175,24 @@ public class BusinessesTests : IClassFixture<LoginServer>
             foreach (var (slotNo, give, take) in new[] { ((short)1, 20219, 20220), ((short)2, 20220, 20219) })
             {
                 // The tap on the visitor offers a trade: the Trade Widget for the first free slot of the road shop.
-                var action = new FriendActionTrade();
-                var target = guest.Character.gameObject;
-                Assert.Equal(ActionState.Active, action.UpdateTarget(new InputTarget { target = target, identity = target.GetComponent<Identity>() }));
-                action.Run();
+                JobTap.Menu(guest.Character.gameObject, ActionButtonID.AvatarTrade);
                 Assert.True(Town.RunFrames(() => visitor.Pump() && Widget<TradeWidget>("Trade Widget") is TradeWidget w && w.IsExpanded() && w.slotNo == slotNo));
                 var trade = Widget<TradeWidget>("Trade Widget");
-                trade.OnClickTab(trade.tabs.Find("1").gameObject);
+                JobTap.On(trade.tabs.Find("1"));
                 if (slotNo == 1)
                 {
-                    // Nothing chosen yet: OK sends nothing and the widget stays open.
-                    trade.OnClickOk();
+                    // Nothing chosen yet: OK is off, nothing is offered and the widget stays open.
+                    Assert.False(trade.rightChildView.Find("Ok").GetComponent<UIButton>().isEnabled);
                     Town.RunFrames(5);
                     Assert.True(trade.IsExpanded());
                     Assert.Empty(shop.RoadShopItemList);
                 }
                 int stock = me.StuffStorage.FindItemByRefID(give);
                 // The item given, from the barn; then the item taken, from the tables' items.
-                trade.OnClickItemSlot(trade.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == give).gameObject);
-                trade.OnClickTradeItemSlot(trade.rightChildView.Find("Buy").gameObject);
-                trade.OnClickItemSlot(trade.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == take).gameObject);
-                trade.OnClickOk();
+                JobTap.On(trade.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == give).transform);
+                JobTap.On(trade.rightChildView.Find("Buy"));
+                JobTap.On(trade.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == take).transform);
+                JobTap.On(trade.rightChildView.Find("Ok"));
                 Assert.True(Town.RunFrames(() => visitor.Pump() && shop.RoadShopItemList.Any(i => i.SlotNo == slotNo)));
                 var item = shop.RoadShopItemList.First(i => i.SlotNo == slotNo);
                 Assert.Equal((give, (short)1, 19105L, take, (short)1), (item.StuffRef, item.Count, item.TraderId, item.TradeItemRef, item.TradeItemCount));
@@ -230,12 +222,12 @@ public class BusinessesTests : IClassFixture<LoginServer>
 
         // The broken shop offers its repair, not an upgrade: the Building Open Widget of the next grade, and its build.
         Assert.Equal(ActionState.Unavailable, Offered(new BeautyShopActionUpgrade(), shop));
-        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new BeautyShopActionRepair(), shop);
+        JobTap.Menu(shop, ActionButtonID.BuildingRepair);
         Assert.True(Town.RunFrames(() => Widget<BuildingOpenWidget>("Building Open Widget") is BuildingOpenWidget w && w.IsExpanded()));
         var open = Widget<BuildingOpenWidget>("Building Open Widget");
         Assert.Equal("Beauty shop", open.transform.Find("Child/Info/Name").GetComponent<UILabel>().text);
         Assert.True(open.transform.Find("Child/Button").GetComponent<TButtonEnabler>().enableButton);
-        open.OnClickOK();
+        JobTap.On(open, "Child/Button");
         Assert.True(Town.RunFrames(() => data.BeautyShopRef.ID == 2 && data.BuildingState == BeautyShopState.WAIT_FOR_BUILD && !data.IsLocked()));
 
         // While it waits to be completed, no upgrade is offered; the tap (its default action) completes it.
@@ -243,7 +235,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.Equal(ActionState.Unavailable, Offered(new BeautyShopActionUpgrade(), shop));
         Assert.True(Town.RunFrames(() => data.BuildAt < ManagerBase<NetworkManager>.Instance.Now));
         Assert.Equal(ActionState.RunAsDefault, Offered(new BeautyShopActionSelect(), shop));
-        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new BeautyShopActionSelect(), shop);
+        JobTap.Object(shop);
         Assert.True(Town.RunFrames(() => data.BuildingState == BeautyShopState.Normal && !data.IsLocked()));
         Assert.Equal(BeautyShopState.Normal, server.PlayerOf(19201).Town.BeautyShop.State);
 
@@ -257,7 +249,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
     static BeautyShopWidget Makeover(NPC designer)
     {
         Assert.Equal(ActionState.RunAsDefault, Offered(new NpcActionMakeover(), designer.gameObject));
-        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new NpcActionMakeover(), designer.gameObject);
+        JobTap.Object(designer.gameObject);
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.BeautyShop
             && Widget<BeautyShopWidget>("Beauty Shop Widget") is BeautyShopWidget w && w.IsExpanded()));
         return Widget<BeautyShopWidget>("Beauty Shop Widget");
@@ -289,7 +281,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
 
         // Its door: the player walks in, and the hair designer stands in the shop.
-        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new BeautyShopActionEnter(), ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject());
+        JobTap.Menu(ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject(), ActionButtonID.BuildingEnter);
         NPC designer = null;
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().InteriorID.idType == IdentifierType.BeautyShopInterior
             && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && (designer = ManagerBase<NPCManager>.Instance.GetNPC(1371)) != null && designer.gameObject.activeInHierarchy));
@@ -299,30 +291,35 @@ public class BusinessesTests : IClassFixture<LoginServer>
         var widget = Makeover(designer);
         Assert.True(Town.RunFrames(() => ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().GetCurrentCharacterState() == E_CHARACTER_STATE.BEAUTY_WAIT));
         int crystals = me.Money.Crystal, hearts = me.Money.Heart;
-        widget.OnSelectHair(BeautySlot(widget, "0/View/Item", 1));
+        JobTap.On(BeautySlot(widget, "0/View/Item", 1).transform.Find("BG"));
         Assert.Equal("5", widget.transform.Find("Child/Price/Crystal/Label").GetComponent<UILabel>().text);
-        widget.OnClickSubmit();
+        // A price in crystals asks the tap twice: the first shows the crystal confirm over the button, the second
+        // confirms (TDoubleClickButton).
+        JobTap.On(widget, "Child/Submit");
+        JobTap.On(widget.transform.Find("Child/Submit").GetComponentInChildren<CrystalUseConfirmWidget>(), "Child/Msg");
         Assert.True(Town.RunFrames(() => me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID == 10302 && me.OutfitBeautyBoughtList.Contains(10302) && me.Money.Crystal == crystals - 5));
         Assert.Equal(hearts, me.Money.Heart);
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Beauty Shop Widget") && Stood()));
 
         // A new face, for its hearts, the new hair kept.
         widget = Makeover(designer);
-        widget.OnClickPart(widget.transform.Find("Child/Tabs/1").gameObject);
-        widget.OnSelectFace(BeautySlot(widget, "1/View/Item", 1));
+        JobTap.On(widget, "Child/Tabs/1");
+        JobTap.On(BeautySlot(widget, "1/View/Item", 1).transform.Find("BG"));
         Assert.Equal("10", widget.transform.Find("Child/Price/Heart/Label").GetComponent<UILabel>().text);
-        widget.OnClickSubmit();
+        JobTap.On(widget, "Child/Submit");
         Assert.True(Town.RunFrames(() => me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Face].ID == 10312 && me.Money.Heart == hearts - 10));
         Assert.Equal(10302, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID);
         Assert.Equal((10302, 10312), (player.Outfit.HairRef, player.Outfit.FaceRef));
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Beauty Shop Widget") && Stood()));
 
-        // A hair above the player's crystals: its price shows red, the button is off, and the makeover asks nothing.
+        // A hair above the player's crystals: its price shows red, the button is off (the player closes the widget), and
+        // the makeover asks nothing.
         widget = Makeover(designer);
-        widget.OnSelectHair(BeautySlot(widget, "0/View/Item", 2));
+        JobTap.On(BeautySlot(widget, "0/View/Item", 2).transform.Find("BG"));
         Assert.Equal(UnityEngine.Color.red, widget.transform.Find("Child/Price/Crystal/Label").GetComponent<UILabel>().color);
         Assert.False(widget.button.enableButton);
-        widget.OnClickSubmit();
+        Assert.False(widget.transform.Find("Child/Submit").GetComponent<UIButton>().isEnabled);
+        JobTap.On(widget, "Child/Close");
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Beauty Shop Widget") && Stood()));
         Assert.Equal(10302, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.Hair].ID);
         Assert.Equal(10302, player.Outfit.HairRef);
@@ -332,7 +329,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
     /// <summary>The tap on a display shop's door: the player goes in, and the interior's stands are loaded.</summary>
     static void EnterShop(int shopNo, int stands)
     {
-        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new ShopActionEnter(), ManagerBase<BuildingManager>.Instance.FindController(new InstanceID(IdentifierType.Shop, shopNo)).GetGameObject());
+        JobTap.Menu(ManagerBase<BuildingManager>.Instance.FindController(new InstanceID(IdentifierType.Shop, shopNo)).GetGameObject(), ActionButtonID.BuildingEnter);
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().InteriorID.idType == IdentifierType.ShopInterior
             && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && Displays().Length == stands));
     }
@@ -349,7 +346,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
     {
         var stand = Displays().First(d => d.slotNo == slotNo).gameObject;
         Assert.Equal(ActionState.RunAsDefault, Offered(new DisplayActionSelect(), stand));
-        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new DisplayActionSelect(), stand);
+        JobTap.Object(stand);
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.DisplayFurnitre
             && Widget<DisplayFurnitureWidget>("DisplayFurniture Widget") is DisplayFurnitureWidget w && w.IsExpanded()));
         return Widget<DisplayFurnitureWidget>("DisplayFurniture Widget");
@@ -371,7 +368,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
             var widget = TapDisplay(slotNo);
             Assert.Equal(BlueprintStorage.Instance.Tables.Furniture[furnitureRef].L10N().ExtName, widget.itemName.text);
             Assert.True(widget.transform.Find("Child/Buy").GetComponent<TButtonEnabler>().enableButton);
-            widget.OnClickBuy();
+            JobTap.On(widget, "Child/Buy");
             Assert.True(Town.RunFrames(() => me.FurnitureStorage.GetItem(furnitureRef) is var f && f != null && f.UnusedCount == 1));
             Assert.True(Town.RunFrames(() => me.Money.Coin == coins - BlueprintStorage.Instance.Tables.Furniture[furnitureRef].DisplayShopCoin));
             // The stand is sold out: its piece leaves it (the sold-out sign is of a numbered bundle, which loads once a player
@@ -416,7 +413,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
             // The tap on a mannequin: the player walks up to it, and the TryOn Widget dresses the avatar in its piece.
             var stand = Displays().First(d => d.slotNo == slotNo);
             Assert.Equal(ActionState.RunAsDefault, Offered(new DisplayActionSelect(), stand.gameObject));
-            ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new DisplayActionSelect(), stand.gameObject);
+            JobTap.Object(stand.gameObject);
             Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.TryOn
                 && Widget<TryOnWidget>("TryOn Widget") is TryOnWidget w && w.IsExpanded()));
             var widget = Widget<TryOnWidget>("TryOn Widget");
@@ -425,14 +422,14 @@ public class BusinessesTests : IClassFixture<LoginServer>
             Assert.True(UnityEngine.Vector3.Distance(player.transform.position, stand.transform.position) <= 1.5f);
 
             // Back: the piece comes off again.
-            widget.OnClickBack();
+            JobTap.On(widget, "Child/Back");
             Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("TryOn Widget")));
             Assert.Null(me.Appearence.Outfit[QuavaRix.Blueprint.Socket.BodyAcc]);
         }
 
         // The third is for men only: the player (a woman) is told so, and nothing is put on.
         var cape = Displays().First(d => d.slotNo == 3);
-        ManagerBase<UIManager>.Instance.ActionCtrl.RunAction(new DisplayActionSelect(), cape.gameObject);
+        JobTap.Object(cape.gameObject);
         Assert.True(Town.RunFrames(() => Resources.FindObjectsOfTypeAll<FloatingMessage>().Any(m => m.GetComponentInChildren<UILabel>().text == "This is for men only")));
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("TryOn Widget")));
         Assert.Null(me.Appearence.Outfit[QuavaRix.Blueprint.Socket.BodyAcc]);

@@ -44,4 +44,22 @@ public static class JobTap
         Assert.True(button != null, "no HUD button shown runs " + handler);
         On(button.transform);
     }
+
+    /// <summary>The player's tap on a town object, selected as the input code selects it: its default action runs at
+    /// once, else the Target Action menu offers its actions.</summary>
+    public static void Object(GameObject target)
+    {
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(target), target.name + " offers nothing");
+    }
+
+    /// <summary>The tap on a town object, then on its menu's button of the action (a click sent to it as the input code
+    /// sends one).</summary>
+    public static void Menu(GameObject target, ActionButtonID action)
+    {
+        Object(target);
+        Transform button = null;
+        Assert.True(global::Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.GetWidget<TargetActionWidget>("Target Action Widget") is TargetActionWidget menu
+            && menu.IsExpanded() && (button = menu.GetButton(action)) != null && button.gameObject.activeInHierarchy), "menu button " + action);
+        button.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
 }
