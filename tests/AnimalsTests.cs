@@ -32,9 +32,7 @@ public class AnimalsTests : IClassFixture<LoginServer>
     /// <summary>A tap on the animal, as it reaches the wild animal's action.</summary>
     static void Tap(AnimalController animal)
     {
-        var select = new WildAnimalSelect();
-        Assert.Equal(ActionState.RunAsDefault, select.UpdateTarget(new InputTarget { target = animal.AnimalObject, identity = animal.AnimalObject.GetComponent<Identity>() }));
-        select.Run();
+        ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(animal.AnimalObject);
     }
 
     [Fact]
@@ -83,9 +81,7 @@ public class AnimalsTests : IClassFixture<LoginServer>
     {
         var aquarium = UnityEngine.Object.FindObjectOfType<IndoorAquarium>();
         var feed = (habitat == QuavaRix.Blueprint.FishHabitat.Sea ? aquarium.GetCurrentSeaFeed() : aquarium.GetCurrentRiverFeed()).gameObject;
-        var action = new AquariumTankActionFeed();
-        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = feed, identity = feed.GetComponent<Identity>() }));
-        action.Run();
+        JobTap.Object(feed);
         return feed;
     }
 

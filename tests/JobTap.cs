@@ -9,7 +9,7 @@ public static class JobTap
     public static void On(Transform button)
     {
         Assert.NotNull(button);
-        Assert.True(button.gameObject.activeInHierarchy, button.name + " is hidden");
+        Assert.True(button.gameObject.activeInHierarchy, button.name + " is hidden: " + Hidden(button));
         var uiButton = button.GetComponent<UIButton>();
         var trigger = button.GetComponent<UIEventTrigger>();
         if (uiButton != null && (trigger == null || uiButton.onClick.Count > 0))
@@ -31,6 +31,23 @@ public static class JobTap
         toggle.value = !toggle.value;
     }
 
+    static string Hidden(Transform t)
+    {
+        string path = "";
+        for (; t != null; t = t.parent)
+            if (!t.gameObject.activeSelf) path = t.name + (path.Length > 0 ? " > " + path : "");
+        return path;
+    }
+
+    /// <summary>The player's press (held) on a slot: its trigger's onPress.</summary>
+    public static void Press(Transform slot)
+    {
+        Assert.True(slot.gameObject.activeInHierarchy, slot.name + " is hidden");
+        var trigger = slot.GetComponent<UIEventTrigger>();
+        Assert.True(trigger != null && trigger.onPress.Count > 0, slot.name + " takes no press");
+        EventDelegate.Execute(trigger.onPress);
+    }
+
     public static void On(Component screen, string path)
     {
         On(screen.transform.Find(path));
@@ -50,6 +67,15 @@ public static class JobTap
     public static void Object(GameObject target)
     {
         Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(target), target.name + " offers nothing");
+    }
+
+    /// <summary>The crystal confirm that a crystal payment's button shows over itself at its first tap
+    /// (TDoubleClickButton), tapped: the button's own handlers run.</summary>
+    public static void Confirm(Transform button)
+    {
+        var confirm = button.GetComponentInChildren<CrystalUseConfirmWidget>();
+        Assert.True(confirm != null, button.name + " shows no crystal confirm");
+        On(confirm, "Child/Msg");
     }
 
     /// <summary>The tap on a town object, then on its menu's button of the action (a click sent to it as the input code

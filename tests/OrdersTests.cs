@@ -35,13 +35,13 @@ public class OrdersTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 5201, "Ada");
         int crystal = Me.Money.Crystal;
-        Hud.OnClickAchieve();
+        JobTap.Hud("OnClickAchieve");
         var widget = Open<AchieveWidget>("Achieve Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
 
         // Each group's slot collects its reward: the group is complete and its money arrives.
         foreach (var group in new[] { "001", "002" })
-            widget.slotGrid.transform.Find(group).GetComponent<AchieveSlot>().OnClickGetItem();
+            JobTap.On(widget.slotGrid.transform.Find(group + "/Child/RewardView/Collect/BG"));
         Assert.True(Town.RunFrames(() => Me.Achievements.All(a => a.State == AchievementState.Complete)));
         Assert.True(Town.RunFrames(() => Me.Money.Crystal == crystal + 5));
         foreach (var group in new[] { "001", "002" })
@@ -51,13 +51,13 @@ public class OrdersTests : IClassFixture<LoginServer>
     /// <summary>An achievement's reward collected from the Achieve widget; the widget is closed again.</summary>
     static void CollectAchievement(string group)
     {
-        Hud.OnClickAchieve();
+        JobTap.Hud("OnClickAchieve");
         var achieve = Open<AchieveWidget>("Achieve Widget");
         Assert.True(Town.RunFrames(() => achieve.IsExpanded()));
-        achieve.slotGrid.transform.Find(group).GetComponent<AchieveSlot>().OnClickGetItem();
+        JobTap.On(achieve.slotGrid.transform.Find(group + "/Child/RewardView/Collect/BG"));
         // The widget ignores a close while it redraws after the answer: closed once it shows the result again.
         Assert.True(Town.RunFrames(() => Me.Achievements.Find(a => a.GroupRef == int.Parse(group)).State == AchievementState.Complete && achieve.IsExpanded()));
-        achieve.OnClickClose();
+        JobTap.On(achieve, "Child/Close");
         Assert.True(Town.RunFrames(() => !Shown("Achieve Widget")));
     }
 
@@ -70,7 +70,7 @@ public class OrdersTests : IClassFixture<LoginServer>
         {
             var popup = Widgets.GetWidget<LoginEventWidget>("Login Event Widget");
             if (popup != null && popup.IsExpanded())
-                popup.OnClickClose();
+                JobTap.On(popup, "Child/Close");
             return until();
         });
     }
@@ -83,7 +83,7 @@ public class OrdersTests : IClassFixture<LoginServer>
             LevelUpWidget levelUp = null;
             Assert.True(ClosingLoginPopups(() => (levelUp = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && levelUp.level == level && levelUp.IsExpanded()), "level-up screen " + level + ", shown: " + (levelUp == null ? "none" : levelUp.level + " " + levelUp.viewType + " " + levelUp.IsExpanded()));
             Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_UP, levelUp.viewType);
-            levelUp.OnClose();
+            JobTap.On(levelUp, "Child/Close");
         }
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Level Up Widget")));
     }
@@ -103,11 +103,11 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 100 + 100 + 150));
 
         // The level's tap previews the next level.
-        Hud.OnClickLevel();
+        JobTap.Hud("OnClickLevel");
         LevelUpWidget preview = null;
         Assert.True(Town.RunFrames(() => (preview = Widgets.GetWidget<LevelUpWidget>("Level Up Widget")) != null && preview.level == 4 && preview.IsExpanded()));
         Assert.Equal(LevelUpWidget.VIEW_TYPE.LEVEL_PREVIEW, preview.viewType);
-        preview.OnClose();
+        JobTap.On(preview, "Child/Close");
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Level Up Widget")));
 
         // The second takes the player to the last level of the table, where the tap has no next level to preview.
@@ -128,7 +128,7 @@ public class OrdersTests : IClassFixture<LoginServer>
             Assert.Equal(10, Me.RewardLevel);
         }
         Assert.Equal(10, Me.Level);
-        Hud.OnClickLevel();
+        JobTap.Hud("OnClickLevel");
         Town.RunFrames(10);
         Assert.Equal(UIState.Normal, UI.GetCurrentState());
         Assert.False(Shown("Level Up Widget"));
@@ -166,16 +166,16 @@ public class OrdersTests : IClassFixture<LoginServer>
         // which the player accepts: the supply widget opens.
         // The column takes in a new order when it is shown next (QuestWidget.ResetLayout): the player looks at the
         // achievements first.
-        Hud.OnClickAchieve();
+        JobTap.Hud("OnClickAchieve");
         var achieve = Open<AchieveWidget>("Achieve Widget");
         Assert.True(Town.RunFrames(() => achieve.IsExpanded()));
-        achieve.OnClickClose();
+        JobTap.On(achieve, "Child/Close");
         var column = Open<QuestWidget>("Quest Widget").view.transform.Find("Slots");
         Assert.True(Town.RunFrames(() => column.Find(QuestWidget.TimeOrderSlot) != null));
         TapQuest(column.Find(QuestWidget.TimeOrderSlot));
         var menu = Open<TargetActionWidget>("Target Action Widget");
         Assert.True(Town.RunFrames(() => menu.IsExpanded()));
-        menu.GetButton(ActionButtonID.TimeTalk).GetComponent<TargetActionButton>().OnClick();
+        menu.GetButton(ActionButtonID.TimeTalk).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         var dialog = TalkUntil(d => d.transform.Find("Child/Views/TimeOrder").gameObject.activeSelf);
         EventDelegate.Execute(dialog.transform.Find("Child/Views/TimeOrder/Accept").GetComponent<UIButton>().onClick);
         var supply = Open<TimeOrderSupplyWidget>("TimeOrder Supply Widget");
@@ -194,14 +194,14 @@ public class OrdersTests : IClassFixture<LoginServer>
             dialog = TalkUntil(d => d.transform.Find("Child/Buttons/0_Quest").gameObject.activeSelf);
             // The hand-over: the NPC's thanks, tapped through, end the talk; then the box's reward shows, and closing it
             // supplies the box.
-            dialog.OnClickQuest();
+            JobTap.On(dialog, "Child/Buttons/0_Quest");
             Assert.True(Town.RunFrames(() =>
             {
                 if (UI.GetCurrentState() == UIState.Dialog)
                     dialog.OnTouch();
                 return Shown("Quest Reward Widget");
             }), "box " + box + " reward");
-            Widgets.GetWidget<QuestRewardWidget>("Quest Reward Widget").OnClose();
+            JobTap.On(Widgets.GetWidget<QuestRewardWidget>("Quest Reward Widget"), "Child/Close");
             Assert.True(Town.RunFrames(() => order.BoxList[int.Parse(box) - 1].BoxState == TimeOrderBoxState.Closed && UI.GetCurrentState() == UIState.Normal), "box " + box);
             // The quest column, shown again, holds the order's slot, whose tap opens the widget again.
             var slots = Open<QuestWidget>("Quest Widget").view.transform.Find("Slots");
@@ -232,19 +232,19 @@ public class OrdersTests : IClassFixture<LoginServer>
     static DwellerWidget InviteDwellers(params int[] ids)
     {
         var town = ManagerBase<DataManager>.Instance.GetTown();
-        Hud.OnClickDweller();
+        JobTap.Hud("OnClickDweller");
         var list = Open<DwellerWidget>("Dweller Widget");
         Assert.True(Town.RunFrames(() => list.IsExpanded()));
         foreach (var id in ids)
         {
-            list.dwellerGrid.transform.Find(id.ToString()).GetComponent<DwellerListSlot>().OnClickDwellerInfo();
+            JobTap.On(list.dwellerGrid.transform.Find(id + "/Face"));
             var detail = Open<DwellerDetailWidget>("Dweller Detail Widget");
             // Once expanded, the detail shows the dweller's look, which the invite animates.
             Assert.True(Town.RunFrames(() => detail.IsExpanded() && UI.dwellerCam != null));
             Assert.True(detail.transform.Find("Child/Invite").gameObject.activeSelf);
-            detail.OnClickInvite();
+            JobTap.On(detail, "Child/Invite");
             Assert.True(Town.RunFrames(() => town.Dwellers.Exists(d => d.DwellerRef.ID == id) && detail.myDwellerData != null), "dweller " + id);
-            detail.OnClickClose();
+            JobTap.On(detail, "Child/Close");
             Assert.True(Town.RunFrames(() => !Shown("Dweller Detail Widget")));
         }
         return list;
@@ -267,13 +267,13 @@ public class OrdersTests : IClassFixture<LoginServer>
             Assert.True(list.dwellerGrid.transform.Find(id + "/Owned").gameObject.activeSelf);
 
         // The mission tab shows each owned dweller's grade; the action tab each waiting dweller and the six action slots.
-        list.OnClickTab(list.tabs.Find("1").gameObject);
+        JobTap.On(list.tabs.Find("1"));
         Assert.Equal(2, list.missionGrid.transform.childCount);
-        list.OnClickTab(list.tabs.Find("3").gameObject);
+        JobTap.On(list.tabs.Find("3"));
         Assert.Equal(2, list.actionWaitGrid.transform.childCount);
         Assert.Equal(6, list.actionGrid.transform.childCount);
         Assert.True(list.actionGrid.transform.Find("00/Empty").gameObject.activeSelf);
-        list.OnClickClose();
+        JobTap.On(list, "Child/Close");
 
         // Logged in again, the town holds both (the server's state), and each one's agent waits indoors.
         Town.Login(5205);
@@ -284,24 +284,24 @@ public class OrdersTests : IClassFixture<LoginServer>
             Assert.True(Town.RunFrames(() => ManagerBase<AgentManager>.Instance.GetAgent(new InstanceID(IdentifierType.Npc, id))?.currentExec?.currentState?.ID == "IndoorDweller_Active"), "agent " + id);
 
         // The mission tab's icon of the first opens its missions: the two of its row, each box owing its count.
-        Hud.OnClickDweller();
+        JobTap.Hud("OnClickDweller");
         list = Open<DwellerWidget>("Dweller Widget");
         Assert.True(Town.RunFrames(() => list.IsExpanded()));
-        list.OnClickTab(list.tabs.Find("1").gameObject);
-        list.missionGrid.transform.Find("00").GetComponent<DwellerMissionIconSlot>().OnClickIcon();
+        JobTap.On(list.tabs.Find("1"));
+        JobTap.On(list.missionGrid.transform.Find("00/Face"));
         var missions = Open<DwellerMissionWidget>("Dweller Mission Widget");
         Assert.True(Town.RunFrames(() => missions.IsExpanded()));
         Assert.Equal(2, missions.missionGrid.childCount);
         Assert.Equal("0/2", missions.missionGrid.GetChild(0).Find("Slots/Grid/1/Open/Count").GetComponent<UILabel>().text);
         Assert.Equal(2, missions.missionGrid.GetChild(1).Find("Slots/Grid").childCount);
-        missions.OnClickClose();
+        JobTap.On(missions, "Child/Close");
         Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Mission Widget") && Widgets.IsWidgetActive("Dweller Widget")));
     }
 
     /// <summary>The Login Event Widget opened from the HUD's login event button, on this month's attendance.</summary>
     static LoginEventWidget OpenLoginEvents()
     {
-        Hud.OnClickLoginEvent();
+        JobTap.Hud("OnClickLoginEvent");
         var widget = Open<LoginEventWidget>("Login Event Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
         return widget;
@@ -325,7 +325,7 @@ public class OrdersTests : IClassFixture<LoginServer>
             Assert.True(slot.GetComponent<LoginEventSlot>().rewardable);
             EventDelegate.Execute(slot.Find("Icon").GetComponent<UIEventTrigger>().onClick);
             Assert.True(Town.RunFrames(() => Me.AvatarAttendance.LastAttendDayNo == day), "day " + day);
-            widget.OnClickClose();
+            JobTap.On(widget, "Child/Close");
             Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Login Event Widget")));
         }
         Assert.True(Town.RunFrames(() => Me.Money.Crystal == crystal + 5));
@@ -340,14 +340,14 @@ public class OrdersTests : IClassFixture<LoginServer>
         // A tab for the attendance and each banner event, in their order; the banner's tab shows its web link.
         Assert.Equal(3, widget.tabs.transform.childCount);
         Assert.Equal("Banner 1", widget.tabs.transform.Find("01/On/Label").GetComponent<UILabel>().text);
-        widget.OnClickTab(widget.tabs.transform.Find("01").gameObject);
+        JobTap.On(widget.tabs.transform.Find("01/Off"));
         Assert.True(widget.eventView.Find("WebLink").gameObject.activeSelf);
         Assert.False(widget.eventView.Find("Attendance").gameObject.activeSelf);
         Assert.True(widget.tabs.transform.Find("01/On").gameObject.activeSelf);
         // The only category with events is the first; the others are hidden.
         Assert.True(widget.categories.transform.Find("1").gameObject.activeSelf);
         Assert.False(widget.categories.transform.Find("2").gameObject.activeSelf);
-        widget.OnClickClose();
+        JobTap.On(widget, "Child/Close");
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
     }
 
@@ -374,7 +374,7 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.Equal("A workshop", info.title.text);
         Assert.NotNull(info.rewards.Find("Coin"));
         Assert.False(info.transform.Find("Child/Complete").gameObject.activeSelf);
-        info.OnClickClose();
+        JobTap.On(info, "Child/Close");
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Quest Info Widget")));
 
         // The main quest, done, shows its rewards; closing them completes it: its coin is paid and the next one comes.
@@ -382,7 +382,7 @@ public class OrdersTests : IClassFixture<LoginServer>
         var reward = Open<QuestRewardWidget>("Quest Reward Widget");
         Assert.True(Town.RunFrames(() => reward.IsExpanded()));
         Assert.NotNull(reward.transform.Find("Child/Reward/Grid/Coin"));
-        reward.OnClose();
+        JobTap.On(reward, "Child/Close");
         var quests = ManagerBase<QuestManager>.Instance;
         Assert.True(Town.RunFrames(() => quests.MainQuestData != null && quests.MainQuestData.refId == 102 && Me.Money.Coin == coin + 50));
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
@@ -400,12 +400,12 @@ public class OrdersTests : IClassFixture<LoginServer>
 
         // The dock's tap shows the raft waiting to open with its order's two goods; its crystal button opens it now.
         var dock = BuildingManager.Instance.FindController(new InstanceID(IdentifierType.SlotBuilding, 201)).GetGameObject();
-        UI.ActionCtrl.RunAction(new DockActionShipStuff(), dock);
+        JobTap.Object(dock);
         var wait = Open<RaftWaitWidget>("Raft Wait Widget");
         Assert.True(Town.RunFrames(() => wait.IsExpanded()));
         Assert.True(wait.transform.Find("Child/Container/1/Slot/Open").gameObject.activeSelf);
         Assert.False(wait.transform.Find("Child/Container/2").gameObject.activeSelf);
-        wait.OnClickSkip();
+        JobTap.On(wait, "Child/Button");
         var raft = Open<RaftWidget>("Raft Widget");
         Assert.True(Town.RunFrames(() => raft.IsExpanded()));
         Assert.Equal(QuavaRix.RaftState.Playing, ManagerBase<DataManager>.Instance.GetRaft().State);
@@ -415,9 +415,9 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.Equal(6, grids.childCount);
         foreach (var box in new[] { "11", "12" })
         {
-            grids.Find(box).GetComponent<RaftBoxSlot>().OnClickSlot();
+            JobTap.On(grids.Find(box));
             Assert.True(raft.transform.Find("Child/Action").gameObject.activeSelf);
-            raft.OnClickActionRaft();
+            JobTap.On(raft, "Child/Action/Child/Raft");
             Assert.True(Town.RunFrames(() => grids.Find(box) != null && grids.Find(box + "/Closed").gameObject.activeSelf), "box " + box);
         }
         Assert.True(Town.RunFrames(() => raft.transform.Find("Child/L1/Value").GetComponent<UILabel>().text == "2/2"));
@@ -428,8 +428,8 @@ public class OrdersTests : IClassFixture<LoginServer>
         // The second row's box of the second good asks for three more, and the barn holds two: the crystal payment
         // asks for the lacking goods, and nothing is shipped.
         int sent = server.Received<RaftBoxSupplyReq>().Length;
-        grids.Find("22").GetComponent<RaftBoxSlot>().OnClickSlot();
-        raft.OnClickActionRaft();
+        JobTap.On(grids.Find("22"));
+        JobTap.On(raft, "Child/Action/Child/Raft");
         Assert.True(Town.RunFrames(() => Widgets.IsWidgetActive("CrystalPayment Widget")));
         Assert.Equal(sent, server.Received<RaftBoxSupplyReq>().Length);
         Assert.True(grids.Find("22/Active").gameObject.activeSelf);
@@ -438,10 +438,10 @@ public class OrdersTests : IClassFixture<LoginServer>
         // a new raft of the next order waits at the dock.
         var payment = Widgets.GetWidget<CrystalPaymentWidget>("CrystalPayment Widget");
         Assert.True(Town.RunFrames(() => payment.IsExpanded()));
-        payment.OnCancelClick();
+        JobTap.On(payment, "Child/Cancel");
         Assert.True(Town.RunFrames(() => !payment.IsExpanded() && raft.IsExpanded()));
         coin = Me.Money.Coin;
-        raft.OnClickSend(raft.transform.Find("Child/Button").gameObject);
+        JobTap.On(raft, "Child/Button");
         EventDelegate.Execute(raft.transform.Find("Child/Confirm/Child/OK").GetComponent<UIButton>().onClick);
         var data = ManagerBase<DataManager>.Instance;
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 65 && data.GetRaft().State == QuavaRix.RaftState.Waiting && UI.GetCurrentState() == UIState.Normal));
@@ -453,7 +453,7 @@ public class OrdersTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 5208, "Fay");
         // The HUD's ranking button opens the fame tab, which asks for the ranking and lists it: the player, first.
-        Hud.OnClickRanking();
+        JobTap.Hud("OnClickRanking");
         var ranking = Open<RankingWidget>("Ranking Widget");
         Assert.True(Town.RunFrames(() => ranking.IsExpanded() && ranking.uiGrid.ViewCells.Any()));
         var record = ManagerBase<DataManager>.Instance.GetRankingListData().fameRankingData.MyRecord;
@@ -465,16 +465,17 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => UI.rankerCam != null));
 
         // Its fame button lists the fame grades; theirs opens what fame is.
-        ranking.OnClickFameInfo();
+        Assert.True(Town.RunFrames(() => ranking.transform.Find("Child/Inner/Reward/FameButton").gameObject.activeInHierarchy));
+        JobTap.On(ranking, "Child/Inner/Reward/FameButton");
         var rewards = Open<FameRewardInfoWidget>("Fame Reward Info Widget");
         Assert.True(Town.RunFrames(() => rewards.IsExpanded()));
         Assert.Equal(2, rewards.uiGrid.transform.childCount);
-        rewards.OnClickFameInfo();
+        JobTap.On(rewards, "Child/Info");
         var info = Open<FameInfoWidget>("Fame Info Widget");
         Assert.True(Town.RunFrames(() => info.IsExpanded()));
-        info.OnClickClose();
+        JobTap.On(info, "Child/Close");
         Assert.True(Town.RunFrames(() => !Shown("Fame Info Widget") && Shown("Ranking Widget")));
-        ranking.OnClickClose();
+        JobTap.On(ranking, "Child/Close");
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
     }
 
@@ -488,10 +489,7 @@ public class OrdersTests : IClassFixture<LoginServer>
     /// <summary>The player's tap on the town's order board.</summary>
     static void TapBoard()
     {
-        var board = GameManager.Scene.Ground.GetComponent<Ground>().orderBoard.gameObject;
-        var action = new OrderBoardActionSelect();
-        action.UpdateTarget(new InputTarget { target = board, identity = board.GetComponent<Identity>() });
-        action.Run();
+        JobTap.Object(GameManager.Scene.Ground.GetComponent<Ground>().orderBoard.gameObject);
     }
 
     [Fact]
@@ -508,7 +506,7 @@ public class OrdersTests : IClassFixture<LoginServer>
 
             // The order delivered from its slot takes its goods from the barn; once the balloon is back, the board's
             // tap collects its reward, the goods' coin, and the slot takes a new order.
-            board.OnClickDeliver(board.slotGrid.transform.Find(slot).gameObject);
+            JobTap.On(board.slotGrid.transform.Find(slot + "/Child/On/Deliver"));
             Assert.True(Town.RunFrames(() => Me.GetDeliveredOrder() != null && Me.DeliveringOrder == null && UI.GetCurrentState() == UIState.Normal), "slot " + slot + " delivered");
             TapBoard();
             Assert.True(Town.RunFrames(() => Me.GetDeliveredOrder() == null), "slot " + slot + " collected");
@@ -524,7 +522,7 @@ public class OrdersTests : IClassFixture<LoginServer>
         Town.Enter(server, 5214, "Olly");
         var town = ManagerBase<DataManager>.Instance.GetTown();
         // Both dwellers invited; their orders take tea and honey, and the barn holds two teas.
-        InviteDwellers(3101, 3201).OnClickClose();
+        JobTap.On(InviteDwellers(3101, 3201), "Child/Close");
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
         int tickets = Me.Ticket.FindItemByRefID(501), parcels = Me.StuffStorage.FindItemByRefID(29101);
 
@@ -537,17 +535,17 @@ public class OrdersTests : IClassFixture<LoginServer>
         Func<string, Transform> dweller = id => orders.dwellerGrid.transform.Find(id);
 
         // Its rewards button lists what the orders may pay, by grade: a reward of grade B, one of A, none of S.
-        orders.OnClickReward();
+        JobTap.On(orders, "Child/Reward");
         var rewards = Open<DwellerOrderRewardWidget>("Dweller Order Reward Widget");
         Assert.True(Town.RunFrames(() => rewards.IsExpanded()));
         Assert.Equal(new[] { 1, 1, 0 }, rewards.itemGrid.Select(g => g.ViewCells.Count()));
         Assert.Equal("2", rewards.itemGrid[0].ViewCells.Single().transform.Find("Child/Storage").GetComponent<UILabel>().text);
-        rewards.OnClickClose();
+        JobTap.On(rewards, "Child/Close");
         Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Order Reward Widget")));
         foreach (var id in new[] { "3101", "3201" })
         {
             // Each dweller's order button opens its order, with the goods it takes and one open cell (grade B).
-            dweller(id).GetComponent<DwellerOrderSlot>().OnClickOrder();
+            JobTap.On(dweller(id).Find("Order"));
             var supply = Open<DwellerOrderSupplyWidget>("Dweller Order Supply Widget");
             Assert.True(Town.RunFrames(() => supply.IsExpanded()));
             Func<string, Transform> good = name => supply.gridT.transform.Find(name);
@@ -556,13 +554,13 @@ public class OrdersTests : IClassFixture<LoginServer>
             {
                 // The barn holds no honey: its tap shows where it comes from.
                 Assert.Equal("0", good("01").Find("Child/Storage").GetComponent<UILabel>().text);
-                good("01").GetComponent<DwellerOrderSupplySlot>().OnClickSlot();
+                JobTap.On(good("01"));
                 Assert.True(supply.transform.Find("Child/Tooltip").gameObject.activeSelf);
             }
             // A tea dragged down fills the open cell; the supply sends it. The order's reward is ready at once.
             supply.AddDwellerOrder(good("00").gameObject);
             Assert.True(supply.gridB.transform.Find("1/On/Item").gameObject.activeSelf);
-            supply.OnClickSupplyButton();
+            JobTap.On(supply, "Child/Button");
             Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Order Supply Widget") && dweller(id) != null && dweller(id).Find("Reward").gameObject.activeSelf), "order of " + id);
         }
         Assert.Equal(2, town.DwellerOrders.Count);
@@ -571,11 +569,11 @@ public class OrdersTests : IClassFixture<LoginServer>
         // Each reward button shows the order's rewards; collecting them brings the first dweller's tickets and a parcel.
         foreach (var id in new[] { "3101", "3201" })
         {
-            dweller(id).GetComponent<DwellerOrderSlot>().OnClickRewrad();
+            JobTap.On(dweller(id).Find("Reward"));
             var supply = Open<DwellerOrderSupplyWidget>("Dweller Order Supply Widget");
             Assert.True(Town.RunFrames(() => supply.IsExpanded()));
             Assert.Equal("2", supply.gridB.transform.Find("1/On/Item/Count").GetComponent<UILabel>().text);
-            supply.OnClickSupplyButton();
+            JobTap.On(supply, "Child/Button");
             Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Order Supply Widget") && dweller(id) != null && dweller(id).Find("Order").gameObject.activeSelf), "reward of " + id);
         }
         Assert.Empty(town.DwellerOrders);
@@ -586,34 +584,34 @@ public class OrdersTests : IClassFixture<LoginServer>
     public void DwellerTicketsAreExchangedAtTheRatio()
     {
         Town.Enter(server, 5215, "Tex");
-        Hud.OnClickDweller();
+        JobTap.Hud("OnClickDweller");
         var list = Open<DwellerWidget>("Dweller Widget");
         Assert.True(Town.RunFrames(() => list.IsExpanded()));
         // Lily's ten tickets for one of Otto's, then Otto's ten (of eleven) for one of Lily's: each dweller's detail
         // (its ticket button) opens the exchange, where the other dweller is chosen and a step of ten added.
         foreach (var (from, to, ticket) in new[] { ("3101", "3201", 501), ("3201", "3101", 502) })
         {
-            list.dwellerGrid.transform.Find(from).GetComponent<DwellerListSlot>().OnClickDwellerInfo();
+            JobTap.On(list.dwellerGrid.transform.Find(from + "/Face"));
             var detail = Open<DwellerDetailWidget>("Dweller Detail Widget");
             Assert.True(Town.RunFrames(() => detail.IsExpanded()));
-            detail.OnClickTicketInfo();
+            JobTap.On(detail, "Child/Details/Ticket/Button");
             var change = Open<DwellerTicketChangeWidget>("Dweller Ticket Change Widget");
             Assert.True(Town.RunFrames(() => change.IsExpanded() && change.dwellerGrid.transform.Find(to) != null));
-            change.dwellerGrid.transform.Find(to).GetComponent<DwellerFaceListSlot>().OnClickDweller();
-            change.OnClickPlus();
-            // A second step asks ten more than are left: it is refused.
-            change.OnClickPlus();
+            JobTap.On(change.dwellerGrid.transform.Find(to + "/Face"));
+            JobTap.On(change, "Child/Plus");
+            // A second step would ask ten more than are left: the plus is off.
+            Assert.False(change.transform.Find("Child/Plus").GetComponent<UIButton>().isEnabled);
             var counts = change.transform.Find("Child/Change");
             Assert.Equal("1", counts.Find("Right/Count").GetComponent<UILabel>().text);
             Assert.Equal(Me.Ticket.FindItemByRefID(ticket) - 10 + "/10", counts.Find("Left/Count").GetComponent<UILabel>().text);
             int left = Me.Ticket.FindItemByRefID(ticket) - 10;
-            change.OnClickExchange();
+            JobTap.On(change, "Child/Button-Change");
             Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefID(ticket) == left), "exchange from " + from);
             // Closed, the exchange goes back to the detail.
-            change.OnClickClose();
+            JobTap.On(change, "Child/Close");
             detail = Open<DwellerDetailWidget>("Dweller Detail Widget");
             Assert.True(Town.RunFrames(() => detail.IsExpanded()));
-            detail.OnClickClose();
+            JobTap.On(detail, "Child/Close");
             Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Detail Widget") && !Widgets.IsWidgetActive("Dweller Ticket Change Widget")));
         }
         Assert.Equal(1, Me.Ticket.FindItemByRefID(501));

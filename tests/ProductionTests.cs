@@ -205,8 +205,7 @@ public class ProductionTests : IClassFixture<LoginServer>
     public void StorageShowsTheSiloAndExpandsItWithTheBarnsGoods()
     {
         var player = Enter(5105, "Keeper");
-        var hud = ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
-        hud.OnClickStorage();
+        JobTap.Hud("OnClickStorage");
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Storage Widget")));
         var widget = ManagerBase<WidgetManager>.Instance.GetWidget<StorageWidget>("Storage Widget");
 
@@ -218,9 +217,9 @@ public class ProductionTests : IClassFixture<LoginServer>
         // Expanding the silo takes the next grade's goods from the barn.
         var next = BlueprintStorage.Instance.GetNextWarehouse(true, BlueprintStorage.Instance.Tables.WareHouse[Me.SeedStorage.WareHouseRef].Grade);
         var upgrade = widget.expandView.GetComponent<StorageUpgradeWidget>();
-        widget.OnClickExpandUpgradeView(widget.gameObject);
+        JobTap.On(widget, "Child/Expand");
         Assert.True(Town.RunFrames(() => upgrade.IsExpanded()));
-        upgrade.OnClickUpgradeConfirm();
+        JobTap.On(upgrade, "Child/UpgradeView/UpgradeBtn");
         Assert.True(Town.RunFrames(() => Me.SeedStorage.Capacity == next.Capacity && Me.SeedStorage.WareHouseRef == next.ID));
         Assert.Equal(0, Me.StuffStorage.FindItemByRefID(next.Material1.ItemRef));
         Assert.Equal(next.Capacity, player.Avatar.Silo.SiloCapacity);
@@ -240,9 +239,9 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.True(widget.transform.Find("Child/Inner/Setting").gameObject.activeSelf);
         Assert.False(check.activeSelf);
 
-        widget.OnToggleFriendOnly();
+        JobTap.On(widget, "Child/Inner/Setting/Friend/Box");
         Assert.True(check.activeSelf);
-        widget.OnClickClose();
+        JobTap.On(widget, "Child/Close");
         Assert.True(Town.RunFrames(() => maker.GetData().HanderTargetType == QuavaRix.SpecialtyMakerHanderTargetType.Friend));
         Assert.Equal(QuavaRix.SpecialtyMakerHanderTargetType.Friend, player.Town.SpecialtyMakerList[0].HanderTarget);
     }
@@ -254,7 +253,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         var maker = ManagerBase<SpecialtyMakerManager>.Instance.FindController(player.Town.SpecialtyMakerList[0].SpecialtyMakerNo);
         Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(maker.GetGameObject()));
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget")));
-        ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyWidget>("Specialty Widget").OnClickUpgrade();
+        JobTap.On(ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyWidget>("Specialty Widget"), "Child/Upgrade");
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Upgrade Widget")));
         var widget = upgrade = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyUpgradeWidget>("Specialty Upgrade Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
@@ -272,8 +271,10 @@ public class ProductionTests : IClassFixture<LoginServer>
         var slot = upgrade.transform.Find("Child/UpgradeView/Req/0").gameObject;
         Assert.Equal(price.ToString(), slot.transform.Find("Crystal/Crystal/Qtys").GetComponent<UILabel>().text);
 
-        // The shortfall bought: the product is in the barn, the crystals spent, and the upgrade opens.
-        upgrade.OnClickCrystal(slot);
+        // The shortfall bought (its crystal button, confirmed): the product is in the barn, the crystals spent, and the
+        // upgrade opens.
+        JobTap.On(slot.transform.Find("Crystal/Crystal"));
+        JobTap.Confirm(slot.transform.Find("Crystal/Crystal"));
         Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(product) == 1 && upgrade.transform.Find("Child/UpgradeView/UpgradeBtn").GetComponent<TButtonEnabler>().enableButton));
         Assert.Equal(100 - price, Me.Money.Crystal);
         Assert.True(slot.transform.Find("Crystal/Check").gameObject.activeSelf);
@@ -283,7 +284,8 @@ public class ProductionTests : IClassFixture<LoginServer>
     public void SpecialtyUpgradeShortOfCrystalsOpensTheDiamondShop()
     {
         var player = OpenUpgradeShortOfTheProduct(5120, "Poor", 0, out var upgrade);
-        upgrade.OnClickCrystal(upgrade.transform.Find("Child/UpgradeView/Req/0").gameObject);
+        JobTap.On(upgrade, "Child/UpgradeView/Req/0/Crystal/Crystal");
+        JobTap.Confirm(upgrade.transform.Find("Child/UpgradeView/Req/0/Crystal/Crystal"));
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Diamond Shop Widget")));
         Assert.Equal(0, Me.StuffStorage.FindItemByRefID(BlueprintStorage.Instance.Tables.Specialty[player.Town.SpecialtyMakerList[0].SpecialtyRef].Stuff.ItemRef));
     }
@@ -293,14 +295,14 @@ public class ProductionTests : IClassFixture<LoginServer>
     {
         // A carrot seed too, whose crop opens at a level the player has not reached.
         var player = Enter(5113, "Looker", p => { p.Avatar.Silo.SiloItemList.Add(new QuavaRix.SiloItem { SiloItemRef = 1103, SiloItemCount = 1 }); p.Avatar.Silo.TypeCount++; });
-        ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").OnClickStorage();
+        JobTap.Hud("OnClickStorage");
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Storage Widget")));
         var widget = ManagerBase<WidgetManager>.Instance.GetWidget<StorageWidget>("Storage Widget");
         Assert.True(Town.RunFrames(() => widget.uiGrid.ViewCells.Count() == 3));
         StorageItemSlot Slot(int refId) => widget.uiGrid.ViewCells.Cast<StorageItemSlot>().Single(c => c.data.RefID == refId);
         TooltipStorageItem Press(int refId)
         {
-            Slot(refId).OnPressItemSlot();
+            JobTap.Press(Slot(refId).transform);
             var tip = ManagerBase<WidgetManager>.Instance.GetWidget<TooltipStorageItem>("Tooltip Storage Item");
             Assert.True(Town.RunFrames(() => tip != null && tip.gameObject.activeSelf && tip.title == BlueprintStorage.Instance.Tables.Stuff[refId].L10N().ExtName));
             return tip;
@@ -321,7 +323,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.False(carrot.transform.Find("Child/ShortCut/Button").gameObject.activeSelf);
 
         // The wheat's shortcut takes the player to an empty plot, whose seed picker opens.
-        Press(1101).OnClickShortCut();
+        JobTap.On(Press(1101), "Child/ShortCut/Button");
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Crop Seed Widget")));
     }
 
@@ -331,7 +333,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         // A player past the first level whose farm skill has the experience its next level takes.
         Enter(5106, "Learner", p => { p.Avatar.AvatarLevel.Level = 3; p.Avatar.SkillList.First(k => k.SkillType == SkillType.Farm).SkillExp = 10; });
         int coins = Me.Money.Coin;
-        ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").OnClickSkill();
+        JobTap.Hud("OnClickSkill");
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Skill Widget")));
         var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SkillWidget>("Skill Widget");
         var view = widget.transform.Find("Child/Views/0").GetComponent<SkillView>();
@@ -339,9 +341,9 @@ public class ProductionTests : IClassFixture<LoginServer>
 
         // The farm skill's level-up shows its cost and is open; learning it takes the coins.
         var farm = view.transform.Find("Grid/Farm").GetComponent<SkillSlot>();
-        farm.OnClickLevelUp();
+        JobTap.On(farm, "Value/LevelUp");
         Assert.True(view.transform.Find("Tooltip/LevelUp/LevelUp").GetComponent<TButtonEnabler>().enableButton);
-        view.OnClickLevelUp();
+        JobTap.On(view, "Tooltip/LevelUp/LevelUp");
         Assert.True(Town.RunFrames(() => Me.AvatarSkills.First(k => k.SkillType == SkillType.Farm).SkillLevel == 2));
         Assert.Equal(coins - 100, Me.Money.Coin);
         Assert.True(Town.RunFrames(() => view.transform.Find("Grid/Farm/Title/Star/Level").GetComponent<UILabel>().text == "2"));
@@ -371,11 +373,11 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget")));
         var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyWidget>("Specialty Widget");
         Assert.True(Town.RunFrames(() => widget.transform.Find("Child/Upgrade").gameObject.activeSelf));
-        widget.OnClickUpgrade();
+        JobTap.On(widget, "Child/Upgrade");
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Upgrade Widget")));
         var upgrade = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyUpgradeWidget>("Specialty Upgrade Widget");
         Assert.True(Town.RunFrames(() => upgrade.IsExpanded() && upgrade.transform.Find("Child/UpgradeView/UpgradeBtn").GetComponent<TButtonEnabler>().enableButton));
-        upgrade.OnClickUpgradeConfirm();
+        JobTap.On(upgrade, "Child/UpgradeView/UpgradeBtn");
         Assert.True(Town.RunFrames(() => first.GetData().SpecialtyMakerRef.ID == next.ID));
         Assert.Equal(0, Me.StuffStorage.FindItemByRefID(products[0]));
         Assert.Equal(1, Me.StuffStorage.FindItemByRefID(products[1]));
@@ -400,7 +402,8 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(lab));
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Skill Widget")));
         var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SkillWidget>("Skill Widget");
-        widget.ChangeTab((int)SkillWidget.SkillTab.Exchange);
+        Assert.True(Town.RunFrames(() => widget.IsExpanded()));
+        JobTap.On(widget, "Child/Tabs/" + (int)SkillWidget.SkillTab.Exchange);
         var view = widget.transform.Find("Child/Views/1").GetComponent<SkillExchangeView>();
         Assert.Equal(2, view.itemGrid.childCount);
 
@@ -408,10 +411,10 @@ public class ProductionTests : IClassFixture<LoginServer>
         foreach (var row in BlueprintStorage.Instance.Tables.SkillTicketExchange.Records.Values.ToList())
         {
             Assert.Equal(1, Me.StuffStorage.FindItemByRefID(row.StuffID));
-            view.OnClickItem(view.itemGrid.Find(row.StuffID.ToString("D6")).gameObject);
+            JobTap.On(view.itemGrid.Find(row.StuffID.ToString("D6")));
             Assert.Equal(1, view.itemQtySpinner.value);
             Assert.True(view.btnExchange.enableButton);
-            view.OnClickTicketExchange();
+            JobTap.On(view.btnExchange.transform);
             Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(row.StuffID) == 0 && view.btnSpinnerUp.enableButton));
             tickets += row.Ticket.Count;
             Assert.Equal(tickets, Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill));
@@ -419,7 +422,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         }
 
         // A good the barn no longer holds: nothing to exchange, the button stays off.
-        view.OnClickItem(view.itemGrid.GetChild(0).gameObject);
+        JobTap.On(view.itemGrid.GetChild(0));
         Assert.Equal(0, view.itemQtySpinner.value);
         Assert.False(view.btnExchange.enableButton);
     }
@@ -455,7 +458,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         // The farm skill at its second level, with the experience its next takes, and no skill ticket.
         Enter(5118, "Student", p => { p.Avatar.AvatarLevel.Level = 4; var farm = p.Avatar.SkillList.First(k => k.SkillType == SkillType.Farm); farm.SkillLevel = 2; farm.SkillExp = 20; });
         int coins = Me.Money.Coin;
-        ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").OnClickSkill();
+        JobTap.Hud("OnClickSkill");
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Skill Widget")));
         var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SkillWidget>("Skill Widget");
         var view = widget.transform.Find("Child/Views/0").GetComponent<SkillView>();
@@ -463,23 +466,23 @@ public class ProductionTests : IClassFixture<LoginServer>
         var levelUp = view.transform.Find("Tooltip/LevelUp/LevelUp").GetComponent<TButtonEnabler>();
 
         // Two tickets short: the level-up is off, the tickets' plus shown.
-        view.transform.Find("Grid/Farm").GetComponent<SkillSlot>().OnClickLevelUp();
+        JobTap.On(view, "Grid/Farm/Value/LevelUp");
         Assert.False(levelUp.enableButton);
         Assert.True(view.transform.Find("Tooltip/LevelUp/Point/Plus").gameObject.activeSelf);
 
         // To the exchange: the toast, good for two tickets.
-        view.OnClickGoExchange();
+        JobTap.On(view, "Tooltip/LevelUp/Point/BG");
         var exchange = widget.transform.Find("Child/Views/1").GetComponent<SkillExchangeView>();
         Assert.True(exchange.gameObject.activeSelf);
-        exchange.OnClickItem(exchange.itemGrid.Find("002104").gameObject);
-        exchange.OnClickTicketExchange();
+        JobTap.On(exchange.itemGrid.Find("002104"));
+        JobTap.On(exchange.btnExchange.transform);
         Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill) == 2 && exchange.btnSpinnerUp.enableButton));
 
         // Back to the skills: the level-up is open now and takes the coins and the tickets.
-        widget.ChangeTab((int)SkillWidget.SkillTab.Skill);
-        view.transform.Find("Grid/Farm").GetComponent<SkillSlot>().OnClickLevelUp();
+        JobTap.On(widget, "Child/Tabs/" + (int)SkillWidget.SkillTab.Skill);
+        JobTap.On(view, "Grid/Farm/Value/LevelUp");
         Assert.True(levelUp.enableButton);
-        view.OnClickLevelUp();
+        JobTap.On(view, "Tooltip/LevelUp/LevelUp");
         Assert.True(Town.RunFrames(() => Me.AvatarSkills.First(k => k.SkillType == SkillType.Farm).SkillLevel == 3));
         Assert.Equal(coins - 200, Me.Money.Coin);
         Assert.Equal(0, Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill));

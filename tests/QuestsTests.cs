@@ -26,11 +26,7 @@ public class QuestsTests : IClassFixture<LoginServer>
     /// <summary>The player's tap on the mayor: he is walked to and talks (false when the tap does nothing).</summary>
     static bool TapMayor()
     {
-        var talk = new NpcActionTalk();
-        if (talk.UpdateTarget(new InputTarget { target = Mayor.gameObject, identity = Mayor.identity }) != ActionState.RunAsDefault)
-            return false;
-        talk.Run();
-        return true;
+        return UI.TryToUpdateSingleTargetSelection(Mayor.gameObject);
     }
 
     /// <summary>The mayor's talk of a quest, read to its quest button.</summary>
@@ -65,7 +61,7 @@ public class QuestsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => reward.IsExpanded()));
         Assert.Equal(3 - 2, Me.StuffStorage.FindItemByRefID(29111));
         Assert.NotNull(reward.transform.Find("Child/Reward/Grid/Coin"));
-        reward.OnClose();
+        JobTap.On(reward, "Child/Close");
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 30 && Quests.FindQuestById(301) == null && column.view.transform.Find("Slots/301") == null));
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && MayorState == "Inactive" && (Mayor == null || !Mayor.gameObject.activeSelf)));
 
@@ -82,7 +78,7 @@ public class QuestsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => info.IsExpanded()));
         Assert.Equal("The mayor's second order", info.title.text);
         Assert.True(Quests.FindQuestById(302).IsOpened());
-        info.OnClickClose();
+        JobTap.On(info, "Child/Close");
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && column.view.transform.Find("Slots/302") != null));
 
         // With one pot in the barn, the mayor's tap only asks again for the honey: nothing is handed over.
