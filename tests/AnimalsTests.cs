@@ -81,7 +81,9 @@ public class AnimalsTests : IClassFixture<LoginServer>
     {
         var aquarium = UnityEngine.Object.FindObjectOfType<IndoorAquarium>();
         var feed = (habitat == QuavaRix.Blueprint.FishHabitat.Sea ? aquarium.GetCurrentSeaFeed() : aquarium.GetCurrentRiverFeed()).gameObject;
-        JobTap.Object(feed);
+        var action = new AquariumTankActionFeed();
+        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = feed, identity = feed.GetComponent<Identity>() }));
+        action.Run();
         return feed;
     }
 

@@ -298,6 +298,15 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Mission Widget") && Widgets.IsWidgetActive("Dweller Widget")));
     }
 
+    /// <summary>Into the town as a player above level 5: the HUD shows its login event button only to such a player
+    /// (MainHUDWidget.HasAnyEvent).</summary>
+    void EnterAboveLevel5(long avatarId, string nickname)
+    {
+        server.AddPlayer(avatarId, nickname).Avatar.AvatarLevel.Level = 6;
+        Town.Login(avatarId);
+        Town.Ready();
+    }
+
     /// <summary>The Login Event Widget opened from the HUD's login event button, on this month's attendance.</summary>
     static LoginEventWidget OpenLoginEvents()
     {
@@ -310,11 +319,11 @@ public class OrdersTests : IClassFixture<LoginServer>
     [Fact]
     public void AttendanceDaysAreAttended()
     {
-        Town.Enter(server, 5209, "Tess");
+        EnterAboveLevel5(5209, "Tess");
         int coin = Me.Money.Coin, crystal = Me.Money.Crystal;
 
-        // The attendance tab lists the month's days; today's day is attended from its slot. The widget is redrawn at
-        // once only above level 5, so the next day is attended once it is opened again.
+        // The attendance tab lists the month's days; today's day is attended from its slot, and the next once the widget
+        // is opened again.
         foreach (var day in new[] { 1, 2 })
         {
             var widget = OpenLoginEvents();
@@ -335,7 +344,7 @@ public class OrdersTests : IClassFixture<LoginServer>
     [Fact]
     public void LoginEventsAreListedByTab()
     {
-        Town.Enter(server, 5211, "Lena");
+        EnterAboveLevel5(5211, "Lena");
         var widget = OpenLoginEvents();
         // A tab for the attendance and each banner event, in their order; the banner's tab shows its web link.
         Assert.Equal(3, widget.tabs.transform.childCount);
@@ -406,6 +415,7 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(wait.transform.Find("Child/Container/1/Slot/Open").gameObject.activeSelf);
         Assert.False(wait.transform.Find("Child/Container/2").gameObject.activeSelf);
         JobTap.On(wait, "Child/Button");
+        JobTap.Confirm(wait.transform.Find("Child/Button"));
         var raft = Open<RaftWidget>("Raft Widget");
         Assert.True(Town.RunFrames(() => raft.IsExpanded()));
         Assert.Equal(QuavaRix.RaftState.Playing, ManagerBase<DataManager>.Instance.GetRaft().State);
@@ -464,9 +474,8 @@ public class OrdersTests : IClassFixture<LoginServer>
         // The top ranker's look is shown at once.
         Assert.True(Town.RunFrames(() => UI.rankerCam != null));
 
-        // Its fame button lists the fame grades; theirs opens what fame is.
-        Assert.True(Town.RunFrames(() => ranking.transform.Find("Child/Inner/Reward/FameButton").gameObject.activeInHierarchy));
-        JobTap.On(ranking, "Child/Inner/Reward/FameButton");
+        // The fame's icon lists the fame grades; their button opens what fame is.
+        JobTap.On(ranking.fameRankingInnerTab.transform.Find("FameIconBG"));
         var rewards = Open<FameRewardInfoWidget>("Fame Reward Info Widget");
         Assert.True(Town.RunFrames(() => rewards.IsExpanded()));
         Assert.Equal(2, rewards.uiGrid.transform.childCount);
