@@ -32,9 +32,7 @@ public class AnimalsTests : IClassFixture<LoginServer>
     /// <summary>A tap on the animal, as it reaches the wild animal's action.</summary>
     static void Tap(AnimalController animal)
     {
-        var select = new WildAnimalSelect();
-        Assert.Equal(ActionState.RunAsDefault, select.UpdateTarget(new InputTarget { target = animal.AnimalObject, identity = animal.AnimalObject.GetComponent<Identity>() }));
-        select.Run();
+        ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(animal.AnimalObject);
     }
 
     [Fact]

@@ -1,0 +1,91 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The player's tap on a screen's shipped button, trigger or toggle: the onClick (a toggle's change) that its
+/// prefab wires, run as the tap runs it. A hidden or disabled one takes no tap.</summary>
+public static class JobTap
+{
+    public static void On(Transform button)
+    {
+        Assert.NotNull(button);
+        Assert.True(button.gameObject.activeInHierarchy, button.name + " is hidden: " + Hidden(button));
+        var uiButton = button.GetComponent<UIButton>();
+        var trigger = button.GetComponent<UIEventTrigger>();
+        if (uiButton != null && (trigger == null || uiButton.onClick.Count > 0))
+        {
+            Assert.True(uiButton.isEnabled, button.name + " is disabled");
+            Assert.NotEmpty(uiButton.onClick);
+            EventDelegate.Execute(uiButton.onClick);
+            return;
+        }
+        if (trigger != null)
+        {
+            Assert.NotEmpty(trigger.onClick);
+            EventDelegate.Execute(trigger.onClick);
+            return;
+        }
+        var toggle = button.GetComponent<UIToggle>();
+        Assert.True(toggle != null, button.name + " takes no tap");
+        Assert.NotEmpty(toggle.onChange);
+        toggle.value = !toggle.value;
+    }
+
+    static string Hidden(Transform t)
+    {
+        string path = "";
+        for (; t != null; t = t.parent)
+            if (!t.gameObject.activeSelf) path = t.name + (path.Length > 0 ? " > " + path : "");
+        return path;
+    }
+
+    /// <summary>The player's press (held) on a slot: its trigger's onPress.</summary>
+    public static void Press(Transform slot)
+    {
+        Assert.True(slot.gameObject.activeInHierarchy, slot.name + " is hidden");
+        var trigger = slot.GetComponent<UIEventTrigger>();
+        Assert.True(trigger != null && trigger.onPress.Count > 0, slot.name + " takes no press");
+        EventDelegate.Execute(trigger.onPress);
+    }
+
+    public static void On(Component screen, string path)
+    {
+        On(screen.transform.Find(path));
+    }
+
+    /// <summary>The Main HUD's button that runs the handler.</summary>
+    public static void Hud(string handler)
+    {
+        var hud = ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+        var button = hud.GetComponentsInChildren<UIButton>(true).FirstOrDefault(b => b.gameObject.activeInHierarchy && b.onClick.Any(d => d.methodName == handler));
+        Assert.True(button != null, "no HUD button shown runs " + handler);
+        On(button.transform);
+    }
+
+    /// <summary>The player's tap on a town object, selected as the input code selects it: its default action runs at
+    /// once, else the Target Action menu offers its actions.</summary>
+    public static void Object(GameObject target)
+    {
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(target), target.name + " offers nothing");
+    }
+
+    /// <summary>The crystal confirm that a crystal payment's button shows over itself at its first tap
+    /// (TDoubleClickButton), tapped: the button's own handlers run.</summary>
+    public static void Confirm(Transform button)
+    {
+        var confirm = button.GetComponentInChildren<CrystalUseConfirmWidget>();
+        Assert.True(confirm != null, button.name + " shows no crystal confirm");
+        On(confirm, "Child/Msg");
+    }
+
+    /// <summary>The tap on a town object, then on its menu's button of the action (a click sent to it as the input code
+    /// sends one).</summary>
+    public static void Menu(GameObject target, ActionButtonID action)
+    {
+        Object(target);
+        Transform button = null;
+        Assert.True(global::Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.GetWidget<TargetActionWidget>("Target Action Widget") is TargetActionWidget menu
+            && menu.IsExpanded() && (button = menu.GetButton(action)) != null && button.gameObject.activeInHierarchy), "menu button " + action);
+        button.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
+}
