@@ -76,7 +76,7 @@ public static class Town
         var popup = ManagerBase<WidgetManager>.Instance.GetWidget<LoginEventWidget>("Login Event Widget");
         if (popup == null || !popup.IsExpanded())
             return false;
-        popup.OnClickClose();
+        EventDelegate.Execute(popup.transform.Find("Child/Close").GetComponent<UIButton>().onClick);
         return true;
     }
 }
