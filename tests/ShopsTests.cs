@@ -310,15 +310,15 @@ public class ShopsTests : IClassFixture<LoginServer>
         // A hat and a dress, each worn from its cell.
         foreach (var (grid, item, socket) in new[] { (wardrobe.uiGridHeadAcc, 10113, QuavaRix.Blueprint.Socket.HeadAcc), (wardrobe.uiGridBody, 10111, QuavaRix.Blueprint.Socket.Body) })
         {
-            Cell(grid, item).gameObject.SendMessage("OnClick");
+            Cell(grid, item).gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
             Assert.True(Town.RunFrames(() => outfit[socket] != null && outfit[socket].ID == item && Cell(grid, item).GetData().IsEquipped));
         }
         Assert.Equal(10113, player.Avatar.Outfit.HeadAccRef);
         Assert.Equal(10111, player.Avatar.Outfit.BodyRef);
 
         // No bag is worn: its take-off cell does nothing. The hat's takes the hat off.
-        Cell(wardrobe.uiGridBodyAcc, 0).gameObject.SendMessage("OnClick");
-        Cell(wardrobe.uiGridHeadAcc, 0).gameObject.SendMessage("OnClick");
+        Cell(wardrobe.uiGridBodyAcc, 0).gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        Cell(wardrobe.uiGridHeadAcc, 0).gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
         Assert.True(Town.RunFrames(() => outfit[QuavaRix.Blueprint.Socket.HeadAcc] == null && player.Avatar.Outfit.HeadAccRef == 0));
         Assert.Equal(0, player.Avatar.Outfit.BodyAccRef);
         Assert.Equal(10111, player.Avatar.Outfit.BodyRef);
