@@ -546,4 +546,39 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000) == before + 2 && DataManager.Instance.GetPosiesCount() == 0));
         Assert.Empty(owner.Town.PosyList);
     }
+
+    [Fact]
+    public void AFriendOfLevelSixIsVisitedFromTheFriendListAndOneAtTheLimitRefused()
+    {
+        server.AddPlayer(7221, "Pia").Avatar.AvatarLevel.Level = 6;
+        server.AddPlayer(7222, "Quin"); // level 1, the table's TownVisitLevelLimitMin
+        server.FriendsOf(7220).Add(new FriendPaperItem { AvatarId = 7221 });
+        server.FriendsOf(7220).Add(new FriendPaperItem { AvatarId = 7222 });
+        EnterSeasoned(7220, "Rex");
+
+        // The friend list shows each friend with the level kept for that player; its visit button takes the tap.
+        Hud().OnClickFriend();
+        var widget = WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget");
+        FriendSlot high = null, low = null;
+        Assert.True(Town.RunFrames(() =>
+        {
+            var slots = widget.GetComponentsInChildren<FriendSlot>().Where(s => s.cellData != null && s.gameObject.activeInHierarchy).ToList();
+            high = slots.FirstOrDefault(s => s.cellData.Data.AvatarId == 7221);
+            low = slots.FirstOrDefault(s => s.cellData.Data.AvatarId == 7222);
+            return high != null && low != null;
+        }));
+        Assert.Equal("6", high.userLevelLabel.text);
+
+        // The friend at the limit is refused by the game's own alert, and the player stays home.
+        EventDelegate.Execute(low.friendView.transform.Find("Button").GetComponent<UIButton>().onClick);
+        Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == StringUtil.GetUIString("Aert_NotEnough_Level"));
+        Town.RunFrames(10);
+        Assert.Equal(7220, DataManager.Instance.GetWorldScene().TownID);
+
+        // The friend of level 6 is visited.
+        EventDelegate.Execute(high.friendView.transform.Find("Button").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 7221 && DataManager.Instance.townLoadFinished
+            && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Assert.Equal(6, DataManager.Instance.GetResident().Level);
+    }
 }

@@ -99,6 +99,15 @@ public partial class GameServer
             if (owner == null)
                 return new AvatarTownLoginVisitAck { Result = AvatarTownLoginVisitResult.BadTownId };
             player.ChatChannel = visit.ChatChannelRef;
+            player.LoginAt = Now;
+            // The town's resident as kept for its owner now.
+            var resident = owner.Town.Resident;
+            resident.LevelPoint = owner.Avatar.AvatarLevel.Level;
+            resident.Nickname = owner.Nickname;
+            resident.Outfit = owner.Outfit;
+            resident.Greeting = owner.Avatar.Greeting;
+            resident.GameFriendCount = owner.Avatar.GameFriendCount;
+            resident.FameRef = owner.Avatar.AvatarFame != null ? owner.Avatar.AvatarFame.FameRef : 0;
             long previous;
             if (townOf.TryGetValue(host, out previous))
                 ts.LeaveGroup(GroupOf(previous), host);

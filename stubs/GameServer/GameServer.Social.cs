@@ -10,7 +10,8 @@ public partial class GameServer
     /// <summary>Each player's friends, by avatar id.</summary>
     readonly Dictionary<long, List<FriendPaperItem>> friends = new Dictionary<long, List<FriendPaperItem>>();
 
-    List<FriendPaperItem> FriendsOf(long avatarId)
+    /// <summary>A player's friends (by their ids: each is sent with the values kept for that friend).</summary>
+    public List<FriendPaperItem> FriendsOf(long avatarId)
     {
         List<FriendPaperItem> list;
         if (!friends.TryGetValue(avatarId, out list))
@@ -44,9 +45,16 @@ public partial class GameServer
         return new OneToOneChatChangeNoti { OneToOneChatChangeList = new List<OneToOneChatChangeBase> { change } };
     }
 
+    /// <summary>A friend's row as kept for that player now: its level, name, fame and last login.</summary>
     FriendPaperItem FriendItem(Player other)
     {
-        return new FriendPaperItem { AvatarId = other.AvatarId, TownId = other.TownId, Nickname = other.Nickname, LevelPoint = 1, Relation = AvatarRelation.Friend, LoginAt = DateTime.Now };
+        return new FriendPaperItem { AvatarId = other.AvatarId, TownId = other.TownId, Nickname = other.Nickname, LevelPoint = other.Avatar.AvatarLevel.Level, Relation = AvatarRelation.Friend,
+            FameRef = other.Avatar.AvatarFame != null ? other.Avatar.AvatarFame.FameRef : 0, LoginAt = other.LoginAt };
+    }
+
+    FriendRecommendation Recommendation(Player other)
+    {
+        return new FriendRecommendation { AvatarId = other.AvatarId, Nickname = other.Nickname, LevelPoint = other.Avatar.AvatarLevel.Level, LastLoginAt = other.LoginAt };
     }
 
     partial void RegisterSocial()
@@ -57,13 +65,13 @@ public partial class GameServer
             long townId;
             townOf.TryGetValue(current, out townId);
             PushToTown(townId, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { new ChatChangeBase { ChatChangeGroupMessage = new ChatChangeGroupMessage {
-                SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = 1, Message = req.Message } } } });
+                SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = player.Avatar.AvatarLevel.Level, Message = req.Message } } } });
             return new ChatGroupSendAck { Result = ChatResult.Success };
         });
         On<ChatChannelSendReq>((player, req) =>
         {
             PushToChannel(player.ChatChannel, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { new ChatChangeBase { ChatChangeChannelMessage = new ChatChangeChannelMessage {
-                ChannelRef = player.ChatChannel, SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = 1, Message = req.Message } } } });
+                ChannelRef = player.ChatChannel, SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = player.Avatar.AvatarLevel.Level, Message = req.Message } } } });
             return new ChatChannelSendAck { Result = ChatResult.Success, CanSendAt = DateTime.Now.AddSeconds(int.Parse(Tables.Constant[QuavaRix.Blueprint.ConstantType.ChatChannelSendCoolTimeSec].Value)) };
         });
         // Two mails in a new player's mailbox: one with coins, one with two kinds of items (the multi view).
@@ -158,7 +166,7 @@ public partial class GameServer
             if (stamp == null)
                 return new PackageAddAck { Result = PackageResult.UnderflowTicket };
             var package = new Package { PackageNo = ++nextPackageNo, Pos = req.Pos, State = PackageState.Unread, ItemState = PackageItemState.Uncollected, WillRemoveAt = DateTime.Now.AddDays(3) };
-            packages[package.PackageNo] = new PackageDetail { SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = 1, TownId = player.TownId,
+            packages[package.PackageNo] = new PackageDetail { SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = player.Avatar.AvatarLevel.Level, TownId = player.TownId,
                 SendAt = DateTime.Now, ItemRef = req.ItemRef, ItemCount = req.ItemCount, Text = req.Text ?? string.Empty };
             owner.Town.PackageList.Add(package);
             var add = new List<PackageChangeBase> { new PackageChangeBase { PackageChangeAdd = new PackageChangeAdd { NewPackage = package } } };
@@ -282,15 +290,15 @@ public partial class GameServer
             return new OneToOneChatCloseAck { Result = OneToOneChatResult.Success };
         });
         On<FriendPaperReq>((player, req) => new FriendPaperAck { Result = FriendResult.Success,
-            FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = new List<FriendPaperItem>(FriendsOf(player.AvatarId)), ExpireAt = DateTime.Now.AddMinutes(5) } });
+            FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = FriendsOf(player.AvatarId).Select(f => FriendItem(Players[f.AvatarId])).ToList(), ExpireAt = Now.AddMinutes(5) } });
         On<FriendRecommendationListReq>((player, req) => new FriendRecommendationListAck { Result = FriendResult.Success,
-            RecommendationList = Players.Values.Where(p => p != player).Select(p => new FriendRecommendation { AvatarId = p.AvatarId, Nickname = p.Nickname, LevelPoint = 1, LastLoginAt = DateTime.Now }).ToList() });
+            RecommendationList = Players.Values.Where(p => p != player).Select(Recommendation).ToList() });
         On<FriendSearchReq>((player, req) =>
         {
             Player found;
             if (!Players.TryGetValue(req.AvatarId, out found))
                 return new FriendSearchAck { Result = FriendResult.BadFriendId };
-            return new FriendSearchAck { Result = FriendResult.Success, FindFriend = new FriendRecommendation { AvatarId = found.AvatarId, Nickname = found.Nickname, LevelPoint = 1, LastLoginAt = DateTime.Now } };
+            return new FriendSearchAck { Result = FriendResult.Success, FindFriend = Recommendation(found) };
         });
         On<FriendAddReq>((player, req) =>
         {

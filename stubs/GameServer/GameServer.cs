@@ -32,6 +32,8 @@ public partial class GameServer : IDisposable
         public TownBag Town;
         /// <summary>The chat channel the player's client last logged in with.</summary>
         public short ChatChannel;
+        /// <summary>When the player last entered a town (the friend lists show it).</summary>
+        public DateTime LoginAt;
     }
 
     /// <summary>The handlers of the requests, by request type; each gets the sender's player (null before TS auth).</summary>
