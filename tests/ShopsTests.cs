@@ -629,4 +629,50 @@ public class ShopsTests : IClassFixture<LoginServer>
         }
         finally { FyberPlugin.RewardedVideo.AdForTest = false; }
     }
+
+    [Fact]
+    public void AThemePickTakesItsTicketAndGivesASetAndWithoutTicketsLeadsToTheTicketShop()
+    {
+        var player = Town.Enter(server, 5140, "Picker");
+        Assert.Equal(1, Me.Ticket.FindItemByRefID(7201));
+        Widget<MainHUDWidget>("Main HUD Widget").OnClickPropStore();
+        var store = Opened<PropStoreWidget>("Prop Store Widget");
+        var garden = store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().First(t => t.pickData.ThemeShop.ID == 1);
+
+        // The one-ticket pick: the ticket is taken, and one of the group's sets (a bench or a lamp) given.
+        int sets = Me.GetUnusedArtifactItemCount(9601) + Me.GetUnusedArtifactItemCount(9602);
+        garden.OnClickPickBtn(garden.transform.Find("SelectPick/1").gameObject);
+        Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefID(7201) == 0 && Me.GetUnusedArtifactItemCount(9601) + Me.GetUnusedArtifactItemCount(9602) == sets + 1));
+        Assert.Equal(1, player.Avatar.Artifact.ArtifactItemList.Where(a => a.ArtifactRef == 9601 || a.ArtifactRef == 9602).Sum(a => a.ItemCount));
+        Assert.DoesNotContain(player.Avatar.TicketList, t => t.TicketRef == 7201);
+
+        // Without tickets the pick is not sent: the ticket shop opens on its theme tickets.
+        Assert.True(Town.RunFrames(() => !store.isRequetLock));
+        int sent = server.Received<ThemeShopBuyReq>().Length;
+        garden.OnClickPickBtn(garden.transform.Find("SelectPick/1").gameObject);
+        Assert.True(Town.RunFrames(() => Widget<TicketShopWidget>("Ticket Shop Widget") is TicketShopWidget w && w.IsExpanded()));
+        Assert.Equal(QuavaRix.Blueprint.TicketShopType.ThemeShop, Widget<TicketShopWidget>("Ticket Shop Widget").ShopType);
+        Assert.Equal(sent, server.Received<ThemeShopBuyReq>().Length);
+    }
+
+    [Fact]
+    public void APaidStorePurchaseIsRefusedAtItsCollectAsTheReceiptCantBeVerified()
+    {
+        var player = Town.Enter(server, 5141, "Payer");
+        int coin = Me.Money.Coin;
+        try
+        {
+            CylarixHubNative.CylarixHubBridge.PaidForTest = true;
+            Widget<MainHUDWidget>("Main HUD Widget").OnClickAddCoin();
+            Assert.True(Town.RunFrames(() => Widget<CoinShopWidget>("Coin Shop Widget") is CoinShopWidget w && w.IsExpanded()));
+            var coins = Widget<CoinShopWidget>("Coin Shop Widget");
+            coins.OnBuyDiamond(coins.slots.Find("0").gameObject);
+            Assert.True(Town.RunFrames(() => server.Received<SaleItemPaymentCollectReq>().Length > 0));
+            // The client says the payment failed (the purchase left unconsumed for another try).
+            Assert.True(Town.RunFrames(() => UnityEngine.Object.FindObjectOfType<SystemMessageWidget>() is SystemMessageWidget m && m.IsExpanded() && !CylarixHubMain.Instance.InProgressIAP()));
+        }
+        finally { CylarixHubNative.CylarixHubBridge.PaidForTest = false; }
+        Assert.Equal(coin, Me.Money.Coin);
+        Assert.Equal(coin, player.Avatar.AvatarMoney.Coin);
+    }
 }

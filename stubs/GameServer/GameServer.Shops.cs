@@ -303,6 +303,59 @@ public partial class GameServer
             return new NamePlateTextChangeAck { Result = Result.Success, NamePlateChangeList = new List<NamePlateChangeBase> { new NamePlateChangeBase {
                 NamePlateChangeText = new NamePlateChangeText { NamePlateNo = plate.NamePlateNo, Text = plate.Text } } } };
         });
+
+        // The theme shop's pick: one of the theme's two picks, for its tickets; it draws its RewardQty sets from the pick's
+        // group (ExtraGroup's between its least and most), each by its Ratio, and gives each set's item, between its least
+        // and most.
+        On<ThemeShopBuyReq>((p, req) =>
+        {
+            var theme = Tables.ThemeShop[req.ThemeShopRef];
+            var pick = Tables.ThemeShopPick[req.ThemeShopPickRef];
+            if (theme == null || pick == null || (theme.Pick1 != pick.ID && theme.Pick2 != pick.ID))
+                return new ThemeShopBuyAck { Result = ThemeShopResult.BadThemeShopPickRef };
+            if (Tables.Ticket[pick.CostTicketID] == null)
+                return new ThemeShopBuyAck { Result = ThemeShopResult.BadCostTicket };
+            if (TicketCount(p, pick.CostTicketID) < pick.CostTicketQty)
+                return new ThemeShopBuyAck { Result = ThemeShopResult.UnderflowTicket };
+            int extra = pick.ExtraGroup != 0 ? themeRandom.Next(pick.ExtraGroupQtyMin, pick.ExtraGroupQtyMax + 1) : 0;
+            var drawn = Draw(pick.Group, pick.RewardQty - extra).Concat(Draw(pick.ExtraGroup, extra)).ToList();
+            if (drawn.Count == 0)
+                return new ThemeShopBuyAck { Result = ThemeShopResult.BadReward };
+            var ack = new ThemeShopBuyAck { Result = ThemeShopResult.Success, PickedSetItemRefList = drawn.Select(d => d.ID).ToList(),
+                TicketChangeList = new List<TicketChangeBase> { Ticket(p, pick.CostTicketID, -pick.CostTicketQty) },
+                ArtifactChangeList = new List<ArtifactChangeBase>(), SpecialtyChangeList = new List<SpecialtyChangeBase>() };
+            foreach (var set in drawn)
+            {
+                int qty = themeRandom.Next(set.RewardQtyMin, Math.Max(set.RewardQtyMin, set.RewardQtyMax) + 1);
+                if (set.RewardType == Blueprint.ThemeShopItemType.Artifact) ack.ArtifactChangeList.Add(Artifact(p, set.RewardID, qty));
+                else if (set.RewardType == Blueprint.ThemeShopItemType.Specialty) ack.SpecialtyChangeList.Add(SpecialtyCount(p, set.RewardID, qty));
+                else ack.TicketChangeList.Add(Ticket(p, set.RewardID, qty));
+            }
+            return ack;
+        });
+        // The exchange: the row's pieces (ItemQty unused of ItemID) become one of its RewardItemID, of the row's type.
+        On<ThemeShopExchangeReq>((p, req) =>
+        {
+            var row = Tables.ThemeShopExchange[req.ThemeShopExchangeRef];
+            if (row == null)
+                return new ThemeShopExchangeAck { Result = ThemeShopResult.BadExchangeRef };
+            bool artifact = row.Type == Blueprint.ThemeShopItemType.Artifact;
+            if (!artifact && row.Type != Blueprint.ThemeShopItemType.Specialty)
+                return new ThemeShopExchangeAck { Result = ThemeShopResult.BadItemRef };
+            if (artifact ? Tables.Artifact[row.RewardItemID] == null : Tables.Specialty[row.RewardItemID] == null)
+                return new ThemeShopExchangeAck { Result = ThemeShopResult.BadRewardRef };
+            int held = artifact ? p.Avatar.Artifact.ArtifactItemList.Where(i => i.ArtifactRef == row.ItemID).Sum(i => i.ItemCount)
+                : p.Avatar.SpecialtyItemList.Where(i => i.SpecialtyRef == row.ItemID).Sum(i => i.ItemCount);
+            if (held < row.ItemQty)
+                return new ThemeShopExchangeAck { Result = ThemeShopResult.UnderflowItem };
+            if (artifact)
+                return new ThemeShopExchangeAck { Result = ThemeShopResult.Success, ArtifactChangeList = new List<ArtifactChangeBase> { Artifact(p, row.ItemID, -row.ItemQty), Artifact(p, row.RewardItemID, 1) } };
+            return new ThemeShopExchangeAck { Result = ThemeShopResult.Success, SpecialtyChangeList = new List<SpecialtyChangeBase> { SpecialtyCount(p, row.ItemID, -row.ItemQty), SpecialtyCount(p, row.RewardItemID, 1) } };
+        });
+
+        // A store purchase's collect: the stand-in can't verify a store's receipt, so every one is refused as unverified
+        // (the client keeps the purchase unconsumed and says the payment failed).
+        On<SaleItemPaymentCollectReq>((p, req) => new SaleItemPaymentCollectAck { Result = SaleItemPaymentResult.VerificationError });
     }
 
     static List<OutfitChangeBase> ReplaceOrigin(Player p, Blueprint.Gender gender, int hairRef, int faceRef, int hairColorRef, int skinColorRef)
@@ -335,6 +388,34 @@ public partial class GameServer
             p.Avatar.AdvertList.Add(advert = new Advert { AdvertRef = advertRef });
         advert.WillAdvertRewardAt = DateTime.Now;
         return new AdvertChangeBase { AdvertChangeState = new AdvertChangeState { AdvertRef = advertRef, WillAdvertRewardAt = advert.WillAdvertRewardAt } };
+    }
+
+    readonly Random themeRandom = new Random();
+
+    /// <summary>Count sets of a theme pick's group, each drawn by its Ratio.</summary>
+    List<Blueprint.ThemeShopPickSet> Draw(int group, int count)
+    {
+        var sets = Tables.ThemeShopPickSet.Records.Values.Where(s => s.Group == group && s.Ratio > 0).OrderBy(s => s.ID).ToList();
+        var drawn = new List<Blueprint.ThemeShopPickSet>();
+        for (int i = 0; i < count && sets.Count > 0; i++)
+        {
+            int roll = themeRandom.Next(sets.Sum(s => s.Ratio));
+            drawn.Add(sets.First(s => (roll -= s.Ratio) < 0));
+        }
+        return drawn;
+    }
+
+    /// <summary>A specialty's unused count, by delta, as its change.</summary>
+    static SpecialtyChangeBase SpecialtyCount(Player p, int specialtyRef, int delta)
+    {
+        var list = p.Avatar.SpecialtyItemList;
+        var item = list.FirstOrDefault(i => i.SpecialtyRef == specialtyRef);
+        if (item == null)
+            list.Add(item = new SpecialtyItem { SpecialtyRef = specialtyRef });
+        item.ItemCount = (short)Math.Max(0, item.ItemCount + delta);
+        if (item.ItemCount == 0)
+            list.Remove(item);
+        return new SpecialtyChangeBase { SpecialtyItemChangeCount = new SpecialtyItemChangeCount { SpecialtyRef = specialtyRef, DeltaItemCount = (short)delta, NewItemCount = item.ItemCount } };
     }
 
     static int TicketCount(Player p, int ticketRef)

@@ -69,13 +69,29 @@ namespace CylarixHubNative
                 // Store billing
                 case "IABInit": storeListener = (string)args[0]; Send(storeListener, "onIABInit", "{}"); return null;
                 case "queryInventory":
-                    Send(storeListener, (bool)args[1] ? "onQueryInventoryEx" : "onQueryInventory", "{\"result\":{\"skuinfo\":[],\"purchase\":[]}}");
+                    Send(storeListener, (bool)args[1] ? "onQueryInventoryEx" : "onQueryInventory", Inventory((string)args[0]));
                     return null;
                 case "purchaseProduct": Purchase((string)args[0], args.Length > 1 ? (string)args[1] : string.Empty, false); return null;
                 case "purchaseProductEx": Purchase((string)args[0], (string)args[2], true); return null;
                 case "consumeProduct": Send(storeListener, "onConsumeProduct", "{}"); return null;
                 default: return null;
             }
+        }
+
+        /// <summary>The store's inventory: each queried product that the store sells (a Payment row's Google code) with its
+        /// price (the row's price in dollars); no purchase left unconsumed.</summary>
+        static string Inventory(string skus)
+        {
+            var skuinfo = new List<object>();
+            foreach (var sku in (skus ?? string.Empty).Split(new[] { "skuSpliteString" }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (var payment in BlueprintStorage.Instance.Tables.Payment.Records.Values)
+                    if (payment.GoogleProductCode == sku)
+                    {
+                        skuinfo.Add(new Dictionary<string, object> { { "productId", sku }, { "price", "$" + payment.AdbrixPrice.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) } });
+                        break;
+                    }
+            var result = new Dictionary<string, object> { { "skuinfo", skuinfo }, { "purchase", new List<object>() } };
+            return MiniJSON.Json.Serialize(new Dictionary<string, object> { { "result", result } });
         }
 
         static void Purchase(string productId, string payload, bool isEx)

@@ -39,6 +39,8 @@ static partial class Program
             t.Money.Records[id] = new Money { ID = id, GoogleCoinPack = coinPack, AppleCoinPack = coinPack, GoogleCrystal = crystal, AppleCrystal = crystal };
             t.Payment.Records[id] = new Payment { ID = id, GoogleProductCode = "pack_" + id, AppleProductCode = "pack_" + id, AdbrixPrice = 0.99 };
         }
+        // What the client says when a purchase's collect is refused (the stand-in can't verify a store's receipt).
+        t.L10N.UIString.Records["Alert_PaymentError"] = new L10N.UIString { Name = "Alert_PaymentError", T = "The payment could not be confirmed" };
         for (short lv = 1; lv <= 10; lv++)
             t.CoinPack.Records[lv] = new CoinPack { Lv = lv, CoinPerCrystal = 10, CoinPack1 = 500 * lv, CoinPack2 = 1200 * lv };
 
@@ -56,8 +58,11 @@ static partial class Program
         // 9611-9612); the first's exchange lists two props and a name plate, bought for coins.
         foreach (var (id, name) in new (int, string)[] { (1, "Garden"), (2, "Street") })
             t.ThemeShop.Records[id] = new ThemeShop { ID = id, Name = name, Activation = true, LevLimit = 1, Pick1 = 9611, Pick2 = 9612 };
-        t.ThemeShopPick.Records[9611] = new ThemeShopPick { ID = 9611, CostTicketID = 7201, CostTicketQty = 1, RewardQty = 1 };
-        t.ThemeShopPick.Records[9612] = new ThemeShopPick { ID = 9612, CostTicketID = 7201, CostTicketQty = 3, RewardQty = 3 };
+        t.ThemeShopPick.Records[9611] = new ThemeShopPick { ID = 9611, CostTicketID = 7201, CostTicketQty = 1, RewardQty = 1, Group = 1 };
+        t.ThemeShopPick.Records[9612] = new ThemeShopPick { ID = 9612, CostTicketID = 7201, CostTicketQty = 3, RewardQty = 3, Group = 1 };
+        // The sets a pick draws from (its group's, by ratio): a bench or a lamp.
+        t.ThemeShopPickSet.Records[9621] = new ThemeShopPickSet { ID = 9621, Group = 1, Ratio = 60, RewardType = ThemeShopItemType.Artifact, RewardID = 9601, RewardQtyMin = 1, RewardQtyMax = 1 };
+        t.ThemeShopPickSet.Records[9622] = new ThemeShopPickSet { ID = 9622, Group = 1, Ratio = 40, RewardType = ThemeShopItemType.Artifact, RewardID = 9602, RewardQtyMin = 1, RewardQtyMax = 1 };
         foreach (var (id, exterior, type, coin, name) in new (int, string, ArtifactType, int, string)[] {
             (9601, "Prop_Bench", ArtifactType.Prop, 100, "Bench"), (9602, "Prop_Lamp", ArtifactType.Prop, 200, "Lamp"), (9603, "Prop_Bench", ArtifactType.NamePlate, 50, "Name Plate") })
         {
