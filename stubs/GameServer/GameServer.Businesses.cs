@@ -15,6 +15,28 @@ public partial class GameServer
         return townOf.TryGetValue(current, out townId) ? TownOf(townId) ?? player : player;
     }
 
+    int RoadShopConstant(QuavaRix.Blueprint.ConstantType type)
+    {
+        return int.Parse(Tables.Constant[type].Value);
+    }
+
+    bool IsSilo(int stuffRef)
+    {
+        return Tables.Stuff[stuffRef]?.Type == QuavaRix.Blueprint.StuffType.Silo;
+    }
+
+    static RoadShopItem OwnRoadShopItem(Player player, short slotNo)
+    {
+        return player.Town.RoadShop == null ? null : player.Town.RoadShop.RoadShopItemList.FirstOrDefault(i => i.SlotNo == slotNo);
+    }
+
+    /// <summary>The item leaves its slot of the player's road shop, as the change the ack carries.</summary>
+    static List<RoadShopChangeBase> RoadShopItemRemoved(Player player, RoadShopItem item)
+    {
+        player.Town.RoadShop.RoadShopItemList.Remove(item);
+        return new List<RoadShopChangeBase> { new RoadShopChangeBase { RoadShopChangeItemRemove = new RoadShopChangeItemRemove { SlotNo = item.SlotNo } } };
+    }
+
     static List<BeautyShopChangeBase> StateChange(BeautyShop shop)
     {
         return new List<BeautyShopChangeBase> { new BeautyShopChangeBase { BeautyShopChangeState = new BeautyShopChangeState { BeautyShopRef = shop.BeautyShopRef, State = shop.State, BuildAt = shop.BuildAt } } };
@@ -220,6 +242,115 @@ public partial class GameServer
                 return new RoadShopAdvertCoolTimeSkipAck { Result = RoadShopResult.UnderflowCrystal };
             player.Town.RoadShop.CanAdvertAt = DateTime.Now;
             return new RoadShopAdvertCoolTimeSkipAck { Result = RoadShopResult.Ok, CanAdvertAt = DateTime.Now, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) } };
+        });
+
+        // The road shop's own jobs: a slot more for its crystals (the first price, then a step more for each slot above the
+        // default), an item on sale taken back (its goods back to the storage, for the delete's crystals; a trade's for
+        // nothing), a sold item's income or a trade's goods collected (the slot emptied), the notice changed.
+        On<RoadShopCapacityIncreaseReq>((player, req) =>
+        {
+            var shop = player.Town.RoadShop;
+            if (shop == null)
+                return new RoadShopCapacityIncreaseAck { Result = RoadShopResult.BadTownId };
+            if (shop.Capacity >= RoadShopConstant(QuavaRix.Blueprint.ConstantType.RoadShopCapacityMax))
+                return new RoadShopCapacityIncreaseAck { Result = RoadShopResult.OverflowCapacityMax };
+            int cost = RoadShopConstant(QuavaRix.Blueprint.ConstantType.RoadShopCapacityIncrementFirstCostCrystal)
+                + (shop.Capacity - RoadShopConstant(QuavaRix.Blueprint.ConstantType.RoadShopCapacityDefault)) * RoadShopConstant(QuavaRix.Blueprint.ConstantType.RoadShopCapacityIncrementCostCrystal);
+            if (player.Avatar.AvatarMoney.Crystal < cost)
+                return new RoadShopCapacityIncreaseAck { Result = RoadShopResult.UnderflowCrystal };
+            shop.Capacity++;
+            return new RoadShopCapacityIncreaseAck { Result = RoadShopResult.Ok, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                RoadShopChangeList = new List<RoadShopChangeBase> { new RoadShopChangeBase { RoadShopChangeCapacity = new RoadShopChangeCapacity { Capacity = shop.Capacity } } } };
+        });
+        On<RoadShopItemRemoveReq>((player, req) =>
+        {
+            var item = OwnRoadShopItem(player, req.SlotNo);
+            if (item == null || item.TraderId != 0)
+                return new RoadShopItemRemoveAck { Result = RoadShopResult.BadSlotNo };
+            if (item.SellingState == RoadShopItemState.SoldOut)
+                return new RoadShopItemRemoveAck { Result = RoadShopResult.AlreadySoldOut };
+            int cost = RoadShopConstant(QuavaRix.Blueprint.ConstantType.RoadShopItemDeleteCostCrystal);
+            if (player.Avatar.AvatarMoney.Crystal < cost)
+                return new RoadShopItemRemoveAck { Result = RoadShopResult.UnderflowCrystal };
+            var ack = new RoadShopItemRemoveAck { Result = RoadShopResult.Ok, RoadShopChangeList = RoadShopItemRemoved(player, item),
+                MoneyChangeList = cost > 0 ? new List<AvatarMoneyChangeBase> { Crystal(player, -cost) } : null };
+            if (IsSilo(item.StuffRef)) ack.SiloChangeList = new List<SiloChangeBase> { Seed(player, item.StuffRef, item.Count) };
+            else ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, item.StuffRef, item.Count) };
+            return ack;
+        });
+        On<RoadShopItemTradeRemoveReq>((player, req) =>
+        {
+            var item = OwnRoadShopItem(player, req.SlotNo);
+            if (item == null || item.TraderId == 0)
+                return new RoadShopItemTradeRemoveAck { Result = RoadShopResult.BadSlotNo };
+            if (item.SellingState == RoadShopItemState.SoldOut)
+                return new RoadShopItemTradeRemoveAck { Result = RoadShopResult.AlreadySoldOut };
+            var ack = new RoadShopItemTradeRemoveAck { Result = RoadShopResult.Ok, RoadShopChangeList = RoadShopItemRemoved(player, item) };
+            if (IsSilo(item.StuffRef)) ack.SiloChangeList = new List<SiloChangeBase> { Seed(player, item.StuffRef, item.Count) };
+            else ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, item.StuffRef, item.Count) };
+            return ack;
+        });
+        On<RoadShopItemIncomeCollectReq>((player, req) =>
+        {
+            var item = OwnRoadShopItem(player, req.SlotNo);
+            if (item == null || item.TraderId != 0)
+                return new RoadShopItemIncomeCollectAck { Result = RoadShopResult.BadSlotNo };
+            if (item.SellingState != RoadShopItemState.SoldOut)
+                return new RoadShopItemIncomeCollectAck { Result = RoadShopResult.NotYetSoldOut };
+            return new RoadShopItemIncomeCollectAck { Result = RoadShopResult.Ok, RoadShopChangeList = RoadShopItemRemoved(player, item),
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, item.Price) } };
+        });
+        On<RoadShopItemTradeCollectReq>((player, req) =>
+        {
+            var item = OwnRoadShopItem(player, req.SlotNo);
+            if (item == null || item.TraderId == 0)
+                return new RoadShopItemTradeCollectAck { Result = RoadShopResult.BadSlotNo };
+            if (item.SellingState != RoadShopItemState.SoldOut)
+                return new RoadShopItemTradeCollectAck { Result = RoadShopResult.NotYetSoldOut };
+            var ack = new RoadShopItemTradeCollectAck { Result = RoadShopResult.Ok, RoadShopChangeList = RoadShopItemRemoved(player, item) };
+            if (IsSilo(item.TradeItemRef)) ack.SiloChangeList = new List<SiloChangeBase> { Seed(player, item.TradeItemRef, item.TradeItemCount) };
+            else ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, item.TradeItemRef, item.TradeItemCount) };
+            return ack;
+        });
+        // The trader buys the trade offered to it in the town visited: its trade goods leave its storage for the offered
+        // goods, and the slot is sold out to it.
+        On<RoadShopItemTradeBuyReq>((player, req) =>
+        {
+            var owner = VisitedTown(player);
+            var item = owner.Town.RoadShop == null ? null : owner.Town.RoadShop.RoadShopItemList.FirstOrDefault(i => i.SlotNo == req.SlotNo);
+            if (owner == player || item == null || item.TraderId != player.AvatarId)
+                return new RoadShopItemTradeBuyAck { Result = RoadShopResult.BadSlotNo };
+            if (item.SellingState != RoadShopItemState.Selling)
+                return new RoadShopItemTradeBuyAck { Result = RoadShopResult.AlreadySoldOut };
+            bool paySilo = IsSilo(item.TradeItemRef);
+            int held = paySilo ? player.Avatar.Silo.SiloItemList.Where(i => i.SiloItemRef == item.TradeItemRef).Sum(i => i.SiloItemCount)
+                : player.Avatar.Barn.BarnItemList.Where(i => i.BarnItemRef == item.TradeItemRef).Sum(i => i.BarnItemCount);
+            if (held < item.TradeItemCount)
+                return new RoadShopItemTradeBuyAck { Result = RoadShopResult.UnderflowStuff };
+            item.SellingState = RoadShopItemState.SoldOut;
+            item.BuyerId = player.AvatarId;
+            item.Nickname = player.Nickname;
+            var silo = new List<SiloChangeBase>();
+            var barn = new List<BarnChangeBase>();
+            if (paySilo) silo.Add(Seed(player, item.TradeItemRef, -item.TradeItemCount)); else barn.Add(Stuff(player, item.TradeItemRef, -item.TradeItemCount));
+            if (IsSilo(item.StuffRef)) silo.Add(Seed(player, item.StuffRef, item.Count)); else barn.Add(Stuff(player, item.StuffRef, item.Count));
+            return new RoadShopItemTradeBuyAck
+            {
+                Result = RoadShopResult.Ok,
+                RoadShopChangeList = new List<RoadShopChangeBase> { new RoadShopChangeBase { RoadShopChangeItemSellingState = new RoadShopChangeItemSellingState { SlotNo = item.SlotNo, SellingState = item.SellingState, BuyerId = item.BuyerId, Nickname = item.Nickname } } },
+                SiloChangeList = silo,
+                BarnChangeList = barn,
+            };
+        });
+        On<RoadShopNoticeModifyReq>((player, req) =>
+        {
+            var shop = player.Town.RoadShop;
+            if (shop == null)
+                return new RoadShopNoticeModifyAck { Result = RoadShopResult.BadTownId };
+            if (req.Notice == null || req.Notice.Length > RoadShopConstant(QuavaRix.Blueprint.ConstantType.RoadShopNoticeLengthMax))
+                return new RoadShopNoticeModifyAck { Result = RoadShopResult.BadUnicodeLength };
+            shop.Notice = req.Notice;
+            return new RoadShopNoticeModifyAck { Result = RoadShopResult.Ok, RoadShopChangeList = new List<RoadShopChangeBase> { new RoadShopChangeBase { RoadShopChangeNotice = new RoadShopChangeNotice { Notice = shop.Notice } } } };
         });
 
         // The advert paper: the advertised items on sale in the other players' road shops.

@@ -25,6 +25,49 @@ public partial class GameServer
         return changes;
     }
 
+    /// <summary>The player's main quest of the ref, when it is opened (null otherwise).</summary>
+    static QuavaRix.MainQuest OpenedMainQuest(Player player, int mainQuestRef)
+    {
+        var quest = player.Avatar.MainQuest;
+        return quest != null && quest.MainQuestRef == mainQuestRef && quest.State == MainQuestState.Opened ? quest : null;
+    }
+
+    /// <summary>A param (1-2) of a main quest's step (1-3), from its row.</summary>
+    int MainQuestParam(QuavaRix.MainQuest quest, int step, int param)
+    {
+        var row = Tables.MainQuest[quest.MainQuestRef];
+        return step == 1 ? (param == 1 ? row.Action1Param1 : row.Action1Param2) : step == 2 ? (param == 1 ? row.Action2Param1 : row.Action2Param2)
+            : (param == 1 ? row.Action3Param1 : row.Action3Param2);
+    }
+
+    /// <summary>The first step (1-3) of the quest's row of this action, not done yet, whose first param fits; 0 when none.</summary>
+    int MainQuestStep(QuavaRix.MainQuest quest, MainQuestActionType action, Func<int, bool> fits)
+    {
+        var row = Tables.MainQuest[quest.MainQuestRef];
+        if (row.Action1 == action && !quest.Cond1 && fits(row.Action1Param1)) return 1;
+        if (row.Action2 == action && !quest.Cond2 && fits(row.Action2Param1)) return 2;
+        if (row.Action3 == action && !quest.Cond3 && fits(row.Action3Param1)) return 3;
+        return 0;
+    }
+
+    /// <summary>A step done with its value; the quest waits for its close once every step of its row is done.</summary>
+    void MainQuestDone(QuavaRix.MainQuest quest, int step, int value)
+    {
+        if (step == 1) { quest.Cond1 = true; quest.Value1 = value; }
+        else if (step == 2) { quest.Cond2 = true; quest.Value2 = value; }
+        else { quest.Cond3 = true; quest.Value3 = value; }
+        var row = Tables.MainQuest[quest.MainQuestRef];
+        if ((row.Action1 == MainQuestActionType.Undefined || quest.Cond1) && (row.Action2 == MainQuestActionType.Undefined || quest.Cond2)
+            && (row.Action3 == MainQuestActionType.Undefined || quest.Cond3))
+            quest.State = MainQuestState.WaitForClose;
+    }
+
+    static List<MainQuestChangeBase> MainQuestChanged(QuavaRix.MainQuest quest)
+    {
+        return new List<MainQuestChangeBase> { new MainQuestChangeBase { MainQuestChangeState = new MainQuestChangeState { MainQuestRef = quest.MainQuestRef, State = quest.State,
+            Cond1 = quest.Cond1, Cond2 = quest.Cond2, Cond3 = quest.Cond3, Value1 = quest.Value1, Value2 = quest.Value2, Value3 = quest.Value3 } } };
+    }
+
     /// <summary>Exp added to the player's level: each level's row of the level table holds the exp it takes to the next.</summary>
     List<AvatarLevelChangeBase> Exp(Player player, int exp)
     {
@@ -351,6 +394,104 @@ public partial class GameServer
                 MoneyChangeList = Money(player, row.Coin),
                 LevelChangeList = Exp(player, row.Exp),
                 MainQuestChangeList = next != 0 ? new List<MainQuestChangeBase> { new MainQuestChangeBase { MainQuestChangeAdd = new MainQuestChangeAdd { MainQuestRef = next } } } : null,
+            };
+        });
+
+        // The main quest added is accepted (opened); each step of the opened quest is done by its own request: the NPC of
+        // a talk step talked to, the goods of an order step supplied (taken from the barn or the silo), a facility step's
+        // action counted up to its target. Once every step of the row is done it waits for its close.
+        On<MainQuestAcceptReq>((player, req) =>
+        {
+            var quest = player.Avatar.MainQuest;
+            if (quest == null || quest.MainQuestRef != req.MainQuestRef)
+                return new MainQuestAcceptAck { Result = MainQuestResult.BadMainQuestRef };
+            if (quest.State != MainQuestState.Add)
+                return new MainQuestAcceptAck { Result = MainQuestResult.BadMainQuestState };
+            quest.State = MainQuestState.Opened;
+            return new MainQuestAcceptAck { Result = MainQuestResult.OK, MainQuestChangeList = MainQuestChanged(quest) };
+        });
+        On<MainQuestNpcTalkReq>((player, req) =>
+        {
+            var quest = OpenedMainQuest(player, req.MainQuestRef);
+            if (quest == null)
+                return new MainQuestNpcTalkAck { Result = MainQuestResult.BadMainQuestState };
+            int step = MainQuestStep(quest, MainQuestActionType.NpcTalk, p1 => p1 == req.NpcRef);
+            if (step == 0)
+                return new MainQuestNpcTalkAck { Result = MainQuestResult.BadNpcRef };
+            MainQuestDone(quest, step, MainQuestParam(quest, step, 2));
+            return new MainQuestNpcTalkAck { Result = MainQuestResult.OK, MainQuestChangeList = MainQuestChanged(quest) };
+        });
+        On<MainQuestFixedNpcOrderSupplyReq>((player, req) =>
+        {
+            var quest = OpenedMainQuest(player, req.MainQuestRef);
+            if (quest == null)
+                return new MainQuestFixedNpcOrderSupplyAck { Result = MainQuestResult.BadMainQuestState };
+            int step = MainQuestStep(quest, MainQuestActionType.FixedNpcOrderSupply, p1 => Tables.Stuff[p1] != null);
+            if (step == 0)
+                return new MainQuestFixedNpcOrderSupplyAck { Result = MainQuestResult.BadParam };
+            int stuffRef = MainQuestParam(quest, step, 1), count = MainQuestParam(quest, step, 2);
+            bool silo = Tables.Stuff[stuffRef].Type == StuffType.Silo;
+            int held = silo ? player.Avatar.Silo.SiloItemList.Where(i => i.SiloItemRef == stuffRef).Sum(i => i.SiloItemCount)
+                : player.Avatar.Barn.BarnItemList.Where(i => i.BarnItemRef == stuffRef).Sum(i => i.BarnItemCount);
+            if (held < count)
+                return new MainQuestFixedNpcOrderSupplyAck { Result = MainQuestResult.UnderflowMaterial };
+            MainQuestDone(quest, step, count);
+            return new MainQuestFixedNpcOrderSupplyAck
+            {
+                Result = MainQuestResult.OK,
+                MainQuestChangeList = MainQuestChanged(quest),
+                SiloChangeList = silo ? new List<SiloChangeBase> { Seed(player, stuffRef, -count) } : null,
+                BarnChangeList = silo ? null : new List<BarnChangeBase> { Stuff(player, stuffRef, -count) },
+            };
+        });
+        On<MainQuestFacilityActionReq>((player, req) =>
+        {
+            var quest = OpenedMainQuest(player, req.MainQuestRef);
+            if (quest == null)
+                return new MainQuestFacilityActionAck { Result = MainQuestResult.BadMainQuestState };
+            int step = MainQuestStep(quest, MainQuestActionType.FacilityAction, p1 => true);
+            if (step == 0)
+                return new MainQuestFacilityActionAck { Result = MainQuestResult.BadParam };
+            int value = (step == 1 ? quest.Value1 : step == 2 ? quest.Value2 : quest.Value3) + 1;
+            if (value >= MainQuestParam(quest, step, 2))
+                MainQuestDone(quest, step, value);
+            else if (step == 1) quest.Value1 = value;
+            else if (step == 2) quest.Value2 = value;
+            else quest.Value3 = value;
+            return new MainQuestFacilityActionAck { Result = MainQuestResult.OK, MainQuestChangeList = MainQuestChanged(quest) };
+        });
+
+        // The side quest added is accepted (opened); one waiting for its close is closed: its row's coin and exp are paid,
+        // and the next side quest row for the player's level is added.
+        On<SideQuestAcceptReq>((player, req) =>
+        {
+            var quest = player.Avatar.SideQuest;
+            if (quest == null || quest.SideQuestRef != req.SideQuestRef)
+                return new SideQuestAcceptAck { Result = SideQuestResult.BadSideQuestRef };
+            if (quest.State != SideQuestState.Add)
+                return new SideQuestAcceptAck { Result = SideQuestResult.BadSideQuestState };
+            quest.State = SideQuestState.Opened;
+            return new SideQuestAcceptAck { Result = SideQuestResult.OK, SideQuestChangeList = new List<SideQuestChangeBase> { new SideQuestChangeBase {
+                SideQuestChangeState = new SideQuestChangeState { SideQuestRef = quest.SideQuestRef, State = quest.State, Value1 = quest.Value1, Cond1 = quest.Cond1 } } } };
+        });
+        On<SideQuestCloseReq>((player, req) =>
+        {
+            var quest = player.Avatar.SideQuest;
+            if (quest == null || quest.SideQuestRef != req.SideQuestRef)
+                return new SideQuestCloseAck { Result = SideQuestResult.BadSideQuestRef };
+            if (quest.State != SideQuestState.WaitForClose)
+                return new SideQuestCloseAck { Result = SideQuestResult.BadSideQuestState };
+            var row = Tables.SideQuest[req.SideQuestRef];
+            int level = player.Avatar.AvatarLevel.Level;
+            var next = Tables.SideQuest.Records.Values.Where(q => q.ID > row.ID && q.LevLimit <= level).OrderBy(q => q.ID).FirstOrDefault();
+            player.Avatar.SideQuest = next != null ? new QuavaRix.SideQuest { SideQuestRef = next.ID, State = SideQuestState.Add, AddAt = Now } : null;
+            return new SideQuestCloseAck
+            {
+                Result = SideQuestResult.OK,
+                MoneyChangeList = Money(player, row.Coin),
+                LevelChangeList = Exp(player, row.Exp),
+                SideQuestChangeList = next != null ? new List<SideQuestChangeBase> { new SideQuestChangeBase { SideQuestChangeAdd = new SideQuestChangeAdd {
+                    SideQuestRef = next.ID, AddAt = player.Avatar.SideQuest.AddAt } } } : null,
             };
         });
 
