@@ -100,6 +100,8 @@ public partial class GameServer
                 return new AvatarTownLoginVisitAck { Result = AvatarTownLoginVisitResult.BadTownId };
             player.ChatChannel = visit.ChatChannelRef;
             player.LoginAt = Now;
+            if (owner != player)
+                CountVisit(owner.AvatarId);
             // The town's resident as kept for its owner now.
             var resident = owner.Town.Resident;
             resident.LevelPoint = owner.Avatar.AvatarLevel.Level;

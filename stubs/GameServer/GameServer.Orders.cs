@@ -25,6 +25,26 @@ public partial class GameServer
         return changes;
     }
 
+    /// <summary>The times each town (by avatar id) was visited by another player.</summary>
+    readonly Dictionary<long, List<DateTime>> townVisits = new Dictionary<long, List<DateTime>>();
+
+    public void CountVisit(long ownerId)
+    {
+        List<DateTime> visits;
+        if (!townVisits.TryGetValue(ownerId, out visits))
+            townVisits[ownerId] = visits = new List<DateTime>();
+        visits.Add(Now);
+    }
+
+    /// <summary>A player's score of a ranking's category since a time (the town's visits; the others none kept yet).</summary>
+    long RankingScore(QuavaRix.Blueprint.RankingCategory category, long avatarId, DateTime since)
+    {
+        List<DateTime> visits;
+        if (category == QuavaRix.Blueprint.RankingCategory.TownVisitor && townVisits.TryGetValue(avatarId, out visits))
+            return visits.Count(v => v >= since);
+        return 0;
+    }
+
     /// <summary>The player's main quest of the ref, when it is opened (null otherwise).</summary>
     static QuavaRix.MainQuest OpenedMainQuest(Player player, int mainQuestRef)
     {
@@ -337,6 +357,37 @@ public partial class GameServer
                     TopRanker = new FameRankingRanker { Gender = player.Gender, Outfit = player.Outfit, TownId = player.AvatarId } },
             };
         });
+
+        // The rankings: every player by its score of the category (a town's visitors counted at each visit by another
+        // player; the other categories' scores as their jobs keep them), of today's turn or of all time; the top ranker's look.
+        On<RankingRecordReq>((player, req) =>
+        {
+            var since = req.Period == QuavaRix.Blueprint.RankingPeriod.Daily ? Now.Date : DateTime.MinValue;
+            var records = Players.Values.Select(p => new RankingRecord { AvatarId = p.AvatarId, Nickname = p.Nickname, LevelPoint = p.Avatar.AvatarLevel.Level,
+                Score = RankingScore(req.Category, p.AvatarId, since) }).OrderByDescending(r => r.Score).ThenBy(r => r.AvatarId).ToList();
+            for (int i = 0; i < records.Count; i++)
+                records[i].Rank = i + 1;
+            var top = records.Count > 0 ? Players[records[0].AvatarId] : player;
+            return new RankingRecordAck { Result = RankingResult.Success, Ranking = new Ranking { TurnId = (long)(Now.Date - DateTime.MinValue).TotalDays,
+                TurnCloseAt = Now.Date.AddDays(1), ExpireAt = Now.AddMinutes(5), RecordList = records, MyRecord = records.First(r => r.AvatarId == player.AvatarId),
+                TopRanker = new RankingRanker { TownId = top.TownId, Gender = top.Gender, Outfit = top.Outfit }, RankingRewardList = new List<RankingReward>() } };
+        });
+        On<RankingRankerReq>((player, req) =>
+        {
+            var ranker = PlayerOf(req.AvatarId);
+            if (ranker == null)
+                return new RankingRankerAck { Result = RankingResult.BadRankingRef };
+            return new RankingRankerAck { Result = RankingResult.Success, Ranker = new RankingRanker { TownId = ranker.TownId, Gender = ranker.Gender, Outfit = ranker.Outfit } };
+        });
+        On<FameRankingRankerReq>((player, req) =>
+        {
+            var ranker = PlayerOf(req.AvatarId);
+            if (ranker == null)
+                return new FameRankingRankerAck { Result = RankingResult.BadRankingRef };
+            return new FameRankingRankerAck { Result = RankingResult.Success, Ranker = new FameRankingRanker { TownId = ranker.TownId, Gender = ranker.Gender, Outfit = ranker.Outfit } };
+        });
+        // No turn has ended yet (the results list none), so no reward waits to be collected.
+        On<RankingRewardCollectReq>((player, req) => new RankingRewardCollectAck { Result = RankingResult.BadRewardCollectState });
 
         // The rankings' past turns: none ended yet, so no result waits for its reward.
         On<RankingResultRecordReq>((player, req) => new RankingResultRecordAck { Result = RankingResult.Success, ResultRecordList = new List<RankingResultRecord>() });

@@ -19,6 +19,9 @@ public partial class GameServer
         return list;
     }
 
+    /// <summary>The rose tickets the rose shop sells and takes back (the client's RoseShopWidget and RoseExchangeWidget name them).</summary>
+    const int RedRoseBud = 7001, RedRose = 7002;
+
     /// <summary>What each letter says, by letter number (the town's bag holds only where it lies).</summary>
     readonly Dictionary<int, LetterDetail> letters = new Dictionary<int, LetterDetail>();
     int nextLetterNo;
@@ -239,6 +242,30 @@ public partial class GameServer
             return new PosyItemCollectAck { Result = PosyResult.OK,
                 PosyChangeList = new List<PosyChangeBase> { new PosyChangeBase { PosyChangeRemove = new PosyChangeRemove { PosyNo = posy.PosyNo } } },
                 TicketChangeList = new List<TicketChangeBase> { Ticket(player, detail.TicketRef, detail.TicketCount) } };
+        });
+        // The rose shop: red rose buds bought for a row's crystals (as many as its TicketAmount); red roses exchanged for
+        // crystals, the TicketToCrystal row's crystals for each whole TicketAmount.
+        On<RoseTicketBuyReq>((player, req) =>
+        {
+            var row = Tables.RoseShop[req.RoseTicketShopRef];
+            if (row == null || row.Exchange != QuavaRix.Blueprint.RoseShopExchangeType.CrystalToTicket)
+                return new RoseTicketBuyAck { Result = PosyResult.BadRoseTicketShopRef };
+            if (player.Avatar.AvatarMoney.Crystal < row.Crystal)
+                return new RoseTicketBuyAck { Result = PosyResult.UnderflowCrystal };
+            return new RoseTicketBuyAck { Result = PosyResult.OK, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -row.Crystal) },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(player, RedRoseBud, row.TicketAmount) } };
+        });
+        On<RoseTicketSellReq>((player, req) =>
+        {
+            var row = Tables.RoseShop.Records.Values.FirstOrDefault(r => r.Exchange == QuavaRix.Blueprint.RoseShopExchangeType.TicketToCrystal);
+            if (row == null || row.TicketAmount <= 0)
+                return new RoseTicketSellAck { Result = PosyResult.BadRoseShopData };
+            if (req.TicketRef != RedRose)
+                return new RoseTicketSellAck { Result = PosyResult.BadTicketRef };
+            if (req.TicketCount <= 0 || req.TicketCount % row.TicketAmount != 0 || (player.Avatar.TicketList.FirstOrDefault(t => t.TicketRef == req.TicketRef)?.Count ?? 0) < req.TicketCount)
+                return new RoseTicketSellAck { Result = PosyResult.BadTicketCount };
+            return new RoseTicketSellAck { Result = PosyResult.OK, TicketChangeList = new List<TicketChangeBase> { Ticket(player, req.TicketRef, -req.TicketCount) },
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, req.TicketCount / row.TicketAmount * row.Crystal) } };
         });
         // One-to-one chat: a proposal reaches the other player (unless it takes none), whose answer reaches the proposer;
         // an accepted chat relays each message to the partner, and its close tells the partner.

@@ -46,6 +46,16 @@ static partial class Program
         t.L10N.Ticket.Records[6000] = new QuavaRix.Blueprint.L10N.Ticket { ID = 6000, ExtName = "Parcel stamp", Desc = "Sends a parcel." };
         t.Ticket.Records[7000] = new Ticket { ID = 7000, Type = TicketType.Rose, Name = "Ticket_RosePink", LevLimit = 1, Crystal = 1, Grade = TicketGrade.B };
         t.L10N.Ticket.Records[7000] = new QuavaRix.Blueprint.L10N.Ticket { ID = 7000, ExtName = "Pink rose", Desc = "A rose to give." };
+        // The rose shop: red rose buds (RoseShopWidget.redRoseBudTicketRef) bought for crystals; red roses
+        // (RoseExchangeWidget.redRoseTicketRef) exchanged for crystals, ten a crystal.
+        foreach (var (id, name, ext) in new[] { (7001, "Ticket_RoseRedBud", "Red rose bud"), (7002, "Ticket_RoseRed", "Red rose") })
+        {
+            t.Ticket.Records[id] = new Ticket { ID = id, Type = TicketType.Rose, Name = name, LevLimit = 1, Crystal = 1, Grade = TicketGrade.B };
+            t.L10N.Ticket.Records[id] = new QuavaRix.Blueprint.L10N.Ticket { ID = id, ExtName = ext, Desc = "A rose to give." };
+        }
+        t.RoseShop.Records[9701] = new RoseShop { ID = 9701, Exchange = RoseShopExchangeType.CrystalToTicket, Crystal = 5, TicketAmount = 3 };
+        t.RoseShop.Records[9702] = new RoseShop { ID = 9702, Exchange = RoseShopExchangeType.CrystalToTicket, Crystal = 12, TicketAmount = 10 };
+        t.RoseShop.Records[9703] = new RoseShop { ID = 9703, Exchange = RoseShopExchangeType.TicketToCrystal, Crystal = 1, TicketAmount = 10 };
         foreach (var (key, text) in new[] {
             ("HudParcel_GuideToWrite", "A parcel can't be left here. Walk to a free spot?"), ("HudParcel_Warning_Full", "This town holds all the parcels it can"),
             ("HudParcel_Warning_Delete", "Delete the parcel and its items?"), ("Rose_GuideToWrite", "Roses can't be left here. Walk to a free spot?"),
