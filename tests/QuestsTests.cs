@@ -96,4 +96,44 @@ public class QuestsTests : IClassFixture<LoginServer>
         Assert.Equal(1, Me.StuffStorage.FindItemByRefID(29112));
         Assert.True(Quests.FindQuestById(302).IsOpened());
     }
+
+    [Fact]
+    public void AMainQuestIsAcceptedFromTheMayorAndItsOrderHandedOverAndClosed()
+    {
+        // A player whose first main quest is closed: the mayor's order of two parcels is added, and the parcels are in the barn.
+        var player = server.AddPlayer(5302, "Mo");
+        player.Avatar.MainQuest = new QuavaRix.MainQuest { MainQuestRef = 102, State = MainQuestState.Add };
+        server.Stuff(player, 29101, 2);
+        Town.Login(5302);
+        Town.Ready();
+        int coin = Me.Money.Coin, held = Me.StuffStorage.FindItemByRefID(29101);
+        Assert.True(Town.RunFrames(() => Quests.MainQuestData != null && Quests.MainQuestData.refId == 102 && Mayor != null && Mayor.gameObject.activeSelf));
+
+        // The mayor's tap offers it; accepting opens it on the server and in the client.
+        Assert.True(TapMayor());
+        var accept = QuestButton();
+        EventDelegate.Execute(accept.GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => Quests.MainQuestData.IsOpened() && player.Avatar.MainQuest.State == MainQuestState.Opened));
+        var info = Open<QuestInfoWidget>("Quest Info Widget");
+        Assert.True(Town.RunFrames(() => info.IsExpanded()));
+        info.OnClickClose();
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
+
+        // The server counts the parcels held toward the order; the next login reads it. The mayor's next tap takes the
+        // parcels: they leave the barn and the quest waits for its close; its reward pays the coins.
+        Assert.Equal(2, player.Avatar.MainQuest.Value1);
+        Town.Login(5302);
+        Town.Ready();
+        Assert.True(Town.RunFrames(() => Quests.MainQuestData != null && Quests.MainQuestData.isAction && Mayor != null && Mayor.gameObject.activeSelf));
+        Assert.True(TapMayor());
+        var hand = QuestButton();
+        EventDelegate.Execute(hand.GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(29101) == held - 2 && player.Avatar.MainQuest.State == MainQuestState.WaitForClose));
+        // The mayor's thanks end with their button; past it, the reward shows.
+        EventDelegate.Execute(QuestButton().GetComponent<UIButton>().onClick);
+        var reward = Open<QuestRewardWidget>("Quest Reward Widget");
+        Assert.True(Town.RunFrames(() => reward.IsExpanded()));
+        reward.OnClose();
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 80 && player.Avatar.MainQuest == null));
+    }
 }

@@ -52,22 +52,41 @@ public partial class GameServer
         return quest != null && quest.MainQuestRef == mainQuestRef && quest.State == MainQuestState.Opened ? quest : null;
     }
 
-    /// <summary>A param (1-2) of a main quest's step (1-3), from its row.</summary>
+    /// <summary>A param of a main quest's step (1-3), from its row: 1 the item (or facility), 2 the count, 3 the step's NPC.</summary>
     int MainQuestParam(QuavaRix.MainQuest quest, int step, int param)
     {
         var row = Tables.MainQuest[quest.MainQuestRef];
-        return step == 1 ? (param == 1 ? row.Action1Param1 : row.Action1Param2) : step == 2 ? (param == 1 ? row.Action2Param1 : row.Action2Param2)
-            : (param == 1 ? row.Action3Param1 : row.Action3Param2);
+        var p = step == 1 ? new[] { row.Action1Param1, row.Action1Param2, row.Action1Param3 } : step == 2 ? new[] { row.Action2Param1, row.Action2Param2, row.Action2Param3 }
+            : new[] { row.Action3Param1, row.Action3Param2, row.Action3Param3 };
+        return p[param - 1];
     }
 
-    /// <summary>The first step (1-3) of the quest's row of this action, not done yet, whose first param fits; 0 when none.</summary>
+    /// <summary>The first step (1-3) of the quest's row of this action, not done yet, that fits; 0 when none.</summary>
     int MainQuestStep(QuavaRix.MainQuest quest, MainQuestActionType action, Func<int, bool> fits)
     {
         var row = Tables.MainQuest[quest.MainQuestRef];
-        if (row.Action1 == action && !quest.Cond1 && fits(row.Action1Param1)) return 1;
-        if (row.Action2 == action && !quest.Cond2 && fits(row.Action2Param1)) return 2;
-        if (row.Action3 == action && !quest.Cond3 && fits(row.Action3Param1)) return 3;
+        if (row.Action1 == action && !quest.Cond1 && fits(1)) return 1;
+        if (row.Action2 == action && !quest.Cond2 && fits(2)) return 2;
+        if (row.Action3 == action && !quest.Cond3 && fits(3)) return 3;
         return 0;
+    }
+
+    /// <summary>The order steps of an opened quest count the goods held toward their need (the client offers the hand
+    /// over once the count reaches it).</summary>
+    void CountMainQuestGoods(Player player, QuavaRix.MainQuest quest)
+    {
+        var row = Tables.MainQuest[quest.MainQuestRef];
+        var actions = new[] { row.Action1, row.Action2, row.Action3 };
+        for (int step = 1; step <= 3; step++)
+        {
+            if (actions[step - 1] != MainQuestActionType.FixedNpcOrderSupply || (step == 1 ? quest.Cond1 : step == 2 ? quest.Cond2 : quest.Cond3))
+                continue;
+            int stuffRef = MainQuestParam(quest, step, 1);
+            int held = player.Avatar.Silo.SiloItemList.Where(i => i.SiloItemRef == stuffRef).Sum(i => i.SiloItemCount)
+                + player.Avatar.Barn.BarnItemList.Where(i => i.BarnItemRef == stuffRef).Sum(i => i.BarnItemCount);
+            int value = Math.Min(held, MainQuestParam(quest, step, 2));
+            if (step == 1) quest.Value1 = value; else if (step == 2) quest.Value2 = value; else quest.Value3 = value;
+        }
     }
 
     /// <summary>A step done with its value; the quest waits for its close once every step of its row is done.</summary>
@@ -459,14 +478,19 @@ public partial class GameServer
             if (quest.State != MainQuestState.Add)
                 return new MainQuestAcceptAck { Result = MainQuestResult.BadMainQuestState };
             quest.State = MainQuestState.Opened;
-            return new MainQuestAcceptAck { Result = MainQuestResult.OK, MainQuestChangeList = MainQuestChanged(quest) };
+            // The client counts a step's progress only from a change to a quest already opened: the opening first, then
+            // the goods held counted.
+            var changes = MainQuestChanged(quest);
+            CountMainQuestGoods(player, quest);
+            changes.AddRange(MainQuestChanged(quest));
+            return new MainQuestAcceptAck { Result = MainQuestResult.OK, MainQuestChangeList = changes };
         });
         On<MainQuestNpcTalkReq>((player, req) =>
         {
             var quest = OpenedMainQuest(player, req.MainQuestRef);
             if (quest == null)
                 return new MainQuestNpcTalkAck { Result = MainQuestResult.BadMainQuestState };
-            int step = MainQuestStep(quest, MainQuestActionType.NpcTalk, p1 => p1 == req.NpcRef);
+            int step = MainQuestStep(quest, MainQuestActionType.NpcTalk, i => MainQuestParam(quest, i, 3) == req.NpcRef);
             if (step == 0)
                 return new MainQuestNpcTalkAck { Result = MainQuestResult.BadNpcRef };
             MainQuestDone(quest, step, MainQuestParam(quest, step, 2));
@@ -477,7 +501,7 @@ public partial class GameServer
             var quest = OpenedMainQuest(player, req.MainQuestRef);
             if (quest == null)
                 return new MainQuestFixedNpcOrderSupplyAck { Result = MainQuestResult.BadMainQuestState };
-            int step = MainQuestStep(quest, MainQuestActionType.FixedNpcOrderSupply, p1 => Tables.Stuff[p1] != null);
+            int step = MainQuestStep(quest, MainQuestActionType.FixedNpcOrderSupply, i => Tables.Stuff[MainQuestParam(quest, i, 1)] != null);
             if (step == 0)
                 return new MainQuestFixedNpcOrderSupplyAck { Result = MainQuestResult.BadParam };
             int stuffRef = MainQuestParam(quest, step, 1), count = MainQuestParam(quest, step, 2);
@@ -500,7 +524,7 @@ public partial class GameServer
             var quest = OpenedMainQuest(player, req.MainQuestRef);
             if (quest == null)
                 return new MainQuestFacilityActionAck { Result = MainQuestResult.BadMainQuestState };
-            int step = MainQuestStep(quest, MainQuestActionType.FacilityAction, p1 => true);
+            int step = MainQuestStep(quest, MainQuestActionType.FacilityAction, i => true);
             if (step == 0)
                 return new MainQuestFacilityActionAck { Result = MainQuestResult.BadParam };
             int value = (step == 1 ? quest.Value1 : step == 2 ? quest.Value2 : quest.Value3) + 1;

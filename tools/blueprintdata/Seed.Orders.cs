@@ -102,14 +102,21 @@ static partial class Program
 
         // Quests: two main quests in turn (the mayor's talk, then an order of parcels) and two side quests (a juicer, a grill), each with its
         // guide text; the main quests' shortcuts hold no movie.
-        t.MainQuest.Records[101] = new MainQuest { ID = 101, LevLimit = 1, OpenNpcID = 2007, Action1 = MainQuestActionType.NpcTalk, Action1Param1 = 2007, Action1Param2 = 1, Exp = 10, Coin = 50 };
+        t.MainQuest.Records[101] = new MainQuest { ID = 101, LevLimit = 1, OpenNpcID = 2007, Action1 = MainQuestActionType.NpcTalk, Action1Param1 = 2007, Action1Param2 = 1, Action1Param3 = 2007, Exp = 10, Coin = 50 };
         t.MainQuest.Records[102] = new MainQuest { ID = 102, LevLimit = 1, PreQuest = new System.Collections.Generic.List<int> { 101 }, OpenNpcID = 2007,
-            Action1 = MainQuestActionType.FixedNpcOrderSupply, Action1Param1 = 29101, Action1Param2 = 2, Exp = 20, Coin = 80 };
+            Action1 = MainQuestActionType.FixedNpcOrderSupply, Action1Param1 = 29101, Action1Param2 = 2, Action1Param3 = 2007, Exp = 20, Coin = 80 };
         t.SideQuest.Records[201] = new SideQuest { ID = 201, LevLimit = 1, OpenNpcID = 2007, Action1 = SideQuestActionType.FactoryCompletePossess, Action1Param1 = 1, Action1Param2 = 1, Exp = 5, Coin = 30 };
         t.SideQuest.Records[202] = new SideQuest { ID = 202, LevLimit = 1, OpenNpcID = 2007, Action1 = SideQuestActionType.FactoryCompletePossess, Action1Param1 = 2, Action1Param2 = 1, Exp = 5, Coin = 40 };
         // Two event quests of the mayor, each an order of goods that the server picks (the mayor's agent: Seed.Quests.cs).
         foreach (var (id, coin) in new[] { (301, (short)60), (302, (short)70) })
             t.EventQuest.Records[id] = new EventQuest { ID = id, MinLevel = 1, MaxLevel = 99, OpenNpcID = 2007, Action1 = EventQuestActionType.NpcOrderSupply, TimeLimit = 60, Exp = 5, Coin = coin };
+        // What the quests' NPC says as a quest opens, at each step and as it is done.
+        foreach (var (id, open, step, close) in new[] { (101, "Welcome to the town!", "Come and talk to me.", "Good to meet you."),
+            (102, "Could you bring me two small parcels?", "Two small parcels, please.", "Thank you for the parcels!") })
+            t.L10N.MainQuestString.Records[id] = new L10N.MainQuestString { ID = id, Open = open, Action1 = step, Action1Close = close, Action1Complete = close,
+                Action2 = step, Action2Close = close, Action2Complete = close, Action3 = step, Action3Close = close, Action3Complete = close };
+        foreach (var (id, open) in new[] { (201, "A juicer would help the town."), (202, "A grill would help the town.") })
+            t.L10N.SideQuestString.Records[id] = new L10N.SideQuestString { ID = id, Open = open };
         foreach (int id in new[] { 101, 102 })
             t.QuestShortCut.Records[id] = new QuestShortCut { MovieName = string.Empty, NpcSetting = string.Empty };
         foreach (var (id, name, desc) in new[] { (101, "Meet the mayor", "Talk to the mayor."), (102, "Parcels for the mayor", "Bring the mayor two small parcels."),
