@@ -437,4 +437,35 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("TryOn Widget")));
         Assert.Null(me.Appearence.Outfit[QuavaRix.Blueprint.Socket.BodyAcc]);
     }
+
+    [Fact]
+    public void TwoSoldItemsIncomesAreCollectedAndOneStillOnSaleIsNot()
+    {
+        // A seller whose road shop has sold two items to another player, and holds a third on sale.
+        var seller = server.AddPlayer(19110, "Baker");
+        seller.Town.RoadShop.RoadShopItemList.AddRange(new[] {
+            new RoadShopItem { SlotNo = 1, StuffRef = 20219, Count = 1, Price = 30, SellingState = RoadShopItemState.SoldOut, BuyerId = 19111, Nickname = "Cook" },
+            new RoadShopItem { SlotNo = 2, StuffRef = 20220, Count = 1, Price = 50, SellingState = RoadShopItemState.SoldOut, BuyerId = 19111, Nickname = "Cook" },
+            new RoadShopItem { SlotNo = 3, StuffRef = 20219, Count = 1, Price = 70, SellingState = RoadShopItemState.Selling, Nickname = "Baker" } });
+        Town.Login(19110);
+        Town.Ready();
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+        var shop = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
+        var widget = TapRoadShop();
+
+        // Each sold slot's tap collects its income: its price in coins, and the slot empties.
+        foreach (var (slotNo, price) in new[] { ((short)1, 30), ((short)2, 50) })
+        {
+            int coins = me.Money.Coin;
+            Slot(widget, slotNo).OnClickSlot();
+            Assert.True(Town.RunFrames(() => me.Money.Coin == coins + price && !shop.RoadShopItemList.Any(i => i.SlotNo == slotNo) && !widget.isRequestLock));
+        }
+        Assert.Equal(new short[] { 3 }, seller.Town.RoadShop.RoadShopItemList.Select(i => i.SlotNo));
+
+        // The item still on sale is not collected: its tap shows the item.
+        int sent = server.Received<RoadShopItemIncomeCollectReq>().Length;
+        Slot(widget, 3).OnClickSlot();
+        Assert.True(Town.RunFrames(() => Widget<RoadShopItemWidget>("RoadShopItem Widget") is RoadShopItemWidget w && w.IsExpanded()));
+        Assert.Equal(sent, server.Received<RoadShopItemIncomeCollectReq>().Length);
+    }
 }

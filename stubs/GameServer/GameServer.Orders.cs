@@ -45,6 +45,11 @@ public partial class GameServer
         return 0;
     }
 
+    static List<RaftChangeBase> RaftBoxChanged(RaftBox box)
+    {
+        return new List<RaftChangeBase> { new RaftChangeBase { RaftChangeBoxState = new RaftChangeBoxState { BoxNo = (short)box.BoxNo, BoxState = box.BoxState, HelpState = box.HelpState, HelperId = box.HelperId } } };
+    }
+
     /// <summary>The player's main quest of the ref, when it is opened (null otherwise).</summary>
     static QuavaRix.MainQuest OpenedMainQuest(Player player, int mainQuestRef)
     {
@@ -211,6 +216,53 @@ public partial class GameServer
                 LevelChangeList = Exp(player, stuff.RaftExp * column.ItemCount),
                 RaftChangeList = new List<RaftChangeBase> { new RaftChangeBase { RaftChangeBoxState = new RaftChangeBoxState { BoxNo = req.BoxNo, BoxState = box.BoxState, HelpState = box.HelpState, HelperId = box.HelperId } } },
             };
+        });
+
+        // A box of the raft asks the friends for help; a friend visiting supplies it from its own barn (paid as the owner
+        // would be) and the box closes with its helper; the owner then closes the help.
+        On<RaftBoxNeedHelpReq>((player, req) =>
+        {
+            var box = player.Town.Raft?.Boxes?.Find(b => b.BoxNo == req.BoxNo);
+            if (box == null)
+                return new RaftBoxNeedHelpAck { Result = RaftResult.BadBoxNo };
+            if (box.BoxState != RaftBoxState.Opened || box.HelpState == RaftBoxHelpState.NeedHelp)
+                return new RaftBoxNeedHelpAck { Result = RaftResult.BadBoxState };
+            box.HelpState = RaftBoxHelpState.NeedHelp;
+            return new RaftBoxNeedHelpAck { Result = RaftResult.Success, RaftChangeList = RaftBoxChanged(box) };
+        });
+        On<RaftBoxSupplyHelpReq>((player, req) =>
+        {
+            var owner = VisitedTown(player);
+            var raft = owner.Town.Raft;
+            var box = owner == player ? null : raft?.Boxes?.Find(b => b.BoxNo == req.BoxNo);
+            if (box == null)
+                return new RaftBoxSupplyHelpAck { Result = RaftResult.BadBoxNo };
+            if (box.BoxState != RaftBoxState.Opened || box.HelpState != RaftBoxHelpState.NeedHelp)
+                return new RaftBoxSupplyHelpAck { Result = box.HelperId != 0 ? RaftResult.AlreadyHelpedBox : RaftResult.BadBoxState };
+            var column = raft.Columns.Find(c => c.ColumnNo == box.BoxNo % 10);
+            var stuff = Tables.Stuff[column.ItemRef];
+            if (player.Avatar.Barn.BarnItemList.Where(i => i.BarnItemRef == column.ItemRef).Sum(i => i.BarnItemCount) < column.ItemCount)
+                return new RaftBoxSupplyHelpAck { Result = RaftResult.UnderflowStorage };
+            box.BoxState = RaftBoxState.Closed;
+            box.HelperId = player.AvatarId;
+            return new RaftBoxSupplyHelpAck
+            {
+                Result = RaftResult.Success,
+                BarnChangeList = new List<BarnChangeBase> { Stuff(player, column.ItemRef, -column.ItemCount) },
+                MoneyChangeList = Money(player, stuff.RaftCoin * column.ItemCount),
+                LevelChangeList = Exp(player, stuff.RaftExp * column.ItemCount),
+                RaftChangeList = RaftBoxChanged(box),
+            };
+        });
+        On<RaftBoxHelpCloseReq>((player, req) =>
+        {
+            var box = player.Town.Raft?.Boxes?.Find(b => b.BoxNo == req.BoxNo);
+            if (box == null)
+                return new RaftBoxHelpCloseAck { Result = RaftResult.BadBoxNo };
+            if (box.HelpState != RaftBoxHelpState.NeedHelp)
+                return new RaftBoxHelpCloseAck { Result = RaftResult.NotHelped };
+            box.HelpState = RaftBoxHelpState.None;
+            return new RaftBoxHelpCloseAck { Result = RaftResult.Success, RaftChangeList = RaftBoxChanged(box) };
         });
 
         // A time order added (the town asks when it has none): the first row for the level, three boxes of the orders'

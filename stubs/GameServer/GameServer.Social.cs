@@ -55,6 +55,11 @@ public partial class GameServer
             FameRef = other.Avatar.AvatarFame != null ? other.Avatar.AvatarFame.FameRef : 0, LoginAt = other.LoginAt };
     }
 
+    FriendPaper Paper(short pageNo, IEnumerable<FriendPaperItem> items)
+    {
+        return new FriendPaper { PageNo = pageNo, ItemList = items.ToList(), ExpireAt = Now.AddMinutes(5) };
+    }
+
     FriendRecommendation Recommendation(Player other)
     {
         return new FriendRecommendation { AvatarId = other.AvatarId, Nickname = other.Nickname, LevelPoint = other.Avatar.AvatarLevel.Level, LastLoginAt = other.LoginAt };
@@ -76,6 +81,56 @@ public partial class GameServer
             PushToChannel(player.ChatChannel, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { new ChatChangeBase { ChatChangeChannelMessage = new ChatChangeChannelMessage {
                 ChannelRef = player.ChatChannel, SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = player.Avatar.AvatarLevel.Level, Message = req.Message } } } });
             return new ChatChannelSendAck { Result = ChatResult.Success, CanSendAt = DateTime.Now.AddSeconds(int.Parse(Tables.Constant[QuavaRix.Blueprint.ConstantType.ChatChannelSendCoolTimeSec].Value)) };
+        });
+        // The chat channel switched (channel messages reach the player there from now on); the town's chat group opened or
+        // closed to visitors (and its visitors told); a megaphone message reaches everyone logged in, for a megaphone ticket
+        // (a special one for the constant's count of them, with the sender's look).
+        On<ChatChannelSwitchReq>((player, req) =>
+        {
+            if (Tables.ChatChannel[req.ChannelRef] == null)
+                return new ChatChannelSwitchAck { Result = (ChatResult)1 };
+            player.ChatChannel = (short)req.ChannelRef;
+            return new ChatChannelSwitchAck { Result = ChatResult.Success };
+        });
+        On<ChatGroupUpdateReq>((player, req) =>
+        {
+            player.Town.ChatGroupState = req.ChatGroupState;
+            PushToTown(player.TownId, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { new ChatChangeBase { ChatChangeGroupState = new ChatChangeGroupState { ChatGroupState = req.ChatGroupState } } } }, player.AvatarId);
+            return new ChatGroupUpdateAck { Result = ChatResult.Success };
+        });
+        On<ChatMegaphoneSendReq>((player, req) =>
+        {
+            var ticket = player.Avatar.TicketList.FirstOrDefault(t => t.Count > 0 && Tables.Ticket[t.TicketRef]?.Type == QuavaRix.Blueprint.TicketType.Megaphone);
+            if (ticket == null || string.IsNullOrEmpty(req.Message))
+                return new ChatMegaphoneSendAck { Result = (ChatResult)1 };
+            var change = new ChatChangeBase { ChatChangeMegaphoneMessage = new ChatChangeMegaphoneMessage { SenderId = player.AvatarId, LevelPoint = player.Avatar.AvatarLevel.Level,
+                Nickname = player.Nickname, Message = req.Message, ChannelRef = player.ChatChannel } };
+            foreach (var id in Players.Keys.ToList())
+                Push(id, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { change } });
+            return new ChatMegaphoneSendAck { Result = ChatResult.Success, TicketChangeList = new List<TicketChangeBase> { Ticket(player, ticket.TicketRef, -1) } };
+        });
+        On<ChatSpecialMegaphoneSendReq>((player, req) =>
+        {
+            int cost = int.Parse(Tables.Constant[QuavaRix.Blueprint.ConstantType.ChatSpecialMegaphoneCostTicketCount].Value);
+            var ticket = player.Avatar.TicketList.FirstOrDefault(t => t.Count >= cost && Tables.Ticket[t.TicketRef]?.Type == QuavaRix.Blueprint.TicketType.Megaphone);
+            if (ticket == null || string.IsNullOrEmpty(req.Message))
+                return new ChatSpecialMegaphoneSendAck { Result = (ChatResult)1 };
+            var o = player.Outfit;
+            var change = new ChatChangeBase { ChatChangeSpecialMegaphoneMessage = new ChatChangeSpecialMegaphoneMessage { SenderId = player.AvatarId, LevelPoint = player.Avatar.AvatarLevel.Level,
+                Nickname = player.Nickname, Message = req.Message, ChannelRef = player.ChatChannel, HairRef = o.HairRef, FaceRef = o.FaceRef, BodyRef = o.BodyRef,
+                HeadAccRef = o.HeadAccRef, BodyAccRef = o.BodyAccRef, HairColorRef = o.HairColorRef, SkinColorRef = o.SkinColorRef } };
+            foreach (var id in Players.Keys.ToList())
+                Push(id, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { change } });
+            return new ChatSpecialMegaphoneSendAck { Result = ChatResult.Success, TicketChangeList = new List<TicketChangeBase> { Ticket(player, ticket.TicketRef, -cost) } };
+        });
+        // The owner throws a letter of the town away.
+        On<LetterRemoveReq>((player, req) =>
+        {
+            var letter = player.Town.LetterList.FirstOrDefault(l => l.LetterNo == req.LetterNo);
+            if (letter == null)
+                return new LetterRemoveAck { Result = LetterResult.BadLetterNo };
+            player.Town.LetterList.Remove(letter);
+            return new LetterRemoveAck { Result = LetterResult.Success, LetterChangeList = new List<LetterChangeBase> { new LetterChangeBase { LetterChangeRemove = new LetterChangeRemove { LetterNo = letter.LetterNo } } } };
         });
         // Two mails in a new player's mailbox: one with coins, one with two kinds of items (the multi view).
         startingState.Add(p =>
@@ -318,6 +373,28 @@ public partial class GameServer
         });
         On<FriendPaperReq>((player, req) => new FriendPaperAck { Result = FriendResult.Success,
             FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = FriendsOf(player.AvatarId).Select(f => FriendItem(Players[f.AvatarId])).ToList(), ExpireAt = Now.AddMinutes(5) } });
+        // The friend widget's other tabs, one page each of the players as kept now: the followers (who hold the player as a
+        // friend), the helpers (who supplied a box of the player's raft), the friends whose raft asks for help with a box,
+        // and those whose specialty makers ask for a hand (the stand-in keeps no such asks: an empty page).
+        On<FriendFollowerPaperReq>((player, req) => new FriendFollowerPaperAck { Result = FriendResult.Success, FollowerLastPageNo = 1,
+            FollowerPaper = Paper(req.PageNo, Players.Values.Where(p => FriendsOf(p.AvatarId).Any(f => f.AvatarId == player.AvatarId)).Select(p =>
+            {
+                var item = FriendItem(p);
+                item.Relation = FriendsOf(player.AvatarId).Any(f => f.AvatarId == p.AvatarId) ? AvatarRelation.Friend | AvatarRelation.Follower : AvatarRelation.Follower;
+                return item;
+            })) });
+        On<FriendHelperPaperReq>((player, req) => new FriendHelperPaperAck { Result = FriendResult.Success,
+            HelperPaper = Paper(req.PageNo, (player.Town.Raft?.Boxes ?? new List<RaftBox>()).Where(b => b.HelperId != 0).Select(b => b.HelperId).Distinct()
+                .Where(Players.ContainsKey).Select(id => FriendItem(Players[id]))) });
+        On<FriendSupplyHelpNeederPaperReq>((player, req) => new FriendSupplyHelpNeederPaperAck { Result = FriendResult.Success,
+            SupplyHelpNeederPaper = Paper(req.PageNo, FriendsOf(player.AvatarId).Select(f => Players[f.AvatarId])
+                .Where(p => p.Town.Raft?.Boxes != null && p.Town.Raft.Boxes.Any(b => b.HelpState == RaftBoxHelpState.NeedHelp)).Select(p =>
+                {
+                    var item = FriendItem(p);
+                    item.State = FriendState.RaftHelp;
+                    return item;
+                })) });
+        On<FriendHandHelpNeederPaperReq>((player, req) => new FriendHandHelpNeederPaperAck { Result = FriendResult.Success, HandHelpNeederPaper = Paper(req.PageNo, new FriendPaperItem[0]) });
         On<FriendRecommendationListReq>((player, req) => new FriendRecommendationListAck { Result = FriendResult.Success,
             RecommendationList = Players.Values.Where(p => p != player).Select(Recommendation).ToList() });
         On<FriendSearchReq>((player, req) =>
