@@ -85,6 +85,7 @@ public partial class GameServer
                 return new ShopItemBuyAck { Result = ShopResult.AlreadySoldOut };
             var money = furniture.DisplayShopCoin > 0 ? Coin(player, -furniture.DisplayShopCoin) : Crystal(player, -furniture.DisplayShopCrystal);
             item.State = ShopItemState.SoldOut;
+            item.BuyerId = player.AvatarId; // the owner collects a sold stand's income while its buyer is kept
             return new ShopItemBuyAck
             {
                 Result = ShopResult.Success,
@@ -92,6 +93,22 @@ public partial class GameServer
                 FurnitureChangeList = new List<FurnitureChangeBase> { Furniture(player, req.ItemRef, 1) },
                 ShopChangeList = new List<ShopChangeBase> { new ShopChangeBase { ShopChangeItemState = new ShopChangeItemState { ShopNo = shop.ShopNo, SlotNo = item.SlotNo, State = item.State, BuyerId = item.BuyerId } } },
             };
+        });
+
+        // The owner collects a sold stand's income: the piece's price, paid as its buyer paid it; the buyer is cleared.
+        On<ShopItemRewardCollectReq>((player, req) =>
+        {
+            var shop = player.Town.ShopList.FirstOrDefault(s => s.ShopNo == req.ShopNo);
+            var item = shop == null ? null : shop.ItemList.FirstOrDefault(i => i.SlotNo == req.SlotNo);
+            if (item == null)
+                return new ShopItemRewardCollectAck { Result = ShopResult.BadSlotNo };
+            var furniture = Tables.Furniture[item.ItemRef];
+            if (item.State != ShopItemState.SoldOut || item.BuyerId == 0 || furniture == null)
+                return new ShopItemRewardCollectAck { Result = ShopResult.BadItemState };
+            item.BuyerId = 0;
+            var money = furniture.DisplayShopCoin > 0 ? Coin(player, furniture.DisplayShopCoin) : Crystal(player, furniture.DisplayShopCrystal);
+            return new ShopItemRewardCollectAck { Result = ShopResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { money },
+                ShopChangeList = new List<ShopChangeBase> { new ShopChangeBase { ShopChangeItemRewardCollect = new ShopChangeItemRewardCollect { ShopNo = shop.ShopNo, SlotNo = item.SlotNo } } } };
         });
 
         // The beauty shop goes up to the next grade of its group: built at once, it waits for the tap that completes it.

@@ -353,6 +353,26 @@ public partial class GameServer
             return new ThemeShopExchangeAck { Result = ThemeShopResult.Success, SpecialtyChangeList = new List<SpecialtyChangeBase> { SpecialtyCount(p, row.ItemID, -row.ItemQty), SpecialtyCount(p, row.RewardItemID, 1) } };
         });
 
+        // A furniture collection whose pieces were all had (the avatar's furniture record) is rewarded once, with its crystals.
+        On<FurnitureCollectionRewardCollectReq>((p, req) =>
+        {
+            var row = Tables.FurnitureCollection[req.CollectionRef];
+            if (row == null)
+                return new FurnitureCollectionRewardCollectAck { Result = FurnitureCollectionResult.BadCollectionRef };
+            var collection = p.Avatar.FurnitureCollection ?? (p.Avatar.FurnitureCollection = new FurnitureCollection());
+            if (collection.RewardedList == null)
+                collection.RewardedList = new List<int>();
+            if (collection.RewardedList.Contains(row.ID))
+                return new FurnitureCollectionRewardCollectAck { Result = FurnitureCollectionResult.AlreadyClosed };
+            var had = p.Avatar.FurnitureRecord?.FurnitureList ?? new List<int>();
+            var pieces = new[] { row.Item1, row.Item2, row.Item3, row.Item4, row.Item5, row.Item6, row.Item7, row.Item8, row.Item9, row.Item10, row.Item11, row.Item12 }.Where(i => i != 0);
+            if (!pieces.All(had.Contains))
+                return new FurnitureCollectionRewardCollectAck { Result = FurnitureCollectionResult.NotCollectedAll };
+            collection.RewardedList.Add(row.ID);
+            return new FurnitureCollectionRewardCollectAck { Result = FurnitureCollectionResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, row.RewardCrystal) },
+                FurnitureCollectionChangeList = new List<FurnitureCollectionChangeBase> { new FurnitureCollectionChangeBase { FurnitureCollectionChangeRewarded = new FurnitureCollectionChangeRewarded { CollectionRef = row.ID } } } };
+        });
+
         // A store purchase's collect: the stand-in can't verify a store's receipt, so every one is refused as unverified
         // (the client keeps the purchase unconsumed and says the payment failed).
         On<SaleItemPaymentCollectReq>((p, req) => new SaleItemPaymentCollectAck { Result = SaleItemPaymentResult.VerificationError });
