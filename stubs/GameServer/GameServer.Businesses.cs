@@ -85,7 +85,8 @@ public partial class GameServer
                 return new ShopItemBuyAck { Result = ShopResult.AlreadySoldOut };
             var money = furniture.DisplayShopCoin > 0 ? Coin(player, -furniture.DisplayShopCoin) : Crystal(player, -furniture.DisplayShopCrystal);
             item.State = ShopItemState.SoldOut;
-            item.BuyerId = player.AvatarId; // the owner collects a sold stand's income while its buyer is kept
+            if (VisitedTown(player) != player)
+                item.BuyerId = player.AvatarId; // another player's purchase: the owner collects its income while its buyer is kept
             return new ShopItemBuyAck
             {
                 Result = ShopResult.Success,
