@@ -25,6 +25,93 @@ public partial class GameServer
         return changes;
     }
 
+    /// <summary>The times each town (by avatar id) was visited by another player.</summary>
+    readonly Dictionary<long, List<DateTime>> townVisits = new Dictionary<long, List<DateTime>>();
+
+    public void CountVisit(long ownerId)
+    {
+        List<DateTime> visits;
+        if (!townVisits.TryGetValue(ownerId, out visits))
+            townVisits[ownerId] = visits = new List<DateTime>();
+        visits.Add(Now);
+    }
+
+    /// <summary>A player's score of a ranking's category since a time (the town's visits; the others none kept yet).</summary>
+    long RankingScore(QuavaRix.Blueprint.RankingCategory category, long avatarId, DateTime since)
+    {
+        List<DateTime> visits;
+        if (category == QuavaRix.Blueprint.RankingCategory.TownVisitor && townVisits.TryGetValue(avatarId, out visits))
+            return visits.Count(v => v >= since);
+        return 0;
+    }
+
+    static List<RaftChangeBase> RaftBoxChanged(RaftBox box)
+    {
+        return new List<RaftChangeBase> { new RaftChangeBase { RaftChangeBoxState = new RaftChangeBoxState { BoxNo = (short)box.BoxNo, BoxState = box.BoxState, HelpState = box.HelpState, HelperId = box.HelperId } } };
+    }
+
+    /// <summary>The player's main quest of the ref, when it is opened (null otherwise).</summary>
+    static QuavaRix.MainQuest OpenedMainQuest(Player player, int mainQuestRef)
+    {
+        var quest = player.Avatar.MainQuest;
+        return quest != null && quest.MainQuestRef == mainQuestRef && quest.State == MainQuestState.Opened ? quest : null;
+    }
+
+    /// <summary>A param of a main quest's step (1-3), from its row: 1 the item (or facility), 2 the count, 3 the step's NPC.</summary>
+    int MainQuestParam(QuavaRix.MainQuest quest, int step, int param)
+    {
+        var row = Tables.MainQuest[quest.MainQuestRef];
+        var p = step == 1 ? new[] { row.Action1Param1, row.Action1Param2, row.Action1Param3 } : step == 2 ? new[] { row.Action2Param1, row.Action2Param2, row.Action2Param3 }
+            : new[] { row.Action3Param1, row.Action3Param2, row.Action3Param3 };
+        return p[param - 1];
+    }
+
+    /// <summary>The first step (1-3) of the quest's row of this action, not done yet, that fits; 0 when none.</summary>
+    int MainQuestStep(QuavaRix.MainQuest quest, MainQuestActionType action, Func<int, bool> fits)
+    {
+        var row = Tables.MainQuest[quest.MainQuestRef];
+        if (row.Action1 == action && !quest.Cond1 && fits(1)) return 1;
+        if (row.Action2 == action && !quest.Cond2 && fits(2)) return 2;
+        if (row.Action3 == action && !quest.Cond3 && fits(3)) return 3;
+        return 0;
+    }
+
+    /// <summary>The order steps of an opened quest count the goods held toward their need (the client offers the hand
+    /// over once the count reaches it).</summary>
+    void CountMainQuestGoods(Player player, QuavaRix.MainQuest quest)
+    {
+        var row = Tables.MainQuest[quest.MainQuestRef];
+        var actions = new[] { row.Action1, row.Action2, row.Action3 };
+        for (int step = 1; step <= 3; step++)
+        {
+            if (actions[step - 1] != MainQuestActionType.FixedNpcOrderSupply || (step == 1 ? quest.Cond1 : step == 2 ? quest.Cond2 : quest.Cond3))
+                continue;
+            int stuffRef = MainQuestParam(quest, step, 1);
+            int held = player.Avatar.Silo.SiloItemList.Where(i => i.SiloItemRef == stuffRef).Sum(i => i.SiloItemCount)
+                + player.Avatar.Barn.BarnItemList.Where(i => i.BarnItemRef == stuffRef).Sum(i => i.BarnItemCount);
+            int value = Math.Min(held, MainQuestParam(quest, step, 2));
+            if (step == 1) quest.Value1 = value; else if (step == 2) quest.Value2 = value; else quest.Value3 = value;
+        }
+    }
+
+    /// <summary>A step done with its value; the quest waits for its close once every step of its row is done.</summary>
+    void MainQuestDone(QuavaRix.MainQuest quest, int step, int value)
+    {
+        if (step == 1) { quest.Cond1 = true; quest.Value1 = value; }
+        else if (step == 2) { quest.Cond2 = true; quest.Value2 = value; }
+        else { quest.Cond3 = true; quest.Value3 = value; }
+        var row = Tables.MainQuest[quest.MainQuestRef];
+        if ((row.Action1 == MainQuestActionType.Undefined || quest.Cond1) && (row.Action2 == MainQuestActionType.Undefined || quest.Cond2)
+            && (row.Action3 == MainQuestActionType.Undefined || quest.Cond3))
+            quest.State = MainQuestState.WaitForClose;
+    }
+
+    static List<MainQuestChangeBase> MainQuestChanged(QuavaRix.MainQuest quest)
+    {
+        return new List<MainQuestChangeBase> { new MainQuestChangeBase { MainQuestChangeState = new MainQuestChangeState { MainQuestRef = quest.MainQuestRef, State = quest.State,
+            Cond1 = quest.Cond1, Cond2 = quest.Cond2, Cond3 = quest.Cond3, Value1 = quest.Value1, Value2 = quest.Value2, Value3 = quest.Value3 } } };
+    }
+
     /// <summary>Exp added to the player's level: each level's row of the level table holds the exp it takes to the next.</summary>
     List<AvatarLevelChangeBase> Exp(Player player, int exp)
     {
@@ -129,6 +216,53 @@ public partial class GameServer
                 LevelChangeList = Exp(player, stuff.RaftExp * column.ItemCount),
                 RaftChangeList = new List<RaftChangeBase> { new RaftChangeBase { RaftChangeBoxState = new RaftChangeBoxState { BoxNo = req.BoxNo, BoxState = box.BoxState, HelpState = box.HelpState, HelperId = box.HelperId } } },
             };
+        });
+
+        // A box of the raft asks the friends for help; a friend visiting supplies it from its own barn (paid as the owner
+        // would be) and the box closes with its helper; the owner then closes the help.
+        On<RaftBoxNeedHelpReq>((player, req) =>
+        {
+            var box = player.Town.Raft?.Boxes?.Find(b => b.BoxNo == req.BoxNo);
+            if (box == null)
+                return new RaftBoxNeedHelpAck { Result = RaftResult.BadBoxNo };
+            if (box.BoxState != RaftBoxState.Opened || box.HelpState == RaftBoxHelpState.NeedHelp)
+                return new RaftBoxNeedHelpAck { Result = RaftResult.BadBoxState };
+            box.HelpState = RaftBoxHelpState.NeedHelp;
+            return new RaftBoxNeedHelpAck { Result = RaftResult.Success, RaftChangeList = RaftBoxChanged(box) };
+        });
+        On<RaftBoxSupplyHelpReq>((player, req) =>
+        {
+            var owner = VisitedTown(player);
+            var raft = owner.Town.Raft;
+            var box = owner == player ? null : raft?.Boxes?.Find(b => b.BoxNo == req.BoxNo);
+            if (box == null)
+                return new RaftBoxSupplyHelpAck { Result = RaftResult.BadBoxNo };
+            if (box.BoxState != RaftBoxState.Opened || box.HelpState != RaftBoxHelpState.NeedHelp)
+                return new RaftBoxSupplyHelpAck { Result = box.HelperId != 0 ? RaftResult.AlreadyHelpedBox : RaftResult.BadBoxState };
+            var column = raft.Columns.Find(c => c.ColumnNo == box.BoxNo % 10);
+            var stuff = Tables.Stuff[column.ItemRef];
+            if (player.Avatar.Barn.BarnItemList.Where(i => i.BarnItemRef == column.ItemRef).Sum(i => i.BarnItemCount) < column.ItemCount)
+                return new RaftBoxSupplyHelpAck { Result = RaftResult.UnderflowStorage };
+            box.BoxState = RaftBoxState.Closed;
+            box.HelperId = player.AvatarId;
+            return new RaftBoxSupplyHelpAck
+            {
+                Result = RaftResult.Success,
+                BarnChangeList = new List<BarnChangeBase> { Stuff(player, column.ItemRef, -column.ItemCount) },
+                MoneyChangeList = Money(player, stuff.RaftCoin * column.ItemCount),
+                LevelChangeList = Exp(player, stuff.RaftExp * column.ItemCount),
+                RaftChangeList = RaftBoxChanged(box),
+            };
+        });
+        On<RaftBoxHelpCloseReq>((player, req) =>
+        {
+            var box = player.Town.Raft?.Boxes?.Find(b => b.BoxNo == req.BoxNo);
+            if (box == null)
+                return new RaftBoxHelpCloseAck { Result = RaftResult.BadBoxNo };
+            if (box.HelpState != RaftBoxHelpState.NeedHelp)
+                return new RaftBoxHelpCloseAck { Result = RaftResult.NotHelped };
+            box.HelpState = RaftBoxHelpState.None;
+            return new RaftBoxHelpCloseAck { Result = RaftResult.Success, RaftChangeList = RaftBoxChanged(box) };
         });
 
         // A time order added (the town asks when it has none): the first row for the level, three boxes of the orders'
@@ -351,6 +485,37 @@ public partial class GameServer
             };
         });
 
+        // The rankings: every player by its score of the category (a town's visitors counted at each visit by another
+        // player; the other categories' scores as their jobs keep them), of today's turn or of all time; the top ranker's look.
+        On<RankingRecordReq>((player, req) =>
+        {
+            var since = req.Period == QuavaRix.Blueprint.RankingPeriod.Daily ? Now.Date : DateTime.MinValue;
+            var records = Players.Values.Select(p => new RankingRecord { AvatarId = p.AvatarId, Nickname = p.Nickname, LevelPoint = p.Avatar.AvatarLevel.Level,
+                Score = RankingScore(req.Category, p.AvatarId, since) }).OrderByDescending(r => r.Score).ThenBy(r => r.AvatarId).ToList();
+            for (int i = 0; i < records.Count; i++)
+                records[i].Rank = i + 1;
+            var top = records.Count > 0 ? Players[records[0].AvatarId] : player;
+            return new RankingRecordAck { Result = RankingResult.Success, Ranking = new Ranking { TurnId = (long)(Now.Date - DateTime.MinValue).TotalDays,
+                TurnCloseAt = Now.Date.AddDays(1), ExpireAt = Now.AddMinutes(5), RecordList = records, MyRecord = records.First(r => r.AvatarId == player.AvatarId),
+                TopRanker = new RankingRanker { TownId = top.TownId, Gender = top.Gender, Outfit = top.Outfit }, RankingRewardList = new List<RankingReward>() } };
+        });
+        On<RankingRankerReq>((player, req) =>
+        {
+            var ranker = PlayerOf(req.AvatarId);
+            if (ranker == null)
+                return new RankingRankerAck { Result = RankingResult.BadRankingRef };
+            return new RankingRankerAck { Result = RankingResult.Success, Ranker = new RankingRanker { TownId = ranker.TownId, Gender = ranker.Gender, Outfit = ranker.Outfit } };
+        });
+        On<FameRankingRankerReq>((player, req) =>
+        {
+            var ranker = PlayerOf(req.AvatarId);
+            if (ranker == null)
+                return new FameRankingRankerAck { Result = RankingResult.BadRankingRef };
+            return new FameRankingRankerAck { Result = RankingResult.Success, Ranker = new FameRankingRanker { TownId = ranker.TownId, Gender = ranker.Gender, Outfit = ranker.Outfit } };
+        });
+        // No turn has ended yet (the results list none), so no reward waits to be collected.
+        On<RankingRewardCollectReq>((player, req) => new RankingRewardCollectAck { Result = RankingResult.BadRewardCollectState });
+
         // The rankings' past turns: none ended yet, so no result waits for its reward.
         On<RankingResultRecordReq>((player, req) => new RankingResultRecordAck { Result = RankingResult.Success, ResultRecordList = new List<RankingResultRecord>() });
 
@@ -407,6 +572,109 @@ public partial class GameServer
                 MoneyChangeList = Money(player, row.Coin),
                 LevelChangeList = Exp(player, row.Exp),
                 MainQuestChangeList = next != 0 ? new List<MainQuestChangeBase> { new MainQuestChangeBase { MainQuestChangeAdd = new MainQuestChangeAdd { MainQuestRef = next } } } : null,
+            };
+        });
+
+        // The main quest added is accepted (opened); each step of the opened quest is done by its own request: the NPC of
+        // a talk step talked to, the goods of an order step supplied (taken from the barn or the silo), a facility step's
+        // action counted up to its target. Once every step of the row is done it waits for its close.
+        On<MainQuestAcceptReq>((player, req) =>
+        {
+            var quest = player.Avatar.MainQuest;
+            if (quest == null || quest.MainQuestRef != req.MainQuestRef)
+                return new MainQuestAcceptAck { Result = MainQuestResult.BadMainQuestRef };
+            if (quest.State != MainQuestState.Add)
+                return new MainQuestAcceptAck { Result = MainQuestResult.BadMainQuestState };
+            quest.State = MainQuestState.Opened;
+            // The client counts a step's progress only from a change to a quest already opened: the opening first, then
+            // the goods held counted.
+            var changes = MainQuestChanged(quest);
+            CountMainQuestGoods(player, quest);
+            changes.AddRange(MainQuestChanged(quest));
+            return new MainQuestAcceptAck { Result = MainQuestResult.OK, MainQuestChangeList = changes };
+        });
+        On<MainQuestNpcTalkReq>((player, req) =>
+        {
+            var quest = OpenedMainQuest(player, req.MainQuestRef);
+            if (quest == null)
+                return new MainQuestNpcTalkAck { Result = MainQuestResult.BadMainQuestState };
+            int step = MainQuestStep(quest, MainQuestActionType.NpcTalk, i => MainQuestParam(quest, i, 3) == req.NpcRef);
+            if (step == 0)
+                return new MainQuestNpcTalkAck { Result = MainQuestResult.BadNpcRef };
+            MainQuestDone(quest, step, MainQuestParam(quest, step, 2));
+            return new MainQuestNpcTalkAck { Result = MainQuestResult.OK, MainQuestChangeList = MainQuestChanged(quest) };
+        });
+        On<MainQuestFixedNpcOrderSupplyReq>((player, req) =>
+        {
+            var quest = OpenedMainQuest(player, req.MainQuestRef);
+            if (quest == null)
+                return new MainQuestFixedNpcOrderSupplyAck { Result = MainQuestResult.BadMainQuestState };
+            int step = MainQuestStep(quest, MainQuestActionType.FixedNpcOrderSupply, i => Tables.Stuff[MainQuestParam(quest, i, 1)] != null);
+            if (step == 0)
+                return new MainQuestFixedNpcOrderSupplyAck { Result = MainQuestResult.BadParam };
+            int stuffRef = MainQuestParam(quest, step, 1), count = MainQuestParam(quest, step, 2);
+            bool silo = Tables.Stuff[stuffRef].Type == StuffType.Silo;
+            int held = silo ? player.Avatar.Silo.SiloItemList.Where(i => i.SiloItemRef == stuffRef).Sum(i => i.SiloItemCount)
+                : player.Avatar.Barn.BarnItemList.Where(i => i.BarnItemRef == stuffRef).Sum(i => i.BarnItemCount);
+            if (held < count)
+                return new MainQuestFixedNpcOrderSupplyAck { Result = MainQuestResult.UnderflowMaterial };
+            MainQuestDone(quest, step, count);
+            return new MainQuestFixedNpcOrderSupplyAck
+            {
+                Result = MainQuestResult.OK,
+                MainQuestChangeList = MainQuestChanged(quest),
+                SiloChangeList = silo ? new List<SiloChangeBase> { Seed(player, stuffRef, -count) } : null,
+                BarnChangeList = silo ? null : new List<BarnChangeBase> { Stuff(player, stuffRef, -count) },
+            };
+        });
+        On<MainQuestFacilityActionReq>((player, req) =>
+        {
+            var quest = OpenedMainQuest(player, req.MainQuestRef);
+            if (quest == null)
+                return new MainQuestFacilityActionAck { Result = MainQuestResult.BadMainQuestState };
+            int step = MainQuestStep(quest, MainQuestActionType.FacilityAction, i => true);
+            if (step == 0)
+                return new MainQuestFacilityActionAck { Result = MainQuestResult.BadParam };
+            int value = (step == 1 ? quest.Value1 : step == 2 ? quest.Value2 : quest.Value3) + 1;
+            if (value >= MainQuestParam(quest, step, 2))
+                MainQuestDone(quest, step, value);
+            else if (step == 1) quest.Value1 = value;
+            else if (step == 2) quest.Value2 = value;
+            else quest.Value3 = value;
+            return new MainQuestFacilityActionAck { Result = MainQuestResult.OK, MainQuestChangeList = MainQuestChanged(quest) };
+        });
+
+        // The side quest added is accepted (opened); one waiting for its close is closed: its row's coin and exp are paid,
+        // and the next side quest row for the player's level is added.
+        On<SideQuestAcceptReq>((player, req) =>
+        {
+            var quest = player.Avatar.SideQuest;
+            if (quest == null || quest.SideQuestRef != req.SideQuestRef)
+                return new SideQuestAcceptAck { Result = SideQuestResult.BadSideQuestRef };
+            if (quest.State != SideQuestState.Add)
+                return new SideQuestAcceptAck { Result = SideQuestResult.BadSideQuestState };
+            quest.State = SideQuestState.Opened;
+            return new SideQuestAcceptAck { Result = SideQuestResult.OK, SideQuestChangeList = new List<SideQuestChangeBase> { new SideQuestChangeBase {
+                SideQuestChangeState = new SideQuestChangeState { SideQuestRef = quest.SideQuestRef, State = quest.State, Value1 = quest.Value1, Cond1 = quest.Cond1 } } } };
+        });
+        On<SideQuestCloseReq>((player, req) =>
+        {
+            var quest = player.Avatar.SideQuest;
+            if (quest == null || quest.SideQuestRef != req.SideQuestRef)
+                return new SideQuestCloseAck { Result = SideQuestResult.BadSideQuestRef };
+            if (quest.State != SideQuestState.WaitForClose)
+                return new SideQuestCloseAck { Result = SideQuestResult.BadSideQuestState };
+            var row = Tables.SideQuest[req.SideQuestRef];
+            int level = player.Avatar.AvatarLevel.Level;
+            var next = Tables.SideQuest.Records.Values.Where(q => q.ID > row.ID && q.LevLimit <= level).OrderBy(q => q.ID).FirstOrDefault();
+            player.Avatar.SideQuest = next != null ? new QuavaRix.SideQuest { SideQuestRef = next.ID, State = SideQuestState.Add, AddAt = Now } : null;
+            return new SideQuestCloseAck
+            {
+                Result = SideQuestResult.OK,
+                MoneyChangeList = Money(player, row.Coin),
+                LevelChangeList = Exp(player, row.Exp),
+                SideQuestChangeList = next != null ? new List<SideQuestChangeBase> { new SideQuestChangeBase { SideQuestChangeAdd = new SideQuestChangeAdd {
+                    SideQuestRef = next.ID, AddAt = player.Avatar.SideQuest.AddAt } } } : null,
             };
         });
 

@@ -10,13 +10,17 @@ public partial class GameServer
     /// <summary>Each player's friends, by avatar id.</summary>
     readonly Dictionary<long, List<FriendPaperItem>> friends = new Dictionary<long, List<FriendPaperItem>>();
 
-    List<FriendPaperItem> FriendsOf(long avatarId)
+    /// <summary>A player's friends (by their ids: each is sent with the values kept for that friend).</summary>
+    public List<FriendPaperItem> FriendsOf(long avatarId)
     {
         List<FriendPaperItem> list;
         if (!friends.TryGetValue(avatarId, out list))
             friends[avatarId] = list = new List<FriendPaperItem>();
         return list;
     }
+
+    /// <summary>The rose tickets the rose shop sells and takes back (the client's RoseShopWidget and RoseExchangeWidget name them).</summary>
+    const int RedRoseBud = 7001, RedRose = 7002;
 
     /// <summary>What each letter says, by letter number (the town's bag holds only where it lies).</summary>
     readonly Dictionary<int, LetterDetail> letters = new Dictionary<int, LetterDetail>();
@@ -44,9 +48,21 @@ public partial class GameServer
         return new OneToOneChatChangeNoti { OneToOneChatChangeList = new List<OneToOneChatChangeBase> { change } };
     }
 
+    /// <summary>A friend's row as kept for that player now: its level, name, fame and last login.</summary>
     FriendPaperItem FriendItem(Player other)
     {
-        return new FriendPaperItem { AvatarId = other.AvatarId, TownId = other.TownId, Nickname = other.Nickname, LevelPoint = 1, Relation = AvatarRelation.Friend, LoginAt = Now };
+        return new FriendPaperItem { AvatarId = other.AvatarId, TownId = other.TownId, Nickname = other.Nickname, LevelPoint = other.Avatar.AvatarLevel.Level, Relation = AvatarRelation.Friend,
+            FameRef = other.Avatar.AvatarFame != null ? other.Avatar.AvatarFame.FameRef : 0, LoginAt = other.LoginAt };
+    }
+
+    FriendPaper Paper(short pageNo, IEnumerable<FriendPaperItem> items)
+    {
+        return new FriendPaper { PageNo = pageNo, ItemList = items.ToList(), ExpireAt = Now.AddMinutes(5) };
+    }
+
+    FriendRecommendation Recommendation(Player other)
+    {
+        return new FriendRecommendation { AvatarId = other.AvatarId, Nickname = other.Nickname, LevelPoint = other.Avatar.AvatarLevel.Level, LastLoginAt = other.LoginAt };
     }
 
     partial void RegisterSocial()
@@ -57,14 +73,64 @@ public partial class GameServer
             long townId;
             townOf.TryGetValue(current, out townId);
             PushToTown(townId, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { new ChatChangeBase { ChatChangeGroupMessage = new ChatChangeGroupMessage {
-                SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = 1, Message = req.Message } } } });
+                SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = player.Avatar.AvatarLevel.Level, Message = req.Message } } } });
             return new ChatGroupSendAck { Result = ChatResult.Success };
         });
         On<ChatChannelSendReq>((player, req) =>
         {
             PushToChannel(player.ChatChannel, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { new ChatChangeBase { ChatChangeChannelMessage = new ChatChangeChannelMessage {
-                ChannelRef = player.ChatChannel, SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = 1, Message = req.Message } } } });
+                ChannelRef = player.ChatChannel, SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = player.Avatar.AvatarLevel.Level, Message = req.Message } } } });
             return new ChatChannelSendAck { Result = ChatResult.Success, CanSendAt = Now.AddSeconds(int.Parse(Tables.Constant[QuavaRix.Blueprint.ConstantType.ChatChannelSendCoolTimeSec].Value)) };
+        });
+        // The chat channel switched (channel messages reach the player there from now on); the town's chat group opened or
+        // closed to visitors (and its visitors told); a megaphone message reaches everyone logged in, for a megaphone ticket
+        // (a special one for the constant's count of them, with the sender's look).
+        On<ChatChannelSwitchReq>((player, req) =>
+        {
+            if (Tables.ChatChannel[req.ChannelRef] == null)
+                return new ChatChannelSwitchAck { Result = (ChatResult)1 };
+            player.ChatChannel = (short)req.ChannelRef;
+            return new ChatChannelSwitchAck { Result = ChatResult.Success };
+        });
+        On<ChatGroupUpdateReq>((player, req) =>
+        {
+            player.Town.ChatGroupState = req.ChatGroupState;
+            PushToTown(player.TownId, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { new ChatChangeBase { ChatChangeGroupState = new ChatChangeGroupState { ChatGroupState = req.ChatGroupState } } } }, player.AvatarId);
+            return new ChatGroupUpdateAck { Result = ChatResult.Success };
+        });
+        On<ChatMegaphoneSendReq>((player, req) =>
+        {
+            var ticket = player.Avatar.TicketList.FirstOrDefault(t => t.Count > 0 && Tables.Ticket[t.TicketRef]?.Type == QuavaRix.Blueprint.TicketType.Megaphone);
+            if (ticket == null || string.IsNullOrEmpty(req.Message))
+                return new ChatMegaphoneSendAck { Result = (ChatResult)1 };
+            var change = new ChatChangeBase { ChatChangeMegaphoneMessage = new ChatChangeMegaphoneMessage { SenderId = player.AvatarId, LevelPoint = player.Avatar.AvatarLevel.Level,
+                Nickname = player.Nickname, Message = req.Message, ChannelRef = player.ChatChannel } };
+            foreach (var id in Players.Keys.ToList())
+                Push(id, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { change } });
+            return new ChatMegaphoneSendAck { Result = ChatResult.Success, TicketChangeList = new List<TicketChangeBase> { Ticket(player, ticket.TicketRef, -1) } };
+        });
+        On<ChatSpecialMegaphoneSendReq>((player, req) =>
+        {
+            int cost = int.Parse(Tables.Constant[QuavaRix.Blueprint.ConstantType.ChatSpecialMegaphoneCostTicketCount].Value);
+            var ticket = player.Avatar.TicketList.FirstOrDefault(t => t.Count >= cost && Tables.Ticket[t.TicketRef]?.Type == QuavaRix.Blueprint.TicketType.Megaphone);
+            if (ticket == null || string.IsNullOrEmpty(req.Message))
+                return new ChatSpecialMegaphoneSendAck { Result = (ChatResult)1 };
+            var o = player.Outfit;
+            var change = new ChatChangeBase { ChatChangeSpecialMegaphoneMessage = new ChatChangeSpecialMegaphoneMessage { SenderId = player.AvatarId, LevelPoint = player.Avatar.AvatarLevel.Level,
+                Nickname = player.Nickname, Message = req.Message, ChannelRef = player.ChatChannel, HairRef = o.HairRef, FaceRef = o.FaceRef, BodyRef = o.BodyRef,
+                HeadAccRef = o.HeadAccRef, BodyAccRef = o.BodyAccRef, HairColorRef = o.HairColorRef, SkinColorRef = o.SkinColorRef } };
+            foreach (var id in Players.Keys.ToList())
+                Push(id, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { change } });
+            return new ChatSpecialMegaphoneSendAck { Result = ChatResult.Success, TicketChangeList = new List<TicketChangeBase> { Ticket(player, ticket.TicketRef, -cost) } };
+        });
+        // The owner throws a letter of the town away.
+        On<LetterRemoveReq>((player, req) =>
+        {
+            var letter = player.Town.LetterList.FirstOrDefault(l => l.LetterNo == req.LetterNo);
+            if (letter == null)
+                return new LetterRemoveAck { Result = LetterResult.BadLetterNo };
+            player.Town.LetterList.Remove(letter);
+            return new LetterRemoveAck { Result = LetterResult.Success, LetterChangeList = new List<LetterChangeBase> { new LetterChangeBase { LetterChangeRemove = new LetterChangeRemove { LetterNo = letter.LetterNo } } } };
         });
         // Two mails in a new player's mailbox: one with coins, one with two kinds of items (the multi view).
         startingState.Add(p =>
@@ -158,7 +224,7 @@ public partial class GameServer
             if (stamp == null)
                 return new PackageAddAck { Result = PackageResult.UnderflowTicket };
             var package = new Package { PackageNo = ++nextPackageNo, Pos = req.Pos, State = PackageState.Unread, ItemState = PackageItemState.Uncollected, WillRemoveAt = Now.AddDays(3) };
-            packages[package.PackageNo] = new PackageDetail { SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = 1, TownId = player.TownId,
+            packages[package.PackageNo] = new PackageDetail { SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = player.Avatar.AvatarLevel.Level, TownId = player.TownId,
                 SendAt = Now, ItemRef = req.ItemRef, ItemCount = req.ItemCount, Text = req.Text ?? string.Empty };
             owner.Town.PackageList.Add(package);
             var add = new List<PackageChangeBase> { new PackageChangeBase { PackageChangeAdd = new PackageChangeAdd { NewPackage = package } } };
@@ -232,6 +298,30 @@ public partial class GameServer
                 PosyChangeList = new List<PosyChangeBase> { new PosyChangeBase { PosyChangeRemove = new PosyChangeRemove { PosyNo = posy.PosyNo } } },
                 TicketChangeList = new List<TicketChangeBase> { Ticket(player, detail.TicketRef, detail.TicketCount) } };
         });
+        // The rose shop: red rose buds bought for a row's crystals (as many as its TicketAmount); red roses exchanged for
+        // crystals, the TicketToCrystal row's crystals for each whole TicketAmount.
+        On<RoseTicketBuyReq>((player, req) =>
+        {
+            var row = Tables.RoseShop[req.RoseTicketShopRef];
+            if (row == null || row.Exchange != QuavaRix.Blueprint.RoseShopExchangeType.CrystalToTicket)
+                return new RoseTicketBuyAck { Result = PosyResult.BadRoseTicketShopRef };
+            if (player.Avatar.AvatarMoney.Crystal < row.Crystal)
+                return new RoseTicketBuyAck { Result = PosyResult.UnderflowCrystal };
+            return new RoseTicketBuyAck { Result = PosyResult.OK, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -row.Crystal) },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(player, RedRoseBud, row.TicketAmount) } };
+        });
+        On<RoseTicketSellReq>((player, req) =>
+        {
+            var row = Tables.RoseShop.Records.Values.FirstOrDefault(r => r.Exchange == QuavaRix.Blueprint.RoseShopExchangeType.TicketToCrystal);
+            if (row == null || row.TicketAmount <= 0)
+                return new RoseTicketSellAck { Result = PosyResult.BadRoseShopData };
+            if (req.TicketRef != RedRose)
+                return new RoseTicketSellAck { Result = PosyResult.BadTicketRef };
+            if (req.TicketCount <= 0 || req.TicketCount % row.TicketAmount != 0 || (player.Avatar.TicketList.FirstOrDefault(t => t.TicketRef == req.TicketRef)?.Count ?? 0) < req.TicketCount)
+                return new RoseTicketSellAck { Result = PosyResult.BadTicketCount };
+            return new RoseTicketSellAck { Result = PosyResult.OK, TicketChangeList = new List<TicketChangeBase> { Ticket(player, req.TicketRef, -req.TicketCount) },
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, req.TicketCount / row.TicketAmount * row.Crystal) } };
+        });
         // One-to-one chat: a proposal reaches the other player (unless it takes none), whose answer reaches the proposer;
         // an accepted chat relays each message to the partner, and its close tells the partner.
         On<OneToOneChatProposeReq>((player, req) =>
@@ -282,15 +372,37 @@ public partial class GameServer
             return new OneToOneChatCloseAck { Result = OneToOneChatResult.Success };
         });
         On<FriendPaperReq>((player, req) => new FriendPaperAck { Result = FriendResult.Success,
-            FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = new List<FriendPaperItem>(FriendsOf(player.AvatarId)), ExpireAt = Now.AddMinutes(5) } });
+            FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = FriendsOf(player.AvatarId).Select(f => FriendItem(Players[f.AvatarId])).ToList(), ExpireAt = Now.AddMinutes(5) } });
+        // The friend widget's other tabs, one page each of the players as kept now: the followers (who hold the player as a
+        // friend), the helpers (who supplied a box of the player's raft), the friends whose raft asks for help with a box,
+        // and those whose specialty makers ask for a hand (the stand-in keeps no such asks: an empty page).
+        On<FriendFollowerPaperReq>((player, req) => new FriendFollowerPaperAck { Result = FriendResult.Success, FollowerLastPageNo = 1,
+            FollowerPaper = Paper(req.PageNo, Players.Values.Where(p => FriendsOf(p.AvatarId).Any(f => f.AvatarId == player.AvatarId)).Select(p =>
+            {
+                var item = FriendItem(p);
+                item.Relation = FriendsOf(player.AvatarId).Any(f => f.AvatarId == p.AvatarId) ? AvatarRelation.Friend | AvatarRelation.Follower : AvatarRelation.Follower;
+                return item;
+            })) });
+        On<FriendHelperPaperReq>((player, req) => new FriendHelperPaperAck { Result = FriendResult.Success,
+            HelperPaper = Paper(req.PageNo, (player.Town.Raft?.Boxes ?? new List<RaftBox>()).Where(b => b.HelperId != 0).Select(b => b.HelperId).Distinct()
+                .Where(Players.ContainsKey).Select(id => FriendItem(Players[id]))) });
+        On<FriendSupplyHelpNeederPaperReq>((player, req) => new FriendSupplyHelpNeederPaperAck { Result = FriendResult.Success,
+            SupplyHelpNeederPaper = Paper(req.PageNo, FriendsOf(player.AvatarId).Select(f => Players[f.AvatarId])
+                .Where(p => p.Town.Raft?.Boxes != null && p.Town.Raft.Boxes.Any(b => b.HelpState == RaftBoxHelpState.NeedHelp)).Select(p =>
+                {
+                    var item = FriendItem(p);
+                    item.State = FriendState.RaftHelp;
+                    return item;
+                })) });
+        On<FriendHandHelpNeederPaperReq>((player, req) => new FriendHandHelpNeederPaperAck { Result = FriendResult.Success, HandHelpNeederPaper = Paper(req.PageNo, new FriendPaperItem[0]) });
         On<FriendRecommendationListReq>((player, req) => new FriendRecommendationListAck { Result = FriendResult.Success,
-            RecommendationList = Players.Values.Where(p => p != player).Select(p => new FriendRecommendation { AvatarId = p.AvatarId, Nickname = p.Nickname, LevelPoint = 1, LastLoginAt = Now }).ToList() });
+            RecommendationList = Players.Values.Where(p => p != player).Select(Recommendation).ToList() });
         On<FriendSearchReq>((player, req) =>
         {
             Player found;
             if (!Players.TryGetValue(req.AvatarId, out found))
                 return new FriendSearchAck { Result = FriendResult.BadFriendId };
-            return new FriendSearchAck { Result = FriendResult.Success, FindFriend = new FriendRecommendation { AvatarId = found.AvatarId, Nickname = found.Nickname, LevelPoint = 1, LastLoginAt = Now } };
+            return new FriendSearchAck { Result = FriendResult.Success, FindFriend = Recommendation(found) };
         });
         On<FriendAddReq>((player, req) =>
         {
