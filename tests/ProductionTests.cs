@@ -229,7 +229,7 @@ public class ProductionTests : IClassFixture<LoginServer>
     public void SpecialtyMakerIsLimitedToFriendsHelp()
     {
         // A maker at work (its product collected, the next one making): its widget's setting, sent on close.
-        var player = Enter(5117, "Picky", p => p.Town.SpecialtyMakerList[0].FinishAt = DateTime.Now.AddHours(1));
+        var player = Enter(5117, "Picky", p => p.Town.SpecialtyMakerList[0].FinishAt = server.Now.AddHours(1));
         var maker = ManagerBase<SpecialtyMakerManager>.Instance.FindController(player.Town.SpecialtyMakerList[0].SpecialtyMakerNo);
         Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(maker.GetGameObject()));
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget")));
@@ -249,7 +249,7 @@ public class ProductionTests : IClassFixture<LoginServer>
     /// <summary>A maker at work (its product not collected yet) opened, and its upgrade, short of that product.</summary>
     GameServer.Player OpenUpgradeShortOfTheProduct(long avatarId, string nickname, int crystals, out SpecialtyUpgradeWidget upgrade)
     {
-        var player = Enter(avatarId, nickname, p => { p.Town.SpecialtyMakerList[0].FinishAt = DateTime.Now.AddHours(1); p.Avatar.AvatarMoney.Crystal = crystals; });
+        var player = Enter(avatarId, nickname, p => { p.Town.SpecialtyMakerList[0].FinishAt = server.Now.AddHours(1); p.Avatar.AvatarMoney.Crystal = crystals; });
         var maker = ManagerBase<SpecialtyMakerManager>.Instance.FindController(player.Town.SpecialtyMakerList[0].SpecialtyMakerNo);
         Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(maker.GetGameObject()));
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget")));
@@ -394,7 +394,7 @@ public class ProductionTests : IClassFixture<LoginServer>
     {
         // A player who has built the laboratory.
         Enter(5114, "Chemist", p => p.Town.Laboratory = new QuavaRix.Laboratory { LaboratoryRef = BlueprintStorage.Instance.Tables.Laboratory.Records.Keys.Min(),
-            Pos = new QuavaRix.GrPos { X = 22, Y = 82 }, Direction = QuavaRix.Blueprint.Direction.South, State = QuavaRix.LaboratoryState.Normal, BuildAt = DateTime.Now.AddMinutes(-1) });
+            Pos = new QuavaRix.GrPos { X = 22, Y = 82 }, Direction = QuavaRix.Blueprint.Direction.South, State = QuavaRix.LaboratoryState.Normal, BuildAt = server.Now.AddMinutes(-1) });
         int tickets = Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Skill);
 
         // A tap on the laboratory opens the skills; their second tab is the ticket exchange.

@@ -445,7 +445,7 @@ public class SocialTests : IClassFixture<LoginServer>
         Town.Enter(server, 7195, "Quin");
 
         // A notice that the servers push shows its title and text in the player's language.
-        var notice = new RealTimeNotice { StartAt = System.DateTime.Now.AddMinutes(-1), EndAt = System.DateTime.Now.AddHours(1),
+        var notice = new RealTimeNotice { StartAt = server.Now.AddMinutes(-1), EndAt = server.Now.AddHours(1),
             Title = new System.Collections.Generic.Dictionary<string, string> { { GameConfig.GetLanguage(), "Maintenance" } },
             Content = new System.Collections.Generic.Dictionary<string, string> { { GameConfig.GetLanguage(), "The town closes at noon." } } };
         server.Push(7195, new RealTimeNoticeChangeNoti { RealTimeNoticeChangeList = new System.Collections.Generic.List<RealTimeNoticeChangeBase> {
