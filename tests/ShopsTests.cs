@@ -698,6 +698,26 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefID(7201) == 0 && Me.GetUnusedArtifactItemCount(9601) + Me.GetUnusedArtifactItemCount(9602) == sets + 1));
         Assert.Equal(1, player.Avatar.Artifact.ArtifactItemList.Where(a => a.ArtifactRef == 9601 || a.ArtifactRef == 9602).Sum(a => a.ItemCount));
         Assert.DoesNotContain(player.Avatar.TicketList, t => t.TicketRef == 7201);
+
+        // The reveal, over its stage (the UI camera off meanwhile), ends on the set given: one artifact, its count, in the arc.
+        Assert.True(Town.RunFrames(() => Widget<PropThemePickWidget>("Prop Theme Pick Widget") is PropThemePickWidget w
+            && w.transform.Find("Child/All/00") is Transform s && s.Find("Label").GetComponent<UILabel>().text == "1"
+            && w.transform.Find("Child/Buttons").gameObject.activeSelf));
+        var reveal = Widget<PropThemePickWidget>("Prop Theme Pick Widget");
+        var slot = reveal.transform.Find("Child/All/00");
+        Assert.Equal(1, slot.parent.childCount);
+        Assert.True(slot.Find("Artifact").gameObject.activeSelf && !slot.Find("Specialty").gameObject.activeSelf);
+        Assert.False(WidgetManager.Instance.GetCamera().gameObject.activeSelf);
+        Assert.False(reveal.transform.Find("Child/Buttons/1").gameObject.activeSelf || reveal.transform.Find("Child/Buttons/2").gameObject.activeSelf);
+
+        // A second after every set is shown (and no ticket left for another pick), the player's tap closes it: the stage
+        // gone, the store again.
+        float shown = Time.time;
+        Assert.True(Town.RunFrames(() => Time.time > shown + 1.1f));
+        EventDelegate.Execute(reveal.transform.Find("Child/Touch").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => !reveal.gameObject.activeSelf && UnityEngine.Object.FindObjectOfType<PropStoreThemePick>() == null));
+        Assert.True(WidgetManager.Instance.GetCamera().gameObject.activeSelf);
+        Assert.True(store.gameObject.activeInHierarchy);
     }
 
     [Fact]

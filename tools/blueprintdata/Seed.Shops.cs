@@ -63,6 +63,9 @@ static partial class Program
         // The sets a pick draws from (its group's, by ratio): a bench or a lamp.
         t.ThemeShopPickSet.Records[9621] = new ThemeShopPickSet { ID = 9621, Group = 1, Ratio = 60, RewardType = ThemeShopItemType.Artifact, RewardID = 9601, RewardQtyMin = 1, RewardQtyMax = 1 };
         t.ThemeShopPickSet.Records[9622] = new ThemeShopPickSet { ID = 9622, Group = 1, Ratio = 40, RewardType = ThemeShopItemType.Artifact, RewardID = 9602, RewardQtyMin = 1, RewardQtyMax = 1 };
+        // The outfits of the picker on the reveal's stage (GachaB01_SceneCamera), by the pick's grade 1-3.
+        foreach (var (id, name) in new (int, string)[] { (10006, "Body_ThemePick01"), (10007, "Body_ThemePick02"), (10008, "Body_ThemePick03") })
+            t.Equipment.Records[id] = new Equipment { ID = id, Name = name, Socket = Socket.Body, Gender = Gender.Both, Grade = EquipmentGrade.C, LevLimit = 1, BundleNumber = -1 };
         foreach (var (id, exterior, type, coin, name) in new (int, string, ArtifactType, int, string)[] {
             (9601, "Prop_Bench", ArtifactType.Prop, 100, "Bench"), (9602, "Prop_Lamp", ArtifactType.Prop, 200, "Lamp"), (9603, "Prop_Bench", ArtifactType.NamePlate, 50, "Name Plate") })
         {
