@@ -58,14 +58,23 @@ public class BoatsTests : IClassFixture<LoginServer>
         // The first boat's two boxes are shipped: the goods leave the barn and the boat sails off, back with its rewards.
         Ship(widget, first, 1);
         Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].BoxState == BoatBoxState.Closed));
-        // A shipped box tells when the boat delivers (at once here).
+        // A shipped box tells when the boat delivers (its trading time).
         first.OnClickCell(first.transform.Find("Exist/Boat-Send/ItemGrid/1").gameObject);
         Assert.True(Town.RunFrames(() => Widgets.GetWidget<TooltipMessage>("Tooltip Message") is TooltipMessage t && t.IsExpanded()));
-        Assert.Equal("Delivers in 0 minutes", Widgets.GetWidget<TooltipMessage>("Tooltip Message").transform.Find("Child/Message").GetComponent<UILabel>().text);
+        Assert.Equal("Delivers in 30 minutes", Widgets.GetWidget<TooltipMessage>("Tooltip Message").transform.Find("Child/Message").GetComponent<UILabel>().text);
         Ship(widget, first, 2);
         Assert.True(Town.RunFrames(() => Boats[1].BoatState == BoatState.SupplyDone && first.transform.Find("Exist/Boat-Receive").gameObject.activeInHierarchy));
         Assert.Equal(5 - 2, Me.StuffStorage.FindItemByRefID(29101));
         Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
+
+        // Under way: the countdown runs, and calling the boat back now takes the crystals of its time left (up to 30
+        // minutes: 5).
+        var skip = first.transform.Find("RemainTime/Button-Skip");
+        Assert.True(Town.RunFrames(() => skip.gameObject.activeInHierarchy && skip.Find("Qty").GetComponent<UILabel>().text == "5"));
+        int crystals = Me.Money.Crystal;
+        EventDelegate.Execute(skip.GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => Boats[1].RewardAt <= NetworkManager.Instance.Now && Me.Money.Crystal == crystals - 5));
+        Assert.True(Town.RunFrames(() => !first.transform.Find("RemainTime").gameObject.activeSelf));
 
         // Back at the pot, the player opens the boats again: the first one waits with its rewards (those that boats bring
         // are listed too), which go to the barn; the boat comes back with new boxes.

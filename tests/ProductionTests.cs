@@ -74,6 +74,13 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.Equal(seeds - 2, Me.SeedStorage.FindItemByRefID(1101));
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
 
+        // The crops grow for their cool time: not ready before it is up, grown when the player comes back after it.
+        Assert.False(plots.Any(p => Farm(p).GetData().CanHavest()));
+        Assert.NotEqual(ActionState.Active, new FarmActionHarvestCrop().UpdateTarget(new InputTarget { target = plots[0], identity = plots[0].GetComponent<Identity>() }));
+        ComeBackAfter(player, TimeSpan.FromMinutes(BlueprintStorage.Instance.Tables.Crop[1101].CoolTime));
+        plots = Plot(player);
+        Assert.True(plots.All(p => Farm(p).GetData().CanHavest()));
+
         // The grown crops, dragged over from the harvest action, go to the silo.
         var harvest = new FarmActionHarvestCrop();
         Assert.Equal(ActionState.Active, harvest.UpdateTarget(new InputTarget { target = plots[0], identity = plots[0].GetComponent<Identity>() }));
@@ -104,6 +111,8 @@ public class ProductionTests : IClassFixture<LoginServer>
         var plots = Plot(player);
         Plant(plots, 1101);
         Assert.True(Town.RunFrames(() => plots.All(p => Farm(p).GetData().HasCrop()) && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        ComeBackAfter(player, TimeSpan.FromMinutes(BlueprintStorage.Instance.Tables.Crop[1101].CoolTime));
+        plots = Plot(player);
 
         var harvest = new FarmActionHarvestCrop();
         harvest.UpdateTarget(new InputTarget { target = plots[0], identity = plots[0].GetComponent<Identity>() });
@@ -112,6 +121,35 @@ public class ProductionTests : IClassFixture<LoginServer>
         harvest.DragRelease(null);
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Storage Full Widget")));
         Assert.True(plots.All(p => Farm(p).GetData().HasCrop()));
+    }
+
+    [Fact]
+    public void FarmCropIsFinishedNowForItsCrystals()
+    {
+        var player = Enter(5112, "Hasty");
+        var plots = Plot(player);
+        Plant(plots, 1101);
+        Assert.True(Town.RunFrames(() => plots.All(p => Farm(p).GetData().HasCrop()) && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        int crystals = Me.Money.Crystal;
+
+        // A tap on a growing plot shows the crop's time left and the crystals that finish it now (up to 5 minutes: 2).
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(plots[0]));
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Crop Info Widget")));
+        var info = ManagerBase<WidgetManager>.Instance.GetWidget<CropInfoWidget>("Crop Info Widget");
+        Assert.True(Town.RunFrames(() => info.IsExpanded() && info.crystalCount.text == "2"));
+        EventDelegate.Execute(info.transform.Find("Child/Button").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => Farm(plots[0]).GetData().CanHavest() && Me.Money.Crystal == crystals - 2));
+        Assert.Equal(crystals - 2, player.Avatar.AvatarMoney.Crystal);
+        Assert.False(Farm(plots[1]).GetData().CanHavest());
+
+        // With too few crystals, the crystal shop opens and the crop grows on.
+        player.Avatar.AvatarMoney.Crystal = 1;
+        Assert.True(Town.RunFrames(() => !Farm(plots[1]).Locked && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(plots[1]));
+        Assert.True(Town.RunFrames(() => info.IsExpanded() && info.crystalCount.text == "2"));
+        EventDelegate.Execute(info.transform.Find("Child/Button").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Diamond Shop Widget")));
+        Assert.False(Farm(plots[1]).GetData().CanHavest());
     }
 
     [Fact]
@@ -177,7 +215,8 @@ public class ProductionTests : IClassFixture<LoginServer>
         feed.DragStart();
         DragOver(animals.Select(a => a.GetGameObject()).ToArray());
         feed.DragRelease(null);
-        Assert.True(Town.RunFrames(() => animals.All(a => a.GetData().HasProduct() && !a.Locked)));
+        // Fed, they make their products (in their time, not at once).
+        Assert.True(Town.RunFrames(() => animals.All(a => !a.GetData().IsHungry() && !a.GetData().HasProduct() && !a.Locked)));
         Assert.Equal(feedBefore - 2, Me.StuffStorage.FindItemByRefID(feedRef));
     }
 
@@ -486,6 +525,14 @@ public class ProductionTests : IClassFixture<LoginServer>
     }
 
     GameObject[] Plot(GameServer.Player player) { return Plots(player, 2); }
+
+    /// <summary>Time passes on the stand-in's clock while the player is away; the player logs in again.</summary>
+    void ComeBackAfter(GameServer.Player player, TimeSpan span)
+    {
+        server.Advance(span);
+        Town.Login(player.AvatarId);
+        Town.Ready();
+    }
 
     static FarmController Farm(GameObject plot)
     {

@@ -16,6 +16,21 @@ using DwellerMission = QuavaRix.DwellerMission;
 public partial class GameServer
 {
     /// <summary>Coin, crystal and heart added to the player's money (those not zero), as the change list of an ack.</summary>
+    /// <summary>A raft's waiting or playing minutes: the constant's row.</summary>
+    int RaftMinutes(QuavaRix.Blueprint.ConstantType type)
+    {
+        return int.Parse(Tables.Constant[type].Value);
+    }
+
+    /// <summary>The waiting raft opened: it plays until its playing time is up.</summary>
+    List<RaftChangeBase> OpenRaft(QuavaRix.Raft raft)
+    {
+        raft.State = QuavaRix.RaftState.Playing;
+        raft.WillOpenAt = Now;
+        raft.WillCloseAt = Now.AddMinutes(RaftMinutes(QuavaRix.Blueprint.ConstantType.RaftPlayingTimeMinute));
+        return new List<RaftChangeBase> { new RaftChangeBase { RaftChangeState = new RaftChangeState { RaftState = raft.State, WillOpenAt = raft.WillOpenAt, WillCloseAt = raft.WillCloseAt } } };
+    }
+
     List<AvatarMoneyChangeBase> Money(Player player, int coin, int crystal = 0, int heart = 0)
     {
         var changes = new List<AvatarMoneyChangeBase>();
@@ -68,22 +83,22 @@ public partial class GameServer
             Stuff(player, 29102, 5);
 
             // The raft of the first order, waiting to open; no boat yet.
-            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = Tables.RaftOrder.Records.Keys.Min(), State = QuavaRix.RaftState.Waiting, WillOpenAt = DateTime.Now.AddHours(1),
+            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = Tables.RaftOrder.Records.Keys.Min(), State = QuavaRix.RaftState.Waiting, WillOpenAt = Now.AddMinutes(RaftMinutes(QuavaRix.Blueprint.ConstantType.RaftWaitingTimeMinute)),
                 Columns = new List<RaftColumn>(), Boxes = new List<RaftBox>() };
             player.Town.BoatList = new List<QuavaRix.Boat>();
 
             // This month's attendance (the server's own event, no table): two days, the first one to attend.
-            player.Avatar.AttendanceBasic = new AttendanceBasic { Month = (short)DateTime.Now.Month, EventCategory = 1, EventSort = 1,
+            player.Avatar.AttendanceBasic = new AttendanceBasic { Month = (short)Now.Month, EventCategory = 1, EventSort = 1,
                 DayList = new List<AttendanceDay> { new AttendanceDay { DayNo = 1, Coin = 100 }, new AttendanceDay { DayNo = 2, Crystal = 5 } } };
             player.Avatar.AvatarAttendanceBasic = new AvatarAttendanceBasic { LastAttendDayNo = 0, CanAttendDayNo = 1 };
 
             // The first main quest done and waiting for its reward; the first side quest opened.
             player.Avatar.MainQuest = new QuavaRix.MainQuest { MainQuestRef = Tables.MainQuest.Records.Keys.Min(), State = MainQuestState.WaitForClose, Cond1 = true, Value1 = 1 };
-            player.Avatar.SideQuest = new QuavaRix.SideQuest { SideQuestRef = Tables.SideQuest.Records.Keys.Min(), State = SideQuestState.Opened, AddAt = DateTime.Now };
+            player.Avatar.SideQuest = new QuavaRix.SideQuest { SideQuestRef = Tables.SideQuest.Records.Keys.Min(), State = SideQuestState.Opened, AddAt = Now };
 
             // Two banner events running now (the server's own, no table).
             player.Avatar.BannerEventList = Enumerable.Range(1, 2).Select(i => new QuavaRix.BannerEvent { BannerEventRef = i, EventCategory = 1, EventSort = (short)i,
-                StartAt = DateTime.Now.AddDays(-1), EndAt = DateTime.Now.AddDays(30), Title = "Banner " + i, ImageUrl = string.Empty, LinkUrl = string.Empty }).ToList();
+                StartAt = Now.AddDays(-1), EndAt = Now.AddDays(30), Title = "Banner " + i, ImageUrl = string.Empty, LinkUrl = string.Empty }).ToList();
         });
 
         // The raft's order: a column for each of the raft's goods (two of the first, three of the second), and a box
@@ -103,7 +118,7 @@ public partial class GameServer
         {
             var orders = Tables.RaftOrder.Records.Keys.OrderBy(k => k).ToList();
             int next = orders.FirstOrDefault(k => k > player.Town.Raft.RaftOrderRef, orders[0]);
-            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = next, State = QuavaRix.RaftState.Waiting, WillOpenAt = DateTime.Now.AddHours(1) };
+            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = next, State = QuavaRix.RaftState.Waiting, WillOpenAt = Now.AddMinutes(RaftMinutes(QuavaRix.Blueprint.ConstantType.RaftWaitingTimeMinute)) };
             fillRaft(player.Town.Raft);
             return new RaftCloseAck
             {
@@ -138,7 +153,7 @@ public partial class GameServer
             var level = player.Avatar.AvatarLevel.Level;
             var row = Tables.TimeOrder.Records.Values.First(o => o.MinLevel <= level && level <= o.MaxLevel);
             var goods = Tables.Stuff.Records.Values.Where(st => st.TimeOrder).OrderBy(st => st.ID).Take(2).ToList();
-            player.Avatar.TimeOrder = new QuavaRix.TimeOrder { TimeOrderRef = row.ID, TimeOrderState = TimeOrderState.Added, ExpireAt = DateTime.Now.AddDays(1),
+            player.Avatar.TimeOrder = new QuavaRix.TimeOrder { TimeOrderRef = row.ID, TimeOrderState = TimeOrderState.Added, ExpireAt = Now.AddDays(1),
                 BoxList = Enumerable.Range(0, 3).Select(i => new TimeOrderBox { BoxNo = (short)(i + 1), BoxState = TimeOrderBoxState.Opened, ItemRef = goods[i % goods.Count].ID, ItemCount = (short)(i + 2) }).ToList() };
             return new TimeOrderAddAck { Result = TimeOrderResult.OK,
                 TimeOrderChangeList = new List<TimeOrderChangeBase> { new TimeOrderChangeBase { TimeOrderChangeAdd = new TimeOrderChangeAdd { NewTimeOrder = player.Avatar.TimeOrder } } } };
@@ -173,7 +188,7 @@ public partial class GameServer
         On<DwellerAddReq>((player, req) =>
         {
             var row = Tables.Dweller[req.DwellerRef];
-            var dweller = new Dweller { DwellerGroupRef = row.GroupID, DwellerRef = row.ID, ActionState = DwellerActionState.Idle, ActionRewardStartAt = DateTime.Now };
+            var dweller = new Dweller { DwellerGroupRef = row.GroupID, DwellerRef = row.ID, ActionState = DwellerActionState.Idle, ActionRewardStartAt = Now };
             player.Town.DwellerInfo.DwellerList.Add(dweller);
             // Its missions (the row's) are added open, each box owing its count.
             var missions = new[] { row.MissionID1, row.MissionID2, row.MissionID3 }.Where(id => id != 0).Select(id =>
@@ -203,7 +218,7 @@ public partial class GameServer
         // rewards' table) ready at once.
         On<DwellerOrderSupplyReq>((player, req) =>
         {
-            var order = new QuavaRix.DwellerOrder { DwellerGroupRef = req.DwellerGroupRef, RewardAt = DateTime.Now, RewardList = Tables.DwellerOrderReward.Records.Keys.OrderBy(id => id).ToList() };
+            var order = new QuavaRix.DwellerOrder { DwellerGroupRef = req.DwellerGroupRef, RewardAt = Now, RewardList = Tables.DwellerOrderReward.Records.Keys.OrderBy(id => id).ToList() };
             player.Town.DwellerOrderList.RemoveAll(o => o.DwellerGroupRef == req.DwellerGroupRef);
             player.Town.DwellerOrderList.Add(order);
             return new DwellerOrderSupplyAck
@@ -253,18 +268,44 @@ public partial class GameServer
         });
 
         // The raft opened now: its crystal is paid and it plays.
+        // (The time left to its opening, paid in the crystals of the time-cost rows.)
         On<RaftOpenNowReq>((player, req) =>
         {
             var raft = player.Town.Raft;
-            raft.State = QuavaRix.RaftState.Playing;
-            raft.WillOpenAt = DateTime.Now;
-            raft.WillCloseAt = DateTime.Now.AddHours(8);
-            return new RaftOpenNowAck
-            {
-                Result = RaftResult.Success,
-                RaftChangeList = new List<RaftChangeBase> { new RaftChangeBase { RaftChangeState = new RaftChangeState { RaftState = raft.State, WillOpenAt = raft.WillOpenAt, WillCloseAt = raft.WillCloseAt } } },
-                MoneyChangeList = Money(player, 0, -req.CostCrystal),
-            };
+            if (raft.State != QuavaRix.RaftState.Waiting)
+                return new RaftOpenNowAck { Result = RaftResult.BadRaftState };
+            int cost = SkipCost(raft.WillOpenAt, r => r.ProductionTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new RaftOpenNowAck { Result = RaftResult.UnderflowCrystal };
+            return new RaftOpenNowAck { Result = RaftResult.Success, RaftChangeList = OpenRaft(raft), MoneyChangeList = Money(player, 0, -cost) };
+        });
+
+        // The raft opened once its waiting time is up: it plays for the constant RaftPlayingTimeMinute.
+        On<RaftOpenReq>((player, req) =>
+        {
+            var raft = player.Town.Raft;
+            if (raft.State != QuavaRix.RaftState.Waiting || raft.WillOpenAt > Now)
+                return new RaftOpenAck { Result = RaftResult.BadRaftState };
+            return new RaftOpenAck { Result = RaftResult.Success, RaftChangeList = OpenRaft(raft) };
+        });
+
+        // A time order whose boxes are all closed: its fame is paid and it is closed.
+        On<TimeOrderCloseReq>((player, req) =>
+        {
+            var order = player.Avatar.TimeOrder;
+            if (order == null || order.TimeOrderRef != req.TimeOrderRef || order.TimeOrderState != TimeOrderState.Accepted)
+                return new TimeOrderCloseAck { Result = TimeOrderResult.BadTimeOrderState };
+            if (order.ExpireAt < Now)
+                return new TimeOrderCloseAck { Result = TimeOrderResult.AlreadyExpired };
+            if (order.BoxList.Any(b => b.BoxState != TimeOrderBoxState.Closed))
+                return new TimeOrderCloseAck { Result = TimeOrderResult.AllBoxNotClosed };
+            order.TimeOrderState = TimeOrderState.Closed;
+            int fame = Tables.TimeOrder[order.TimeOrderRef].Fame;
+            player.Avatar.AvatarFame ??= new AvatarFame();
+            player.Avatar.AvatarFame.FamePoint += fame;
+            return new TimeOrderCloseAck { Result = TimeOrderResult.OK,
+                FameChangeList = new List<FameChangeBase> { new FameChangeBase { FameChangePoint = new FameChangePoint { NewFamePoint = (int)player.Avatar.AvatarFame.FamePoint, DeltaFamePoint = fame } } },
+                TimeOrderChangeList = new List<TimeOrderChangeBase> { new TimeOrderChangeBase { TimeOrderChangeState = new TimeOrderChangeState { TimeOrderRef = order.TimeOrderRef, State = order.TimeOrderState, ExpireAt = order.ExpireAt } } } };
         });
 
         // A boat bought: its row's coin is paid and the boat starts supplying, a box for each of the boats' goods.
@@ -272,7 +313,7 @@ public partial class GameServer
         {
             var row = Tables.Boat[req.BoatRef];
             var goods = Tables.Stuff.Records.Values.Where(st => st.BoatOrder).OrderBy(st => st.ID).Take(2).ToList();
-            var boat = new QuavaRix.Boat { BoatRef = req.BoatRef, BoatState = BoatState.Supplying, RewardAt = DateTime.Now,
+            var boat = new QuavaRix.Boat { BoatRef = req.BoatRef, BoatState = BoatState.Supplying, RewardAt = Now, RewardCoolTime = BoatTradingMinutes,
                 BoxList = goods.Select((st, i) => new BoatBox { BoxNo = (short)(i + 1), BoxState = BoatBoxState.Opened, ItemRef = st.ID, ItemCount = (short)(i + 2), HelpState = BoatBoxHelpState.None }).ToList() };
             player.Town.BoatList.Add(boat);
             return new BoatAddAck
@@ -290,7 +331,7 @@ public partial class GameServer
             return new FameRankingRecordAck
             {
                 Result = RankingResult.Success,
-                FameRanking = new FameRanking { TurnId = 1, TurnCloseAt = DateTime.Now.AddDays(7), ExpireAt = DateTime.Now.AddDays(7), RecordList = new List<FameRankingRecord> { me }, MyRecord = me,
+                FameRanking = new FameRanking { TurnId = 1, TurnCloseAt = Now.AddDays(7), ExpireAt = Now.AddDays(7), RecordList = new List<FameRankingRecord> { me }, MyRecord = me,
                     TopRanker = new FameRankingRanker { Gender = player.Gender, Outfit = player.Outfit, TownId = player.AvatarId } },
             };
         });

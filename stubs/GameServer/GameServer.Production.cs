@@ -40,31 +40,31 @@ public partial class GameServer
                 Stuff(p, animal.Feed, 2);
             if (animal != null)
                 p.Town.RanchList = new List<Ranch> { new Ranch { RanchNo = 1, RanchRef = ranch.ID, Pos = new GrPos { X = 70, Y = 70 }, Direction = Blueprint.Direction.South,
-                    State = RanchState.Normal, BuildAt = DateTime.Now.AddSeconds(-1), LivestockList = Enumerable.Range(1, 2).Select(n =>
-                        new Livestock { LivestockNo = (short)n, LivestockRef = animal.ID, RanchNo = 1, ProduceAt = DateTime.Now.AddSeconds(-1) }).ToList() } };
+                    State = RanchState.Normal, BuildAt = Now.AddSeconds(-1), LivestockList = Enumerable.Range(1, 2).Select(n =>
+                        new Livestock { LivestockNo = (short)n, LivestockRef = animal.ID, RanchNo = 1, ProduceAt = Now.AddSeconds(-1) }).ToList() } };
             // Two fruit trees, their fruit ready to pick.
             p.Town.TreeList = Tables.Tree.Records.Values.OrderBy(t => t.ID).Take(2).Select((t, i) => new Tree { TreeNo = i + 1, TreeRef = t.ID,
-                Pos = new GrPos { X = (short)(80 + i * 3), Y = 60 }, State = TreeState.Growing, FruitAt = DateTime.Now.AddSeconds(-1), RemainCount = t.QuantityMax }).ToList();
+                Pos = new GrPos { X = (short)(80 + i * 3), Y = 60 }, State = TreeState.Growing, FruitAt = Now.AddSeconds(-1), RemainCount = t.QuantityMax }).ToList();
             // Two facilities, built.
             p.Town.FacilityList = Tables.Facility.Records.Values.OrderBy(f => f.ID).Take(2).Select((f, i) => new Facility { FacilityNo = i + 1, FacilityRef = f.ID,
-                Pos = new GrPos { X = (short)(33 + i * 3), Y = 82 }, Direction = Blueprint.Direction.South, State = FacilityState.Normal, BuildAt = DateTime.Now.AddSeconds(-1) }).ToList();
+                Pos = new GrPos { X = (short)(33 + i * 3), Y = 82 }, Direction = Blueprint.Direction.South, State = FacilityState.Normal, BuildAt = Now.AddSeconds(-1) }).ToList();
             // Two specialty makers of the first grade of two groups, their products made.
             p.Town.SpecialtyMakerList = Tables.Specialty.Records.Values.Where(s => s.Grade == 1).OrderBy(s => s.ID).Take(2).Select((s, i) => new SpecialtyMaker { SpecialtyMakerNo = i + 1,
-                SpecialtyRef = s.ID, Pos = new GrPos { X = (short)(27 + i * 3), Y = 82 }, Direction = Blueprint.Direction.South, FinishAt = DateTime.Now.AddSeconds(-1),
+                SpecialtyRef = s.ID, Pos = new GrPos { X = (short)(27 + i * 3), Y = 82 }, Direction = Blueprint.Direction.South, FinishAt = Now.AddSeconds(-1),
                 HanderTarget = SpecialtyMakerHanderTargetType.Any, ProductRef = s.Stuff.ItemRef, ProductCount = s.Stuff.Count }).ToList();
         });
 
-        // A picked tree gives its fruit to the silo and bears again at once (no timers to wait out), until its last
-        // bearing; then it is dead.
+        // A picked tree gives its fruit to the silo and bears again once its row's cool time (minutes) is up, until
+        // its last bearing; then it is dead.
         On<TreeFruitCollectReq>((player, req) =>
         {
             var ack = new TreeFruitCollectAck { Result = TreeResult.Success, TreeChangeList = new List<TreeChangeBase>(), SiloChangeList = new List<SiloChangeBase>() };
-            foreach (var tree in player.Town.TreeList.Where(t => req.TreeNoList.Contains(t.TreeNo) && t.State == TreeState.Growing))
+            foreach (var tree in player.Town.TreeList.Where(t => req.TreeNoList.Contains(t.TreeNo) && t.State == TreeState.Growing && t.FruitAt <= Now))
             {
                 var row = Tables.Tree[tree.TreeRef];
                 ack.SiloChangeList.Add(Seed(player, row.FruitID, row.Quantity));
                 tree.RemainCount--;
-                tree.FruitAt = DateTime.Now.AddSeconds(-1);
+                tree.FruitAt = Now.AddMinutes(row.CoolTime);
                 if (tree.RemainCount <= 0)
                     tree.State = TreeState.Dead;
                 ack.TreeChangeList.Add(new TreeChangeBase { TreeChangeState = new TreeChangeState { TreeNo = tree.TreeNo, State = tree.State, FruitAt = tree.FruitAt, RemainCount = tree.RemainCount } });
@@ -78,7 +78,7 @@ public partial class GameServer
             var maker = player.Town.SpecialtyMakerList.First(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
             var row = Tables.Specialty[maker.SpecialtyRef];
             var ack = new SpecialtyMakerCollectAck { Result = SpecialtyResult.OK, BarnChangeList = new List<BarnChangeBase> { Stuff(player, row.Stuff.ItemRef, row.Stuff.Count) } };
-            maker.FinishAt = DateTime.Now.AddMinutes(row.ProcessTime);
+            maker.FinishAt = Now.AddMinutes(row.ProcessTime);
             maker.ProductRef = row.Stuff.ItemRef;
             maker.ProductCount = row.Stuff.Count;
             ack.SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase { SpecialtyMakerChangeState = new SpecialtyMakerChangeState {
@@ -108,14 +108,14 @@ public partial class GameServer
             return ack;
         });
 
-        // Fed livestock have their product ready at once (no timers to wait out); collected ones are hungry again.
+        // Fed livestock have their product ready once LivestockProduceMinutes are up; collected ones are hungry again.
         On<LivestockFeedPutReq>((player, req) =>
         {
             var ack = new LivestockFeedPutAck { Result = LivestockResult.Ok, BarnChangeList = new List<BarnChangeBase>(), LivestockChangeList = new List<LivestockChangeBase>() };
             foreach (var livestock in Livestock(player, req.RanchLiveStockList))
             {
                 ack.BarnChangeList.Add(Stuff(player, Tables.Livestock[livestock.LivestockRef].Feed, -1));
-                livestock.ProduceAt = DateTime.Now.AddSeconds(-1);
+                livestock.ProduceAt = Now.AddMinutes(LivestockProduceMinutes);
                 ack.LivestockChangeList.Add(LivestockState(livestock));
             }
             return ack;
@@ -123,7 +123,7 @@ public partial class GameServer
         On<LivestockProductCollectReq>((player, req) =>
         {
             var ack = new LivestockProductCollectAck { Result = LivestockResult.Ok, BarnChangeList = new List<BarnChangeBase>(), LivestockChangeList = new List<LivestockChangeBase>() };
-            foreach (var livestock in Livestock(player, req.RanchLiveStockList).Where(l => l.ProduceAt != DateTime.MinValue))
+            foreach (var livestock in Livestock(player, req.RanchLiveStockList).Where(l => l.ProduceAt != DateTime.MinValue && l.ProduceAt <= Now))
             {
                 var product = Tables.Livestock[livestock.LivestockRef].Product;
                 ack.BarnChangeList.Add(Stuff(player, product.ItemRef, product.Count));
@@ -145,7 +145,7 @@ public partial class GameServer
         On<FarmCropCollectReq>((player, req) =>
         {
             var ack = new FarmCropCollectAck { Result = FarmResult.Success, FarmChangeList = new List<FarmChangeBase>(), SiloChangeList = new List<SiloChangeBase>() };
-            foreach (var farm in player.Town.FarmList.Where(f => req.FarmNoList.Contains(f.FarmNo) && f.CropRef != 0))
+            foreach (var farm in player.Town.FarmList.Where(f => req.FarmNoList.Contains(f.FarmNo) && f.CropRef != 0 && f.GrowAt <= Now))
             {
                 var crop = Tables.Crop[farm.CropRef];
                 ack.SiloChangeList.Add(Seed(player, farm.CropRef, crop != null ? crop.FruitQty : 1));
@@ -208,7 +208,9 @@ public partial class GameServer
                 }
             if (factory.ProductList == null)
                 factory.ProductList = new List<FactoryProduct>();
-            var product = new FactoryProduct { ProductNo = factory.ProductList.Select(x => x.ProductNo).DefaultIfEmpty(0).Max() + 1, ItemRef = req.ItemRef, FinishAt = DateTime.Now, State = Making };
+            // Made after the products before it, in the recipe's process time (seconds).
+            var start = factory.ProductList.Select(x => x.FinishAt).Where(at => at > Now).DefaultIfEmpty(Now).Max();
+            var product = new FactoryProduct { ProductNo = factory.ProductList.Select(x => x.ProductNo).DefaultIfEmpty(0).Max() + 1, ItemRef = req.ItemRef, FinishAt = start.AddSeconds(recipe.ProcessTime), State = Making };
             factory.ProductList.Add(product);
             ack.ProductNo = product.ProductNo;
             ack.Count = (short)factory.ProductList.Count;
@@ -220,7 +222,7 @@ public partial class GameServer
         {
             var factory = player.Town.FactoryList.First(f => f.FactoryNo == req.FactoryNo);
             var ack = new FactoryProductCollectAck { Result = FactoryResult.Success, BarnChangeList = new List<BarnChangeBase>(), SiloChangeList = new List<SiloChangeBase>() };
-            foreach (var product in factory.ProductList.Where(x => req.ProductNoList.Contains(x.ProductNo)).ToList())
+            foreach (var product in factory.ProductList.Where(x => req.ProductNoList.Contains(x.ProductNo) && x.FinishAt <= Now).ToList())
             {
                 var recipe = Tables.FactoryRecipe[product.ItemRef];
                 int qty = recipe != null && recipe.Quantity > 0 ? recipe.Quantity : 1;
@@ -230,6 +232,95 @@ public partial class GameServer
             }
             return ack;
         });
+
+        // The finish-nows: the time left is paid in the crystals of the time-cost rows, and the production is done at once.
+        On<FarmCropFinishNowReq>((player, req) =>
+        {
+            var farm = player.Town.FarmList.FirstOrDefault(f => f.FarmNo == req.FarmNo && f.CropRef == req.CropRef && f.CropRef != 0 && f.GrowAt > Now);
+            if (farm == null)
+                return new FarmCropFinishNowAck { Result = (FarmResult)3 };
+            int cost = SkipCost(farm.GrowAt, r => r.ProductionTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new FarmCropFinishNowAck { Result = FarmResult.UnderflowCrystal };
+            farm.GrowAt = Now;
+            return new FarmCropFinishNowAck { Result = FarmResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                FarmChangeList = new List<FarmChangeBase> { new FarmChangeBase { FarmChangeCropState = new FarmChangeCropState { FarmNo = farm.FarmNo, CropRef = farm.CropRef, GrowAt = farm.GrowAt } } } };
+        });
+        // A product made now: the products after it in the queue move up by the time it had left (DeltaTime).
+        On<FactoryProductFinishNowReq>((player, req) =>
+        {
+            var factory = player.Town.FactoryList.FirstOrDefault(f => f.FactoryNo == req.FactoryNo);
+            var product = factory?.ProductList?.FirstOrDefault(x => x.ProductNo == req.ProductNo);
+            if (product == null || product.FinishAt <= Now)
+                return new FactoryProductFinishNowAck { Result = FactoryResult.AlreadyFinishProduct };
+            int cost = SkipCost(product.FinishAt, r => r.ProductionTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new FactoryProductFinishNowAck { Result = FactoryResult.UnderflowCrystal };
+            var delta = Now - product.FinishAt;
+            foreach (var next in factory.ProductList.Where(x => x != product && x.FinishAt > Now))
+                next.FinishAt += delta;
+            product.FinishAt = Now;
+            return new FactoryProductFinishNowAck { Result = FactoryResult.Success, DeltaTime = delta, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) } };
+        });
+        On<LivestockProductFinishNowReq>((player, req) =>
+        {
+            var livestock = Livestock(player, new List<RanchLiveStock> { new RanchLiveStock { RanchNo = req.RanchNo, LivestockNo = req.LivestockNo } }).FirstOrDefault();
+            if (livestock == null || livestock.ProduceAt == DateTime.MinValue || livestock.ProduceAt <= Now)
+                return new LivestockProductFinishNowAck { Result = livestock == null ? LivestockResult.BadLivestockNo : LivestockResult.NotProducing };
+            int cost = SkipCost(livestock.ProduceAt, r => r.ProductionTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new LivestockProductFinishNowAck { Result = LivestockResult.UnderflowCrystal };
+            livestock.ProduceAt = Now;
+            return new LivestockProductFinishNowAck { Result = LivestockResult.Ok, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                LivestockChangeList = new List<LivestockChangeBase> { LivestockState(livestock) } };
+        });
+        On<TreeFruitBearNowReq>((player, req) =>
+        {
+            var tree = player.Town.TreeList.FirstOrDefault(t => t.TreeNo == req.TreeNo);
+            if (tree == null || tree.State != TreeState.Growing || tree.FruitAt <= Now)
+                return new TreeFruitBearNowAck { Result = tree == null ? TreeResult.BadTreeNo : TreeResult.BadTreeFruitAt };
+            int cost = SkipCost(tree.FruitAt, r => r.ProductionTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new TreeFruitBearNowAck { Result = TreeResult.UnderflowCrystal };
+            tree.FruitAt = Now;
+            return new TreeFruitBearNowAck { Result = TreeResult.OK, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                TreeChangeList = new List<TreeChangeBase> { new TreeChangeBase { TreeChangeState = new TreeChangeState { TreeNo = tree.TreeNo, State = tree.State, FruitAt = tree.FruitAt, RemainCount = tree.RemainCount } } } };
+        });
+
+        // An animal bought into a ranch that has room, for the row's price; hungry until fed.
+        On<LivestockBuyReq>((player, req) =>
+        {
+            var ranch = player.Town.RanchList.FirstOrDefault(r => r.RanchNo == req.RanchNo);
+            var row = Tables.Livestock[req.LivestockRef];
+            if (ranch == null || row == null)
+                return new LivestockBuyAck { Result = ranch == null ? LivestockResult.BadRanchNo : LivestockResult.BadLivestockRef };
+            ranch.LivestockList ??= new List<Livestock>();
+            if (ranch.LivestockList.Count >= Tables.Ranch[ranch.RanchRef].MaxLivestockQty || row.Price1 > player.Avatar.AvatarMoney.Coin)
+                return new LivestockBuyAck { Result = LivestockResult.OverflowLivestock };
+            var livestock = new Livestock { LivestockNo = (short)(ranch.LivestockList.Select(l => (int)l.LivestockNo).DefaultIfEmpty(0).Max() + 1), LivestockRef = row.ID, RanchNo = ranch.RanchNo, ProduceAt = DateTime.MinValue };
+            ranch.LivestockList.Add(livestock);
+            return new LivestockBuyAck { Result = LivestockResult.Ok, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -row.Price1) },
+                LivestockChangeList = new List<LivestockChangeBase> { new LivestockChangeBase { LivestockChangeAdd = new LivestockChangeAdd { Livestock = livestock } } } };
+        });
+    }
+
+    /// <summary>The minutes a fed animal takes to make its product (the Livestock table has no column for it).</summary>
+    const int LivestockProduceMinutes = 5;
+
+    /// <summary>The crystals that skipping the time left to endAt takes: the price of the first time-cost row whose span
+    /// (the row before's minutes, its own] in the column given holds the minutes left, as the client prices it.</summary>
+    int SkipCost(DateTime endAt, Func<Blueprint.TimeCost, int> minutes)
+    {
+        double left = (endAt - Now).TotalMinutes, last = 0;
+        if (left <= 0)
+            return 0;
+        foreach (var row in Tables.TimeCost.Records.Values)
+        {
+            if (last < left && left <= minutes(row))
+                return row.Crystal;
+            last = minutes(row);
+        }
+        return 0;
     }
 
     /// <summary>The silo or barn takes the grade asked for: its capacity, for its materials from the barn.</summary>
@@ -242,7 +333,7 @@ public partial class GameServer
         return changes;
     }
 
-    /// <summary>A product being made (any state but Hold, which waits unstarted), made at once: no timers to wait out.</summary>
+    /// <summary>A product being made (any state but Hold, which waits unstarted): made when its FinishAt is up.</summary>
     const FactoryProductState Making = (FactoryProductState)1;
 
     List<FarmChangeBase> PlantCrops(Player player, int cropRef, List<int> farmNos)
@@ -250,9 +341,9 @@ public partial class GameServer
         var changes = new List<FarmChangeBase>();
         foreach (var farm in player.Town.FarmList.Where(f => farmNos.Contains(f.FarmNo)))
         {
-            // Grown at once: the stand-in has no timers to wait out.
+            // Grown when the crop's cool time (minutes) is up.
             farm.CropRef = cropRef;
-            farm.GrowAt = DateTime.Now.AddSeconds(-1);
+            farm.GrowAt = Now.AddMinutes(Tables.Crop[cropRef].CoolTime);
             changes.Add(new FarmChangeBase { FarmChangeCropState = new FarmChangeCropState { FarmNo = farm.FarmNo, CropRef = cropRef, GrowAt = farm.GrowAt } });
         }
         return changes;

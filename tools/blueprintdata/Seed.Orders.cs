@@ -128,5 +128,9 @@ static partial class Program
         // at login (ShowType POPUP).
         t.UIEvent.Records[1] = new UIEvent { Type = "Attendance", ShowType = 1, EventID = 0 };
         t.UIEvent.Records[2] = new UIEvent { Type = "CafeEvent", ShowType = 1, EventID = 0 };
+
+        // The raft waits an hour to open and plays for eight.
+        foreach (var (c, minutes) in new (ConstantType, string)[] { (ConstantType.RaftWaitingTimeMinute, "60"), (ConstantType.RaftPlayingTimeMinute, "480") })
+            t.Constant.Records[c] = new Constant { ID = c, Value = minutes };
     }
 }

@@ -113,5 +113,10 @@ static partial class Program
             Material2 = new QuavaRix.MaterialItem { ItemRef = 20122, Count = 2 } };
         t.L10N.Facility.Records[9101] = new L10N.Facility { ID = 9101, ExtName = "Fence" };
         t.L10N.Facility.Records[9102] = new L10N.Facility { ID = 9102, ExtName = "Well" };
+
+        // The time costs: the crystals that skipping a timer takes, by the minutes left, up to each row's (ascending) minutes.
+        foreach (var (id, minutes, crystal) in new (int, int, int)[] { (1, 1, 1), (2, 5, 2), (3, 30, 5), (4, 60, 10), (5, 240, 20), (6, 1440, 50), (7, 10080, 100) })
+            t.TimeCost.Records[id] = new TimeCost { Crystal = crystal, ProductionTime = minutes, BuildTime = minutes, BoardOrderWaitingTime = (short)minutes, LetterTime = minutes,
+                RandomBoxTime = minutes, PondFishingTokenTime = minutes, SpecialtyMakerHandCoolTime = minutes, DwellerOrderTime = minutes };
 }
 }
