@@ -31,7 +31,7 @@ public partial class GameServer
                 Furniture(p, furniture, 1);
             // The broken dock on its field slot, and no site opened yet.
             p.Town.SlotBuildingList = new List<SlotBuilding> { new SlotBuilding { SlotBuildingNo = 201, SlotBuildingRef = 1, Pos = new GrPos { X = 40, Y = 60 }, Direction = BP.Direction.South,
-                State = SlotBuildingState.Normal, BuildAt = DateTime.Now } };
+                State = SlotBuildingState.Normal, BuildAt = Now } };
             p.Town.SiteList = new List<int>();
             // Some of a site's building materials in the barn: two nails and a plank.
             Stuff(p, 21001, 2);
@@ -133,7 +133,7 @@ public partial class GameServer
                 return new SlotBuildingUpgradeAck { Result = SlotBuildingResult.BadBuildingState };
             building.SlotBuildingRef = next.ID;
             building.State = SlotBuildingState.WaitForBuild;
-            building.BuildAt = DateTime.Now;
+            building.BuildAt = Now;
             return new SlotBuildingUpgradeAck { Result = SlotBuildingResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -next.Price) },
                 SlotBuildingChangeList = new List<SlotBuildingChangeBase> { new SlotBuildingChangeBase { SlotBuildingChangeState = new SlotBuildingChangeState { SlotBuildingNo = building.SlotBuildingNo, SlotBuildingRef = next.ID, State = building.State, BuildAt = building.BuildAt } } } };
         });
@@ -215,6 +215,317 @@ public partial class GameServer
             return new WallPaperReplaceAck { Result = WallPaperResult.Success,
                 WallPaperChangeList = new List<WallPaperChangeBase> { new WallPaperChangeBase { WallPaperChangeReplace = new WallPaperChangeReplace { WallPaperList = req.WallPaperList } } } };
         });
+
+        // A building whose construction was paid in the crystals of the time-cost rows (BuildTime column): it stands at once.
+        On<SlotBuildingCompleteNowReq>((player, req) =>
+        {
+            var building = player.Town.SlotBuildingList.FirstOrDefault(b => b.SlotBuildingNo == req.SlotBuildingNo);
+            if (building == null || building.State != SlotBuildingState.WaitForBuild)
+                return new SlotBuildingCompleteNowAck { Result = SlotBuildingResult.BadBuildingState };
+            int cost = SkipCost(building.BuildAt, r => r.BuildTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new SlotBuildingCompleteNowAck { Result = SlotBuildingResult.UnderflowCrystal };
+            building.State = SlotBuildingState.Normal;
+            building.BuildAt = Now;
+            return new SlotBuildingCompleteNowAck { Result = SlotBuildingResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                SlotBuildingChangeList = new List<SlotBuildingChangeBase> { new SlotBuildingChangeBase { SlotBuildingChangeState = new SlotBuildingChangeState { SlotBuildingNo = building.SlotBuildingNo, SlotBuildingRef = building.SlotBuildingRef, State = building.State, BuildAt = building.BuildAt } } } };
+        });
+
+        // Farm plots moved and removed.
+        On<FarmMoveReq>((player, req) =>
+        {
+            var farm = player.Town.FarmList.FirstOrDefault(f => f.FarmNo == req.FarmNo);
+            if (farm == null)
+                return new FarmMoveAck { Result = (FarmResult)3 };
+            farm.Pos = req.Pos;
+            return new FarmMoveAck { Result = FarmResult.Success, FarmChangeList = new List<FarmChangeBase> { new FarmChangeBase { FarmChangeMove = new FarmChangeMove { FarmNo = farm.FarmNo, Pos = farm.Pos } } } };
+        });
+        On<FarmRemoveReq>((player, req) =>
+        {
+            var farm = player.Town.FarmList.FirstOrDefault(f => f.FarmNo == req.FarmNo);
+            if (farm == null)
+                return new FarmRemoveAck { Result = (FarmResult)3 };
+            player.Town.FarmList.Remove(farm);
+            return new FarmRemoveAck { Result = FarmResult.Success, FarmChangeList = new List<FarmChangeBase> { new FarmChangeBase { FarmChangeRemove = new FarmChangeRemove { FarmNo = farm.FarmNo } } } };
+        });
+
+        // A ranch bought for its row's coin: built when BuildMinutes are up (or at once for crystals); moved; removed with its animals.
+        On<RanchAddReq>((player, req) =>
+        {
+            var row = Tables.Ranch[req.RanchRef];
+            if (row == null)
+                return new RanchAddAck { Result = RanchResult.BadRanchRef };
+            if (row.Price1 > player.Avatar.AvatarMoney.Coin)
+                return new RanchAddAck { Result = RanchResult.UnderflowCoin };
+            player.Town.RanchList ??= new List<Ranch>();
+            var ranch = new Ranch { RanchNo = player.Town.RanchList.Select(r => r.RanchNo).DefaultIfEmpty(0).Max() + 1, RanchRef = row.ID, Pos = req.Pos, Direction = req.Direction,
+                State = RanchState.WaitForBuild, BuildAt = Now.AddMinutes(BuildMinutes), LivestockList = new List<Livestock>() };
+            player.Town.RanchList.Add(ranch);
+            return new RanchAddAck { Result = RanchResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -row.Price1) },
+                RanchChangeList = new List<RanchChangeBase> { new RanchChangeBase { RanchChangeAdd = new RanchChangeAdd { RanchNo = ranch.RanchNo, RanchRef = ranch.RanchRef, Pos = ranch.Pos, Direction = ranch.Direction, State = ranch.State, BuildAt = ranch.BuildAt } } } };
+        });
+        On<RanchMoveReq>((player, req) =>
+        {
+            var ranch = player.Town.RanchList?.FirstOrDefault(r => r.RanchNo == req.RanchNo);
+            if (ranch == null)
+                return new RanchMoveAck { Result = RanchResult.BadRanchNo };
+            ranch.Pos = req.Pos;
+            ranch.Direction = req.Direction;
+            return new RanchMoveAck { Result = RanchResult.Success, RanchChangeList = new List<RanchChangeBase> { new RanchChangeBase { RanchChangeMove = new RanchChangeMove { RanchNo = ranch.RanchNo, Pos = ranch.Pos, Direction = ranch.Direction } } } };
+        });
+        On<RanchRemoveReq>((player, req) =>
+        {
+            var ranch = player.Town.RanchList?.FirstOrDefault(r => r.RanchNo == req.RanchNo);
+            if (ranch == null)
+                return new RanchRemoveAck { Result = RanchResult.BadRanchNo };
+            player.Town.RanchList.Remove(ranch);
+            return new RanchRemoveAck { Result = RanchResult.Success, RanchChangeList = new List<RanchChangeBase> { new RanchChangeBase { RanchChangeRemove = new RanchChangeRemove { RanchNo = ranch.RanchNo } } } };
+        });
+        On<RanchCompleteReq>((player, req) =>
+        {
+            var ranch = player.Town.RanchList?.FirstOrDefault(r => r.RanchNo == req.RanchNo);
+            if (ranch == null || ranch.State != RanchState.WaitForBuild)
+                return new RanchCompleteAck { Result = RanchResult.BadRanchState };
+            if (ranch.BuildAt > Now)
+                return new RanchCompleteAck { Result = RanchResult.BadBuildTime };
+            ranch.State = RanchState.Normal;
+            return new RanchCompleteAck { Result = RanchResult.Success, RanchChangeList = new List<RanchChangeBase> { new RanchChangeBase { RanchChangeState = new RanchChangeState { RanchNo = ranch.RanchNo, State = ranch.State, BuildAt = ranch.BuildAt } } } };
+        });
+        On<RanchCompleteNowReq>((player, req) =>
+        {
+            var ranch = player.Town.RanchList?.FirstOrDefault(r => r.RanchNo == req.RanchNo);
+            if (ranch == null || ranch.State != RanchState.WaitForBuild)
+                return new RanchCompleteNowAck { Result = RanchResult.BadRanchState };
+            int cost = SkipCost(ranch.BuildAt, r => r.BuildTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new RanchCompleteNowAck { Result = RanchResult.UnderflowCrystal };
+            ranch.State = RanchState.Normal;
+            ranch.BuildAt = Now;
+            return new RanchCompleteNowAck { Result = RanchResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                RanchChangeList = new List<RanchChangeBase> { new RanchChangeBase { RanchChangeState = new RanchChangeState { RanchNo = ranch.RanchNo, State = ranch.State, BuildAt = ranch.BuildAt } } } };
+        });
+
+        // A fruit tree bought for its row's coin (its first fruit after the row's cool time); moved; removed.
+        On<TreeAddReq>((player, req) =>
+        {
+            var row = Tables.Tree[req.TreeRef];
+            if (row == null)
+                return new TreeAddAck { Result = TreeResult.BadTreeRef };
+            if (row.Price > player.Avatar.AvatarMoney.Coin)
+                return new TreeAddAck { Result = TreeResult.UnderflowCoin };
+            player.Town.TreeList ??= new List<Tree>();
+            var tree = new Tree { TreeNo = player.Town.TreeList.Select(t => t.TreeNo).DefaultIfEmpty(0).Max() + 1, TreeRef = row.ID, Pos = req.Pos, State = TreeState.Growing,
+                FruitAt = Now.AddMinutes(row.CoolTime), RemainCount = row.QuantityMax };
+            player.Town.TreeList.Add(tree);
+            return new TreeAddAck { Result = TreeResult.OK, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -row.Price) },
+                TreeChangeList = new List<TreeChangeBase> { new TreeChangeBase { TreeChangeAdd = new TreeChangeAdd { NewTree = tree } } } };
+        });
+        On<TreeMoveReq>((player, req) =>
+        {
+            var tree = player.Town.TreeList?.FirstOrDefault(t => t.TreeNo == req.TreeNo);
+            if (tree == null)
+                return new TreeMoveAck { Result = TreeResult.BadTreeNo };
+            tree.Pos = req.Pos;
+            return new TreeMoveAck { Result = TreeResult.OK, TreeChangeList = new List<TreeChangeBase> { new TreeChangeBase { TreeChangeMove = new TreeChangeMove { TreeNo = tree.TreeNo, Pos = tree.Pos } } } };
+        });
+        On<TreeRemoveReq>((player, req) =>
+        {
+            var trees = player.Town.TreeList?.Where(t => req.TreeNoList.Contains(t.TreeNo)).ToList() ?? new List<Tree>();
+            if (trees.Count != req.TreeNoList.Count)
+                return new TreeRemoveAck { Result = TreeResult.BadTreeNoList };
+            player.Town.TreeList.RemoveAll(trees.Contains);
+            return new TreeRemoveAck { Result = TreeResult.OK, TreeChangeList = trees.Select(t => new TreeChangeBase { TreeChangeRemove = new TreeChangeRemove { TreeNo = t.TreeNo } }).ToList() };
+        });
+
+        // The town's laboratory bought for its row's coin, once the town has the row's field points; built when BuildMinutes
+        // are up (or at once for crystals); moved.
+        On<LaboratoryAddReq>((player, req) =>
+        {
+            var row = Tables.Laboratory[req.LaboratoryRef];
+            if (row == null || player.Town.Laboratory != null)
+                return new LaboratoryAddAck { Result = LaboratoryResult.BadLaboratoryRef };
+            if (row.LevLimit > player.Avatar.AvatarLevel.Level)
+                return new LaboratoryAddAck { Result = LaboratoryResult.BadAvatarLevel };
+            if (row.FieldPointLimit > player.Town.FieldPoint)
+                return new LaboratoryAddAck { Result = LaboratoryResult.UnderflowFieldPoint };
+            if (row.Price > player.Avatar.AvatarMoney.Coin)
+                return new LaboratoryAddAck { Result = LaboratoryResult.UnderflowCoin };
+            var lab = player.Town.Laboratory = new Laboratory { LaboratoryRef = row.ID, Pos = req.Pos, Direction = req.Direction, State = LaboratoryState.WaitForBuild, BuildAt = Now.AddMinutes(BuildMinutes) };
+            return new LaboratoryAddAck { Result = LaboratoryResult.Ok, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -row.Price) },
+                LaboratoryChangeList = new List<LaboratoryChangeBase> { new LaboratoryChangeBase { LaboratoryChangeAdd = new LaboratoryChangeAdd { NewLaboratory = lab } } } };
+        });
+        On<LaboratoryMoveReq>((player, req) =>
+        {
+            var lab = player.Town.Laboratory;
+            if (lab == null)
+                return new LaboratoryMoveAck { Result = LaboratoryResult.LaboratoryNotExsist };
+            lab.Pos = req.Pos;
+            lab.Direction = req.Direction;
+            return new LaboratoryMoveAck { Result = LaboratoryResult.Ok, LaboratoryChangeList = new List<LaboratoryChangeBase> { new LaboratoryChangeBase { LaboratoryChangeMove = new LaboratoryChangeMove { Pos = lab.Pos, Direction = lab.Direction } } } };
+        });
+        On<LaboratoryCompleteReq>((player, req) =>
+        {
+            var lab = player.Town.Laboratory;
+            if (lab == null || lab.State != LaboratoryState.WaitForBuild)
+                return new LaboratoryCompleteAck { Result = LaboratoryResult.BadBuildingState };
+            if (lab.BuildAt > Now)
+                return new LaboratoryCompleteAck { Result = LaboratoryResult.BadBuildTime };
+            lab.State = LaboratoryState.Normal;
+            return new LaboratoryCompleteAck { Result = LaboratoryResult.Ok, LaboratoryChangeList = LaboratoryBuilt(lab) };
+        });
+        On<LaboratoryCompleteNowReq>((player, req) =>
+        {
+            var lab = player.Town.Laboratory;
+            if (lab == null || lab.State != LaboratoryState.WaitForBuild)
+                return new LaboratoryCompleteNowAck { Result = LaboratoryResult.BadBuildingState };
+            int cost = SkipCost(lab.BuildAt, r => r.BuildTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new LaboratoryCompleteNowAck { Result = LaboratoryResult.UnderflowCrystal };
+            lab.State = LaboratoryState.Normal;
+            lab.BuildAt = Now;
+            return new LaboratoryCompleteNowAck { Result = LaboratoryResult.Ok, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) }, LaboratoryChangeList = LaboratoryBuilt(lab) };
+        });
+
+        // A specialty maker placed from the player's stored makers (starting its product), moved, or stored back
+        // (once its product is collected).
+        On<SpecialtyMakerAddReq>((player, req) =>
+        {
+            var row = Tables.Specialty[req.SpecialtyRef];
+            var stored = player.Avatar.SpecialtyItemList?.FirstOrDefault(i => i.SpecialtyRef == req.SpecialtyRef);
+            if (row == null)
+                return new SpecialtyMakerAddAck { Result = SpecialtyResult.BadSpecialtyRef };
+            if (stored == null || stored.ItemCount <= 0)
+                return new SpecialtyMakerAddAck { Result = SpecialtyResult.BadStuff };
+            player.Town.SpecialtyMakerList ??= new List<SpecialtyMaker>();
+            var maker = new SpecialtyMaker { SpecialtyMakerNo = player.Town.SpecialtyMakerList.Select(m => m.SpecialtyMakerNo).DefaultIfEmpty(0).Max() + 1, SpecialtyRef = row.ID, Pos = req.Pos,
+                Direction = req.Direction, FinishAt = Now.AddMinutes(row.ProcessTime), HanderTarget = SpecialtyMakerHanderTargetType.Any, ProductRef = row.Stuff.ItemRef, ProductCount = row.Stuff.Count };
+            player.Town.SpecialtyMakerList.Add(maker);
+            return new SpecialtyMakerAddAck { Result = SpecialtyResult.OK, SpecialtyChangeList = new List<SpecialtyChangeBase> { SpecialtyItem(player, row.ID, -1) },
+                FieldPointChangeList = TownFieldPoint(player, row.FieldPoint),
+                SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase { SpecialtyMakerChangeAdd = new SpecialtyMakerChangeAdd { NewSpecialtyMaker = maker } } } };
+        });
+        On<SpecialtyMakerMoveReq>((player, req) =>
+        {
+            var maker = player.Town.SpecialtyMakerList?.FirstOrDefault(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            if (maker == null)
+                return new SpecialtyMakerMoveAck { Result = SpecialtyResult.BadSpecialtyMakerNo };
+            maker.Pos = req.Pos;
+            maker.Direction = req.Direction;
+            return new SpecialtyMakerMoveAck { Result = SpecialtyResult.OK, SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase {
+                SpecialtyMakerChangeMove = new SpecialtyMakerChangeMove { SpecialtyMakerNo = maker.SpecialtyMakerNo, Pos = maker.Pos, Direction = maker.Direction } } } };
+        });
+        On<SpecialtyMakerRemoveReq>((player, req) =>
+        {
+            var maker = player.Town.SpecialtyMakerList?.FirstOrDefault(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            if (maker == null)
+                return new SpecialtyMakerRemoveAck { Result = SpecialtyResult.BadSpecialtyMakerNo };
+            if (maker.HanderId != 0)
+                return new SpecialtyMakerRemoveAck { Result = SpecialtyResult.CannotRemoveByHander };
+            if (maker.FinishAt <= Now)
+                return new SpecialtyMakerRemoveAck { Result = SpecialtyResult.NeedToCollectItem };
+            player.Town.SpecialtyMakerList.Remove(maker);
+            return new SpecialtyMakerRemoveAck { Result = SpecialtyResult.OK, SpecialtyChangeList = new List<SpecialtyChangeBase> { SpecialtyItem(player, maker.SpecialtyRef, 1) },
+                FieldPointChangeList = TownFieldPoint(player, -Tables.Specialty[maker.SpecialtyRef].FieldPoint),
+                SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase { SpecialtyMakerChangeRemove = new SpecialtyMakerChangeRemove { SpecialtyMakerNo = maker.SpecialtyMakerNo } } } };
+        });
+
+        // A name plate placed from the stored props, moved, or stored back.
+        On<NamePlateAddReq>((player, req) =>
+        {
+            var stored = player.Avatar.Artifact.ArtifactItemList.FirstOrDefault(a => a.ArtifactRef == req.ArtifactRef);
+            if (stored == null || stored.ItemCount <= 0)
+                return new NamePlateAddAck { Result = (Result)1 };
+            player.Town.NamePlateList ??= new List<NamePlate>();
+            var plate = new NamePlate { NamePlateNo = player.Town.NamePlateList.Select(n => n.NamePlateNo).DefaultIfEmpty(0).Max() + 1, ArtifactRef = req.ArtifactRef, Pos = req.Pos, Direction = req.Direction, Text = "" };
+            player.Town.NamePlateList.Add(plate);
+            return new NamePlateAddAck { Result = Result.Success, ArtifactChangeList = new List<ArtifactChangeBase> { Artifact(player, req.ArtifactRef, -1) },
+                FieldPointChangeList = TownFieldPoint(player, Tables.Artifact[req.ArtifactRef].FieldPoint),
+                NamePlateChangeList = new List<NamePlateChangeBase> { new NamePlateChangeBase { NamePlateChangeAdd = new NamePlateChangeAdd { NewNamePlate = plate } } } };
+        });
+        On<NamePlateMoveReq>((player, req) =>
+        {
+            var plate = player.Town.NamePlateList?.FirstOrDefault(n => n.NamePlateNo == req.NamePlateNo);
+            if (plate == null)
+                return new NamePlateMoveAck { Result = (Result)1 };
+            plate.Pos = req.Pos;
+            plate.Direction = req.Direction;
+            return new NamePlateMoveAck { Result = Result.Success, NamePlateChangeList = new List<NamePlateChangeBase> { new NamePlateChangeBase { NamePlateChangeMove = new NamePlateChangeMove { NamePlateNo = plate.NamePlateNo, Pos = plate.Pos, Direction = plate.Direction } } } };
+        });
+        On<NamePlateRemoveReq>((player, req) =>
+        {
+            var plate = player.Town.NamePlateList?.FirstOrDefault(n => n.NamePlateNo == req.NamePlateNo);
+            if (plate == null)
+                return new NamePlateRemoveAck { Result = (Result)1 };
+            player.Town.NamePlateList.Remove(plate);
+            return new NamePlateRemoveAck { Result = Result.Success, ArtifactChangeList = new List<ArtifactChangeBase> { Artifact(player, plate.ArtifactRef, 1) },
+                FieldPointChangeList = TownFieldPoint(player, -Tables.Artifact[plate.ArtifactRef].FieldPoint),
+                NamePlateChangeList = new List<NamePlateChangeBase> { new NamePlateChangeBase { NamePlateChangeRemove = new NamePlateChangeRemove { NamePlateNo = plate.NamePlateNo } } } };
+        });
+
+        // The house, a storage, a shop, the beauty shop and the aquarium moved.
+        On<HouseMoveReq>((player, req) =>
+        {
+            player.Town.House.Pos = req.Pos;
+            player.Town.House.Direction = req.Direction;
+            return new HouseMoveAck { Result = HouseResult.Success, HouseChangeList = new List<HouseChangeBase> { new HouseChangeBase { HouseChangeMove = new HouseChangeMove { Pos = req.Pos, Direction = req.Direction } } } };
+        });
+        On<WareHouseMoveReq>((player, req) =>
+        {
+            player.Town.WareHouseList ??= new List<WareHouse>();
+            var house = player.Town.WareHouseList.FirstOrDefault(w => w.WareHouseNo == req.WareHouseNo);
+            if (house == null)
+                player.Town.WareHouseList.Add(house = new WareHouse { WareHouseNo = req.WareHouseNo });
+            house.Pos = req.Pos;
+            house.Direction = req.Direction;
+            return new WareHouseMoveAck { Result = WareHouseResult.Success, WareHouseChangeList = new List<WareHouseChangeBase> { new WareHouseChangeBase {
+                WareHouseChangeMove = new WareHouseChangeMove { WareHouseNo = req.WareHouseNo, Pos = req.Pos, Direction = req.Direction } } } };
+        });
+        On<ShopMoveReq>((player, req) =>
+        {
+            var shop = player.Town.ShopList?.FirstOrDefault(x => x.ShopNo == req.ShopNo);
+            if (shop == null)
+                return new ShopMoveAck { Result = (ShopResult)1 };
+            shop.Pos = req.Pos;
+            shop.Direction = req.Direction;
+            return new ShopMoveAck { Result = ShopResult.Success, ShopChangeList = new List<ShopChangeBase> { new ShopChangeBase { ShopChangeMove = new ShopChangeMove { ShopNo = shop.ShopNo, Pos = shop.Pos, Direction = shop.Direction } } } };
+        });
+        On<BeautyShopMoveReq>((player, req) =>
+        {
+            var shop = player.Town.BeautyShop;
+            if (shop == null)
+                return new BeautyShopMoveAck { Result = (BeautyShopResult)1 };
+            shop.Pos = req.Pos;
+            shop.Direction = req.Direction;
+            return new BeautyShopMoveAck { Result = BeautyShopResult.Success, BeautyShopChangeList = new List<BeautyShopChangeBase> { new BeautyShopChangeBase { BeautyShopChangeMove = new BeautyShopChangeMove { Pos = shop.Pos, Direction = shop.Direction } } } };
+        });
+        On<AquariumMoveReq>((player, req) =>
+        {
+            var aquarium = player.Town.Aquarium;
+            if (aquarium == null)
+                return new AquariumMoveAck { Result = (AquariumResult)4 };
+            aquarium.Pos = req.Pos;
+            aquarium.Direction = req.Direction;
+            return new AquariumMoveAck { Result = AquariumResult.Success, AquariumChangeList = new List<AquariumChangeBase> { new AquariumChangeBase { AquariumChangeMove = new AquariumChangeMove { Pos = aquarium.Pos, Direction = aquarium.Direction } } } };
+        });
+    }
+
+    /// <summary>The minutes a bought ranch or laboratory takes to build (their tables have no column for it).</summary>
+    const int BuildMinutes = 10;
+
+    static List<LaboratoryChangeBase> LaboratoryBuilt(Laboratory lab)
+    {
+        return new List<LaboratoryChangeBase> { new LaboratoryChangeBase { LaboratoryChangeState = new LaboratoryChangeState { LaboratoryRef = lab.LaboratoryRef, State = lab.State, BuildAt = lab.BuildAt } } };
+    }
+
+    /// <summary>The player's stored specialty makers of a row, changed by delta.</summary>
+    SpecialtyChangeBase SpecialtyItem(Player player, int specialtyRef, int delta)
+    {
+        player.Avatar.SpecialtyItemList ??= new List<SpecialtyItem>();
+        var item = player.Avatar.SpecialtyItemList.FirstOrDefault(i => i.SpecialtyRef == specialtyRef);
+        if (item == null)
+            player.Avatar.SpecialtyItemList.Add(item = new SpecialtyItem { SpecialtyRef = specialtyRef });
+        item.ItemCount = (short)(item.ItemCount + delta);
+        return new SpecialtyChangeBase { SpecialtyItemChangeCount = new SpecialtyItemChangeCount { SpecialtyRef = specialtyRef, NewItemCount = item.ItemCount, DeltaItemCount = (short)delta } };
     }
 
     /// <summary>The house's interior point: what its placed furniture gives.</summary>
