@@ -32,13 +32,13 @@ public partial class GameServer
             Stuff(p, 20220, 3);
             // The guide book holds one fish already (an empty list is not written on the wire).
             p.Town.FishBook = new FishBook { FishBookItemList = new List<FishBookItem> { new FishBookItem { FishRef = 30001, SizeGrade1 = 900 } } };
-            p.Town.RoadShop = new QuavaRix.RoadShop { Capacity = 4, RoadShopItemList = new List<RoadShopItem>(), CanAdvertAt = DateTime.Now };
+            p.Town.RoadShop = new QuavaRix.RoadShop { Capacity = 4, RoadShopItemList = new List<RoadShopItem>(), CanAdvertAt = Now };
             // Two shellfish on the beach, there since before the login.
-            p.Town.ShellfishList = new List<QuavaRix.Shellfish> { new QuavaRix.Shellfish { ShellfishNo = 1, CreatedAt = DateTime.Now.AddHours(-1) }, new QuavaRix.Shellfish { ShellfishNo = 2, CreatedAt = DateTime.Now.AddHours(-1) } };
+            p.Town.ShellfishList = new List<QuavaRix.Shellfish> { new QuavaRix.Shellfish { ShellfishNo = 1, CreatedAt = Now.AddHours(-1) }, new QuavaRix.Shellfish { ShellfishNo = 2, CreatedAt = Now.AddHours(-1) } };
             var aquarium = Tables.Aquarium.Records.Values.OrderBy(a => a.ID).FirstOrDefault();
             if (aquarium != null)
-                p.Town.Aquarium = new QuavaRix.Aquarium { AquariumRef = aquarium.ID, Pos = new GrPos { X = 66, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = AquariumState.Normal, BuildAt = DateTime.Now,
-                    FishList = new List<QuavaRix.Fish>(), FishRewardInfo = new AquariumFishRewardInfo { FishRewardStartAt = DateTime.Now } };
+                p.Town.Aquarium = new QuavaRix.Aquarium { AquariumRef = aquarium.ID, Pos = new GrPos { X = 66, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = AquariumState.Normal, BuildAt = Now,
+                    FishList = new List<QuavaRix.Fish>(), FishRewardInfo = new AquariumFishRewardInfo { FishRewardStartAt = Now } };
         });
 
         On<FishingReq>((player, req) =>
@@ -94,9 +94,9 @@ public partial class GameServer
             var contest = player.Town.PondFishingContest;
             if (VisitedTown(player) != player)
                 return new PondFishingContestOpenAck { Result = PondFishingContestResult.BadTownId };
-            if (contest != null && (contest.WillCloseAt > DateTime.Now || contest.WillNextOpenAt > DateTime.Now))
+            if (contest != null && (contest.WillCloseAt > Now || contest.WillNextOpenAt > Now))
                 return new PondFishingContestOpenAck { Result = PondFishingContestResult.AlreadyOpened };
-            var closeAt = DateTime.Now.AddMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.PondFishingPlayTimeMinute));
+            var closeAt = Now.AddMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.PondFishingPlayTimeMinute));
             player.Town.PondFishingContest = contest = new PondFishingContest { WillCloseAt = closeAt,
                 WillNextOpenAt = closeAt.AddMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.PondFishingWaitTimeMinute)), PlayerList = new List<PondFishingPlayer> { ContestPlayer(player) } };
             return new PondFishingContestOpenAck
@@ -111,7 +111,7 @@ public partial class GameServer
         {
             var contest = VisitedTown(player).Town.PondFishingContest;
             var tokens = player.Avatar.AvatarPondFishing;
-            if (contest == null || contest.WillCloseAt <= DateTime.Now)
+            if (contest == null || contest.WillCloseAt <= Now)
                 return new PondFishingContestJoinAck { Result = PondFishingContestResult.NotOpened };
             if (contest.PlayerList.Any(p => p.PlayerId == player.AvatarId))
                 return new PondFishingContestJoinAck { Result = PondFishingContestResult.AlreadyJoined };
@@ -141,14 +141,96 @@ public partial class GameServer
             if (aquarium.FishList.Count(f => f.Habitat == fish.Habitat) >= (fish.Habitat == FishHabitat.Sea ? tank.SeaFishTank : tank.RiverFishTank))
                 return new AquariumFishAddAck { Result = fish.Habitat == FishHabitat.Sea ? AquariumResult.OverflowSeaFishTank : AquariumResult.OverflowRiverFishTank };
             var added = new QuavaRix.Fish { FishNo = aquarium.FishList.Select(f => f.FishNo).DefaultIfEmpty().Max() + 1, FishRef = req.FishRef, Grade = req.FishGrade, FishSize = req.FishSize, Habitat = fish.Habitat };
-            aquarium.FishList.Add(added);
+            var rewardInfo = SettleAquarium(aquarium, () => aquarium.FishList.Add(added));
             player.Avatar.FishKeepnet = null;
             return new AquariumFishAddAck
             {
                 Result = AquariumResult.Success,
+                FishRewardInfo = rewardInfo,
                 AquariumChangeList = new List<AquariumChangeBase> { new AquariumChangeBase { AquariumChangeFishAdd = new AquariumChangeFishAdd { NewFish = added } } },
                 FishKeepnetChangeList = new List<FishKeepnetChangeBase> { new FishKeepnetChangeBase { FishKeepnetChangeRemove = new FishKeepnetChangeRemove { FishRef = req.FishRef } } },
             };
+        });
+
+        // The aquarium's fish make coins as they live there (each its grade row's CoinPerTime a minute, up to the row's
+        // CoinLimit): collected to the player's coins; a fish sold out of the tank.
+        On<AquariumFishRewardCollectReq>((player, req) =>
+        {
+            var aquarium = player.Town.Aquarium;
+            if (aquarium == null)
+                return new AquariumFishRewardCollectAck { Result = (AquariumResult)4 };
+            int reward = Math.Min(req.Reward, AquariumReward(aquarium));
+            aquarium.FishRewardInfo = new AquariumFishRewardInfo { FishRewardPerTime = FishRewardPerTime(aquarium), FishRewardStartAt = Now, RemainFishReward = 0 };
+            return new AquariumFishRewardCollectAck { Result = AquariumResult.Success, FishRewardInfo = aquarium.FishRewardInfo, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, reward) } };
+        });
+        On<AquariumFishRemoveReq>((player, req) =>
+        {
+            var aquarium = player.Town.Aquarium;
+            var fish = aquarium?.FishList.FirstOrDefault(f => f.FishNo == req.FishNo);
+            if (fish == null)
+                return new AquariumFishRemoveAck { Result = (AquariumResult)4 };
+            var rewardInfo = SettleAquarium(aquarium, () => aquarium.FishList.Remove(fish));
+            return new AquariumFishRemoveAck { Result = AquariumResult.Success, FishRewardInfo = rewardInfo,
+                AquariumChangeList = new List<AquariumChangeBase> { new AquariumChangeBase { AquariumChangeFishRemove = new AquariumChangeFishRemove { FishNo = fish.FishNo } } } };
+        });
+        // The owner takes what a visitor's feed gave a tank: the tank is free to be fed again.
+        On<AquariumFishFeedRewardCollectReq>((player, req) =>
+        {
+            var tank = player.Town.Aquarium?.FishTankList?.FirstOrDefault(t => (int)t.Habitat == (int)req.Habitat && t.HelperId != 0);
+            if (tank == null)
+                return new AquariumFishFeedRewardCollectAck { Result = (AquariumResult)4 };
+            tank.HelperId = 0;
+            return new AquariumFishFeedRewardCollectAck { Result = AquariumResult.Success,
+                AquariumChangeList = new List<AquariumChangeBase> { new AquariumChangeBase { AquariumChangeFishTankState = new AquariumChangeFishTankState { Habitat = tank.Habitat, HelperId = 0 } } } };
+        });
+
+        // An aquarium bought (its row's coin) or raised to the next grade of its group (the grade's coin and materials):
+        // built when the row's BuildTime (minutes) is up, or at once for the crystals of the time-cost rows.
+        On<AquariumAddReq>((player, req) =>
+        {
+            var row = Tables.Aquarium[req.AquariumRef];
+            if (row == null || player.Town.Aquarium != null || row.Price > player.Avatar.AvatarMoney.Coin)
+                return new AquariumAddAck { Result = (AquariumResult)4 };
+            var aquarium = player.Town.Aquarium = new QuavaRix.Aquarium { AquariumRef = row.ID, Pos = req.Pos, Direction = req.Direction, State = AquariumState.Build, BuildAt = Now.AddMinutes(row.BuildTime),
+                FishList = new List<QuavaRix.Fish>(), FishTankList = new List<FishTank>(), FishRewardInfo = new AquariumFishRewardInfo { FishRewardStartAt = Now } };
+            return new AquariumAddAck { Result = AquariumResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -row.Price) },
+                AquariumChangeList = new List<AquariumChangeBase> { new AquariumChangeBase { AquariumChangeAdd = new AquariumChangeAdd { NewAquarium = aquarium } } } };
+        });
+        On<AquariumUpgradeReq>((player, req) =>
+        {
+            var aquarium = player.Town.Aquarium;
+            var next = Tables.Aquarium[req.AquariumRef];
+            var current = aquarium == null ? null : Tables.Aquarium[aquarium.AquariumRef];
+            var materials = next == null ? new List<MaterialItem>() : new[] { next.Material1, next.Material2, next.Material3 }.Where(m => m != null && m.ItemRef != 0).ToList();
+            if (current == null || next == null || aquarium.State != AquariumState.Normal || next.GroupID != current.GroupID || next.Grade != current.Grade + 1
+                || next.Price > player.Avatar.AvatarMoney.Coin || materials.Any(m => (player.Avatar.Barn.BarnItemList.FirstOrDefault(i => i.BarnItemRef == m.ItemRef)?.BarnItemCount ?? 0) < m.Count))
+                return new AquariumUpgradeAck { Result = (AquariumResult)4 };
+            aquarium.AquariumRef = next.ID;
+            aquarium.State = AquariumState.Build;
+            aquarium.BuildAt = Now.AddMinutes(next.BuildTime);
+            return new AquariumUpgradeAck { Result = AquariumResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -next.Price) },
+                BarnChangeList = materials.Select(m => Stuff(player, m.ItemRef, -m.Count)).ToList(), AquariumChangeList = AquariumBuildState(aquarium) };
+        });
+        On<AquariumCompleteReq>((player, req) =>
+        {
+            var aquarium = player.Town.Aquarium;
+            if (aquarium == null || aquarium.State != AquariumState.Build || aquarium.BuildAt > Now)
+                return new AquariumCompleteAck { Result = (AquariumResult)4 };
+            aquarium.State = AquariumState.Normal;
+            return new AquariumCompleteAck { Result = AquariumResult.Success, AquariumChangeList = AquariumBuildState(aquarium), FishRewardInfo = aquarium.FishRewardInfo };
+        });
+        On<AquariumCompleteNowReq>((player, req) =>
+        {
+            var aquarium = player.Town.Aquarium;
+            if (aquarium == null || aquarium.State != AquariumState.Build)
+                return new AquariumCompleteNowAck { Result = (AquariumResult)4 };
+            int cost = SkipCost(aquarium.BuildAt, r => r.BuildTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new AquariumCompleteNowAck { Result = AquariumResult.UnderflowCrystal };
+            aquarium.State = AquariumState.Normal;
+            aquarium.BuildAt = Now;
+            return new AquariumCompleteNowAck { Result = AquariumResult.Success, AquariumChangeList = AquariumBuildState(aquarium), FishRewardInfo = aquarium.FishRewardInfo,
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) } };
         });
 
         // The shellfish picked leave the beach, and each gives its reward (the Shellfish row's stuff) to the barn.
@@ -179,7 +261,7 @@ public partial class GameServer
             var item = new RoadShopItem { SlotNo = req.SlotNo, StuffRef = req.StuffItemRef, Count = req.Count, Price = req.Price, AdvertState = req.AdvertState, SellingState = RoadShopItemState.Selling, Nickname = player.Nickname };
             shop.RoadShopItemList.Add(item);
             if (req.AdvertState == RoadShopItemAdvertState.Advert)
-                shop.CanAdvertAt = DateTime.Now.AddMinutes(10);
+                shop.CanAdvertAt = Now.AddMinutes(10);
             return new RoadShopItemSellAck
             {
                 Result = RoadShopResult.Success,
@@ -188,5 +270,31 @@ public partial class GameServer
                 BarnChangeList = new List<BarnChangeBase> { Stuff(player, req.StuffItemRef, -req.Count) },
             };
         });
+    }
+
+    static List<AquariumChangeBase> AquariumBuildState(QuavaRix.Aquarium aquarium)
+    {
+        return new List<AquariumChangeBase> { new AquariumChangeBase { AquariumChangeState = new AquariumChangeState { AquariumRef = aquarium.AquariumRef, State = aquarium.State, BuildAt = aquarium.BuildAt } } };
+    }
+
+    /// <summary>The coins a minute that the aquarium's fish make: each its grade row's CoinPerTime.</summary>
+    float FishRewardPerTime(QuavaRix.Aquarium aquarium)
+    {
+        return aquarium.FishList.Sum(f => Tables.FishGrade.Records.Values.FirstOrDefault(g => g.FishID == f.FishRef && g.Grade == f.Grade)?.CoinPerTime ?? 0);
+    }
+
+    /// <summary>The coins the aquarium's fish have made, up to its row's CoinLimit (as the client counts them).</summary>
+    int AquariumReward(QuavaRix.Aquarium aquarium)
+    {
+        var info = aquarium.FishRewardInfo ?? new AquariumFishRewardInfo { FishRewardStartAt = Now };
+        return Math.Min(info.RemainFishReward + (int)((int)(Now - info.FishRewardStartAt).TotalMinutes * info.FishRewardPerTime), Tables.Aquarium[aquarium.AquariumRef].CoinLimit);
+    }
+
+    /// <summary>The coins made so far kept, the fish changed, and the coins counted on from now at the new rate.</summary>
+    AquariumFishRewardInfo SettleAquarium(QuavaRix.Aquarium aquarium, Action change)
+    {
+        int made = AquariumReward(aquarium);
+        change();
+        return aquarium.FishRewardInfo = new AquariumFishRewardInfo { RemainFishReward = made, FishRewardStartAt = Now, FishRewardPerTime = FishRewardPerTime(aquarium) };
     }
 }
