@@ -287,6 +287,93 @@ public partial class GameServer
                 TreeChangeList = new List<TreeChangeBase> { new TreeChangeBase { TreeChangeState = new TreeChangeState { TreeNo = tree.TreeNo, State = tree.State, FruitAt = tree.FruitAt, RemainCount = tree.RemainCount } } } };
         });
 
+        // Silo items that are lacking, bought for their rows' crystal cost; tickets bought for their row's crystals.
+        On<SiloItemBuyNowReq>((player, req) =>
+        {
+            int cost = req.ItemList.Sum(i => (Tables.Stuff[i.ItemRef]?.CrystalCost ?? 0) * i.Count);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new SiloItemBuyNowAck { Result = SiloResult.UnderflowCrystal };
+            return new SiloItemBuyNowAck { Result = SiloResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                SiloChangeList = req.ItemList.Select(i => Seed(player, i.ItemRef, i.Count)).ToList() };
+        });
+        On<TicketItemBuyNowReq>((player, req) =>
+        {
+            var row = Tables.Ticket[req.TicketRef];
+            if (row == null || req.Count <= 0)
+                return new TicketItemBuyNowAck { Result = row == null ? TicketResult.BadTicketRef : TicketResult.BadTicketCount };
+            if (row.Crystal * req.Count > player.Avatar.AvatarMoney.Crystal)
+                return new TicketItemBuyNowAck { Result = TicketResult.UnderflowCrystal };
+            return new TicketItemBuyNowAck { Result = TicketResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -row.Crystal * req.Count) },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(player, row.ID, req.Count) } };
+        });
+
+        // A visitor waters a growing crop of the town with one of the visitor's water buckets: the crop holds its helper.
+        On<FarmCropWaterReq>((player, req) =>
+        {
+            var farm = VisitedTown(player).Town.FarmList.FirstOrDefault(f => f.FarmNo == req.FarmNo && f.CropRef != 0 && f.HelperId == 0);
+            var bucket = player.Avatar.FarmWaterBucketInfo;
+            if (farm == null || bucket == null)
+                return new FarmCropWaterAck { Result = (FarmResult)3 };
+            var (count, at) = Recharge(bucket.FarmWaterBucketCount, bucket.FarmWaterBucketLastUpdateAt, Blueprint.ConstantType.FarmWaterBucketCountMax, TimeSpan.FromHours(Constant(Blueprint.ConstantType.FarmWaterBucketCoolTimeHour)));
+            if (count <= 0)
+                return new FarmCropWaterAck { Result = (FarmResult)3 };
+            bucket.FarmWaterBucketCount = count - 1;
+            bucket.FarmWaterBucketLastUpdateAt = at;
+            farm.HelperId = player.AvatarId;
+            return new FarmCropWaterAck { Result = FarmResult.Success, FarmWaterBucketInfo = new FarmWaterBucketInfo { FarmWaterBucketCount = bucket.FarmWaterBucketCount, FarmWaterBucketLastUpdateAt = bucket.FarmWaterBucketLastUpdateAt },
+                FarmChangeList = new List<FarmChangeBase> { new FarmChangeBase { FarmChangeCropState = new FarmChangeCropState { FarmNo = farm.FarmNo, CropRef = farm.CropRef, GrowAt = farm.GrowAt, HelperId = farm.HelperId } } } };
+        });
+
+        // A visitor lends a hand to a maker of the town that is making its product (one of the visitor's hands, which
+        // come back one each SpecialtyMakerHandCoolTimeMinute); the owner accepts or refuses the hand; the hands come back
+        // at once for the crystals of the time-cost rows.
+        On<SpecialtyMakerHandReq>((player, req) =>
+        {
+            var maker = VisitedTown(player).Town.SpecialtyMakerList?.FirstOrDefault(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            var hands = player.Avatar.HandInfo;
+            if (maker == null)
+                return new SpecialtyMakerHandAck { Result = SpecialtyResult.BadSpecialtyMakerNo };
+            if (maker.HanderId != 0)
+                return new SpecialtyMakerHandAck { Result = SpecialtyResult.AlreadyHand };
+            var (count, at) = Recharge(hands.HandCount, hands.LastUpdateAt, Blueprint.ConstantType.SpecialtyMakerHandCountMax, TimeSpan.FromMinutes(Constant(Blueprint.ConstantType.SpecialtyMakerHandCoolTimeMinute)));
+            if (count <= 0)
+                return new SpecialtyMakerHandAck { Result = SpecialtyResult.BadSpecialtyMakerHandCount };
+            hands.HandCount = count - 1;
+            hands.LastUpdateAt = at;
+            maker.HanderId = player.AvatarId;
+            maker.HanderAccept = false;
+            return new SpecialtyMakerHandAck { Result = SpecialtyResult.OK, HandInfo = new AvatarSpecialtyMakerHandInfo { HandCount = hands.HandCount, LastUpdateAt = hands.LastUpdateAt },
+                SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase { SpecialtyMakerChangeHand = new SpecialtyMakerChangeHand { SpecialtyMakerNo = maker.SpecialtyMakerNo, HanderId = maker.HanderId } } } };
+        });
+        On<SpecialtyMakerHanderConfirmReq>((player, req) =>
+        {
+            var maker = player.Town.SpecialtyMakerList?.FirstOrDefault(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            if (maker == null || maker.HanderId == 0)
+                return new SpecialtyMakerHanderConfirmAck { Result = maker == null ? SpecialtyResult.BadSpecialtyMakerNo : SpecialtyResult.BadHanderTarget };
+            if (maker.HanderAccept)
+                return new SpecialtyMakerHanderConfirmAck { Result = SpecialtyResult.AlreadyHanderAccepted };
+            maker.HanderAccept = req.HanderAccept;
+            if (!req.HanderAccept)
+                maker.HanderId = 0;
+            return new SpecialtyMakerHanderConfirmAck { Result = SpecialtyResult.OK, SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase {
+                SpecialtyMakerChangeHanderConfirm = new SpecialtyMakerChangeHanderConfirm { SpecialtyMakerNo = maker.SpecialtyMakerNo, HanderAccept = maker.HanderAccept, HanderId = maker.HanderId } } } };
+        });
+        On<AvatarSpecialtyMakerHandCoolTimeSkipReq>((player, req) =>
+        {
+            var hands = player.Avatar.HandInfo;
+            var cool = TimeSpan.FromMinutes(Constant(Blueprint.ConstantType.SpecialtyMakerHandCoolTimeMinute));
+            var (count, at) = Recharge(hands.HandCount, hands.LastUpdateAt, Blueprint.ConstantType.SpecialtyMakerHandCountMax, cool);
+            if (count >= Constant(Blueprint.ConstantType.SpecialtyMakerHandCountMax))
+                return new AvatarSpecialtyMakerHandCoolTimeSkipAck { Result = SpecialtyResult.BadSpecialtyMakerHandCount };
+            int cost = SkipCost(at + cool, r => r.SpecialtyMakerHandCoolTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new AvatarSpecialtyMakerHandCoolTimeSkipAck { Result = SpecialtyResult.UnderflowCrystal };
+            hands.HandCount = Constant(Blueprint.ConstantType.SpecialtyMakerHandCountMax);
+            hands.LastUpdateAt = Now;
+            return new AvatarSpecialtyMakerHandCoolTimeSkipAck { Result = SpecialtyResult.OK, HandInfo = new AvatarSpecialtyMakerHandInfo { HandCount = hands.HandCount, LastUpdateAt = hands.LastUpdateAt },
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) } };
+        });
+
         // An animal bought into a ranch that has room, for the row's price; hungry until fed.
         On<LivestockBuyReq>((player, req) =>
         {
@@ -306,6 +393,24 @@ public partial class GameServer
 
     /// <summary>The minutes a fed animal takes to make its product (the Livestock table has no column for it).</summary>
     const int LivestockProduceMinutes = 5;
+
+    int Constant(Blueprint.ConstantType type)
+    {
+        return int.Parse(Tables.Constant[type].Value);
+    }
+
+    /// <summary>A count that comes back one each cool time from its last update, up to the constant's maximum: the count
+    /// now, and the time its next one counts from (now, at the maximum).</summary>
+    (int count, DateTime at) Recharge(int count, DateTime lastUpdateAt, Blueprint.ConstantType max, TimeSpan cool)
+    {
+        int top = Constant(max);
+        if (count >= top)
+            return (count, Now);
+        int back = cool <= TimeSpan.Zero ? top : (int)((Now - lastUpdateAt).Ticks / cool.Ticks);
+        if (count + back >= top)
+            return (top, Now);
+        return (count + back, lastUpdateAt + TimeSpan.FromTicks(cool.Ticks * back));
+    }
 
     /// <summary>The crystals that skipping the time left to endAt takes: the price of the first time-cost row whose span
     /// (the row before's minutes, its own] in the column given holds the minutes left, as the client prices it.</summary>
