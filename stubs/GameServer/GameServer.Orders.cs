@@ -16,6 +16,9 @@ using DwellerMission = QuavaRix.DwellerMission;
 public partial class GameServer
 {
     /// <summary>Coin, crystal and heart added to the player's money (those not zero), as the change list of an ack.</summary>
+    /// <summary>The minutes a refused board order's slot waits for its next order (no table has a column for it).</summary>
+    const int BoardOrderWaitMinutes = 10;
+
     /// <summary>A raft's waiting or playing minutes: the constant's row.</summary>
     int RaftMinutes(QuavaRix.Blueprint.ConstantType type)
     {
@@ -244,6 +247,65 @@ public partial class GameServer
             };
         });
 
+        // A dweller raised to the next grade of its group (the row asked for), for that row's tickets.
+        On<DwellerUpgradeReq>((player, req) =>
+        {
+            var dweller = player.Town.DwellerInfo.DwellerList.Find(d => d.DwellerGroupRef == req.DwellerGroupRef);
+            var next = Tables.Dweller[req.DwellerRef];
+            var current = dweller == null ? null : Tables.Dweller[dweller.DwellerRef];
+            if (current == null || next == null || next.GroupID != current.GroupID || next.Grade != current.Grade + 1
+                || (player.Avatar.TicketList.FirstOrDefault(t => t.TicketRef == next.TicketID)?.Count ?? 0) < next.TicketAmount)
+                return new DwellerUpgradeAck { Result = (DwellerResult)1 };
+            dweller.DwellerRef = next.ID;
+            return new DwellerUpgradeAck { Result = DwellerResult.OK, TicketChangeList = new List<TicketChangeBase> { Ticket(player, next.TicketID, -next.TicketAmount) },
+                DwellerChangeList = new List<DwellerChangeBase> { new DwellerChangeBase { DwellerChangeUpgrade = new DwellerChangeUpgrade { DwellerGroupRef = dweller.DwellerGroupRef, DwellerRef = next.ID } } } };
+        });
+
+        // A dweller set to its action (while the town's action capacity has room) or stopped; the capacity raised by one.
+        On<DwellerActionRunReq>((player, req) =>
+        {
+            var info = player.Town.DwellerInfo;
+            var dweller = info.DwellerList.Find(d => d.DwellerGroupRef == req.DwellerGroupRef);
+            if (dweller == null || dweller.ActionState == DwellerActionState.Running || info.DwellerList.Count(d => d.ActionState == DwellerActionState.Running) >= info.DwellerActionCapacity)
+                return new DwellerActionRunAck { Result = (DwellerActionResult)2 };
+            if (player.Town.DwellerOrderList.Any(o => o.DwellerGroupRef == req.DwellerGroupRef))
+                return new DwellerActionRunAck { Result = DwellerActionResult.BadDwellerOrderState };
+            dweller.ActionState = DwellerActionState.Running;
+            dweller.ActionRewardStartAt = Now;
+            return new DwellerActionRunAck { Result = DwellerActionResult.OK, DwellerActionChangeList = new List<DwellerActionChangeBase> { new DwellerActionChangeBase {
+                DwellerActionChangeState = new DwellerActionChangeState { DwellerGroupRef = dweller.DwellerGroupRef, ActionState = dweller.ActionState } } } };
+        });
+        On<DwellerActionStopReq>((player, req) =>
+        {
+            var dweller = player.Town.DwellerInfo.DwellerList.Find(d => d.DwellerGroupRef == req.DwellerGroupRef);
+            if (dweller == null || dweller.ActionState != DwellerActionState.Running)
+                return new DwellerActionStopAck { Result = (DwellerActionResult)2 };
+            dweller.ActionState = DwellerActionState.Idle;
+            return new DwellerActionStopAck { Result = DwellerActionResult.OK, DwellerActionChangeList = new List<DwellerActionChangeBase> { new DwellerActionChangeBase {
+                DwellerActionChangeState = new DwellerActionChangeState { DwellerGroupRef = dweller.DwellerGroupRef, ActionState = dweller.ActionState } } } };
+        });
+        On<DwellerActionCapacityIncreaseReq>((player, req) =>
+        {
+            var info = player.Town.DwellerInfo;
+            info.DwellerActionCapacity++;
+            return new DwellerActionCapacityIncreaseAck { Result = DwellerActionResult.OK, DwellerActionChangeList = new List<DwellerActionChangeBase> { new DwellerActionChangeBase {
+                DwellerActionChangeCapacity = new DwellerActionChangeCapacity { DwellerActionCapacity = info.DwellerActionCapacity } } } };
+        });
+
+        // A dweller's order made ready now: its time left paid in the crystals of the time-cost rows (DwellerOrderTime).
+        On<DwellerOrderTimeSkipReq>((player, req) =>
+        {
+            var order = player.Town.DwellerOrderList.Find(o => o.DwellerGroupRef == req.DwellerGroupRef);
+            if (order == null || order.RewardAt <= Now)
+                return new DwellerOrderTimeSkipAck { Result = (DwellerOrderResult)1 };
+            int cost = SkipCost(order.RewardAt, r => r.DwellerOrderTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new DwellerOrderTimeSkipAck { Result = (DwellerOrderResult)2 };
+            order.RewardAt = Now;
+            return new DwellerOrderTimeSkipAck { Result = DwellerOrderResult.Success, MoneyChangeList = Money(player, 0, -cost),
+                DwellerOrderChangeList = new List<DwellerOrderChangeBase> { new DwellerOrderChangeBase { DwellerOrderChangeTime = new DwellerOrderChangeTime { DwellerGroupRef = order.DwellerGroupRef, RewardAt = order.RewardAt } } } };
+        });
+
         // Tickets exchanged at the table's ratio: the source's count is spent, the target gets one for each ratio's worth.
         On<DwellerTicketExchangeReq>((player, req) => new DwellerTicketExchangeAck
         {
@@ -421,6 +483,31 @@ public partial class GameServer
                 BarnChangeList = order.MaterialList.Select(m => Stuff(player, m.ItemRef, -m.Count)).ToList(),
                 BoardOrderChangeList = new List<BoardOrderChangeBase> { new BoardOrderChangeBase { BoardOrderChangeItemState = new BoardOrderChangeItemState { SlotNo = order.SlotNo, State = order.State, CoolEndAt = order.CoolEndAt } } },
             };
+        });
+
+        // An order refused: the slot takes a new order for the same goods once BoardOrderWaitMinutes are up, or at once for
+        // the crystals of the time-cost rows (BoardOrderWaitingTime).
+        On<BoardOrderItemRefuseReq>((player, req) =>
+        {
+            var order = player.Avatar.BoardOrderItemList?.Find(o => o.SlotNo == req.SlotNo);
+            if (order == null || order.State != BoardOrderItemState.Requested || order.CoolEndAt > Now)
+                return new BoardOrderItemRefuseAck { Result = (BoardOrderResult)2 };
+            var next = new BoardOrderItem { SlotNo = order.SlotNo, State = BoardOrderItemState.Requested, CoolEndAt = Now.AddMinutes(BoardOrderWaitMinutes), MaterialList = order.MaterialList };
+            player.Avatar.BoardOrderItemList[player.Avatar.BoardOrderItemList.IndexOf(order)] = next;
+            return new BoardOrderItemRefuseAck { Result = BoardOrderResult.Success,
+                BoardOrderChangeList = new List<BoardOrderChangeBase> { new BoardOrderChangeBase { BoardOrderChangeItemUpdate = new BoardOrderChangeItemUpdate { BoardOrderItemList = new List<BoardOrderItem> { next } } } } };
+        });
+        On<BoardOrderItemSkipCoolTimeReq>((player, req) =>
+        {
+            var order = player.Avatar.BoardOrderItemList?.Find(o => o.SlotNo == req.SlotNo);
+            if (order == null || order.CoolEndAt <= Now)
+                return new BoardOrderItemSkipCoolTimeAck { Result = (BoardOrderResult)2 };
+            int cost = SkipCost(order.CoolEndAt, r => r.BoardOrderWaitingTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new BoardOrderItemSkipCoolTimeAck { Result = BoardOrderResult.UnderflowCrystal };
+            order.CoolEndAt = Now;
+            return new BoardOrderItemSkipCoolTimeAck { Result = BoardOrderResult.Success, MoneyChangeList = Money(player, 0, -cost),
+                BoardOrderChangeList = new List<BoardOrderChangeBase> { new BoardOrderChangeBase { BoardOrderChangeItemState = new BoardOrderChangeItemState { SlotNo = order.SlotNo, State = order.State, CoolEndAt = order.CoolEndAt } } } };
         });
 
         // An order's reward: the goods' board coin and exp are paid; the slot takes a new order for the same goods.
