@@ -216,6 +216,88 @@ public partial class GameServer
                 WallPaperChangeList = new List<WallPaperChangeBase> { new WallPaperChangeBase { WallPaperChangeReplace = new WallPaperChangeReplace { WallPaperList = req.WallPaperList } } } };
         });
 
+        // Placed props stored back: all of them, or all of one kind.
+        On<FieldDecoRemoveAllReq>((player, req) =>
+        {
+            var (artifacts, points) = StoreDecos(player, player.Town.FieldDecoList.ToList());
+            return new FieldDecoRemoveAllAck { Result = Result.Success, ArtifactChangeList = artifacts, FieldPointChangeList = points,
+                FieldDecoChangeList = new List<FieldDecoChangeBase> { new FieldDecoChangeBase { FieldDecoChangeRemoveAll = new FieldDecoChangeRemoveAll() } } };
+        });
+        On<FieldDecoRemoveByRefReq>((player, req) =>
+        {
+            var (artifacts, points) = StoreDecos(player, player.Town.FieldDecoList.Where(d => d.ArtifactRef == req.ArtifactRef).ToList());
+            return new FieldDecoRemoveByRefAck { Result = Result.Success, ArtifactChangeList = artifacts, FieldPointChangeList = points,
+                FieldDecoChangeList = new List<FieldDecoChangeBase> { new FieldDecoChangeBase { FieldDecoChangeRemoveByRef = new FieldDecoChangeRemoveByRef { ArtifactRef = req.ArtifactRef } } } };
+        });
+
+        // The house's placed furniture all taken back to storage.
+        On<HouseInteriorRemoveAllReq>((player, req) =>
+        {
+            var house = player.Town.House;
+            var removed = house.DecoItemList.ToList();
+            house.DecoItemList.Clear();
+            var changes = new List<FurnitureChangeBase>();
+            foreach (var item in removed)
+            {
+                var stored = player.Avatar.Furniture.FurnitureItemList.FirstOrDefault(f => f.FurnitureRef == item.ItemRef);
+                if (stored != null && stored.UsedCount > 0)
+                    stored.UsedCount--;
+                changes.Add(Furniture(player, item.ItemRef, 1));
+            }
+            var ack = new HouseInteriorRemoveAllAck { Result = HouseResult.Success, FurnitureChangeList = changes,
+                HouseChangeList = new List<HouseChangeBase> { new HouseChangeBase { HouseChangeInteriorRemoveAll = new HouseChangeInteriorRemoveAll() } } };
+            ack.HouseChangeList.AddRange(InteriorPoint(player, -house.InteriorPoint));
+            return ack;
+        });
+
+        // Floors, walls and partitions: the slots asked for take their pieces, every slot takes one piece, or the slots of
+        // one piece are emptied.
+        On<LinoleumReplaceReq>((player, req) =>
+        {
+            var list = player.Town.House.LinoleumList ??= new List<Linoleum>();
+            foreach (var piece in req.LinoleumList)
+            {
+                list.RemoveAll(l => l.SlotNo == piece.SlotNo);
+                list.Add(new Linoleum { SlotNo = piece.SlotNo, FurnitureRef = piece.FurnitureRef });
+            }
+            return new LinoleumReplaceAck { Result = LinoleumResult.Success, LinoleumChangeList = new List<LinoleumChangeBase> { new LinoleumChangeBase { LinoleumChangeReplace = new LinoleumChangeReplace { LinoleumList = req.LinoleumList } } } };
+        });
+        On<LinoleumAddAllReq>((player, req) =>
+        {
+            player.Town.House.LinoleumList = Enumerable.Range(1, Tables.House[player.Town.House.HouseRef].LinoleumSlotCount).Select(n => new Linoleum { SlotNo = (short)n, FurnitureRef = req.FurnitureRef }).ToList();
+            return new LinoleumAddAllAck { Result = LinoleumResult.Success, LinoleumChangeList = new List<LinoleumChangeBase> { new LinoleumChangeBase { LinoleumChangeAddAll = new LinoleumChangeAddAll { FurnitureRef = req.FurnitureRef } } } };
+        });
+        On<LinoleumRemoveByRefReq>((player, req) =>
+        {
+            player.Town.House.LinoleumList?.RemoveAll(l => l.FurnitureRef == req.FurnitureRef);
+            return new LinoleumRemoveByRefAck { Result = LinoleumResult.Success, LinoleumChangeList = new List<LinoleumChangeBase> { new LinoleumChangeBase { LinoleumChangeRemoveByRef = new LinoleumChangeRemoveByRef { FurnitureRef = req.FurnitureRef } } } };
+        });
+        On<WallPaperAddAllReq>((player, req) =>
+        {
+            player.Town.House.WallPaperList = Enumerable.Range(1, Tables.House[player.Town.House.HouseRef].WallPaperSlotCount).Select(n => new WallPaper { SlotNo = (short)n, FurnitureRef = req.FurnitureRef }).ToList();
+            return new WallPaperAddAllAck { Result = WallPaperResult.Success, WallPaperChangeList = new List<WallPaperChangeBase> { new WallPaperChangeBase { WallPaperChangeAddAll = new WallPaperChangeAddAll { FurnitureRef = req.FurnitureRef } } } };
+        });
+        On<WallPaperRemoveByRefReq>((player, req) =>
+        {
+            player.Town.House.WallPaperList?.RemoveAll(w => w.FurnitureRef == req.FurnitureRef);
+            return new WallPaperRemoveByRefAck { Result = WallPaperResult.Success, WallPaperChangeList = new List<WallPaperChangeBase> { new WallPaperChangeBase { WallPaperChangeRemoveByRef = new WallPaperChangeRemoveByRef { FurnitureRef = req.FurnitureRef } } } };
+        });
+        On<PartitionReplaceReq>((player, req) =>
+        {
+            var list = player.Town.House.PartitionList ??= new List<Partition>();
+            foreach (var piece in req.PartitionList)
+            {
+                list.RemoveAll(l => l.SlotNo == piece.SlotNo);
+                list.Add(new Partition { SlotNo = piece.SlotNo, FurnitureRef = piece.FurnitureRef });
+            }
+            return new PartitionReplaceAck { Result = PartitionResult.Success, PartitionChangeList = new List<PartitionChangeBase> { new PartitionChangeBase { PartitionChangeReplace = new PartitionChangeReplace { PartitionList = req.PartitionList } } } };
+        });
+        On<PartitionRemoveByRefReq>((player, req) =>
+        {
+            player.Town.House.PartitionList?.RemoveAll(l => l.FurnitureRef == req.FurnitureRef);
+            return new PartitionRemoveByRefAck { Result = PartitionResult.Success, PartitionChangeList = new List<PartitionChangeBase> { new PartitionChangeBase { PartitionChangeRemoveByRef = new PartitionChangeRemoveByRef { FurnitureRef = req.FurnitureRef } } } };
+        });
+
         // A building whose construction was paid in the crystals of the time-cost rows (BuildTime column): it stands at once.
         On<SlotBuildingCompleteNowReq>((player, req) =>
         {
@@ -507,6 +589,14 @@ public partial class GameServer
             aquarium.Direction = req.Direction;
             return new AquariumMoveAck { Result = AquariumResult.Success, AquariumChangeList = new List<AquariumChangeBase> { new AquariumChangeBase { AquariumChangeMove = new AquariumChangeMove { Pos = aquarium.Pos, Direction = aquarium.Direction } } } };
         });
+    }
+
+    /// <summary>Placed props stored back: each to storage, and the town's field points less theirs.</summary>
+    (List<ArtifactChangeBase>, List<FieldPointChangeBase>) StoreDecos(Player player, List<FieldDeco> decos)
+    {
+        player.Town.FieldDecoList.RemoveAll(decos.Contains);
+        return (decos.GroupBy(d => d.ArtifactRef).Select(g => Artifact(player, g.Key, g.Count())).ToList(),
+            TownFieldPoint(player, -decos.Sum(d => Tables.Artifact[d.ArtifactRef].FieldPoint)));
     }
 
     /// <summary>The minutes a bought ranch or laboratory takes to build (their tables have no column for it).</summary>
