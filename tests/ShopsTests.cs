@@ -201,13 +201,18 @@ public class ShopsTests : IClassFixture<LoginServer>
         Town.RunFrames(10);
         Assert.Null(Me.RandomBox);
 
-        // Each box, put on the working place and opened, is ready at once; its reward is shown and taken.
-        foreach (var (box, reward) in new[] { (7101, 300), (7102, 600) })
+        // Each box, put on the working place and opened, takes its cool time; its skip, for the crystals of the time left (up
+        // to 30 minutes: 5, up to 60: 10), makes it ready now; its reward is shown and taken.
+        foreach (var (box, reward, crystals) in new[] { (7101, 300, 5), (7102, 600, 10) })
         {
             var slot = boxes.uiGrid.transform.Cast<Transform>().First(t => t.GetComponent<RandomBoxSlot>().ticketRef.ID == box);
             boxes.SetNewRandomBox(slot.gameObject);
             boxes.OnClickOpen();
-            Assert.True(Town.RunFrames(() => Me.RandomBox != null && Me.RandomBox.RandomBoxRef == box && boxes.workingView.transform.Find("Reward").gameObject.activeSelf));
+            var skip = boxes.workingView.transform.Find("Skip");
+            Assert.True(Town.RunFrames(() => Me.RandomBox != null && Me.RandomBox.RandomBoxRef == box && skip.gameObject.activeSelf && skip.Find("Qty").GetComponent<UILabel>().text == crystals.ToString()));
+            int before = Me.Money.Crystal;
+            EventDelegate.Execute(skip.GetComponent<UIButton>().onClick);
+            Assert.True(Town.RunFrames(() => Me.Money.Crystal == before - crystals && boxes.workingView.transform.Find("Reward").gameObject.activeSelf));
             boxes.OnClickReward();
             var rewardWidget = Opened<RandomBoxRewardWidget>("RandomBox Reward Widget");
             Assert.Equal(reward.ToString(), rewardWidget.uiGrid.transform.GetChild(0).Find("Qtys").GetComponent<UILabel>().text);

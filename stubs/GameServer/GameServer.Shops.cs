@@ -22,7 +22,7 @@ public partial class GameServer
             FillLists(p.Avatar);
             // The profile shows the specialty maker's hands.
             if (p.Avatar.HandInfo == null)
-                p.Avatar.HandInfo = new AvatarSpecialtyMakerHandInfo { HandCount = 3, LastUpdateAt = DateTime.Now };
+                p.Avatar.HandInfo = new AvatarSpecialtyMakerHandInfo { HandCount = 3, LastUpdateAt = Now };
             // Tickets of the gacha (three), of each random box (one) and of the theme shop (one).
             p.Avatar.TicketList.Add(new TicketItem { TicketRef = TicketOf(Blueprint.TicketType.Gacha), Count = 3 });
             foreach (var box in Tables.RandomBox.Records.Values)
@@ -59,7 +59,7 @@ public partial class GameServer
         // Gacha: a board of twelve closed boxes, coins and tickets by turns; a pick opens the next closed box.
         On<GachaRenewReq>((p, req) =>
         {
-            var gacha = new Gacha { PickCount = 0, ExpireAt = DateTime.Now.AddDays(1), BoxList = new List<GachaBox>() };
+            var gacha = new Gacha { PickCount = 0, ExpireAt = Now.AddDays(1), BoxList = new List<GachaBox>() };
             for (short no = 1; no <= 12; no++)
                 gacha.BoxList.Add(no % 2 == 1
                     ? new GachaBox { BoxNo = no, BoxState = GachaBoxState.Closed, ItemType = Blueprint.GachaItemType.Coin, ItemCount = (short)(50 * no), DisplayGrade = 1 }
@@ -89,7 +89,7 @@ public partial class GameServer
         // makes its line ready, a collected line pays its reward.
         On<BingoOpenReq>((p, req) =>
         {
-            var bingo = new Bingo { ExpireAt = DateTime.Now.AddDays(1), BoxList = new List<BingoBox>(), LineList = new List<BingoLine>() };
+            var bingo = new Bingo { ExpireAt = Now.AddDays(1), BoxList = new List<BingoBox>(), LineList = new List<BingoLine>() };
             for (short no = 1; no <= 9; no++)
                 bingo.BoxList.Add(new BingoBox { BoxNo = no, Action = Blueprint.BingoAction.FarmCropCollect, GoalValue = 5, Value = no <= 3 ? 5 : 0, BoxState = no <= 3 ? BingoBoxState.Closed : BingoBoxState.Opened, RewardCoin = 10 * no, RewardExp = 5 });
             for (short line = 1; line <= 8; line++)
@@ -124,26 +124,40 @@ public partial class GameServer
                 MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, line.RewardCountOrID) } };
         });
 
-        // Random box: opening takes the box's ticket and starts the box, ready at once; collecting pays its coin.
+        // Random box: opening takes the box's ticket and starts the box, ready when its row's cool time (minutes) is up, or
+        // at once for the crystals of the time-cost rows (RandomBoxTime); collecting pays its coin.
         On<RandomBoxOpenReq>((p, req) =>
         {
             var row = Tables.RandomBox[req.RandomBoxRef];
             if (p.Avatar.RandomBox != null && p.Avatar.RandomBox.State == RandomBoxState.Opened || row == null || TicketCount(p, row.TicketID) < 1)
                 return new RandomBoxOpenAck { Result = RandomBoxResult.BadRandomBoxState };
-            p.Avatar.RandomBox = new RandomBox { RandomBoxRef = req.RandomBoxRef, State = RandomBoxState.Opened, ExpireAt = DateTime.Now };
+            p.Avatar.RandomBox = new RandomBox { RandomBoxRef = req.RandomBoxRef, State = RandomBoxState.Opened, ExpireAt = Now.AddMinutes(row.CoolTime) };
             return new RandomBoxOpenAck { Result = RandomBoxResult.Success, TicketChangeList = new List<TicketChangeBase> { Ticket(p, row.TicketID, -1) },
                 RandomBoxChangeList = new List<RandomBoxChangeBase> { RandomBoxChange(p.Avatar.RandomBox) } };
         });
         On<RandomBoxRewardCollectReq>((p, req) =>
         {
             var box = p.Avatar.RandomBox;
-            if (box == null || box.State != RandomBoxState.Opened)
+            if (box == null || box.State != RandomBoxState.Opened || box.ExpireAt > Now)
                 return new RandomBoxRewardCollectAck { Result = RandomBoxResult.BadRandomBoxState };
             box.State = RandomBoxState.Closed;
             // The box pays coins as many as its cool time's minutes, ten each.
             int coin = Tables.RandomBox[box.RandomBoxRef].CoolTime * 10;
             return new RandomBoxRewardCollectAck { Result = RandomBoxResult.Success, RandomBoxChangeList = new List<RandomBoxChangeBase> { RandomBoxChange(box) },
                 MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, coin) }, RandomBoxReward = new RandomBoxReward { Coin = new List<int> { coin } } };
+        });
+
+        On<RandomBoxCoolTimeSkipReq>((p, req) =>
+        {
+            var box = p.Avatar.RandomBox;
+            if (box == null || box.State != RandomBoxState.Opened || box.ExpireAt <= Now)
+                return new RandomBoxCoolTimeSkipAck { Result = RandomBoxResult.BadRandomBoxState };
+            int cost = SkipCost(box.ExpireAt, r => r.RandomBoxTime);
+            if (cost > p.Avatar.AvatarMoney.Crystal)
+                return new RandomBoxCoolTimeSkipAck { Result = RandomBoxResult.UnderflowCrystal };
+            box.ExpireAt = Now;
+            return new RandomBoxCoolTimeSkipAck { Result = RandomBoxResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -cost) },
+                RandomBoxChangeList = new List<RandomBoxChangeBase> { RandomBoxChange(box) } };
         });
 
         // The shops: a ticket pack or a chance shop offer for its crystals (an artifact is answered with the places).
@@ -163,9 +177,9 @@ public partial class GameServer
         {
             if (Tables.ChanceShop[req.SaleItemRef] == null)
                 return new ChanceShopOpenAck { Result = ChanceShopResult.AlreadyExpired };
-            if (p.Avatar.AvatarChanceShopList.Any(c => c.ExpireAt > DateTime.Now))
+            if (p.Avatar.AvatarChanceShopList.Any(c => c.ExpireAt > Now))
                 return new ChanceShopOpenAck { Result = ChanceShopResult.AlreadyOpenOtherChanceShop };
-            var open = new AvatarChanceShop { SaleItemRef = req.SaleItemRef, ExpireAt = DateTime.Now.AddDays(1) };
+            var open = new AvatarChanceShop { SaleItemRef = req.SaleItemRef, ExpireAt = Now.AddDays(1) };
             p.Avatar.AvatarChanceShopList.Add(open);
             return new ChanceShopOpenAck { Result = ChanceShopResult.Success, ChanceShopChangeList = new List<ChanceShopChangeBase> { new ChanceShopChangeBase {
                 ChanceShopChangeAdd = new ChanceShopChangeAdd { SaleItemRef = open.SaleItemRef, ExpireAt = open.ExpireAt } } } };
@@ -180,9 +194,9 @@ public partial class GameServer
                 return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyExpired };
             if (sale.Payment > 0 || p.Avatar.AvatarMoney.Crystal < sale.CostCrystal)
                 return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyBuyChanceShop };
-            if (open.ExpireAt <= DateTime.Now)
+            if (open.ExpireAt <= Now)
                 return new ChanceShopBuyAck { Result = ChanceShopResult.AlreadyBuyChanceShop };
-            open.ExpireAt = DateTime.Now;
+            open.ExpireAt = Now;
             var ack = new ChanceShopBuyAck { Result = ChanceShopResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -sale.CostCrystal) },
                 ChanceShopChangeList = new List<ChanceShopChangeBase> { new ChanceShopChangeBase { ChanceShopChangeCollect = new ChanceShopChangeCollect { SaleItemRef = req.SaleItemRef, ExpireAt = open.ExpireAt } } } };
             if (chance.Action == Blueprint.ChanceShopAction.BarnCapacityIncrease)
@@ -225,7 +239,7 @@ public partial class GameServer
         {
             if (string.IsNullOrEmpty(req.Code))
                 return new CouponRewardCollectAck { Result = CouponResult.BadCode };
-            var mail = new Mail { MailNo = ++nextMailNo, Message = req.Code, Coin = 100, ExpireAt = DateTime.Now.AddDays(7) };
+            var mail = new Mail { MailNo = ++nextMailNo, Message = req.Code, Coin = 100, ExpireAt = Now.AddDays(7) };
             if (p.Avatar.MailList == null)
                 p.Avatar.MailList = new List<Mail>();
             p.Avatar.MailList.Add(mail);
@@ -328,12 +342,12 @@ public partial class GameServer
     }
 
     /// <summary>The advert's time kept in the avatar's adverts (added the first time), as its change.</summary>
-    static AdvertChangeBase AdvertSeen(Player p, int advertRef)
+    AdvertChangeBase AdvertSeen(Player p, int advertRef)
     {
         var advert = p.Avatar.AdvertList.FirstOrDefault(a => a.AdvertRef == advertRef);
         if (advert == null)
             p.Avatar.AdvertList.Add(advert = new Advert { AdvertRef = advertRef });
-        advert.WillAdvertRewardAt = DateTime.Now;
+        advert.WillAdvertRewardAt = Now;
         return new AdvertChangeBase { AdvertChangeState = new AdvertChangeState { AdvertRef = advertRef, WillAdvertRewardAt = advert.WillAdvertRewardAt } };
     }
 
