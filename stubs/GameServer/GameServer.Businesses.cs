@@ -27,7 +27,7 @@ public partial class GameServer
         {
             var shop = Tables.BeautyShop.Records.Values.OrderBy(b => b.ID).FirstOrDefault();
             if (shop != null)
-                p.Town.BeautyShop = new BeautyShop { BeautyShopRef = shop.ID, Pos = new GrPos { X = 50, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = BeautyShopState.Normal, BuildAt = DateTime.Now };
+                p.Town.BeautyShop = new BeautyShop { BeautyShopRef = shop.ID, Pos = new GrPos { X = 50, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, State = BeautyShopState.Normal, BuildAt = Now };
         });
 
         // The town's display shops: the furniture shop (the lowest furniture shop row), its stands showing the display pieces of
@@ -38,7 +38,7 @@ public partial class GameServer
             if (shop == null)
                 return;
             var pieces = Tables.Furniture.Records.Values.Where(f => f.Type == QuavaRix.Blueprint.FurnitureType.Furniture && (f.DisplayShopCoin > 0 || f.DisplayShopCrystal > 0)).OrderBy(f => f.ID).Take(shop.StandCount).ToList();
-            p.Town.ShopList = new List<Shop> { new Shop { ShopNo = 1, ShopRef = shop.ID, Pos = new GrPos { X = 40, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = DateTime.Now.AddDays(1),
+            p.Town.ShopList = new List<Shop> { new Shop { ShopNo = 1, ShopRef = shop.ID, Pos = new GrPos { X = 40, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = Now.AddDays(1),
                 ItemList = pieces.Select((f, i) => new ShopItem { ShopNo = 1, SlotNo = i + 1, ItemRef = f.ID, State = ShopItemState.Selling }).ToList() } };
             // The equipment display shop (the lowest equipment shop row), its mannequins showing the equipment sold on display
             // (not the hairs and faces of the beauty shop, that are priced in the same columns).
@@ -46,7 +46,7 @@ public partial class GameServer
             if (clothes == null)
                 return;
             var worn = Tables.Equipment.Records.Values.Where(e => (e.DisplayShopCrystal > 0 || e.DisplayShopHeart > 0) && e.BeautyShop == 0).OrderBy(e => e.ID).Take(clothes.StandCount).ToList();
-            p.Town.ShopList.Add(new Shop { ShopNo = 2, ShopRef = clothes.ID, Pos = new GrPos { X = 30, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = DateTime.Now.AddDays(1),
+            p.Town.ShopList.Add(new Shop { ShopNo = 2, ShopRef = clothes.ID, Pos = new GrPos { X = 30, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = Now.AddDays(1),
                 ItemList = worn.Select((e, i) => new ShopItem { ShopNo = 2, SlotNo = i + 1, ItemRef = e.ID, State = ShopItemState.Selling }).ToList() });
         });
 
@@ -82,15 +82,31 @@ public partial class GameServer
                 return new BeautyShopUpgradeAck { Result = (BeautyShopResult)1 };
             shop.BeautyShopRef = next.ID;
             shop.State = BeautyShopState.WAIT_FOR_BUILD;
-            shop.BuildAt = DateTime.Now;
+            shop.BuildAt = Now;
             return new BeautyShopUpgradeAck { Result = BeautyShopResult.Success, BeautyShopChangeList = StateChange(shop) };
+        });
+
+        // A shop raised to the next grade of its group, for that grade's coin and materials from the barn.
+        On<ShopUpgradeReq>((player, req) =>
+        {
+            var shop = player.Town.ShopList?.FirstOrDefault(x => x.ShopNo == req.ShopNo);
+            var current = shop == null ? null : Tables.Shop[shop.ShopRef];
+            var next = current == null ? null : Tables.Shop.Records.Values.FirstOrDefault(x => x.GroupID == current.GroupID && x.ShopType == current.ShopType && x.Grade == current.Grade + 1);
+            var materials = next == null ? new List<MaterialItem>() : new[] { next.Material1, next.Material2, next.Material3 }.Where(m => m != null && m.ItemRef != 0).ToList();
+            if (next == null || next.LevLimit > player.Avatar.AvatarLevel.Level || next.Price > player.Avatar.AvatarMoney.Coin
+                || materials.Any(m => (player.Avatar.Barn.BarnItemList.FirstOrDefault(i => i.BarnItemRef == m.ItemRef)?.BarnItemCount ?? 0) < m.Count))
+                return new ShopUpgradeAck { Result = (ShopResult)1 };
+            shop.ShopRef = next.ID;
+            return new ShopUpgradeAck { Result = ShopResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -next.Price) },
+                BarnChangeList = materials.Select(m => Stuff(player, m.ItemRef, -m.Count)).ToList(),
+                ShopChangeList = new List<ShopChangeBase> { new ShopChangeBase { ShopChangeState = new ShopChangeState { ShopNo = shop.ShopNo, ShopRef = next.ID } } } };
         });
 
         // The tap on a built beauty shop completes it.
         On<BeautyShopCompleteReq>((player, req) =>
         {
             var shop = player.Town.BeautyShop;
-            if (shop == null || shop.State != BeautyShopState.WAIT_FOR_BUILD || shop.BuildAt > DateTime.Now)
+            if (shop == null || shop.State != BeautyShopState.WAIT_FOR_BUILD || shop.BuildAt > Now)
                 return new BeautyShopCompleteAck { Result = (BeautyShopResult)1 };
             shop.State = BeautyShopState.Normal;
             return new BeautyShopCompleteAck { Result = BeautyShopResult.Success, BeautyShopChangeList = StateChange(shop) };
@@ -205,10 +221,10 @@ public partial class GameServer
                 return new RoadShopItemAdvertAck { Result = RoadShopResult.CannotAdvertByTraderId };
             if (item.AdvertState == RoadShopItemAdvertState.Advert)
                 return new RoadShopItemAdvertAck { Result = RoadShopResult.AlreadyAdvert };
-            if (shop.CanAdvertAt > DateTime.Now)
+            if (shop.CanAdvertAt > Now)
                 return new RoadShopItemAdvertAck { Result = RoadShopResult.BadAdvertCoolTime };
             item.AdvertState = RoadShopItemAdvertState.Advert;
-            shop.CanAdvertAt = DateTime.Now.AddMinutes(10);
+            shop.CanAdvertAt = Now.AddMinutes(10);
             return new RoadShopItemAdvertAck { Result = RoadShopResult.Ok, CanAdvertAt = shop.CanAdvertAt, AdvertState = item.AdvertState };
         });
 
@@ -218,8 +234,8 @@ public partial class GameServer
             int cost = int.Parse(Tables.Constant[QuavaRix.Blueprint.ConstantType.RoadShopAdvertCoolTimeSkipCostCrystal].Value);
             if (player.Avatar.AvatarMoney.Crystal < cost)
                 return new RoadShopAdvertCoolTimeSkipAck { Result = RoadShopResult.UnderflowCrystal };
-            player.Town.RoadShop.CanAdvertAt = DateTime.Now;
-            return new RoadShopAdvertCoolTimeSkipAck { Result = RoadShopResult.Ok, CanAdvertAt = DateTime.Now, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) } };
+            player.Town.RoadShop.CanAdvertAt = Now;
+            return new RoadShopAdvertCoolTimeSkipAck { Result = RoadShopResult.Ok, CanAdvertAt = Now, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) } };
         });
 
         // The advert paper: the advertised items on sale in the other players' road shops.
@@ -228,7 +244,7 @@ public partial class GameServer
             Result = RoadShopResult.Ok,
             AdvertPaper = new RoadShopAdvertPaper
             {
-                ExpireAt = DateTime.Now.AddMinutes(10),
+                ExpireAt = Now.AddMinutes(10),
                 ItemList = Players.Values.Where(p => p != player && p.Town.RoadShop != null)
                     .SelectMany(p => p.Town.RoadShop.RoadShopItemList.Where(i => i.AdvertState == RoadShopItemAdvertState.Advert && i.SellingState == RoadShopItemState.Selling)
                         .Select(i => new RoadShopAdvertPaperItem { TownId = p.TownId, SellerId = p.AvatarId, Nickname = p.Nickname, StuffRef = i.StuffRef, Count = i.Count, Price = i.Price }))

@@ -131,6 +131,23 @@ public partial class GameServer
             PushToTown(owner.TownId, new LetterChangeNoti { LetterChangeList = add }, player.AvatarId);
             return new LetterAddAck { Result = LetterResult.Success, LetterChangeList = add, LetterPaperInfo = player.Avatar.LetterPaperInfo };
         });
+        // The letter papers back to their maximum now, for the crystals of the time-cost rows (LetterTime) of the next
+        // paper's time left.
+        On<LetterPaperAddNowReq>((player, req) =>
+        {
+            var paper = player.Avatar.LetterPaperInfo;
+            var (count, at) = Recharge(paper.LetterPaperCount, paper.LetterPaperLastUpdateAt, QuavaRix.Blueprint.ConstantType.LetterPaperCountMax,
+                TimeSpan.FromMinutes(Constant(QuavaRix.Blueprint.ConstantType.LetterPaperCoolTime)));
+            if (count >= Constant(QuavaRix.Blueprint.ConstantType.LetterPaperCountMax))
+                return new LetterPaperAddNowAck { Result = (LetterResult)1 };
+            int cost = SkipCost(at + TimeSpan.FromMinutes(Constant(QuavaRix.Blueprint.ConstantType.LetterPaperCoolTime)), r => r.LetterTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new LetterPaperAddNowAck { Result = LetterResult.UnderflowCrystal };
+            paper.LetterPaperCount = Constant(QuavaRix.Blueprint.ConstantType.LetterPaperCountMax);
+            paper.LetterPaperLastUpdateAt = Now;
+            return new LetterPaperAddNowAck { Result = LetterResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                LetterPaperInfo = new LetterPaperInfo { LetterPaperCount = paper.LetterPaperCount, LetterPaperLastUpdateAt = paper.LetterPaperLastUpdateAt } };
+        });
         // The owner reads a letter of the town: it is read, and its text comes with the answer.
         On<LetterReadReq>((player, req) =>
         {
