@@ -76,6 +76,8 @@ public partial class GameServer
         On<SpecialtyMakerCollectReq>((player, req) =>
         {
             var maker = player.Town.SpecialtyMakerList.First(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            if (maker.FinishAt > Now)
+                return new SpecialtyMakerCollectAck { Result = SpecialtyResult.NotYetFinish };
             var row = Tables.Specialty[maker.SpecialtyRef];
             var ack = new SpecialtyMakerCollectAck { Result = SpecialtyResult.OK, BarnChangeList = new List<BarnChangeBase> { Stuff(player, row.Stuff.ItemRef, row.Stuff.Count) } };
             maker.FinishAt = Now.AddMinutes(row.ProcessTime);
