@@ -405,10 +405,19 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => wait.IsExpanded()));
         Assert.True(wait.transform.Find("Child/Container/1/Slot/Open").gameObject.activeSelf);
         Assert.False(wait.transform.Find("Child/Container/2").gameObject.activeSelf);
-        wait.OnClickSkip();
+        // (an hour left to wait: 10 crystals)
+        var skip = wait.transform.Find("Child/Button");
+        Assert.True(Town.RunFrames(() => skip.Find("Value").GetComponent<UILabel>().text == "10"));
+        int crystals = Me.Money.Crystal;
+        EventDelegate.Execute(skip.GetComponent<UIButton>().onClick);
+        // The crystal button asks once more: its confirm's tap spends them.
+        var confirm = skip.GetComponentInChildren<CrystalUseConfirmWidget>();
+        Town.RunFrames(2);
+        EventDelegate.Execute(confirm.transform.Find("Child/Msg").GetComponent<UIEventTrigger>().onClick);
         var raft = Open<RaftWidget>("Raft Widget");
         Assert.True(Town.RunFrames(() => raft.IsExpanded()));
         Assert.Equal(QuavaRix.RaftState.Playing, ManagerBase<DataManager>.Instance.GetRaft().State);
+        Assert.Equal(crystals - 10, Me.Money.Crystal);
 
         // Three rows of a box for each good; the first row's two boxes are shipped from their action menu.
         var grids = raft.transform.Find("Child/Grids");
