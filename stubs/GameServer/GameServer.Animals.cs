@@ -15,7 +15,7 @@ public partial class GameServer
         startingState.Add(p =>
         {
             var animals = Tables.Animal.Records.Values.OrderBy(a => a.ID).Take(2).ToList();
-            p.Town.AnimalList = animals.Select((a, i) => new QuavaRix.Animal { AnimalNo = i + 1, AnimalRef = a.ID, CreatedAt = DateTime.Now.AddHours(-1) }).ToList();
+            p.Town.AnimalList = animals.Select((a, i) => new QuavaRix.Animal { AnimalNo = i + 1, AnimalRef = a.ID, CreatedAt = Now.AddHours(-1) }).ToList();
         });
 
         On<AnimalCollectReq>((player, req) =>

@@ -40,7 +40,7 @@ public partial class GameServer
             if (type != QuavaRix.Blueprint.AvatarPreferenceType.Undefined)
                 avatar.AvatarPreferenceList.Add(new AvatarPreference { Type = type, Active = true });
         player.Avatar = avatar;
-        player.Town = new TownBag { GroupId = (int)GroupOf(player.TownId), Relation = TownRelation.MyTown, TownName = player.Nickname, TownCreatedAt = DateTime.Now,
+        player.Town = new TownBag { GroupId = (int)GroupOf(player.TownId), Relation = TownRelation.MyTown, TownName = player.Nickname, TownCreatedAt = Now,
             Resident = new Resident { AvatarId = player.AvatarId, Gender = player.Gender, Nickname = player.Nickname, LevelPoint = 1, Outfit = player.Outfit } };
         BaseState(player);
         foreach (var start in startingState)

@@ -64,15 +64,15 @@ public partial class GameServer
         {
             PushToChannel(player.ChatChannel, new ChatChangeNoti { ChatChangeList = new List<ChatChangeBase> { new ChatChangeBase { ChatChangeChannelMessage = new ChatChangeChannelMessage {
                 ChannelRef = player.ChatChannel, SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = 1, Message = req.Message } } } });
-            return new ChatChannelSendAck { Result = ChatResult.Success, CanSendAt = DateTime.Now.AddSeconds(int.Parse(Tables.Constant[QuavaRix.Blueprint.ConstantType.ChatChannelSendCoolTimeSec].Value)) };
+            return new ChatChannelSendAck { Result = ChatResult.Success, CanSendAt = Now.AddSeconds(int.Parse(Tables.Constant[QuavaRix.Blueprint.ConstantType.ChatChannelSendCoolTimeSec].Value)) };
         });
         // Two mails in a new player's mailbox: one with coins, one with two kinds of items (the multi view).
         startingState.Add(p =>
         {
             if (p.Avatar.MailList == null)
                 p.Avatar.MailList = new List<Mail>();
-            p.Avatar.MailList.Add(new Mail { MailNo = 1, Message = "Welcome", Coin = 200, ExpireAt = DateTime.Now.AddDays(7) });
-            p.Avatar.MailList.Add(new Mail { MailNo = 2, Message = "Welcome", ExpireAt = DateTime.Now.AddDays(7),
+            p.Avatar.MailList.Add(new Mail { MailNo = 1, Message = "Welcome", Coin = 200, ExpireAt = Now.AddDays(7) });
+            p.Avatar.MailList.Add(new Mail { MailNo = 2, Message = "Welcome", ExpireAt = Now.AddDays(7),
                 Stuff = new List<RewardItem> { new RewardItem { ItemRef = 29101, Count = 2 }, new RewardItem { ItemRef = 29102, Count = 1 } } });
         });
         // Two parcel stamps and two pink roses to give.
@@ -123,8 +123,8 @@ public partial class GameServer
                 return new LetterAddAck { Result = LetterResult.BadTownId };
             if (string.IsNullOrEmpty(req.Text))
                 return new LetterAddAck { Result = LetterResult.BadText };
-            var letter = new Letter { LetterNo = ++nextLetterNo, Pos = req.Pos, State = LetterState.Unread, WillRemoveAt = DateTime.Now.AddDays(3) };
-            letters[letter.LetterNo] = new LetterDetail { SenderId = player.AvatarId, TownId = player.TownId, Nickname = player.Nickname, SendAt = DateTime.Now, Text = req.Text };
+            var letter = new Letter { LetterNo = ++nextLetterNo, Pos = req.Pos, State = LetterState.Unread, WillRemoveAt = Now.AddDays(3) };
+            letters[letter.LetterNo] = new LetterDetail { SenderId = player.AvatarId, TownId = player.TownId, Nickname = player.Nickname, SendAt = Now, Text = req.Text };
             owner.Town.LetterList.Add(letter);
             player.Avatar.LetterPaperInfo.LetterPaperCount--;
             var add = new List<LetterChangeBase> { new LetterChangeBase { LetterChangeAdd = new LetterChangeAdd { NewLetter = letter } } };
@@ -174,9 +174,9 @@ public partial class GameServer
             var stamp = player.Avatar.TicketList.FirstOrDefault(t => t.Count > 0 && Tables.Ticket[t.TicketRef]?.Type == QuavaRix.Blueprint.TicketType.PackageStamp);
             if (stamp == null)
                 return new PackageAddAck { Result = PackageResult.UnderflowTicket };
-            var package = new Package { PackageNo = ++nextPackageNo, Pos = req.Pos, State = PackageState.Unread, ItemState = PackageItemState.Uncollected, WillRemoveAt = DateTime.Now.AddDays(3) };
+            var package = new Package { PackageNo = ++nextPackageNo, Pos = req.Pos, State = PackageState.Unread, ItemState = PackageItemState.Uncollected, WillRemoveAt = Now.AddDays(3) };
             packages[package.PackageNo] = new PackageDetail { SenderId = player.AvatarId, Nickname = player.Nickname, LevelPoint = 1, TownId = player.TownId,
-                SendAt = DateTime.Now, ItemRef = req.ItemRef, ItemCount = req.ItemCount, Text = req.Text ?? string.Empty };
+                SendAt = Now, ItemRef = req.ItemRef, ItemCount = req.ItemCount, Text = req.Text ?? string.Empty };
             owner.Town.PackageList.Add(package);
             var add = new List<PackageChangeBase> { new PackageChangeBase { PackageChangeAdd = new PackageChangeAdd { NewPackage = package } } };
             PushToTown(owner.TownId, new PackageChangeNoti { PackageChangeList = add }, player.AvatarId);
@@ -258,7 +258,7 @@ public partial class GameServer
                 return new OneToOneChatProposeAck { Result = OneToOneChatResult.BadTargetAvatarId };
             if (!target.Avatar.AvatarPreferenceList.First(p => p.Type == QuavaRix.Blueprint.AvatarPreferenceType.OneToOneChatPropose).Active)
                 return new OneToOneChatProposeAck { Result = OneToOneChatResult.TargetPreferenceNotActive };
-            var expireAt = DateTime.Now.AddMinutes(1);
+            var expireAt = Now.AddMinutes(1);
             proposals[target.AvatarId] = player.AvatarId;
             Push(target.AvatarId, OneToOne(new OneToOneChatChangeBase { OneToOneChatChangePropose = new OneToOneChatChangePropose {
                 Nickname = player.Nickname, ProposeExpireAt = expireAt, ProposerId = player.AvatarId } }));
@@ -299,7 +299,7 @@ public partial class GameServer
             return new OneToOneChatCloseAck { Result = OneToOneChatResult.Success };
         });
         On<FriendPaperReq>((player, req) => new FriendPaperAck { Result = FriendResult.Success,
-            FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = new List<FriendPaperItem>(FriendsOf(player.AvatarId)), ExpireAt = DateTime.Now.AddMinutes(5) } });
+            FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = new List<FriendPaperItem>(FriendsOf(player.AvatarId)), ExpireAt = Now.AddMinutes(5) } });
         On<FriendRecommendationListReq>((player, req) => new FriendRecommendationListAck { Result = FriendResult.Success,
             RecommendationList = Players.Values.Where(p => p != player).Select(p => new FriendRecommendation { AvatarId = p.AvatarId, Nickname = p.Nickname, LevelPoint = 1, LastLoginAt = DateTime.Now }).ToList() });
         On<FriendSearchReq>((player, req) =>

@@ -72,7 +72,7 @@ public partial class GameServer
     void BaseState(Player p)
     {
         var avatar = p.Avatar;
-        var now = DateTime.Now;
+        var now = Now;
         avatar.AvatarMoney = new AvatarMoney { Coin = 5000, Crystal = 100, Heart = 50 };
         avatar.AvatarFame = new AvatarFame { FameRef = Tables.Fame.Records.Keys.DefaultIfEmpty().Min() };
         avatar.Silo = new SiloInfo { SiloCapacity = 100, SiloItemList = new List<SiloItem>() };
