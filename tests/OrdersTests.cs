@@ -475,11 +475,16 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => wait.IsExpanded()));
         Assert.True(wait.transform.Find("Child/Container/1/Slot/Open").gameObject.activeSelf);
         Assert.False(wait.transform.Find("Child/Container/2").gameObject.activeSelf);
-        JobTap.On(wait, "Child/Button");
-        JobTap.Confirm(wait.transform.Find("Child/Button"));
+        // (an hour left to wait: 10 crystals)
+        var skip = wait.transform.Find("Child/Button");
+        Assert.True(Town.RunFrames(() => skip.Find("Value").GetComponent<UILabel>().text == "10"));
+        int crystals = Me.Money.Crystal;
+        JobTap.On(skip);
+        JobTap.Confirm(skip);
         var raft = Open<RaftWidget>("Raft Widget");
         Assert.True(Town.RunFrames(() => raft.IsExpanded()));
         Assert.Equal(QuavaRix.RaftState.Playing, ManagerBase<DataManager>.Instance.GetRaft().State);
+        Assert.Equal(crystals - 10, Me.Money.Crystal);
 
         // Three rows of a box for each good; the first row's two boxes are shipped from their action menu.
         var grids = raft.transform.Find("Child/Grids");

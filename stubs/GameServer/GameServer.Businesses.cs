@@ -125,6 +125,22 @@ public partial class GameServer
             return new BeautyShopUpgradeAck { Result = BeautyShopResult.Success, BeautyShopChangeList = StateChange(shop) };
         });
 
+        // A shop raised to the next grade of its group, for that grade's coin and materials from the barn.
+        On<ShopUpgradeReq>((player, req) =>
+        {
+            var shop = player.Town.ShopList?.FirstOrDefault(x => x.ShopNo == req.ShopNo);
+            var current = shop == null ? null : Tables.Shop[shop.ShopRef];
+            var next = current == null ? null : Tables.Shop.Records.Values.FirstOrDefault(x => x.GroupID == current.GroupID && x.ShopType == current.ShopType && x.Grade == current.Grade + 1);
+            var materials = next == null ? new List<MaterialItem>() : new[] { next.Material1, next.Material2, next.Material3 }.Where(m => m != null && m.ItemRef != 0).ToList();
+            if (next == null || next.LevLimit > player.Avatar.AvatarLevel.Level || next.Price > player.Avatar.AvatarMoney.Coin
+                || materials.Any(m => (player.Avatar.Barn.BarnItemList.FirstOrDefault(i => i.BarnItemRef == m.ItemRef)?.BarnItemCount ?? 0) < m.Count))
+                return new ShopUpgradeAck { Result = (ShopResult)1 };
+            shop.ShopRef = next.ID;
+            return new ShopUpgradeAck { Result = ShopResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -next.Price) },
+                BarnChangeList = materials.Select(m => Stuff(player, m.ItemRef, -m.Count)).ToList(),
+                ShopChangeList = new List<ShopChangeBase> { new ShopChangeBase { ShopChangeState = new ShopChangeState { ShopNo = shop.ShopNo, ShopRef = next.ID } } } };
+        });
+
         // The tap on a built beauty shop completes it.
         On<BeautyShopCompleteReq>((player, req) =>
         {

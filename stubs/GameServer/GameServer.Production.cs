@@ -54,17 +54,17 @@ public partial class GameServer
                 HanderTarget = SpecialtyMakerHanderTargetType.Any, ProductRef = s.Stuff.ItemRef, ProductCount = s.Stuff.Count }).ToList();
         });
 
-        // A picked tree gives its fruit to the silo and bears again at once (no timers to wait out), until its last
-        // bearing; then it is dead.
+        // A picked tree gives its fruit to the silo and bears again once its row's cool time (minutes) is up, until
+        // its last bearing; then it is dead.
         On<TreeFruitCollectReq>((player, req) =>
         {
             var ack = new TreeFruitCollectAck { Result = TreeResult.Success, TreeChangeList = new List<TreeChangeBase>(), SiloChangeList = new List<SiloChangeBase>() };
-            foreach (var tree in player.Town.TreeList.Where(t => req.TreeNoList.Contains(t.TreeNo) && t.State == TreeState.Growing))
+            foreach (var tree in player.Town.TreeList.Where(t => req.TreeNoList.Contains(t.TreeNo) && t.State == TreeState.Growing && t.FruitAt <= Now))
             {
                 var row = Tables.Tree[tree.TreeRef];
                 ack.SiloChangeList.Add(Seed(player, row.FruitID, row.Quantity));
                 tree.RemainCount--;
-                tree.FruitAt = Now.AddSeconds(-1);
+                tree.FruitAt = Now.AddMinutes(row.CoolTime);
                 if (tree.RemainCount <= 0)
                     tree.State = TreeState.Dead;
                 ack.TreeChangeList.Add(new TreeChangeBase { TreeChangeState = new TreeChangeState { TreeNo = tree.TreeNo, State = tree.State, FruitAt = tree.FruitAt, RemainCount = tree.RemainCount } });
@@ -76,6 +76,8 @@ public partial class GameServer
         On<SpecialtyMakerCollectReq>((player, req) =>
         {
             var maker = player.Town.SpecialtyMakerList.First(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            if (maker.FinishAt > Now)
+                return new SpecialtyMakerCollectAck { Result = SpecialtyResult.NotYetFinish };
             var row = Tables.Specialty[maker.SpecialtyRef];
             var ack = new SpecialtyMakerCollectAck { Result = SpecialtyResult.OK, BarnChangeList = new List<BarnChangeBase> { Stuff(player, row.Stuff.ItemRef, row.Stuff.Count) } };
             maker.FinishAt = Now.AddMinutes(row.ProcessTime);
@@ -108,14 +110,14 @@ public partial class GameServer
             return ack;
         });
 
-        // Fed livestock have their product ready at once (no timers to wait out); collected ones are hungry again.
+        // Fed livestock have their product ready once LivestockProduceMinutes are up; collected ones are hungry again.
         On<LivestockFeedPutReq>((player, req) =>
         {
             var ack = new LivestockFeedPutAck { Result = LivestockResult.Ok, BarnChangeList = new List<BarnChangeBase>(), LivestockChangeList = new List<LivestockChangeBase>() };
             foreach (var livestock in Livestock(player, req.RanchLiveStockList))
             {
                 ack.BarnChangeList.Add(Stuff(player, Tables.Livestock[livestock.LivestockRef].Feed, -1));
-                livestock.ProduceAt = Now.AddSeconds(-1);
+                livestock.ProduceAt = Now.AddMinutes(LivestockProduceMinutes);
                 ack.LivestockChangeList.Add(LivestockState(livestock));
             }
             return ack;
@@ -123,7 +125,7 @@ public partial class GameServer
         On<LivestockProductCollectReq>((player, req) =>
         {
             var ack = new LivestockProductCollectAck { Result = LivestockResult.Ok, BarnChangeList = new List<BarnChangeBase>(), LivestockChangeList = new List<LivestockChangeBase>() };
-            foreach (var livestock in Livestock(player, req.RanchLiveStockList).Where(l => l.ProduceAt != DateTime.MinValue))
+            foreach (var livestock in Livestock(player, req.RanchLiveStockList).Where(l => l.ProduceAt != DateTime.MinValue && l.ProduceAt <= Now))
             {
                 var product = Tables.Livestock[livestock.LivestockRef].Product;
                 ack.BarnChangeList.Add(Stuff(player, product.ItemRef, product.Count));
@@ -145,7 +147,7 @@ public partial class GameServer
         On<FarmCropCollectReq>((player, req) =>
         {
             var ack = new FarmCropCollectAck { Result = FarmResult.Success, FarmChangeList = new List<FarmChangeBase>(), SiloChangeList = new List<SiloChangeBase>() };
-            foreach (var farm in player.Town.FarmList.Where(f => req.FarmNoList.Contains(f.FarmNo) && f.CropRef != 0))
+            foreach (var farm in player.Town.FarmList.Where(f => req.FarmNoList.Contains(f.FarmNo) && f.CropRef != 0 && f.GrowAt <= Now))
             {
                 var crop = Tables.Crop[farm.CropRef];
                 ack.SiloChangeList.Add(Seed(player, farm.CropRef, crop != null ? crop.FruitQty : 1));
@@ -208,7 +210,9 @@ public partial class GameServer
                 }
             if (factory.ProductList == null)
                 factory.ProductList = new List<FactoryProduct>();
-            var product = new FactoryProduct { ProductNo = factory.ProductList.Select(x => x.ProductNo).DefaultIfEmpty(0).Max() + 1, ItemRef = req.ItemRef, FinishAt = Now, State = Making };
+            // Made after the products before it, in the recipe's process time (seconds).
+            var start = factory.ProductList.Select(x => x.FinishAt).Where(at => at > Now).DefaultIfEmpty(Now).Max();
+            var product = new FactoryProduct { ProductNo = factory.ProductList.Select(x => x.ProductNo).DefaultIfEmpty(0).Max() + 1, ItemRef = req.ItemRef, FinishAt = start.AddSeconds(recipe.ProcessTime), State = Making };
             factory.ProductList.Add(product);
             ack.ProductNo = product.ProductNo;
             ack.Count = (short)factory.ProductList.Count;
@@ -220,7 +224,7 @@ public partial class GameServer
         {
             var factory = player.Town.FactoryList.First(f => f.FactoryNo == req.FactoryNo);
             var ack = new FactoryProductCollectAck { Result = FactoryResult.Success, BarnChangeList = new List<BarnChangeBase>(), SiloChangeList = new List<SiloChangeBase>() };
-            foreach (var product in factory.ProductList.Where(x => req.ProductNoList.Contains(x.ProductNo)).ToList())
+            foreach (var product in factory.ProductList.Where(x => req.ProductNoList.Contains(x.ProductNo) && x.FinishAt <= Now).ToList())
             {
                 var recipe = Tables.FactoryRecipe[product.ItemRef];
                 int qty = recipe != null && recipe.Quantity > 0 ? recipe.Quantity : 1;
@@ -230,6 +234,200 @@ public partial class GameServer
             }
             return ack;
         });
+
+        // The finish-nows: the time left is paid in the crystals of the time-cost rows, and the production is done at once.
+        On<FarmCropFinishNowReq>((player, req) =>
+        {
+            var farm = player.Town.FarmList.FirstOrDefault(f => f.FarmNo == req.FarmNo && f.CropRef == req.CropRef && f.CropRef != 0 && f.GrowAt > Now);
+            if (farm == null)
+                return new FarmCropFinishNowAck { Result = (FarmResult)3 };
+            int cost = SkipCost(farm.GrowAt, r => r.ProductionTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new FarmCropFinishNowAck { Result = FarmResult.UnderflowCrystal };
+            farm.GrowAt = Now;
+            return new FarmCropFinishNowAck { Result = FarmResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                FarmChangeList = new List<FarmChangeBase> { new FarmChangeBase { FarmChangeCropState = new FarmChangeCropState { FarmNo = farm.FarmNo, CropRef = farm.CropRef, GrowAt = farm.GrowAt } } } };
+        });
+        // A product made now: the products after it in the queue move up by the time it had left (DeltaTime).
+        On<FactoryProductFinishNowReq>((player, req) =>
+        {
+            var factory = player.Town.FactoryList.FirstOrDefault(f => f.FactoryNo == req.FactoryNo);
+            var product = factory?.ProductList?.FirstOrDefault(x => x.ProductNo == req.ProductNo);
+            if (product == null || product.FinishAt <= Now)
+                return new FactoryProductFinishNowAck { Result = FactoryResult.AlreadyFinishProduct };
+            int cost = SkipCost(product.FinishAt, r => r.ProductionTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new FactoryProductFinishNowAck { Result = FactoryResult.UnderflowCrystal };
+            var delta = Now - product.FinishAt;
+            foreach (var next in factory.ProductList.Where(x => x != product && x.FinishAt > Now))
+                next.FinishAt += delta;
+            product.FinishAt = Now;
+            return new FactoryProductFinishNowAck { Result = FactoryResult.Success, DeltaTime = delta, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) } };
+        });
+        On<LivestockProductFinishNowReq>((player, req) =>
+        {
+            var livestock = Livestock(player, new List<RanchLiveStock> { new RanchLiveStock { RanchNo = req.RanchNo, LivestockNo = req.LivestockNo } }).FirstOrDefault();
+            if (livestock == null || livestock.ProduceAt == DateTime.MinValue || livestock.ProduceAt <= Now)
+                return new LivestockProductFinishNowAck { Result = livestock == null ? LivestockResult.BadLivestockNo : LivestockResult.NotProducing };
+            int cost = SkipCost(livestock.ProduceAt, r => r.ProductionTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new LivestockProductFinishNowAck { Result = LivestockResult.UnderflowCrystal };
+            livestock.ProduceAt = Now;
+            return new LivestockProductFinishNowAck { Result = LivestockResult.Ok, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                LivestockChangeList = new List<LivestockChangeBase> { LivestockState(livestock) } };
+        });
+        On<TreeFruitBearNowReq>((player, req) =>
+        {
+            var tree = player.Town.TreeList.FirstOrDefault(t => t.TreeNo == req.TreeNo);
+            if (tree == null || tree.State != TreeState.Growing || tree.FruitAt <= Now)
+                return new TreeFruitBearNowAck { Result = tree == null ? TreeResult.BadTreeNo : TreeResult.BadTreeFruitAt };
+            int cost = SkipCost(tree.FruitAt, r => r.ProductionTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new TreeFruitBearNowAck { Result = TreeResult.UnderflowCrystal };
+            tree.FruitAt = Now;
+            return new TreeFruitBearNowAck { Result = TreeResult.OK, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                TreeChangeList = new List<TreeChangeBase> { new TreeChangeBase { TreeChangeState = new TreeChangeState { TreeNo = tree.TreeNo, State = tree.State, FruitAt = tree.FruitAt, RemainCount = tree.RemainCount } } } };
+        });
+
+        // Silo items that are lacking, bought for their rows' crystal cost; tickets bought for their row's crystals.
+        On<SiloItemBuyNowReq>((player, req) =>
+        {
+            int cost = req.ItemList.Sum(i => (Tables.Stuff[i.ItemRef]?.CrystalCost ?? 0) * i.Count);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new SiloItemBuyNowAck { Result = SiloResult.UnderflowCrystal };
+            return new SiloItemBuyNowAck { Result = SiloResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                SiloChangeList = req.ItemList.Select(i => Seed(player, i.ItemRef, i.Count)).ToList() };
+        });
+        On<TicketItemBuyNowReq>((player, req) =>
+        {
+            var row = Tables.Ticket[req.TicketRef];
+            if (row == null || req.Count <= 0)
+                return new TicketItemBuyNowAck { Result = row == null ? TicketResult.BadTicketRef : TicketResult.BadTicketCount };
+            if (row.Crystal * req.Count > player.Avatar.AvatarMoney.Crystal)
+                return new TicketItemBuyNowAck { Result = TicketResult.UnderflowCrystal };
+            return new TicketItemBuyNowAck { Result = TicketResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -row.Crystal * req.Count) },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(player, row.ID, req.Count) } };
+        });
+
+        // A visitor waters a growing crop of the town with one of the visitor's water buckets: the crop holds its helper.
+        On<FarmCropWaterReq>((player, req) =>
+        {
+            var farm = VisitedTown(player).Town.FarmList.FirstOrDefault(f => f.FarmNo == req.FarmNo && f.CropRef != 0 && f.HelperId == 0);
+            var bucket = player.Avatar.FarmWaterBucketInfo;
+            if (farm == null || bucket == null)
+                return new FarmCropWaterAck { Result = (FarmResult)3 };
+            var (count, at) = Recharge(bucket.FarmWaterBucketCount, bucket.FarmWaterBucketLastUpdateAt, Blueprint.ConstantType.FarmWaterBucketCountMax, TimeSpan.FromHours(Constant(Blueprint.ConstantType.FarmWaterBucketCoolTimeHour)));
+            if (count <= 0)
+                return new FarmCropWaterAck { Result = (FarmResult)3 };
+            bucket.FarmWaterBucketCount = count - 1;
+            bucket.FarmWaterBucketLastUpdateAt = at;
+            farm.HelperId = player.AvatarId;
+            return new FarmCropWaterAck { Result = FarmResult.Success, FarmWaterBucketInfo = new FarmWaterBucketInfo { FarmWaterBucketCount = bucket.FarmWaterBucketCount, FarmWaterBucketLastUpdateAt = bucket.FarmWaterBucketLastUpdateAt },
+                FarmChangeList = new List<FarmChangeBase> { new FarmChangeBase { FarmChangeCropState = new FarmChangeCropState { FarmNo = farm.FarmNo, CropRef = farm.CropRef, GrowAt = farm.GrowAt, HelperId = farm.HelperId } } } };
+        });
+
+        // A visitor lends a hand to a maker of the town that is making its product (one of the visitor's hands, which
+        // come back one each SpecialtyMakerHandCoolTimeMinute); the owner accepts or refuses the hand; the hands come back
+        // at once for the crystals of the time-cost rows.
+        On<SpecialtyMakerHandReq>((player, req) =>
+        {
+            var maker = VisitedTown(player).Town.SpecialtyMakerList?.FirstOrDefault(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            var hands = player.Avatar.HandInfo;
+            if (maker == null)
+                return new SpecialtyMakerHandAck { Result = SpecialtyResult.BadSpecialtyMakerNo };
+            if (maker.HanderId != 0)
+                return new SpecialtyMakerHandAck { Result = SpecialtyResult.AlreadyHand };
+            var (count, at) = Recharge(hands.HandCount, hands.LastUpdateAt, Blueprint.ConstantType.SpecialtyMakerHandCountMax, TimeSpan.FromMinutes(Constant(Blueprint.ConstantType.SpecialtyMakerHandCoolTimeMinute)));
+            if (count <= 0)
+                return new SpecialtyMakerHandAck { Result = SpecialtyResult.BadSpecialtyMakerHandCount };
+            hands.HandCount = count - 1;
+            hands.LastUpdateAt = at;
+            maker.HanderId = player.AvatarId;
+            maker.HanderAccept = false;
+            return new SpecialtyMakerHandAck { Result = SpecialtyResult.OK, HandInfo = new AvatarSpecialtyMakerHandInfo { HandCount = hands.HandCount, LastUpdateAt = hands.LastUpdateAt },
+                SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase { SpecialtyMakerChangeHand = new SpecialtyMakerChangeHand { SpecialtyMakerNo = maker.SpecialtyMakerNo, HanderId = maker.HanderId } } } };
+        });
+        On<SpecialtyMakerHanderConfirmReq>((player, req) =>
+        {
+            var maker = player.Town.SpecialtyMakerList?.FirstOrDefault(m => m.SpecialtyMakerNo == req.SpecialtyMakerNo);
+            if (maker == null || maker.HanderId == 0)
+                return new SpecialtyMakerHanderConfirmAck { Result = maker == null ? SpecialtyResult.BadSpecialtyMakerNo : SpecialtyResult.BadHanderTarget };
+            if (maker.HanderAccept)
+                return new SpecialtyMakerHanderConfirmAck { Result = SpecialtyResult.AlreadyHanderAccepted };
+            maker.HanderAccept = req.HanderAccept;
+            if (!req.HanderAccept)
+                maker.HanderId = 0;
+            return new SpecialtyMakerHanderConfirmAck { Result = SpecialtyResult.OK, SpecialtyMakerChangeList = new List<SpecialtyMakerChangeBase> { new SpecialtyMakerChangeBase {
+                SpecialtyMakerChangeHanderConfirm = new SpecialtyMakerChangeHanderConfirm { SpecialtyMakerNo = maker.SpecialtyMakerNo, HanderAccept = maker.HanderAccept, HanderId = maker.HanderId } } } };
+        });
+        On<AvatarSpecialtyMakerHandCoolTimeSkipReq>((player, req) =>
+        {
+            var hands = player.Avatar.HandInfo;
+            var cool = TimeSpan.FromMinutes(Constant(Blueprint.ConstantType.SpecialtyMakerHandCoolTimeMinute));
+            var (count, at) = Recharge(hands.HandCount, hands.LastUpdateAt, Blueprint.ConstantType.SpecialtyMakerHandCountMax, cool);
+            if (count >= Constant(Blueprint.ConstantType.SpecialtyMakerHandCountMax))
+                return new AvatarSpecialtyMakerHandCoolTimeSkipAck { Result = SpecialtyResult.BadSpecialtyMakerHandCount };
+            int cost = SkipCost(at + cool, r => r.SpecialtyMakerHandCoolTime);
+            if (cost > player.Avatar.AvatarMoney.Crystal)
+                return new AvatarSpecialtyMakerHandCoolTimeSkipAck { Result = SpecialtyResult.UnderflowCrystal };
+            hands.HandCount = Constant(Blueprint.ConstantType.SpecialtyMakerHandCountMax);
+            hands.LastUpdateAt = Now;
+            return new AvatarSpecialtyMakerHandCoolTimeSkipAck { Result = SpecialtyResult.OK, HandInfo = new AvatarSpecialtyMakerHandInfo { HandCount = hands.HandCount, LastUpdateAt = hands.LastUpdateAt },
+                MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) } };
+        });
+
+        // An animal bought into a ranch that has room, for the row's price; hungry until fed.
+        On<LivestockBuyReq>((player, req) =>
+        {
+            var ranch = player.Town.RanchList.FirstOrDefault(r => r.RanchNo == req.RanchNo);
+            var row = Tables.Livestock[req.LivestockRef];
+            if (ranch == null || row == null)
+                return new LivestockBuyAck { Result = ranch == null ? LivestockResult.BadRanchNo : LivestockResult.BadLivestockRef };
+            ranch.LivestockList ??= new List<Livestock>();
+            if (ranch.LivestockList.Count >= Tables.Ranch[ranch.RanchRef].MaxLivestockQty || row.Price1 > player.Avatar.AvatarMoney.Coin)
+                return new LivestockBuyAck { Result = LivestockResult.OverflowLivestock };
+            var livestock = new Livestock { LivestockNo = (short)(ranch.LivestockList.Select(l => (int)l.LivestockNo).DefaultIfEmpty(0).Max() + 1), LivestockRef = row.ID, RanchNo = ranch.RanchNo, ProduceAt = DateTime.MinValue };
+            ranch.LivestockList.Add(livestock);
+            return new LivestockBuyAck { Result = LivestockResult.Ok, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -row.Price1) },
+                LivestockChangeList = new List<LivestockChangeBase> { new LivestockChangeBase { LivestockChangeAdd = new LivestockChangeAdd { Livestock = livestock } } } };
+        });
+    }
+
+    /// <summary>The minutes a fed animal takes to make its product (the Livestock table has no column for it).</summary>
+    const int LivestockProduceMinutes = 5;
+
+    int Constant(Blueprint.ConstantType type)
+    {
+        return int.Parse(Tables.Constant[type].Value);
+    }
+
+    /// <summary>A count that comes back one each cool time from its last update, up to the constant's maximum: the count
+    /// now, and the time its next one counts from (now, at the maximum).</summary>
+    (int count, DateTime at) Recharge(int count, DateTime lastUpdateAt, Blueprint.ConstantType max, TimeSpan cool)
+    {
+        int top = Constant(max);
+        if (count >= top)
+            return (count, Now);
+        int back = cool <= TimeSpan.Zero ? top : (int)((Now - lastUpdateAt).Ticks / cool.Ticks);
+        if (count + back >= top)
+            return (top, Now);
+        return (count + back, lastUpdateAt + TimeSpan.FromTicks(cool.Ticks * back));
+    }
+
+    /// <summary>The crystals that skipping the time left to endAt takes: the price of the first time-cost row whose span
+    /// (the row before's minutes, its own] in the column given holds the minutes left, as the client prices it.</summary>
+    int SkipCost(DateTime endAt, Func<Blueprint.TimeCost, int> minutes)
+    {
+        double left = (endAt - Now).TotalMinutes, last = 0;
+        if (left <= 0)
+            return 0;
+        foreach (var row in Tables.TimeCost.Records.Values)
+        {
+            if (last < left && left <= minutes(row))
+                return row.Crystal;
+            last = minutes(row);
+        }
+        return 0;
     }
 
     /// <summary>The silo or barn takes the grade asked for: its capacity, for its materials from the barn.</summary>
@@ -242,7 +440,7 @@ public partial class GameServer
         return changes;
     }
 
-    /// <summary>A product being made (any state but Hold, which waits unstarted), made at once: no timers to wait out.</summary>
+    /// <summary>A product being made (any state but Hold, which waits unstarted): made when its FinishAt is up.</summary>
     const FactoryProductState Making = (FactoryProductState)1;
 
     List<FarmChangeBase> PlantCrops(Player player, int cropRef, List<int> farmNos)
@@ -250,9 +448,9 @@ public partial class GameServer
         var changes = new List<FarmChangeBase>();
         foreach (var farm in player.Town.FarmList.Where(f => farmNos.Contains(f.FarmNo)))
         {
-            // Grown at once: the stand-in has no timers to wait out.
+            // Grown when the crop's cool time (minutes) is up.
             farm.CropRef = cropRef;
-            farm.GrowAt = Now.AddSeconds(-1);
+            farm.GrowAt = Now.AddMinutes(Tables.Crop[cropRef].CoolTime);
             changes.Add(new FarmChangeBase { FarmChangeCropState = new FarmChangeCropState { FarmNo = farm.FarmNo, CropRef = cropRef, GrowAt = farm.GrowAt } });
         }
         return changes;

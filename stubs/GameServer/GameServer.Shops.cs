@@ -129,26 +129,40 @@ public partial class GameServer
                 MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, line.RewardCountOrID) } };
         });
 
-        // Random box: opening takes the box's ticket and starts the box, ready at once; collecting pays its coin.
+        // Random box: opening takes the box's ticket and starts the box, ready when its row's cool time (minutes) is up, or
+        // at once for the crystals of the time-cost rows (RandomBoxTime); collecting pays its coin.
         On<RandomBoxOpenReq>((p, req) =>
         {
             var row = Tables.RandomBox[req.RandomBoxRef];
             if (p.Avatar.RandomBox != null && p.Avatar.RandomBox.State == RandomBoxState.Opened || row == null || TicketCount(p, row.TicketID) < 1)
                 return new RandomBoxOpenAck { Result = RandomBoxResult.BadRandomBoxState };
-            p.Avatar.RandomBox = new RandomBox { RandomBoxRef = req.RandomBoxRef, State = RandomBoxState.Opened, ExpireAt = Now };
+            p.Avatar.RandomBox = new RandomBox { RandomBoxRef = req.RandomBoxRef, State = RandomBoxState.Opened, ExpireAt = Now.AddMinutes(row.CoolTime) };
             return new RandomBoxOpenAck { Result = RandomBoxResult.Success, TicketChangeList = new List<TicketChangeBase> { Ticket(p, row.TicketID, -1) },
                 RandomBoxChangeList = new List<RandomBoxChangeBase> { RandomBoxChange(p.Avatar.RandomBox) } };
         });
         On<RandomBoxRewardCollectReq>((p, req) =>
         {
             var box = p.Avatar.RandomBox;
-            if (box == null || box.State != RandomBoxState.Opened)
+            if (box == null || box.State != RandomBoxState.Opened || box.ExpireAt > Now)
                 return new RandomBoxRewardCollectAck { Result = RandomBoxResult.BadRandomBoxState };
             box.State = RandomBoxState.Closed;
             // The box pays coins as many as its cool time's minutes, ten each.
             int coin = Tables.RandomBox[box.RandomBoxRef].CoolTime * 10;
             return new RandomBoxRewardCollectAck { Result = RandomBoxResult.Success, RandomBoxChangeList = new List<RandomBoxChangeBase> { RandomBoxChange(box) },
                 MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(p, coin) }, RandomBoxReward = new RandomBoxReward { Coin = new List<int> { coin } } };
+        });
+
+        On<RandomBoxCoolTimeSkipReq>((p, req) =>
+        {
+            var box = p.Avatar.RandomBox;
+            if (box == null || box.State != RandomBoxState.Opened || box.ExpireAt <= Now)
+                return new RandomBoxCoolTimeSkipAck { Result = RandomBoxResult.BadRandomBoxState };
+            int cost = SkipCost(box.ExpireAt, r => r.RandomBoxTime);
+            if (cost > p.Avatar.AvatarMoney.Crystal)
+                return new RandomBoxCoolTimeSkipAck { Result = RandomBoxResult.UnderflowCrystal };
+            box.ExpireAt = Now;
+            return new RandomBoxCoolTimeSkipAck { Result = RandomBoxResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(p, -cost) },
+                RandomBoxChangeList = new List<RandomBoxChangeBase> { RandomBoxChange(box) } };
         });
 
         // The shops: a ticket pack or a chance shop offer for its crystals (an artifact is answered with the places).
