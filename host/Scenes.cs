@@ -154,12 +154,21 @@ public static class Scenes
         var genders = Node(maker, "Gender");
         foreach (var path in new[] { "Male/Checked", "Male/Off", "Female/Checked", "Female/Off" })
             Node(genders, path);
+        // The buttons: each gender, the random outfit, and OK, which waits (its spinner in its label's place) while the
+        // registration goes out, handed itself as its click's parameter.
+        var ok = Node(maker, "OK", "TButtonEnabler", "UIButton", "TWaitSprite");
+        Set(ok, "TWaitSprite", new Dictionary<string, object> { { "waitSprite", Node(ok, "Wait") }, { "label", Node(ok, "Label", "UILabel") } });
+        Node(ok, "Wait").SetActive(false);
+        Click(Node(genders, "Male", "UIButton"), maker, "AvatarMaker", "OnClickMale");
+        Click(Node(genders, "Female", "UIButton"), maker, "AvatarMaker", "OnClickFemale");
+        Click(Node(maker, "Random", "UIButton"), maker, "AvatarMaker", "OnRandom");
+        Click(ok, maker, "AvatarMaker", "OnClickGameStart").parameters[0].obj = ok;
         Set(maker, "AvatarMaker", new Dictionary<string, object>
         {
             { "itemSlotPrefab", itemSlot },
             { "colorSlotPrefab", colorSlot },
             { "genderButtons", genders.transform },
-            { "btnOKEnabler", Node(maker, "OK", "TButtonEnabler").GetComponent("TButtonEnabler") },
+            { "btnOKEnabler", ok.GetComponent("TButtonEnabler") },
             { "table", table.GetComponent("UITable") },
             { "randomPS", Node(maker, "RandomFX", "ParticleSystem").GetComponent("ParticleSystem") },
         });
@@ -382,6 +391,13 @@ public static class Scenes
         }
         var speed = settingType.GetField("speed").GetValue(current);
         speed.GetType().GetField("value").SetValue(speed, 100f);
+        // Its lens: the field of view is the zoom rate times the least, up to the most (CameraController.CalcZoomRate);
+        // the rate starts at the player's own (1.5), which a preset that leaves it free goes back to, outdoors and in.
+        var fov = settingType.GetField("fovRange").GetValue(current);
+        fov.GetType().GetField("min").SetValue(fov, 30f);
+        fov.GetType().GetField("max").SetValue(fov, 60f);
+        var zoom = settingType.GetField("zoomRate").GetValue(current);
+        zoom.GetType().GetField("value").SetValue(zoom, 1.5f);
         // The focus on a target (an NPC the player walks to) frames it from above and behind, moving there at a speed:
         // the camera then comes to rest, which the walk waits for (UIStateFocusTargetAndMoveTo.cs:70).
         var focus = presets.Cast<object>().First(p => (string)settingType.GetField("state").GetValue(p) == "TargetFocus");
@@ -404,6 +420,8 @@ public static class Scenes
             { "audioListenerTransform", Node(camera, "Audio Listener").transform }, // it follows the look-at point, the camera stays back
             { "presets", presets },
             { "currentSetting", current },
+            { "currentOutdoorZoomRate", 1.5f },
+            { "currentIndoorZoomRate", 1.5f },
         });
         return camera;
     }
@@ -472,6 +490,14 @@ public static class Scenes
                 go.AddComponent(type);
         }
         return go;
+    }
+
+    // A button's onClick, as a scene file holds it: the method of a script on another object.
+    static EventDelegate Click(GameObject button, GameObject target, string script, string method)
+    {
+        var click = new EventDelegate((MonoBehaviour)target.GetComponent(script), method);
+        EventDelegate.Set(button.GetComponent<UIButton>().onClick, click);
+        return click;
     }
 
     static void Set(GameObject go, string script, Dictionary<string, object> fields)

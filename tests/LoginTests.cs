@@ -88,15 +88,20 @@ public class LoginTests : IClassFixture<LoginServer>
         CylarixHubPlugin.SetShardId("0"); // a hub account that has never played
         Town.ToTitle();
 
-        // DS auth finds no town: the avatar scene opens, and the maker's start button registers the avatar.
+        // DS auth finds no town: the avatar scene opens; the player picks the female avatar, and OK registers it.
         Assert.True(RunFrames(() => UnityEngine.Object.FindObjectOfType<AvatarMaker>() != null && SceneManager.GetActiveScene().name == "AvatarScene"));
         var maker = UnityEngine.Object.FindObjectOfType<AvatarMaker>();
         PlayerLoop.RunFrame();
-        var button = new GameObject("Start");
-        button.AddComponent<TWaitSprite>();
-        maker.OnClickGameStart(button);
+        EventDelegate.Execute(maker.transform.Find("Gender/Female").GetComponent<UIButton>().onClick);
+        Assert.True(maker.transform.Find("Gender/Female/Checked").gameObject.activeSelf);
+        int registers = server.Received<AvatarRegisterReq>().Length;
+        var ok = maker.transform.Find("OK");
+        EventDelegate.Execute(ok.GetComponent<UIButton>().onClick);
+        // The button waits for the answer with its spinner in its label's place.
+        Assert.True(ok.Find("Wait").gameObject.activeSelf);
 
         Assert.True(RunFrames(() => GameManager.IsTownConfigured()));
+        Assert.Equal(QuavaRix.Blueprint.Gender.Female, server.Received<AvatarRegisterReq>()[registers].Gender);
         Assert.StartsWith("Player", ManagerBase<DataManager>.Instance.GetMyAvatar().Nickname);
     }
 }

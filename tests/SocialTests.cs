@@ -164,9 +164,7 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => UnityEngine.Object.FindObjectOfType<AvatarMaker>() != null));
         var maker = UnityEngine.Object.FindObjectOfType<AvatarMaker>();
         PlayerLoop.RunFrame();
-        var button = new GameObject("Start");
-        button.AddComponent<TWaitSprite>();
-        maker.OnClickGameStart(button);
+        EventDelegate.Execute(maker.transform.Find("OK").GetComponent<UIButton>().onClick);
 
         // The town starts the first tutorial: its start is saved, then it plays in the tutorial state.
         Assert.True(Town.RunFrames(() => GameManager.IsTownConfigured() && CutsceneManager.Instance.GetCurrentTutorial() is T_GreetJames));

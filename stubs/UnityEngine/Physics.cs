@@ -1,6 +1,9 @@
 // Stand-in for the game engine's (UnityEngine) Physics, Physics2D, colliders and rigidbodies: a world where Raycast and
 // RaycastAll hit the active box colliders (as boxes along the world axes) of the layers asked for (Raycast the nearest
-// solid one), and no other cast or collider hits anything.
+// solid one); SphereCast and a collider's own Raycast hit any collider (a sphere or capsule by the box around it, a
+// sphere cast by that box grown by its radius); each frame's physics step sends OnTriggerEnter/OnTriggerExit to the
+// scripts of a trigger and of a collider that comes into or out of its box (one of them on a rigidbody, as the
+// engine asks); no other cast or collider hits anything.
 namespace UnityEngine
 {
     public static class Physics
@@ -72,8 +75,86 @@ namespace UnityEngine
         }
         static float At(Vector3 v, int axis) => axis == 0 ? v.x : axis == 1 ? v.y : v.z;
         public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => 0;
-        public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { hitInfo = default; return false; }
-        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { hitInfo = default; return false; }
+        public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => SphereCast(ray.origin, radius, ray.direction, out hitInfo, maxDistance, layerMask);
+        // The nearest enabled, non-trigger collider of an active object on a layer of the mask, whose box grown by the
+        // radius the ray enters.
+        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        {
+            hitInfo = default;
+            bool hit = false;
+            foreach (Collider collider in Object.EnumerateObjects(typeof(Collider), false))
+            {
+                if (!collider.enabled || collider.isTrigger || (layerMask & (1 << collider.gameObject.layer)) == 0) continue;
+                var box = collider.WorldBox();
+                box.Expand(radius * 2f);
+                if (Enter(box, origin, direction, maxDistance, out float distance) && (!hit || distance < hitInfo.distance))
+                {
+                    hitInfo = new RaycastHit { point = origin + direction.normalized * distance, normal = -direction.normalized, distance = distance, collider = collider };
+                    hit = true;
+                }
+            }
+            return hit;
+        }
+
+        // The distance along the ray at which it enters the box (0 from inside), within maxDistance.
+        internal static bool Enter(Bounds box, Vector3 origin, Vector3 direction, float maxDistance, out float distance)
+        {
+            Vector3 dir = direction.normalized, lo = box.min, hi = box.max;
+            float near = 0f, far = maxDistance;
+            for (int axis = 0; axis < 3 && near <= far; axis++)
+            {
+                float o = At(origin, axis), d = At(dir, axis);
+                if (Mathf.Abs(d) < 1e-7f) { if (o < At(lo, axis) || o > At(hi, axis)) far = -1f; continue; }
+                float t1 = (At(lo, axis) - o) / d, t2 = (At(hi, axis) - o) / d;
+                near = Mathf.Max(near, Mathf.Min(t1, t2));
+                far = Mathf.Min(far, Mathf.Max(t1, t2));
+            }
+            distance = near;
+            return near <= far;
+        }
+
+        // The physics step of a frame: each trigger and each other collider (of active objects, enabled, one of the two
+        // on a rigidbody) whose boxes came to overlap get OnTriggerEnter, and those that came apart OnTriggerExit.
+        static readonly System.Collections.Generic.HashSet<(Collider, Collider)> s_Touching = new System.Collections.Generic.HashSet<(Collider, Collider)>();
+
+        internal static void Simulate()
+        {
+            var colliders = new System.Collections.Generic.List<(Collider collider, Bounds box, bool body)>();
+            bool anyTrigger = false;
+            foreach (Collider c in Object.EnumerateObjects(typeof(Collider), false))
+                if (c.enabled)
+                {
+                    colliders.Add((c, c.WorldBox(), c.GetComponentInParent<Rigidbody>() != null));
+                    anyTrigger |= c.isTrigger;
+                }
+            var now = new System.Collections.Generic.HashSet<(Collider, Collider)>();
+            if (anyTrigger)
+                foreach (var trigger in colliders)
+                {
+                    if (!trigger.collider.isTrigger) continue;
+                    foreach (var other in colliders)
+                    {
+                        if (other.collider == trigger.collider || other.collider.gameObject == trigger.collider.gameObject || !(trigger.body || other.body)) continue;
+                        if (other.collider.isTrigger && now.Contains((other.collider, trigger.collider))) continue;
+                        if (trigger.box.Intersects(other.box)) now.Add((trigger.collider, other.collider));
+                    }
+                }
+            foreach (var pair in now)
+                if (!s_Touching.Contains(pair)) Send(pair, "OnTriggerEnter");
+            foreach (var pair in s_Touching)
+                if (!now.Contains(pair) && !Object.IsNull(pair.Item1) && !Object.IsNull(pair.Item2)) Send(pair, "OnTriggerExit");
+            s_Touching.Clear();
+            s_Touching.UnionWith(now);
+        }
+
+        static void Send((Collider trigger, Collider other) pair, string message)
+        {
+            foreach (var mb in pair.trigger.GetComponents<MonoBehaviour>())
+                if (mb.isActiveAndEnabled) mb.Call(message, pair.other);
+            if (Object.IsNull(pair.other)) return;
+            foreach (var mb in pair.other.GetComponents<MonoBehaviour>())
+                if (mb.isActiveAndEnabled) mb.Call(message, pair.trigger);
+        }
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => new RaycastHit[0];
     }
 
@@ -88,8 +169,32 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Bounds bounds => new Bounds(transform.position, Vector3.zero);
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
+        public Bounds bounds => WorldBox();
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = default;
+            if (!enabled || !gameObject.activeInHierarchy || !Physics.Enter(WorldBox(), ray.origin, ray.direction, maxDistance, out float distance)) return false;
+            hitInfo = new RaycastHit { point = ray.origin + ray.direction.normalized * distance, normal = -ray.direction.normalized, distance = distance, collider = this };
+            return true;
+        }
+
+        // The box along the world axes around the collider (scaled as its object, turning left out).
+        internal Bounds WorldBox()
+        {
+            Vector3 scale = transform.lossyScale, abs = new Vector3(Mathf.Abs(scale.x), Mathf.Abs(scale.y), Mathf.Abs(scale.z));
+            float most = Mathf.Max(abs.x, Mathf.Max(abs.y, abs.z));
+            switch (this)
+            {
+                case BoxCollider box: return new Bounds(transform.position + Vector3.Scale(box.center, scale), Vector3.Scale(box.size, abs));
+                case SphereCollider sphere: return new Bounds(transform.position + Vector3.Scale(sphere.center, scale), Vector3.one * sphere.radius * 2f * most);
+                case CapsuleCollider capsule:
+                    var size = Vector3.one * capsule.radius * 2f * most;
+                    float length = Mathf.Max(capsule.height * most, size.x);
+                    if (capsule.direction == 0) size.x = length; else if (capsule.direction == 1) size.y = length; else size.z = length;
+                    return new Bounds(transform.position + Vector3.Scale(capsule.center, scale), size);
+                default: return new Bounds(transform.position, Vector3.zero);
+            }
+        }
         public Vector3 ClosestPointOnBounds(Vector3 position) => bounds.ClosestPoint(position);
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the game engine's (UnityEngine) player loop: the public entry that host/ drives frame by frame.
-// A frame: advance Time, load queued scenes, Start, Update, Invoke, coroutines, LateUpdate, the render (what the camera
+// A frame: advance Time, take the input, load queued scenes, Start, the physics step (triggers), Update, Invoke, coroutines, LateUpdate, the render (what the camera
 // sees: OnBecameVisible/OnBecameInvisible), end-of-frame coroutines, destroys.
 using System;
 using System.Collections;
@@ -48,8 +48,10 @@ namespace UnityEngine
         {
             s_LastFrameClock = s_Clock.Elapsed.TotalSeconds;
             Time.Advance(deltaSeconds);
+            Input.NextFrame();
             SceneManagement.SceneManager.ProcessLoads();
             RunStarts();
+            Physics.Simulate();
             foreach (var mb in Snapshot()) if (Runs(mb)) mb.Call("Update");
             RunInvokes();
             StepRoutines(false);
