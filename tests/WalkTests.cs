@@ -151,7 +151,7 @@ public class WalkTests : IClassFixture<LoginServer>
             peer.Move(4, 3);
             Assert.True(Town.RunFrames(() => peer.Pump() && UnityEngine.Vector2.Distance(jun.Character.currentPosition, new UnityEngine.Vector2(4, 3)) < 0.1f));
             Assert.True(Town.RunFrames(() => peer.Pump() && UIManager.Instance.GetCurrentState() == UIState.Normal));
-            Tap(AvatarManager.Instance.GetPlayerCharacter(), -2, 6);
+            Tap(-2, 6);
             Assert.True(Town.RunFrames(() => peer.Pump() && peer.Received.Exists(r => r is PositionMoveRoute m && m.ActorId == 5001 && System.Math.Abs(m.TarPos.X + 2) < 0.5f && System.Math.Abs(m.TarPos.Y - 6) < 0.5f)));
         }
     }
@@ -194,11 +194,11 @@ public class WalkTests : IClassFixture<LoginServer>
 
         // Indoors the player walks over the house's floor grid.
         var player = AvatarManager.Instance.GetPlayerCharacter();
-        Tap(player, 2, -3, false);
+        Tap(2, -3, false);
         Assert.True(Town.RunFrames(() => UnityEngine.Vector2.Distance(player.currentPosition, new UnityEngine.Vector2(2, -3)) < 0.1f && player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
 
-        // The interior's exit warp takes the player back out to the town, before the house's door.
-        warp.OnWarp();
+        // A tap on the interior's exit warp walks the player onto it, and out to the town, before the house's door.
+        Finger.Tap(Finger.At(warp.transform.position));
         Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && UnityEngine.Object.FindObjectOfType<Warp>() == null && UIManager.Instance.GetCurrentState() == UIState.Normal));
     }
 
@@ -250,8 +250,15 @@ public class WalkTests : IClassFixture<LoginServer>
         Assert.Equal(aquarium.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
         Assert.Equal(IdentifierType.AquariumInterior, DataManager.Instance.GetWorldScene().InteriorID.idType);
 
-        // Its exit warp takes the player back out to the town.
-        warp.OnWarp();
+        // The player walks to the floor's south edge beside the door, then along it: stepping onto the exit warp, out to the town.
+        var player = AvatarManager.Instance.GetPlayerCharacter();
+        foreach (var spot in new[] { new UnityEngine.Vector2(-2, -2), new UnityEngine.Vector2(-2, -4) })
+        {
+            Tap(spot.x, spot.y, false);
+            Assert.True(Town.RunFrames(() => UnityEngine.Vector2.Distance(player.currentPosition, spot) < 0.1f && player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
+        }
+        Assert.False(DataManager.Instance.IsOutdoor());
+        Tap(2, -4, false);
         Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && UnityEngine.Object.FindObjectOfType<Warp>() == null && UIManager.Instance.GetCurrentState() == UIState.Normal));
     }
 
@@ -263,7 +270,10 @@ public class WalkTests : IClassFixture<LoginServer>
         SceneHelper.VisitHouse();
         Warp warp = null;
         Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
-        warp.OnWarp();
+        // A moment in (the warp takes no one in their first second), the exit warp's tap walks the player out.
+        float entered = Time.time;
+        Assert.True(Town.RunFrames(() => Time.time > entered + 1.2f));
+        Finger.Tap(Finger.At(warp.transform.position));
         Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
 
         // Out of one's own house, a friend's town from the friend list.
@@ -272,12 +282,10 @@ public class WalkTests : IClassFixture<LoginServer>
         Assert.False(DataManager.Instance.IsInMyTown());
     }
 
-    /// <summary>A ground tap as it reaches the player: the point that the tap's ray hits on the ground, at a cell of the map.</summary>
-    static void Tap(PlayerCharacter player, float x, float y, bool outdoor = true)
+    /// <summary>A ground tap: the finger on the screen where the ground's point (of the town or the room) shows.</summary>
+    static void Tap(float x, float y, bool outdoor = true)
     {
-        var hit = new RaycastHit { point = MathFunctions.GetWorldPhysicPosByLogicPos(outdoor, new UnityEngine.Vector2(x, y)) };
-        typeof(PlayerCharacter).GetMethod("OnUserRequestMove", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-            .Invoke(player, new object[] { UnityEngine.Vector3.zero, hit });
+        Finger.Tap(Finger.At(new UnityEngine.Vector2(x, y), outdoor));
     }
 
     [Fact]
@@ -285,17 +293,17 @@ public class WalkTests : IClassFixture<LoginServer>
     {
         Enter(5401, "Mina");
         var player = AvatarManager.Instance.GetPlayerCharacter();
-        foreach (var spot in new[] { new UnityEngine.Vector2(4, 3), new UnityEngine.Vector2(-2, 6) })
+        foreach (var spot in new[] { new UnityEngine.Vector2(4, -3), new UnityEngine.Vector2(8, -8) })
         {
             // The player walks there over frames along the grid, and stands.
-            Tap(player, spot.x, spot.y);
+            Tap(spot.x, spot.y);
             Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.WALK || player.GetCurrentCharacterState() == E_CHARACTER_STATE.RUN));
             Assert.True(Town.RunFrames(() => UnityEngine.Vector2.Distance(player.currentPosition, spot) < 0.1f && player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
         }
 
         // The rocks' cells are blocked: a tap there takes the player only to the walkable ground at their edge.
         Assert.False(ManagerBase<GridSystem>.Instance.IsWalkable(true, 12, -12));
-        Tap(player, 12, -12);
+        Tap(12, -12);
         Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.WALK || player.GetCurrentCharacterState() == E_CHARACTER_STATE.RUN));
         Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
         Assert.True(UnityEngine.Vector2.Distance(player.currentPosition, new UnityEngine.Vector2(12, -12)) >= 2f, player.currentPosition.ToString());

@@ -16,10 +16,11 @@ namespace UnityEngine
         // ---- messages ----
         static readonly ConcurrentDictionary<(Type, string), MethodInfo> s_Messages = new ConcurrentDictionary<(Type, string), MethodInfo>();
 
-        // A lifecycle message: the method of that name, without parameters (OnApplicationPause/Focus: one bool).
+        // A lifecycle message: the method of that name, without parameters (OnApplicationPause/Focus: one bool;
+        // OnTriggerEnter/Exit: the other collider).
         internal static MethodInfo Message(Type type, string name) => s_Messages.GetOrAdd((type, name), key =>
         {
-            int count = key.Item2 == "OnApplicationPause" || key.Item2 == "OnApplicationFocus" ? 1 : 0;
+            int count = key.Item2 == "OnApplicationPause" || key.Item2 == "OnApplicationFocus" || key.Item2 == "OnTriggerEnter" || key.Item2 == "OnTriggerExit" ? 1 : 0;
             for (Type t = key.Item1; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (m.Name == key.Item2 && m.GetParameters().Length == count && !m.IsGenericMethodDefinition) return m;

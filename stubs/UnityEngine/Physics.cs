@@ -76,15 +76,15 @@ namespace UnityEngine
         static float At(Vector3 v, int axis) => axis == 0 ? v.x : axis == 1 ? v.y : v.z;
         public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => 0;
         public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => SphereCast(ray.origin, radius, ray.direction, out hitInfo, maxDistance, layerMask);
-        // The nearest enabled, non-trigger collider of an active object on a layer of the mask, whose box grown by the
-        // radius the ray enters.
+        // The nearest enabled collider of an active object on a layer of the mask (a trigger too, as the engine's queries
+        // hit triggers by default), whose box grown by the radius the ray enters.
         public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
             hitInfo = default;
             bool hit = false;
             foreach (Collider collider in Object.EnumerateObjects(typeof(Collider), false))
             {
-                if (!collider.enabled || collider.isTrigger || (layerMask & (1 << collider.gameObject.layer)) == 0) continue;
+                if (!collider.enabled || (layerMask & (1 << collider.gameObject.layer)) == 0) continue;
                 var box = collider.WorldBox();
                 box.Expand(radius * 2f);
                 if (Enter(box, origin, direction, maxDistance, out float distance) && (!hit || distance < hitInfo.distance))

@@ -2,7 +2,7 @@
 // built here as the engine builds a prefab, without art. One line an entry; "#" starts a comment:
 //   <path>: <Script> <Script> ...        the object at path (made as needed; "." is the root) with these scripts
 //   <path>: <Script>.<member> = <value>  a serialized field (or property) of a script on that object; the script
-//                                        "GameObject" sets the object's own active, tag and layer
+//                                        "GameObject" sets the object's own active, tag and layer (its number or name)
 // A value is @<path> (an object of this prefab: the GameObject, or its component of the field's type),
 // <Resources path> (another prefab or asset), [v, v, ...] (an array or list; for an AnimationCurve its keys, each
 // (time, value[, inTangent[, outTangent]])), (x, y[, z[, w]]) (a vector or colour),
@@ -60,7 +60,7 @@ namespace UnityEngine
                 {
                     if (member == "active") go.m_ActiveSelf = bool.Parse(value);
                     else if (member == "tag") go.tag = value;
-                    else if (member == "layer") go.layer = int.Parse(value, CultureInfo.InvariantCulture);
+                    else if (member == "layer") go.layer = int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int layer) ? layer : LayerMask.NameToLayer(value);
                     continue;
                 }
                 object component = script == "Transform" ? go.transform : (object)go.GetComponent(script);
