@@ -6,7 +6,8 @@ using Xunit;
 /// moved and lifted over frames. A town point is taken at the screen point where the main camera shows it.</summary>
 public static class Finger
 {
-    /// <summary>The screen point where the main camera shows a point of the town (its logic position on the ground).</summary>
+    /// <summary>The screen point where the main camera, come to rest, shows a point of the town (its logic position on the
+    /// ground).</summary>
     public static Vector3 At(Vector2 logicPos, bool outdoor = true)
     {
         return At(MathFunctions.GetWorldPhysicPosByLogicPos(outdoor, logicPos));
@@ -14,10 +15,83 @@ public static class Finger
 
     public static Vector3 At(Vector3 world)
     {
+        Settle();
         var point = GameManager.Scene.MainCamera.WorldToScreenPoint(world);
         Assert.InRange(point.x, 0, Screen.width);
         Assert.InRange(point.y, 0, Screen.height);
         return new Vector3(point.x, point.y, 0f);
+    }
+
+    /// <summary>The player drags the town (the ground follows the finger) until a point of it shows at the screen's middle.</summary>
+    public static void Pan(Vector3 world)
+    {
+        var camera = GameManager.Scene.MainCamera;
+        for (int i = 0; i < 40; i++)
+        {
+            Settle();
+            var middle = camera.ScreenPointToRay(new Vector3(Screen.width / 2f, Screen.height / 2f));
+            Vector3 look = middle.origin - middle.direction * (middle.origin.y / middle.direction.y), to = new Vector3(world.x, 0f, world.z);
+            if (Vector3.Distance(look, to) < 1.5f)
+                return;
+            Drag(At(look + (to - look).normalized * Mathf.Min(4f, Vector3.Distance(look, to))), At(look));
+        }
+        Assert.Fail("The town was not dragged to " + world);
+    }
+
+    /// <summary>Frames until the main camera comes to rest.</summary>
+    public static void Settle()
+    {
+        var camera = GameManager.Scene.MainCamera.transform;
+        Vector3 last = camera.position;
+        Assert.True(Town.RunFrames(() =>
+        {
+            bool still = Vector3.Distance(camera.position, last) < 0.001f;
+            last = camera.position;
+            return still;
+        }));
+    }
+
+    /// <summary>The player walks up to a point of the town, tap by tap on the ground on the way (the camera following),
+    /// until it is within a few steps.</summary>
+    public static void WalkNear(Vector3 world, float near = 10f)
+    {
+        var player = AvatarManager.Instance.GetPlayerCharacter();
+        for (int i = 0; i < 30; i++)
+        {
+            Vector3 from = player.transform.position, to = new Vector3(world.x, 0f, world.z);
+            float distance = Vector3.Distance(new Vector3(from.x, 0f, from.z), to);
+            if (distance <= near)
+                return;
+            Tap(At(from + (to - from).normalized * Mathf.Min(8f, distance - near + 1f)));
+            PlayerLoop.RunUntil(() => player.GetCurrentCharacterState() != E_CHARACTER_STATE.IDLE, 30);
+            Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
+        }
+        Assert.Fail("The player did not come near " + world);
+    }
+
+    /// <summary>A tap on a town object (the player walked up to it first), and the target action menu that it opens; once
+    /// more if the first tap ran the object's default action instead (an aquarium's reward due is collected first).</summary>
+    public static TargetActionWidget TapObject(GameObject target)
+    {
+        WalkNear(target.transform.position);
+        TargetActionWidget menu = null;
+        Func<bool> open = () => (menu = WidgetManager.Instance.GetWidget<TargetActionWidget>("Target Action Widget")) != null && menu.IsExpanded();
+        for (int i = 0; i < 2 && !open(); i++)
+        {
+            Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+            Tap(At(target.transform.position + Vector3.up * 0.5f));
+            PlayerLoop.RunUntil(open, 100, 0.02f);
+        }
+        Assert.True(Town.RunFrames(open));
+        return menu;
+    }
+
+    /// <summary>A tap on an action of the target action menu: the UI camera tells the touched button of its click.</summary>
+    public static void TapAction(TargetActionWidget menu, ActionButtonID action)
+    {
+        var button = menu.GetButton(action);
+        Assert.NotNull(button);
+        button.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
     }
 
     /// <summary>A tap: down at the point for a frame, then lifted.</summary>

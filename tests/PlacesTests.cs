@@ -40,6 +40,19 @@ public class PlacesTests : IClassFixture<LoginServer>
 
     static Vector3 Center { get { return new Vector3(WidgetManager.Instance.GetWidth() / 2, WidgetManager.Instance.GetHeight() / 2); } }
 
+    /// <summary>A stored prop dragged up from its slot of the menu: the finger held on the screen, the prop placed under it
+    /// (as the slot starts placing it, PropSelectSlot.Update), then lifted at the screen's middle (or right of it).</summary>
+    static void DragFromSlot(int artifact, float right = 0f)
+    {
+        var middle = new Vector3(Screen.width / 2f + right, Screen.height / 2f);
+        Input.Touch(middle);
+        PlayerLoop.RunFrame();
+        UIManager.Instance.ChangeState(new UIStatePlaceOutdoor(artifact, IdentifierType.FieldDeco, middle, 0, 0, 0));
+        Town.RunFrames(3);
+        Input.Release();
+        PlayerLoop.RunFrame();
+    }
+
     [Fact]
     public void PropMenuListsStorageAndABlockedCellPlacesNothing()
     {
@@ -69,46 +82,54 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.Equal(2, data.GetMyAvatar().GetUnusedArtifactItemCount(30001));
     }
 
+    /// <summary>A tap on a button of the MoveOutdoor Widget beside the prop being placed or moved, once it is open.</summary>
+    static void TapMoveOutdoor(string button)
+    {
+        MoveOutdoorWidget widget = null;
+        Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<MoveOutdoorWidget>("MoveOutdoor Widget")) != null && widget.IsExpanded()));
+        EventDelegate.Execute(widget.transform.Find("Child/Buttons/" + button).GetComponent<UIButton>().onClick);
+    }
+
     [Fact]
     public void TwoPropsArePlacedOnTheEstateThenOneIsMovedAndStoredBack()
     {
         var player = Enter(5102, "Decorator");
         var data = DataManager.Instance;
 
-        // The player pans the camera over the estate, and drags a stored prop up from the menu's slot.
-        GameManager.Scene.CameraController.SetLookAtGround(MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(40, 40), 0f));
-        Town.RunFrames(30);
-        UIManager.Instance.ChangeState(new UIStatePlaceOutdoor(30001, IdentifierType.FieldDeco, Center, 0, 0, 0));
-        Town.RunFrames(3);
-        var state = (UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase();
+        // The player drags the town over the estate, and drags a stored prop up from the menu's slot.
+        Finger.Pan(MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(40, 40), 0f));
+        DragFromSlot(30001);
 
-        // OK places it; the next one of the kind waits beside it, and OK places that too.
-        state.OkPlace();
-        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 1 && FieldDecoManager.Instance.FindController(1) != null));
-        Town.RunFrames(3);
-        state.OkPlace();
-        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 0 && FieldDecoManager.Instance.FindController(2) != null));
+        // Place puts it down, and the menu is back; the other one, dragged up beside it, is put down too.
+        TapMoveOutdoor("Place");
+        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 1 && FieldDecoManager.Instance.FindController(1) != null
+            && UIManager.Instance.GetCurrentState() == UIState.PlaceOutdoorReady));
+        DragFromSlot(30001, 200f);
+        TapMoveOutdoor("Place");
+        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 0 && FieldDecoManager.Instance.FindController(2) != null
+            && UIManager.Instance.GetCurrentState() == UIState.PlaceOutdoorReady));
         Assert.Equal(2, player.Town.FieldDecoList.Count);
-        Assert.Equal(40, player.Town.FieldDecoList[0].Pos.X);
+        // A tap on the ground closes the menu.
+        Finger.Tap(new Vector3(Screen.width / 2f, Screen.height * 0.8f));
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+
+        // A long press on the first one takes it up; dragged three cells east, turned and put down, the move goes out.
         var first = FieldDecoManager.Instance.FindController(1).GetGameObject();
-        Assert.NotNull(first);
-
-        // A placed prop taken up is turned and put down again: the move goes out, and the prop stands turned.
-        state.CancelPlace();
-        Town.RunFrames(3);
-        var direction = player.Town.FieldDecoList[0].Direction;
-        UIManager.Instance.ChangeState(new UIStatePlaceOutdoorSelect(first.GetComponent<Identity>(), false));
-        Town.RunFrames(3);
-        var select = (UIStatePlaceOutdoorSelect)UIManager.Instance.GetUIStateBase();
-        select.UpdateDir();
-        select.OkPlace();
+        var placed = player.Town.FieldDecoList[0];
+        int x = placed.Pos.X, y = placed.Pos.Y;
+        var direction = placed.Direction;
+        var from = first.transform.position + Vector3.up * 0.5f;
+        Finger.Press(Finger.At(from), () => UIManager.Instance.GetCurrentState() == UIState.PlaceOutdoorSelect);
+        Finger.Drag(Finger.At(from), Finger.At(from + Vector3.right * 3f));
+        TapMoveOutdoor("Rotate");
+        TapMoveOutdoor("Place");
         Assert.True(Town.RunFrames(() => server.Received<FieldDecoMoveReq>().Length == 1 && player.Town.FieldDecoList[0].Direction != direction));
+        Assert.Equal((x + 3, y), (player.Town.FieldDecoList[0].Pos.X, player.Town.FieldDecoList[0].Pos.Y));
 
-        // The other one is stored back: it leaves the town, and storage holds one again.
-        Town.RunFrames(3);
-        UIManager.Instance.ChangeState(new UIStatePlaceOutdoorSelect(FieldDecoManager.Instance.FindController(2).GetGameObject().GetComponent<Identity>(), false));
-        Town.RunFrames(3);
-        ((UIStatePlaceOutdoorSelect)UIManager.Instance.GetUIStateBase()).RetrievalProp();
+        // The other one, long pressed, is stored back: it leaves the town, and storage holds one again.
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Finger.Press(Finger.At(FieldDecoManager.Instance.FindController(2).GetGameObject().transform.position + Vector3.up * 0.5f), () => UIManager.Instance.GetCurrentState() == UIState.PlaceOutdoorSelect);
+        TapMoveOutdoor("Retrieval");
         Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 1 && FieldDecoManager.Instance.FindController(2) == null));
         Assert.Single(player.Town.FieldDecoList);
     }
