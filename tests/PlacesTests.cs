@@ -113,18 +113,18 @@ public class PlacesTests : IClassFixture<LoginServer>
         Finger.Tap(new Vector3(Screen.width / 2f, Screen.height * 0.8f));
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
 
-        // A long press on the first one takes it up; dragged three cells east, turned and put down, the move goes out.
+        // A long press on the first one takes it up; dragged three cells west, turned and put down, the move goes out.
         var first = FieldDecoManager.Instance.FindController(1).GetGameObject();
         var placed = player.Town.FieldDecoList[0];
         int x = placed.Pos.X, y = placed.Pos.Y;
         var direction = placed.Direction;
         var from = first.transform.position + Vector3.up * 0.5f;
         Finger.Press(Finger.At(from), () => UIManager.Instance.GetCurrentState() == UIState.PlaceOutdoorSelect);
-        Finger.Drag(Finger.At(from), Finger.At(from + Vector3.right * 3f));
+        Finger.Drag(Finger.At(from), Finger.At(new UnityEngine.Vector2(x - 3, y)));
         TapMoveOutdoor("Rotate");
         TapMoveOutdoor("Place");
         Assert.True(Town.RunFrames(() => server.Received<FieldDecoMoveReq>().Length == 1 && player.Town.FieldDecoList[0].Direction != direction));
-        Assert.Equal((x + 3, y), (player.Town.FieldDecoList[0].Pos.X, player.Town.FieldDecoList[0].Pos.Y));
+        Assert.Equal((x - 3, y), (player.Town.FieldDecoList[0].Pos.X, player.Town.FieldDecoList[0].Pos.Y));
 
         // The other one, long pressed, is stored back: it leaves the town, and storage holds one again.
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
