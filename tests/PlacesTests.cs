@@ -69,17 +69,24 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.NotNull(menu.FindSlot(30002));
 
         // A slot dragged up starts placing its prop under the finger: there the road, off the estate.
-        UIManager.Instance.ChangeState(new UIStatePlaceOutdoor(30001, IdentifierType.FieldDeco, Center, 0, 0, 0));
-        Town.RunFrames(3);
-        var state = (UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase();
         int sent = server.Received<FieldDecoAddReq>().Length;
+        DragFromSlot(30001);
 
-        // OK on a blocked cell sends nothing, and placing goes on.
-        state.OkPlace();
+        // On a blocked cell the move buttons offer no Place, only its blocked mark: nothing is sent, and placing goes on.
+        MoveOutdoorWidget buttons = null;
+        Assert.True(Town.RunFrames(() => (buttons = WidgetManager.Instance.GetWidget<MoveOutdoorWidget>("MoveOutdoor Widget")) != null && buttons.IsExpanded()));
+        Assert.False(buttons.transform.Find("Child/Buttons/Place").gameObject.activeSelf);
+        Assert.True(buttons.transform.Find("Child/Buttons/PlaceOff").gameObject.activeSelf);
         Town.RunFrames(10);
         Assert.Equal(sent, server.Received<FieldDecoAddReq>().Length);
         Assert.Equal(UIState.PlaceOutdoor, UIManager.Instance.GetCurrentState());
         Assert.Equal(2, data.GetMyAvatar().GetUnusedArtifactItemCount(30001));
+    }
+
+    /// <summary>A tap on a shipped button of a widget.</summary>
+    static void Tap(Component widget, string button)
+    {
+        EventDelegate.Execute(widget.transform.Find(button).GetComponent<UIButton>().onClick);
     }
 
     /// <summary>A tap on a button of the MoveOutdoor Widget beside the prop being placed or moved, once it is open.</summary>
@@ -220,10 +227,10 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.Equal("House 2", widget.transform.Find("Child/Info/After/Grade").GetComponent<UILabel>().text);
 
         // OK opens what it takes; its OK sends the upgrade, and the house stands in its next grade.
-        widget.OnClickOK();
+        Tap(widget, "Child/Button");
         var requirement = widget.requirementView.GetComponent<BuildingUpgradeReqWidget>();
         Assert.True(Town.RunFrames(() => requirement.IsExpanded()));
-        requirement.OnClickOK();
+        Tap(widget, "Requirement/Child/Button");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyHouse().HouseRef.ID == 2));
         Assert.Equal(2, server.PlayerOf(5301).Town.House.HouseRef);
     }
@@ -248,7 +255,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
         var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
-        widget.OnClickExpand();
+        Tap(widget, "Child/Expand");
         Assert.True(Town.RunFrames(() => server.PlayerOf(5401).Town.SiteList.Contains(101)));
     }
 
@@ -271,10 +278,10 @@ public class PlacesTests : IClassFixture<LoginServer>
 
         // The crystals buy the two lacking planks, and Expand opens the site with its materials.
         int crystals = DataManager.Instance.GetMyAvatar().Money.Crystal;
-        widget.OnClickCrystal(planks.gameObject);
+        Tap(widget, "Child/Needs/1/Crystal/Crystal");
         Assert.True(Town.RunFrames(() => expand.enableButton));
         Assert.Equal(crystals - 4, DataManager.Instance.GetMyAvatar().Money.Crystal);
-        widget.OnClickExpand();
+        Tap(widget, "Child/Expand");
         Assert.True(Town.RunFrames(() => player.Town.SiteList.Contains(102) && DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(21002) == 0));
         Assert.Equal(0, DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(21001));
     }
@@ -291,15 +298,16 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Building Repair Widget")));
         var widget = WidgetManager.Instance.GetWidget<BuildingRepairWidget>("Building Repair Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
-        widget.OnClickRepair();
+        Tap(widget, "Msg/Repair");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("CrystalPayment Widget")));
         var payment = WidgetManager.Instance.GetWidget<CrystalPaymentWidget>("CrystalPayment Widget");
         Assert.Equal("21", payment.crystalCountText.text);
         Assert.True(Town.RunFrames(() => payment.IsExpanded()));
         int crystals = DataManager.Instance.GetMyAvatar().Money.Crystal;
 
-        // OK buys the coins, and the repair goes out: the dock is rebuilt, paid for.
-        payment.OnOkClick();
+        // OK, confirmed, buys the coins, and the repair goes out: the dock is rebuilt, paid for.
+        Tap(payment, "Child/Count");
+        EventDelegate.Execute(payment.GetComponentInChildren<CrystalUseConfirmWidget>().transform.Find("Child/Msg").GetComponent<UIEventTrigger>().onClick);
         Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingRef.ID == 2));
         Assert.Equal(crystals - 21, DataManager.Instance.GetMyAvatar().Money.Crystal);
         Assert.Equal(0, DataManager.Instance.GetMyAvatar().Money.Coin);

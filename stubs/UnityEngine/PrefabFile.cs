@@ -6,7 +6,8 @@
 // A value is @<path> (an object of this prefab: the GameObject, or its component of the field's type),
 // <Resources path> (another prefab or asset), [v, v, ...] (an array or list; for an AnimationCurve its keys, each
 // (time, value[, inTangent[, outTangent]])), (x, y[, z[, w]]) (a vector or colour),
-// @<path>:<Script>.<Method> (an event delegate that calls the method of that script, e.g. a button's onClick),
+// @<path>:<Script>.<Method>[(@<path>, ...)] (an event delegate that calls the method of that script, e.g. a button's
+// onClick, with the objects of this prefab as its parameters),
 // {<member> = <value>, ...} (an object of a serializable class, e.g. an item of a list of socket sets),
 // or a plain number, bool, enum name or text. A script that no assembly holds is reported missing and skipped.
 // Once every value is set, a script that is an ISerializationCallbackReceiver gets its OnAfterDeserialize, as the
@@ -158,11 +159,30 @@ namespace UnityEngine
             }
             if (text.StartsWith("@") && type.Name == "EventDelegate")
             {
+                string args = null;
+                if (text.EndsWith(")"))
+                {
+                    int open = text.IndexOf('(');
+                    args = text.Substring(open + 1, text.Length - open - 2);
+                    text = text.Substring(0, open);
+                }
                 int colon = text.LastIndexOf(':');
                 string call = text.Substring(colon + 1);
                 int dot = call.LastIndexOf('.');
                 var target = Node(root, text.Substring(1, colon - 1)).GetComponent(call.Substring(0, dot));
-                return Activator.CreateInstance(type, target, call.Substring(dot + 1));
+                object del = Activator.CreateInstance(type, target, call.Substring(dot + 1));
+                if (args != null)
+                {
+                    // Each argument an object of this prefab (@<path>), as the delegate's serialized parameter.
+                    var parameters = (Array)type.GetProperty("parameters").GetValue(del);
+                    int i = 0;
+                    foreach (var arg in Split(args))
+                    {
+                        var parameter = parameters.GetValue(i++);
+                        parameter.GetType().GetField("obj").SetValue(parameter, Node(root, arg.Trim().Substring(1)));
+                    }
+                }
+                return del;
             }
             if (text.StartsWith("@")) return Reference(Node(root, text.Substring(1)), type);
             if (text.StartsWith("<") && text.EndsWith(">"))
