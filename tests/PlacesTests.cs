@@ -44,10 +44,15 @@ public class PlacesTests : IClassFixture<LoginServer>
     /// (as the slot starts placing it, PropSelectSlot.Update), then lifted at the screen's middle (or right of it).</summary>
     static void DragFromSlot(int artifact, float right = 0f)
     {
+        DragFromSlot(middle => new UIStatePlaceOutdoor(artifact, IdentifierType.FieldDeco, middle, 0, 0, 0), right);
+    }
+
+    static void DragFromSlot(Func<Vector3, UIStateBase> placing, float right = 0f)
+    {
         var middle = new Vector3(Screen.width / 2f + right, Screen.height / 2f);
         Input.Touch(middle);
         PlayerLoop.RunFrame();
-        UIManager.Instance.ChangeState(new UIStatePlaceOutdoor(artifact, IdentifierType.FieldDeco, middle, 0, 0, 0));
+        UIManager.Instance.ChangeState(placing(middle));
         Town.RunFrames(3);
         Input.Release();
         PlayerLoop.RunFrame();
@@ -89,11 +94,16 @@ public class PlacesTests : IClassFixture<LoginServer>
         EventDelegate.Execute(widget.transform.Find(button).GetComponent<UIButton>().onClick);
     }
 
-    /// <summary>A tap on a button of the MoveOutdoor Widget beside the prop being placed or moved, once it is open.</summary>
+    /// <summary>A tap on a button of the MoveOutdoor (MoveIndoor) Widget beside the prop being placed or moved, once it is open.</summary>
     static void TapMoveOutdoor(string button)
     {
-        MoveOutdoorWidget widget = null;
-        Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<MoveOutdoorWidget>("MoveOutdoor Widget")) != null && widget.IsExpanded()));
+        TapMove("MoveOutdoor Widget", button);
+    }
+
+    static void TapMove(string widgetId, string button)
+    {
+        WidgetBaseEx widget = null;
+        Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<WidgetBaseEx>(widgetId)) != null && widget.IsExpanded()));
         EventDelegate.Execute(widget.transform.Find("Child/Buttons/" + button).GetComponent<UIButton>().onClick);
     }
 
@@ -169,45 +179,43 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
 
         // A chair dragged up from its slot stands under the finger, in the room's middle; OK places it from storage.
-        UIManager.Instance.ChangeState(new UIStatePlaceIndoor(IdentifierType.Furniture, 40001, Center));
-        Town.RunFrames(3);
-        ((UIStatePlaceIndoor)UIManager.Instance.GetUIStateBase()).OkPlace();
+        DragFromSlot(middle => new UIStatePlaceIndoor(IdentifierType.Furniture, 40001, middle));
+        TapMove("MoveIndoor Widget", "Place");
         Assert.True(Town.RunFrames(() => player.Town.House.DecoItemList.Count == 1 && UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
         var chair = FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 1));
         Assert.NotNull(chair);
         Assert.Equal(0, storage.GetItem(40001).UnusedCount);
 
-        // A table on the chair's cell is blocked: OK sends nothing.
-        UIManager.Instance.ChangeState(new UIStatePlaceIndoor(IdentifierType.Furniture, 40002, Center));
-        Town.RunFrames(3);
-        var table = (UIStatePlaceIndoor)UIManager.Instance.GetUIStateBase();
-        table.OkPlace();
+        // A table on the chair's cell is blocked: the buttons offer no Place, and nothing is sent; it is cancelled.
+        DragFromSlot(middle => new UIStatePlaceIndoor(IdentifierType.Furniture, 40002, middle));
+        MoveIndoorWidget buttons = null;
+        Assert.True(Town.RunFrames(() => (buttons = WidgetManager.Instance.GetWidget<MoveIndoorWidget>("MoveIndoor Widget")) != null && buttons.IsExpanded()));
+        Assert.False(buttons.transform.Find("Child/Buttons/Place").gameObject.activeSelf);
         Town.RunFrames(10);
         Assert.Single(player.Town.House.DecoItemList);
-        table.CancelPlace();
+        TapMove("MoveIndoor Widget", "Cancel");
 
         // A wall clock hangs on the nearest wall.
-        UIManager.Instance.ChangeState(new UIStatePlaceIndoor(IdentifierType.Furniture, 40003, Center));
-        Town.RunFrames(3);
-        ((UIStatePlaceIndoor)UIManager.Instance.GetUIStateBase()).OkPlace();
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
+        DragFromSlot(middle => new UIStatePlaceIndoor(IdentifierType.Furniture, 40003, middle));
+        TapMove("MoveIndoor Widget", "Place");
         Assert.True(Town.RunFrames(() => player.Town.House.DecoItemList.Count == 2 && FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 2)) != null));
         var clock = player.Town.House.DecoItemList[1].Pos;
         Assert.True(ManagerBase<GridSystem>.Instance.isEdgeGird(clock.X, clock.Y));
 
         // The wallpaper goes on the wall slot nearest the finger.
         Town.RunFrames(3);
-        UIManager.Instance.ChangeState(new UIStatePlaceIndoorEtc(40004, Center));
-        Town.RunFrames(3);
-        ((UIStatePlaceIndoorEtc)UIManager.Instance.GetUIStateBase()).OkPlace();
+        DragFromSlot(middle => new UIStatePlaceIndoorEtc(40004, middle));
+        TapMove("MoveIndoor Widget", "Place");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetInterior<HouseInteriorData>(DataManager.Instance.GetHouse().InteriorId).WallpaperList.Exists(w => w.FurnitureRef == 40004)));
         Assert.Contains(player.Town.House.WallPaperList, w => w.FurnitureRef == 40004);
 
-        // The chair, selected, is taken back to storage.
-        ((UIStatePlaceIndoorEtc)UIManager.Instance.GetUIStateBase()).CancelPlace();
+        // The chair, selected and tapped, is taken back to storage by its buttons.
         Town.RunFrames(3);
         UIManager.Instance.ChangeState(new UIStatePlaceIndoorSelect(chair.GetGameObject().GetComponent<Identity>(), false));
         Town.RunFrames(3);
-        ((UIStatePlaceIndoorSelect)UIManager.Instance.GetUIStateBase()).RetrievalProp();
+        Finger.Tap(Finger.At(chair.GetGameObject().transform.position + Vector3.up * 0.5f));
+        TapMove("MoveIndoor Widget", "Retrieval");
         Assert.True(Town.RunFrames(() => storage.GetItem(40001).UnusedCount == 1 && player.Town.House.DecoItemList.Count == 1));
         Assert.Null(FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 1)));
     }
