@@ -41,6 +41,24 @@ public class PlacesTests : IClassFixture<LoginServer>
 
     static Vector3 Center { get { return new Vector3(WidgetManager.Instance.GetWidth() / 2, WidgetManager.Instance.GetHeight() / 2); } }
 
+    /// <summary>A stored prop dragged up from its slot of the menu: the finger held on the screen, the prop placed under it
+    /// (as the slot starts placing it, PropSelectSlot.Update), then lifted at the screen's middle (or right of it).</summary>
+    static void DragFromSlot(int artifact, float right = 0f)
+    {
+        DragFromSlot(middle => new UIStatePlaceOutdoor(artifact, IdentifierType.FieldDeco, middle, 0, 0, 0), right);
+    }
+
+    static void DragFromSlot(Func<Vector3, UIStateBase> placing, float right = 0f)
+    {
+        var middle = new Vector3(Screen.width / 2f + right, Screen.height / 2f);
+        Input.Touch(middle);
+        PlayerLoop.RunFrame();
+        UIManager.Instance.ChangeState(placing(middle));
+        Town.RunFrames(3);
+        Input.Release();
+        PlayerLoop.RunFrame();
+    }
+
     [Fact]
     public void PropMenuListsStorageAndABlockedCellPlacesNothing()
     {
@@ -66,17 +84,37 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => !WidgetManager.Instance.IsWidgetActive("Tooltip Prop Action")));
 
         // A slot dragged up starts placing its prop under the finger: there the road, off the estate.
-        UIManager.Instance.ChangeState(new UIStatePlaceOutdoor(30001, IdentifierType.FieldDeco, Center, 0, 0, 0));
-        Town.RunFrames(3);
-        var state = (UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase();
         int sent = server.Received<FieldDecoAddReq>().Length;
+        DragFromSlot(30001);
 
-        // OK on a blocked cell sends nothing, and placing goes on.
-        state.OkPlace();
+        // On a blocked cell the move buttons offer no Place, only its blocked mark: nothing is sent, and placing goes on.
+        MoveOutdoorWidget buttons = null;
+        Assert.True(Town.RunFrames(() => (buttons = WidgetManager.Instance.GetWidget<MoveOutdoorWidget>("MoveOutdoor Widget")) != null && buttons.IsExpanded()));
+        Assert.False(buttons.transform.Find("Child/Buttons/Place").gameObject.activeSelf);
+        Assert.True(buttons.transform.Find("Child/Buttons/PlaceOff").gameObject.activeSelf);
         Town.RunFrames(10);
         Assert.Equal(sent, server.Received<FieldDecoAddReq>().Length);
         Assert.Equal(UIState.PlaceOutdoor, UIManager.Instance.GetCurrentState());
         Assert.Equal(2, data.GetMyAvatar().GetUnusedArtifactItemCount(30001));
+    }
+
+    /// <summary>A tap on a shipped button of a widget.</summary>
+    static void Tap(Component widget, string button)
+    {
+        EventDelegate.Execute(widget.transform.Find(button).GetComponent<UIButton>().onClick);
+    }
+
+    /// <summary>A tap on a button of the MoveOutdoor (MoveIndoor) Widget beside the prop being placed or moved, once it is open.</summary>
+    static void TapMoveOutdoor(string button)
+    {
+        TapMove("MoveOutdoor Widget", button);
+    }
+
+    static void TapMove(string widgetId, string button)
+    {
+        WidgetBaseEx widget = null;
+        Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<WidgetBaseEx>(widgetId)) != null && widget.IsExpanded()));
+        EventDelegate.Execute(widget.transform.Find("Child/Buttons/" + button).GetComponent<UIButton>().onClick);
     }
 
     [Fact]
@@ -85,40 +123,40 @@ public class PlacesTests : IClassFixture<LoginServer>
         var player = Enter(5102, "Decorator");
         var data = DataManager.Instance;
 
-        // The player pans the camera over the estate, and drags a stored prop up from the menu's slot.
-        GameManager.Scene.CameraController.SetLookAtGround(MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(40, 40), 0f));
-        Town.RunFrames(30);
-        UIManager.Instance.ChangeState(new UIStatePlaceOutdoor(30001, IdentifierType.FieldDeco, Center, 0, 0, 0));
-        Town.RunFrames(3);
-        var state = (UIStatePlaceOutdoor)UIManager.Instance.GetUIStateBase();
+        // The player drags the town over the estate, and drags a stored prop up from the menu's slot.
+        Finger.Pan(MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(40, 40), 0f));
+        DragFromSlot(30001);
 
-        // OK places it; the next one of the kind waits beside it, and OK places that too.
-        state.OkPlace();
-        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 1 && FieldDecoManager.Instance.FindController(1) != null));
-        Town.RunFrames(3);
-        state.OkPlace();
-        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 0 && FieldDecoManager.Instance.FindController(2) != null));
+        // Place puts it down, and the menu is back; the other one, dragged up beside it, is put down too.
+        TapMoveOutdoor("Place");
+        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 1 && FieldDecoManager.Instance.FindController(1) != null
+            && UIManager.Instance.GetCurrentState() == UIState.PlaceOutdoorReady));
+        DragFromSlot(30001, 200f);
+        TapMoveOutdoor("Place");
+        Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 0 && FieldDecoManager.Instance.FindController(2) != null
+            && UIManager.Instance.GetCurrentState() == UIState.PlaceOutdoorReady));
         Assert.Equal(2, player.Town.FieldDecoList.Count);
-        Assert.Equal(40, player.Town.FieldDecoList[0].Pos.X);
+        // A tap on the ground closes the menu.
+        Finger.Tap(new Vector3(Screen.width / 2f, Screen.height * 0.8f));
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+
+        // A long press on the first one takes it up; dragged three cells west, turned and put down, the move goes out.
         var first = FieldDecoManager.Instance.FindController(1).GetGameObject();
-        Assert.NotNull(first);
-
-        // A placed prop taken up is turned and put down again: the move goes out, and the prop stands turned.
-        state.CancelPlace();
-        Town.RunFrames(3);
-        var direction = player.Town.FieldDecoList[0].Direction;
-        UIManager.Instance.ChangeState(new UIStatePlaceOutdoorSelect(first.GetComponent<Identity>(), false));
-        Town.RunFrames(3);
-        var select = (UIStatePlaceOutdoorSelect)UIManager.Instance.GetUIStateBase();
-        select.UpdateDir();
-        select.OkPlace();
+        var placed = player.Town.FieldDecoList[0];
+        int x = placed.Pos.X, y = placed.Pos.Y;
+        var direction = placed.Direction;
+        var from = first.transform.position + Vector3.up * 0.5f;
+        Finger.Press(Finger.At(from), () => UIManager.Instance.GetCurrentState() == UIState.PlaceOutdoorSelect);
+        Finger.Drag(Finger.At(from), Finger.At(new UnityEngine.Vector2(x - 3, y)));
+        TapMoveOutdoor("Rotate");
+        TapMoveOutdoor("Place");
         Assert.True(Town.RunFrames(() => server.Received<FieldDecoMoveReq>().Length == 1 && player.Town.FieldDecoList[0].Direction != direction));
+        Assert.Equal((x - 3, y), (player.Town.FieldDecoList[0].Pos.X, player.Town.FieldDecoList[0].Pos.Y));
 
-        // The other one is stored back: it leaves the town, and storage holds one again.
-        Town.RunFrames(3);
-        UIManager.Instance.ChangeState(new UIStatePlaceOutdoorSelect(FieldDecoManager.Instance.FindController(2).GetGameObject().GetComponent<Identity>(), false));
-        Town.RunFrames(3);
-        ((UIStatePlaceOutdoorSelect)UIManager.Instance.GetUIStateBase()).RetrievalProp();
+        // The other one, long pressed, is stored back: it leaves the town, and storage holds one again.
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Finger.Press(Finger.At(FieldDecoManager.Instance.FindController(2).GetGameObject().transform.position + Vector3.up * 0.5f), () => UIManager.Instance.GetCurrentState() == UIState.PlaceOutdoorSelect);
+        TapMoveOutdoor("Retrieval");
         Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 1 && FieldDecoManager.Instance.FindController(2) == null));
         Assert.Single(player.Town.FieldDecoList);
     }
@@ -151,45 +189,43 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
 
         // A chair dragged up from its slot stands under the finger, in the room's middle; OK places it from storage.
-        UIManager.Instance.ChangeState(new UIStatePlaceIndoor(IdentifierType.Furniture, 40001, Center));
-        Town.RunFrames(3);
-        ((UIStatePlaceIndoor)UIManager.Instance.GetUIStateBase()).OkPlace();
+        DragFromSlot(middle => new UIStatePlaceIndoor(IdentifierType.Furniture, 40001, middle));
+        TapMove("MoveIndoor Widget", "Place");
         Assert.True(Town.RunFrames(() => player.Town.House.DecoItemList.Count == 1 && UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
         var chair = FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 1));
         Assert.NotNull(chair);
         Assert.Equal(0, storage.GetItem(40001).UnusedCount);
 
-        // A table on the chair's cell is blocked: OK sends nothing.
-        UIManager.Instance.ChangeState(new UIStatePlaceIndoor(IdentifierType.Furniture, 40002, Center));
-        Town.RunFrames(3);
-        var table = (UIStatePlaceIndoor)UIManager.Instance.GetUIStateBase();
-        table.OkPlace();
+        // A table on the chair's cell is blocked: the buttons offer no Place, and nothing is sent; it is cancelled.
+        DragFromSlot(middle => new UIStatePlaceIndoor(IdentifierType.Furniture, 40002, middle));
+        MoveIndoorWidget buttons = null;
+        Assert.True(Town.RunFrames(() => (buttons = WidgetManager.Instance.GetWidget<MoveIndoorWidget>("MoveIndoor Widget")) != null && buttons.IsExpanded()));
+        Assert.False(buttons.transform.Find("Child/Buttons/Place").gameObject.activeSelf);
         Town.RunFrames(10);
         Assert.Single(player.Town.House.DecoItemList);
-        table.CancelPlace();
+        TapMove("MoveIndoor Widget", "Cancel");
 
         // A wall clock hangs on the nearest wall.
-        UIManager.Instance.ChangeState(new UIStatePlaceIndoor(IdentifierType.Furniture, 40003, Center));
-        Town.RunFrames(3);
-        ((UIStatePlaceIndoor)UIManager.Instance.GetUIStateBase()).OkPlace();
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
+        DragFromSlot(middle => new UIStatePlaceIndoor(IdentifierType.Furniture, 40003, middle));
+        TapMove("MoveIndoor Widget", "Place");
         Assert.True(Town.RunFrames(() => player.Town.House.DecoItemList.Count == 2 && FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 2)) != null));
         var clock = player.Town.House.DecoItemList[1].Pos;
         Assert.True(ManagerBase<GridSystem>.Instance.isEdgeGird(clock.X, clock.Y));
 
         // The wallpaper goes on the wall slot nearest the finger.
         Town.RunFrames(3);
-        UIManager.Instance.ChangeState(new UIStatePlaceIndoorEtc(40004, Center));
-        Town.RunFrames(3);
-        ((UIStatePlaceIndoorEtc)UIManager.Instance.GetUIStateBase()).OkPlace();
+        DragFromSlot(middle => new UIStatePlaceIndoorEtc(40004, middle));
+        TapMove("MoveIndoor Widget", "Place");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetInterior<HouseInteriorData>(DataManager.Instance.GetHouse().InteriorId).WallpaperList.Exists(w => w.FurnitureRef == 40004)));
         Assert.Contains(player.Town.House.WallPaperList, w => w.FurnitureRef == 40004);
 
-        // The chair, selected, is taken back to storage.
-        ((UIStatePlaceIndoorEtc)UIManager.Instance.GetUIStateBase()).CancelPlace();
+        // The chair, selected and tapped, is taken back to storage by its buttons.
         Town.RunFrames(3);
         UIManager.Instance.ChangeState(new UIStatePlaceIndoorSelect(chair.GetGameObject().GetComponent<Identity>(), false));
         Town.RunFrames(3);
-        ((UIStatePlaceIndoorSelect)UIManager.Instance.GetUIStateBase()).RetrievalProp();
+        Finger.Tap(Finger.At(chair.GetGameObject().transform.position + Vector3.up * 0.5f));
+        TapMove("MoveIndoor Widget", "Retrieval");
         Assert.True(Town.RunFrames(() => storage.GetItem(40001).UnusedCount == 1 && player.Town.House.DecoItemList.Count == 1));
         Assert.Null(FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 1)));
     }
@@ -212,10 +248,10 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.Equal("House 2", widget.transform.Find("Child/Info/After/Grade").GetComponent<UILabel>().text);
 
         // OK opens what it takes; its OK sends the upgrade, and the house stands in its next grade.
-        widget.OnClickOK();
+        Tap(widget, "Child/Button");
         var requirement = widget.requirementView.GetComponent<BuildingUpgradeReqWidget>();
         Assert.True(Town.RunFrames(() => requirement.IsExpanded()));
-        requirement.OnClickOK();
+        Tap(widget, "Requirement/Child/Button");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyHouse().HouseRef.ID == 2));
         Assert.Equal(2, server.PlayerOf(5301).Town.House.HouseRef);
         Assert.True(Town.RunFrames(() => materials.Select((m, i) => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef) == held[i] - m.Count).All(taken => taken)));
@@ -241,7 +277,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
         var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
-        widget.OnClickExpand();
+        Tap(widget, "Child/Expand");
         Assert.True(Town.RunFrames(() => server.PlayerOf(5401).Town.SiteList.Contains(101)));
     }
 
@@ -264,10 +300,10 @@ public class PlacesTests : IClassFixture<LoginServer>
 
         // The crystals buy the two lacking planks, and Expand opens the site with its materials.
         int crystals = DataManager.Instance.GetMyAvatar().Money.Crystal;
-        widget.OnClickCrystal(planks.gameObject);
+        Tap(widget, "Child/Needs/1/Crystal/Crystal");
         Assert.True(Town.RunFrames(() => expand.enableButton));
         Assert.Equal(crystals - 4, DataManager.Instance.GetMyAvatar().Money.Crystal);
-        widget.OnClickExpand();
+        Tap(widget, "Child/Expand");
         Assert.True(Town.RunFrames(() => player.Town.SiteList.Contains(102) && DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(21002) == 0));
         Assert.Equal(0, DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(21001));
     }
@@ -284,15 +320,16 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Building Repair Widget")));
         var widget = WidgetManager.Instance.GetWidget<BuildingRepairWidget>("Building Repair Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
-        widget.OnClickRepair();
+        Tap(widget, "Msg/Repair");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("CrystalPayment Widget")));
         var payment = WidgetManager.Instance.GetWidget<CrystalPaymentWidget>("CrystalPayment Widget");
         Assert.Equal("21", payment.crystalCountText.text);
         Assert.True(Town.RunFrames(() => payment.IsExpanded()));
         int crystals = DataManager.Instance.GetMyAvatar().Money.Crystal;
 
-        // OK buys the coins, and the repair goes out: the dock is rebuilt, paid for.
-        payment.OnOkClick();
+        // OK, confirmed, buys the coins, and the repair goes out: the dock is rebuilt, paid for.
+        Tap(payment, "Child/Count");
+        EventDelegate.Execute(payment.GetComponentInChildren<CrystalUseConfirmWidget>().transform.Find("Child/Msg").GetComponent<UIEventTrigger>().onClick);
         Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingRef.ID == 2));
         Assert.Equal(crystals - 21, DataManager.Instance.GetMyAvatar().Money.Crystal);
         Assert.Equal(0, DataManager.Instance.GetMyAvatar().Money.Coin);
