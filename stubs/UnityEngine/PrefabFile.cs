@@ -3,13 +3,13 @@
 //   <path>: <Script> <Script> ...        the object at path (made as needed; "." is the root) with these scripts
 //                                        (a script named twice on the line is held twice)
 //   <path>: <Script>.<member> = <value>  a serialized field (or property) of a script on that object; the script
-//                                        "GameObject" sets the object's own active, tag and layer
+//                                        "GameObject" sets the object's own active, tag and layer (its number or name)
 // A value is @<path> (an object of this prefab: the GameObject, or its component of the field's type),
 // <Resources path> (another prefab or asset), [v, v, ...] (an array or list; for an AnimationCurve its keys, each
 // (time, value[, inTangent[, outTangent]])), (x, y[, z[, w]]) (a vector or colour),
 // @<path>:<Script>.<Method> (an event delegate that calls the method of that script, e.g. a button's onClick; with
-// (@<path>) after it, the object it passes to the method (or a plain value of the method's parameter), as a
-// delegate's parameter set in the engine's inspector),
+// (@<path>, ...) after it, the objects it passes to the method (or plain values of the method's parameters), as a
+// delegate's parameters set in the engine's inspector),
 // {<member> = <value>, ...} (an object of a serializable class, e.g. an item of a list of socket sets),
 // or a plain number, bool, enum name or text. A script that no assembly holds is reported missing and skipped.
 // Once every value is set, a script that is an ISerializationCallbackReceiver gets its OnAfterDeserialize, as the
@@ -67,7 +67,7 @@ namespace UnityEngine
                 {
                     if (member == "active") go.m_ActiveSelf = bool.Parse(value);
                     else if (member == "tag") go.tag = value;
-                    else if (member == "layer") go.layer = int.Parse(value, CultureInfo.InvariantCulture);
+                    else if (member == "layer") go.layer = int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int layer) ? layer : LayerMask.NameToLayer(value);
                     continue;
                 }
                 object component = script == "Transform" ? go.transform : (object)go.GetComponent(script);
@@ -181,9 +181,13 @@ namespace UnityEngine
                 if (argument != null)
                 {
                     var parameters = (Array)type.GetProperty("parameters").GetValue(del);
-                    var parameter = parameters.GetValue(0);
                     var method = target.GetType().GetMethod(call.Substring(dot + 1), Members);
-                    parameter.GetType().GetProperty("value").SetValue(parameter, Value(root, argument, method.GetParameters()[0].ParameterType));
+                    int i = 0;
+                    foreach (var arg in Split(argument))
+                    {
+                        var parameter = parameters.GetValue(i);
+                        parameter.GetType().GetProperty("value").SetValue(parameter, Value(root, arg.Trim(), method.GetParameters()[i++].ParameterType));
+                    }
                 }
                 return del;
             }
