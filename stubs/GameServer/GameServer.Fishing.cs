@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the fishing group's answers (sea fishing, fillets, the fish guide book, the pond's
+// Stand-in for the game's servers: the fishing group's answers (sea fishing and its grade, fillets, the fish guide book and its rewards, the pond's
 // fishing contest, the aquarium, shellfish, the road shop) and what a new player holds for them (floats in the barn, a fish guide book, two shellfish
 // on the beach, an aquarium, a road shop).
 // The fish comes from the game's tables as the server reads them: the first fish of the float's habitat whose rarity is
@@ -46,6 +46,22 @@ public partial class GameServer
         return changes;
     }
 
+    /// <summary>The weight of a fish caught added to the player's fishing grade: past its row's goal, the next grade
+    /// (when the tables hold one) takes the rest. The change the ack carries.</summary>
+    List<AvatarFishingChangeBase> FishingGradeGrown(Player player, int size)
+    {
+        var grade = player.Avatar.AvatarFishingGrade;
+        if (grade == null)
+            return null;
+        grade.Size += size;
+        while (Tables.FishingGrade[grade.Grade] != null && Tables.FishingGrade[grade.Grade + 1] != null && grade.Size >= Tables.FishingGrade[grade.Grade].GoalValue)
+        {
+            grade.Size -= Tables.FishingGrade[grade.Grade].GoalValue;
+            grade.Grade++;
+        }
+        return new List<AvatarFishingChangeBase> { new AvatarFishingChangeBase { AvatarFishingChangeGrade = new AvatarFishingChangeGrade { Grade = grade.Grade, Size = grade.Size } } };
+    }
+
     int ConstantOf(QuavaRix.Blueprint.ConstantType type)
     {
         var row = Tables.Constant[type];
@@ -91,6 +107,7 @@ public partial class GameServer
                 BarnChangeList = new List<BarnChangeBase> { Stuff(player, req.FishingFloatRef, -1) },
                 FishKeepnetChangeList = new List<FishKeepnetChangeBase> { new FishKeepnetChangeBase { FishKeepnetChangeAdd = new FishKeepnetChangeAdd { FishRef = caught.FishRef, FishGrade = caught.FishGrade, FishSize = caught.FishSize } } },
             };
+            ack.AvatarFishingChangeList = FishingGradeGrown(player, caught.FishSize);
             var book = player.Town.FishBook;
             if (book != null && !book.FishBookItemList.Any(i => i.FishRef == fish.ID))
             {
@@ -115,6 +132,56 @@ public partial class GameServer
             if (grade != null && grade.StuffReward != null)
                 ack.BarnChangeList = new List<BarnChangeBase> { Stuff(player, grade.StuffReward.ItemRef, grade.StuffReward.Count) };
             return ack;
+        });
+
+        // A grade's reward of the fish book (its FishGrade row's crystals), once the fish is recorded at that grade and
+        // while not taken. The result enum has no failure: a reward that can't be taken changes nothing.
+        On<FishBookItemRewardCollectReq>((player, req) =>
+        {
+            var item = player.Town.FishBook?.FishBookItemList.FirstOrDefault(i => i.FishRef == req.ItemRef);
+            var row = Tables.FishGrade.Records.Values.FirstOrDefault(g => g.FishID == req.ItemRef && g.Grade == req.Grade);
+            int size = item == null ? 0 : req.Grade == 1 ? item.SizeGrade1 : req.Grade == 2 ? item.SizeGrade2 : req.Grade == 3 ? item.SizeGrade3 : 0;
+            bool taken = item != null && (req.Grade == 1 ? item.RewardGrade1 : req.Grade == 2 ? item.RewardGrade2 : item.RewardGrade3);
+            if (row == null || size == 0 || taken)
+                return new FishBookItemRewardCollectAck { Result = FishBookResult.Success };
+            if (req.Grade == 1) item.RewardGrade1 = true;
+            else if (req.Grade == 2) item.RewardGrade2 = true;
+            else item.RewardGrade3 = true;
+            return new FishBookItemRewardCollectAck
+            {
+                Result = FishBookResult.Success,
+                MoneyChangeList = Money(player, 0, row.CrystalReward),
+                FishBookChangeList = new List<FishBookChangeBase> { new FishBookChangeBase { FishBookItemChangeCollectReward = new FishBookItemChangeCollectReward { ItemRef = req.ItemRef, Grade = req.Grade } } },
+            };
+        });
+
+        // The fishing grade's boxes reached and not taken (a step of its row's RewardValue up to the weight caught, in each
+        // grade from the last one rewarded): a random box ticket each (the first random box of the tickets).
+        On<FishingGradeRewardCollectReq>((player, req) =>
+        {
+            var grade = player.Avatar.AvatarFishingGrade;
+            var box = Tables.Ticket.Records.Values.Where(t => t.Type == QuavaRix.Blueprint.TicketType.RandomBox).OrderBy(t => t.ID).FirstOrDefault();
+            int count = 0;
+            for (int g = grade.RewardGrade; g <= grade.Grade; g++)
+            {
+                var row = Tables.FishingGrade[g];
+                if (row == null || row.RewardValue <= 0)
+                    continue;
+                int reached = g < grade.Grade ? row.GoalValue : Math.Min(grade.Size, row.GoalValue);
+                int taken = g == grade.RewardGrade ? grade.RewardSize : 0;
+                count += Math.Max(0, reached / row.RewardValue - taken / row.RewardValue);
+            }
+            if (count == 0 || box == null)
+                return new FishingGradeRewardCollectAck { Result = FishingGradeResult.BadReward };
+            var current = Tables.FishingGrade[grade.Grade];
+            grade.RewardGrade = grade.Grade;
+            grade.RewardSize = Math.Min(grade.Size, current.GoalValue) / current.RewardValue * current.RewardValue;
+            return new FishingGradeRewardCollectAck
+            {
+                Result = FishingGradeResult.Success,
+                AvatarFishingChangeList = new List<AvatarFishingChangeBase> { new AvatarFishingChangeBase { AvatarFishingChangeRewardGrade = new AvatarFishingChangeRewardGrade { RewardGrade = grade.RewardGrade, RewardSize = grade.RewardSize } } },
+                TicketChangeList = new List<TicketChangeBase> { Ticket(player, box.ID, count) },
+            };
         });
 
         // The owner opens the town's pond fishing contest, and plays in it: it closes after the play time, and the next

@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: the orders, quests and progress jobs. A new player holds the achievements of the
-// tables, the dwellers' tickets, goods for the orders, a raft, an empty boat list, this month's attendance, two
+// tables, the dwellers' tickets, goods for the orders, a raft, an empty boat list, this month's attendance, an attendance event, two
 // banner events, a main quest done and a side quest opened; the answers (level and achievement rewards, time orders, dwellers and tickets, attendance, the raft,
-// boats, the fame ranking and the rankings' results) carry the changes of a request (rewards from the tables' rows, levels from the level table)
+// boats, the fame ranking, the halls of fame and the rankings' results) carry the changes of a request (rewards from the tables' rows, levels from the level table)
 // and keep them in the player's bags.
 using System;
 using System.Collections.Generic;
@@ -45,9 +45,79 @@ public partial class GameServer
         return 0;
     }
 
+    /// <summary>The comments of each hall of fame, by its week and hall.</summary>
+    readonly Dictionary<(long, short), FameHallComment> fameHallComments = new Dictionary<(long, short), FameHallComment>();
+
+    /// <summary>The week of a hall of fame: hall 1 the week before this one.</summary>
+    long FameHallTurn(short hallNo)
+    {
+        return (long)(Now.Date - DateTime.MinValue).TotalDays / 7 - hallNo;
+    }
+
+    /// <summary>The comments kept for a hall (its list read again a minute on).</summary>
+    FameHallComment FameHallComments(long turnId, short hallNo)
+    {
+        FameHallComment comment;
+        if (!fameHallComments.TryGetValue((turnId, hallNo), out comment))
+            fameHallComments[(turnId, hallNo)] = comment = new FameHallComment { CommentList = new List<FameHallCommentItem>() };
+        comment.ExpireAt = Now.AddMinutes(1);
+        return comment;
+    }
+
+    /// <summary>The change lists of a reward paid (each null when the reward holds none of it).</summary>
+    class PaidReward
+    {
+        public List<AvatarMoneyChangeBase> Money;
+        public List<BarnChangeBase> Barn;
+        public List<SiloChangeBase> Silo;
+        public List<FurnitureChangeBase> Furniture;
+        public List<ArtifactChangeBase> Artifact;
+        public List<TicketChangeBase> Ticket;
+    }
+
+    /// <summary>A reward (an attendance day's or event's) paid to the player: its money, its goods to the barn (or the
+    /// silo, the silo's goods), its furniture, artifact and ticket.</summary>
+    PaidReward PayReward(Player player, int coin, int crystal, int heart, RewardItem stuff, RewardItem furniture, RewardItem artifact, RewardItem ticket)
+    {
+        var paid = new PaidReward();
+        var money = Money(player, coin, crystal, heart);
+        if (money.Count > 0) paid.Money = money;
+        if (stuff != null && stuff.Count > 0 && Tables.Stuff[stuff.ItemRef] != null)
+        {
+            if (Tables.Stuff[stuff.ItemRef].Type == StuffType.Silo) paid.Silo = new List<SiloChangeBase> { Seed(player, stuff.ItemRef, stuff.Count) };
+            else paid.Barn = new List<BarnChangeBase> { Stuff(player, stuff.ItemRef, stuff.Count) };
+        }
+        if (furniture != null && furniture.Count > 0) paid.Furniture = new List<FurnitureChangeBase> { Furniture(player, furniture.ItemRef, furniture.Count) };
+        if (artifact != null && artifact.Count > 0) paid.Artifact = new List<ArtifactChangeBase> { Artifact(player, artifact.ItemRef, artifact.Count) };
+        if (ticket != null && ticket.Count > 0) paid.Ticket = new List<TicketChangeBase> { Ticket(player, ticket.ItemRef, ticket.Count) };
+        return paid;
+    }
+
     static List<RaftChangeBase> RaftBoxChanged(RaftBox box)
     {
         return new List<RaftChangeBase> { new RaftChangeBase { RaftChangeBoxState = new RaftChangeBoxState { BoxNo = (short)box.BoxNo, BoxState = box.BoxState, HelpState = box.HelpState, HelperId = box.HelperId } } };
+    }
+
+    /// <summary>The player's opened side quest counted again against the town (the built factories or ranches of its
+    /// row's ref, as the client's quest info counts them): once the row's count is held, its step is done and it waits
+    /// for its close. The change the ack carries (null while it is not reached). A request that builds what a side
+    /// quest asks for (a factory's or a ranch's completion) carries it too.</summary>
+    public List<SideQuestChangeBase> SideQuestReached(Player player)
+    {
+        var quest = player.Avatar.SideQuest;
+        var row = quest != null && quest.State == SideQuestState.Opened ? Tables.SideQuest[quest.SideQuestRef] : null;
+        if (row == null)
+            return null;
+        int held = row.Action1 == SideQuestActionType.FactoryCompletePossess ? player.Town.FactoryList.Count(f => f.FactoryRef == row.Action1Param1 && f.State == FactoryState.Normal)
+            : row.Action1 == SideQuestActionType.RanchCompletePossess ? player.Town.RanchList.Count(r => r.RanchRef == row.Action1Param1 && r.State == QuavaRix.RanchState.Normal)
+            : quest.Value1;
+        if (held < row.Action1Param2)
+            return null;
+        quest.State = SideQuestState.WaitForClose;
+        quest.Cond1 = true;
+        quest.Value1 = held;
+        return new List<SideQuestChangeBase> { new SideQuestChangeBase {
+            SideQuestChangeState = new SideQuestChangeState { SideQuestRef = quest.SideQuestRef, State = quest.State, Value1 = quest.Value1, Cond1 = quest.Cond1 } } };
     }
 
     /// <summary>The player's main quest of the ref, when it is opened (null otherwise).</summary>
@@ -162,7 +232,12 @@ public partial class GameServer
             // This month's attendance (the server's own event, no table): two days, the first one to attend.
             player.Avatar.AttendanceBasic = new AttendanceBasic { Month = (short)Now.Month, EventCategory = 1, EventSort = 1,
                 DayList = new List<AttendanceDay> { new AttendanceDay { DayNo = 1, Coin = 100 }, new AttendanceDay { DayNo = 2, Crystal = 5 } } };
-            player.Avatar.AvatarAttendanceBasic = new AvatarAttendanceBasic { LastAttendDayNo = 0, CanAttendDayNo = 1 };
+            player.Avatar.AvatarAttendanceBasic = new AvatarAttendanceBasic { LastAttendDayNo = 0, CanAttendDayNo = 1, RemainExtraCount = 3, CanExtraAttendDayNo = 2 };
+            // An attendance event running now (the server's own, no table): two days, the first one to attend, and its
+            // completion reward.
+            player.Avatar.AttendanceEvent = new QuavaRix.AttendanceEvent { AttendanceEventRef = 1, EventCategory = 1, EventSort = 3, StartAt = Now.AddDays(-1), EndAt = Now.AddDays(30), ImageUrl = string.Empty,
+                DayList = new List<AttendanceDay> { new AttendanceDay { DayNo = 1, Coin = 50 }, new AttendanceDay { DayNo = 2, Heart = 2 } }, Crystal = 3 };
+            player.Avatar.AvatarAttendanceEvent = new AvatarAttendanceEvent { LastAttendDayNo = 0, CanAttendDayNo = 1 };
 
             // The first main quest done and waiting for its reward; the first side quest opened.
             player.Avatar.MainQuest = new QuavaRix.MainQuest { MainQuestRef = Tables.MainQuest.Records.Keys.Min(), State = MainQuestState.WaitForClose, Cond1 = true, Value1 = 1 };
@@ -442,6 +517,112 @@ public partial class GameServer
             };
         });
 
+        // A missed day filled in: the day after the last attended, up to the day the extra attendance reaches; past the
+        // days attendable it costs the crystals of the next extra attendance (the Constant rows, by the count left). The
+        // result enum has no failure: a day that can't be filled changes nothing.
+        On<AttendanceBasicExtraAttendReq>((player, req) =>
+        {
+            var info = player.Avatar.AttendanceBasic;
+            var mine = player.Avatar.AvatarAttendanceBasic;
+            var day = info != null && mine != null && info.Month == req.Month && req.DayNo == mine.LastAttendDayNo + 1 && req.DayNo <= mine.CanExtraAttendDayNo
+                ? info.DayList.Find(d => d.DayNo == req.DayNo) : null;
+            int cost = 0;
+            if (day != null && mine.LastAttendDayNo >= mine.CanAttendDayNo)
+            {
+                var costType = mine.RemainExtraCount == 3 ? ConstantType.AttendanceBasicExtraAttendCost1 : mine.RemainExtraCount == 2 ? ConstantType.AttendanceBasicExtraAttendCost2
+                    : mine.RemainExtraCount == 1 ? ConstantType.AttendanceBasicExtraAttendCost3 : (ConstantType?)null;
+                if (costType == null || player.Avatar.AvatarMoney.Crystal < ConstantOf(costType.Value))
+                    day = null;
+                else
+                {
+                    cost = ConstantOf(costType.Value);
+                    mine.RemainExtraCount--;
+                }
+            }
+            if (day == null)
+                return new AttendanceBasicExtraAttendAck { Result = AttendanceResult.OK };
+            mine.LastAttendDayNo = req.DayNo;
+            var reward = PayReward(player, day.Coin, day.Crystal - cost, day.Heart, day.Stuff, day.Furniture, day.Artifact, day.Ticket);
+            return new AttendanceBasicExtraAttendAck
+            {
+                Result = AttendanceResult.OK,
+                AttendanceBasicChangeList = new List<AttendanceBasicChangeBase> { new AttendanceBasicChangeBase { AttendanceBasicChangeState = new AttendanceBasicChangeState { AvatarAttendanceBasic = mine } } },
+                MoneyChangeList = reward.Money, BarnChangeList = reward.Barn, SiloChangeList = reward.Silo, FurnitureChangeList = reward.Furniture, ArtifactChangeList = reward.Artifact, TicketChangeList = reward.Ticket,
+            };
+        });
+
+        // A day of the attendance event attended (the one it can attend): the day's reward; the next day is the one to
+        // attend. Its completion reward, once every day is attended. The result enum has no failure: a day or a reward
+        // the player can't take changes nothing.
+        On<AttendanceEventAttendReq>((player, req) =>
+        {
+            var info = player.Avatar.AttendanceEvent;
+            var mine = player.Avatar.AvatarAttendanceEvent;
+            var day = info != null && mine != null && info.AttendanceEventRef == req.AttendanceEventRef && mine.CanAttendDayNo == req.DayNo && info.EndAt > Now
+                ? info.DayList.Find(d => d.DayNo == req.DayNo) : null;
+            if (day == null)
+                return new AttendanceEventAttendAck { Result = AttendanceResult.OK };
+            mine.LastAttendDayNo = req.DayNo;
+            mine.CanAttendDayNo = req.DayNo + 1;
+            var reward = PayReward(player, day.Coin, day.Crystal, day.Heart, day.Stuff, day.Furniture, day.Artifact, day.Ticket);
+            return new AttendanceEventAttendAck
+            {
+                Result = AttendanceResult.OK,
+                AttendanceEventChangeList = new List<AttendanceEventChangeBase> { new AttendanceEventChangeBase { AttendanceEventChangeState = new AttendanceEventChangeState { AvatarAttendanceEvent = mine } } },
+                MoneyChangeList = reward.Money, BarnChangeList = reward.Barn, SiloChangeList = reward.Silo, FurnitureChangeList = reward.Furniture, ArtifactChangeList = reward.Artifact, TicketChangeList = reward.Ticket,
+            };
+        });
+        On<AttendanceEventRewardReq>((player, req) =>
+        {
+            var info = player.Avatar.AttendanceEvent;
+            var mine = player.Avatar.AvatarAttendanceEvent;
+            if (info == null || mine == null || info.AttendanceEventRef != req.AttendanceEventRef || mine.LastAttendDayNo != info.DayList.Count || mine.CompleteRewarded)
+                return new AttendanceEventRewardAck { Result = AttendanceResult.OK };
+            mine.CompleteRewarded = true;
+            var reward = PayReward(player, info.Coin, info.Crystal, info.Heart, info.Stuff, info.Furniture, info.Artifact, info.Ticket);
+            return new AttendanceEventRewardAck
+            {
+                Result = AttendanceResult.OK,
+                AttendanceEventChangeList = new List<AttendanceEventChangeBase> { new AttendanceEventChangeBase { AttendanceEventChangeState = new AttendanceEventChangeState { AvatarAttendanceEvent = mine } } },
+                MoneyChangeList = reward.Money, BarnChangeList = reward.Barn, SiloChangeList = reward.Silo, FurnitureChangeList = reward.Furniture, ArtifactChangeList = reward.Artifact, TicketChangeList = reward.Ticket,
+            };
+        });
+
+        // The comeback event (a returning player's, who holds its record), as the attendance event.
+        On<AttendanceComebackEventAttendReq>((player, req) =>
+        {
+            var info = player.Avatar.AttendanceComebackEvent;
+            var mine = player.Avatar.AvatarAttendanceComebackEvent;
+            var day = info != null && mine != null && info.AttendanceComebackEventRef == req.AttendanceComebackEventRef && mine.CanAttendDayNo == req.DayNo && info.EndAt > Now
+                ? info.DayList.Find(d => d.DayNo == req.DayNo) : null;
+            if (day == null)
+                return new AttendanceComebackEventAttendAck { Result = AttendanceResult.OK };
+            mine.LastAttendDayNo = req.DayNo;
+            mine.CanAttendDayNo = req.DayNo + 1;
+            var reward = PayReward(player, day.Coin, day.Crystal, day.Heart, day.Stuff, day.Furniture, day.Artifact, day.Ticket);
+            return new AttendanceComebackEventAttendAck
+            {
+                Result = AttendanceResult.OK,
+                AttendanceComebackEventChangeList = new List<AttendanceComebackEventChangeBase> { new AttendanceComebackEventChangeBase { AttendanceComebackEventChangeState = new AttendanceComebackEventChangeState { AvatarAttendanceComebackEvent = mine } } },
+                MoneyChangeList = reward.Money, BarnChangeList = reward.Barn, SiloChangeList = reward.Silo, FurnitureChangeList = reward.Furniture, ArtifactChangeList = reward.Artifact, TicketChangeList = reward.Ticket,
+            };
+        });
+        On<AttendanceComebackEventRewardReq>((player, req) =>
+        {
+            var info = player.Avatar.AttendanceComebackEvent;
+            var mine = player.Avatar.AvatarAttendanceComebackEvent;
+            if (info == null || mine == null || info.AttendanceComebackEventRef != req.AttendanceComebackEventRef || mine.LastAttendDayNo != info.DayList.Count || mine.CompleteRewarded)
+                return new AttendanceComebackEventRewardAck { Result = AttendanceResult.OK };
+            mine.CompleteRewarded = true;
+            var reward = PayReward(player, info.Coin, info.Crystal, info.Heart, info.Stuff, info.Furniture, info.Artifact, info.Ticket);
+            return new AttendanceComebackEventRewardAck
+            {
+                Result = AttendanceResult.OK,
+                AttendanceComebackEventChangeList = new List<AttendanceComebackEventChangeBase> { new AttendanceComebackEventChangeBase { AttendanceComebackEventChangeState = new AttendanceComebackEventChangeState { AvatarAttendanceComebackEvent = mine } } },
+                MoneyChangeList = reward.Money, BarnChangeList = reward.Barn, SiloChangeList = reward.Silo, FurnitureChangeList = reward.Furniture, ArtifactChangeList = reward.Artifact, TicketChangeList = reward.Ticket,
+            };
+        });
+
         // The raft opened now: its crystal is paid and it plays.
         On<RaftOpenNowReq>((player, req) =>
         {
@@ -514,6 +695,28 @@ public partial class GameServer
             return new FameRankingRankerAck { Result = RankingResult.Success, Ranker = new FameRankingRanker { TownId = ranker.TownId, Gender = ranker.Gender, Outfit = ranker.Outfit } };
         });
         // No turn has ended yet (the results list none), so no reward waits to be collected.
+        // The hall of fame of a past week (hall 1 the last one): the players of the fame ranking by their fame points,
+        // the three first, in the asking player's fame; its comments as kept.
+        On<FameHallRecordReq>((player, req) =>
+        {
+            long turn = FameHallTurn(req.HallNo);
+            var records = Players.Values.OrderByDescending(p => p.Avatar.AvatarFame != null ? p.Avatar.AvatarFame.FamePoint : 0).ThenBy(p => p.AvatarId).Take(3)
+                .Select((p, i) => new FameHallRecord { Rank = i + 1, AvatarId = p.AvatarId, Nickname = p.Nickname, LevelPoint = p.Avatar.AvatarLevel.Level,
+                    Score = p.Avatar.AvatarFame != null ? p.Avatar.AvatarFame.FamePoint : 0, Gender = p.Gender, Outfit = p.Outfit }).ToList();
+            return new FameHallRecordAck { Result = FameHallResult.Success,
+                Hall = new QuavaRix.FameHall { TurnId = turn, FameRef = player.Avatar.AvatarFame.FameRef, RecordList = records, Comment = FameHallComments(turn, req.HallNo) } };
+        });
+        On<FameHallCommentReq>((player, req) => new FameHallCommentAck { Result = FameHallResult.Success, Comment = FameHallComments(req.TurnId, req.HallNo) });
+        // A comment written in a hall: the oldest leaves once the hall holds the most it keeps (the Constant row).
+        On<FameHallCommentAddReq>((player, req) =>
+        {
+            var comment = FameHallComments(req.TurnId, req.HallNo);
+            if (comment.CommentList.Count >= ConstantOf(ConstantType.FameHallCommentMax))
+                comment.CommentList.RemoveAt(0);
+            comment.CommentList.Add(new FameHallCommentItem { WriterId = player.AvatarId, Text = req.Text });
+            return new FameHallCommentAddAck { Result = FameHallResult.Success, Comment = comment };
+        });
+
         On<RankingRewardCollectReq>((player, req) => new RankingRewardCollectAck { Result = RankingResult.BadRewardCollectState });
 
         // The rankings' past turns: none ended yet, so no result waits for its reward.
@@ -654,7 +857,8 @@ public partial class GameServer
             if (quest.State != SideQuestState.Add)
                 return new SideQuestAcceptAck { Result = SideQuestResult.BadSideQuestState };
             quest.State = SideQuestState.Opened;
-            return new SideQuestAcceptAck { Result = SideQuestResult.OK, SideQuestChangeList = new List<SideQuestChangeBase> { new SideQuestChangeBase {
+            var reached = SideQuestReached(player);
+            return new SideQuestAcceptAck { Result = SideQuestResult.OK, SideQuestChangeList = reached ?? new List<SideQuestChangeBase> { new SideQuestChangeBase {
                 SideQuestChangeState = new SideQuestChangeState { SideQuestRef = quest.SideQuestRef, State = quest.State, Value1 = quest.Value1, Cond1 = quest.Cond1 } } } };
         });
         On<SideQuestCloseReq>((player, req) =>

@@ -27,11 +27,11 @@ static partial class Program
             t.Fish.Records[f.Item1] = new Fish { ID = f.Item1, Name = f.Item2, Habitat = f.Item3, FishRarity = f.Item4 };
             t.L10N.Fish.Records[f.Item1] = new QuavaRix.Blueprint.L10N.Fish { ID = f.Item1, ExtName = f.Item5 };
             for (short grade = 1; grade <= 3; grade++)
-                t.FishGrade.Records[f.Item1 * 10 + grade] = new FishGrade { FishID = f.Item1, Grade = grade, CoinPerTime = grade, CrystalReward = 0, StuffReward = new QuavaRix.RewardItem { ItemRef = 20301, Count = grade } };
+                t.FishGrade.Records[f.Item1 * 10 + grade] = new FishGrade { FishID = f.Item1, Grade = grade, CoinPerTime = grade, CrystalReward = 5 * grade, StuffReward = new QuavaRix.RewardItem { ItemRef = 20301, Count = grade } };
         }
 
-        t.FishingGrade.Records[1] = new FishingGrade { Grade = 1, GoalValue = 3000, RewardValue = 10, FishNibbleTime = 2f, FishPullTime = 2f };
-        t.FishingGrade.Records[2] = new FishingGrade { Grade = 2, GoalValue = 10000, RewardValue = 20, FishNibbleTime = 2f, FishPullTime = 2f };
+        t.FishingGrade.Records[1] = new FishingGrade { Grade = 1, GoalValue = 3000, RewardValue = 600, FishNibbleTime = 2f, FishPullTime = 2f };
+        t.FishingGrade.Records[2] = new FishingGrade { Grade = 2, GoalValue = 10000, RewardValue = 2000, FishNibbleTime = 2f, FishPullTime = 2f };
 
         // The rods: the sea rod that casting equips (21015) and the pond's rod.
         t.Equipment.Records[21015] = new Equipment { ID = 21015, Name = "fishrod1", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "fishrod", LevLimit = 1, BundleNumber = -1 };
