@@ -3,7 +3,7 @@ using QuavaRix;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The event quests from the town as the player reaches them: the mayor's orders.</summary>
+/// <summary>The event quests from the town as the player reaches them: the mayor's orders, and his side quest.</summary>
 public class QuestsTests : IClassFixture<LoginServer>
 {
     readonly GameServer server;
@@ -131,5 +131,31 @@ public class QuestsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => reward.IsExpanded()));
         reward.OnClose();
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 80 && player.Avatar.MainQuest == null));
+    }
+
+    [Fact]
+    public void ASideQuestOfAFactoryHeldIsAcceptedFromTheMayorAndClosed()
+    {
+        // A player past the main quests, offered the side quest of a juicer; the town's juicer is built.
+        var player = server.AddPlayer(5303, "Sid");
+        player.Avatar.MainQuest = null;
+        player.Avatar.SideQuest = new QuavaRix.SideQuest { SideQuestRef = 201, State = SideQuestState.Add, AddAt = server.Now };
+        Town.Login(5303);
+        Town.Ready();
+        int coin = Me.Money.Coin;
+        Assert.True(Town.RunFrames(() => Quests.SideQuestData != null && Quests.SideQuestData.refId == 201 && Mayor != null && Mayor.gameObject.activeSelf));
+
+        // The mayor's tap offers it; accepting it finds the juicer held: the quest waits for its close and its reward
+        // shows; closing the reward closes it, pays its coin, and the next side quest is added.
+        Assert.True(TapMayor());
+        EventDelegate.Execute(QuestButton().GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => player.Avatar.SideQuest.State == SideQuestState.WaitForClose));
+        var reward = Open<QuestRewardWidget>("Quest Reward Widget");
+        Assert.True(Town.RunFrames(() => reward.IsExpanded() && Quests.SideQuestData.IsClosable()));
+        Assert.NotNull(reward.transform.Find("Child/Reward/Grid/Coin"));
+        JobTap.On(reward, "Child/Close");
+        Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 30 && Quests.SideQuestData != null && Quests.SideQuestData.refId == 202 && Quests.SideQuestData.IsOpenable()));
+        Assert.Single(server.Received<SideQuestCloseReq>(), r => r.SideQuestRef == 201);
+        Assert.Equal(SideQuestState.Add, player.Avatar.SideQuest.State);
     }
 }
