@@ -146,6 +146,18 @@ public class FishingTests : IClassFixture<LoginServer>
         // A paper a fish and two more; the book opens at the fish the town has recorded.
         Assert.Equal(BlueprintStorage.Instance.Tables.Fish.Records.Count + 2, widget.pages.Count);
         Assert.Equal(30001, widget.GetCurrentFrontPage().frontRef);
+
+        // Its first grade's reward, recorded and not taken, shows its crystals; the player's tap takes them, and the
+        // grade shows as taken. The second grade, not recorded, offers nothing.
+        var avatar = ManagerBase<DataManager>.Instance.GetMyAvatar();
+        int crystal = avatar.Money.Crystal;
+        var rewards = widget.GetCurrentFrontPage().transform.Find("Front/Content/Reward/Grid");
+        Assert.True(rewards.Find("1/On/Qty/Value").gameObject.activeSelf);
+        Assert.False(rewards.Find("2/On").gameObject.activeSelf);
+        JobTap.On(rewards.Find("1"));
+        Assert.True(Town.RunFrames(() => avatar.FishGuidebook.FishBookItemList.Find(i => i.FishRef == 30001).RewardGrade1 && avatar.Money.Crystal == crystal + 5));
+        Assert.True(Town.RunFrames(() => widget.GetCurrentFrontPage().transform.Find("Front/Content/Reward/Grid/1/On/Qty/Check").gameObject.activeSelf));
+        Assert.True(server.PlayerOf(19004).Town.FishBook.FishBookItemList[0].RewardGrade1);
     }
 
     [Fact]
