@@ -400,6 +400,27 @@ public class OrdersTests : IClassFixture<LoginServer>
         }
         Assert.True(Town.RunFrames(() => Me.Money.Crystal == crystal + 5));
         Assert.Equal(coin + 100, Me.Money.Coin);
+
+        // The attendance event's tab: its days attended one after the other from their slots, then its completion reward
+        // from its special slot.
+        int heart = Me.Money.Heart;
+        var events = OpenLoginEvents();
+        JobTap.On(events.tabs.transform.Find("03/Off"));
+        var view = events.eventView.Find("AttendanceEvent");
+        Assert.True(view.gameObject.activeSelf);
+        foreach (var day in new[] { 1, 2 })
+        {
+            Assert.True(Town.RunFrames(() => view.Find("Slots/" + (day - 1).ToString("D2")) is Transform s && s.GetComponent<LoginEventSlot>().rewardable), "day " + day);
+            EventDelegate.Execute(view.Find("Slots/" + (day - 1).ToString("D2") + "/Icon").GetComponent<UIEventTrigger>().onClick);
+            Assert.True(Town.RunFrames(() => Me.AvatarAttendanceEvent.LastAttendDayNo == day), "event day " + day);
+        }
+        Assert.True(Town.RunFrames(() => view.Find("SpecialItem/SpecialItem").GetComponent<LoginEventSlot>().rewardable));
+        EventDelegate.Execute(view.Find("SpecialItem/SpecialItem/Icon").GetComponent<UIEventTrigger>().onClick);
+        Assert.True(Town.RunFrames(() => Me.AvatarAttendanceEvent.CompleteRewarded && Me.Money.Crystal == crystal + 5 + 3));
+        Assert.Equal(coin + 100 + 50, Me.Money.Coin);
+        Assert.Equal(heart + 2, Me.Money.Heart);
+        JobTap.On(events, "Child/Close");
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Login Event Widget")));
     }
 
     [Fact]
@@ -407,8 +428,8 @@ public class OrdersTests : IClassFixture<LoginServer>
     {
         EnterAboveLevel5(5211, "Lena");
         var widget = OpenLoginEvents();
-        // A tab for the attendance and each banner event, in their order; the banner's tab shows its web link.
-        Assert.Equal(3, widget.tabs.transform.childCount);
+        // A tab for the attendance, each banner event and the attendance event, in their order; the banner's tab shows its web link.
+        Assert.Equal(4, widget.tabs.transform.childCount);
         Assert.Equal("Banner 1", widget.tabs.transform.Find("01/On/Label").GetComponent<UILabel>().text);
         JobTap.On(widget.tabs.transform.Find("01/Off"));
         Assert.True(widget.eventView.Find("WebLink").gameObject.activeSelf);
