@@ -566,6 +566,23 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => info.IsExpanded()));
         JobTap.On(info, "Child/Close");
         Assert.True(Town.RunFrames(() => !Shown("Fame Info Widget") && Shown("Ranking Widget")));
+
+        // The hall of fame's tab shows last week's hall: the players by their fame, the first three with their looks.
+        JobTap.On(ranking, "Child/Tabs/1");
+        var halls = ManagerBase<DataManager>.Instance.GetRankingListData();
+        Assert.True(Town.RunFrames(() => ranking.fameHallPanel.activeInHierarchy && halls.GetFameHallData(1) != null));
+        Assert.Equal(Math.Min(3, server.Players.Count), halls.GetFameHallData(1).RecordList.Count);
+        Assert.True(Town.RunFrames(() => ranking.fameHallRankerInfo[0].gameObject.activeSelf));
+        Assert.Equal(halls.GetFameHallData(1).RecordList[0].Nickname, ranking.fameHallRankerInfo[0].Find("UserInfo/UserName").GetComponent<UILabel>().text);
+        // Its write button opens the comment's input: the comment written shows in the hall, and the button waits.
+        JobTap.On(ranking.fameHallPanel.transform, "Button");
+        var doddle = Open<DoddleWidget>("Doddle Widget");
+        Assert.True(Town.RunFrames(() => doddle.IsExpanded()));
+        doddle.inputDoddle.value = "Well done";
+        JobTap.On(doddle, "Child/Write");
+        Assert.True(Town.RunFrames(() => ranking.fameHallPanel.transform.Find("Panel").GetComponentsInChildren<CommentSlot>().Any(c => c.strComment == "Well done")));
+        Assert.Contains(server.Received<FameHallCommentAddReq>(), r => r.Text == "Well done" && r.HallNo == 1);
+        Assert.False(ranking.fameHallPanel.transform.Find("Button").GetComponent<UIButton>().isEnabled);
         JobTap.On(ranking, "Child/Close");
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
     }
