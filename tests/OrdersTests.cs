@@ -400,6 +400,27 @@ public class OrdersTests : IClassFixture<LoginServer>
         }
         Assert.True(Town.RunFrames(() => Me.Money.Crystal == crystal + 5));
         Assert.Equal(coin + 100, Me.Money.Coin);
+
+        // The attendance event's tab: its days attended one after the other from their slots, then its completion reward
+        // from its special slot.
+        int heart = Me.Money.Heart;
+        var events = OpenLoginEvents();
+        JobTap.On(events.tabs.transform.Find("03/Off"));
+        var view = events.eventView.Find("AttendanceEvent");
+        Assert.True(view.gameObject.activeSelf);
+        foreach (var day in new[] { 1, 2 })
+        {
+            Assert.True(Town.RunFrames(() => view.Find("Slots/" + (day - 1).ToString("D2")) is Transform s && s.GetComponent<LoginEventSlot>().rewardable), "day " + day);
+            EventDelegate.Execute(view.Find("Slots/" + (day - 1).ToString("D2") + "/Icon").GetComponent<UIEventTrigger>().onClick);
+            Assert.True(Town.RunFrames(() => Me.AvatarAttendanceEvent.LastAttendDayNo == day), "event day " + day);
+        }
+        Assert.True(Town.RunFrames(() => view.Find("SpecialItem/SpecialItem").GetComponent<LoginEventSlot>().rewardable));
+        EventDelegate.Execute(view.Find("SpecialItem/SpecialItem/Icon").GetComponent<UIEventTrigger>().onClick);
+        Assert.True(Town.RunFrames(() => Me.AvatarAttendanceEvent.CompleteRewarded && Me.Money.Crystal == crystal + 5 + 3));
+        Assert.Equal(coin + 100 + 50, Me.Money.Coin);
+        Assert.Equal(heart + 2, Me.Money.Heart);
+        JobTap.On(events, "Child/Close");
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !Shown("Login Event Widget")));
     }
 
     [Fact]
@@ -407,8 +428,8 @@ public class OrdersTests : IClassFixture<LoginServer>
     {
         EnterAboveLevel5(5211, "Lena");
         var widget = OpenLoginEvents();
-        // A tab for the attendance and each banner event, in their order; the banner's tab shows its web link.
-        Assert.Equal(3, widget.tabs.transform.childCount);
+        // A tab for the attendance, each banner event and the attendance event, in their order; the banner's tab shows its web link.
+        Assert.Equal(4, widget.tabs.transform.childCount);
         Assert.Equal("Banner 1", widget.tabs.transform.Find("01/On/Label").GetComponent<UILabel>().text);
         JobTap.On(widget.tabs.transform.Find("01/Off"));
         Assert.True(widget.eventView.Find("WebLink").gameObject.activeSelf);
@@ -550,6 +571,23 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => info.IsExpanded()));
         JobTap.On(info, "Child/Close");
         Assert.True(Town.RunFrames(() => !Shown("Fame Info Widget") && Shown("Ranking Widget")));
+
+        // The hall of fame's tab shows last week's hall: the players by their fame, the first three with their looks.
+        JobTap.On(ranking, "Child/Tabs/1");
+        var halls = ManagerBase<DataManager>.Instance.GetRankingListData();
+        Assert.True(Town.RunFrames(() => ranking.fameHallPanel.activeInHierarchy && halls.GetFameHallData(1) != null));
+        Assert.Equal(Math.Min(3, server.Players.Count), halls.GetFameHallData(1).RecordList.Count);
+        Assert.True(Town.RunFrames(() => ranking.fameHallRankerInfo[0].gameObject.activeSelf));
+        Assert.Equal(halls.GetFameHallData(1).RecordList[0].Nickname, ranking.fameHallRankerInfo[0].Find("UserInfo/UserName").GetComponent<UILabel>().text);
+        // Its write button opens the comment's input: the comment written shows in the hall, and the button waits.
+        JobTap.On(ranking.fameHallPanel.transform, "Button");
+        var doddle = Open<DoddleWidget>("Doddle Widget");
+        Assert.True(Town.RunFrames(() => doddle.IsExpanded()));
+        doddle.inputDoddle.value = "Well done";
+        JobTap.On(doddle, "Child/Write");
+        Assert.True(Town.RunFrames(() => ranking.fameHallPanel.transform.Find("Panel").GetComponentsInChildren<CommentSlot>().Any(c => c.strComment == "Well done")));
+        Assert.Contains(server.Received<FameHallCommentAddReq>(), r => r.Text == "Well done" && r.HallNo == 1);
+        Assert.False(ranking.fameHallPanel.transform.Find("Button").GetComponent<UIButton>().isEnabled);
         JobTap.On(ranking, "Child/Close");
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
     }
