@@ -35,7 +35,8 @@ public static class Finger
                 return;
             Drag(At(look + (to - look).normalized * Mathf.Min(4f, Vector3.Distance(look, to))), At(look));
         }
-        Assert.Fail("The town was not dragged to " + world);
+        Assert.Fail("The town was not dragged to " + world + " (cinematic " + UIManager.Instance.IsCinematicMode() + ", state " + UIManager.Instance.GetCurrentState()
+            + ", camera move " + UIManager.Instance.IsAllowCameraMove() + ", selected " + UIManager.Instance.GetSelectedTarget() + ")");
     }
 
     /// <summary>Frames until the main camera comes to rest.</summary>
@@ -74,6 +75,11 @@ public static class Finger
     public static TargetActionWidget TapObject(GameObject target)
     {
         WalkNear(target.transform.position);
+        return TapMenu(target);
+    }
+
+    static TargetActionWidget TapMenu(GameObject target)
+    {
         TargetActionWidget menu = null;
         Func<bool> open = () => (menu = WidgetManager.Instance.GetWidget<TargetActionWidget>("Target Action Widget")) != null && menu.IsExpanded();
         for (int i = 0; i < 2 && !open(); i++)

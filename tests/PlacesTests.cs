@@ -38,8 +38,6 @@ public class PlacesTests : IClassFixture<LoginServer>
         Town.RunFrames(5);
     }
 
-    static Vector3 Center { get { return new Vector3(WidgetManager.Instance.GetWidth() / 2, WidgetManager.Instance.GetHeight() / 2); } }
-
     /// <summary>A stored prop dragged up from its slot of the menu: the finger held on the screen, the prop placed under it
     /// (as the slot starts placing it, PropSelectSlot.Update), then lifted at the screen's middle (or right of it).</summary>
     static void DragFromSlot(int artifact, float right = 0f)
@@ -228,7 +226,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.Equal(1, DataManager.Instance.GetMyHouse().HouseRef.ID);
 
         // A tap on the house offers the upgrade; it opens the upgrade widget with the next grade.
-        UIManager.Instance.ActionCtrl.RunAction(new HouseActionUpgrade(), house.GetGameObject());
+        Finger.TapAction(Finger.TapObject(house.GetGameObject()), ActionButtonID.HouseUpgrade);
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Building Upgrade Widget")));
         var widget = WidgetManager.Instance.GetWidget<BuildingUpgradeWidget>("Building Upgrade Widget");
         Town.RunFrames(3);
@@ -302,7 +300,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.Equal(1, ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingRef.ID);
 
         // A tap on the broken dock offers its repair for 300 coins; with 100, the crystal payment asks 21 crystals.
-        UIManager.Instance.ActionCtrl.RunAction(new SlotBuildingActionRepair(), BuildingManager.Instance.FindController(id).GetGameObject());
+        Finger.TapAction(Finger.TapObject(BuildingManager.Instance.FindController(id).GetGameObject()), ActionButtonID.BuildingRepair);
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Building Repair Widget")));
         var widget = WidgetManager.Instance.GetWidget<BuildingRepairWidget>("Building Repair Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
