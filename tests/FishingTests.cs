@@ -54,6 +54,8 @@ public class FishingTests : IClassFixture<LoginServer>
         drag.DragStart();
         var state = (UIStateFishingFloatThrow)ManagerBase<UIManager>.Instance.GetUIStateBase();
         state.TryFishing(drag.Context.target);
+        // The finger lifted: the item drag ends, as the float's drag ends it (a drag left open holds every later drag).
+        ManagerBase<UIManager>.Instance.ItemDragRelease();
     }
 
     /// <summary>Taps the sea, casts the float and waits for its fish in the keepnet; the fishing gauge runs out, the fish
