@@ -260,9 +260,11 @@ public static class Scenes
         guidebook.transform.position = new Vector3(-18f, 0f, 18f);
         guidebook.GetComponent<Identity>().instanceID = new InstanceID { idType = IdentifierType.FishGuidebook };
         Node(guidebook, "NestSocket");
+        TapCollider(guidebook, new Vector3(2f, 2f, 2f));
         var roadShop = Node(ground, "RoadShop", "TraitTouchable", "CueBirdNest", "RoadShop");
         roadShop.transform.position = new Vector3(6f, 0f, -6f);
         Node(roadShop, "NestSocket");
+        TapCollider(roadShop, new Vector3(3f, 3f, 3f));
         Set(roadShop, "RoadShop", new Dictionary<string, object> { { "curtain", Node(roadShop, "Curtain").transform } });
         // The water's path along the sea at the top of the map, that a fish of the sea swims along.
         var waterPath = Node(ground, "WaterPath", "BezierSplineComponent");
@@ -334,7 +336,10 @@ public static class Scenes
             { "balloonCoin", Node(board, "BalloonDRT/Balloon/Coin").transform },
         };
         Set(board, "OrderBoard", fields);
-        // The hot-air balloon that brings a delivered order's reward: a tap on it collects the reward as the board's does.
+        TapCollider(board, new Vector3(4f, 3f, 1f));
+        // The hot-air balloon that brings a delivered order's reward, floating over the board: a tap on it collects the
+        // reward as the board's does.
+        board.transform.Find("BalloonDRT").localPosition = new Vector3(0f, 6f, 0f);
         var balloon = Node(board, "BalloonDRT/Balloon", "TraitTouchable", "Identity", "HotAirBalloon");
         TapCollider(balloon, new Vector3(2f, 3f, 2f));
         return board.GetComponent("OrderBoard");
@@ -382,6 +387,7 @@ public static class Scenes
     {
         var pot = Node(ground, "DeliveryPot", "TraitTouchable", "Identity", "DeliveryPot");
         pot.transform.position = new Vector3(-30f, 0f, 36f);
+        TapCollider(pot, new Vector3(4f, 3f, 4f));
         var unbroken = Node(pot, "Unbroken", "DeliveryPotUnbroken");
         var papers = new List<Transform>();
         var dragons = new List<Transform>();

@@ -18,7 +18,7 @@ public class BoatsTests : IClassFixture<LoginServer>
     static DragonBoatWidget TapPot()
     {
         var pot = GameManager.Scene.Ground.GetComponent<Ground>().deliveryPot.gameObject;
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(pot));
+        Finger.TapOn(pot);
         Assert.True(Town.RunFrames(() => Widgets.GetWidget<DragonBoatWidget>("DragonBoat Widget") is DragonBoatWidget w && w.IsExpanded()));
         return Widgets.GetWidget<DragonBoatWidget>("DragonBoat Widget");
     }
