@@ -18,8 +18,7 @@ public class BoatsTests : IClassFixture<LoginServer>
     static DragonBoatWidget TapPot()
     {
         var pot = GameManager.Scene.Ground.GetComponent<Ground>().deliveryPot.gameObject;
-        Finger.TapOn(pot);
-        Assert.True(Town.RunFrames(() => Widgets.GetWidget<DragonBoatWidget>("DragonBoat Widget") is DragonBoatWidget w && w.IsExpanded()));
+        Finger.TapOn(pot, () => Widgets.GetWidget<DragonBoatWidget>("DragonBoat Widget") is DragonBoatWidget w && w.IsExpanded());
         return Widgets.GetWidget<DragonBoatWidget>("DragonBoat Widget");
     }
 

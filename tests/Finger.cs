@@ -139,4 +139,16 @@ public static class Finger
         Input.Release();
         PlayerLoop.RunFrame();
     }
+
+    /// <summary>A tap on a town object whose default action the tap runs, tapped again while what it opens has not come
+    /// (the camera, turning back to the player after a drag, can move the object from under the finger).</summary>
+    public static void TapOn(GameObject target, Func<bool> opened)
+    {
+        for (int i = 0; i < 3 && !opened(); i++)
+        {
+            TapOn(target);
+            PlayerLoop.RunUntil(opened, 300, 0.02f);
+        }
+        Assert.True(Town.RunFrames(opened));
+    }
 }
