@@ -339,7 +339,7 @@ public static class Scenes
         TapCollider(board, new Vector3(4f, 3f, 1f));
         // The hot-air balloon that brings a delivered order's reward, floating over the board: a tap on it collects the
         // reward as the board's does.
-        board.transform.Find("BalloonDRT").localPosition = new Vector3(0f, 6f, 0f);
+        board.transform.Find("BalloonDRT").localPosition = new Vector3(0f, 3.5f, 0f);
         var balloon = Node(board, "BalloonDRT/Balloon", "TraitTouchable", "Identity", "HotAirBalloon");
         TapCollider(balloon, new Vector3(2f, 3f, 2f));
         return board.GetComponent("OrderBoard");
