@@ -470,7 +470,7 @@ public class OrdersTests : IClassFixture<LoginServer>
 
         // The dock's tap shows the raft waiting to open with its order's two goods; its crystal button opens it now.
         var dock = BuildingManager.Instance.FindController(new InstanceID(IdentifierType.SlotBuilding, 201)).GetGameObject();
-        Finger.TapOn(dock);
+        JobTap.Object(dock);
         var wait = Open<RaftWaitWidget>("Raft Wait Widget");
         Assert.True(Town.RunFrames(() => wait.IsExpanded()));
         Assert.True(wait.transform.Find("Child/Container/1/Slot/Open").gameObject.activeSelf);
@@ -564,7 +564,7 @@ public class OrdersTests : IClassFixture<LoginServer>
     /// <summary>The player's tap on the town's order board.</summary>
     static void TapBoard()
     {
-        Finger.TapOn(GameManager.Scene.Ground.GetComponent<Ground>().orderBoard.gameObject);
+        JobTap.Object(GameManager.Scene.Ground.GetComponent<Ground>().orderBoard.gameObject);
     }
 
     [Fact]
@@ -587,7 +587,12 @@ public class OrdersTests : IClassFixture<LoginServer>
             if (slot == "1")
                 TapBoard();
             else
-                Finger.TapOn(GameManager.Scene.Ground.GetComponent<Ground>().hotAirBalloon.gameObject);
+            {
+                var balloon = GameManager.Scene.Ground.GetComponent<Ground>().hotAirBalloon.gameObject;
+                var action = new OrderBoardActionSelect();
+                Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = balloon, identity = balloon.GetComponent<Identity>() }));
+                action.Run();
+            }
             Assert.True(Town.RunFrames(() => Me.GetDeliveredOrder() == null), "slot " + slot + " collected");
         }
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
