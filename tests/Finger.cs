@@ -78,6 +78,14 @@ public static class Finger
         return TapMenu(target);
     }
 
+    /// <summary>A tap on a town object (the player walked up to it first) whose default action the tap runs.</summary>
+    public static void TapOn(GameObject target)
+    {
+        WalkNear(target.transform.position);
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Tap(At(target.transform.position + Vector3.up * 0.5f));
+    }
+
     static TargetActionWidget TapMenu(GameObject target)
     {
         TargetActionWidget menu = null;
@@ -131,5 +139,17 @@ public static class Finger
         }
         Input.Release();
         PlayerLoop.RunFrame();
+    }
+
+    /// <summary>A tap on a town object whose default action the tap runs, tapped again while what it opens has not come
+    /// (the camera, turning back to the player after a drag, can move the object from under the finger).</summary>
+    public static void TapOn(GameObject target, Func<bool> opened)
+    {
+        for (int i = 0; i < 3 && !opened(); i++)
+        {
+            TapOn(target);
+            PlayerLoop.RunUntil(opened, 300, 0.02f);
+        }
+        Assert.True(Town.RunFrames(opened));
     }
 }
