@@ -74,6 +74,19 @@ public static class Finger
     public static TargetActionWidget TapObject(GameObject target)
     {
         WalkNear(target.transform.position);
+        return TapMenu(target);
+    }
+
+    /// <summary>A tap on a town object (the player walked up to it first) whose default action the tap runs.</summary>
+    public static void TapOn(GameObject target)
+    {
+        WalkNear(target.transform.position);
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Tap(At(target.transform.position + Vector3.up * 0.5f));
+    }
+
+    static TargetActionWidget TapMenu(GameObject target)
+    {
         TargetActionWidget menu = null;
         Func<bool> open = () => (menu = WidgetManager.Instance.GetWidget<TargetActionWidget>("Target Action Widget")) != null && menu.IsExpanded();
         for (int i = 0; i < 2 && !open(); i++)

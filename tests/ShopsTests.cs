@@ -78,9 +78,8 @@ public class ShopsTests : IClassFixture<LoginServer>
         Town.Enter(server, 5101, "Gacha");
         // The town's gacha machine tapped: its target action opens the board.
         var machine = GameManager.Scene.Ground.GetComponent<Ground>().gacha.gameObject;
-        var select = new GachaActionSelect();
-        Assert.Equal(ActionState.RunAsDefault, select.UpdateTarget(new InputTarget { target = machine, identity = machine.GetComponent<Identity>() }));
-        select.Run();
+        Finger.WalkNear(machine.transform.position, 6f);
+        Finger.TapOn(machine);
 
         // The board comes on open; three tickets pay the first pick (one) and the second (two).
         var gacha = Opened<GachaWidget>("Gacha Widget");
@@ -200,10 +199,7 @@ public class ShopsTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 5104, "Bingo");
         // The town's bingo board tapped: its target action opens the bingo.
-        var board = GameManager.Scene.Ground.GetComponent<Ground>().bingoBoard.gameObject;
-        var select = new BingoActionSelect();
-        Assert.Equal(ActionState.RunAsDefault, select.UpdateTarget(new InputTarget { target = board, identity = board.GetComponent<Identity>() }));
-        select.Run();
+        Finger.TapOn(GameManager.Scene.Ground.GetComponent<Ground>().bingoBoard.gameObject);
         var bingo = Opened<BingoWidget>("Bingo Widget");
         Assert.True(Town.RunFrames(() => Me.Bingo != null && bingo.slotGrid.transform.childCount == 9 && bingo.lineGrid.transform.childCount == 8));
         var tooltip = bingo.GetComponentInChildren<BingoTooltipWidget>(true);
@@ -229,6 +225,27 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Bingo.LineList.Find(l => l.LineNo == 1).LineState == BingoBoxState.Rewarded && Me.Money.Coin == coin + 60 + 100));
     }
 
+    /// <summary>A slot dragged upwards by the finger, as the UI camera tells of it: pressed, moved over frames (each move
+    /// told to what is dragged), let go.</summary>
+    static void DragUp(GameObject slot, float height)
+    {
+        var touch = UICamera.currentTouch = new UICamera.MouseOrTouch { pos = new UnityEngine.Vector2(Screen.width / 2f, Screen.height / 4f), pressed = slot, dragged = slot, current = slot };
+        slot.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        touch.dragged.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+        for (int i = 0; i < 10; i++)
+        {
+            touch.delta = new UnityEngine.Vector2(0f, height / 10);
+            touch.pos += touch.delta;
+            touch.totalDelta += touch.delta;
+            touch.dragged.SendMessage("OnDrag", touch.delta, SendMessageOptions.DontRequireReceiver);
+            PlayerLoop.RunFrame();
+        }
+        touch.dragged.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+        touch.pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        UICamera.currentTouch = null;
+        PlayerLoop.RunFrame();
+    }
+
     [Fact]
     public void RandomBoxesOpenOneByOneAndGiveTheirRewards()
     {
@@ -248,7 +265,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         foreach (var (box, reward, crystals) in new[] { (7101, 300, 5), (7102, 600, 10) })
         {
             var slot = boxes.uiGrid.transform.Cast<Transform>().First(t => t.GetComponent<RandomBoxSlot>().ticketRef.ID == box);
-            boxes.SetNewRandomBox(slot.gameObject);
+            DragUp(slot.gameObject, WidgetManager.Instance.GetHeight() / 3);
             TapButton(boxes, "Child/Working/Open");
             var skip = boxes.workingView.transform.Find("Skip");
             Assert.True(Town.RunFrames(() => Me.RandomBox != null && Me.RandomBox.RandomBoxRef == box && skip.gameObject.activeSelf && skip.Find("Qty").GetComponent<UILabel>().text == crystals.ToString()));
@@ -337,9 +354,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         var board = GameManager.Scene.Ground.transform.Find("TownNameSign").gameObject;
         var name = board.transform.Find("TownName").GetComponent<TextMesh>();
         Assert.True(Town.RunFrames(() => name.text != ""));
-        var select = new TownNameActionSelect();
-        Assert.Equal(ActionState.RunAsDefault, select.UpdateTarget(new InputTarget { target = board, identity = board.GetComponent<Identity>() }));
-        select.Run();
+        Finger.TapOn(board);
         var sign = Opened<TownNameWidget>("TownName Widget");
         Assert.Equal("Signy", sign.uiInput.value);
 
@@ -360,10 +375,7 @@ public class ShopsTests : IClassFixture<LoginServer>
     {
         var player = Town.Enter(server, 5109, "Plates");
         Assert.True(Town.RunFrames(() => ManagerBase<NamePlateManager>.Instance.FindController(1) is NamePlateController c && c.GetGameObject() != null));
-        var plate = ManagerBase<NamePlateManager>.Instance.FindController(1).GetGameObject();
-        var action = new NamePlateActionSelect();
-        action.UpdateTarget(new InputTarget { target = plate, identity = plate.GetComponentInChildren<Identity>() });
-        action.Run();
+        Finger.TapOn(ManagerBase<NamePlateManager>.Instance.FindController(1).GetGameObject());
         var widget = Opened<NamePlateWidget>("NamePlate Widget");
 
         widget.uiInput.value = "";
@@ -416,7 +428,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         var player = Town.Enter(server, 5111, "Chancy");
         // The site's widget closed without opening the site: the chance shop's site offer opens, for a day.
         var site = ManagerBase<SiteManager>.Instance.FindController(new InstanceID(IdentifierType.Site, 101));
-        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), site.GetGameObject());
+        Finger.TapOn(site.GetGameObject());
         var siteWidget = Opened<SiteWidget>("Site Widget");
         TapButton(siteWidget, "Child/Close");
         var offer = Opened<ChanceShopWidget>("ChanceShop Widget");
@@ -433,7 +445,7 @@ public class ShopsTests : IClassFixture<LoginServer>
 
         // The site's widget closed again: the offer the player has had is not asked for again.
         int asked = server.Received<ChanceShopOpenReq>().Length;
-        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), site.GetGameObject());
+        Finger.TapOn(site.GetGameObject());
         TapButton(Opened<SiteWidget>("Site Widget"), "Child/Close");
         Town.RunFrames(10);
         Assert.Equal(asked, server.Received<ChanceShopOpenReq>().Length);
@@ -630,7 +642,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         Town.Ready();
         var letter = ManagerBase<LetterManager>.Instance.FindAdvertController(new InstanceID(IdentifierType.LetterAdvert, 77778L));
         Assert.NotNull(letter?.GetGameObject());
-        UIManager.Instance.ActionCtrl.RunAction(new LetterAdvertActionSelect(), letter.GetGameObject());
+        Finger.TapOn(letter.GetGameObject());
         Assert.Equal("2", Opened<LetterAdvertWidget>("Letter Advert Widget").transform.Find("Child/Reward/Crystal/Value").GetComponent<UILabel>().text);
         return player;
     }

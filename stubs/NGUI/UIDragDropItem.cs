@@ -1,5 +1,5 @@
-// Stands in for NGUI's UIDragDropItem: an item that is dragged (or a clone of it, cloneOnDrag) and dropped
-// on a surface.
+// Stands in for NGUI's UIDragDropItem: an item that is dragged (or a clone of it, cloneOnDrag, gone once dropped)
+// and dropped on a surface.
 using UnityEngine;
 
 public class UIDragDropItem : MonoBehaviour
@@ -31,11 +31,13 @@ public class UIDragDropItem : MonoBehaviour
 			GameObject clone = NGUITools.AddChild(transform.parent.gameObject, gameObject);
 			clone.transform.localPosition = transform.localPosition;
 			UIDragDropItem item = clone.GetComponent<UIDragDropItem>();
-			item.cloneOnDrag = false;
 			item.mTrans = clone.transform;
 			item.OnClone(gameObject);
 			item.mDragging = true;
 			item.OnDragDropStart();
+			// The touch goes on with the clone (its drags and its release), and this object is told it is let go.
+			if (UICamera.currentTouch != null) UICamera.currentTouch.pressed = UICamera.currentTouch.dragged = clone;
+			gameObject.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			return item;
 		}
 		mDragging = true;
@@ -72,7 +74,8 @@ public class UIDragDropItem : MonoBehaviour
 
 	protected virtual void OnDragDropRelease(GameObject surface)
 	{
-		if (cloneOnDrag || mTrans == null) return;
+		if (cloneOnDrag) { Object.Destroy(gameObject); return; }
+		if (mTrans == null) return;
 		if (mParent != null) mTrans.SetParent(mParent, true);
 	}
 }
