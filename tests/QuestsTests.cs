@@ -23,10 +23,17 @@ public class QuestsTests : IClassFixture<LoginServer>
         return Widgets.GetWidget<T>(widget);
     }
 
-    /// <summary>The player's tap on the mayor: he is walked to and talks (false when the tap does nothing).</summary>
-    static bool TapMayor()
+    /// <summary>The player's tap on the mayor: walked up to, near enough that he is on the screen, and tapped once he
+    /// shows (he walks about, at times behind the bingo board); he talks.</summary>
+    static void TapMayor()
     {
-        return UI.TryToUpdateSingleTargetSelection(Mayor.gameObject);
+        Finger.WalkNear(Mayor.transform.position, 6f);
+        Finger.Settle();
+        var camera = GameManager.Scene.MainCamera;
+        UnityEngine.Vector3 point = default;
+        Assert.True(Town.RunFrames(() => ManagerBase<InputManager>.Instance.GetRaycastHitObject(camera.ScreenPointToRay(
+            point = camera.WorldToScreenPoint(Mayor.transform.position + UnityEngine.Vector3.up * 0.5f))) == Mayor.gameObject));
+        Finger.Tap(new UnityEngine.Vector3(point.x, point.y, 0f));
     }
 
     /// <summary>The mayor's talk of a quest, read to its quest button.</summary>
@@ -53,7 +60,7 @@ public class QuestsTests : IClassFixture<LoginServer>
 
         // The mayor's tap hands him the jam: it leaves the barn and the quest's reward shows; closing it pays the jam's
         // order coin, and the mayor, his quests done, runs off and is gone.
-        Assert.True(TapMayor());
+        TapMayor();
         var hand = QuestButton();
         Assert.Equal("Hand over", hand.Find("Text").GetComponent<UILabel>().text);
         EventDelegate.Execute(hand.GetComponent<UIButton>().onClick);
@@ -70,7 +77,7 @@ public class QuestsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Quests.FindQuestById(302) != null && MayorState == "OutdoorFixed_EventQuest" && Mayor != null && Mayor.gameObject.activeSelf));
 
         // His tap offers it: two pots of honey; accepting it shows the quest, and the quest column then lists it.
-        Assert.True(TapMayor());
+        TapMayor();
         var accept = QuestButton();
         Assert.Equal("Honey X2", Widgets.GetWidget<DialogWidget>("Dialog Widget").transform.Find("Child/Views/Quest/Content/Label").GetComponent<UILabel>().text);
         EventDelegate.Execute(accept.GetComponent<UIButton>().onClick);
@@ -82,7 +89,7 @@ public class QuestsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && column.view.transform.Find("Slots/302") != null));
 
         // With one pot in the barn, the mayor's tap only asks again for the honey: nothing is handed over.
-        Assert.True(TapMayor());
+        TapMayor();
         var later = QuestButton();
         Assert.Equal("Later", later.Find("Text").GetComponent<UILabel>().text);
         EventDelegate.Execute(later.GetComponent<UIButton>().onClick);
@@ -106,7 +113,7 @@ public class QuestsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Quests.MainQuestData != null && Quests.MainQuestData.refId == 102 && Mayor != null && Mayor.gameObject.activeSelf));
 
         // The mayor's tap offers it; accepting opens it on the server and in the client.
-        Assert.True(TapMayor());
+        TapMayor();
         var accept = QuestButton();
         EventDelegate.Execute(accept.GetComponent<UIButton>().onClick);
         Assert.True(Town.RunFrames(() => Quests.MainQuestData.IsOpened() && player.Avatar.MainQuest.State == MainQuestState.Opened));
@@ -121,7 +128,7 @@ public class QuestsTests : IClassFixture<LoginServer>
         Town.Login(5302);
         Town.Ready();
         Assert.True(Town.RunFrames(() => Quests.MainQuestData != null && Quests.MainQuestData.isAction && Mayor != null && Mayor.gameObject.activeSelf));
-        Assert.True(TapMayor());
+        TapMayor();
         var hand = QuestButton();
         EventDelegate.Execute(hand.GetComponent<UIButton>().onClick);
         Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(29101) == held - 2 && player.Avatar.MainQuest.State == MainQuestState.WaitForClose));
@@ -129,7 +136,7 @@ public class QuestsTests : IClassFixture<LoginServer>
         EventDelegate.Execute(QuestButton().GetComponent<UIButton>().onClick);
         var reward = Open<QuestRewardWidget>("Quest Reward Widget");
         Assert.True(Town.RunFrames(() => reward.IsExpanded()));
-        reward.OnClose();
+        JobTap.On(reward, "Child/Close");
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 80 && player.Avatar.MainQuest == null));
     }
 }
