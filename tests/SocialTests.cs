@@ -259,9 +259,7 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal(1, DataManager.Instance.GetLetterCount());
         var found = LetterManager.Instance.FindController(new InstanceID(IdentifierType.Letter, server.TownOf(7151).Town.LetterList[0].LetterNo));
         Assert.True(Town.RunFrames(() => found.GetGameObject() != null));
-        var action = new LetterActionSelect();
-        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = found.GetGameObject(), identity = found.GetGameObject().GetComponent<Identity>() }));
-        action.Run();
+        Finger.TapOn(found.GetGameObject());
         LetterWidget read = null;
         Assert.True(Town.RunFrames(() => (read = WidgetManager.Instance.GetWidget<LetterWidget>("Letter Widget")) != null && read.IsExpanded()));
         Assert.Equal("hi Hal", read.transform.Find("Child/Message/Text").GetComponent<UILabel>().text);
@@ -522,9 +520,7 @@ public class SocialTests : IClassFixture<LoginServer>
         int before = DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item);
         var found = PackageManager.Instance.FindController(new InstanceID(IdentifierType.Package, owner.Town.PackageList[0].PackageNo));
         Assert.True(Town.RunFrames(() => found.GetGameObject() != null));
-        var action = new PackageActionSelect();
-        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = found.GetGameObject(), identity = found.GetGameObject().GetComponent<Identity>() }));
-        action.Run();
+        Finger.TapOn(found.GetGameObject());
         var read = Shown<PackageWidget>("Package Widget");
         Assert.Equal("Lou", read.transform.Find("Child/From/Who").GetComponent<UILabel>().text);
         Assert.Equal("for Kai", read.transform.Find("Child/Message/Text").GetComponent<UILabel>().text);
@@ -569,9 +565,7 @@ public class SocialTests : IClassFixture<LoginServer>
         int before = DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000);
         var found = PosyManager.Instance.FindController(new InstanceID(IdentifierType.Posy, owner.Town.PosyList[0].PosyNo));
         Assert.True(Town.RunFrames(() => found.GetGameObject() != null));
-        var action = new PosyActionSelect();
-        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = found.GetGameObject(), identity = found.GetGameObject().GetComponent<Identity>() }));
-        action.Run();
+        Finger.TapOn(found.GetGameObject());
         var read = Shown<RoseGiftWidget>("Rose Gift Widget");
         Assert.Equal("Nia", read.readView.Find("From/Who").GetComponent<UILabel>().text);
         Assert.Equal("2", read.readView.Find("RoseItemBG/Label").GetComponent<UILabel>().text);
