@@ -263,6 +263,7 @@ public static class Scenes
         var roadShop = Node(ground, "RoadShop", "TraitTouchable", "CueBirdNest", "RoadShop");
         roadShop.transform.position = new Vector3(6f, 0f, -6f);
         Node(roadShop, "NestSocket");
+        TapCollider(roadShop, new Vector3(3f, 3f, 3f));
         Set(roadShop, "RoadShop", new Dictionary<string, object> { { "curtain", Node(roadShop, "Curtain").transform } });
         // The water's path along the sea at the top of the map, that a fish of the sea swims along.
         var waterPath = Node(ground, "WaterPath", "BezierSplineComponent");
@@ -304,6 +305,7 @@ public static class Scenes
         // The post box, whose tap opens the advert paper of the road shops.
         decoFields["postBox"] = Node(deco, "PostBox", "TraitTouchable", "PostBox");
         ((GameObject)decoFields["postBox"]).transform.position = new Vector3(10f, 0f, -6f);
+        TapCollider((GameObject)decoFields["postBox"], new Vector3(1f, 2f, 1f));
         decoFields["talkTree"] = Node(deco, "TalkTree", "TraitTouchable", "CueBirdNest", "Talktree");
         // Where the bird of a bird-nest cue lands.
         Node((GameObject)decoFields["talkTree"], "NestSocket");

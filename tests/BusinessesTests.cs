@@ -20,9 +20,12 @@ public class BusinessesTests : IClassFixture<LoginServer>
     }
 
     /// <summary>The tap on the town's road shop: the RoadShop Widget of the town the player is in.</summary>
-    static RoadShopWidget TapRoadShop()
+    static RoadShopWidget TapRoadShop(bool finger = true)
     {
-        JobTap.Object(GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject);
+        // (After a trade the camera stays close on the two avatars, the road shop off the screen: there it is selected
+        // as the input code selects it.)
+        if (finger) Finger.TapOn(GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject);
+        else JobTap.Object(GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject);
         Assert.True(Town.RunFrames(() => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded()));
         return Widget<RoadShopWidget>("RoadShop Widget");
     }
@@ -108,7 +111,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
         // Another player's post box: the advert paper shows both items with their seller, whose town it visits.
         Town.Enter(server, 19106, "Reader");
         var box = GameManager.Scene.GroundDeco.GetComponent<GroundDeco>().postBox;
-        JobTap.Object(box);
+        Finger.TapOn(box);
         Assert.True(Town.RunFrames(() => Widget<AdPaperWidget>("AdPaper Widget") is AdPaperWidget w && w.IsExpanded() && w.pages.Count > 0));
         var ads = Widget<AdPaperWidget>("AdPaper Widget").pages.SelectMany(p => p.adList).Where(a => a != null).Select(a => a.adProduct).ToList();
         Assert.Equal(new[] { 20219, 20220 }, ads.Where(a => a.SellerId == 19103).Select(a => a.StuffRef).OrderBy(r => r));
@@ -175,7 +178,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
             foreach (var (slotNo, give, take) in new[] { ((short)1, 20219, 20220), ((short)2, 20220, 20219) })
             {
                 // The tap on the visitor offers a trade: the Trade Widget for the first free slot of the road shop.
-                JobTap.Menu(guest.Character.gameObject, ActionButtonID.AvatarTrade);
+                Finger.TapAction(Finger.TapObject(guest.Character.gameObject), ActionButtonID.AvatarTrade);
                 Assert.True(Town.RunFrames(() => visitor.Pump() && Widget<TradeWidget>("Trade Widget") is TradeWidget w && w.IsExpanded() && w.slotNo == slotNo));
                 var trade = Widget<TradeWidget>("Trade Widget");
                 JobTap.On(trade.tabs.Find("1"));
@@ -201,7 +204,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
             Assert.Equal(2, server.PlayerOf(19104).Town.RoadShop.RoadShopItemList.Count(i => i.TraderId == 19105));
 
             // The road shop shows the trades by the visitor's name.
-            var widget = TapRoadShop();
+            var widget = TapRoadShop(false);
             Assert.True(Slot(widget, 1).tradeView.activeSelf);
             Assert.Equal("Guest", Slot(widget, 1).tradeView.transform.Find("Label").GetComponent<UILabel>().text);
         }
@@ -222,7 +225,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
 
         // The broken shop offers its repair, not an upgrade: the Building Open Widget of the next grade, and its build.
         Assert.Equal(ActionState.Unavailable, Offered(new BeautyShopActionUpgrade(), shop));
-        JobTap.Menu(shop, ActionButtonID.BuildingRepair);
+        Finger.TapAction(Finger.TapObject(shop), ActionButtonID.BuildingRepair);
         Assert.True(Town.RunFrames(() => Widget<BuildingOpenWidget>("Building Open Widget") is BuildingOpenWidget w && w.IsExpanded()));
         var open = Widget<BuildingOpenWidget>("Building Open Widget");
         Assert.Equal("Beauty shop", open.transform.Find("Child/Info/Name").GetComponent<UILabel>().text);
@@ -235,7 +238,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.Equal(ActionState.Unavailable, Offered(new BeautyShopActionUpgrade(), shop));
         Assert.True(Town.RunFrames(() => data.BuildAt < ManagerBase<NetworkManager>.Instance.Now));
         Assert.Equal(ActionState.RunAsDefault, Offered(new BeautyShopActionSelect(), shop));
-        JobTap.Object(shop);
+        Finger.TapOn(shop);
         Assert.True(Town.RunFrames(() => data.BuildingState == BeautyShopState.Normal && !data.IsLocked()));
         Assert.Equal(BeautyShopState.Normal, server.PlayerOf(19201).Town.BeautyShop.State);
 
@@ -281,7 +284,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
 
         // Its door: the player walks in, and the hair designer stands in the shop.
-        JobTap.Menu(ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject(), ActionButtonID.BuildingEnter);
+        Finger.TapAction(Finger.TapObject(ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject()), ActionButtonID.BuildingEnter);
         NPC designer = null;
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().InteriorID.idType == IdentifierType.BeautyShopInterior
             && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && (designer = ManagerBase<NPCManager>.Instance.GetNPC(1371)) != null && designer.gameObject.activeInHierarchy));
@@ -329,7 +332,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
     /// <summary>The tap on a display shop's door: the player goes in, and the interior's stands are loaded.</summary>
     static void EnterShop(int shopNo, int stands)
     {
-        JobTap.Menu(ManagerBase<BuildingManager>.Instance.FindController(new InstanceID(IdentifierType.Shop, shopNo)).GetGameObject(), ActionButtonID.BuildingEnter);
+        Finger.TapAction(Finger.TapObject(ManagerBase<BuildingManager>.Instance.FindController(new InstanceID(IdentifierType.Shop, shopNo)).GetGameObject()), ActionButtonID.BuildingEnter);
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().InteriorID.idType == IdentifierType.ShopInterior
             && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && Displays().Length == stands));
     }

@@ -62,7 +62,7 @@ public static class Finger
             float distance = Vector3.Distance(new Vector3(from.x, 0f, from.z), to);
             if (distance <= near)
                 return;
-            Tap(At(from + (to - from).normalized * Mathf.Min(8f, distance - near + 1f)));
+            Tap(At(from + (to - from).normalized * Mathf.Min(5f, distance - near + 1f)));
             PlayerLoop.RunUntil(() => player.GetCurrentCharacterState() != E_CHARACTER_STATE.IDLE, 30);
             Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
         }
