@@ -78,7 +78,8 @@ public class ShopsTests : IClassFixture<LoginServer>
         Town.Enter(server, 5101, "Gacha");
         // The town's gacha machine tapped: its target action opens the board.
         var machine = GameManager.Scene.Ground.GetComponent<Ground>().gacha.gameObject;
-        Finger.WalkNear(machine.transform.position, 6f);
+        // (Walked up to from its east side, away from the post box and the road shop on its west, that a tap on the way would hit.)
+        Finger.WalkNear(machine.transform.position + UnityEngine.Vector3.right * 5f, 2f);
         Finger.TapOn(machine);
 
         // The board comes on open; three tickets pay the first pick (one) and the second (two).
