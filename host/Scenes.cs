@@ -306,6 +306,7 @@ public static class Scenes
         // The post box, whose tap opens the advert paper of the road shops.
         decoFields["postBox"] = Node(deco, "PostBox", "TraitTouchable", "PostBox");
         ((GameObject)decoFields["postBox"]).transform.position = new Vector3(10f, 0f, -6f);
+        TapCollider((GameObject)decoFields["postBox"], new Vector3(1f, 2f, 1f));
         decoFields["talkTree"] = Node(deco, "TalkTree", "TraitTouchable", "CueBirdNest", "Talktree");
         // Where the bird of a bird-nest cue lands.
         Node((GameObject)decoFields["talkTree"], "NestSocket");
