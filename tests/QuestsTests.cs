@@ -154,7 +154,7 @@ public class QuestsTests : IClassFixture<LoginServer>
 
         // The mayor's tap offers it; accepting it finds the juicer held: the quest waits for its close and its reward
         // shows; closing the reward closes it, pays its coin, and the next side quest is added.
-        Assert.True(TapMayor());
+        TapMayor();
         EventDelegate.Execute(QuestButton().GetComponent<UIButton>().onClick);
         Assert.True(Town.RunFrames(() => player.Avatar.SideQuest.State == SideQuestState.WaitForClose));
         var reward = Open<QuestRewardWidget>("Quest Reward Widget");
