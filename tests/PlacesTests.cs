@@ -255,6 +255,14 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => materials.Select((m, i) => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef) == held[i] - m.Count).All(taken => taken)));
     }
 
+    /// <summary>A tap on a town object whose tap runs its default action (a site, a dock built): the player walks up to it first.</summary>
+    static void TapOn(GameObject target)
+    {
+        Finger.WalkNear(target.transform.position);
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Finger.Tap(Finger.At(target.transform.position + Vector3.up * 0.5f));
+    }
+
     [Fact]
     public void SiteOpensOnceTheTownHasItsFieldPoints()
     {
@@ -266,12 +274,12 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.NotNull(second);
 
         // The second site asks for 30 field points, the town has none: its lock widget shows the points.
-        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), second.GetGameObject());
+        TapOn(second.GetGameObject());
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Field Point Lock Widget")));
         Assert.False(WidgetManager.Instance.IsWidgetActive("Site Widget"));
 
         // The first one opens: its widget's Expand sends the opening, and the site is open.
-        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), first.GetGameObject());
+        TapOn(first.GetGameObject());
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
         var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
@@ -286,7 +294,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         var site = SiteManager.Instance.FindController(new InstanceID(IdentifierType.Site, 102));
 
         // Its 30 field points reached, the second site opens its widget: two nails held of two, one plank of three.
-        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), site.GetGameObject());
+        TapOn(site.GetGameObject());
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
         var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
@@ -334,7 +342,7 @@ public class PlacesTests : IClassFixture<LoginServer>
 
         // Under construction until a tap once its time is up: the dock stands.
         Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingState == BuildingStateType.BUILDPREPARE));
-        UIManager.Instance.ActionCtrl.RunAction(new SlotBuildingActionSelect(), BuildingManager.Instance.FindController(id).GetGameObject());
+        TapOn(BuildingManager.Instance.FindController(id).GetGameObject());
         Assert.True(Town.RunFrames(() => player.Town.SlotBuildingList[0].State == SlotBuildingState.Normal
             && ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingState != BuildingStateType.BUILDPREPARE));
     }

@@ -141,10 +141,10 @@ public class WalkTests : IClassFixture<LoginServer>
             // The peer's emotion plays on its character; the first's emotion, in co-op, reaches the peer.
             peer.Emote(2, 8, 8);
             Assert.True(Town.RunFrames(() => peer.Pump() && jun.Character.GetEmotionState() == E_EMOTION_STATE.JOY));
-            WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").OnClickEmotion();
+            TapHud("RUnsafe/H/Emotion");
             EmotionWidget widget = null;
             Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<EmotionWidget>("Emotion Widget")) != null && widget.IsExpanded()));
-            System.Array.Find(widget.GetComponentsInChildren<EmotionSlot>(), e => e.data != null && e.data.Emotion.ID == 3).OnClick();
+            System.Array.Find(widget.GetComponentsInChildren<EmotionSlot>(), e => e.data != null && e.data.Emotion.ID == 3).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.True(Town.RunFrames(() => peer.Pump() && peer.Received.Exists(r => r is EmotionRoute e && e.ActorId == 5001 && e.EmotionRef == 3)));
 
             // The peer's move walks its character on the first's screen; the first's walk reaches the peer.
@@ -164,14 +164,14 @@ public class WalkTests : IClassFixture<LoginServer>
         foreach (var name in new[] { "Joy", "Sad" })
         {
             // The Main HUD's emotion button slides the Emotion Widget in, with the emotions the table offers.
-            WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").OnClickEmotion();
+            TapHud("RUnsafe/H/Emotion");
             EmotionWidget widget = null;
             Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<EmotionWidget>("Emotion Widget")) != null && widget.IsExpanded()));
             var slots = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(widget.GetComponentsInChildren<EmotionSlot>(), s => s.data != null));
             Assert.Equal(new[] { "Smile", "Joy", "Sad" }, slots.ConvertAll(s => s.transform.Find("Label").GetComponent<UILabel>().text));
 
             // A tap on an emotion plays it on the player, who then goes back to the town's normal state.
-            slots.Find(s => s.data.Emotion.L10N().ExtName == name).OnClick();
+            slots.Find(s => s.data.Emotion.L10N().ExtName == name).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             var expected = name == "Joy" ? E_EMOTION_STATE.JOY : E_EMOTION_STATE.SAD;
             Assert.True(Town.RunFrames(() => player.GetEmotionState() == expected));
             Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
@@ -280,6 +280,12 @@ public class WalkTests : IClassFixture<LoginServer>
         SceneHelper.LeaveTown(5502);
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5502 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.False(DataManager.Instance.IsInMyTown());
+    }
+
+    /// <summary>A tap on a shipped button of the Main HUD.</summary>
+    static void TapHud(string button)
+    {
+        EventDelegate.Execute(WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").transform.Find(button).GetComponent<UIButton>().onClick);
     }
 
     /// <summary>A ground tap: the finger on the screen where the ground's point (of the town or the room) shows.</summary>
