@@ -211,18 +211,22 @@ public class PlacesTests : IClassFixture<LoginServer>
         var clock = player.Town.House.DecoItemList[1].Pos;
         Assert.True(ManagerBase<GridSystem>.Instance.isEdgeGird(clock.X, clock.Y));
 
-        // The wallpaper goes on the wall slot nearest the finger.
+        // The menu's wallpaper tab lists the wallpaper alone; the wallpaper goes on the wall slot nearest the finger.
         Town.RunFrames(3);
+        var menu = WidgetManager.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget");
+        Tap(menu, "Child/Tabs/1");
+        Assert.True(Town.RunFrames(() => menu.FindSlot(40004) != null && menu.FindSlot(40004).activeSelf && menu.FindSlot(40002)?.activeSelf != true));
         DragFromSlot(middle => new UIStatePlaceIndoorEtc(40004, middle));
         TapMove("MoveIndoor Widget", "Place");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetInterior<HouseInteriorData>(DataManager.Instance.GetHouse().InteriorId).WallpaperList.Exists(w => w.FurnitureRef == 40004)));
         Assert.Contains(player.Town.House.WallPaperList, w => w.FurnitureRef == 40004);
 
-        // The chair, selected and tapped, is taken back to storage by its buttons.
-        Town.RunFrames(3);
-        UIManager.Instance.ChangeState(new UIStatePlaceIndoorSelect(chair.GetGameObject().GetComponent<Identity>(), false));
-        Town.RunFrames(3);
-        Finger.Tap(Finger.At(chair.GetGameObject().transform.position + Vector3.up * 0.5f));
+        // Cancel ends the papering, a tap on the floor closes the menu; the chair, long pressed, is taken back to storage by its buttons.
+        TapMove("MoveIndoor Widget", "Cancel");
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
+        Finger.Tap(new Vector3(Screen.width / 2f, Screen.height * 0.8f));
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Finger.Press(Finger.At(chair.GetGameObject().transform.position + Vector3.up * 0.5f), () => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorSelect);
         TapMove("MoveIndoor Widget", "Retrieval");
         Assert.True(Town.RunFrames(() => storage.GetItem(40001).UnusedCount == 1 && player.Town.House.DecoItemList.Count == 1));
         Assert.Null(FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 1)));
