@@ -206,31 +206,36 @@ public class WalkTests : IClassFixture<LoginServer>
     public void VisitAFriendsTownAndWarpHome()
     {
         Enter(5301, "Mina");
-        server.AddPlayer(5302, "Jun");
+        AddFriend(5301, 5302);
 
         // A friend's town from the friend list: DS booking and town login of that town.
-        SceneHelper.LeaveTown(5302);
+        VisitFriend(5302);
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5302 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.False(DataManager.Instance.IsInMyTown());
 
-        // Home from there: the player's own town, into the house.
+        // Home from there by the warp home (no button of the shipped UI reaches it): the player's own town, into the house.
         SceneHelper.WarpHome();
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5301 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.True(DataManager.Instance.IsInMyTown());
         Assert.Equal(DataManager.Instance.GetHouse().InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
 
-        // Back to where the warp home began: the friend's town, outdoors.
-        SceneHelper.WarpBack();
+        // The HUD's exit-preview button: back to where the warp home began, the friend's town, outdoors.
+        TapHud("T/V/ExitPreview");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5302 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.True(DataManager.Instance.IsOutdoor());
 
         // A warp back with no warp to go back to does nothing: no session, the same town.
         Assert.Null(DataManager.Instance.GetMyAvatar().WarpCtx);
-        SceneHelper.WarpBack();
+        TapHud("T/V/ExitPreview");
         Town.RunFrames(30);
         Assert.Null(NetworkManager.Instance.GetAuthContext());
         Assert.Equal(5302, DataManager.Instance.GetWorldScene().TownID);
         Assert.Equal(UIState.Normal, UIManager.Instance.GetCurrentState());
+
+        // The HUD's my-town button: the player's own town, outdoors.
+        TapHud("LB/H/MyTown");
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5301 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Assert.True(DataManager.Instance.IsInMyTown() && DataManager.Instance.IsOutdoor());
     }
 
     [Fact]
@@ -266,7 +271,7 @@ public class WalkTests : IClassFixture<LoginServer>
     public void LeaveTheHouseThenVisitAFriendsTown()
     {
         Enter(5501, "Mina");
-        server.AddPlayer(5502, "Jun");
+        AddFriend(5501, 5502);
         SceneHelper.VisitHouse();
         Warp warp = null;
         Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
@@ -277,7 +282,7 @@ public class WalkTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
 
         // Out of one's own house, a friend's town from the friend list.
-        SceneHelper.LeaveTown(5502);
+        VisitFriend(5502);
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5502 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.False(DataManager.Instance.IsInMyTown());
     }
@@ -286,6 +291,25 @@ public class WalkTests : IClassFixture<LoginServer>
     static void TapHud(string button)
     {
         EventDelegate.Execute(WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").transform.Find(button).GetComponent<UIButton>().onClick);
+    }
+
+    /// <summary>A friend of the player, of a level that may be visited.</summary>
+    void AddFriend(long avatarId, long friendId)
+    {
+        server.AddPlayer(friendId, "Jun").Avatar.AvatarLevel.Level = 6;
+        server.FriendsOf(avatarId).Add(new FriendPaperItem { AvatarId = friendId });
+    }
+
+    /// <summary>The friend list from the HUD's menu, and a tap on the friend's visit button.</summary>
+    static void VisitFriend(long friendId)
+    {
+        if (!WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").GetSubMenu().IsActive())
+            TapHud("RBSafe/H/MenuBar");
+        TapHud("RBSafe/H/SubMenu/A-Friend/BG");
+        FriendSlot slot = null;
+        Assert.True(Town.RunFrames(() => (slot = System.Linq.Enumerable.FirstOrDefault(WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget")?.GetComponentsInChildren<FriendSlot>() ?? new FriendSlot[0],
+            s => s.cellData != null && s.gameObject.activeInHierarchy && s.cellData.Data.AvatarId == friendId)) != null));
+        EventDelegate.Execute(slot.friendView.transform.Find("Button").GetComponent<UIButton>().onClick);
     }
 
     /// <summary>A ground tap: the finger on the screen where the ground's point (of the town or the room) shows.</summary>
