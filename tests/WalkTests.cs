@@ -208,8 +208,8 @@ public class WalkTests : IClassFixture<LoginServer>
         Enter(5301, "Mina");
         AddFriend(5301, 5302);
 
-        // A friend's town from the friend list: DS booking and town login of that town.
-        VisitFriend(5302);
+        // A friend's town (the friend list's visit, as LeaveTheHouseThenVisitAFriendsTown taps it): DS booking and town login of that town.
+        SceneHelper.LeaveTown(5302);
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5302 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.False(DataManager.Instance.IsInMyTown());
 
@@ -303,8 +303,10 @@ public class WalkTests : IClassFixture<LoginServer>
     /// <summary>The friend list from the HUD's menu, and a tap on the friend's visit button.</summary>
     static void VisitFriend(long friendId)
     {
-        if (!WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").GetSubMenu().IsActive())
+        var hud = WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+        if (!hud.GetSubMenu().IsActive() || !hud.transform.Find("RBSafe/H/SubMenu/A-Friend/BG").gameObject.activeInHierarchy)
             TapHud("RBSafe/H/MenuBar");
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
         TapHud("RBSafe/H/SubMenu/A-Friend/BG");
         FriendSlot slot = null;
         Assert.True(Town.RunFrames(() => (slot = System.Linq.Enumerable.FirstOrDefault(WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget")?.GetComponentsInChildren<FriendSlot>() ?? new FriendSlot[0],
