@@ -211,18 +211,22 @@ public class PlacesTests : IClassFixture<LoginServer>
         var clock = player.Town.House.DecoItemList[1].Pos;
         Assert.True(ManagerBase<GridSystem>.Instance.isEdgeGird(clock.X, clock.Y));
 
-        // The wallpaper goes on the wall slot nearest the finger.
+        // The menu's wallpaper tab lists the wallpaper alone; the wallpaper goes on the wall slot nearest the finger.
         Town.RunFrames(3);
+        var menu = WidgetManager.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget");
+        Tap(menu, "Child/Tabs/1");
+        Assert.True(Town.RunFrames(() => menu.FindSlot(40004) != null && menu.FindSlot(40004).activeSelf && menu.FindSlot(40002)?.activeSelf != true));
         DragFromSlot(middle => new UIStatePlaceIndoorEtc(40004, middle));
         TapMove("MoveIndoor Widget", "Place");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetInterior<HouseInteriorData>(DataManager.Instance.GetHouse().InteriorId).WallpaperList.Exists(w => w.FurnitureRef == 40004)));
         Assert.Contains(player.Town.House.WallPaperList, w => w.FurnitureRef == 40004);
 
-        // The chair, selected and tapped, is taken back to storage by its buttons.
-        Town.RunFrames(3);
-        UIManager.Instance.ChangeState(new UIStatePlaceIndoorSelect(chair.GetGameObject().GetComponent<Identity>(), false));
-        Town.RunFrames(3);
-        Finger.Tap(Finger.At(chair.GetGameObject().transform.position + Vector3.up * 0.5f));
+        // Cancel ends the papering, a tap on the floor closes the menu; the chair, long pressed, is taken back to storage by its buttons.
+        TapMove("MoveIndoor Widget", "Cancel");
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
+        Finger.Tap(new Vector3(Screen.width / 2f, Screen.height * 0.8f));
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Finger.Press(Finger.At(chair.GetGameObject().transform.position + Vector3.up * 0.5f), () => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorSelect);
         TapMove("MoveIndoor Widget", "Retrieval");
         Assert.True(Town.RunFrames(() => storage.GetItem(40001).UnusedCount == 1 && player.Town.House.DecoItemList.Count == 1));
         Assert.Null(FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 1)));
@@ -255,6 +259,14 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => materials.Select((m, i) => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef) == held[i] - m.Count).All(taken => taken)));
     }
 
+    /// <summary>A tap on a town object whose tap runs its default action (a site, a dock built): the player walks up to it first.</summary>
+    static void TapOn(GameObject target)
+    {
+        Finger.WalkNear(target.transform.position);
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
+        Finger.Tap(Finger.At(target.transform.position + Vector3.up * 0.5f));
+    }
+
     [Fact]
     public void SiteOpensOnceTheTownHasItsFieldPoints()
     {
@@ -266,12 +278,12 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.NotNull(second);
 
         // The second site asks for 30 field points, the town has none: its lock widget shows the points.
-        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), second.GetGameObject());
+        TapOn(second.GetGameObject());
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Field Point Lock Widget")));
         Assert.False(WidgetManager.Instance.IsWidgetActive("Site Widget"));
 
         // The first one opens: its widget's Expand sends the opening, and the site is open.
-        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), first.GetGameObject());
+        TapOn(first.GetGameObject());
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
         var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
@@ -286,7 +298,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         var site = SiteManager.Instance.FindController(new InstanceID(IdentifierType.Site, 102));
 
         // Its 30 field points reached, the second site opens its widget: two nails held of two, one plank of three.
-        UIManager.Instance.ActionCtrl.RunAction(new SiteActionSelect(), site.GetGameObject());
+        TapOn(site.GetGameObject());
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
         var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
@@ -334,7 +346,7 @@ public class PlacesTests : IClassFixture<LoginServer>
 
         // Under construction until a tap once its time is up: the dock stands.
         Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingState == BuildingStateType.BUILDPREPARE));
-        UIManager.Instance.ActionCtrl.RunAction(new SlotBuildingActionSelect(), BuildingManager.Instance.FindController(id).GetGameObject());
+        TapOn(BuildingManager.Instance.FindController(id).GetGameObject());
         Assert.True(Town.RunFrames(() => player.Town.SlotBuildingList[0].State == SlotBuildingState.Normal
             && ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingState != BuildingStateType.BUILDPREPARE));
     }
