@@ -63,7 +63,14 @@ public static class Finger
             float distance = Vector3.Distance(new Vector3(from.x, 0f, from.z), to);
             if (distance <= near)
                 return;
-            Tap(At(from + (to - from).normalized * Mathf.Min(5f, distance - near + 1f)));
+            // A step of up to 8 units, shorter where its point would be off the screen (a step towards the camera).
+            float step = Mathf.Min(8f, distance - near + 1f);
+            Settle();
+            for (var point = GameManager.Scene.MainCamera.WorldToScreenPoint(from + (to - from).normalized * step);
+                step > 2f && (point.x < 0 || point.x > Screen.width || point.y < 0 || point.y > Screen.height);
+                point = GameManager.Scene.MainCamera.WorldToScreenPoint(from + (to - from).normalized * step))
+                step /= 2f;
+            Tap(At(from + (to - from).normalized * step));
             PlayerLoop.RunUntil(() => player.GetCurrentCharacterState() != E_CHARACTER_STATE.IDLE, 30);
             Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
         }
