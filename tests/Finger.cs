@@ -63,12 +63,15 @@ public static class Finger
             float distance = Vector3.Distance(new Vector3(from.x, 0f, from.z), to);
             if (distance <= near)
                 return;
-            // A step of up to 8 units, shorter where its point would be off the screen (a step towards the camera).
+            // A step of up to 8 units, shorter where its point would be off the screen (a step towards the camera) or on a
+            // town object (whose tap would open its menu instead).
             float step = Mathf.Min(8f, distance - near + 1f);
             Settle();
-            for (var point = GameManager.Scene.MainCamera.WorldToScreenPoint(from + (to - from).normalized * step);
-                step > 2f && (point.x < 0 || point.x > Screen.width || point.y < 0 || point.y > Screen.height);
-                point = GameManager.Scene.MainCamera.WorldToScreenPoint(from + (to - from).normalized * step))
+            var camera = GameManager.Scene.MainCamera;
+            for (var point = camera.WorldToScreenPoint(from + (to - from).normalized * step);
+                step > 1f && (point.x < 0 || point.x > Screen.width || point.y < 0 || point.y > Screen.height
+                    || InputManager.Instance.GetRaycastHitObject(camera.ScreenPointToRay(point)) != null);
+                point = camera.WorldToScreenPoint(from + (to - from).normalized * step))
                 step /= 2f;
             Tap(At(from + (to - from).normalized * step));
             PlayerLoop.RunUntil(() => player.GetCurrentCharacterState() != E_CHARACTER_STATE.IDLE, 30);
