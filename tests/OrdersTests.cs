@@ -146,7 +146,7 @@ public class OrdersTests : IClassFixture<LoginServer>
                 return false;
             if (until(dialog))
                 return true;
-            dialog.OnTouch();
+            JobTap.On(dialog, "Touch");
             return false;
         }), "talk: " + UI.GetCurrentState());
         return dialog;
@@ -198,7 +198,7 @@ public class OrdersTests : IClassFixture<LoginServer>
             Assert.True(Town.RunFrames(() =>
             {
                 if (UI.GetCurrentState() == UIState.Dialog)
-                    dialog.OnTouch();
+                    JobTap.On(dialog, "Touch");
                 return Shown("Quest Reward Widget");
             }), "box " + box + " reward");
             JobTap.On(Widgets.GetWidget<QuestRewardWidget>("Quest Reward Widget"), "Child/Close");

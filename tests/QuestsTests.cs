@@ -43,7 +43,7 @@ public class QuestsTests : IClassFixture<LoginServer>
         var dialog = Widgets.GetWidget<DialogWidget>("Dialog Widget");
         var button = dialog.transform.Find("Child/Buttons/0_Quest");
         // The player's taps on the talk type its text out and turn its pages, up to the one with the quest's button.
-        Assert.True(Town.RunFrames(() => { if (!button.gameObject.activeInHierarchy) dialog.OnTouch(); return button.gameObject.activeInHierarchy; }));
+        Assert.True(Town.RunFrames(() => { if (!button.gameObject.activeInHierarchy) JobTap.On(dialog, "Touch"); return button.gameObject.activeInHierarchy; }));
         return button;
     }
 

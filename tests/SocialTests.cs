@@ -204,7 +204,7 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Dialog));
         var dialog = WidgetManager.Instance.GetWidget<DialogWidget>("Dialog Widget");
         // Taps type the rest of the line, then end the talk: the step is closed on the server, and the next one starts.
-        Assert.True(Town.RunFrames(() => { dialog.OnTouch(); return UIManager.Instance.GetCurrentState() != UIState.Dialog; }));
+        Assert.True(Town.RunFrames(() => { JobTap.On(dialog, "Touch"); return UIManager.Instance.GetCurrentState() != UIState.Dialog; }));
         Assert.True(Town.RunFrames(() => player.Avatar.Tutorial.TutorialRef == 2));
         Assert.Contains(server.Received<TutorialSaveReq>(), r => r.TutorialRef == 1 && r.State == TutorialState.Closed);
     }
