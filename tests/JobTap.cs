@@ -62,6 +62,15 @@ public static class JobTap
         On(button.transform);
     }
 
+    /// <summary>The HUD's menu bar opened, then one of its sub menu's buttons tapped.</summary>
+    public static void TapHudMenu(string item)
+    {
+        var hud = ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+        if (!hud.GetSubMenu().IsActive())
+            On(hud, "RBSafe/H/MenuBar");
+        On(hud, "RBSafe/H/SubMenu/" + item + "/BG");
+    }
+
     /// <summary>The player's tap on a town object, selected as the input code selects it: its default action runs at
     /// once, else the Target Action menu offers its actions.</summary>
     public static void Object(GameObject target)

@@ -55,14 +55,6 @@ public class ShopsTests : IClassFixture<LoginServer>
 
     static MainHUDWidget Hud() { return Widget<MainHUDWidget>("Main HUD Widget"); }
 
-    /// <summary>The HUD's menu bar opened, then one of its sub menu's buttons tapped.</summary>
-    static void TapHudMenu(string item)
-    {
-        if (!Hud().GetSubMenu().IsActive())
-            TapButton(Hud(), "RBSafe/H/MenuBar");
-        TapButton(Hud(), "RBSafe/H/SubMenu/" + item + "/BG");
-    }
-
     /// <summary>The settings opened from the HUD, on one of its tabs.</summary>
     static SettingWidget OpenSettings(int tab)
     {
@@ -251,7 +243,7 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void RandomBoxesOpenOneByOneAndGiveTheirRewards()
     {
         Town.Enter(server, 5105, "Boxes");
-        TapHudMenu("2-RandomBox");
+        JobTap.TapHudMenu("2-RandomBox");
         var boxes = Opened<RandomBoxWidget>("RandomBox Widget");
         Assert.Equal(2, boxes.uiGrid.transform.childCount);
         int coin = Me.Money.Coin;
@@ -326,7 +318,7 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void WardrobeWearsAHatAndADressAndTakesTheHatOff()
     {
         var player = Town.Enter(server, 5107, "Dressy");
-        TapHudMenu("7-ClothBag");
+        JobTap.TapHudMenu("7-ClothBag");
         var wardrobe = Opened<AvatarEquipWidget>("Avatar Equip Widget");
         var outfit = Me.Appearence.Outfit;
 

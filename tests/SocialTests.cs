@@ -26,14 +26,6 @@ public class SocialTests : IClassFixture<LoginServer>
             EventDelegate.Execute(confirm.transform.Find("Child/Msg").GetComponent<UIEventTrigger>().onClick);
     }
 
-    /// <summary>The HUD's menu bar opened, then one of its sub menu's buttons tapped.</summary>
-    static void TapHudMenu(string item)
-    {
-        if (!Hud().GetSubMenu().IsActive())
-            Tap(Hud(), "RBSafe/H/MenuBar");
-        Tap(Hud(), "RBSafe/H/SubMenu/" + item + "/BG");
-    }
-
     [Fact]
     public void FriendsAreFoundByIdAddedAndRemoved()
     {
@@ -41,7 +33,7 @@ public class SocialTests : IClassFixture<LoginServer>
         server.AddPlayer(7102, "Bo");
         Town.Enter(server, 7100, "Cy");
 
-        TapHudMenu("A-Friend");
+        JobTap.TapHudMenu("A-Friend");
         // The widget asks for its list (the first page) as it opens.
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetFriend().FriendList.Count == 1));
         var friendWidget = WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget");
@@ -107,7 +99,7 @@ public class SocialTests : IClassFixture<LoginServer>
         int coin = me.Money.Coin, first = me.StuffStorage.FindItemByRefID(29101), second = me.StuffStorage.FindItemByRefID(29102);
 
         // The mailbox lists both mails; its "get all" reads every mail at once.
-        TapHudMenu("4-MailBox");
+        JobTap.TapHudMenu("4-MailBox");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<MailBoxWidget>("MailBox Widget") is MailBoxWidget w && w.IsExpanded()));
         var widget = WidgetManager.Instance.GetWidget<MailBoxWidget>("MailBox Widget");
         Assert.Equal(2, widget.slotGrid.Items.Count);
@@ -140,7 +132,7 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && DataManager.Instance.townLoadFinished
             && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
 
-        TapHudMenu("A-Friend");
+        JobTap.TapHudMenu("A-Friend");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetFriend().FriendList.Count == 1));
         Tap(WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget"), "Child/FriendText/Add");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget") is FriendRecommendWidget w && w.IsExpanded()));
@@ -635,7 +627,7 @@ public class SocialTests : IClassFixture<LoginServer>
         EnterSeasoned(7220, "Rex");
 
         // The friend list shows each friend with the level kept for that player; its visit button takes the tap.
-        TapHudMenu("A-Friend");
+        JobTap.TapHudMenu("A-Friend");
         var widget = WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget");
         FriendSlot high = null, low = null;
         Assert.True(Town.RunFrames(() =>
