@@ -142,8 +142,7 @@ public class FishingTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 19004, "Reader");
         var book = GameManager.Scene.Ground.GetComponent<Ground>().fishguideBook;
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(book.gameObject));
-        Assert.True(Town.RunFrames(() => Widget<FishGuidebookWidget>("Fish Guidebook Widget") is FishGuidebookWidget w && w.IsExpanded()));
+        Finger.TapOn(book.gameObject, () => Widget<FishGuidebookWidget>("Fish Guidebook Widget") is FishGuidebookWidget w && w.IsExpanded());
         var widget = Widget<FishGuidebookWidget>("Fish Guidebook Widget");
         // A paper a fish and two more; the book opens at the fish the town has recorded.
         Assert.Equal(BlueprintStorage.Instance.Tables.Fish.Records.Count + 2, widget.pages.Count);
@@ -167,8 +166,7 @@ public class FishingTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 19005, "Seller");
         var shop = GameManager.Scene.Ground.GetComponent<Ground>().roadShop;
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(shop.gameObject));
-        Assert.True(Town.RunFrames(() => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded()));
+        Finger.TapOn(shop.gameObject, () => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded());
         var roadShop = Widget<RoadShopWidget>("RoadShop Widget");
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
 
