@@ -175,7 +175,7 @@ public class OrdersTests : IClassFixture<LoginServer>
         TapQuest(column.Find(QuestWidget.TimeOrderSlot));
         var menu = Open<TargetActionWidget>("Target Action Widget");
         Assert.True(Town.RunFrames(() => menu.IsExpanded()));
-        menu.GetButton(ActionButtonID.TimeTalk).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Finger.TapAction(menu, ActionButtonID.TimeTalk);
         var dialog = TalkUntil(d => d.transform.Find("Child/Views/TimeOrder").gameObject.activeSelf);
         EventDelegate.Execute(dialog.transform.Find("Child/Views/TimeOrder/Accept").GetComponent<UIButton>().onClick);
         var supply = Open<TimeOrderSupplyWidget>("TimeOrder Supply Widget");
@@ -491,9 +491,8 @@ public class OrdersTests : IClassFixture<LoginServer>
 
         // The dock's tap shows the raft waiting to open with its order's two goods; its crystal button opens it now.
         var dock = BuildingManager.Instance.FindController(new InstanceID(IdentifierType.SlotBuilding, 201)).GetGameObject();
-        JobTap.Object(dock);
+        Finger.TapOn(dock, () => Widgets.GetWidget<RaftWaitWidget>("Raft Wait Widget") is RaftWaitWidget w && w.IsExpanded());
         var wait = Open<RaftWaitWidget>("Raft Wait Widget");
-        Assert.True(Town.RunFrames(() => wait.IsExpanded()));
         Assert.True(wait.transform.Find("Child/Container/1/Slot/Open").gameObject.activeSelf);
         Assert.False(wait.transform.Find("Child/Container/2").gameObject.activeSelf);
         // (an hour left to wait: 10 crystals)
@@ -602,7 +601,7 @@ public class OrdersTests : IClassFixture<LoginServer>
     /// <summary>The player's tap on the town's order board.</summary>
     static void TapBoard()
     {
-        JobTap.Object(GameManager.Scene.Ground.GetComponent<Ground>().orderBoard.gameObject);
+        Finger.TapOn(GameManager.Scene.Ground.GetComponent<Ground>().orderBoard.gameObject);
     }
 
     [Fact]
@@ -625,12 +624,7 @@ public class OrdersTests : IClassFixture<LoginServer>
             if (slot == "1")
                 TapBoard();
             else
-            {
-                var balloon = GameManager.Scene.Ground.GetComponent<Ground>().hotAirBalloon.gameObject;
-                var action = new OrderBoardActionSelect();
-                Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = balloon, identity = balloon.GetComponent<Identity>() }));
-                action.Run();
-            }
+                Finger.TapOn(GameManager.Scene.Ground.GetComponent<Ground>().hotAirBalloon.gameObject);
             Assert.True(Town.RunFrames(() => Me.GetDeliveredOrder() == null), "slot " + slot + " collected");
         }
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 10 + 3 * 15));
