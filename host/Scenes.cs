@@ -256,6 +256,11 @@ public static class Scenes
         Vector3 pondLow = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-30, 20), 0f), pondHigh = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-20, 30), 0f);
         pondWater.transform.position = new Vector3((pondLow.x + pondHigh.x) / 2, -0.5f, (pondLow.z + pondHigh.z) / 2);
         pondWater.GetComponent<BoxCollider>().size = new Vector3(Mathf.Abs(pondHigh.x - pondLow.x), 1f, Mathf.Abs(pondHigh.z - pondLow.z));
+        // Over the water, what a tap on the pond hits (on the touchable layer; the water's own is a fishing spot's).
+        var pondTap = Node(pond, "TapCollider", "BoxCollider");
+        pondTap.layer = LayerMask.NameToLayer("Touchable");
+        pondTap.transform.position = pondWater.transform.position + new Vector3(0f, 0.6f, 0f);
+        pondTap.GetComponent<BoxCollider>().size = new Vector3(Mathf.Abs(pondHigh.x - pondLow.x), 0.2f, Mathf.Abs(pondHigh.z - pondLow.z));
         var guidebook = Node(ground, "FishGuidebook", "TraitTouchable", "CueBirdNest", "FishGuidebook", "Identity");
         guidebook.transform.position = new Vector3(-18f, 0f, 18f);
         guidebook.GetComponent<Identity>().instanceID = new InstanceID { idType = IdentifierType.FishGuidebook };

@@ -223,8 +223,8 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.Empty(server.PlayerOf(19006).Town.ShellfishList);
     }
 
-    /// <summary>The pond's tap: the camera panned to the pond's south shore, looking north over the water, a tap at the
-    /// middle of the screen reaches the pond's action.</summary>
+    /// <summary>The pond's tap: the player walked up to the pond's south shore, the finger taps the water near it, and
+    /// the tap reaches the pond's action.</summary>
     static PondFishingWidget TapPond()
     {
         TapPondWater();
@@ -236,12 +236,10 @@ public class FishingTests : IClassFixture<LoginServer>
     {
         var pond = GameManager.Scene.Ground.GetComponent<Ground>().pond;
         var water = pond.transform.Find("TouchCollider").GetComponent<BoxCollider>();
-        GameManager.Scene.CameraController.SetLookAtGround(water.transform.position - new Vector3(0f, 0f, water.size.z / 2 + 2f));
-        Town.RunFrames(30);
-        var action = new PondActionSelect();
-        var tap = new InputTarget { target = pond.gameObject, identity = pond.GetComponent<Identity>(), inputScreenPos = new Vector3(Screen.width / 2, Screen.height / 2) };
-        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(tap));
-        action.Run();
+        var spot = water.transform.position - new Vector3(0f, 0f, water.size.z / 2 - 2f);
+        Finger.WalkNear(spot);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        Finger.Tap(Finger.At(spot));
     }
 
     static bool Shown(PondFishingWidget widget, string path)
