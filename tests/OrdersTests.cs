@@ -632,6 +632,27 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.Equal(5 - 3, Me.StuffStorage.FindItemByRefID(29102));
     }
 
+    /// <summary>A slot dragged by the player's finger, as the UI camera tells it: pressed, moved over frames, let go.</summary>
+    static void DragSlot(GameObject slot, Vector2 by)
+    {
+        var at = Widgets.GetCamera().WorldToScreenPoint(slot.transform.position);
+        var touch = UICamera.currentTouch = new UICamera.MouseOrTouch { pos = new Vector2(at.x, at.y), pressed = slot, dragged = slot, current = slot };
+        slot.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        touch.dragged.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+        for (int i = 0; i < 10; i++)
+        {
+            touch.delta = by / 10;
+            touch.pos += touch.delta;
+            touch.totalDelta += touch.delta;
+            touch.dragged.SendMessage("OnDrag", touch.delta, SendMessageOptions.DontRequireReceiver);
+            PlayerLoop.RunFrame();
+        }
+        touch.dragged.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+        touch.pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        UICamera.currentTouch = null;
+        PlayerLoop.RunFrame();
+    }
+
     [Fact]
     public void DwellerOrdersAreSuppliedAndTheirRewardsCollected()
     {
@@ -674,7 +695,7 @@ public class OrdersTests : IClassFixture<LoginServer>
                 Assert.True(supply.transform.Find("Child/Tooltip").gameObject.activeSelf);
             }
             // A tea dragged down fills the open cell; the supply sends it. The order's reward is ready at once.
-            supply.AddDwellerOrder(good("00").gameObject);
+            DragSlot(good("00").gameObject, new Vector2(0f, -Widgets.GetHeight() / 3));
             Assert.True(supply.gridB.transform.Find("1/On/Item").gameObject.activeSelf);
             JobTap.On(supply, "Child/Button");
             Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Dweller Order Supply Widget") && dweller(id) != null && dweller(id).Find("Reward").gameObject.activeSelf), "order of " + id);
