@@ -142,8 +142,7 @@ public class FishingTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 19004, "Reader");
         var book = GameManager.Scene.Ground.GetComponent<Ground>().fishguideBook;
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(book.gameObject));
-        Assert.True(Town.RunFrames(() => Widget<FishGuidebookWidget>("Fish Guidebook Widget") is FishGuidebookWidget w && w.IsExpanded()));
+        Finger.TapOn(book.gameObject, () => Widget<FishGuidebookWidget>("Fish Guidebook Widget") is FishGuidebookWidget w && w.IsExpanded());
         var widget = Widget<FishGuidebookWidget>("Fish Guidebook Widget");
         // A paper a fish and two more; the book opens at the fish the town has recorded.
         Assert.Equal(BlueprintStorage.Instance.Tables.Fish.Records.Count + 2, widget.pages.Count);
@@ -167,8 +166,7 @@ public class FishingTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 19005, "Seller");
         var shop = GameManager.Scene.Ground.GetComponent<Ground>().roadShop;
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(shop.gameObject));
-        Assert.True(Town.RunFrames(() => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded()));
+        Finger.TapOn(shop.gameObject, () => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded());
         var roadShop = Widget<RoadShopWidget>("RoadShop Widget");
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
 
@@ -225,8 +223,8 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.Empty(server.PlayerOf(19006).Town.ShellfishList);
     }
 
-    /// <summary>The pond's tap: the camera panned to the pond's south shore, looking north over the water, a tap at the
-    /// middle of the screen reaches the pond's action.</summary>
+    /// <summary>The pond's tap: the player walked up to the pond's south shore, the finger taps the water near it, and
+    /// the tap reaches the pond's action.</summary>
     static PondFishingWidget TapPond()
     {
         TapPondWater();
@@ -238,12 +236,10 @@ public class FishingTests : IClassFixture<LoginServer>
     {
         var pond = GameManager.Scene.Ground.GetComponent<Ground>().pond;
         var water = pond.transform.Find("TouchCollider").GetComponent<BoxCollider>();
-        GameManager.Scene.CameraController.SetLookAtGround(water.transform.position - new Vector3(0f, 0f, water.size.z / 2 + 2f));
-        Town.RunFrames(30);
-        var action = new PondActionSelect();
-        var tap = new InputTarget { target = pond.gameObject, identity = pond.GetComponent<Identity>(), inputScreenPos = new Vector3(Screen.width / 2, Screen.height / 2) };
-        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(tap));
-        action.Run();
+        var spot = water.transform.position - new Vector3(0f, 0f, water.size.z / 2 - 2f);
+        Finger.WalkNear(spot);
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        Finger.Tap(Finger.At(spot));
     }
 
     static bool Shown(PondFishingWidget widget, string path)
