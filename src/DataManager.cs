@@ -279,6 +279,12 @@ public class DataManager : ManagerBase<DataManager>
         towns.Clear();
         peerLocations.Clear();
         socialInfos.Clear();
+        friendData = new FriendListData();
+        followerData = new FollowerListData();
+        helperData = new HelperListData();
+        helpSupplyNeederData = new HelpSupplyNeederListData();
+        helpHandNeederData = new HelpHandNeederListData();
+        fbFriendData = new FriendListData();
         DialogStorage.Instance.Reset();
         // After this, Blackboard stays null until InitializeBlackboard runs again, and here that
         // happens only from Awake. SetSceneDataToBlackboard dereferences it without a check.
