@@ -256,6 +256,12 @@ public static class Scenes
         Vector3 pondLow = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-30, 20), 0f), pondHigh = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-20, 30), 0f);
         pondWater.transform.position = new Vector3((pondLow.x + pondHigh.x) / 2, -0.5f, (pondLow.z + pondHigh.z) / 2);
         pondWater.GetComponent<BoxCollider>().size = new Vector3(Mathf.Abs(pondHigh.x - pondLow.x), 1f, Mathf.Abs(pondHigh.z - pondLow.z));
+        // The sea's water (the map's sea cells, y 90..99), a hair above the ground under it, that a tap on the sea hits.
+        var sea = Node(ground, "Sea", "BoxCollider");
+        sea.layer = LayerMask.NameToLayer("Water");
+        Vector3 seaLow = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-100, 90), 0f), seaHigh = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(100, 100), 0f);
+        sea.transform.position = new Vector3((seaLow.x + seaHigh.x) / 2, -0.49f, (seaLow.z + seaHigh.z) / 2);
+        sea.GetComponent<BoxCollider>().size = new Vector3(Mathf.Abs(seaHigh.x - seaLow.x), 1f, Mathf.Abs(seaHigh.z - seaLow.z));
         var guidebook = Node(ground, "FishGuidebook", "TraitTouchable", "CueBirdNest", "FishGuidebook", "Identity");
         guidebook.transform.position = new Vector3(-18f, 0f, 18f);
         guidebook.GetComponent<Identity>().instanceID = new InstanceID { idType = IdentifierType.FishGuidebook };

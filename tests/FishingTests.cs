@@ -29,33 +29,67 @@ public class FishingTests : IClassFixture<LoginServer>
         return player;
     }
 
-    /// <summary>A sea cell of the town's map, as a tap on the water hits it.</summary>
+    /// <summary>A sea cell of the town's map north of the player, a little off the shore.</summary>
     static Vector3 SeaSpot()
     {
-        Grid sea = null;
-        ManagerBase<GridSystem>.Instance.ForEach(true, g => { if (sea == null && g.TestGridAttribute(GridAttributes.MatSea)) sea = g; });
-        Assert.NotNull(sea);
+        var at = MathFunctions.GetGridPosByPhysicPos(true, PlayerHelper.GetPlayer().transform.position);
+        var sea = ManagerBase<GridSystem>.Instance.GetGrid(true, new GridPos(at.gridX, 92));
+        Assert.True(sea.TestGridAttribute(GridAttributes.MatSea));
         return MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(sea.GridX, sea.GridY), 0f);
     }
 
-    /// <summary>Taps the sea and opens the rod's floats; returns the float's button.</summary>
+    /// <summary>The player walks up to the shore and taps the sea, which opens the rod's floats; returns the float's button.</summary>
     static StorageItemChooseButton TapSea(int floatRef)
     {
-        PlayerHelper.GetPlayer().DoFishing(GameManager.Scene.CameraController, SeaSpot());
+        var spot = SeaSpot();
+        Finger.WalkNear(spot);
+        Finger.Tap(Finger.At(spot));
         Assert.True(Town.RunFrames(() => Widget<FishingRodWidget>("Fishing Rod Widget") is FishingRodWidget w && w.IsExpanded()));
         var buttons = Widget<FishingRodWidget>("Fishing Rod Widget").transform.Find("Child/Buttons");
         return buttons.Find(floatRef.ToString()).GetComponent<StorageItemChooseButton>();
     }
 
-    /// <summary>Drags the float onto the spot: the cast sends FishingReq, and the fish goes to the keepnet.</summary>
+    /// <summary>Drags the float onto the spot as the UI camera tells its button of the finger: pressed, dragged down out
+    /// of the list (the float follows the finger), on over the spot, where the cast sends FishingReq and the fish goes to
+    /// the keepnet, and lifted there, which ends the item drag. The engine's finger is down and moves with it.</summary>
     static void Cast(StorageItemChooseButton button)
     {
-        var drag = (WaterActionFishingFloatThrowDrag)button.action;
-        drag.DragStart();
-        var state = (UIStateFishingFloatThrow)ManagerBase<UIManager>.Instance.GetUIStateBase();
-        state.TryFishing(drag.Context.target);
-        // The finger lifted: the item drag ends, as the float's drag ends it (a drag left open holds every later drag).
-        ManagerBase<UIManager>.Instance.ItemDragRelease();
+        var spot = ((WaterActionFishingFloatThrowDrag)button.action).Context.target.transform;
+        var widget = Widget<FishingRodWidget>("Fishing Rod Widget").transform;
+        int width = ManagerBase<WidgetManager>.Instance.GetWidth();
+        Vector3 ui = widget.localPosition + (button.transform.position - widget.position);
+        var go = button.gameObject;
+        Assert.True(go.GetComponent<Collider>().enabled);
+        var touch = UICamera.currentTouch = new UICamera.MouseOrTouch { pos = GUIUtil.UIScreenPointToScreen(width, ui.x, ui.y), pressed = go, dragged = go, current = go };
+        touch.lastPos = touch.pos;
+        Input.Touch(touch.pos);
+        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        PlayerLoop.RunFrame();
+        touch.dragged.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+        // Down out of the list first; then each move goes a part of the way left from the float to the spot.
+        for (int i = 0; i <= 10; i++)
+        {
+            var delta = new UnityEngine.Vector2(0f, -60f);
+            if (i > 0)
+            {
+                UnityEngine.Vector2 to = GUIUtil.TownWorldToUIScreenPoint(width, spot.position), from = touch.dragged.transform.localPosition;
+                delta = (to - from) / (11 - i);
+            }
+            touch.lastPos = touch.pos;
+            touch.delta = delta;
+            touch.pos += delta;
+            touch.totalDelta += delta;
+            touch.deltaTime = 0.02f;
+            Input.Touch(touch.pos);
+            touch.dragged.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+            PlayerLoop.RunFrame();
+        }
+        touch.dragged.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+        touch.pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        UICamera.currentTouch = null;
+        Input.Release();
+        PlayerLoop.RunFrame();
+        Assert.False(ManagerBase<UIManager>.Instance.IsItemDragging());
     }
 
     /// <summary>Taps the sea, casts the float and waits for its fish in the keepnet; the fishing gauge runs out, the fish
