@@ -57,9 +57,10 @@ public class FishingTests : IClassFixture<LoginServer>
         var spot = ((WaterActionFishingFloatThrowDrag)button.action).Context.target.transform;
         var widget = Widget<FishingRodWidget>("Fishing Rod Widget").transform;
         int width = ManagerBase<WidgetManager>.Instance.GetWidth();
-        Vector3 ui = widget.localPosition + (button.transform.position - widget.position);
         var go = button.gameObject;
-        Assert.True(go.GetComponent<Collider>().enabled);
+        // The button takes the finger once it shows enabled (a float of none held is listed off, then turned on).
+        Assert.True(Town.RunFrames(() => go.GetComponent<Collider>().enabled));
+        Vector3 ui = widget.localPosition + (button.transform.position - widget.position);
         var touch = UICamera.currentTouch = new UICamera.MouseOrTouch { pos = GUIUtil.UIScreenPointToScreen(width, ui.x, ui.y), pressed = go, dragged = go, current = go };
         touch.lastPos = touch.pos;
         Input.Touch(touch.pos);
@@ -138,13 +139,18 @@ public class FishingTests : IClassFixture<LoginServer>
     [Fact]
     public void AFloatAboveTheLevelIsLockedAndNoFloatAsksForCrystals()
     {
-        Town.Enter(server, 19002, "Angler");
+        // The player has used up the first float.
+        var player = server.AddPlayer(19002, "Angler");
+        server.Stuff(player, 20219, -3);
+        Town.Login(19002);
+        Town.Ready();
         var button = TapSea(20221);
         Assert.True(button.transform.Find("Lock").gameObject.activeSelf);
         Assert.False(button.GetComponent<TButtonEnabler>().enableButton);
+        Assert.False(button.GetComponent<Collider>().enabled);
 
-        // None of it in the barn: the cast asks to pay crystals for the float instead of sending FishingReq.
-        Cast(button);
+        // None of the first float in the barn: its cast asks to pay crystals for the float instead of sending FishingReq.
+        Cast(button.transform.parent.Find("20219").GetComponent<StorageItemChooseButton>());
         Assert.True(Town.RunFrames(() => Widget<CrystalPaymentWidget>("CrystalPayment Widget") is CrystalPaymentWidget w && w.gameObject.activeInHierarchy));
         Assert.Empty(ManagerBase<DataManager>.Instance.GetMyAvatar().Keepnet);
     }
