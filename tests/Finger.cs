@@ -77,7 +77,7 @@ public static class Finger
             PlayerLoop.RunUntil(() => player.GetCurrentCharacterState() != E_CHARACTER_STATE.IDLE, 30);
             Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
         }
-        Assert.Fail("The player did not come near " + world);
+        Assert.Fail("The player did not come near " + world + " (at " + player.transform.position + ", UI state " + UIManager.Instance.GetCurrentState() + ", selected " + UIManager.Instance.GetSelectedTarget() + ")");
     }
 
     /// <summary>A tap on a town object (the player walked up to it first), and the target action menu that it opens; once
