@@ -484,6 +484,7 @@ public static class Scenes
         sceneMain.tag = "SceneMain";
         var ui = UiRoot(Root("UI Root"));
         ui.tag = "UIRoot";
+        Node(ui, "DragDropRoot", "UIDragDropRoot"); // where a dragged item goes (a child of the UI root, at its middle)
         var overlay = UiRoot(Node(Root("Prefabs"), "UI Root (Overlay)"));
         overlay.layer = LayerMask.NameToLayer("GUIOverlay");
         Node(sceneMain, "", "HUDSetup");
@@ -494,7 +495,10 @@ public static class Scenes
     static GameObject UiRoot(GameObject root)
     {
         Node(root, "", "UIRoot");
-        Node(root, "Camera", "Camera", "UICamera");
+        var camera = Node(root, "Camera", "Camera", "UICamera").GetComponent<Camera>();
+        // Orthographic over the virtual screen: a unit of the UI root is a unit of the UI's layout.
+        camera.orthographic = true;
+        camera.orthographicSize = root.GetComponent<UIRoot>().activeHeight / 2f;
         foreach (var panel in new[] { "Forefront", "Front", "Back", "Surface" })
         {
             Node(root, "Panel (" + panel + ")", "UIPanel");

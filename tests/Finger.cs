@@ -162,4 +162,43 @@ public static class Finger
         }
         Assert.True(Town.RunFrames(opened));
     }
+
+    /// <summary>A slot or button of a widget dragged out over the town, as the UI camera tells it: pressed where it shows,
+    /// moved first by the lead (the move that turns a list's drag into the slot's own), then in steps over each town point
+    /// in turn (the engine's finger there too once the item drags), and let go over the last.</summary>
+    public static void DragOut(GameObject slot, Vector2 lead, params Vector3[] over)
+    {
+        PlayerLoop.RunFrame();
+        var ui = ManagerBase<WidgetManager>.Instance.GetCamera();
+        Vector3 start = ui.WorldToScreenPoint(slot.transform.position);
+        var touch = UICamera.currentTouch = new UICamera.MouseOrTouch { pos = new Vector2(start.x, start.y), lastPos = new Vector2(start.x, start.y), pressed = slot, dragged = slot, current = slot };
+        slot.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        PlayerLoop.RunFrame();
+        touch.dragged.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+        void Move(Vector2 delta)
+        {
+            touch.lastPos = touch.pos;
+            touch.delta = delta;
+            touch.pos += delta;
+            touch.totalDelta += delta;
+            touch.deltaTime += Time.deltaTime;
+            touch.dragged.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+            if (UIManager.Instance.IsItemDragging())
+                Input.Touch(touch.pos);
+            PlayerLoop.RunFrame();
+        }
+        for (int i = 0; i < 5; i++)
+            Move(lead / 5);
+        foreach (var world in over)
+            for (int i = 5; i > 0; i--)
+            {
+                var point = GameManager.Scene.MainCamera.WorldToScreenPoint(world);
+                Move((new Vector2(point.x, point.y) - touch.pos) / i);
+            }
+        touch.dragged.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+        touch.pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        UICamera.currentTouch = null;
+        Input.Release();
+        PlayerLoop.RunFrame();
+    }
 }

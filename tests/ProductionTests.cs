@@ -49,17 +49,29 @@ public class ProductionTests : IClassFixture<LoginServer>
         }
     }
 
+    /// <summary>The player walks round the south of the two sites (between the start and the farm, the factory and the
+    /// house) on the way to them.</summary>
+    static void PastTheSites() { Finger.WalkNear(new Vector3(66f, 0f, 38f), 3f); }
+
+    /// <summary>The point over an object where a finger's drag takes it.</summary>
+    static Vector3 Over(GameObject target) { return target.transform.position + Vector3.up * 0.5f; }
+
     /// <summary>A tap on an empty plot opens the seed picker; its seed dragged over two plots plants both.</summary>
     static void Plant(GameObject[] plots, int seed)
     {
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(plots[0]));
-        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Crop Seed Widget")));
+        PastTheSites();
+        Finger.TapOn(plots[0], () => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Crop Seed Widget"));
         var seeds = ManagerBase<WidgetManager>.Instance.GetWidget<CropSeedWidget>("Crop Seed Widget");
         Assert.True(Town.RunFrames(() => seeds.GetButton(seed) != null));
-        var drag = (FarmActionSeedCropDrag)seeds.GetButton(seed).GetComponent<StorageItemChooseButton>().action;
-        drag.DragStart();
-        DragOver(plots);
-        drag.DragRelease(null);
+        Finger.DragOut(seeds.GetButton(seed).gameObject, new Vector2(0f, -80f), plots.Select(Over).ToArray());
+    }
+
+    /// <summary>A tap on a grown plot offers the harvest; its button, dragged over the plots, harvests them.</summary>
+    static void Harvest(GameObject[] plots)
+    {
+        PastTheSites();
+        var menu = Finger.TapObject(plots[0]);
+        Finger.DragOut(menu.GetButton(ActionButtonID.FarmHarvest).gameObject, Vector2.zero, plots.Select(Over).ToArray());
     }
 
     [Fact]
@@ -76,17 +88,14 @@ public class ProductionTests : IClassFixture<LoginServer>
 
         // The crops grow for their cool time: not ready before it is up, grown when the player comes back after it.
         Assert.False(plots.Any(p => Farm(p).GetData().CanHavest()));
-        Assert.NotEqual(ActionState.Active, new FarmActionHarvestCrop().UpdateTarget(new InputTarget { target = plots[0], identity = plots[0].GetComponent<Identity>() }));
+        Finger.TapOn(plots[0], () => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Crop Info Widget"));
+        Assert.False(ManagerBase<WidgetManager>.Instance.IsWidgetActive("Target Action Widget"));
         ComeBackAfter(player, TimeSpan.FromMinutes(BlueprintStorage.Instance.Tables.Crop[1101].CoolTime));
         plots = Plot(player);
         Assert.True(plots.All(p => Farm(p).GetData().CanHavest()));
 
         // The grown crops, dragged over from the harvest action, go to the silo.
-        var harvest = new FarmActionHarvestCrop();
-        Assert.Equal(ActionState.Active, harvest.UpdateTarget(new InputTarget { target = plots[0], identity = plots[0].GetComponent<Identity>() }));
-        harvest.DragStart();
-        DragOver(plots);
-        harvest.DragRelease(null);
+        Harvest(plots);
         Assert.True(Town.RunFrames(() => plots.All(p => !Farm(p).GetData().HasCrop())));
         Assert.True(Town.RunFrames(() => Me.SeedStorage.FindItemByRefID(1101) == seeds - 2 + 2 * BlueprintStorage.Instance.Tables.Crop[1101].FruitQty));
     }
@@ -114,11 +123,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         ComeBackAfter(player, TimeSpan.FromMinutes(BlueprintStorage.Instance.Tables.Crop[1101].CoolTime));
         plots = Plot(player);
 
-        var harvest = new FarmActionHarvestCrop();
-        harvest.UpdateTarget(new InputTarget { target = plots[0], identity = plots[0].GetComponent<Identity>() });
-        harvest.DragStart();
-        DragOver(plots);
-        harvest.DragRelease(null);
+        Harvest(plots);
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Storage Full Widget")));
         Assert.True(plots.All(p => Farm(p).GetData().HasCrop()));
     }
@@ -133,8 +138,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         int crystals = Me.Money.Crystal;
 
         // A tap on a growing plot shows the crop's time left and the crystals that finish it now (up to 5 minutes: 2).
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(plots[0]));
-        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Crop Info Widget")));
+        Finger.TapOn(plots[0], () => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Crop Info Widget"));
         var info = ManagerBase<WidgetManager>.Instance.GetWidget<CropInfoWidget>("Crop Info Widget");
         Assert.True(Town.RunFrames(() => info.IsExpanded() && info.crystalCount.text == "2"));
         EventDelegate.Execute(info.transform.Find("Child/Button").GetComponent<UIButton>().onClick);
@@ -145,7 +149,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         // With too few crystals, the crystal shop opens and the crop grows on.
         player.Avatar.AvatarMoney.Crystal = 1;
         Assert.True(Town.RunFrames(() => !Farm(plots[1]).Locked && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(plots[1]));
+        Finger.Tap(Finger.At(Over(plots[1])));
         Assert.True(Town.RunFrames(() => info.IsExpanded() && info.crystalCount.text == "2"));
         EventDelegate.Execute(info.transform.Find("Child/Button").GetComponent<UIButton>().onClick);
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Diamond Shop Widget")));
@@ -162,8 +166,8 @@ public class ProductionTests : IClassFixture<LoginServer>
         int corn = Me.SeedStorage.FindItemByRefID(1102), wheat = Me.SeedStorage.FindItemByRefID(1101);
 
         // A tap on the factory opens its widget with the recipes of its type.
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(factory));
-        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Factory Widget")));
+        PastTheSites();
+        Finger.TapOn(factory, () => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Factory Widget"));
         var widget = ManagerBase<WidgetManager>.Instance.GetWidget<FactoryWidget>("Factory Widget");
         Assert.True(Town.RunFrames(() => widget.recipesView.childCount == 2));
 
@@ -270,8 +274,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         // A maker at work (its product collected, the next one making): its widget's setting, sent on close.
         var player = Enter(5117, "Picky", p => p.Town.SpecialtyMakerList[0].FinishAt = server.Now.AddHours(1));
         var maker = ManagerBase<SpecialtyMakerManager>.Instance.FindController(player.Town.SpecialtyMakerList[0].SpecialtyMakerNo);
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(maker.GetGameObject()));
-        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget")));
+        Finger.TapOn(maker.GetGameObject(), () => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget"));
         var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyWidget>("Specialty Widget");
         var check = widget.transform.Find("Child/Inner/Setting/Friend/Box/Check").gameObject;
         Assert.True(Town.RunFrames(() => widget.transform.Find("Child/Title/Label").GetComponent<UILabel>().text == maker.GetData().SpecialtyMakerRef.L10N().ExtName));
@@ -290,8 +293,7 @@ public class ProductionTests : IClassFixture<LoginServer>
     {
         var player = Enter(avatarId, nickname, p => { p.Town.SpecialtyMakerList[0].FinishAt = server.Now.AddHours(1); p.Avatar.AvatarMoney.Crystal = crystals; });
         var maker = ManagerBase<SpecialtyMakerManager>.Instance.FindController(player.Town.SpecialtyMakerList[0].SpecialtyMakerNo);
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(maker.GetGameObject()));
-        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget")));
+        Finger.TapOn(maker.GetGameObject(), () => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget"));
         JobTap.On(ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyWidget>("Specialty Widget"), "Child/Upgrade");
         Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Upgrade Widget")));
         var widget = upgrade = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyUpgradeWidget>("Specialty Upgrade Widget");
@@ -400,7 +402,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         foreach (var maker in makers)
         {
             Assert.True(Town.RunFrames(() => !maker.GetData().IsLocked() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
-            Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(maker.GetGameObject()));
+            Finger.TapOn(maker.GetGameObject(), () => maker.GetData().IsLocked() || !maker.GetData().HasProduct());
         }
         Assert.True(Town.RunFrames(() => products.All(p => Me.StuffStorage.FindItemByRefID(p) == 1) && makers.All(m => !m.GetData().HasProduct() && !m.GetData().IsLocked())));
 
@@ -408,8 +410,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         var first = makers[0];
         var next = BlueprintStorage.Instance.GetNextSpecialty(first.GetData().SpecialtyMakerRef.GroupID, first.GetData().SpecialtyMakerRef.Grade);
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(first.GetGameObject()));
-        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget")));
+        Finger.TapOn(first.GetGameObject(), () => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Specialty Widget"));
         var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SpecialtyWidget>("Specialty Widget");
         Assert.True(Town.RunFrames(() => widget.transform.Find("Child/Upgrade").gameObject.activeSelf));
         JobTap.On(widget, "Child/Upgrade");
@@ -438,8 +439,7 @@ public class ProductionTests : IClassFixture<LoginServer>
 
         // A tap on the laboratory opens the skills; their second tab is the ticket exchange.
         var lab = ManagerBase<BuildingManager>.Instance.FindLaboratoryController().GetGameObject();
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(lab));
-        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Skill Widget")));
+        Finger.TapOn(lab, () => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Skill Widget"));
         var widget = ManagerBase<WidgetManager>.Instance.GetWidget<SkillWidget>("Skill Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
         JobTap.On(widget, "Child/Tabs/" + (int)SkillWidget.SkillTab.Exchange);
@@ -478,9 +478,10 @@ public class ProductionTests : IClassFixture<LoginServer>
         {
             var row = facility.GetData().FacilityRef;
             Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && facility.GetGameObject() != null));
-            Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(facility.GetGameObject()));
-            Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Tooltip Outdoor Prop")));
-            var tip = ManagerBase<WidgetManager>.Instance.GetWidget<TooltipOutdoorProp>("Tooltip Outdoor Prop");
+            TooltipOutdoorProp tip = null;
+            Finger.TapOn(facility.GetGameObject(), () => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Tooltip Outdoor Prop")
+                && (tip = ManagerBase<WidgetManager>.Instance.GetWidget<TooltipOutdoorProp>("Tooltip Outdoor Prop")).GetComponent<TFollowObject>().target == facility.GetGameObject().transform
+                && tip.transform.Find("Child").gameObject.activeSelf);
             Assert.True(Town.RunFrames(() => tip.transform.Find("Child/Desc").GetComponent<UILabel>().text == row.L10N().ExtName));
             Assert.Equal(facility.GetGameObject().transform, tip.GetComponent<TFollowObject>().target);
             Assert.Equal(row.FieldPoint != 0, tip.transform.Find("Child/SubFrame").gameObject.activeSelf);

@@ -16,7 +16,29 @@ public class UIDragDropItem : MonoBehaviour
 	protected bool mDragging = false;
 	protected UIRoot mRoot;
 
+	protected UICamera.MouseOrTouch mTouch;
+
 	protected virtual void Start() { mTrans = transform; }
+
+	/// <summary>The touch that pressed this item: only its drag drags it.</summary>
+	protected virtual void OnPress(bool isPressed)
+	{
+		if (!interactable) return;
+		if (isPressed) mTouch = UICamera.currentTouch;
+		else if (mTouch == UICamera.currentTouch) mTouch = null;
+	}
+
+	/// <summary>A drag of the touch that pressed it starts dragging it, while it is enabled and the move goes the way its
+	/// restriction allows (a press-and-hold item starts only once held).</summary>
+	protected virtual void OnDragStart()
+	{
+		if (!interactable || !enabled || mTouch == null || mTouch != UICamera.currentTouch) return;
+		Vector2 delta = mTouch.totalDelta;
+		if (restriction == Restriction.Horizontal && Mathf.Abs(delta.x) < Mathf.Abs(delta.y)) return;
+		if (restriction == Restriction.Vertical && Mathf.Abs(delta.x) > Mathf.Abs(delta.y)) return;
+		if (restriction == Restriction.PressAndHold) return;
+		StartDragging();
+	}
 	protected virtual void Update() { }
 
 	/// <summary>
