@@ -175,7 +175,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         foreach (var slot in widget.recipesView.GetComponentsInChildren<FactoryRecipeSlot>().ToList())
         {
             Assert.True(Town.RunFrames(() => !data.IsLocked()));
-            widget.OnMakeStart(slot);
+            Finger.DragOut(slot.gameObject, new Vector2(0f, -300f));
         }
         Assert.True(Town.RunFrames(() => !data.IsLocked() && ManagerBase<DataManager>.Instance.GetFactoryProduct(factoryNo).Products.Count == 2));
         Assert.Equal(corn - 2, Me.SeedStorage.FindItemByRefID(1102));
