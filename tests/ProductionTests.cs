@@ -233,13 +233,10 @@ public class ProductionTests : IClassFixture<LoginServer>
         var fruits = trees.Select(t => t.GetData().TreeRef.FruitID).ToArray();
         var before = fruits.Select(f => Me.SeedStorage.FindItemByRefID(f)).ToArray();
 
-        // The harvest action of a tree, dragged over both.
-        var harvest = new TreeActionHarvest();
-        var first = trees[0].GetGameObject();
-        Assert.Equal(ActionState.Active, harvest.UpdateTarget(new InputTarget { target = first, identity = first.GetComponent<Identity>() }));
-        harvest.DragStart();
-        DragOver(trees.Select(t => t.GetGameObject()).ToArray());
-        harvest.DragRelease(null);
+        // A tap on a tree offers its harvest; the harvest button, dragged over both trees, picks their fruit.
+        PastTheSites();
+        var menu = Finger.TapObject(trees[0].GetGameObject());
+        Finger.DragOut(menu.GetButton(ActionButtonID.TreeHarvest).gameObject, Vector2.zero, trees.Select(t => Over(t.GetGameObject())).ToArray());
         Assert.True(Town.RunFrames(() => trees.All(t => t.GetData().RemainCount == t.GetData().TreeRef.QuantityMax - 1 && !t.Locked)));
         Assert.True(Town.RunFrames(() => Enumerable.Range(0, 2).All(i => Me.SeedStorage.FindItemByRefID(fruits[i]) == before[i] + trees[i].GetData().TreeRef.Quantity)));
     }
