@@ -36,19 +36,6 @@ public class ProductionTests : IClassFixture<LoginServer>
         return plots;
     }
 
-    /// <summary>A drag over the plots, as UIManager.ItemDragMove takes each plot its ray hits.</summary>
-    static void DragOver(params GameObject[] plots)
-    {
-        foreach (var plot in plots)
-        {
-            if (!ManagerBase<UIManager>.Instance.IsMultiTargetSelectionMode())
-                return;
-            var state = (WorkStateBase)ManagerBase<UIManager>.Instance.GetUIStateBase();
-            if (state.CanMultiTargetCandidate(plot) && state.MultiTargetEnoughStuff(plot) && state.MultiTargetEnoughStorage(plot))
-                state.TryToUpdateMultiTargetSelection(plot);
-        }
-    }
-
     /// <summary>The player walks round the south of the two sites (between the start and the farm, the factory and the
     /// house) on the way to them.</summary>
     static void PastTheSites() { Finger.WalkNear(new Vector3(66f, 0f, 38f), 3f); }
@@ -202,23 +189,16 @@ public class ProductionTests : IClassFixture<LoginServer>
         var product = BlueprintStorage.Instance.Tables.Livestock[ranch.LivestockList[0].LivestockRef].Product;
         int before = Me.StuffStorage.FindItemByRefID(product.ItemRef);
 
-        // The gather action of the ranch, dragged over both animals.
-        var gather = new RanchActionGather();
-        Assert.Equal(ActionState.Active, gather.UpdateTarget(new InputTarget { target = ranchObject, identity = ranchObject.GetComponent<Identity>() }));
-        gather.DragStart();
-        DragOver(animals.Select(a => a.GetGameObject()).ToArray());
-        gather.DragRelease(null);
+        // A tap on the ranch offers the gather; its button, dragged over both animals, takes their products.
+        PastTheSites();
+        Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchGather).gameObject, Vector2.zero, animals.Select(a => Over(a.GetGameObject())).ToArray());
         Assert.True(Town.RunFrames(() => animals.All(a => a.GetData().IsHungry() && !a.Locked)));
         Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(product.ItemRef) == before + 2 * product.Count));
 
         // Hungry now: the feed action, dragged over both, feeds them from the barn's feed.
-        var feed = new RanchActionFeed();
         int feedRef = animals[0].GetData().LivestockRef.Feed;
         int feedBefore = Me.StuffStorage.FindItemByRefID(feedRef);
-        Assert.Equal(ActionState.Active, feed.UpdateTarget(new InputTarget { target = ranchObject, identity = ranchObject.GetComponent<Identity>() }));
-        feed.DragStart();
-        DragOver(animals.Select(a => a.GetGameObject()).ToArray());
-        feed.DragRelease(null);
+        Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchFeed).gameObject, Vector2.zero, animals.Select(a => Over(a.GetGameObject())).ToArray());
         // Fed, they make their products (in their time, not at once).
         Assert.True(Town.RunFrames(() => animals.All(a => !a.GetData().IsHungry() && !a.GetData().HasProduct() && !a.Locked)));
         Assert.Equal(feedBefore - 2, Me.StuffStorage.FindItemByRefID(feedRef));
