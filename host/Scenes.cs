@@ -464,8 +464,35 @@ public static class Scenes
                 value.GetType().GetField("max").SetValue(value, max);
             }
         }
+        // The player camera sets these by where the player is (PlayerCamera.Update): outdoors the view it starts with (on
+        // arriving, once the train's close view is over, at the town's middle; on coming out, what it looked at kept);
+        // indoors it frames the player at once, in the room.
+        foreach (var state in new[] { "OutdoorInit", "Outdoor", "IndoorInit", "Indoor" })
+        {
+            var preset = presets.Cast<object>().First(p => (string)settingType.GetField("state").GetValue(p) == state);
+            foreach (var (option, min, max) in new[] { ("fovRange", 30f, 60f), ("distanceRange", 10f, 10f), ("heightRange", 10f, 10f), ("speed", 100f, 0f) })
+            {
+                var value = settingType.GetField(option).GetValue(preset);
+                value.GetType().GetField("enable").SetValue(value, true);
+                if (value.GetType().GetField("value") != null)
+                    value.GetType().GetField("value").SetValue(value, min);
+                else
+                {
+                    value.GetType().GetField("min").SetValue(value, min);
+                    value.GetType().GetField("max").SetValue(value, max);
+                }
+            }
+            settingType.GetField("lookAtPlayer").SetValue(preset, state.StartsWith("Indoor"));
+            settingType.GetField("flush").SetValue(preset, state != "Outdoor");
+            if (state == "OutdoorInit")
+            {
+                var middle = settingType.GetField("lookAtPos").GetValue(preset);
+                middle.GetType().GetField("enable").SetValue(middle, true);
+            }
+        }
         Set(camera, "CameraController", new Dictionary<string, object>
         {
+            { "playerCameraEnabled", true },
             { "targetCamera", camera.GetComponent<Camera>() },
             { "cameraTransform", camera.transform },
             { "audioListenerTransform", Node(camera, "Audio Listener").transform }, // it follows the look-at point, the camera stays back

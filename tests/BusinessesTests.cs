@@ -251,10 +251,8 @@ public class BusinessesTests : IClassFixture<LoginServer>
     /// <summary>The tap on the hair designer in the beauty shop: the Beauty Shop Widget opens.</summary>
     static BeautyShopWidget Makeover(NPC designer)
     {
-        Assert.Equal(ActionState.RunAsDefault, Offered(new NpcActionMakeover(), designer.gameObject));
-        JobTap.Object(designer.gameObject);
-        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.BeautyShop
-            && Widget<BeautyShopWidget>("Beauty Shop Widget") is BeautyShopWidget w && w.IsExpanded()));
+        Finger.TapOn(designer.gameObject, () => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.BeautyShop
+            && Widget<BeautyShopWidget>("Beauty Shop Widget") is BeautyShopWidget w && w.IsExpanded());
         return Widget<BeautyShopWidget>("Beauty Shop Widget");
     }
 
@@ -288,6 +286,8 @@ public class BusinessesTests : IClassFixture<LoginServer>
         NPC designer = null;
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().InteriorID.idType == IdentifierType.BeautyShopInterior
             && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && (designer = ManagerBase<NPCManager>.Instance.GetNPC(1371)) != null && designer.gameObject.activeInHierarchy));
+        // The camera takes up the room a frame after the scene change ends (the player camera: PlayerCamera.Update).
+        Town.RunFrames(5);
 
         // A new hair, for its crystals: the player sits in the makeover chair (the hair's preview then plays the change of
         // parts, after which the player no longer waits seated: the chair stays taken until the shop is entered anew).
@@ -335,6 +335,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Finger.TapAction(Finger.TapObject(ManagerBase<BuildingManager>.Instance.FindController(new InstanceID(IdentifierType.Shop, shopNo)).GetGameObject()), ActionButtonID.BuildingEnter);
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().InteriorID.idType == IdentifierType.ShopInterior
             && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && Displays().Length == stands));
+        Town.RunFrames(5);
     }
 
     /// <summary>The display stands of the shop interior the player is in.</summary>
@@ -348,10 +349,8 @@ public class BusinessesTests : IClassFixture<LoginServer>
     static DisplayFurnitureWidget TapDisplay(int slotNo)
     {
         var stand = Displays().First(d => d.slotNo == slotNo).gameObject;
-        Assert.Equal(ActionState.RunAsDefault, Offered(new DisplayActionSelect(), stand));
-        JobTap.Object(stand);
-        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.DisplayFurnitre
-            && Widget<DisplayFurnitureWidget>("DisplayFurniture Widget") is DisplayFurnitureWidget w && w.IsExpanded()));
+        Finger.TapOn(stand, () => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.DisplayFurnitre
+            && Widget<DisplayFurnitureWidget>("DisplayFurniture Widget") is DisplayFurnitureWidget w && w.IsExpanded());
         return Widget<DisplayFurnitureWidget>("DisplayFurniture Widget");
     }
 
@@ -425,10 +424,8 @@ public class BusinessesTests : IClassFixture<LoginServer>
         {
             // The tap on a mannequin: the player walks up to it, and the TryOn Widget dresses the avatar in its piece.
             var stand = Displays().First(d => d.slotNo == slotNo);
-            Assert.Equal(ActionState.RunAsDefault, Offered(new DisplayActionSelect(), stand.gameObject));
-            JobTap.Object(stand.gameObject);
-            Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.TryOn
-                && Widget<TryOnWidget>("TryOn Widget") is TryOnWidget w && w.IsExpanded()));
+            Finger.TapOn(stand.gameObject, () => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.TryOn
+                && Widget<TryOnWidget>("TryOn Widget") is TryOnWidget w && w.IsExpanded());
             var widget = Widget<TryOnWidget>("TryOn Widget");
             Assert.Equal(BlueprintStorage.Instance.Tables.Equipment[stand.refId].L10N().ExtName, widget.itemName.text);
             Assert.Equal(stand.refId, me.Appearence.Outfit[QuavaRix.Blueprint.Socket.BodyAcc].ID);
@@ -442,8 +439,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
 
         // The third is for men only: the player (a woman) is told so, and nothing is put on.
         var cape = Displays().First(d => d.slotNo == 3);
-        JobTap.Object(cape.gameObject);
-        Assert.True(Town.RunFrames(() => Resources.FindObjectsOfTypeAll<FloatingMessage>().Any(m => m.GetComponentInChildren<UILabel>().text == "This is for men only")));
+        Finger.TapOn(cape.gameObject, () => Resources.FindObjectsOfTypeAll<FloatingMessage>().Any(m => m.GetComponentInChildren<UILabel>().text == "This is for men only"));
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("TryOn Widget")));
         Assert.Null(me.Appearence.Outfit[QuavaRix.Blueprint.Socket.BodyAcc]);
     }

@@ -32,7 +32,7 @@ public class PlacesTests : IClassFixture<LoginServer>
     /// <summary>A tap on the house's Enter: the player walks to the door, and the interior is loaded with its grid.</summary>
     static void EnterHouse()
     {
-        UIManager.Instance.ActionCtrl.RunAction(new HouseActionEnter(), BuildingManager.Instance.FindHouseController().GetGameObject());
+        Finger.TapAction(Finger.TapObject(BuildingManager.Instance.FindHouseController().GetGameObject()), ActionButtonID.BuildingEnter);
         Assert.True(Town.RunFrames(() => !DataManager.Instance.IsOutdoor() && WidgetManager.Instance.sceneFXState != SceneFXState.Play
             && UIManager.Instance.GetCurrentState() == UIState.Normal && ManagerBase<GridSystem>.Instance.GetDimension(false).width > 0));
         // The visit ends a few frames on, telling the scene changed (the UI goes back to its basic state then).
@@ -65,7 +65,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.Equal(2, data.GetMyAvatar().GetUnusedArtifactItemCount(30001));
 
         // The HUD's field-deco menu lists the two props in storage.
-        WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ToggleMenu(HudMenuType.FieldDeco);
+        JobTap.On(WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget"), "LB/H/FieldDeco");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("PropSelect Widget")));
         var menu = WidgetManager.Instance.GetWidget<PropSelectWidget>("PropSelect Widget");
         Town.RunFrames(3);
@@ -173,7 +173,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(grid.isEdgeGird(0, 3));
 
         // The HUD's home-deco menu turns to furniture placing.
-        WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ToggleMenu(HudMenuType.HomeDeco);
+        JobTap.On(WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget"), "LB/H/HomeDeco");
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
     }
 
@@ -183,7 +183,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         var player = Enter(5602, "Furnisher");
         EnterHouse();
         var storage = DataManager.Instance.GetMyAvatar().FurnitureStorage;
-        WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").ToggleMenu(HudMenuType.HomeDeco);
+        JobTap.On(WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget"), "LB/H/HomeDeco");
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
 
         // A chair dragged up from its slot stands under the finger, in the room's middle; OK places it from storage.
@@ -259,14 +259,6 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => materials.Select((m, i) => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef) == held[i] - m.Count).All(taken => taken)));
     }
 
-    /// <summary>A tap on a town object whose tap runs its default action (a site, a dock built): the player walks up to it first.</summary>
-    static void TapOn(GameObject target)
-    {
-        Finger.WalkNear(target.transform.position);
-        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
-        Finger.Tap(Finger.At(target.transform.position + Vector3.up * 0.5f));
-    }
-
     [Fact]
     public void SiteOpensOnceTheTownHasItsFieldPoints()
     {
@@ -278,12 +270,12 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.NotNull(second);
 
         // The second site asks for 30 field points, the town has none: its lock widget shows the points.
-        TapOn(second.GetGameObject());
+        Finger.TapOn(second.GetGameObject());
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Field Point Lock Widget")));
         Assert.False(WidgetManager.Instance.IsWidgetActive("Site Widget"));
 
         // The first one opens: its widget's Expand sends the opening, and the site is open.
-        TapOn(first.GetGameObject());
+        Finger.TapOn(first.GetGameObject());
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
         var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
@@ -298,7 +290,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         var site = SiteManager.Instance.FindController(new InstanceID(IdentifierType.Site, 102));
 
         // Its 30 field points reached, the second site opens its widget: two nails held of two, one plank of three.
-        TapOn(site.GetGameObject());
+        Finger.TapOn(site.GetGameObject());
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
         var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
@@ -346,7 +338,7 @@ public class PlacesTests : IClassFixture<LoginServer>
 
         // Under construction until a tap once its time is up: the dock stands.
         Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingState == BuildingStateType.BUILDPREPARE));
-        TapOn(BuildingManager.Instance.FindController(id).GetGameObject());
+        Finger.TapOn(BuildingManager.Instance.FindController(id).GetGameObject());
         Assert.True(Town.RunFrames(() => player.Town.SlotBuildingList[0].State == SlotBuildingState.Normal
             && ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingState != BuildingStateType.BUILDPREPARE));
     }

@@ -185,12 +185,14 @@ public class WalkTests : IClassFixture<LoginServer>
         var house = DataManager.Instance.GetHouse();
         Assert.NotNull(house);
 
-        // The house door's Enter: the screen fades, the house's interior is loaded, the player is indoors.
-        SceneHelper.VisitHouse();
+        // A tap on the house offers Enter: the screen fades, the house's interior is loaded, the player is indoors.
+        Finger.TapAction(Finger.TapObject(BuildingManager.Instance.FindHouseController().GetGameObject()), ActionButtonID.BuildingEnter);
         Warp warp = null;
         Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.False(DataManager.Instance.IsOutdoor());
         Assert.Equal(house.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
+        // The camera takes up the room a frame after the scene change ends (the player camera: PlayerCamera.Update).
+        Town.RunFrames(5);
 
         // Indoors the player walks over the house's floor grid.
         var player = AvatarManager.Instance.GetPlayerCharacter();
@@ -254,6 +256,7 @@ public class WalkTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.Equal(aquarium.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
         Assert.Equal(IdentifierType.AquariumInterior, DataManager.Instance.GetWorldScene().InteriorID.idType);
+        Town.RunFrames(5);
 
         // The player walks to the floor's south edge beside the door, then along it: stepping onto the exit warp, out to the town.
         var player = AvatarManager.Instance.GetPlayerCharacter();
@@ -272,7 +275,7 @@ public class WalkTests : IClassFixture<LoginServer>
     {
         Enter(5501, "Mina");
         AddFriend(5501, 5502);
-        SceneHelper.VisitHouse();
+        Finger.TapAction(Finger.TapObject(BuildingManager.Instance.FindHouseController().GetGameObject()), ActionButtonID.BuildingEnter);
         Warp warp = null;
         Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
         // A moment in (the warp takes no one in their first second), the exit warp's tap walks the player out.
