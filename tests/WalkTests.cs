@@ -210,8 +210,8 @@ public class WalkTests : IClassFixture<LoginServer>
         Enter(5301, "Mina");
         AddFriend(5301, 5302);
 
-        // A friend's town (the friend list's visit, as LeaveTheHouseThenVisitAFriendsTown taps it): DS booking and town login of that town.
-        SceneHelper.LeaveTown(5302);
+        // A friend's town from the friend list: DS booking and town login of that town.
+        VisitFriend(5302);
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5302 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.False(DataManager.Instance.IsInMyTown());
 
