@@ -189,11 +189,14 @@ public static class Finger
         }
         for (int i = 0; i < 5; i++)
             Move(lead / 5);
+        // The game reads the drag where the dragged item is (a storage item's button, offset as it starts its drag, is not
+        // under the finger): the item is steered over each point, the finger moving by the same amounts.
         foreach (var world in over)
-            for (int i = 5; i > 0; i--)
+            for (int i = 0; i < 10; i++)
             {
                 var point = GameManager.Scene.MainCamera.WorldToScreenPoint(world);
-                Move((new Vector2(point.x, point.y) - touch.pos) / i);
+                Vector2 at = UIManager.Instance.IsItemDragging() ? (Vector2)ui.WorldToScreenPoint(touch.dragged.transform.position) : touch.pos;
+                Move((new Vector2(point.x, point.y) - at) / Mathf.Max(1, 5 - i));
             }
         touch.dragged.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
         touch.pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
