@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using QuavaRix;
@@ -76,14 +77,12 @@ public class AnimalsTests : IClassFixture<LoginServer>
         Assert.Equal(2, server.PlayerOf(19102).Town.AnimalList.Count);
     }
 
-    /// <summary>A tap on the feed of a tank of the aquarium's current grade, as it reaches the feeding action.</summary>
-    static GameObject Feed(QuavaRix.Blueprint.FishHabitat habitat)
+    /// <summary>The finger's tap on the feed of a tank of the aquarium's current grade, whose default action feeds.</summary>
+    static GameObject Feed(QuavaRix.Blueprint.FishHabitat habitat, Func<bool> fed)
     {
         var aquarium = UnityEngine.Object.FindObjectOfType<IndoorAquarium>();
         var feed = (habitat == QuavaRix.Blueprint.FishHabitat.Sea ? aquarium.GetCurrentSeaFeed() : aquarium.GetCurrentRiverFeed()).gameObject;
-        var action = new AquariumTankActionFeed();
-        Assert.Equal(ActionState.RunAsDefault, action.UpdateTarget(new InputTarget { target = feed, identity = feed.GetComponent<Identity>() }));
-        action.Run();
+        Finger.TapOn(feed, fed);
         return feed;
     }
 
@@ -94,11 +93,14 @@ public class AnimalsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == townId && GameManager.IsTownConfigured() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
         var data = ManagerBase<DataManager>.Instance.GetBuilding<AquariumData>();
         var building = ManagerBase<BuildingManager>.Instance.FindController(data.BuildingId).GetGameObject();
-        var enter = new AquariumActionEnter();
-        Assert.Equal(ActionState.Active, enter.UpdateTarget(new InputTarget { target = building, identity = building.GetComponent<Identity>() }));
-        enter.Run();
+        // Up to its south-west side first: straight at it from where a visitor comes in, the walk stops just over ten units
+        // off (its last short step's point is on the building).
+        Finger.WalkNear(building.transform.position + new UnityEngine.Vector3(-4f, 0f, -7f), 2f);
+        Finger.TapAction(Finger.TapObject(building), ActionButtonID.BuildingEnter);
         Assert.True(Town.RunFrames(() => UnityEngine.Object.FindObjectOfType<IndoorAquarium>() != null && ManagerBase<WidgetManager>.Instance.sceneFXState != SceneFXState.Play
             && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        // The visit ends a few frames on (the indoor camera then follows the player).
+        Town.RunFrames(5);
         return data;
     }
 
@@ -131,7 +133,7 @@ public class AnimalsTests : IClassFixture<LoginServer>
         {
             int feeds = me.AquariumFeed.AquariumFishFeedCount;
             int hearts = me.Money.Heart;
-            var feed = Feed(habitat);
+            var feed = Feed(habitat, () => me.AquariumFeed.AquariumFishFeedCount == feeds - 1);
             Assert.True(Town.RunFrames(() => me.AquariumFeed.AquariumFishFeedCount == feeds - 1 && me.Money.Heart == hearts + 2 && !feed.activeSelf));
             Assert.Equal(19201, (habitat == sea ? data.InteriorData.SeaFishTank : data.InteriorData.RiverFishTank).HelperId);
             Assert.Equal(19201, friend.Town.Aquarium.FishTankList.Single(t => (int)t.Habitat == (int)habitat).HelperId);
@@ -139,8 +141,8 @@ public class AnimalsTests : IClassFixture<LoginServer>
 
         // No feed left: at another friend's aquarium the tap alerts and feeds nothing.
         VisitAquarium(19203);
-        Feed(sea);
-        Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "No fish feed left");
+        Func<bool> alerted = () => Resources.FindObjectsOfTypeAll<FloatingMessage>().Any(m => m.GetComponentInChildren<UILabel>().text == "No fish feed left");
+        Feed(sea, alerted);
         Town.RunFrames(10);
         Assert.Equal(0, me.AquariumFeed.AquariumFishFeedCount);
         Assert.DoesNotContain(other.Town.Aquarium.FishTankList ?? new List<FishTank>(), t => t.HelperId != 0);
