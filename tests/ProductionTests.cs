@@ -198,7 +198,12 @@ public class ProductionTests : IClassFixture<LoginServer>
         // Hungry now: the feed action, dragged over both, feeds them from the barn's feed.
         int feedRef = animals[0].GetData().LivestockRef.Feed;
         int feedBefore = Me.StuffStorage.FindItemByRefID(feedRef);
-        Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchFeed).gameObject, Vector2.zero, animals.Select(a => Over(a.GetGameObject())).ToArray());
+        // A cow that walked from under the finger is dragged over again.
+        for (int i = 0; i < 3 && animals.Any(a => a.GetData().IsHungry()); i++)
+        {
+            Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchFeed).gameObject, Vector2.zero, animals.Where(a => a.GetData().IsHungry()).Select(a => Over(a.GetGameObject())).ToArray());
+            Town.RunFrames(() => animals.All(a => !a.Locked) && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal);
+        }
         // Fed, they make their products (in their time, not at once).
         Assert.True(Town.RunFrames(() => animals.All(a => !a.GetData().IsHungry() && !a.GetData().HasProduct() && !a.Locked)));
         Assert.Equal(feedBefore - 2, Me.StuffStorage.FindItemByRefID(feedRef));
