@@ -249,7 +249,9 @@ public class WalkTests : IClassFixture<LoginServer>
 
         // The aquarium's Enter button: the player walks to its door and goes in; the screen fades, its interior is loaded.
         var building = BuildingManager.Instance.FindController(aquarium.BuildingId).GetGameObject();
-        Finger.TapAction(Finger.TapObject(building), ActionButtonID.BuildingEnter);
+        var enter = new AquariumActionEnter();
+        Assert.Equal(ActionState.Active, enter.UpdateTarget(new InputTarget { target = building, identity = building.GetComponent<Identity>() }));
+        enter.Run();
         Warp warp = null;
         Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.Equal(aquarium.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
