@@ -462,10 +462,10 @@ public static class Scenes
         zoom.GetType().GetField("value").SetValue(zoom, 1.5f);
         // The focus on a target (an NPC the player walks to) frames it from above and behind, moving there at a speed:
         // the camera then comes to rest, which the walk waits for (UIStateFocusTargetAndMoveTo.cs:70).
-        var focus = presets.Cast<object>().First(p => (string)settingType.GetField("state").GetValue(p) == "TargetFocus");
-        foreach (var (option, min, max) in new[] { ("fovRange", 30f, 60f), ("distanceRange", 10f, 20f), ("heightRange", 8f, 16f), ("speed", 10f, 0f), ("zoomRate", 1f, 0f) })
+        // A preset's option is turned on with its value (a single one) or its range.
+        void Enable(object preset, string option, float min, float max)
         {
-            var value = settingType.GetField(option).GetValue(focus);
+            var value = settingType.GetField(option).GetValue(preset);
             value.GetType().GetField("enable").SetValue(value, true);
             if (value.GetType().GetField("value") != null)
                 value.GetType().GetField("value").SetValue(value, min);
@@ -475,6 +475,9 @@ public static class Scenes
                 value.GetType().GetField("max").SetValue(value, max);
             }
         }
+        var focus = presets.Cast<object>().First(p => (string)settingType.GetField("state").GetValue(p) == "TargetFocus");
+        foreach (var (option, min, max) in new[] { ("fovRange", 30f, 60f), ("distanceRange", 10f, 20f), ("heightRange", 8f, 16f), ("speed", 10f, 0f), ("zoomRate", 1f, 0f) })
+            Enable(focus, option, min, max);
         // The player camera sets these by where the player is (PlayerCamera.Update): outdoors the view it starts with (on
         // arriving, once the train's close view is over, at the town's middle; on coming out, what it looked at kept);
         // indoors it frames the player at once, in the room.
@@ -482,17 +485,7 @@ public static class Scenes
         {
             var preset = presets.Cast<object>().First(p => (string)settingType.GetField("state").GetValue(p) == state);
             foreach (var (option, min, max) in new[] { ("fovRange", 30f, 60f), ("distanceRange", 10f, 10f), ("heightRange", 10f, 10f), ("speed", 100f, 0f) })
-            {
-                var value = settingType.GetField(option).GetValue(preset);
-                value.GetType().GetField("enable").SetValue(value, true);
-                if (value.GetType().GetField("value") != null)
-                    value.GetType().GetField("value").SetValue(value, min);
-                else
-                {
-                    value.GetType().GetField("min").SetValue(value, min);
-                    value.GetType().GetField("max").SetValue(value, max);
-                }
-            }
+                Enable(preset, option, min, max);
             settingType.GetField("lookAtPlayer").SetValue(preset, state.StartsWith("Indoor"));
             settingType.GetField("flush").SetValue(preset, state != "Outdoor");
             if (state == "OutdoorInit")
