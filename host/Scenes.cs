@@ -319,6 +319,9 @@ public static class Scenes
         ((GameObject)decoFields["postBox"]).transform.position = new Vector3(10f, 0f, -6f);
         TapCollider((GameObject)decoFields["postBox"], new Vector3(1f, 2f, 1f));
         decoFields["talkTree"] = Node(deco, "TalkTree", "TraitTouchable", "CueBirdNest", "Talktree");
+        // The talk tree, whose tap opens its menu (achievements, collections, talk), with a collider that a tap hits.
+        ((GameObject)decoFields["talkTree"]).transform.position = new Vector3(-6f, 0f, 6f);
+        TapCollider((GameObject)decoFields["talkTree"], new Vector3(3f, 4f, 3f));
         // Where the bird of a bird-nest cue lands.
         Node((GameObject)decoFields["talkTree"], "NestSocket");
         // The tree's model, that plays as the bird of a waiting reward (an achievement's, a quest's) comes and goes.

@@ -454,7 +454,7 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void ClothCollectionsListTheirPiecesAndPreviewTheirSets()
     {
         Town.Enter(server, 5112, "Collector");
-        new TalktreeClothCategorySelect().Run();
+        Finger.TapAction(Finger.TapObject(GameManager.Scene.GroundDeco.GetComponent<GroundDeco>().talkTree), ActionButtonID.ClothCategory);
         var collections = Opened<EquipmentCategoryWidget>("Equipment Category Widget");
         var slots = collections.transform.Find("DRT/Slots/Grid").GetComponent<UIReuseGrid>().ViewCells.Cast<EquipmentCategorySlot>().ToList();
         Assert.Equal(new[] { "First Outfit", "Gentleman's Outfit" }, slots.Select(s => s.transform.Find("Title/Label").GetComponent<UILabel>().text));
@@ -608,7 +608,7 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void ClothCollectionOfPiecesAllHadPaysItsCrystalsOnceAndOneNotHadOffersNone()
     {
         Town.Enter(server, 5120, "Complete");
-        new TalktreeClothCategorySelect().Run();
+        Finger.TapAction(Finger.TapObject(GameManager.Scene.GroundDeco.GetComponent<GroundDeco>().talkTree), ActionButtonID.ClothCategory);
         var collections = Opened<EquipmentCategoryWidget>("Equipment Category Widget");
         var slots = collections.transform.Find("DRT/Slots/Grid").GetComponent<UIReuseGrid>().ViewCells.Cast<EquipmentCategorySlot>().ToList();
 
