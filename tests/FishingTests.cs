@@ -248,17 +248,10 @@ public class FishingTests : IClassFixture<LoginServer>
         }));
         int clams = me.StuffStorage.FindItemByRefID(20401);
 
-        // The gather action, dragged over both shellfish, picks them: they leave the beach and their clams go to the barn.
-        var gather = new ShellfishGather();
-        Assert.Equal(ActionState.Active, gather.UpdateTarget(new InputTarget { target = shells[0], identity = shells[0].GetComponent<Identity>() }));
-        gather.DragStart();
-        foreach (var shell in shells)
-        {
-            var state = (WorkStateBase)ManagerBase<UIManager>.Instance.GetUIStateBase();
-            if (state.CanMultiTargetCandidate(shell) && state.MultiTargetEnoughStuff(shell) && state.MultiTargetEnoughStorage(shell))
-                state.TryToUpdateMultiTargetSelection(shell);
-        }
-        gather.DragRelease(null);
+        // A tap on a shellfish offers the gather; its button, dragged over both shellfish, picks them: they leave the beach
+        // and their clams go to the barn.
+        var menu = Finger.TapObject(shells[0]);
+        Finger.DragOut(menu.GetButton(ActionButtonID.WildShellfishGather).gameObject, UnityEngine.Vector2.zero, shells.Select(s => s.transform.position + Vector3.up * 0.5f).ToArray());
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.Shellfishes.Count == 0 && me.StuffStorage.FindItemByRefID(20401) == clams + 2));
         Assert.Empty(server.PlayerOf(19006).Town.ShellfishList);
     }

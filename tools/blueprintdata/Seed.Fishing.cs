@@ -49,6 +49,8 @@ static partial class Program
         t.Stuff.Records[20401] = new Stuff { ID = 20401, Name = "Shellfish_Clam", Type = StuffType.Barn, LevLimit = 1, Price = 15 };
         t.L10N.Stuff.Records[20401] = new QuavaRix.Blueprint.L10N.Stuff { ID = 20401, ExtName = "Clam" };
         t.Shellfish.Records[1000] = new Shellfish { ID = 1000, Name = "Shellfish_Clam", Reward = 20401, BundleNumber = -1 };
+        // Its name, the title of the menu that a tap on it opens (TargetActionInfoView).
+        t.L10N.Shellfish.Records[1000] = new QuavaRix.Blueprint.L10N.Shellfish { ID = 1000, ExtName = "Clam" };
         // The hoe that digs a shellfish up (CharacterStatePickShellfish).
         t.Equipment.Records[21001] = new Equipment { ID = 21001, Name = "tool_clamhoe", Socket = Socket.RightHand, Gender = Gender.Both, Grade = EquipmentGrade.C, AnimSet = "clamhoe", LevLimit = 1, BundleNumber = -1 };
         foreach (var slot in new[] { 201, 202 })
