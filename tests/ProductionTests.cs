@@ -170,10 +170,9 @@ public class ProductionTests : IClassFixture<LoginServer>
 
         // Made at once: the touch passing over the made products collects them, sent on release.
         Assert.True(Town.RunFrames(() => widget.completeGrid.GetComponentsInChildren<FactoryCompleteSlot>().Length == 2));
-        var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
-        foreach (var slot in widget.completeGrid.GetComponentsInChildren<FactoryCompleteSlot>().ToList())
-            typeof(FactoryWidget).GetMethod("CollectProduct", flags).Invoke(widget, new object[] { slot.transform.Find("Icon").gameObject });
-        typeof(FactoryWidget).GetMethod("SendCollectedProducts", flags).Invoke(widget, null);
+        var ui = ManagerBase<WidgetManager>.Instance.GetCamera();
+        var icons = widget.completeGrid.GetComponentsInChildren<FactoryCompleteSlot>().Select(s => ui.WorldToScreenPoint(s.transform.Find("Icon").position)).ToList();
+        Finger.Drag(new Vector3(icons[0].x, icons[0].y), new Vector3(icons[1].x, icons[1].y));
         Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(2101) == 1 && Me.StuffStorage.FindItemByRefID(2102) == 1));
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetFactoryProduct(factoryNo).Products.Count == 0));
     }

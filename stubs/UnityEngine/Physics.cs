@@ -3,7 +3,8 @@
 // solid one); SphereCast and a collider's own Raycast hit any collider (a sphere or capsule by the box around it, a
 // sphere cast by that box grown by its radius); each frame's physics step sends OnTriggerEnter/OnTriggerExit to the
 // scripts of a trigger and of a collider that comes into or out of its box (one of them on a rigidbody, as the
-// engine asks); no other cast or collider hits anything.
+// engine asks); Physics2D.OverlapPoint finds the active 2D colliders (a box or a circle in its object's plane) that hold
+// a point; no other cast or collider hits anything.
 namespace UnityEngine
 {
     public static class Physics
@@ -162,7 +163,18 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = -5;
         public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => default;
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers) => null;
+        // The enabled 2D collider of an active object on a layer of the mask whose shape holds the point; of several, the one
+        // with the lowest z, as the engine answers.
+        public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers)
+        {
+            Collider2D found = null;
+            foreach (Collider2D collider in Object.EnumerateObjects(typeof(Collider2D), false))
+            {
+                if (!collider.enabled || (layerMask & (1 << collider.gameObject.layer)) == 0 || !collider.Holds(point)) continue;
+                if (found == null || collider.transform.position.z < found.transform.position.z) found = collider;
+            }
+            return found;
+        }
     }
 
     public class Collider : Component
@@ -233,6 +245,23 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset { get; set; }
+
+        // Whether the shape, offset, turned and scaled as its object in the x-y plane, holds a point of that plane.
+        internal bool Holds(Vector2 point)
+        {
+            Vector3 scale = transform.lossyScale, centre = transform.TransformPoint(offset);
+            Vector3 d = Quaternion.Inverse(transform.rotation) * new Vector3(point.x - centre.x, point.y - centre.y, 0f);
+            switch (this)
+            {
+                case BoxCollider2D box:
+                    float halfX = Mathf.Abs(box.size.x * scale.x) / 2f, halfY = Mathf.Abs(box.size.y * scale.y) / 2f;
+                    return halfX > 0f && halfY > 0f && Mathf.Abs(d.x) <= halfX && Mathf.Abs(d.y) <= halfY;
+                case CircleCollider2D circle:
+                    float radius = circle.radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y));
+                    return radius > 0f && d.x * d.x + d.y * d.y <= radius * radius;
+                default: return false;
+            }
+        }
     }
 
     public class BoxCollider2D : Collider2D
