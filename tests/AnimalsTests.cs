@@ -30,10 +30,14 @@ public class AnimalsTests : IClassFixture<LoginServer>
             .Where(c => c != null && c.AnimalObject != null && c.AnimalObject.GetComponentInChildren<Animation>() != null).ToList();
     }
 
-    /// <summary>A tap on the animal, as it reaches the wild animal's action.</summary>
+    /// <summary>The finger's tap on the animal where the camera, come to rest, shows it (over the low mound of the closed site
+    /// that it stands in), that the input code takes for a tap on the animal.</summary>
     static void Tap(AnimalController animal)
     {
-        ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(animal.AnimalObject);
+        Finger.Settle();
+        var point = Finger.At(animal.AnimalObject.transform.position + UnityEngine.Vector3.up * 0.8f);
+        Assert.Same(animal.AnimalObject, InputManager.Instance.GetRaycastHitObject(GameManager.Scene.MainCamera.ScreenPointToRay(point)));
+        Finger.Tap(point);
     }
 
     [Fact]
@@ -46,6 +50,9 @@ public class AnimalsTests : IClassFixture<LoginServer>
         foreach (var animal in animals)
         {
             int animalNo = (int)animal.GetData().InstanceID.id;
+            // The camera, that looked at the animal kicked before, turns back the frame after it is gone.
+            PlayerLoop.RunFrame();
+            Finger.WalkNear(animal.AnimalObject.transform.position);
             // The tap walks the player up to the animal, who fires the slingshot at it: the animal runs off, and the
             // server's answer takes it out of the town.
             Tap(animal);
