@@ -20,12 +20,9 @@ public class BusinessesTests : IClassFixture<LoginServer>
     }
 
     /// <summary>The tap on the town's road shop: the RoadShop Widget of the town the player is in.</summary>
-    static RoadShopWidget TapRoadShop(bool finger = true)
+    static RoadShopWidget TapRoadShop()
     {
-        // (After a trade the camera stays close on the two avatars, the road shop off the screen: there it is selected
-        // as the input code selects it.)
-        if (finger) Finger.TapOn(GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject);
-        else JobTap.Object(GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject);
+        Finger.TapOn(GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject);
         Assert.True(Town.RunFrames(() => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded()));
         return Widget<RoadShopWidget>("RoadShop Widget");
     }
@@ -203,11 +200,41 @@ public class BusinessesTests : IClassFixture<LoginServer>
             }
             Assert.Equal(2, server.PlayerOf(19104).Town.RoadShop.RoadShopItemList.Count(i => i.TraderId == 19105));
 
-            // The road shop shows the trades by the visitor's name.
-            var widget = TapRoadShop(false);
+            // The road shop shows the trades by the visitor's name. The camera stays on the visitor (a selection looks at its
+            // object, and the trade leaves it there), close, the player's avatar at the screen's edge: the player drags the
+            // town to bring the avatar back to the middle and walks towards the shop, the camera following again.
+            var shopAt = GameManager.Scene.Ground.GetComponent<Ground>().roadShop.transform.position;
+            DragToMiddle(ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().transform.position);
+            Finger.WalkNear(shopAt, 5f);
+            var widget = TapRoadShop();
             Assert.True(Slot(widget, 1).tradeView.activeSelf);
             Assert.Equal("Guest", Slot(widget, 1).tradeView.transform.Find("Label").GetComponent<UILabel>().text);
         }
+    }
+
+    /// <summary>The player drags the town until a point of it shows at the screen's middle: the finger put down beside the
+    /// point, moved and held still there until the camera comes to rest (a finger lifted on the move flings the town on).</summary>
+    static void DragToMiddle(UnityEngine.Vector3 world)
+    {
+        var middle = new UnityEngine.Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+        for (int i = 0; i < 5; i++)
+        {
+            var at = Finger.At(world);
+            if (UnityEngine.Vector3.Distance(at, middle) < 100f)
+                return;
+            UnityEngine.Vector3 from = at + (middle - at) * 0.25f, to = middle + (middle - at) * 0.25f;
+            Input.Touch(from);
+            PlayerLoop.RunFrame();
+            for (int step = 1; step <= 10; step++)
+            {
+                Input.Touch(UnityEngine.Vector3.Lerp(from, to, step / 10f));
+                PlayerLoop.RunFrame();
+            }
+            Finger.Settle();
+            Input.Release();
+            PlayerLoop.RunFrame();
+        }
+        Assert.Fail("The town was not dragged to " + world);
     }
 
     static ActionState Offered(ITargetAction action, GameObject target)
