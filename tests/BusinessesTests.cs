@@ -250,9 +250,10 @@ public class BusinessesTests : IClassFixture<LoginServer>
         var shop = ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject();
         Assert.True(data.BeautyShopRef.Dummy);
 
-        // The broken shop offers its repair, not an upgrade: the Building Open Widget of the next grade, and its build.
-        Assert.Equal(ActionState.Unavailable, Offered(new BeautyShopActionUpgrade(), shop));
-        Finger.TapAction(Finger.TapObject(shop), ActionButtonID.BuildingRepair);
+        // The broken shop's menu offers its repair, not an upgrade: the Building Open Widget of the next grade, and its build.
+        var menu = Finger.TapObject(shop);
+        Assert.Null(menu.GetButton(ActionButtonID.BuildingUpgrade));
+        Finger.TapAction(menu, ActionButtonID.BuildingRepair);
         Assert.True(Town.RunFrames(() => Widget<BuildingOpenWidget>("Building Open Widget") is BuildingOpenWidget w && w.IsExpanded()));
         var open = Widget<BuildingOpenWidget>("Building Open Widget");
         Assert.Equal("Beauty shop", open.transform.Find("Child/Info/Name").GetComponent<UILabel>().text);
@@ -260,19 +261,21 @@ public class BusinessesTests : IClassFixture<LoginServer>
         JobTap.On(open, "Child/Button");
         Assert.True(Town.RunFrames(() => data.BeautyShopRef.ID == 2 && data.BuildingState == BeautyShopState.WAIT_FOR_BUILD && !data.IsLocked()));
 
-        // While it waits to be completed, no upgrade is offered; the tap (its default action) completes it.
+        // While it waits to be completed its tap (its default action) completes it: no upgrade is offered (an action
+        // offered would open the menu instead).
         shop = ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject();
-        Assert.Equal(ActionState.Unavailable, Offered(new BeautyShopActionUpgrade(), shop));
         Assert.True(Town.RunFrames(() => data.BuildAt < ManagerBase<NetworkManager>.Instance.Now));
-        Assert.Equal(ActionState.RunAsDefault, Offered(new BeautyShopActionSelect(), shop));
         Finger.TapOn(shop);
         Assert.True(Town.RunFrames(() => data.BuildingState == BeautyShopState.Normal && !data.IsLocked()));
         Assert.Equal(BeautyShopState.Normal, server.PlayerOf(19201).Town.BeautyShop.State);
 
-        // Complete, it is entered, and upgraded (a third grade is in the table).
-        shop = ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject();
-        Assert.Equal(ActionState.Active, Offered(new BeautyShopActionEnter(), shop));
-        Assert.Equal(ActionState.Active, Offered(new BeautyShopActionUpgrade(), shop));
+        // Complete, its menu offers the entry and an upgrade (a third grade is in the table); the player closes it (the
+        // back key).
+        menu = Finger.TapObject(ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject());
+        Assert.All(new[] { ActionButtonID.BuildingEnter, ActionButtonID.BuildingUpgrade },
+            a => Assert.True(menu.GetButton(a) is Transform b && b.gameObject.activeSelf && b.GetComponent<TButtonEnabler>().enableButton, a + " not on"));
+        TBackNavigation.OnPressBackKey();
+        Assert.True(Town.RunFrames(() => !menu.IsExpanded() && ManagerBase<UIManager>.Instance.GetSelectedTarget() == null));
     }
 
     /// <summary>The tap on the hair designer in the beauty shop: the Beauty Shop Widget opens.</summary>
