@@ -20,12 +20,9 @@ public class BusinessesTests : IClassFixture<LoginServer>
     }
 
     /// <summary>The tap on the town's road shop: the RoadShop Widget of the town the player is in.</summary>
-    static RoadShopWidget TapRoadShop(bool finger = true)
+    static RoadShopWidget TapRoadShop()
     {
-        // (After a trade the camera stays close on the two avatars, the road shop off the screen: there it is selected
-        // as the input code selects it.)
-        if (finger) Finger.TapOn(GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject);
-        else JobTap.Object(GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject);
+        Finger.TapOn(GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject);
         Assert.True(Town.RunFrames(() => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded()));
         return Widget<RoadShopWidget>("RoadShop Widget");
     }
@@ -203,11 +200,41 @@ public class BusinessesTests : IClassFixture<LoginServer>
             }
             Assert.Equal(2, server.PlayerOf(19104).Town.RoadShop.RoadShopItemList.Count(i => i.TraderId == 19105));
 
-            // The road shop shows the trades by the visitor's name.
-            var widget = TapRoadShop(false);
+            // The road shop shows the trades by the visitor's name. The camera stays on the visitor (a selection looks at its
+            // object, and the trade leaves it there), close, the player's avatar at the screen's edge: the player drags the
+            // town to bring the avatar back to the middle and walks towards the shop, the camera following again.
+            var shopAt = GameManager.Scene.Ground.GetComponent<Ground>().roadShop.transform.position;
+            DragToMiddle(ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().transform.position);
+            Finger.WalkNear(shopAt, 5f);
+            var widget = TapRoadShop();
             Assert.True(Slot(widget, 1).tradeView.activeSelf);
             Assert.Equal("Guest", Slot(widget, 1).tradeView.transform.Find("Label").GetComponent<UILabel>().text);
         }
+    }
+
+    /// <summary>The player drags the town until a point of it shows at the screen's middle: the finger put down beside the
+    /// point, moved and held still there until the camera comes to rest (a finger lifted on the move flings the town on).</summary>
+    static void DragToMiddle(UnityEngine.Vector3 world)
+    {
+        var middle = new UnityEngine.Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+        for (int i = 0; i < 5; i++)
+        {
+            var at = Finger.At(world);
+            if (UnityEngine.Vector3.Distance(at, middle) < 100f)
+                return;
+            UnityEngine.Vector3 from = at + (middle - at) * 0.25f, to = middle + (middle - at) * 0.25f;
+            Input.Touch(from);
+            PlayerLoop.RunFrame();
+            for (int step = 1; step <= 10; step++)
+            {
+                Input.Touch(UnityEngine.Vector3.Lerp(from, to, step / 10f));
+                PlayerLoop.RunFrame();
+            }
+            Finger.Settle();
+            Input.Release();
+            PlayerLoop.RunFrame();
+        }
+        Assert.Fail("The town was not dragged to " + world);
     }
 
     static ActionState Offered(ITargetAction action, GameObject target)
@@ -223,9 +250,10 @@ public class BusinessesTests : IClassFixture<LoginServer>
         var shop = ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject();
         Assert.True(data.BeautyShopRef.Dummy);
 
-        // The broken shop offers its repair, not an upgrade: the Building Open Widget of the next grade, and its build.
-        Assert.Equal(ActionState.Unavailable, Offered(new BeautyShopActionUpgrade(), shop));
-        Finger.TapAction(Finger.TapObject(shop), ActionButtonID.BuildingRepair);
+        // The broken shop's menu offers its repair, not an upgrade: the Building Open Widget of the next grade, and its build.
+        var menu = Finger.TapObject(shop);
+        Assert.Null(menu.GetButton(ActionButtonID.BuildingUpgrade));
+        Finger.TapAction(menu, ActionButtonID.BuildingRepair);
         Assert.True(Town.RunFrames(() => Widget<BuildingOpenWidget>("Building Open Widget") is BuildingOpenWidget w && w.IsExpanded()));
         var open = Widget<BuildingOpenWidget>("Building Open Widget");
         Assert.Equal("Beauty shop", open.transform.Find("Child/Info/Name").GetComponent<UILabel>().text);
@@ -233,19 +261,21 @@ public class BusinessesTests : IClassFixture<LoginServer>
         JobTap.On(open, "Child/Button");
         Assert.True(Town.RunFrames(() => data.BeautyShopRef.ID == 2 && data.BuildingState == BeautyShopState.WAIT_FOR_BUILD && !data.IsLocked()));
 
-        // While it waits to be completed, no upgrade is offered; the tap (its default action) completes it.
+        // While it waits to be completed its tap (its default action) completes it: no upgrade is offered (an action
+        // offered would open the menu instead).
         shop = ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject();
-        Assert.Equal(ActionState.Unavailable, Offered(new BeautyShopActionUpgrade(), shop));
         Assert.True(Town.RunFrames(() => data.BuildAt < ManagerBase<NetworkManager>.Instance.Now));
-        Assert.Equal(ActionState.RunAsDefault, Offered(new BeautyShopActionSelect(), shop));
         Finger.TapOn(shop);
         Assert.True(Town.RunFrames(() => data.BuildingState == BeautyShopState.Normal && !data.IsLocked()));
         Assert.Equal(BeautyShopState.Normal, server.PlayerOf(19201).Town.BeautyShop.State);
 
-        // Complete, it is entered, and upgraded (a third grade is in the table).
-        shop = ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject();
-        Assert.Equal(ActionState.Active, Offered(new BeautyShopActionEnter(), shop));
-        Assert.Equal(ActionState.Active, Offered(new BeautyShopActionUpgrade(), shop));
+        // Complete, its menu offers the entry and an upgrade (a third grade is in the table); the player closes it (the
+        // back key).
+        menu = Finger.TapObject(ManagerBase<BuildingManager>.Instance.FindBeautyShopController().GetGameObject());
+        Assert.All(new[] { ActionButtonID.BuildingEnter, ActionButtonID.BuildingUpgrade },
+            a => Assert.True(menu.GetButton(a) is Transform b && b.gameObject.activeSelf && b.GetComponent<TButtonEnabler>().enableButton, a + " not on"));
+        TBackNavigation.OnPressBackKey();
+        Assert.True(Town.RunFrames(() => !menu.IsExpanded() && ManagerBase<UIManager>.Instance.GetSelectedTarget() == null));
     }
 
     /// <summary>The tap on the hair designer in the beauty shop: the Beauty Shop Widget opens.</summary>
