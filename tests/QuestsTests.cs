@@ -72,9 +72,15 @@ public class QuestsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 2 * 30 && Quests.FindQuestById(301) == null && column.view.transform.Find("Slots/301") == null));
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && MayorState == "Inactive" && (Mayor == null || !Mayor.gameObject.activeSelf)));
 
-        // The town's next sync brings the mayor's order of honey, and him back.
-        NetworkHelper.SendEventQuestSync();
+        // The player comes back past the quests' check cycle (the stand-in's clock, that the login sets the client's to,
+        // moved on): the town's next sync, sent by the quest manager's timer, brings the mayor's order of honey, and him back.
+        int syncs = server.Received<EventQuestSyncReq>().Length;
+        server.Advance(Quests.eventQuestCheckCycle + System.TimeSpan.FromMinutes(1));
+        Town.Login(5301);
+        Town.Ready();
+        column = Open<QuestWidget>("Quest Widget");
         Assert.True(Town.RunFrames(() => Quests.FindQuestById(302) != null && MayorState == "OutdoorFixed_EventQuest" && Mayor != null && Mayor.gameObject.activeSelf));
+        Assert.True(server.Received<EventQuestSyncReq>().Length > syncs);
 
         // His tap offers it: two pots of honey; accepting it shows the quest, and the quest column then lists it.
         TapMayor();
