@@ -260,14 +260,20 @@ public class SocialTests : IClassFixture<LoginServer>
     }
 
     /// <summary>Another player's client, as the ProudNet client of another device: it logs in to the town server,
-    /// sends requests as that player and keeps the one-to-one chat notices it is pushed.</summary>
+    /// sends requests as that player, comes into the town (its spawn route to the town's P2P group) and keeps the
+    /// one-to-one chat notices it is pushed.</summary>
     sealed class Peer : System.IDisposable
     {
         readonly Nettention.Proud.NetClient net = new Nettention.Proud.NetClient();
         public readonly System.Collections.Generic.List<object> Pushed = new System.Collections.Generic.List<object>();
+        readonly Routes routes = new Routes();
+        readonly long avatarId;
 
         public Peer(int port, long avatarId, long townId)
         {
+            this.avatarId = avatarId;
+            routes.Group = GameServer.GroupOf(townId);
+            net.AttachProxy(routes);
             bool joined = false;
             net.JoinServerCompleteHandler = (info, reply) => joined = info.errorType == Nettention.Proud.ErrorType.Ok;
             net.ReceivedUserMessageHandler = (sender, context, payload) =>
@@ -292,6 +298,31 @@ public class SocialTests : IClassFixture<LoginServer>
 
         public bool Pump() { net.FrameMove(); return true; }
 
+        /// <summary>The character comes into the town at a point, with its profile (the route's RMI id 1002, as the game's
+        /// RMI proxy numbers it).</summary>
+        public void Spawn(float x, float y)
+        {
+            var ms = new System.IO.MemoryStream();
+            ProtocolSerializerFactory.Create().Serialize(ms, new PositionSpawnRoute { ActorId = avatarId, Broadcast = true, CurPos = new Vector2f { X = x, Y = y },
+                PeerInfo = new PeerInfo { Nickname = "Lee", Outfit = new AvatarOutfit(), LevelPoint = 1 } });
+            routes.Send(1002, new Nettention.Proud.ByteArray(ms.ToArray(), (int)ms.Length));
+        }
+
+        sealed class Routes : Nettention.Proud.RmiProxy
+        {
+            public Nettention.Proud.HostID Group;
+
+            public override Nettention.Proud.RmiID[] GetRmiIDList() { return new Nettention.Proud.RmiID[0]; }
+
+            public void Send(int id, Nettention.Proud.ByteArray payload)
+            {
+                var msg = new Nettention.Proud.Message();
+                msg.Write(id);
+                Nettention.Proud.Marshaler.Write(msg, payload);
+                RmiSend(new[] { Group }, new Nettention.Proud.RmiContext { enableLoopback = false }, msg, "", (Nettention.Proud.RmiID)id);
+            }
+        }
+
         public System.Collections.Generic.IEnumerable<OneToOneChatChangeBase> OneToOne()
         {
             return Pushed.OfType<OneToOneChatChangeNoti>().SelectMany(n => n.OneToOneChatChangeList);
@@ -309,8 +340,14 @@ public class SocialTests : IClassFixture<LoginServer>
         {
             Assert.True(Town.RunFrames(() => peer.Pump() && server.InTown(7160).Contains(7161)));
 
+            // The other's character comes into the town; the player taps it and its menu's chat.
+            Assert.True(Town.RunFrames(() => peer.Pump() && DataManager.Instance.GetPeerLocations().Count == 1));
+            peer.Spawn(8, 8);
+            AvatarData lee = null;
+            Assert.True(Town.RunFrames(() => peer.Pump() && AvatarManager.Instance.TryGetAvatar(7161, out lee) && lee.Character != null));
+            Finger.TapAction(Finger.TapObject(lee.Character.gameObject), ActionButtonID.AvatarChat);
+
             // The proposal waits for the other's answer; the other is told who proposes.
-            NetworkHelper.SendOneToOneChatPropose(7161);
             Assert.True(Town.RunFrames(() => peer.Pump() && WidgetManager.Instance.GetWidget<OneToOneWaitWidget>("OneToOneWait Widget") is OneToOneWaitWidget w && w.IsExpanded()));
             Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Any(c => c.OneToOneChatChangePropose != null && c.OneToOneChatChangePropose.ProposerId == 7160)));
 
