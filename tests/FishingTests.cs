@@ -102,7 +102,9 @@ public class FishingTests : IClassFixture<LoginServer>
         Cast(TapSea(floatRef));
         Assert.True(Town.RunFrames(() => me.Keepnet.Count == 1));
         Assert.True(PlayerLoop.RunUntil(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.FishingResult, 600, 0.1f));
-        ManagerBase<UIManager>.Instance.ChangeToBasicState();
+        Assert.True(Town.RunFrames(() => Widget<FishingResultWidget>("Fishing Result Widget") is FishingResultWidget w && w.IsExpanded()));
+        JobTap.On(Widget<FishingResultWidget>("Fishing Result Widget"), "Child/Close");
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() != UIState.FishingResult));
         Town.RunFrames(5);
         return me.Keepnet[0];
     }
