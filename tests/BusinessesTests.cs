@@ -35,11 +35,11 @@ public class BusinessesTests : IClassFixture<LoginServer>
     [Fact]
     public void AnotherTownsRoadShopSellsTwoItemsAndAPriceAboveTheCoinsAsksForCrystals()
     {
-        // The seller puts up three items of the barn in the road shop: two for a few coins, one above a buyer's coins.
-        Town.Enter(server, 19101, "Grocer");
-        foreach (var (slotNo, stuffRef, price) in new[] { ((short)1, 20219, 10), ((short)2, 20220, 20), ((short)3, 20219, 9000) })
-            NetworkHelper.SendRoadShopItemSell(slotNo, stuffRef, price, 1, RoadShopItemAdvertState.None);
-        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList.Count == 3));
+        // The seller's road shop holds three items of the barn: two for a few coins, one above a buyer's coins.
+        server.AddPlayer(19101, "Grocer").Town.RoadShop.RoadShopItemList.AddRange(new[] {
+            new RoadShopItem { SlotNo = 1, StuffRef = 20219, Count = 1, Price = 10, SellingState = RoadShopItemState.Selling, Nickname = "Grocer" },
+            new RoadShopItem { SlotNo = 2, StuffRef = 20220, Count = 1, Price = 20, SellingState = RoadShopItemState.Selling, Nickname = "Grocer" },
+            new RoadShopItem { SlotNo = 3, StuffRef = 20219, Count = 1, Price = 9000, SellingState = RoadShopItemState.Selling, Nickname = "Grocer" } });
 
         // The buyer visits the seller's town and taps its road shop.
         Town.Enter(server, 19102, "Shopper");
@@ -74,15 +74,29 @@ public class BusinessesTests : IClassFixture<LoginServer>
         return Widget<RoadShopItemWidget>("RoadShopItem Widget");
     }
 
+    /// <summary>The player puts up an item of the barn in a free slot of the own road shop: the slot's tap, the barn's tab,
+    /// the item's cell, the advert (ticked at first) unticked, and OK.</summary>
+    static void PutUp(RoadShopWidget widget, short slotNo, int stuffRef)
+    {
+        JobTap.On(Slot(widget, slotNo), "Child/Frame");
+        Assert.True(Town.RunFrames(() => Widget<RoadShopSellWidget>("RoadShopSell Widget") is RoadShopSellWidget w && w.IsExpanded()));
+        var sell = Widget<RoadShopSellWidget>("RoadShopSell Widget");
+        JobTap.On(sell.tabs.Find("1"));
+        JobTap.On(sell.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == stuffRef).transform);
+        JobTap.On(sell.rightChildView.Find("AD"));
+        JobTap.On(sell.rightChildView.Find("OK"));
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList.Any(i => i.SlotNo == slotNo) && !widget.isLock));
+    }
+
     [Fact]
     public void TwoItemsOnSaleAreAdvertisedOneAfterItsCoolTimeIsSkippedAndTheAdvertPaperLeadsToThem()
     {
         Town.Enter(server, 19103, "Crier");
-        foreach (var (slotNo, stuffRef) in new[] { ((short)1, 20219), ((short)2, 20220) })
-            NetworkHelper.SendRoadShopItemSell(slotNo, stuffRef, 10, 1, RoadShopItemAdvertState.None);
-        var shop = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
-        Assert.True(Town.RunFrames(() => shop.RoadShopItemList.Count == 2));
         var widget = TapRoadShop();
+        foreach (var (slotNo, stuffRef) in new[] { ((short)1, 20219), ((short)2, 20220) })
+            PutUp(widget, slotNo, stuffRef);
+        var shop = ManagerBase<DataManager>.Instance.GetTown().RoadShop;
+        Assert.Equal(2, shop.RoadShopItemList.Count);
 
         // The first item is advertised: its slot shows the advert, and the next advert waits for the cool time.
         var item = TapSlot(widget, 1);
