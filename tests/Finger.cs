@@ -57,6 +57,7 @@ public static class Finger
     public static void WalkNear(Vector3 world, float near = 10f)
     {
         var player = AvatarManager.Instance.GetPlayerCharacter();
+        bool aside = false;
         for (int i = 0; i < 30; i++)
         {
             Vector3 from = player.transform.position, to = new Vector3(world.x, 0f, world.z);
@@ -64,18 +65,34 @@ public static class Finger
             if (distance <= near)
                 return;
             // A step of up to 8 units, shorter where its point would be off the screen (a step towards the camera) or on a
-            // town object (whose tap would open its menu instead).
-            float step = Mathf.Min(8f, distance - near + 1f);
+            // town object (whose tap would open its menu instead); a step of 4 to the side after a tap that opened one.
+            float step = aside ? 4f : Mathf.Min(8f, distance - near + 1f);
+            Vector3 way = (to - from).normalized;
+            if (aside)
+                way = new Vector3(way.z, 0f, -way.x);
             Settle();
             var camera = GameManager.Scene.MainCamera;
-            for (var point = camera.WorldToScreenPoint(from + (to - from).normalized * step);
+            for (var point = camera.WorldToScreenPoint(from + way * step);
                 step > 1f && (point.x < 0 || point.x > Screen.width || point.y < 0 || point.y > Screen.height
                     || InputManager.Instance.GetRaycastHitObject(camera.ScreenPointToRay(point)) != null);
-                point = camera.WorldToScreenPoint(from + (to - from).normalized * step))
+                point = camera.WorldToScreenPoint(from + way * step))
                 step /= 2f;
-            Tap(At(from + (to - from).normalized * step));
+            Tap(At(from + way * step));
             PlayerLoop.RunUntil(() => player.GetCurrentCharacterState() != E_CHARACTER_STATE.IDLE, 30);
             Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
+            // The tap came on a town object (one that walked under the finger, or one over every point of the step) and
+            // opened it: its view is closed by its own close button (its menu, by the next step's tap beside it), and the
+            // player steps aside.
+            aside = UIManager.Instance.GetCurrentState() == UIState.GUIView || UIManager.Instance.GetSelectedTarget() != null;
+            Assert.True(Town.RunFrames(() =>
+            {
+                if (UIManager.Instance.GetCurrentState() != UIState.GUIView)
+                    return true;
+                foreach (var button in WidgetManager.Instance.GetUIRoot().GetComponentsInChildren<UIButton>())
+                    if (button.onClick.Exists(d => d.methodName == "OnClickClose"))
+                        EventDelegate.Execute(button.onClick);
+                return false;
+            }));
         }
         Assert.Fail("The player did not come near " + world + " (at " + player.transform.position + ", UI state " + UIManager.Instance.GetCurrentState() + ", selected " + UIManager.Instance.GetSelectedTarget() + ")");
     }
