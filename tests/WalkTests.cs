@@ -247,11 +247,11 @@ public class WalkTests : IClassFixture<LoginServer>
         var aquarium = DataManager.Instance.GetBuilding<QuavaRix.AquariumData>();
         Assert.NotNull(aquarium);
 
-        // The aquarium's Enter button: the player walks to its door and goes in; the screen fades, its interior is loaded.
+        // The aquarium's tap and its menu's Enter: the player walks to its door and goes in; the screen fades, its interior is loaded.
         var building = BuildingManager.Instance.FindController(aquarium.BuildingId).GetGameObject();
-        var enter = new AquariumActionEnter();
-        Assert.Equal(ActionState.Active, enter.UpdateTarget(new InputTarget { target = building, identity = building.GetComponent<Identity>() }));
-        enter.Run();
+        // Up to its south-west side first (straight at it, the walk's last short step's point is on the building), then its tap.
+        Finger.WalkNear(building.transform.position + new UnityEngine.Vector3(-4f, 0f, -7f), 2f);
+        Finger.TapAction(Finger.TapObject(building), ActionButtonID.BuildingEnter);
         Warp warp = null;
         Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.Equal(aquarium.InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
