@@ -94,9 +94,9 @@ public class AnimalsTests : IClassFixture<LoginServer>
     }
 
     /// <summary>To the friend's town, and through its aquarium's door into its interior.</summary>
-    static AquariumData VisitAquarium(long townId)
+    AquariumData VisitAquarium(long townId)
     {
-        SceneHelper.LeaveTown(townId);
+        Town.Visit(server, townId);
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == townId && GameManager.IsTownConfigured() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
         var data = ManagerBase<DataManager>.Instance.GetBuilding<AquariumData>();
         var building = ManagerBase<BuildingManager>.Instance.FindController(data.BuildingId).GetGameObject();
@@ -129,6 +129,8 @@ public class AnimalsTests : IClassFixture<LoginServer>
         var other = Friend(19203, "Diver", sea);
         // Two feeds left today.
         server.AddPlayer(19201, "Visitor").Avatar.AquariumFishFeedInfo.AquariumFishFeedCount = 2;
+        // Both are the visitor's friends (the friend list is read once).
+        server.FriendsOf(19201).AddRange(new[] { new FriendPaperItem { AvatarId = 19202 }, new FriendPaperItem { AvatarId = 19203 } });
         Town.Login(19201);
         Town.Ready();
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();

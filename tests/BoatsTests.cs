@@ -137,7 +137,7 @@ public class BoatsTests : IClassFixture<LoginServer>
         // asks for no help is the owner's alone.
         Town.Enter(server, 20201, "Helper");
         int coin = Me.Money.Coin;
-        SceneHelper.LeaveTown(20202);
+        Town.Visit(server, 20202);
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 20202 && GameManager.IsTownConfigured() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
         widget = TapPot();
         boat = widget.dragonBoatList[0].GetComponent<DragonBoat>();

@@ -43,7 +43,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
 
         // The buyer visits the seller's town and taps its road shop.
         Town.Enter(server, 19102, "Shopper");
-        SceneHelper.LeaveTown(19101);
+        Town.Visit(server, 19101);
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 19101 && GameManager.IsTownConfigured() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
         var widget = TapRoadShop();
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();

@@ -332,7 +332,7 @@ public class FishingTests : IClassFixture<LoginServer>
             server.AddPlayer(avatarId, "Guest" + tokens).Avatar.AvatarPondFishing.TokenCount = tokens;
             Town.Login(avatarId);
             Town.Ready();
-            SceneHelper.LeaveTown(19007);
+            Town.Visit(server, 19007);
             Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 19007 && ManagerBase<DataManager>.Instance.townLoadFinished
                 && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
             town = ManagerBase<DataManager>.Instance.GetTown();
@@ -417,7 +417,7 @@ public class FishingTests : IClassFixture<LoginServer>
         // A player who joined no contest: its login after the close brings no reward, and the pond offers none.
         var guest = Town.Enter(server, 19011, "Bystander");
         long guestFame = guest.Avatar.AvatarFame.FamePoint;
-        SceneHelper.LeaveTown(19010);
+        Town.Visit(server, 19010);
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 19010 && ManagerBase<DataManager>.Instance.townLoadFinished
             && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
         town = ManagerBase<DataManager>.Instance.GetTown();

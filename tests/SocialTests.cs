@@ -217,12 +217,14 @@ public class SocialTests : IClassFixture<LoginServer>
     {
         server.AddPlayer(7151, "Hal").Avatar.AvatarLevel.Level = 6;
         server.AddPlayer(7152, "Ivy");
+        // Both are the player's friends (the friend list is read once).
+        server.FriendsOf(7150).AddRange(new[] { new FriendPaperItem { AvatarId = 7151 }, new FriendPaperItem { AvatarId = 7152 } });
         EnterSeasoned(7150, "Jo");
 
         // In each friend's town the HUD's letter tip leads to the Letter Widget; the letter is left where the player stands.
         foreach (var (town, text) in new[] { (7151L, "hi Hal"), (7152L, "hi Ivy") })
         {
-            SceneHelper.LeaveTown(town);
+            Town.Visit(server, town);
             Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == town && UIManager.Instance.GetCurrentState() == UIState.Normal
                 && DataManager.Instance.townLoadFinished && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
             Tap(Hud(), "LT/H/Letter");
@@ -457,9 +459,9 @@ public class SocialTests : IClassFixture<LoginServer>
     }
 
     /// <summary>A player above level 5 visits a town, ready to play there.</summary>
-    static void Visit(long townId)
+    void Visit(long townId)
     {
-        SceneHelper.LeaveTown(townId);
+        Town.Visit(server, townId);
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == townId && UIManager.Instance.GetCurrentState() == UIState.Normal
             && DataManager.Instance.townLoadFinished && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
     }

@@ -79,4 +79,29 @@ public static class Town
         EventDelegate.Execute(popup.transform.Find("Child/Close").GetComponent<UIButton>().onClick);
         return true;
     }
+
+    /// <summary>The player logged in visits another player's town as a player does: the town's owner made a friend on the
+    /// server (if not yet; a new player's level, at the tables' visit limit, raised above it), then the HUD's menu bar, the
+    /// friend list and a tap on the friend's visit button. The client keeps the list's page it read (five minutes): a test
+    /// that visits several towns makes them all friends before the first visit.</summary>
+    public static void Visit(GameServer server, long townAvatarId)
+    {
+        var owner = server.PlayerOf(townAvatarId);
+        int limit = BlueprintStorage.Instance.GetConstantInt(QuavaRix.Blueprint.ConstantType.TownVisitLevelLimitMin);
+        if (owner.Avatar.AvatarLevel.Level <= limit)
+            owner.Avatar.AvatarLevel.Level = (short)(limit + 1);
+        var friends = server.FriendsOf(GameManager.Account.UserID);
+        if (!friends.Exists(f => f.AvatarId == townAvatarId))
+            friends.Add(new QuavaRix.FriendPaperItem { AvatarId = townAvatarId });
+
+        var hud = ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+        if (!hud.GetSubMenu().IsActive() || !hud.transform.Find("RBSafe/H/SubMenu/A-Friend/BG").gameObject.activeInHierarchy)
+            EventDelegate.Execute(hud.transform.Find("RBSafe/H/MenuBar").GetComponent<UIButton>().onClick);
+        Assert.True(RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        EventDelegate.Execute(hud.transform.Find("RBSafe/H/SubMenu/A-Friend/BG").GetComponent<UIButton>().onClick);
+        FriendSlot slot = null;
+        Assert.True(RunFrames(() => (slot = System.Linq.Enumerable.FirstOrDefault(ManagerBase<WidgetManager>.Instance.GetWidget<FriendWidget>("Friend Widget")?.GetComponentsInChildren<FriendSlot>() ?? new FriendSlot[0],
+            s => s.cellData != null && s.gameObject.activeInHierarchy && s.cellData.Data.AvatarId == townAvatarId)) != null));
+        EventDelegate.Execute(slot.friendView.transform.Find("Button").GetComponent<UIButton>().onClick);
+    }
 }

@@ -211,7 +211,7 @@ public class WalkTests : IClassFixture<LoginServer>
         AddFriend(5301, 5302);
 
         // A friend's town from the friend list: DS booking and town login of that town.
-        VisitFriend(5302);
+        Town.Visit(server, 5302);
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5302 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.False(DataManager.Instance.IsInMyTown());
 
@@ -285,7 +285,7 @@ public class WalkTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
 
         // Out of one's own house, a friend's town from the friend list.
-        VisitFriend(5502);
+        Town.Visit(server, 5502);
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5502 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.False(DataManager.Instance.IsInMyTown());
     }
@@ -301,20 +301,6 @@ public class WalkTests : IClassFixture<LoginServer>
     {
         server.AddPlayer(friendId, "Jun").Avatar.AvatarLevel.Level = 6;
         server.FriendsOf(avatarId).Add(new FriendPaperItem { AvatarId = friendId });
-    }
-
-    /// <summary>The friend list from the HUD's menu, and a tap on the friend's visit button.</summary>
-    static void VisitFriend(long friendId)
-    {
-        var hud = WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
-        if (!hud.GetSubMenu().IsActive() || !hud.transform.Find("RBSafe/H/SubMenu/A-Friend/BG").gameObject.activeInHierarchy)
-            TapHud("RBSafe/H/MenuBar");
-        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
-        TapHud("RBSafe/H/SubMenu/A-Friend/BG");
-        FriendSlot slot = null;
-        Assert.True(Town.RunFrames(() => (slot = System.Linq.Enumerable.FirstOrDefault(WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget")?.GetComponentsInChildren<FriendSlot>() ?? new FriendSlot[0],
-            s => s.cellData != null && s.gameObject.activeInHierarchy && s.cellData.Data.AvatarId == friendId)) != null));
-        EventDelegate.Execute(slot.friendView.transform.Find("Button").GetComponent<UIButton>().onClick);
     }
 
     /// <summary>A ground tap: the finger on the screen where the ground's point (of the town or the room) shows.</summary>
