@@ -129,8 +129,12 @@ public class AnimalsTests : IClassFixture<LoginServer>
         var other = Friend(19203, "Diver", sea);
         // Two feeds left today.
         server.AddPlayer(19201, "Visitor").Avatar.AquariumFishFeedInfo.AquariumFishFeedCount = 2;
-        // Both are the visitor's friends (the friend list is read once).
-        server.FriendsOf(19201).AddRange(new[] { new FriendPaperItem { AvatarId = 19202 }, new FriendPaperItem { AvatarId = 19203 } });
+        // Both are the visitor's friends, of a level that may be visited (the friend list is read once).
+        foreach (var owner in new[] { friend, other })
+        {
+            owner.Avatar.AvatarLevel.Level = 2;
+            server.FriendsOf(19201).Add(new FriendPaperItem { AvatarId = owner.AvatarId });
+        }
         Town.Login(19201);
         Town.Ready();
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();

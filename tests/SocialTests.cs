@@ -216,8 +216,8 @@ public class SocialTests : IClassFixture<LoginServer>
     public void LettersAreLeftInTwoFriendsTownsAndReadByTheOwner()
     {
         server.AddPlayer(7151, "Hal").Avatar.AvatarLevel.Level = 6;
-        server.AddPlayer(7152, "Ivy");
-        // Both are the player's friends (the friend list is read once).
+        server.AddPlayer(7152, "Ivy").Avatar.AvatarLevel.Level = 2;
+        // Both are the player's friends, of a level that may be visited (the friend list is read once).
         server.FriendsOf(7150).AddRange(new[] { new FriendPaperItem { AvatarId = 7151 }, new FriendPaperItem { AvatarId = 7152 } });
         EnterSeasoned(7150, "Jo");
 

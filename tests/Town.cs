@@ -83,7 +83,7 @@ public static class Town
     /// <summary>The player logged in visits another player's town as a player does: the town's owner made a friend on the
     /// server (if not yet; a new player's level, at the tables' visit limit, raised above it), then the HUD's menu bar, the
     /// friend list and a tap on the friend's visit button. The client keeps the list's page it read (five minutes): a test
-    /// that visits several towns makes them all friends before the first visit.</summary>
+    /// that visits several towns makes them all friends, of such a level, before the first visit.</summary>
     public static void Visit(GameServer server, long townAvatarId)
     {
         var owner = server.PlayerOf(townAvatarId);
