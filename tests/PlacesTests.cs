@@ -39,22 +39,72 @@ public class PlacesTests : IClassFixture<LoginServer>
         Town.RunFrames(5);
     }
 
-    /// <summary>A stored prop dragged up from its slot of the menu: the finger held on the screen, the prop placed under it
-    /// (as the slot starts placing it, PropSelectSlot.Update), then lifted at the screen's middle (or right of it).</summary>
-    static void DragFromSlot(int artifact, float right = 0f)
+    /// <summary>A stored prop dragged up from its slot of the menu by the finger, as the UI camera tells it: the finger put
+    /// down on the slot (the UI camera, the event's camera, tells the slot it is pressed; the slot notes the finger there),
+    /// moved up out of the menu (80 up starts placing the prop, PropSelectSlot.Update / PlaceIndoorSlot.Update) and on over
+    /// the town, the prop following it, to the screen's middle (or right of it, or above), and lifted there.</summary>
+    static void DragFromSlot(GameObject slot, float right = 0f, float up = 0f)
     {
-        DragFromSlot(middle => new UIStatePlaceOutdoor(artifact, IdentifierType.FieldDeco, middle, 0, 0, 0), right);
-    }
-
-    static void DragFromSlot(Func<Vector3, UIStateBase> placing, float right = 0f)
-    {
-        var middle = new Vector3(Screen.width / 2f + right, Screen.height / 2f);
-        Input.Touch(middle);
-        PlayerLoop.RunFrame();
-        UIManager.Instance.ChangeState(placing(middle));
         Town.RunFrames(3);
+        var ui = WidgetManager.Instance.GetCamera();
+        var at = ui.WorldToScreenPoint(slot.transform.position);
+        Vector3 from = new Vector3(at.x, at.y), lifted = from + new Vector3(0f, 120f), to = new Vector3(Screen.width / 2f + right, Screen.height / 2f + up);
+        Assert.InRange(from.x, 0, Screen.width);
+        Assert.InRange(from.y, 0, Screen.height);
+        var camera = UICamera.currentCamera;
+        UICamera.currentCamera = ui;
+        var touch = UICamera.currentTouch = new UICamera.MouseOrTouch { pos = from, lastPos = from, pressed = slot, dragged = slot, current = slot };
+        Input.Touch(from);
+        PlayerLoop.RunFrame();
+        slot.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        PlayerLoop.RunFrame();
+        touch.dragged.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+        for (int i = 1; i <= 15; i++)
+        {
+            var next = i <= 5 ? Vector3.Lerp(from, lifted, i / 5f) : Vector3.Lerp(lifted, to, (i - 5) / 10f);
+            touch.lastPos = touch.pos;
+            touch.delta = (UnityEngine.Vector2)next - touch.pos;
+            touch.pos = next;
+            touch.totalDelta += touch.delta;
+            touch.dragged.SendMessage("OnDrag", touch.delta, SendMessageOptions.DontRequireReceiver);
+            Input.Touch(next);
+            PlayerLoop.RunFrame();
+        }
+        touch.dragged.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+        touch.pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        UICamera.currentTouch = null;
         Input.Release();
         PlayerLoop.RunFrame();
+        UICamera.currentCamera = camera;
+    }
+
+    /// <summary>The slot of a prop in the open field-deco menu (of a piece in the open home-deco menu), once it shows it.</summary>
+    static GameObject PropSlot(int artifact)
+    {
+        return Slot("PropSelect Widget", () => WidgetManager.Instance.GetWidget<PropSelectWidget>("PropSelect Widget").FindSlot(artifact));
+    }
+
+    static GameObject IndoorSlot(int furniture)
+    {
+        return Slot("Place Indoor Widget", () => WidgetManager.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget").FindSlot(furniture));
+    }
+
+    static GameObject Slot(string widgetId, Func<GameObject> find)
+    {
+        GameObject slot = null;
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive(widgetId) && (slot = find()) != null && slot.activeInHierarchy));
+        // The menu slides up from the bottom (past its place, and back): the slot is taken where it comes to rest.
+        var ui = WidgetManager.Instance.GetCamera();
+        Vector3 last = ui.WorldToScreenPoint(slot.transform.position);
+        int still = 0;
+        Assert.True(Town.RunFrames(() =>
+        {
+            var at = ui.WorldToScreenPoint(slot.transform.position);
+            still = Vector3.Distance(at, last) < 0.01f ? still + 1 : 0;
+            last = at;
+            return still >= 10;
+        }));
+        return slot;
     }
 
     [Fact]
@@ -83,7 +133,7 @@ public class PlacesTests : IClassFixture<LoginServer>
 
         // A slot dragged up starts placing its prop under the finger: there the road, off the estate.
         int sent = server.Received<FieldDecoAddReq>().Length;
-        DragFromSlot(30001);
+        DragFromSlot(PropSlot(30001));
 
         // On a blocked cell the move buttons offer no Place, only its blocked mark: nothing is sent, and placing goes on.
         MoveOutdoorWidget buttons = null;
@@ -121,15 +171,16 @@ public class PlacesTests : IClassFixture<LoginServer>
         var player = Enter(5102, "Decorator");
         var data = DataManager.Instance;
 
-        // The player drags the town over the estate, and drags a stored prop up from the menu's slot.
+        // The player drags the town over the estate, opens the HUD's field-deco menu and drags a stored prop up from its slot.
         Finger.Pan(MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(40, 40), 0f));
-        DragFromSlot(30001);
+        JobTap.On(WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget"), "LB/H/FieldDeco");
+        DragFromSlot(PropSlot(30001));
 
         // Place puts it down, and the menu is back; the other one, dragged up beside it, is put down too.
         TapMoveOutdoor("Place");
         Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 1 && FieldDecoManager.Instance.FindController(1) != null
             && UIManager.Instance.GetCurrentState() == UIState.PlaceOutdoorReady));
-        DragFromSlot(30001, 200f);
+        DragFromSlot(PropSlot(30001), 200f);
         TapMoveOutdoor("Place");
         Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(30001) == 0 && FieldDecoManager.Instance.FindController(2) != null
             && UIManager.Instance.GetCurrentState() == UIState.PlaceOutdoorReady));
@@ -186,8 +237,9 @@ public class PlacesTests : IClassFixture<LoginServer>
         JobTap.On(WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget"), "LB/H/HomeDeco");
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
 
-        // A chair dragged up from its slot stands under the finger, in the room's middle; OK places it from storage.
-        DragFromSlot(middle => new UIStatePlaceIndoor(IdentifierType.Furniture, 40001, middle));
+        // A chair dragged up from its slot stands under the finger, in the room's middle (a little behind the door, where the
+        // player came in); OK places it from storage.
+        DragFromSlot(IndoorSlot(40001), up: 100f);
         TapMove("MoveIndoor Widget", "Place");
         Assert.True(Town.RunFrames(() => player.Town.House.DecoItemList.Count == 1 && UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
         var chair = FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 1));
@@ -195,7 +247,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.Equal(0, storage.GetItem(40001).UnusedCount);
 
         // A table on the chair's cell is blocked: the buttons offer no Place, and nothing is sent; it is cancelled.
-        DragFromSlot(middle => new UIStatePlaceIndoor(IdentifierType.Furniture, 40002, middle));
+        DragFromSlot(IndoorSlot(40002), up: 100f);
         MoveIndoorWidget buttons = null;
         Assert.True(Town.RunFrames(() => (buttons = WidgetManager.Instance.GetWidget<MoveIndoorWidget>("MoveIndoor Widget")) != null && buttons.IsExpanded()));
         Assert.False(buttons.transform.Find("Child/Buttons/Place").gameObject.activeSelf);
@@ -205,7 +257,7 @@ public class PlacesTests : IClassFixture<LoginServer>
 
         // A wall clock hangs on the nearest wall.
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.PlaceIndoorReadey));
-        DragFromSlot(middle => new UIStatePlaceIndoor(IdentifierType.Furniture, 40003, middle));
+        DragFromSlot(IndoorSlot(40003));
         TapMove("MoveIndoor Widget", "Place");
         Assert.True(Town.RunFrames(() => player.Town.House.DecoItemList.Count == 2 && FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 2)) != null));
         var clock = player.Town.House.DecoItemList[1].Pos;
@@ -216,7 +268,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         var menu = WidgetManager.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget");
         Tap(menu, "Child/Tabs/1");
         Assert.True(Town.RunFrames(() => menu.FindSlot(40004) != null && menu.FindSlot(40004).activeSelf && menu.FindSlot(40002)?.activeSelf != true));
-        DragFromSlot(middle => new UIStatePlaceIndoorEtc(40004, middle));
+        DragFromSlot(IndoorSlot(40004));
         TapMove("MoveIndoor Widget", "Place");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetInterior<HouseInteriorData>(DataManager.Instance.GetHouse().InteriorId).WallpaperList.Exists(w => w.FurnitureRef == 40004)));
         Assert.Contains(player.Town.House.WallPaperList, w => w.FurnitureRef == 40004);
