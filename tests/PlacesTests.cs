@@ -171,8 +171,9 @@ public class PlacesTests : IClassFixture<LoginServer>
         var player = Enter(5102, "Decorator");
         var data = DataManager.Instance;
 
-        // The player drags the town over the estate, opens the HUD's field-deco menu and drags a stored prop up from its slot.
-        Finger.Pan(MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(40, 40), 0f));
+        // The player walks over to the estate (the camera, that the menu turns back to the player, follows), opens the HUD's
+        // field-deco menu and drags a stored prop up from its slot.
+        Finger.WalkNear(MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(40, 40), 0f), 3f);
         JobTap.On(WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget"), "LB/H/FieldDeco");
         DragFromSlot(PropSlot(30001));
 
