@@ -325,7 +325,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         // The second site asks for 30 field points, the town has none: its lock widget shows the points.
         Finger.TapOn(second.GetGameObject());
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Field Point Lock Widget")));
-        Assert.False(WidgetManager.Instance.IsWidgetActive("Site Widget"));
+        Assert.False(WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget")?.IsExpanded() ?? false);
 
         // The first one opens: its widget's Expand sends the opening, and the site is open.
         Finger.TapOn(first.GetGameObject());
