@@ -71,13 +71,6 @@ public static class JobTap
         On(hud, "RBSafe/H/SubMenu/" + item + "/BG");
     }
 
-    /// <summary>The player's tap on a town object, selected as the input code selects it: its default action runs at
-    /// once, else the Target Action menu offers its actions.</summary>
-    public static void Object(GameObject target)
-    {
-        Assert.True(ManagerBase<UIManager>.Instance.TryToUpdateSingleTargetSelection(target), target.name + " offers nothing");
-    }
-
     /// <summary>The crystal confirm that a crystal payment's button shows over itself at its first tap
     /// (TDoubleClickButton), tapped: the button's own handlers run.</summary>
     public static void Confirm(Transform button)
@@ -85,16 +78,5 @@ public static class JobTap
         var confirm = button.GetComponentInChildren<CrystalUseConfirmWidget>();
         Assert.True(confirm != null, button.name + " shows no crystal confirm");
         On(confirm, "Child/Msg");
-    }
-
-    /// <summary>The tap on a town object, then on its menu's button of the action (a click sent to it as the input code
-    /// sends one).</summary>
-    public static void Menu(GameObject target, ActionButtonID action)
-    {
-        Object(target);
-        Transform button = null;
-        Assert.True(global::Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.GetWidget<TargetActionWidget>("Target Action Widget") is TargetActionWidget menu
-            && menu.IsExpanded() && (button = menu.GetButton(action)) != null && button.gameObject.activeInHierarchy), "menu button " + action);
-        button.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
     }
 }
