@@ -104,6 +104,10 @@ public class QuestsTests : IClassFixture<LoginServer>
         Assert.DoesNotContain(server.Received<EventQuestNpcOrderSupplyReq>(), r => r.EventQuestRef == 302);
         Assert.Equal(1, Me.StuffStorage.FindItemByRefID(29112));
         Assert.True(Quests.FindQuestById(302).IsOpened());
+
+        // The column's close slides it away.
+        JobTap.On(column.transform.Find("Child/Close"));
+        Assert.True(Town.RunFrames(() => !column.IsExpanded()));
     }
 
     [Fact]
