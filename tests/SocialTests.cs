@@ -268,7 +268,7 @@ public class SocialTests : IClassFixture<LoginServer>
     {
         readonly Nettention.Proud.NetClient net = new Nettention.Proud.NetClient();
         public readonly System.Collections.Generic.List<object> Pushed = new System.Collections.Generic.List<object>();
-        readonly Routes routes = new Routes();
+        readonly WalkTests.Rmi routes = new WalkTests.Rmi();
         readonly long avatarId;
 
         public Peer(int port, long avatarId, long townId)
@@ -308,21 +308,6 @@ public class SocialTests : IClassFixture<LoginServer>
             ProtocolSerializerFactory.Create().Serialize(ms, new PositionSpawnRoute { ActorId = avatarId, Broadcast = true, CurPos = new Vector2f { X = x, Y = y },
                 PeerInfo = new PeerInfo { Nickname = "Lee", Outfit = new AvatarOutfit(), LevelPoint = 1 } });
             routes.Send(1002, new Nettention.Proud.ByteArray(ms.ToArray(), (int)ms.Length));
-        }
-
-        sealed class Routes : Nettention.Proud.RmiProxy
-        {
-            public Nettention.Proud.HostID Group;
-
-            public override Nettention.Proud.RmiID[] GetRmiIDList() { return new Nettention.Proud.RmiID[0]; }
-
-            public void Send(int id, Nettention.Proud.ByteArray payload)
-            {
-                var msg = new Nettention.Proud.Message();
-                msg.Write(id);
-                Nettention.Proud.Marshaler.Write(msg, payload);
-                RmiSend(new[] { Group }, new Nettention.Proud.RmiContext { enableLoopback = false }, msg, "", (Nettention.Proud.RmiID)id);
-            }
         }
 
         public System.Collections.Generic.IEnumerable<OneToOneChatChangeBase> OneToOne()

@@ -96,12 +96,12 @@ public static class Town
 
         var hud = ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
         if (!hud.GetSubMenu().IsActive() || !hud.transform.Find("RBSafe/H/SubMenu/A-Friend/BG").gameObject.activeInHierarchy)
-            EventDelegate.Execute(hud.transform.Find("RBSafe/H/MenuBar").GetComponent<UIButton>().onClick);
+            JobTap.On(hud, "RBSafe/H/MenuBar");
         Assert.True(RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
-        EventDelegate.Execute(hud.transform.Find("RBSafe/H/SubMenu/A-Friend/BG").GetComponent<UIButton>().onClick);
+        JobTap.On(hud, "RBSafe/H/SubMenu/A-Friend/BG");
         FriendSlot slot = null;
         Assert.True(RunFrames(() => (slot = System.Linq.Enumerable.FirstOrDefault(ManagerBase<WidgetManager>.Instance.GetWidget<FriendWidget>("Friend Widget")?.GetComponentsInChildren<FriendSlot>() ?? new FriendSlot[0],
             s => s.cellData != null && s.gameObject.activeInHierarchy && s.cellData.Data.AvatarId == townAvatarId)) != null));
-        EventDelegate.Execute(slot.friendView.transform.Find("Button").GetComponent<UIButton>().onClick);
+        JobTap.On(slot.friendView.transform.Find("Button"));
     }
 }

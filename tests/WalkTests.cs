@@ -88,7 +88,7 @@ public class WalkTests : IClassFixture<LoginServer>
     }
 
     /// <summary>The routes' RMI calls (ids 1001.., as the game's RMI proxy and stub number them): an id, then the payload.</summary>
-    class Rmi : RmiProxy
+    internal class Rmi : RmiProxy
     {
         public Action<int, ByteArray> Received;
         public HostID Group;
