@@ -47,6 +47,11 @@ static partial class Program
         // The parcel's stamp (PackageWidget.packageStampTicketRef) and the pink rose (RoseGiftWidget.pinkRoseTicketRef).
         t.Ticket.Records[6000] = new Ticket { ID = 6000, Type = TicketType.PackageStamp, Name = "Ticket_PackageStamp", LevLimit = 1, Crystal = 2, Grade = TicketGrade.B };
         t.L10N.Ticket.Records[6000] = new QuavaRix.Blueprint.L10N.Ticket { ID = 6000, ExtName = "Parcel stamp", Desc = "Sends a parcel." };
+        // The chat's megaphone (MegaphoneWidget.megaphoneTicketRef), bought at the ticket shop's megaphone page.
+        t.Ticket.Records[3000] = new Ticket { ID = 3000, Type = TicketType.Megaphone, Name = "Ticket_Megaphone", LevLimit = 1, Crystal = 1, Grade = TicketGrade.B };
+        t.L10N.Ticket.Records[3000] = new QuavaRix.Blueprint.L10N.Ticket { ID = 3000, ExtName = "Megaphone", Desc = "Speaks to every channel." };
+        t.TicketShopItem.Records[8721] = new TicketShopItem { ID = 8721, ShopType = TicketShopType.Megaphone, CostCrystal = 2, Ticket = new QuavaRix.RewardItem { ItemRef = 3000, Count = 1 } };
+        t.L10N.UIString.Records["Title_TicketShop_Megaphone"] = new QuavaRix.Blueprint.L10N.UIString { Name = "Title_TicketShop_Megaphone", T = "Megaphones" };
         t.Ticket.Records[7000] = new Ticket { ID = 7000, Type = TicketType.Rose, Name = "Ticket_RosePink", LevLimit = 1, Crystal = 1, Grade = TicketGrade.B };
         t.L10N.Ticket.Records[7000] = new QuavaRix.Blueprint.L10N.Ticket { ID = 7000, ExtName = "Pink rose", Desc = "A rose to give." };
         // The rose shop: red rose buds (RoseShopWidget.redRoseBudTicketRef) bought for crystals; red roses
