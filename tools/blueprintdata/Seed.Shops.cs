@@ -31,6 +31,9 @@ static partial class Program
         // And the theme shop's tickets (of the prop store's picks).
         t.TicketShopItem.Records[8711] = new TicketShopItem { ID = 8711, ShopType = TicketShopType.ThemeShop, CostCrystal = 4, Ticket = new QuavaRix.RewardItem { ItemRef = 7201, Count = 1 } };
         t.TicketShopItem.Records[8712] = new TicketShopItem { ID = 8712, ShopType = TicketShopType.ThemeShop, CostCrystal = 10, Ticket = new QuavaRix.RewardItem { ItemRef = 7201, Count = 3 } };
+        // The season's event shop (Pierre's, Seed.Social): megaphones for crystals until the season closes.
+        t.TicketShopItem.Records[8731] = new TicketShopItem { ID = 8731, ShopType = TicketShopType.Season, CostCrystal = 3, Ticket = new QuavaRix.RewardItem { ItemRef = 3000, Count = 3 } };
+        t.L10N.UIString.Records["Title_TicketShop_Season"] = new L10N.UIString { Name = "Title_TicketShop_Season", T = "Season Shop" };
 
         // The store: two coin packs and two crystal packs (Money rows), each bought through its Payment row; the coin
         // packs of level 1 to 10.

@@ -31,6 +31,8 @@ static partial class Program
         // Wiz's look, in which the theme pick's reveal dresses its picker too (PropStoreThemePick.SetEquipPart).
         var wiz = t.Npc.Records[2001];
         wiz.HairColorID = 1; wiz.SkinColorID = 1; wiz.Hair = 10003; wiz.Face = 10005;
+        // Pierre keeps the season's event shop (EventShopActionSelect: an NPC whose actions hold the ticket shop).
+        t.Npc.Records[1053].ActionStrings = new System.Collections.Generic.List<Action> { Action.TicketShop };
         t.L10N.Dialog.Records["t0_greet_1"] = new QuavaRix.Blueprint.L10N.Dialog { ID = "t0_greet_1", Text01 = "Welcome to town! I am James, the station master." };
         t.L10N.Dialog.Records["t00_meet_1"] = new QuavaRix.Blueprint.L10N.Dialog { ID = "t00_meet_1", Text01 = "Hello there, I am Wiz." };
         t.L10N.Dialog.Records["t00_greet_pierre_1"] = new QuavaRix.Blueprint.L10N.Dialog { ID = "t00_greet_pierre_1", Text01 = "And I am Pierre, the craftsman." };
