@@ -519,7 +519,9 @@ public static class Scenes
         var ui = UiRoot(Root("UI Root"));
         ui.tag = "UIRoot";
         Node(ui, "DragDropRoot", "UIDragDropRoot"); // where a dragged item goes (a child of the UI root, at its middle)
-        var overlay = UiRoot(Node(Root("Prefabs"), "UI Root (Overlay)"));
+        // The overlay root is made once from this prefab and reused in every later scene (WidgetManager.Start): its copy
+        // is kept across scene loads (RunnerRoot).
+        var overlay = UiRoot(Node(Root("Prefabs"), "UI Root (Overlay)", "RunnerRoot"));
         overlay.layer = LayerMask.NameToLayer("GUIOverlay");
         Node(sceneMain, "", "HUDSetup");
         Set(sceneMain, "HUDSetup", new Dictionary<string, object> { { "uiRoot", ui }, { "uiRootOverlay", overlay } });
