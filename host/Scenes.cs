@@ -327,7 +327,8 @@ public static class Scenes
         // The tree's model, that plays as the bird of a waiting reward (an achievement's, a quest's) comes and goes.
         Node((GameObject)decoFields["talkTree"], "DRT/SKEL", "Animation");
         Set(deco, "GroundDeco", decoFields);
-        // The decoration comes up with the world of the town's map (GameManager.RebuildWorldScene).
+        // The ground and the decoration come up with the world of the town's map (GameManager.RebuildWorldScene).
+        ground.SetActive(false);
         deco.SetActive(false);
     }
 

@@ -37,7 +37,10 @@ public static partial class GameManager
     public static void RebuildWorldScene(int mapType)
     {
         GameManager.mapType = mapType;
-        // The ground's decoration comes up with the world of the map, for the town now current.
+        // The ground and its decoration come up with the world of the map, for the town now current (the ground
+        // spawns the map's raft fleet as it wakes).
+        if (Scene.Ground != null)
+            Scene.Ground.SetActive(true);
         if (Scene.GroundDeco != null)
             Scene.GroundDeco.SetActive(true);
     }

@@ -49,7 +49,8 @@ public class RaftData
 
     /// <summary>
     /// Stage shown when the raft is first known: a playing raft is anchored (timed out once its
-    /// closing time has passed), any other is away (timed out once its opening time has passed).
+    /// closing time has passed), any other is away (the fleet's check times it out, sending its open
+    /// request, once its opening time has passed).
     /// </summary>
     public void SetInitialRaftState()
     {
@@ -60,7 +61,7 @@ public class RaftData
         }
         else
         {
-            RaftState = WillOpenAt < now ? global::RaftState.NoneTimeOut : global::RaftState.None;
+            RaftState = global::RaftState.None;
         }
     }
 

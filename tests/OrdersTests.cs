@@ -480,7 +480,7 @@ public class OrdersTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void RaftIsOpenedNowAndTwoBoxesAreShipped()
+    public void RaftOpensAfterItsWaitAndTwoBoxesAreShipped()
     {
         // A player who has rebuilt the town's broken dock.
         var player = server.AddPlayer(5202, "Rafe");
@@ -489,22 +489,26 @@ public class OrdersTests : IClassFixture<LoginServer>
         Town.Ready();
         int coin = Me.Money.Coin;
 
-        // The dock's tap shows the raft waiting to open with its order's two goods; its crystal button opens it now.
+        // The dock's tap shows the raft waiting to open with its order's two goods, an hour left (10 crystals to open
+        // it now).
         var dock = BuildingManager.Instance.FindController(new InstanceID(IdentifierType.SlotBuilding, 201)).GetGameObject();
         Finger.TapOn(dock, () => Widgets.GetWidget<RaftWaitWidget>("Raft Wait Widget") is RaftWaitWidget w && w.IsExpanded());
         var wait = Open<RaftWaitWidget>("Raft Wait Widget");
         Assert.True(wait.transform.Find("Child/Container/1/Slot/Open").gameObject.activeSelf);
         Assert.False(wait.transform.Find("Child/Container/2").gameObject.activeSelf);
-        // (an hour left to wait: 10 crystals)
-        var skip = wait.transform.Find("Child/Button");
-        Assert.True(Town.RunFrames(() => skip.Find("Value").GetComponent<UILabel>().text == "10"));
-        int crystals = Me.Money.Crystal;
-        JobTap.On(skip);
-        JobTap.Confirm(skip);
+        Assert.True(Town.RunFrames(() => wait.transform.Find("Child/Button/Value").GetComponent<UILabel>().text == "10"));
+
+        // The hour passes on the stand-in's clock while the player is away; back in the town, the raft fleet asks the
+        // raft open by itself, and the dock's tap opens the raft.
+        int opened = server.Received<RaftOpenReq>().Length;
+        server.Advance(TimeSpan.FromHours(1));
+        Town.Login(5202);
+        Town.Ready();
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetRaft().State == QuavaRix.RaftState.Playing));
+        Assert.Equal(opened + 1, server.Received<RaftOpenReq>().Length);
+        dock = BuildingManager.Instance.FindController(new InstanceID(IdentifierType.SlotBuilding, 201)).GetGameObject();
+        Finger.TapOn(dock, () => Widgets.GetWidget<RaftWidget>("Raft Widget") is RaftWidget w && w.IsExpanded());
         var raft = Open<RaftWidget>("Raft Widget");
-        Assert.True(Town.RunFrames(() => raft.IsExpanded()));
-        Assert.Equal(QuavaRix.RaftState.Playing, ManagerBase<DataManager>.Instance.GetRaft().State);
-        Assert.Equal(crystals - 10, Me.Money.Crystal);
 
         // Three rows of a box for each good; the first row's two boxes are shipped from their action menu.
         var grids = raft.transform.Find("Child/Grids");
