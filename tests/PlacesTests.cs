@@ -288,12 +288,11 @@ public class PlacesTests : IClassFixture<LoginServer>
     [Fact]
     public void HouseIsUpgradedToItsNextGrade()
     {
-        // The builder's barn holds the planks and nails that the next grade takes.
+        // The next grade takes planks and nails: the builder's barn holds the nails, and the one plank of a new player.
         var materials = new[] { server.Tables.House[2].Material1, server.Tables.House[2].Material2 };
-        Enter(5301, "Builder", level: 6, before: p => { foreach (var m in materials) server.Stuff(p, m.ItemRef, m.Count); });
+        Enter(5301, "Builder", level: 6, before: p => server.Stuff(p, materials[1].ItemRef, materials[1].Count));
         var house = BuildingManager.Instance.FindHouseController();
         Assert.Equal(1, DataManager.Instance.GetMyHouse().HouseRef.ID);
-        var held = materials.Select(m => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef)).ToArray();
 
         // A tap on the house offers the upgrade; it opens the upgrade widget with the next grade.
         Finger.TapAction(Finger.TapObject(house.GetGameObject()), ActionButtonID.HouseUpgrade);
@@ -302,10 +301,22 @@ public class PlacesTests : IClassFixture<LoginServer>
         Town.RunFrames(3);
         Assert.Equal("House 2", widget.transform.Find("Child/Info/After/Grade").GetComponent<UILabel>().text);
 
-        // OK opens what it takes; its OK sends the upgrade, and the house stands in its next grade.
+        // OK opens what it takes, the plank short: its crystal button, confirmed, buys it, and OK is on.
         Tap(widget, "Child/Button");
         var requirement = widget.requirementView.GetComponent<BuildingUpgradeReqWidget>();
         Assert.True(Town.RunFrames(() => requirement.IsExpanded()));
+        var planks = requirement.materialView.Find("0");
+        Assert.Equal("1/" + materials[0].Count, planks.Find("Qtys").GetComponent<UILabel>().text);
+        var ok = requirement.transform.Find("Child/Button").GetComponent<TButtonEnabler>();
+        Assert.False(ok.enableButton);
+        int crystals = DataManager.Instance.GetMyAvatar().Money.Crystal, price = int.Parse(planks.Find("Crystal/Crystal/Qtys").GetComponent<UILabel>().text);
+        JobTap.On(planks.Find("Crystal/Crystal"));
+        JobTap.Confirm(planks.Find("Crystal/Crystal"));
+        Assert.True(Town.RunFrames(() => ok.enableButton));
+        Assert.Equal(crystals - price, DataManager.Instance.GetMyAvatar().Money.Crystal);
+        var held = materials.Select(m => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef)).ToArray();
+
+        // Its OK sends the upgrade, and the house stands in its next grade.
         Tap(widget, "Requirement/Child/Button");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyHouse().HouseRef.ID == 2));
         Assert.Equal(2, server.PlayerOf(5301).Town.House.HouseRef);
