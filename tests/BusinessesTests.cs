@@ -224,6 +224,27 @@ public class BusinessesTests : IClassFixture<LoginServer>
             Assert.True(Slot(widget, 1).tradeView.activeSelf);
             Assert.Equal("Guest", Slot(widget, 1).tradeView.transform.Find("Label").GetComponent<UILabel>().text);
         }
+
+        // The visitor, in the trader's town, accepts the first trade by its Accept: the item given for the item taken.
+        Town.Login(19105);
+        Town.Ready();
+        Town.Visit(server, 19104);
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 19104 && GameManager.IsTownConfigured() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        var guestBarn = ManagerBase<DataManager>.Instance.GetMyAvatar().StuffStorage;
+        int given = guestBarn.FindItemByRefID(20219), taken = guestBarn.FindItemByRefID(20220);
+        JobTap.On(Slot(TapRoadShop(), 1).buyButton.transform);
+        Assert.True(Town.RunFrames(() => Widget<RoadShopItemWidget>("RoadShopItem Widget") is RoadShopItemWidget w && w.IsExpanded()));
+        JobTap.On(Widget<RoadShopItemWidget>("RoadShopItem Widget"), "Child/Trade/Accept");
+        Assert.True(Town.RunFrames(() => guestBarn.FindItemByRefID(20219) == given + 1 && guestBarn.FindItemByRefID(20220) == taken - 1));
+        Assert.Equal((RoadShopItemState.SoldOut, 19105L), server.PlayerOf(19104).Town.RoadShop.RoadShopItemList.Where(i => i.SlotNo == 1).Select(i => (i.SellingState, i.BuyerId)).First());
+
+        // The trader, back in the own town, collects it by the slot's tap: the item taken comes into the trader's barn.
+        Town.Login(19104);
+        Town.Ready();
+        var barn = ManagerBase<DataManager>.Instance.GetMyAvatar().StuffStorage;
+        int got = barn.FindItemByRefID(20220);
+        JobTap.On(Slot(TapRoadShop(), 1), "Child/Frame");
+        Assert.True(Town.RunFrames(() => barn.FindItemByRefID(20220) == got + 1 && !ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList.Any(i => i.SlotNo == 1)));
     }
 
     /// <summary>The player drags the town until a point of it shows at the screen's middle: the finger put down beside the
