@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Plus or minus button of a LongKeyTarget: a click steps the target by count, and holding the
-/// button repeats the step, faster the longer it is held, within min..max. The callback runs after
-/// each step. Plus buttons are set up with decrease true and minus buttons with decrease false, as
-/// the callers do.
+/// Plus or minus button of a LongKeyTarget: holding the button steps the target by count and
+/// repeats the step, faster the longer it is held, within min..max (a click is the button's own
+/// onClick's step). The callback runs after each step. Plus buttons are set up with decrease true
+/// and minus buttons with decrease false, as the callers do.
 /// </summary>
 public class LongKeyTrigger : MonoBehaviour
 {
@@ -19,7 +19,6 @@ public class LongKeyTrigger : MonoBehaviour
 	Core.Action callback;
 
 	bool pressed = false;
-	bool repeated = false;
 	float pressedAt;
 	float nextStepAt;
 
@@ -69,24 +68,15 @@ public class LongKeyTrigger : MonoBehaviour
 		pressed = isPressed;
 		if (isPressed)
 		{
-			repeated = false;
 			pressedAt = RealTime.time;
 			nextStepAt = pressedAt + repeatDelay;
 		}
-	}
-
-	void OnClick()
-	{
-		// A hold that already stepped does not step again on release.
-		if (!repeated)
-			Step();
 	}
 
 	void Update()
 	{
 		if (!pressed || RealTime.time < nextStepAt)
 			return;
-		repeated = true;
 		Step();
 		// Held for over two seconds, the steps come twice as fast.
 		float interval = RealTime.time - pressedAt > 2f ? repeatInterval / 2f : repeatInterval;
