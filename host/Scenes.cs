@@ -482,14 +482,14 @@ public static class Scenes
         foreach (var (option, min, max) in new[] { ("fovRange", 30f, 60f), ("distanceRange", 10f, 20f), ("heightRange", 8f, 16f), ("speed", 10f, 0f), ("zoomRate", 1f, 0f) })
             Enable(focus, option, min, max);
         // The player camera sets these by where the player is (PlayerCamera.Update): outdoors the view it starts with (on
-        // arriving, once the train's close view is over, at the town's middle; on coming out, what it looked at kept);
-        // indoors it frames the player at once, in the room.
+        // arriving, once the train's close view is over, at the town's middle), then the player (Outdoor, which each other
+        // state outdoors goes back to, coming out of a building too); indoors it frames the player at once, in the room.
         foreach (var state in new[] { "OutdoorInit", "Outdoor", "IndoorInit", "Indoor" })
         {
             var preset = presets.Cast<object>().First(p => (string)settingType.GetField("state").GetValue(p) == state);
             foreach (var (option, min, max) in new[] { ("fovRange", 30f, 60f), ("distanceRange", 10f, 10f), ("heightRange", 10f, 10f), ("speed", 100f, 0f) })
                 Enable(preset, option, min, max);
-            settingType.GetField("lookAtPlayer").SetValue(preset, state.StartsWith("Indoor"));
+            settingType.GetField("lookAtPlayer").SetValue(preset, state != "OutdoorInit");
             settingType.GetField("flush").SetValue(preset, state != "Outdoor");
             if (state == "OutdoorInit")
             {

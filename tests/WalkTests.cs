@@ -202,6 +202,10 @@ public class WalkTests : IClassFixture<LoginServer>
         // A tap on the interior's exit warp walks the player onto it, and out to the town, before the house's door.
         Finger.Tap(Finger.At(warp.transform.position));
         Assert.True(Town.RunFrames(() => DataManager.Instance.IsOutdoor() && UnityEngine.Object.FindObjectOfType<Warp>() == null && UIManager.Instance.GetCurrentState() == UIState.Normal));
+        // The camera turns to the player at the door a frame after the scene change ends: she shows once it is at rest.
+        Town.RunFrames(5);
+        Assert.True(Town.RunFrames(() => GameManager.Scene.CameraController.isIdle));
+        Finger.At(player.transform.position);
     }
 
     [Fact]
