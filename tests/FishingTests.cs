@@ -182,7 +182,7 @@ public class FishingTests : IClassFixture<LoginServer>
     [Fact]
     public void TheFishGuideBookOpensAtTheFishCaught()
     {
-        Town.Enter(server, 19004, "Reader");
+        EnterSeasoned(19004, "Reader");
         var book = GameManager.Scene.Ground.GetComponent<Ground>().fishguideBook;
         Finger.TapOn(book.gameObject, () => Widget<FishGuidebookWidget>("Fish Guidebook Widget") is FishGuidebookWidget w && w.IsExpanded());
         var widget = Widget<FishGuidebookWidget>("Fish Guidebook Widget");
@@ -201,6 +201,12 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => avatar.FishGuidebook.FishBookItemList.Find(i => i.FishRef == 30001).RewardGrade1 && avatar.Money.Crystal == crystal + 5));
         Assert.True(Town.RunFrames(() => widget.GetCurrentFrontPage().transform.Find("Front/Content/Reward/Grid/1/On/Qty/Check").gameObject.activeSelf));
         Assert.True(server.PlayerOf(19004).Town.FishBook.FishBookItemList[0].RewardGrade1);
+
+        // The second grade's tap is refused: the book closes, nothing is taken, and the player still fishes.
+        JobTap.On(rewards.Find("2"));
+        Assert.True(Town.RunFrames(() => !widget.IsExpanded()));
+        Assert.Equal(crystal + 5, avatar.Money.Crystal);
+        Assert.Equal(30101, Catch(20219).FishRef);
     }
 
     [Fact]

@@ -135,7 +135,7 @@ public partial class GameServer
         });
 
         // A grade's reward of the fish book (its FishGrade row's crystals), once the fish is recorded at that grade and
-        // while not taken. The result enum has no failure: a reward that can't be taken changes nothing.
+        // while not taken; one that can't be taken is refused (the result enum names no failure).
         On<FishBookItemRewardCollectReq>((player, req) =>
         {
             var item = player.Town.FishBook?.FishBookItemList.FirstOrDefault(i => i.FishRef == req.ItemRef);
@@ -143,7 +143,7 @@ public partial class GameServer
             int size = item == null ? 0 : req.Grade == 1 ? item.SizeGrade1 : req.Grade == 2 ? item.SizeGrade2 : req.Grade == 3 ? item.SizeGrade3 : 0;
             bool taken = item != null && (req.Grade == 1 ? item.RewardGrade1 : req.Grade == 2 ? item.RewardGrade2 : item.RewardGrade3);
             if (row == null || size == 0 || taken)
-                return new FishBookItemRewardCollectAck { Result = FishBookResult.Success };
+                return new FishBookItemRewardCollectAck { Result = (FishBookResult)1 };
             if (req.Grade == 1) item.RewardGrade1 = true;
             else if (req.Grade == 2) item.RewardGrade2 = true;
             else item.RewardGrade3 = true;
