@@ -15,11 +15,6 @@ public partial class GameServer
         return townOf.TryGetValue(current, out townId) ? TownOf(townId) ?? player : player;
     }
 
-    int RoadShopConstant(QuavaRix.Blueprint.ConstantType type)
-    {
-        return int.Parse(Tables.Constant[type].Value);
-    }
-
     bool IsSilo(int stuffRef)
     {
         return Tables.Stuff[stuffRef]?.Type == QuavaRix.Blueprint.StuffType.Silo;
@@ -285,10 +280,10 @@ public partial class GameServer
             var shop = player.Town.RoadShop;
             if (shop == null)
                 return new RoadShopCapacityIncreaseAck { Result = RoadShopResult.BadTownId };
-            if (shop.Capacity >= RoadShopConstant(QuavaRix.Blueprint.ConstantType.RoadShopCapacityMax))
+            if (shop.Capacity >= ConstantOf(QuavaRix.Blueprint.ConstantType.RoadShopCapacityMax))
                 return new RoadShopCapacityIncreaseAck { Result = RoadShopResult.OverflowCapacityMax };
-            int cost = RoadShopConstant(QuavaRix.Blueprint.ConstantType.RoadShopCapacityIncrementFirstCostCrystal)
-                + (shop.Capacity - RoadShopConstant(QuavaRix.Blueprint.ConstantType.RoadShopCapacityDefault)) * RoadShopConstant(QuavaRix.Blueprint.ConstantType.RoadShopCapacityIncrementCostCrystal);
+            int cost = ConstantOf(QuavaRix.Blueprint.ConstantType.RoadShopCapacityIncrementFirstCostCrystal)
+                + (shop.Capacity - ConstantOf(QuavaRix.Blueprint.ConstantType.RoadShopCapacityDefault)) * ConstantOf(QuavaRix.Blueprint.ConstantType.RoadShopCapacityIncrementCostCrystal);
             if (player.Avatar.AvatarMoney.Crystal < cost)
                 return new RoadShopCapacityIncreaseAck { Result = RoadShopResult.UnderflowCrystal };
             shop.Capacity++;
@@ -302,7 +297,7 @@ public partial class GameServer
                 return new RoadShopItemRemoveAck { Result = RoadShopResult.BadSlotNo };
             if (item.SellingState == RoadShopItemState.SoldOut)
                 return new RoadShopItemRemoveAck { Result = RoadShopResult.AlreadySoldOut };
-            int cost = RoadShopConstant(QuavaRix.Blueprint.ConstantType.RoadShopItemDeleteCostCrystal);
+            int cost = ConstantOf(QuavaRix.Blueprint.ConstantType.RoadShopItemDeleteCostCrystal);
             if (player.Avatar.AvatarMoney.Crystal < cost)
                 return new RoadShopItemRemoveAck { Result = RoadShopResult.UnderflowCrystal };
             var ack = new RoadShopItemRemoveAck { Result = RoadShopResult.Ok, RoadShopChangeList = RoadShopItemRemoved(player, item),
@@ -380,7 +375,7 @@ public partial class GameServer
             var shop = player.Town.RoadShop;
             if (shop == null)
                 return new RoadShopNoticeModifyAck { Result = RoadShopResult.BadTownId };
-            if (req.Notice == null || req.Notice.Length > RoadShopConstant(QuavaRix.Blueprint.ConstantType.RoadShopNoticeLengthMax))
+            if (req.Notice == null || req.Notice.Length > ConstantOf(QuavaRix.Blueprint.ConstantType.RoadShopNoticeLengthMax))
                 return new RoadShopNoticeModifyAck { Result = RoadShopResult.BadUnicodeLength };
             shop.Notice = req.Notice;
             return new RoadShopNoticeModifyAck { Result = RoadShopResult.Ok, RoadShopChangeList = new List<RoadShopChangeBase> { new RoadShopChangeBase { RoadShopChangeNotice = new RoadShopChangeNotice { Notice = shop.Notice } } } };

@@ -15,25 +15,19 @@ using DwellerMission = QuavaRix.DwellerMission;
 
 public partial class GameServer
 {
-    /// <summary>Coin, crystal and heart added to the player's money (those not zero), as the change list of an ack.</summary>
     /// <summary>The minutes a refused board order's slot waits for its next order (no table has a column for it).</summary>
     const int BoardOrderWaitMinutes = 10;
-
-    /// <summary>A raft's waiting or playing minutes: the constant's row.</summary>
-    int RaftMinutes(QuavaRix.Blueprint.ConstantType type)
-    {
-        return int.Parse(Tables.Constant[type].Value);
-    }
 
     /// <summary>The waiting raft opened: it plays until its playing time is up.</summary>
     List<RaftChangeBase> OpenRaft(QuavaRix.Raft raft)
     {
         raft.State = QuavaRix.RaftState.Playing;
         raft.WillOpenAt = Now;
-        raft.WillCloseAt = Now.AddMinutes(RaftMinutes(QuavaRix.Blueprint.ConstantType.RaftPlayingTimeMinute));
+        raft.WillCloseAt = Now.AddMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.RaftPlayingTimeMinute));
         return new List<RaftChangeBase> { new RaftChangeBase { RaftChangeState = new RaftChangeState { RaftState = raft.State, WillOpenAt = raft.WillOpenAt, WillCloseAt = raft.WillCloseAt } } };
     }
 
+    /// <summary>Coin, crystal and heart added to the player's money (those not zero), as the change list of an ack.</summary>
     List<AvatarMoneyChangeBase> Money(Player player, int coin, int crystal = 0, int heart = 0)
     {
         var changes = new List<AvatarMoneyChangeBase>();
@@ -243,7 +237,7 @@ public partial class GameServer
             Stuff(player, 29102, 5);
 
             // The raft of the first order, waiting to open; no boat yet.
-            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = Tables.RaftOrder.Records.Keys.Min(), State = QuavaRix.RaftState.Waiting, WillOpenAt = Now.AddMinutes(RaftMinutes(QuavaRix.Blueprint.ConstantType.RaftWaitingTimeMinute)),
+            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = Tables.RaftOrder.Records.Keys.Min(), State = QuavaRix.RaftState.Waiting, WillOpenAt = Now.AddMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.RaftWaitingTimeMinute)),
                 Columns = new List<RaftColumn>(), Boxes = new List<RaftBox>() };
             player.Town.BoatList = new List<QuavaRix.Boat>();
 
@@ -283,7 +277,7 @@ public partial class GameServer
         {
             var orders = Tables.RaftOrder.Records.Keys.OrderBy(k => k).ToList();
             int next = orders.FirstOrDefault(k => k > player.Town.Raft.RaftOrderRef, orders[0]);
-            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = next, State = QuavaRix.RaftState.Waiting, WillOpenAt = Now.AddMinutes(RaftMinutes(QuavaRix.Blueprint.ConstantType.RaftWaitingTimeMinute)) };
+            player.Town.Raft = new QuavaRix.Raft { RaftOrderRef = next, State = QuavaRix.RaftState.Waiting, WillOpenAt = Now.AddMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.RaftWaitingTimeMinute)) };
             fillRaft(player.Town.Raft);
             return new RaftCloseAck
             {
@@ -797,7 +791,6 @@ public partial class GameServer
                 return new FameRankingRankerAck { Result = RankingResult.BadRankingRef };
             return new FameRankingRankerAck { Result = RankingResult.Success, Ranker = new FameRankingRanker { TownId = ranker.TownId, Gender = ranker.Gender, Outfit = ranker.Outfit } };
         });
-        // No turn has ended yet (the results list none), so no reward waits to be collected.
         // The hall of fame of a past week (hall 1 the last one): the players of the fame ranking by their fame points,
         // the three first, in the asking player's fame; its comments as kept.
         On<FameHallRecordReq>((player, req) =>
@@ -820,6 +813,7 @@ public partial class GameServer
             return new FameHallCommentAddAck { Result = FameHallResult.Success, Comment = comment };
         });
 
+        // No turn has ended yet (the results list none), so no reward waits to be collected.
         On<RankingRewardCollectReq>((player, req) => new RankingRewardCollectAck { Result = RankingResult.BadRewardCollectState });
 
         // The rankings' past turns: none ended yet, so no result waits for its reward.

@@ -316,7 +316,7 @@ public partial class GameServer
             var bucket = player.Avatar.FarmWaterBucketInfo;
             if (farm == null || bucket == null)
                 return new FarmCropWaterAck { Result = (FarmResult)3 };
-            var (count, at) = Recharge(bucket.FarmWaterBucketCount, bucket.FarmWaterBucketLastUpdateAt, Blueprint.ConstantType.FarmWaterBucketCountMax, TimeSpan.FromHours(Constant(Blueprint.ConstantType.FarmWaterBucketCoolTimeHour)));
+            var (count, at) = Recharge(bucket.FarmWaterBucketCount, bucket.FarmWaterBucketLastUpdateAt, Blueprint.ConstantType.FarmWaterBucketCountMax, TimeSpan.FromHours(ConstantOf(Blueprint.ConstantType.FarmWaterBucketCoolTimeHour)));
             if (count <= 0)
                 return new FarmCropWaterAck { Result = (FarmResult)3 };
             bucket.FarmWaterBucketCount = count - 1;
@@ -337,7 +337,7 @@ public partial class GameServer
                 return new SpecialtyMakerHandAck { Result = SpecialtyResult.BadSpecialtyMakerNo };
             if (maker.HanderId != 0)
                 return new SpecialtyMakerHandAck { Result = SpecialtyResult.AlreadyHand };
-            var (count, at) = Recharge(hands.HandCount, hands.LastUpdateAt, Blueprint.ConstantType.SpecialtyMakerHandCountMax, TimeSpan.FromMinutes(Constant(Blueprint.ConstantType.SpecialtyMakerHandCoolTimeMinute)));
+            var (count, at) = Recharge(hands.HandCount, hands.LastUpdateAt, Blueprint.ConstantType.SpecialtyMakerHandCountMax, TimeSpan.FromMinutes(ConstantOf(Blueprint.ConstantType.SpecialtyMakerHandCoolTimeMinute)));
             if (count <= 0)
                 return new SpecialtyMakerHandAck { Result = SpecialtyResult.BadSpecialtyMakerHandCount };
             hands.HandCount = count - 1;
@@ -363,14 +363,14 @@ public partial class GameServer
         On<AvatarSpecialtyMakerHandCoolTimeSkipReq>((player, req) =>
         {
             var hands = player.Avatar.HandInfo;
-            var cool = TimeSpan.FromMinutes(Constant(Blueprint.ConstantType.SpecialtyMakerHandCoolTimeMinute));
+            var cool = TimeSpan.FromMinutes(ConstantOf(Blueprint.ConstantType.SpecialtyMakerHandCoolTimeMinute));
             var (count, at) = Recharge(hands.HandCount, hands.LastUpdateAt, Blueprint.ConstantType.SpecialtyMakerHandCountMax, cool);
-            if (count >= Constant(Blueprint.ConstantType.SpecialtyMakerHandCountMax))
+            if (count >= ConstantOf(Blueprint.ConstantType.SpecialtyMakerHandCountMax))
                 return new AvatarSpecialtyMakerHandCoolTimeSkipAck { Result = SpecialtyResult.BadSpecialtyMakerHandCount };
             int cost = SkipCost(at + cool, r => r.SpecialtyMakerHandCoolTime);
             if (cost > player.Avatar.AvatarMoney.Crystal)
                 return new AvatarSpecialtyMakerHandCoolTimeSkipAck { Result = SpecialtyResult.UnderflowCrystal };
-            hands.HandCount = Constant(Blueprint.ConstantType.SpecialtyMakerHandCountMax);
+            hands.HandCount = ConstantOf(Blueprint.ConstantType.SpecialtyMakerHandCountMax);
             hands.LastUpdateAt = Now;
             return new AvatarSpecialtyMakerHandCoolTimeSkipAck { Result = SpecialtyResult.OK, HandInfo = new AvatarSpecialtyMakerHandInfo { HandCount = hands.HandCount, LastUpdateAt = hands.LastUpdateAt },
                 MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) } };
@@ -396,16 +396,11 @@ public partial class GameServer
     /// <summary>The minutes a fed animal takes to make its product (the Livestock table has no column for it).</summary>
     const int LivestockProduceMinutes = 5;
 
-    int Constant(Blueprint.ConstantType type)
-    {
-        return int.Parse(Tables.Constant[type].Value);
-    }
-
     /// <summary>A count that comes back one each cool time from its last update, up to the constant's maximum: the count
     /// now, and the time its next one counts from (now, at the maximum).</summary>
     (int count, DateTime at) Recharge(int count, DateTime lastUpdateAt, Blueprint.ConstantType max, TimeSpan cool)
     {
-        int top = Constant(max);
+        int top = ConstantOf(max);
         if (count >= top)
             return (count, Now);
         int back = cool <= TimeSpan.Zero ? top : (int)((Now - lastUpdateAt).Ticks / cool.Ticks);

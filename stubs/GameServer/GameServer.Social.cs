@@ -203,13 +203,13 @@ public partial class GameServer
         {
             var paper = player.Avatar.LetterPaperInfo;
             var (count, at) = Recharge(paper.LetterPaperCount, paper.LetterPaperLastUpdateAt, QuavaRix.Blueprint.ConstantType.LetterPaperCountMax,
-                TimeSpan.FromMinutes(Constant(QuavaRix.Blueprint.ConstantType.LetterPaperCoolTime)));
-            if (count >= Constant(QuavaRix.Blueprint.ConstantType.LetterPaperCountMax))
+                TimeSpan.FromMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.LetterPaperCoolTime)));
+            if (count >= ConstantOf(QuavaRix.Blueprint.ConstantType.LetterPaperCountMax))
                 return new LetterPaperAddNowAck { Result = (LetterResult)1 };
-            int cost = SkipCost(at + TimeSpan.FromMinutes(Constant(QuavaRix.Blueprint.ConstantType.LetterPaperCoolTime)), r => r.LetterTime);
+            int cost = SkipCost(at + TimeSpan.FromMinutes(ConstantOf(QuavaRix.Blueprint.ConstantType.LetterPaperCoolTime)), r => r.LetterTime);
             if (cost > player.Avatar.AvatarMoney.Crystal)
                 return new LetterPaperAddNowAck { Result = LetterResult.UnderflowCrystal };
-            paper.LetterPaperCount = Constant(QuavaRix.Blueprint.ConstantType.LetterPaperCountMax);
+            paper.LetterPaperCount = ConstantOf(QuavaRix.Blueprint.ConstantType.LetterPaperCountMax);
             paper.LetterPaperLastUpdateAt = Now;
             return new LetterPaperAddNowAck { Result = LetterResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
                 LetterPaperInfo = new LetterPaperInfo { LetterPaperCount = paper.LetterPaperCount, LetterPaperLastUpdateAt = paper.LetterPaperLastUpdateAt } };
