@@ -58,6 +58,7 @@ static partial class Program
             t.L10N.Ranch.Records[r.id] = new L10N.Ranch { ID = r.id, ExtName = r.text + " ranch" };
             t.Livestock.Records[r.id + 100] = new Livestock { ID = r.id + 100, Name = "Livestock_" + r.name, Type = r.type, LevLimit = 1, Feed = r.feed,
                 Product = new QuavaRix.MaterialItem { ItemRef = r.product, Count = 1 }, Price1 = 50, BoneName = r.name.ToLowerInvariant(), WalkSpeed = 1f, RunSpeed = 2f, BundleNumber = -1 };
+            t.L10N.Livestock.Records[r.id + 100] = new L10N.Livestock { ID = r.id + 100, ExtName = r.text };
             t.Stuff.Records[r.product] = new Stuff { ID = r.product, Name = r.productText, Type = StuffType.Barn, Exp = 2, LevLimit = 1, Price = 40, Desc = r.productText };
             t.L10N.Stuff.Records[r.product] = new L10N.Stuff { ID = r.product, ExtName = r.productText, Desc = r.productText };
             // The feed is the barn item RanchActionFeed asks for by the ranch's type.
