@@ -28,7 +28,7 @@ static partial class Program
             t.L10N.EventQuestString.Records[id] = new L10N.EventQuestString { Open = "Could you bring me some " + what + "?",
                 Action1 = "I am still waiting for the " + what + ".", Action1Close = "The " + what + "! Thank you." };
         foreach (var (key, text) in new[] { ("Quest_DialogBtn_Open", "Accept"), ("Quest_DialogBtn_ItemSupplyClose", "Hand over"),
-            ("Quest_DialogBtn_ItemSupplyNotEnough", "Later"), ("Quest_DialogBtn_No", "No") })
+            ("Quest_DialogBtn_ItemSupplyNotEnough", "Later"), ("Quest_DialogBtn_No", "No"), ("Quest_DialogBtn_Complete", "Complete") })
             t.L10N.UIString.Records[key] = new L10N.UIString { Name = key, T = text };
     }
 }

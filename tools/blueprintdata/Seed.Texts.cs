@@ -46,6 +46,7 @@ static partial class Program
             ("Dweller_Order_Tooltip_Grade", "The grade of the resident decides the order's reward"), ("Dweller_Owned_Buff_Desc", "Raises the {0} you earn"),
             ("Dweller_Supply_Count", "Supplied"), ("Dweller_Tooltip_Mission_Desc", "Finish the missions to raise the resident's grade"),
             ("Event_AttendFinish", "Day {0} done"), ("Event_Attendance", "Daily attendance"),
+            ("Event_AttendanceEvent", "Daily attendance"), ("Event_AttendanceComebackEvent", "Welcome back"),
             ("Event_BuyCount", "Bought {0} of {1}"), ("Event_PaidDia", "Bonus diamonds for your first purchase"),
             ("FGB_HabitatRiver", "River"), ("FGB_HabitatSea", "Sea"),
             ("FGB_Rarity1", "Common"), ("FGB_Rarity2", "Rare"),
