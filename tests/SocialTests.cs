@@ -259,6 +259,18 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal("hi Hal", read.transform.Find("Child/Message/Text").GetComponent<UILabel>().text);
         Assert.Equal("Jo", read.transform.Find("Child/From/Who").GetComponent<UILabel>().text);
         Assert.Equal(QuavaRix.LetterState.Read, DataManager.Instance.GetLetter((int)found.ID.id).State);
+
+        // The friend, on another device, leaves a posy of two pink roses beside the owner while she is in the town: it
+        // shows at once.
+        using (var peer = new Peer(server.TsPort, 7150, 7151))
+        {
+            Assert.True(Town.RunFrames(() => peer.Pump() && server.InTown(7151).Contains(7150)));
+            var at = MathFunctions.GetGridPosByPhysicPos(true, PlayerHelper.GetPlayer().transform.position);
+            peer.Send(new PosyAddReq { TicketRef = 7000, TicketCount = 2, Pos = new GrPos { X = (short)(at.gridX + 2), Y = (short)at.gridY } });
+            Assert.True(Town.RunFrames(() => peer.Pump() && DataManager.Instance.GetPosiesCount() == 1));
+            var posy = PosyManager.Instance.FindController(new InstanceID(IdentifierType.Posy, server.TownOf(7151).Town.PosyList[0].PosyNo));
+            Assert.True(Town.RunFrames(() => posy.GetGameObject() != null));
+        }
     }
 
     /// <summary>Another player's client, as the ProudNet client of another device: it logs in to the town server,

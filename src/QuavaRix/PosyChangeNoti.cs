@@ -11,7 +11,7 @@ namespace QuavaRix
   /// Pushes a list of gift changes. A null list and an empty list look the same on the wire. Both
   /// are left out, and the reader then gets null, not an empty list.
   /// </summary>
-  public class PosyChangeNoti : NotiBase
+  public class PosyChangeNoti : NotiBase, TBase
   {
     private List<PosyChangeBase> _PosyChangeList;
 
