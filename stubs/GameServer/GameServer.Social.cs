@@ -392,7 +392,7 @@ public partial class GameServer
             FriendPaper = new FriendPaper { PageNo = req.PageNo, ItemList = FriendsOf(player.AvatarId).Select(f => FriendItem(Players[f.AvatarId])).ToList(), ExpireAt = Now.AddMinutes(5) } });
         // The friend widget's other tabs, one page each of the players as kept now: the followers (who hold the player as a
         // friend), the helpers (who supplied a box of the player's raft), the friends whose raft asks for help with a box,
-        // and those whose specialty makers ask for a hand (the stand-in keeps no such asks: an empty page).
+        // and those whose specialty makers are making with no hand yet.
         On<FriendFollowerPaperReq>((player, req) => new FriendFollowerPaperAck { Result = FriendResult.Success, FollowerLastPageNo = 1,
             FollowerPaper = Paper(req.PageNo, Players.Values.Where(p => FriendsOf(p.AvatarId).Any(f => f.AvatarId == player.AvatarId)).Select(p =>
             {
@@ -411,7 +411,14 @@ public partial class GameServer
                     item.State = FriendState.RaftHelp;
                     return item;
                 })) });
-        On<FriendHandHelpNeederPaperReq>((player, req) => new FriendHandHelpNeederPaperAck { Result = FriendResult.Success, HandHelpNeederPaper = Paper(req.PageNo, new FriendPaperItem[0]) });
+        On<FriendHandHelpNeederPaperReq>((player, req) => new FriendHandHelpNeederPaperAck { Result = FriendResult.Success,
+            HandHelpNeederPaper = Paper(req.PageNo, FriendsOf(player.AvatarId).Select(f => Players[f.AvatarId])
+                .Where(p => p.Town.SpecialtyMakerList != null && p.Town.SpecialtyMakerList.Any(m => m.FinishAt > Now && m.HanderId == 0)).Select(p =>
+                {
+                    var item = FriendItem(p);
+                    item.State = FriendState.SpecialtyMakerHand;
+                    return item;
+                })) });
         On<FriendRecommendationListReq>((player, req) => new FriendRecommendationListAck { Result = FriendResult.Success,
             RecommendationList = Players.Values.Where(p => p != player).Select(Recommendation).ToList() });
         On<FriendSearchReq>((player, req) =>
