@@ -489,7 +489,7 @@ public class SocialTests : IClassFixture<LoginServer>
         allow.value = true;
         Notice2Widget banner = null;
         Assert.True(Town.RunFrames(() => (banner = WidgetManager.Instance.GetWidget<Notice2Widget>("Notice2 Widget")) != null && banner.IsExpanded()));
-        Assert.StartsWith("Notifications: ", banner.transform.Find("Child/Info").GetComponent<UILabel>().text);
+        Assert.Equal("Notifications: All allowed", banner.transform.Find("Child/Info").GetComponent<UILabel>().text);
     }
 
     /// <summary>A player above level 5 visits a town, ready to play there.</summary>

@@ -6,7 +6,7 @@ public class UILabel : UIWidget
 	public enum Effect { None, Shadow, Outline, Outline8 }
 	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
 
-	string mText = "";
+	[SerializeField] string mText = "";
 	Effect mEffectStyle = Effect.None;
 	Color mEffectColor = Color.black;
 	Vector2 mEffectDistance = Vector2.one;
