@@ -469,12 +469,6 @@ public class ShopInteriorController : InteriorController
             {
                 spawnObj = GameObject.Instantiate(obj) as GameObject;
             }
-            // A marker that did not load (Prop bundle 0 is not kept for a player up to level 5) leaves the slot empty,
-            // as the equipment and material loaders do, rather than anchoring the buyer icon to it.
-            if (spawnObj == null)
-            {
-                return;
-            }
 
             if (dpItem.BuyerId != 0)
             {

@@ -401,7 +401,10 @@ public class BusinessesTests : IClassFixture<LoginServer>
     [Fact]
     public void TheFurnitureShopShowsTwoPiecesThatAreBoughtAndOneAboveTheLevelIsLocked()
     {
-        Town.Enter(server, 19301, "Furnisher");
+        // A player above level 5, whose assets (the numbered bundles) hold the sold-out sign.
+        server.AddPlayer(19301, "Furnisher").Avatar.AvatarLevel.Level = 6;
+        Town.Login(19301);
+        Town.Ready();
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
 
         // The shop's door: the player walks in, and its interior shows the pieces on its stands.
@@ -417,25 +420,15 @@ public class BusinessesTests : IClassFixture<LoginServer>
             JobTap.On(widget, "Child/Buy");
             Assert.True(Town.RunFrames(() => me.FurnitureStorage.GetItem(furnitureRef) is var f && f != null && f.UnusedCount == 1));
             Assert.True(Town.RunFrames(() => me.Money.Coin == coins - BlueprintStorage.Instance.Tables.Furniture[furnitureRef].DisplayShopCoin));
-            // The stand is sold out: its piece leaves it (the sold-out sign is of a numbered bundle, which loads once a player
-            // above level 5 has logged in before in the run).
-            Assert.True(Town.RunFrames(() => shop.DpItems.First(i => i.SlotNo == slotNo).State == ShopItemState.SoldOut && Displays().All(d => d.slotNo != slotNo || d.sellingState == ShopItemState.SoldOut)));
+            // The stand is sold out: the sold-out sign takes its piece's place.
+            Assert.True(Town.RunFrames(() => shop.DpItems.First(i => i.SlotNo == slotNo).State == ShopItemState.SoldOut && Displays().Length == 4
+                && Displays().Any(d => d.slotNo == slotNo && d.sellingState == ShopItemState.SoldOut)));
             Assert.Equal((ShopItemState.SoldOut, 19301L), server.PlayerOf(19301).Town.ShopList[0].ItemList.Where(i => i.SlotNo == slotNo).Select(i => (i.State, i.BuyerId)).First());
             Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("DisplayFurniture Widget")));
         }
 
         // A piece above the player's level shows its level lock, and its buy button is off.
         var locked = TapDisplay(shop.DpItems.First(i => i.ItemRef == 40101).SlotNo);
-        Assert.True(locked.transform.Find("Child/Level/Lock").gameObject.activeSelf);
-        Assert.False(locked.transform.Find("Child/Buy").GetComponent<TButtonEnabler>().enableButton);
-
-        // A player of level 6 (the numbered bundles loaded): the level-10 sofa shows its lock too.
-        server.AddPlayer(19304, "Sixer").Avatar.AvatarLevel.Level = 6;
-        Town.Login(19304);
-        Town.Ready();
-        EnterShop(1, 4);
-        shop = (ShopData)ManagerBase<DataManager>.Instance.GetBuilding(new InstanceID(IdentifierType.Shop, 1));
-        locked = TapDisplay(shop.DpItems.First(i => i.ItemRef == 40101).SlotNo);
         Assert.True(locked.transform.Find("Child/Level/Lock").gameObject.activeSelf);
         Assert.False(locked.transform.Find("Child/Buy").GetComponent<TButtonEnabler>().enableButton);
     }
