@@ -62,6 +62,16 @@ public static class JobTap
         On(button.transform);
     }
 
+    /// <summary>The settings opened by the HUD's button, on one of its tabs.</summary>
+    public static SettingWidget Settings(int tab)
+    {
+        Hud("OnClickSetting");
+        SettingWidget settings = null;
+        Assert.True(Town.RunFrames(() => (settings = ManagerBase<WidgetManager>.Instance.GetWidget<SettingWidget>("Setting Widget")) != null && settings.IsExpanded()));
+        On(settings, "View/Tabs/" + tab);
+        return settings;
+    }
+
     /// <summary>The HUD's menu bar opened, then one of its sub menu's buttons tapped.</summary>
     public static void TapHudMenu(string item)
     {

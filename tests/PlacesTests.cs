@@ -146,12 +146,6 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.Equal(2, data.GetMyAvatar().GetUnusedArtifactItemCount(30001));
     }
 
-    /// <summary>A tap on a shipped button of a widget.</summary>
-    static void Tap(Component widget, string button)
-    {
-        EventDelegate.Execute(widget.transform.Find(button).GetComponent<UIButton>().onClick);
-    }
-
     /// <summary>A tap on a button of the MoveOutdoor (MoveIndoor) Widget beside the prop being placed or moved, once it is open.</summary>
     static void TapMoveOutdoor(string button)
     {
@@ -267,7 +261,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         // The menu's wallpaper tab lists the wallpaper alone; the wallpaper goes on the wall slot nearest the finger.
         Town.RunFrames(3);
         var menu = WidgetManager.Instance.GetWidget<PlaceIndoorWidget>("Place Indoor Widget");
-        Tap(menu, "Child/Tabs/1");
+        JobTap.On(menu, "Child/Tabs/1");
         Assert.True(Town.RunFrames(() => menu.FindSlot(40004) != null && menu.FindSlot(40004).activeSelf && menu.FindSlot(40002)?.activeSelf != true));
         DragFromSlot(IndoorSlot(40004));
         TapMove("MoveIndoor Widget", "Place");
@@ -303,10 +297,10 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.Equal("House 2", widget.transform.Find("Child/Info/After/Grade").GetComponent<UILabel>().text);
 
         // OK opens what it takes; its OK sends the upgrade, and the house stands in its next grade.
-        Tap(widget, "Child/Button");
+        JobTap.On(widget, "Child/Button");
         var requirement = widget.requirementView.GetComponent<BuildingUpgradeReqWidget>();
         Assert.True(Town.RunFrames(() => requirement.IsExpanded()));
-        Tap(widget, "Requirement/Child/Button");
+        JobTap.On(widget, "Requirement/Child/Button");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyHouse().HouseRef.ID == 2));
         Assert.Equal(2, server.PlayerOf(5301).Town.House.HouseRef);
         Assert.True(Town.RunFrames(() => materials.Select((m, i) => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(m.ItemRef) == held[i] - m.Count).All(taken => taken)));
@@ -332,7 +326,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Site Widget")));
         var widget = WidgetManager.Instance.GetWidget<SiteWidget>("Site Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
-        Tap(widget, "Child/Expand");
+        JobTap.On(widget, "Child/Expand");
         Assert.True(Town.RunFrames(() => server.PlayerOf(5401).Town.SiteList.Contains(101)));
     }
 
@@ -355,10 +349,10 @@ public class PlacesTests : IClassFixture<LoginServer>
 
         // The crystals buy the two lacking planks, and Expand opens the site with its materials.
         int crystals = DataManager.Instance.GetMyAvatar().Money.Crystal;
-        Tap(widget, "Child/Needs/1/Crystal/Crystal");
+        JobTap.On(widget, "Child/Needs/1/Crystal/Crystal");
         Assert.True(Town.RunFrames(() => expand.enableButton));
         Assert.Equal(crystals - 4, DataManager.Instance.GetMyAvatar().Money.Crystal);
-        Tap(widget, "Child/Expand");
+        JobTap.On(widget, "Child/Expand");
         Assert.True(Town.RunFrames(() => player.Town.SiteList.Contains(102) && DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(21002) == 0));
         Assert.Equal(0, DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(21001));
     }
@@ -375,7 +369,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Building Repair Widget")));
         var widget = WidgetManager.Instance.GetWidget<BuildingRepairWidget>("Building Repair Widget");
         Assert.True(Town.RunFrames(() => widget.IsExpanded()));
-        Tap(widget, "Msg/Repair");
+        JobTap.On(widget, "Msg/Repair");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("CrystalPayment Widget")));
         var payment = WidgetManager.Instance.GetWidget<CrystalPaymentWidget>("CrystalPayment Widget");
         Assert.Equal("21", payment.crystalCountText.text);
@@ -383,8 +377,8 @@ public class PlacesTests : IClassFixture<LoginServer>
         int crystals = DataManager.Instance.GetMyAvatar().Money.Crystal;
 
         // OK, confirmed, buys the coins, and the repair goes out: the dock is rebuilt, paid for.
-        Tap(payment, "Child/Count");
-        EventDelegate.Execute(payment.GetComponentInChildren<CrystalUseConfirmWidget>().transform.Find("Child/Msg").GetComponent<UIEventTrigger>().onClick);
+        JobTap.On(payment, "Child/Count");
+        JobTap.Confirm(payment.transform.Find("Child/Count"));
         Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingRef.ID == 2));
         Assert.Equal(crystals - 21, DataManager.Instance.GetMyAvatar().Money.Crystal);
         Assert.Equal(0, DataManager.Instance.GetMyAvatar().Money.Coin);

@@ -41,29 +41,6 @@ public class ShopsTests : IClassFixture<LoginServer>
         return widget;
     }
 
-    /// <summary>A tap on a shown button of a widget (its onClick, as NGUI sends it); a button that spends crystals asks
-    /// first (the double-tap guard), and its confirm's tap goes on.</summary>
-    static void TapButton(Component widget, string path)
-    {
-        var button = widget.transform.Find(path);
-        Assert.True(button != null && button.gameObject.activeInHierarchy, path);
-        EventDelegate.Execute(button.GetComponent<UIButton>().onClick);
-        var confirm = button.GetComponentInChildren<CrystalUseConfirmWidget>(true);
-        if (confirm != null)
-            EventDelegate.Execute(confirm.transform.Find("Child/Msg").GetComponent<UIEventTrigger>().onClick);
-    }
-
-    static MainHUDWidget Hud() { return Widget<MainHUDWidget>("Main HUD Widget"); }
-
-    /// <summary>The settings opened from the HUD, on one of its tabs.</summary>
-    static SettingWidget OpenSettings(int tab)
-    {
-        TapButton(Hud(), "RBUnsafe/H/H/Setting");
-        var settings = Opened<SettingWidget>("Setting Widget");
-        TapButton(settings, "View/Tabs/" + tab);
-        return settings;
-    }
-
     [Fact]
     public void GachaPicksTwoBoxesThenSendsToTheTicketShopWhichSellsTickets()
     {
@@ -80,7 +57,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         int coin = Me.Money.Coin;
         for (int pick = 1; pick <= 2; pick++)
         {
-            TapButton(gacha, "Panel/Left/BtnStart");
+            JobTap.On(gacha, "Panel/Left/BtnStart");
             Assert.False(gacha.transform.Find("Panel/Close").gameObject.activeSelf);
             Assert.True(Town.RunFrames(() => !gacha.IsRunning()));
             Assert.Equal(pick, Me.Gacha.PickCount);
@@ -91,7 +68,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 50));
 
         // No ticket for the third: the ticket shop opens instead of a spin.
-        TapButton(gacha, "Panel/Left/BtnStart");
+        JobTap.On(gacha, "Panel/Left/BtnStart");
         Assert.True(Town.RunFrames(() => Widget<TicketShopWidget>("Ticket Shop Widget") is TicketShopWidget shop && shop.IsExpanded()));
         var shop = Widget<TicketShopWidget>("Ticket Shop Widget");
         Assert.Equal(2, shop.slotGrid.transform.childCount);
@@ -99,7 +76,8 @@ public class ShopsTests : IClassFixture<LoginServer>
 
         // The shop's second pack (three tickets for eight diamonds) is bought.
         int crystal = Me.Money.Crystal;
-        TapButton(shop.slotGrid.transform.Find("2"), "Child/Button");
+        JobTap.On(shop.slotGrid.transform.Find("2/Child/Button"));
+        JobTap.Confirm(shop.slotGrid.transform.Find("2/Child/Button"));
         Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Gacha, null) == 3 && Me.Money.Crystal == crystal - 8));
     }
 
@@ -107,11 +85,10 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void StorePacksAreRefusedUnpaidAndTheShopsStayUsable()
     {
         Town.Enter(server, 5102, "Store");
-        var hud = Widget<MainHUDWidget>("Main HUD Widget");
         int crystal = Me.Money.Crystal, coin = Me.Money.Coin;
 
         // The diamond shop: one slot a crystal pack; each purchase goes to the store, which refuses it unpaid.
-        TapButton(hud, "RT/V/Crystal/Add");
+        JobTap.Hud("OnClickAddCrystal");
         Assert.True(Town.RunFrames(() => Widget<DiamondShopWidget>("Diamond Shop Widget") is DiamondShopWidget w && w.IsExpanded()));
         var diamonds = Widget<DiamondShopWidget>("Diamond Shop Widget");
         var slots = diamonds.slots;
@@ -119,37 +96,37 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.EndsWith("60", slots.Find("0/Name").GetComponent<UILabel>().text);
         foreach (var pack in new[] { "0", "1" })
         {
-            TapButton(slots.Find(pack), "Button");
+            JobTap.On(slots.Find(pack), "Button");
             Assert.True(Town.RunFrames(() => !diamonds.waitPanel.IsPlaying() && !CylarixHubMain.Instance.InProgressIAP()));
         }
         Assert.Equal(crystal, Me.Money.Crystal);
-        TapButton(diamonds, "Child/Close");
+        JobTap.On(diamonds, "Child/Close");
         Assert.True(Town.RunFrames(() => !diamonds.IsExpanded()));
 
         // The coin shop likewise, its packs by the player's level.
-        TapButton(hud, "RT/V/Coin/Add");
+        JobTap.Hud("OnClickAddCoin");
         Assert.True(Town.RunFrames(() => Widget<CoinShopWidget>("Coin Shop Widget") is CoinShopWidget w && w.IsExpanded()));
         var coins = Widget<CoinShopWidget>("Coin Shop Widget");
         Assert.EndsWith("1,200", coins.slots.Find("1/Name").GetComponent<UILabel>().text);
         foreach (var pack in new[] { "0", "1" })
         {
-            TapButton(coins.slots.Find(pack), "Button");
+            JobTap.On(coins.slots.Find(pack), "Button");
             Assert.True(Town.RunFrames(() => !coins.waitPanel.IsPlaying() && !CylarixHubMain.Instance.InProgressIAP()));
         }
         Assert.Equal(coin, Me.Money.Coin);
-        TapButton(coins, "Child/Close");
+        JobTap.On(coins, "Child/Close");
         Assert.True(Town.RunFrames(() => !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Coin Shop Widget")));
 
         // Closed, each opens again from the HUD's "+", and a purchase is still refused unpaid.
-        TapButton(hud, "RT/V/Crystal/Add");
+        JobTap.Hud("OnClickAddCrystal");
         Assert.True(Town.RunFrames(() => Widget<DiamondShopWidget>("Diamond Shop Widget") is DiamondShopWidget w && w.IsExpanded()));
         var again = Widget<DiamondShopWidget>("Diamond Shop Widget");
-        TapButton(again.slots.Find("0"), "Button");
+        JobTap.On(again.slots.Find("0"), "Button");
         Assert.True(Town.RunFrames(() => !again.waitPanel.IsPlaying() && !CylarixHubMain.Instance.InProgressIAP()));
         Assert.Equal(crystal, Me.Money.Crystal);
-        TapButton(again, "Child/Close");
+        JobTap.On(again, "Child/Close");
         Assert.True(Town.RunFrames(() => !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Diamond Shop Widget")));
-        TapButton(hud, "RT/V/Coin/Add");
+        JobTap.Hud("OnClickAddCoin");
         Assert.True(Town.RunFrames(() => Widget<CoinShopWidget>("Coin Shop Widget") is CoinShopWidget w && w.IsExpanded()));
     }
 
@@ -158,14 +135,14 @@ public class ShopsTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 5103, "Coupon");
         // The settings' coupon button, on its support tab.
-        var settings = OpenSettings(0);
-        TapButton(settings, "View/Views/0/CouponInfo");
+        var settings = JobTap.Settings(0);
+        JobTap.On(settings, "View/Views/0/CouponInfo");
         Assert.True(Town.RunFrames(() => Widget<CouponWidget>("Coupon Widget") is CouponWidget w && w.IsExpanded()));
         var coupon = Widget<CouponWidget>("Coupon Widget");
         int mails = Me.MailBoxList.Count;
 
         // An empty code sends nothing and the popup stays.
-        TapButton(coupon, "Child/Submit");
+        JobTap.On(coupon, "Child/Submit");
         Town.RunFrames(30);
         Assert.True(coupon.IsExpanded());
 
@@ -175,7 +152,7 @@ public class ShopsTests : IClassFixture<LoginServer>
             coupon.uiInput.value = code;
             coupon.uiInput.Submit();
             Assert.True(Town.RunFrames(() => !coupon.IsExpanded()));
-            TapButton(settings, "View/Views/0/CouponInfo");
+            JobTap.On(settings, "View/Views/0/CouponInfo");
             Assert.True(Town.RunFrames(() => coupon.IsExpanded()));
         }
         Assert.Equal(mails + 2, Me.MailBoxList.Count);
@@ -203,7 +180,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         {
             Click(bingo.slotGrid.transform.Find((no - 1).ToString("D2")));
             Assert.True(Town.RunFrames(() => tooltip.IsExpanded() && tooltip.selectBox != null));
-            TapButton(bingo, "Child/Selected/Child/Reward");
+            JobTap.On(bingo, "Child/Selected/Child/Reward");
             Assert.True(Town.RunFrames(() => Me.Bingo.BoxList.Find(b => b.BoxNo == no).BoxState == BingoBoxState.Rewarded));
         }
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 10 + 20 + 30));
@@ -249,7 +226,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         int coin = Me.Money.Coin;
 
         // Open with no box put on the working place: nothing is sent.
-        TapButton(boxes, "Child/Working/Open");
+        JobTap.On(boxes, "Child/Working/Open");
         Town.RunFrames(10);
         Assert.Null(Me.RandomBox);
 
@@ -259,16 +236,16 @@ public class ShopsTests : IClassFixture<LoginServer>
         {
             var slot = boxes.uiGrid.transform.Cast<Transform>().First(t => t.GetComponent<RandomBoxSlot>().ticketRef.ID == box);
             DragUp(slot.gameObject, WidgetManager.Instance.GetHeight() / 3);
-            TapButton(boxes, "Child/Working/Open");
+            JobTap.On(boxes, "Child/Working/Open");
             var skip = boxes.workingView.transform.Find("Skip");
             Assert.True(Town.RunFrames(() => Me.RandomBox != null && Me.RandomBox.RandomBoxRef == box && skip.gameObject.activeSelf && skip.Find("Qty").GetComponent<UILabel>().text == crystals.ToString()));
             int before = Me.Money.Crystal;
-            TapButton(boxes, "Child/Working/Skip");
+            JobTap.On(boxes, "Child/Working/Skip");
             Assert.True(Town.RunFrames(() => Me.Money.Crystal == before - crystals && boxes.workingView.transform.Find("Reward").gameObject.activeSelf));
-            TapButton(boxes, "Child/Working/Reward");
+            JobTap.On(boxes, "Child/Working/Reward");
             var rewardWidget = Opened<RandomBoxRewardWidget>("RandomBox Reward Widget");
             Assert.Equal(reward.ToString(), rewardWidget.uiGrid.transform.GetChild(0).Find("Qtys").GetComponent<UILabel>().text);
-            TapButton(rewardWidget, "Child/Close");
+            JobTap.On(rewardWidget, "Child/Close");
             Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + reward && Me.RandomBox.State == RandomBoxState.Closed
                 && Widget<RandomBoxRewardWidget>("RandomBox Reward Widget") == null));
             coin = Me.Money.Coin;
@@ -280,21 +257,21 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void ProfileTakesANewNicknameAndGreetingButNoEmptyName()
     {
         var player = Town.Enter(server, 5106, "Profile");
-        TapButton(Hud(), "LT/H/Profile");
+        JobTap.Hud("OnClickProfile");
         var profile = Opened<MySocialInfoWidget>("MySocialInfo Widget");
         Assert.Equal("Profile", profile.socialInfoView.Find("Name").GetComponent<UILabel>().text);
 
         // An empty nickname: the code's alert, and no question.
-        TapButton(profile, "Child/BaseInfo/Name/Edit");
+        JobTap.On(profile, "Child/BaseInfo/Name/Edit");
         Assert.True(profile.editNameTooltip.gameObject.activeSelf);
         profile.nickname.value = "";
-        TapButton(profile, "Child/EditName/Button");
+        JobTap.On(profile, "Child/EditName/Button");
         Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "Enter a new nickname");
         Assert.Null(Widget<QuestionWidget>("Question Widget"));
 
         // A new nickname, confirmed.
         profile.nickname.value = "Minako";
-        TapButton(profile, "Child/EditName/Button");
+        JobTap.On(profile, "Child/EditName/Button");
         var question = Opened<QuestionWidget>("Question Widget");
         EventDelegate.Execute(question.transform.Find("Child/Buttons/Yes").GetComponent<UIButton>().onClick);
         Assert.True(Town.RunFrames(() => Me.Nickname == "Minako" && !profile.editNameTooltip.gameObject.activeSelf));
@@ -303,7 +280,7 @@ public class ShopsTests : IClassFixture<LoginServer>
 
         // A greeting, sent as the profile closes.
         profile.userGreeting.value = "Hello from town";
-        TapButton(profile, "Child/Close");
+        JobTap.On(profile, "Child/Close");
         Assert.True(Town.RunFrames(() => player.Avatar.Greeting == "Hello from town" && ManagerBase<DataManager>.Instance.GetResident().Greeting == "Hello from town"));
     }
 
@@ -353,12 +330,12 @@ public class ShopsTests : IClassFixture<LoginServer>
 
         // An empty name is not sent.
         sign.uiInput.value = "";
-        TapButton(sign, "Child/OK");
+        JobTap.On(sign, "Child/OK");
         Town.RunFrames(10);
         Assert.True(sign.IsExpanded());
 
         sign.uiInput.value = "Maple Hill";
-        TapButton(sign, "Child/OK");
+        JobTap.On(sign, "Child/OK");
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().Name == "Maple Hill" && player.Town.TownName == "Maple Hill"));
         Assert.True(Town.RunFrames(() => name.text == "Maple Hill"));
     }
@@ -372,12 +349,12 @@ public class ShopsTests : IClassFixture<LoginServer>
         var widget = Opened<NamePlateWidget>("NamePlate Widget");
 
         widget.uiInput.value = "";
-        TapButton(widget, "Child/OK");
+        JobTap.On(widget, "Child/OK");
         Town.RunFrames(10);
         Assert.True(widget.IsExpanded());
 
         widget.uiInput.value = "Welcome";
-        TapButton(widget, "Child/OK");
+        JobTap.On(widget, "Child/OK");
         Assert.True(Town.RunFrames(() => player.Town.NamePlateList[0].Text == "Welcome" && ManagerBase<NamePlateManager>.Instance.FindController(1).GetData().NamePlateDesc == "Welcome"));
     }
 
@@ -388,7 +365,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         var data = ManagerBase<DataManager>.Instance;
         GameManager.Scene.CameraController.SetLookAtGround(MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(40, 40), 0f));
         Town.RunFrames(30);
-        TapButton(Hud(), "LB/H/Grid/PropShop");
+        JobTap.Hud("OnClickPropStore");
         var store = Opened<PropStoreWidget>("Prop Store Widget");
 
         // The themes, each with its two picks; the first theme's items.
@@ -403,14 +380,14 @@ public class ShopsTests : IClassFixture<LoginServer>
 
         // The bench, bought for its coins into storage.
         int coin = Me.Money.Coin;
-        TapButton(store, "Child/R/Buttons/Buy");
+        JobTap.On(store, "Child/R/Buttons/Buy");
         Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(9601) == 1 && Me.Money.Coin == coin - 100 && !store.isRequetLock));
 
         // The lamp, chosen and bought now: placed where the camera looks, bought as it is placed.
         Click(store.itemGrid.ViewCells.Cast<PropStoreSlot>().First(c => c.itemData.ItemRefId == 9602).transform);
         Assert.Equal("Lamp", store.transform.Find("Child/R/Label").GetComponent<UILabel>().text);
-        TapButton(store, "Child/R/Buttons/BuyNow");
-        TapButton(Opened<MoveOutdoorWidget>("MoveOutdoor Widget"), "Child/Buttons/Place");
+        JobTap.On(store, "Child/R/Buttons/BuyNow");
+        JobTap.On(Opened<MoveOutdoorWidget>("MoveOutdoor Widget"), "Child/Buttons/Place");
         Assert.True(Town.RunFrames(() => player.Town.FieldDecoList.Any(d => d.ArtifactRef == 9602) && Me.Money.Coin == coin - 300
             && data.GetMyAvatar().GetUnusedArtifactItemCount(9602) == 0 && FieldDecoManager.Instance.FindController(player.Town.FieldDecoList.Last().FieldDecoNo) != null));
     }
@@ -423,7 +400,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         var site = ManagerBase<SiteManager>.Instance.FindController(new InstanceID(IdentifierType.Site, 101));
         Finger.TapOn(site.GetGameObject());
         var siteWidget = Opened<SiteWidget>("Site Widget");
-        TapButton(siteWidget, "Child/Close");
+        JobTap.On(siteWidget, "Child/Close");
         var offer = Opened<ChanceShopWidget>("ChanceShop Widget");
         Assert.Equal(8801, offer.chanceShopRef);
         Assert.Equal("Builder's Purse", offer.transform.Find("Child/Title/Label").GetComponent<UILabel>().text);
@@ -439,7 +416,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         // The site's widget closed again: the offer the player has had is not asked for again.
         int asked = server.Received<ChanceShopOpenReq>().Length;
         Finger.TapOn(site.GetGameObject());
-        TapButton(Opened<SiteWidget>("Site Widget"), "Child/Close");
+        JobTap.On(Opened<SiteWidget>("Site Widget"), "Child/Close");
         Town.RunFrames(10);
         Assert.Equal(asked, server.Received<ChanceShopOpenReq>().Length);
     }
@@ -465,7 +442,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         var preview = Opened<EquipmentPreviewWidget>("Equipment Preview Widget");
         Assert.Equal("First Outfit", preview.transform.Find("Child/Title").GetComponent<UILabel>().text);
         Assert.Equal(new[] { "Dress", "Ribbon" }, Names(preview.itemGrid.transform));
-        TapButton(preview, "Child/Tabs/2");
+        JobTap.On(preview, "Child/Tabs/2");
         Town.RunFrames(2);
         Assert.Equal(new[] { "Coat", "Hat", "Bag" }, Names(preview.itemGrid.transform));
     }
@@ -475,8 +452,8 @@ public class ShopsTests : IClassFixture<LoginServer>
     {
         var player = Town.Enter(server, 5113, "Looks");
         // The settings' button, its question's OK, the widget.
-        TapButton(OpenSettings(3), "View/Views/3/AvatarReset");
-        TapButton(Opened<AccountWidget>("Account Widget"), "Child/Buttons/Submit");
+        JobTap.On(JobTap.Settings(3), "View/Views/3/AvatarReset");
+        JobTap.On(Opened<AccountWidget>("Account Widget"), "Child/Buttons/Submit");
         var change = Opened<AvatarChangeWidget>("Avatar Change Widget");
 
         // The second hair and the second face, each from its tab's slots (a look is picked at random on opening).
@@ -484,16 +461,16 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.Equal(2, hairs.childCount);
         foreach (var name in new[] { "00", "01" })
             EventDelegate.Execute(hairs.Find(name).Find("BG").GetComponent<UIEventTrigger>().onClick);
-        TapButton(change.table, "1/Frame/Top");
+        JobTap.On(change.table, "1/Frame/Top");
         var faces = change.table.transform.Find("1/View/Item/Panel/Grids");
         foreach (var name in new[] { "00", "01" })
             EventDelegate.Execute(faces.Find(name).Find("BG").GetComponent<UIEventTrigger>().onClick);
 
         // Confirmed in the account popup: sent, kept and worn.
-        TapButton(change, "Child/OK");
+        JobTap.On(change, "Child/OK");
         var confirm = Opened<AccountWidget>("Account Widget");
         Assert.Equal("Keep this new look?", confirm.uiDesc.text);
-        TapButton(confirm, "Child/Buttons/Submit");
+        JobTap.On(confirm, "Child/Buttons/Submit");
         Assert.True(Town.RunFrames(() => player.Avatar.OutfitOriginReplaced && Me.OutfitOriginReplaced));
         Assert.Equal(10013, player.Avatar.Outfit.HairRef);
         Assert.Equal(10015, player.Avatar.Outfit.FaceRef);
@@ -505,14 +482,14 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void ProfilePhotoPickedFromTheAlbumIsUploadedShownAndRemoved()
     {
         Town.Enter(server, 5115, "Photo");
-        TapButton(Hud(), "LT/H/Profile");
+        JobTap.Hud("OnClickProfile");
         var profile = Opened<MySocialInfoWidget>("MySocialInfo Widget");
         var icon = profile.transform.Find("Child/BaseInfo/User/Icon").GetComponent<UITexture>();
         var shown = icon.mainTexture;
 
         // The album's picture: its thumbnail and its large copy go to the image server, the thumbnail shows.
-        TapButton(profile, "Child/BaseInfo/User/Icon");
-        TapButton(profile, "Child/PictureTooltip/Album");
+        JobTap.On(profile, "Child/BaseInfo/User/Icon");
+        JobTap.On(profile, "Child/PictureTooltip/Album");
         Assert.True(Town.RunFrames(() => profile.viewPictureEnabler.enableButton && profile.removePictureEnabler.enableButton));
         lock (server.Images)
             Assert.True(server.Images.ContainsKey("5115") && server.Images.ContainsKey("5115h"));
@@ -520,8 +497,8 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.NotSame(shown, icon.mainTexture);
 
         // Removed: both copies leave the image server, and there is nothing to view or remove.
-        TapButton(profile, "Child/BaseInfo/User/Icon");
-        TapButton(profile, "Child/PictureTooltip/Remove");
+        JobTap.On(profile, "Child/BaseInfo/User/Icon");
+        JobTap.On(profile, "Child/PictureTooltip/Remove");
         Assert.True(Town.RunFrames(() => { lock (server.Images) return !server.Images.ContainsKey("5115") && !server.Images.ContainsKey("5115h"); }));
         Assert.False(profile.viewPictureEnabler.enableButton || profile.removePictureEnabler.enableButton);
     }
@@ -531,14 +508,14 @@ public class ShopsTests : IClassFixture<LoginServer>
     {
         Enter(5116, "Thrifty", p => p.Avatar.AvatarMoney.Coin = 150);
         var data = ManagerBase<DataManager>.Instance;
-        TapButton(Hud(), "LB/H/Grid/PropShop");
+        JobTap.Hud("OnClickPropStore");
         var store = Opened<PropStoreWidget>("Prop Store Widget");
         Click(store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().First(t => t.pickData.ThemeShop.ID == 1).transform);
         Click(store.itemGrid.ViewCells.Cast<PropStoreSlot>().First(c => c.itemData.ItemRefId == 9602).transform);
 
         // The lamp's 200 coins are 50 short: the crystal payment of the shortfall is offered, nothing is bought.
         int crystal = Me.Money.Crystal, sent = server.Received<ArtifactItemBuyReq>().Length;
-        TapButton(store, "Child/R/Buttons/Buy");
+        JobTap.On(store, "Child/R/Buttons/Buy");
         var payment = Opened<CrystalPaymentWidget>("CrystalPayment Widget");
         Town.RunFrames(10);
         Assert.Equal(sent, server.Received<ArtifactItemBuyReq>().Length);
@@ -546,11 +523,11 @@ public class ShopsTests : IClassFixture<LoginServer>
         // Paid: the OK's first tap asks to confirm the crystals (the double-tap guard) and buys nothing yet; the confirm's
         // tap pays, the coins come for crystals, then the lamp is bought with them.
         var ok = payment.transform.Find("Child/Count");
-        EventDelegate.Execute(ok.GetComponent<UIButton>().onClick);
+        JobTap.On(ok);
         Assert.True(Town.RunFrames(() => ok.GetComponentInChildren<CrystalUseConfirmWidget>() != null));
         Assert.Equal(crystal, Me.Money.Crystal);
         Assert.True(payment.IsExpanded());
-        EventDelegate.Execute(ok.GetComponentInChildren<CrystalUseConfirmWidget>().transform.Find("Child/Msg").GetComponent<UIEventTrigger>().onClick);
+        JobTap.Confirm(ok);
         Assert.True(Town.RunFrames(() => data.GetMyAvatar().GetUnusedArtifactItemCount(9602) == 1 && Me.Money.Coin == 0 && !store.isRequetLock));
         Assert.True(Me.Money.Crystal < crystal);
     }
@@ -560,23 +537,27 @@ public class ShopsTests : IClassFixture<LoginServer>
     {
         // A player whose look was made anew once: the settings' button, its question, the widget, the confirmation.
         var player = Enter(5117, "Twice", p => p.Avatar.OutfitOriginReplaced = true);
-        TapButton(OpenSettings(3), "View/Views/3/AvatarReset");
+        var reset = JobTap.Settings(3).transform.Find("View/Views/3/AvatarReset");
+        JobTap.On(reset);
+        JobTap.Confirm(reset);
         var question = Opened<AccountWidget>("Account Widget");
         Assert.Equal("Make your avatar anew?", question.uiDesc.text);
-        TapButton(question, "Child/Buttons/Submit");
+        JobTap.On(question, "Child/Buttons/Submit");
         var change = Opened<AvatarChangeWidget>("Avatar Change Widget");
         var hairs = change.table.transform.Find("0/View/Item/Panel/Grids");
         foreach (var name in new[] { "00", "01" })
             EventDelegate.Execute(hairs.Find(name).Find("BG").GetComponent<UIEventTrigger>().onClick);
         int crystal = Me.Money.Crystal;
-        TapButton(change, "Child/OK");
-        TapButton(Opened<AccountWidget>("Account Widget"), "Child/Buttons/Submit");
+        JobTap.On(change, "Child/OK");
+        JobTap.On(Opened<AccountWidget>("Account Widget"), "Child/Buttons/Submit");
         Assert.True(Town.RunFrames(() => player.Avatar.Outfit.HairRef == 10013 && Me.Money.Crystal == crystal - 10
             && Me.Appearence.GetAvatarOutfit().HairRef == 10013));
 
         // Another with fewer crystals than it costs: the diamond shop, and no question.
         Enter(5118, "Poorer", p => { p.Avatar.OutfitOriginReplaced = true; p.Avatar.AvatarMoney.Crystal = 5; });
-        TapButton(OpenSettings(3), "View/Views/3/AvatarReset");
+        reset = JobTap.Settings(3).transform.Find("View/Views/3/AvatarReset");
+        JobTap.On(reset);
+        JobTap.Confirm(reset);
         Assert.True(Town.RunFrames(() => Widget<DiamondShopWidget>("Diamond Shop Widget") is DiamondShopWidget w && w.IsExpanded()));
         Assert.False(WidgetManager.Instance.IsWidgetActive("Account Widget"));
     }
@@ -585,13 +566,13 @@ public class ShopsTests : IClassFixture<LoginServer>
     public void ThemePickShortOfTicketsSendsToTheTicketShopWhichSellsThemeTickets()
     {
         Town.Enter(server, 5119, "Picker");
-        TapButton(Hud(), "LB/H/Grid/PropShop");
+        JobTap.Hud("OnClickPropStore");
         var store = Opened<PropStoreWidget>("Prop Store Widget");
         var garden = store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().First(t => t.pickData.ThemeShop.ID == 1);
 
         // The second pick takes three theme tickets, the player has one: the ticket shop of theme tickets, and no pick.
         int asked = server.Received<ThemeShopBuyReq>().Length;
-        TapButton(garden, "SelectPick/2");
+        JobTap.On(garden, "SelectPick/2");
         Assert.True(Town.RunFrames(() => Widget<TicketShopWidget>("Ticket Shop Widget") is TicketShopWidget w && w.IsExpanded()));
         var shop = Widget<TicketShopWidget>("Ticket Shop Widget");
         Assert.Equal("Theme Tickets", shop.transform.Find("Child/Title/Label").GetComponent<UILabel>().text);
@@ -600,7 +581,8 @@ public class ShopsTests : IClassFixture<LoginServer>
 
         // Its three-ticket pack, for its crystals.
         int crystal = Me.Money.Crystal;
-        TapButton(shop.slotGrid.transform.Find("2"), "Child/Button");
+        JobTap.On(shop.slotGrid.transform.Find("2/Child/Button"));
+        JobTap.Confirm(shop.slotGrid.transform.Find("2/Child/Button"));
         Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.ThemeShop, null) == 4 && Me.Money.Crystal == crystal - 10));
     }
 
@@ -653,7 +635,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         {
             var player = PickUpAdvertLetter(5131, "Viewer");
             int crystal = Me.Money.Crystal;
-            TapButton(Widget<LetterAdvertWidget>("Letter Advert Widget"), "Child/Play");
+            JobTap.On(Widget<LetterAdvertWidget>("Letter Advert Widget"), "Child/Play");
             Assert.True(Town.RunFrames(() => AdvertLetterGone() && Me.Money.Crystal == crystal + 2));
             Assert.Contains(Me.LastAdverts, a => a.AdvertRef == 8901);
             Assert.Equal(crystal + 2, player.Avatar.AvatarMoney.Crystal);
@@ -670,7 +652,7 @@ public class ShopsTests : IClassFixture<LoginServer>
             // The ad network's ad is gone before the tap on play.
             FyberPlugin.RewardedVideo.AdForTest = false;
             int crystal = Me.Money.Crystal, heart = Me.Money.Heart;
-            TapButton(Widget<LetterAdvertWidget>("Letter Advert Widget"), "Child/Play");
+            JobTap.On(Widget<LetterAdvertWidget>("Letter Advert Widget"), "Child/Play");
             Assert.True(Town.RunFrames(() => AdvertLetterGone() && Me.Money.Heart == heart + 3));
             Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "No advert to watch now");
             Assert.Equal(crystal, Me.Money.Crystal);
@@ -685,7 +667,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         {
             var player = PickUpAdvertLetter(5133, "Tidy");
             int crystal = Me.Money.Crystal, heart = Me.Money.Heart;
-            TapButton(Widget<LetterAdvertWidget>("Letter Advert Widget"), "Child/Remove");
+            JobTap.On(Widget<LetterAdvertWidget>("Letter Advert Widget"), "Child/Remove");
             Assert.True(Town.RunFrames(() => AdvertLetterGone() && player.Avatar.AdvertList.Any(a => a.AdvertRef == 8901)));
             Assert.True(Town.RunFrames(() => Me.LastAdverts.Any(a => a.AdvertRef == 8901)));
             Assert.Equal((crystal, heart), (Me.Money.Crystal, Me.Money.Heart));
@@ -698,13 +680,13 @@ public class ShopsTests : IClassFixture<LoginServer>
     {
         var player = Town.Enter(server, 5140, "Picker");
         Assert.Equal(1, Me.Ticket.FindItemByRefID(7201));
-        TapButton(Hud(), "LB/H/Grid/PropShop");
+        JobTap.Hud("OnClickPropStore");
         var store = Opened<PropStoreWidget>("Prop Store Widget");
         var garden = store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().First(t => t.pickData.ThemeShop.ID == 1);
 
         // The one-ticket pick: the ticket is taken, and one of the group's sets (a bench or a lamp) given.
         int sets = Me.GetUnusedArtifactItemCount(9601) + Me.GetUnusedArtifactItemCount(9602);
-        TapButton(garden, "SelectPick/1");
+        JobTap.On(garden, "SelectPick/1");
         Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefID(7201) == 0 && Me.GetUnusedArtifactItemCount(9601) + Me.GetUnusedArtifactItemCount(9602) == sets + 1));
         Assert.Equal(1, player.Avatar.Artifact.ArtifactItemList.Where(a => a.ArtifactRef == 9601 || a.ArtifactRef == 9602).Sum(a => a.ItemCount));
         Assert.DoesNotContain(player.Avatar.TicketList, t => t.TicketRef == 7201);
@@ -738,10 +720,10 @@ public class ShopsTests : IClassFixture<LoginServer>
         try
         {
             CylarixHubNative.CylarixHubBridge.PaidForTest = true;
-            TapButton(Hud(), "RT/V/Coin/Add");
+            JobTap.Hud("OnClickAddCoin");
             Assert.True(Town.RunFrames(() => Widget<CoinShopWidget>("Coin Shop Widget") is CoinShopWidget w && w.IsExpanded()));
             var coins = Widget<CoinShopWidget>("Coin Shop Widget");
-            TapButton(coins.slots.Find("0"), "Button");
+            JobTap.On(coins.slots.Find("0"), "Button");
             Assert.True(Town.RunFrames(() => server.Received<SaleItemPaymentCollectReq>().Length > 0));
             // The client says the payment failed (the purchase left unconsumed for another try).
             Assert.True(Town.RunFrames(() => UnityEngine.Object.FindObjectOfType<SystemMessageWidget>() is SystemMessageWidget m && m.IsExpanded() && !CylarixHubMain.Instance.InProgressIAP()));

@@ -9,23 +9,6 @@ public class SocialTests : IClassFixture<LoginServer>
 
     public SocialTests(LoginServer fixture) { server = fixture.Server; }
 
-    static MainHUDWidget Hud()
-    {
-        return WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
-    }
-
-    /// <summary>A tap on a shown button of a widget (its onClick, as NGUI sends it); a button that spends crystals
-    /// asks first (the double-tap guard), and its confirm's tap goes on.</summary>
-    static void Tap(Component widget, string path)
-    {
-        var button = widget.transform.Find(path);
-        Assert.True(button != null && button.gameObject.activeInHierarchy, path);
-        EventDelegate.Execute(button.GetComponent<UIButton>().onClick);
-        var confirm = button.GetComponentInChildren<CrystalUseConfirmWidget>(true);
-        if (confirm != null)
-            EventDelegate.Execute(confirm.transform.Find("Child/Msg").GetComponent<UIEventTrigger>().onClick);
-    }
-
     [Fact]
     public void FriendsAreFoundByIdAddedAndRemoved()
     {
@@ -37,7 +20,7 @@ public class SocialTests : IClassFixture<LoginServer>
         // The widget asks for its list (the first page) as it opens.
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetFriend().FriendList.Count == 1));
         var friendWidget = WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget");
-        Tap(friendWidget, "Child/FriendText/Add");
+        JobTap.On(friendWidget, "Child/FriendText/Add");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget") is FriendRecommendWidget w && w.IsExpanded()));
         var recommend = WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget");
 
@@ -45,16 +28,16 @@ public class SocialTests : IClassFixture<LoginServer>
         foreach (var id in new long[] { 7101, 7102 })
         {
             recommend.searchInput.value = DataHelper.ChageValueToBase32(id);
-            Tap(recommend, "Child/Search/Button");
+            JobTap.On(recommend, "Child/Search/Button");
             Assert.True(Town.RunFrames(() => recommend.uiGrid.transform.childCount == 1
                 && recommend.uiGrid.transform.GetChild(0).GetComponent<FriendRecommendSlot>().avatarId == id));
-            Tap(recommend.uiGrid.transform.GetChild(0), "Add");
+            JobTap.On(recommend.uiGrid.transform.GetChild(0), "Add");
             Assert.True(Town.RunFrames(() => DataManager.Instance.GetFriend().FriendList.Values.Any(p => p.ItemList != null && p.ItemList.Any(f => f.AvatarId == id))));
         }
         Assert.Equal(2, DataManager.Instance.GetMyAvatar().GameFriendCount);
 
         // Ana removed from her profile, opened from her row of the friend list: the question's Yes removes her.
-        Tap(recommend, "Child/Close");
+        JobTap.On(recommend, "Child/Close");
         var friends = WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget");
         FriendSlot ana = null;
         Assert.True(Town.RunFrames(() => (ana = friends.GetComponentsInChildren<FriendSlot>().FirstOrDefault(f => f.cellData?.Data?.AvatarId == 7101)) != null));
@@ -62,10 +45,10 @@ public class SocialTests : IClassFixture<LoginServer>
         SocialInfoWidget profile = null;
         Assert.True(Town.RunFrames(() => (profile = WidgetManager.Instance.GetWidget<SocialInfoWidget>("SocialInfo Widget")) != null && profile.IsExpanded()
             && profile.transform.Find("Child/RelationFriend/DelFriend").gameObject.activeInHierarchy));
-        Tap(profile, "Child/RelationFriend/DelFriend");
+        JobTap.On(profile, "Child/RelationFriend/DelFriend");
         QuestionWidget question = null;
         Assert.True(Town.RunFrames(() => (question = WidgetManager.Instance.GetWidget<QuestionWidget>("Question Widget")) != null && question.IsExpanded()));
-        Tap(question, "Child/Buttons/Yes");
+        JobTap.On(question, "Child/Buttons/Yes");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().GameFriendCount == 1));
         Assert.DoesNotContain(DataManager.Instance.GetFriend().FriendList.Values.Where(p => p.ItemList != null).SelectMany(p => p.ItemList), f => f.AvatarId == 7101);
     }
@@ -74,9 +57,7 @@ public class SocialTests : IClassFixture<LoginServer>
     public void SettingsToggleTheSoundAndSendTheChangedPreferenceOnClose()
     {
         var player = Town.Enter(server, 7110, "Dee");
-        Tap(Hud(), "RBUnsafe/H/H/Setting");
-        Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<SettingWidget>("Setting Widget") is SettingWidget w && w.IsExpanded()));
-        var widget = WidgetManager.Instance.GetWidget<SettingWidget>("Setting Widget");
+        var widget = JobTap.Settings(1);
 
         // The music and effect toggles switch the sound at once; the one-to-one chat toggle is sent on close.
         Town.RunFrames(2);
@@ -85,7 +66,7 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.False(GameConfig.CurrentSetting.BackgroundMusic);
         Assert.False(GameConfig.CurrentSetting.FXSound);
         widget.settingView.Find("Other/Grid/2/Box").GetComponent<UIToggle>().value = false;
-        Tap(widget, "View/Close");
+        JobTap.On(widget, "View/Close");
         Assert.True(Town.RunFrames(() => !DataManager.Instance.GetMyAvatar().AvatarPreferences[QuavaRix.Blueprint.AvatarPreferenceType.OneToOneChatPropose]));
         Assert.False(player.Avatar.AvatarPreferenceList.First(p => p.Type == QuavaRix.Blueprint.AvatarPreferenceType.OneToOneChatPropose).Active);
     }
@@ -103,17 +84,17 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<MailBoxWidget>("MailBox Widget") is MailBoxWidget w && w.IsExpanded()));
         var widget = WidgetManager.Instance.GetWidget<MailBoxWidget>("MailBox Widget");
         Assert.Equal(2, widget.slotGrid.Items.Count);
-        Tap(widget, "Child/Button");
+        JobTap.On(widget, "Child/Button");
         Assert.True(Town.RunFrames(() => me.MailBoxList.Count == 1));
         Assert.Equal(coin + 200, me.Money.Coin);
 
         // "Get all" leaves a mail of several items to its own view, which shows each item and collects them.
         Assert.True(Town.RunFrames(() => widget.slotGrid.Items.Count == 1 && widget.IsExpanded()));
-        Tap(widget.slotGrid.ViewCells.First(c => c.gameObject.activeSelf), "Child/View");
+        JobTap.On(widget.slotGrid.ViewCells.First(c => c.gameObject.activeSelf), "Child/View");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<MailBoxMultiWidget>("MailBox Multi Widget") is MailBoxMultiWidget w && w.IsExpanded()));
         var multi = WidgetManager.Instance.GetWidget<MailBoxMultiWidget>("MailBox Multi Widget");
         Assert.Equal(2, multi.itemGrid.GetChildList().Count(t => t.gameObject.activeSelf));
-        Tap(multi, "Child/Collect");
+        JobTap.On(multi, "Child/Collect");
         Assert.True(Town.RunFrames(() => me.MailBoxList.Count == 0));
         Assert.Equal(first + 2, me.StuffStorage.FindItemByRefID(29101));
         Assert.Equal(second + 1, me.StuffStorage.FindItemByRefID(29102));
@@ -134,14 +115,14 @@ public class SocialTests : IClassFixture<LoginServer>
 
         JobTap.TapHudMenu("A-Friend");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetFriend().FriendList.Count == 1));
-        Tap(WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget"), "Child/FriendText/Add");
+        JobTap.On(WidgetManager.Instance.GetWidget<FriendWidget>("Friend Widget"), "Child/FriendText/Add");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget") is FriendRecommendWidget w && w.IsExpanded()));
         var recommend = WidgetManager.Instance.GetWidget<FriendRecommendWidget>("Friend Recommend Widget");
         recommend.searchInput.value = DataHelper.ChageValueToBase32(7131);
         recommend.searchInput.Submit();
         Assert.True(Town.RunFrames(() => recommend.uiGrid.transform.childCount == 1));
 
-        Tap(recommend.uiGrid.transform.GetChild(0), "Add");
+        JobTap.On(recommend.uiGrid.transform.GetChild(0), "Add");
         Assert.Contains(Resources.FindObjectsOfTypeAll<FloatingMessage>(), m => m.GetComponentInChildren<UILabel>().text == "Your friend list is full");
         Town.RunFrames(10);
         Assert.Equal(50, player.Avatar.GameFriendCount);
@@ -152,7 +133,7 @@ public class SocialTests : IClassFixture<LoginServer>
     public void ChatSendsTownAndChannelMessagesButNoEmptyOne()
     {
         Town.Enter(server, 7120, "Eve");
-        Tap(Hud(), "RUnsafe/H/Chat");
+        JobTap.Hud("OnClickChatting");
         ChatWidget chat = null;
         Assert.True(Town.RunFrames(() => (chat = WidgetManager.Instance.GetWidget<ChatWidget>("Chat Widget")) != null && chat.IsExpanded()));
         var town = DataManager.Instance.GetTownChat();
@@ -167,12 +148,12 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal(channelBefore, channel.buffer.GetCount());
 
         // The town tab's message comes back to the town's chat; the channel tab's to the channel's, and locks the input.
-        Tap(chat, "Child/Tabs/1");
+        JobTap.On(chat, "Child/Tabs/1");
         chat.chatInput.value = "hello town";
         chat.chatInput.Submit();
         Assert.True(Town.RunFrames(() => town.buffer.GetCount() == townBefore + 1));
         Assert.Equal("hello town", town.buffer.Peek(0).message);
-        Tap(chat, "Child/Tabs/0");
+        JobTap.On(chat, "Child/Tabs/0");
         chat.chatInput.value = "hello channel";
         chat.chatInput.Submit();
         Assert.True(Town.RunFrames(() => channel.buffer.GetCount() == channelBefore + 1));
@@ -227,22 +208,22 @@ public class SocialTests : IClassFixture<LoginServer>
             Town.Visit(server, town);
             Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == town && UIManager.Instance.GetCurrentState() == UIState.Normal
                 && DataManager.Instance.townLoadFinished && WidgetManager.Instance.IsWidgetActive("Main HUD Widget")));
-            Tap(Hud(), "LT/H/Letter");
+            JobTap.Hud("OnClickLetter");
             Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<HudtipLetter>("Hudtip Letter") is HudtipLetter w && w.IsExpanded()));
-            Tap(WidgetManager.Instance.GetWidget<HudtipLetter>("Hudtip Letter"), "Child/Frame/WriteButton");
+            JobTap.On(WidgetManager.Instance.GetWidget<HudtipLetter>("Hudtip Letter"), "Child/Frame/WriteButton");
             LetterWidget letter = null;
             Assert.True(Town.RunFrames(() => (letter = WidgetManager.Instance.GetWidget<LetterWidget>("Letter Widget")) != null && letter.IsExpanded()));
             if (town == 7151)
             {
                 // An empty letter is not sent: the message takes the focus, and the widget stays.
                 int sent = server.Received<LetterAddReq>().Length;
-                Tap(letter, "Child/OK");
+                JobTap.On(letter, "Child/OK");
                 Town.RunFrames(10);
                 Assert.Equal(sent, server.Received<LetterAddReq>().Length);
                 Assert.True(letter.transform.Find("Child/Message").GetComponent<UIInput>().isSelected && letter.IsExpanded());
             }
             letter.transform.Find("Child/Message").GetComponent<UIInput>().value = text;
-            Tap(letter, "Child/OK");
+            JobTap.On(letter, "Child/OK");
             Assert.True(Town.RunFrames(() => server.TownOf(town).Town.LetterList.Count == 1 && DataManager.Instance.GetLetterCount() == 1));
         }
         Assert.Equal(3, DataManager.Instance.GetMyAvatar().LetterPaper.LetterPaperCount);
@@ -359,7 +340,7 @@ public class SocialTests : IClassFixture<LoginServer>
             Assert.Equal(new[] { "hi Lee", "how are you" }, peer.OneToOne().Where(c => c.OneToOneChatChangeMessage != null).Select(c => c.OneToOneChatChangeMessage.NewOneToOneChatMessage.SendMessage));
 
             // Closing ends the chat for the other too.
-            Tap(chat, "Child/Close");
+            JobTap.On(chat, "Child/Close");
             Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Any(c => c.OneToOneChatChangeClose != null && c.OneToOneChatChangeClose.AvatarId == 7160)));
             Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal));
         }
@@ -379,52 +360,43 @@ public class SocialTests : IClassFixture<LoginServer>
             Assert.Equal("Ned would like to chat", noti.transform.Find("Child/Info").GetComponent<UILabel>().text);
 
             // The accept answers the proposer and opens the chat.
-            Tap(noti, "Child/Accept");
+            JobTap.On(noti, "Child/Accept");
             Assert.True(Town.RunFrames(() => peer.Pump() && WidgetManager.Instance.GetWidget<OneToOneChatWidget>("OneToOneChat Widget") is OneToOneChatWidget w && w.IsExpanded()));
             Assert.True(Town.RunFrames(() => peer.Pump() && peer.OneToOne().Any(c => c.OneToOneChatChangeProposeReply != null && c.OneToOneChatChangeProposeReply.Type == OneToOneChatReplyType.Accept)));
         }
-    }
-
-    static SettingWidget OpenSettings()
-    {
-        Tap(Hud(), "RBUnsafe/H/H/Setting");
-        SettingWidget widget = null;
-        Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<SettingWidget>("Setting Widget")) != null && widget.IsExpanded()));
-        return widget;
     }
 
     [Fact]
     public void TheAccountsCodeIsMadeAndEnteredAndNoExternalAccountIsLinked()
     {
         Town.Enter(server, 7180, "Oli");
-        var settings = OpenSettings();
+        var settings = JobTap.Settings(3);
 
         // Making a code: its description, then the code; submitting closes.
-        Tap(settings, "View/Tabs/3");
-        Tap(settings, "View/Views/3/CreateID");
+        JobTap.On(settings, "View/Views/3/CreateID");
         AccountWidget account = null;
         Assert.True(Town.RunFrames(() => (account = WidgetManager.Instance.GetWidget<AccountWidget>("Account Widget")) != null && account.IsExpanded()));
         Assert.Equal("Make a code to take this account to another device.", account.uiDesc.text);
-        Tap(account, "Child/Buttons/Submit");
+        JobTap.On(account, "Child/Buttons/Submit");
         Assert.Equal("created code", account.uiInput.value);
-        Tap(account, "Child/Buttons/Submit");
+        JobTap.On(account, "Child/Buttons/Submit");
         Assert.True(Town.RunFrames(() => !WidgetManager.Instance.IsWidgetActive("Account Widget")));
 
         // Entering a code: an empty one is not taken.
-        Tap(settings, "View/Views/3/InputID");
+        JobTap.On(settings, "View/Views/3/InputID");
         Assert.True(Town.RunFrames(() => (account = WidgetManager.Instance.GetWidget<AccountWidget>("Account Widget")) != null && account.IsExpanded()));
-        Tap(account, "Child/Buttons/Submit");
+        JobTap.On(account, "Child/Buttons/Submit");
         Assert.Equal(AccountWidget.AccountWidgetState.Input, account.state);
-        Tap(account, "Child/Buttons/Submit");
+        JobTap.On(account, "Child/Buttons/Submit");
         Town.RunFrames(5);
         Assert.True(account.IsExpanded());
         account.uiInput.value = "K7Q2";
-        Tap(account, "Child/Buttons/Submit");
+        JobTap.On(account, "Child/Buttons/Submit");
         Assert.True(Town.RunFrames(() => !WidgetManager.Instance.IsWidgetActive("Account Widget")));
 
         // Google and Facebook through their SDKs: their sign-in links no account, and the buttons still offer the link.
-        Tap(settings, "View/Views/3/Connect/Grid/Google");
-        Tap(settings, "View/Views/3/Connect/Grid/Facebook");
+        JobTap.On(settings, "View/Views/3/Connect/Grid/Google");
+        JobTap.On(settings, "View/Views/3/Connect/Grid/Facebook");
         Town.RunFrames(10);
         Assert.Equal(string.Empty, GameManager.Account.ExternalID);
         Assert.Equal("Link Google Play", settings.accountView.Find("Connect/Grid/Google/Label").GetComponent<UILabel>().text);
@@ -435,18 +407,21 @@ public class SocialTests : IClassFixture<LoginServer>
     public void TheFaqShowsTheEntriesOfEachGroupsTab()
     {
         Town.Enter(server, 7190, "Pia");
-        var settings = OpenSettings();
-        Tap(settings, "View/Tabs/0");
-        Tap(settings, "View/Views/0/FAQ");
+        var settings = JobTap.Settings(0);
+        JobTap.On(settings, "View/Views/0/FAQ");
         FAQWidget faq = null;
         Assert.True(Town.RunFrames(() => (faq = WidgetManager.Instance.GetWidget<FAQWidget>("FAQ Widget")) != null && faq.IsExpanded()));
         var table = faq.transform.Find("DRT/Contents/Table");
         System.Func<string[]> shown = () => table.GetComponentsInChildren<FAQContentSlot>().Select(c => c.transform.Find("T/Label").GetComponent<UILabel>().text).ToArray();
         Assert.True(Town.RunFrames(() => shown().Length == 2));
+        // A tab for each group of the help, named by its first entry's title, the first on.
+        var tabs = faq.GetComponentsInChildren<FAQTabSlot>().OrderBy(t => t.data.Index).ToArray();
+        Assert.Equal(new[] { "Friends", "Farming" }, tabs.Select(t => t.transform.Find("Off/Label").GetComponent<UILabel>().text));
+        Assert.Equal(new[] { true, false }, tabs.Select(t => t.transform.Find("On").gameObject.activeSelf));
         Assert.Equal(new[] { "Adding a friend", "Letters" }, shown());
 
         // The other group's tab shows its own entries.
-        Tap(faq.GetComponentsInChildren<FAQTabSlot>().First(t => t.data.Index == 1), "Off");
+        JobTap.On(tabs[1], "Off");
         Assert.True(Town.RunFrames(() => shown().SequenceEqual(new[] { "Crops", "Harvest" })));
         Assert.Equal("Tap a ripe crop to harvest it.", table.GetComponentsInChildren<FAQContentSlot>()[1].transform.Find("C/Label").GetComponent<UILabel>().text);
     }
@@ -468,8 +443,7 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.Equal("The town closes at noon.", shown.transform.Find("Child/Info").GetComponent<UILabel>().text);
 
         // Turning the notifications back on in the settings tells so in the sliding notice.
-        var settings = OpenSettings();
-        Tap(settings, "View/Tabs/2");
+        var settings = JobTap.Settings(2);
         Town.RunFrames(2);
         var allow = settings.notiView.Find("PushAllow/Box").GetComponent<UIToggle>();
         allow.value = false;
@@ -504,28 +478,28 @@ public class SocialTests : IClassFixture<LoginServer>
         Visit(7201);
 
         // The HUD's parcel tip leads to the Package Widget; OK before an item is chosen sends nothing.
-        Tap(Hud(), "LT/H/Package");
-        Tap(Shown<HudtipPackage>("Hudtip Package"), "Child/Frame/WriteButton");
+        JobTap.Hud("OnClickPackage");
+        JobTap.On(Shown<HudtipPackage>("Hudtip Package"), "Child/Frame/WriteButton");
         var parcel = Shown<PackageWidget>("Package Widget");
         int sent = server.Received<PackageAddReq>().Length;
-        Tap(parcel, "Child/OK");
+        JobTap.On(parcel, "Child/OK");
         Town.RunFrames(10);
         Assert.Equal(sent, server.Received<PackageAddReq>().Length);
         Assert.True(parcel.IsExpanded());
 
         // The item is chosen in the storage's goods tab, two of it, and sent with the message on a stamp.
-        Tap(parcel, "Child/SelectButton");
+        JobTap.On(parcel, "Child/SelectButton");
         var storage = Shown<StorageWidget>("Storage Widget");
-        Tap(storage, "Child/PackageTabs/1");
+        JobTap.On(storage, "Child/PackageTabs/1");
         Town.RunFrames(2);
         var slot = storage.uiGrid.ViewCells.First(c => c.gameObject.activeSelf).GetComponent<StorageItemSlot>();
         int item = slot.data.RefID, held = slot.data.TotalCount;
         EventDelegate.Execute(slot.GetComponent<UIEventTrigger>().onClick);
         while (storage.packageSlotData.UsedCount > 2)
-            Tap(storage, "Child/PackageSelect/Item/ItemBG/Button-Minus");
-        Tap(storage, "Child/PackageSelect/Item/Button-Select");
+            JobTap.On(storage, "Child/PackageSelect/Item/ItemBG/Button-Minus");
+        JobTap.On(storage, "Child/PackageSelect/Item/Button-Select");
         parcel.transform.Find("Child/Message").GetComponent<UIInput>().value = "for Kai";
-        Tap(parcel, "Child/OK");
+        JobTap.On(parcel, "Child/OK");
         Assert.True(Town.RunFrames(() => owner.Town.PackageList.Count == 1 && DataManager.Instance.GetPackageCount() == 1));
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item) == held - 2));
         Assert.Equal(1, DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.PackageStamp));
@@ -540,7 +514,7 @@ public class SocialTests : IClassFixture<LoginServer>
         var read = Shown<PackageWidget>("Package Widget");
         Assert.Equal("Lou", read.transform.Find("Child/From/Who").GetComponent<UILabel>().text);
         Assert.Equal("for Kai", read.transform.Find("Child/Message/Text").GetComponent<UILabel>().text);
-        Tap(read, "Child/ReceiveButton");
+        JobTap.On(read, "Child/ReceiveButton");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item) == before + 2));
         Assert.Equal(QuavaRix.PackageItemState.Collected, DataManager.Instance.GetPackage((int)found.ID.id).ItemState);
     }
@@ -554,13 +528,13 @@ public class SocialTests : IClassFixture<LoginServer>
         Visit(7211);
 
         // The HUD's rose tip leads to the Rose Gift Widget: two pink roses are counted up and given where the player stands.
-        Tap(Hud(), "LT/H/Rose");
-        Tap(Shown<HudtipRose>("Hudtip Rose"), "Child/Frame/Button");
+        JobTap.Hud("OnClickRose");
+        JobTap.On(Shown<HudtipRose>("Hudtip Rose"), "Child/Frame/Button");
         var gift = Shown<RoseGiftWidget>("Rose Gift Widget");
-        Tap(gift, "Child/Write/CountBG/Button-Plus");
-        Tap(gift, "Child/Write/CountBG/Button-Plus");
+        JobTap.On(gift, "Child/Write/CountBG/Button-Plus");
+        JobTap.On(gift, "Child/Write/CountBG/Button-Plus");
         Assert.True(gift.btnGift.isEnabled);
-        Tap(gift, "Child/Write/Gift");
+        JobTap.On(gift, "Child/Write/Gift");
         Assert.True(Town.RunFrames(() => owner.Town.PosyList.Count == 1 && DataManager.Instance.GetPosiesCount() == 1 && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.Equal(0, DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000));
 
@@ -568,12 +542,12 @@ public class SocialTests : IClassFixture<LoginServer>
         // it still opened, has gone).
         int sent = server.Received<PosyAddReq>().Length;
         Assert.True(Town.RunFrames(() => !UIManager.Instance.IsActiveHudTips()));
-        Tap(Hud(), "LT/H/Rose");
-        Tap(Shown<HudtipRose>("Hudtip Rose"), "Child/Frame/Button");
+        JobTap.Hud("OnClickRose");
+        JobTap.On(Shown<HudtipRose>("Hudtip Rose"), "Child/Frame/Button");
         var guide = Shown<LetterGuideWidget>("Letter Guide Widget");
         Assert.Equal("Roses can't be left here. Walk to a free spot?", guide.transform.Find("Child/Desc").GetComponent<UILabel>().text);
         Assert.Equal(sent, server.Received<PosyAddReq>().Length);
-        Tap(guide, "Child/Close");
+        JobTap.On(guide, "Child/Close");
 
         // The owner finds the posy, reads who gave how many, and collects the roses.
         Town.Login(7211);
@@ -585,7 +559,7 @@ public class SocialTests : IClassFixture<LoginServer>
         var read = Shown<RoseGiftWidget>("Rose Gift Widget");
         Assert.Equal("Nia", read.readView.Find("From/Who").GetComponent<UILabel>().text);
         Assert.Equal("2", read.readView.Find("RoseItemBG/Label").GetComponent<UILabel>().text);
-        Tap(read, "Child/Read/Receive");
+        JobTap.On(read, "Child/Read/Receive");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().Ticket.FindItemByRefID(7000) == before + 2 && DataManager.Instance.GetPosiesCount() == 0));
         Assert.Empty(owner.Town.PosyList);
     }
@@ -605,7 +579,7 @@ public class SocialTests : IClassFixture<LoginServer>
     {
         Town.Enter(server, 7150, "Snap");
         var widgets = WidgetManager.Instance;
-        EventDelegate.Execute(Hud().transform.Find("LT/H/Profile").GetComponent<UIButton>().onClick);
+        JobTap.Hud("OnClickProfile");
         Assert.True(Town.RunFrames(() => widgets.GetWidget<MySocialInfoWidget>("MySocialInfo Widget") is MySocialInfoWidget w && w.IsExpanded()));
         var profile = widgets.GetWidget<MySocialInfoWidget>("MySocialInfo Widget");
         var icon = profile.transform.Find("Child/BaseInfo/User/Icon");
@@ -627,7 +601,7 @@ public class SocialTests : IClassFixture<LoginServer>
         // Closed and opened again: the photo comes back from the image server.
         EventDelegate.Execute(profile.transform.Find("Child/Close").GetComponent<UIButton>().onClick);
         Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && !profile.IsExpanded()));
-        EventDelegate.Execute(Hud().transform.Find("LT/H/Profile").GetComponent<UIButton>().onClick);
+        JobTap.Hud("OnClickProfile");
         Assert.True(Town.RunFrames(() => widgets.GetWidget<MySocialInfoWidget>("MySocialInfo Widget") is MySocialInfoWidget w && w.IsExpanded()
             && ShowsTheAlbumsPicture(w.transform.Find("Child/BaseInfo/User/Icon").GetComponent<UITexture>().mainTexture, 128)));
 

@@ -141,7 +141,7 @@ public class WalkTests : IClassFixture<LoginServer>
             // The peer's emotion plays on its character; the first's emotion, in co-op, reaches the peer.
             peer.Emote(2, 8, 8);
             Assert.True(Town.RunFrames(() => peer.Pump() && jun.Character.GetEmotionState() == E_EMOTION_STATE.JOY));
-            TapHud("RUnsafe/H/Emotion");
+            JobTap.Hud("OnClickEmotion");
             EmotionWidget widget = null;
             Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<EmotionWidget>("Emotion Widget")) != null && widget.IsExpanded()));
             System.Array.Find(widget.GetComponentsInChildren<EmotionSlot>(), e => e.data != null && e.data.Emotion.ID == 3).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -164,7 +164,7 @@ public class WalkTests : IClassFixture<LoginServer>
         foreach (var name in new[] { "Joy", "Sad" })
         {
             // The Main HUD's emotion button slides the Emotion Widget in, with the emotions the table offers.
-            TapHud("RUnsafe/H/Emotion");
+            JobTap.Hud("OnClickEmotion");
             EmotionWidget widget = null;
             Assert.True(Town.RunFrames(() => (widget = WidgetManager.Instance.GetWidget<EmotionWidget>("Emotion Widget")) != null && widget.IsExpanded()));
             var slots = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(widget.GetComponentsInChildren<EmotionSlot>(), s => s.data != null));
@@ -208,7 +208,7 @@ public class WalkTests : IClassFixture<LoginServer>
     public void VisitAFriendsTownAndWarpHome()
     {
         Enter(5301, "Mina");
-        AddFriend(5301, 5302);
+        server.AddPlayer(5302, "Jun");
 
         // A friend's town from the friend list: DS booking and town login of that town.
         Town.Visit(server, 5302);
@@ -222,20 +222,20 @@ public class WalkTests : IClassFixture<LoginServer>
         Assert.Equal(DataManager.Instance.GetHouse().InteriorId, DataManager.Instance.GetWorldScene().InteriorID);
 
         // The HUD's exit-preview button: back to where the warp home began, the friend's town, outdoors.
-        TapHud("T/V/ExitPreview");
+        JobTap.Hud("OnClickExitPreview");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5302 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.True(DataManager.Instance.IsOutdoor());
 
         // A warp back with no warp to go back to does nothing: no session, the same town.
         Assert.Null(DataManager.Instance.GetMyAvatar().WarpCtx);
-        TapHud("T/V/ExitPreview");
+        JobTap.Hud("OnClickExitPreview");
         Town.RunFrames(30);
         Assert.Null(NetworkManager.Instance.GetAuthContext());
         Assert.Equal(5302, DataManager.Instance.GetWorldScene().TownID);
         Assert.Equal(UIState.Normal, UIManager.Instance.GetCurrentState());
 
         // The HUD's my-town button: the player's own town, outdoors.
-        TapHud("LB/H/MyTown");
+        JobTap.Hud("OnClickBackToMyTown");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5301 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.True(DataManager.Instance.IsInMyTown() && DataManager.Instance.IsOutdoor());
     }
@@ -274,7 +274,7 @@ public class WalkTests : IClassFixture<LoginServer>
     public void LeaveTheHouseThenVisitAFriendsTown()
     {
         Enter(5501, "Mina");
-        AddFriend(5501, 5502);
+        server.AddPlayer(5502, "Jun");
         Finger.TapAction(Finger.TapObject(BuildingManager.Instance.FindHouseController().GetGameObject()), ActionButtonID.BuildingEnter);
         Warp warp = null;
         Assert.True(Town.RunFrames(() => (warp = UnityEngine.Object.FindObjectOfType<Warp>()) != null && WidgetManager.Instance.sceneFXState != SceneFXState.Play && UIManager.Instance.GetCurrentState() == UIState.Normal));
@@ -288,19 +288,6 @@ public class WalkTests : IClassFixture<LoginServer>
         Town.Visit(server, 5502);
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 5502 && GameManager.IsTownConfigured() && UIManager.Instance.GetCurrentState() == UIState.Normal));
         Assert.False(DataManager.Instance.IsInMyTown());
-    }
-
-    /// <summary>A tap on a shipped button of the Main HUD.</summary>
-    static void TapHud(string button)
-    {
-        EventDelegate.Execute(WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget").transform.Find(button).GetComponent<UIButton>().onClick);
-    }
-
-    /// <summary>A friend of the player, of a level that may be visited.</summary>
-    void AddFriend(long avatarId, long friendId)
-    {
-        server.AddPlayer(friendId, "Jun").Avatar.AvatarLevel.Level = 6;
-        server.FriendsOf(avatarId).Add(new FriendPaperItem { AvatarId = friendId });
     }
 
     /// <summary>A ground tap: the finger on the screen where the ground's point (of the town or the room) shows.</summary>
