@@ -1,6 +1,8 @@
 // Stand-in for the game engine's (UnityEngine) legacy Animation, AnimationState, AnimationClip and Animator:
-// they hold their values and 'playing' flags; a clip plays for its length (0 for a blank clip) of game time.
-// The art is not there, so an Animation has every clip asked of it, as a blank one.
+// they hold their values and 'playing' flags; a clip plays for its length (0 for a blank clip) of game time, and each
+// frame after the coroutines a playing state sends each event of its clip whose time has passed, once a play, to the
+// scripts of its object (the function named, with its parameter where it takes one). An Animation holds the clips
+// its prefab gives it (m_Animations); the art is not there, so it has every other clip asked of it, as a blank one.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -26,6 +28,7 @@ namespace UnityEngine
     {
         internal float m_StartTime = -1f;
         internal Animation m_Owner;
+        internal int m_Sent;
 
         public AnimationClip clip { get; internal set; }
         public string name { get; set; }
@@ -55,7 +58,9 @@ namespace UnityEngine
 
     public class Animation : Behaviour, IEnumerable
     {
+        static readonly List<Animation> s_WithEvents = new List<Animation>();
         readonly List<AnimationState> m_States = new List<AnimationState>();
+        AnimationClip[] m_Animations = new AnimationClip[0];
 
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
@@ -82,7 +87,7 @@ namespace UnityEngine
             var s = m_States.Find(x => x.name == name);
             if (s == null)
             {
-                AddClip(clip != null && clip.name == name ? clip : new AnimationClip { name = name }, name);
+                AddClip(clip != null && clip.name == name ? clip : System.Array.Find(m_Animations, c => c.name == name) ?? new AnimationClip { name = name }, name);
                 s = m_States[m_States.Count - 1];
             }
             return s;
@@ -98,8 +103,28 @@ namespace UnityEngine
             s.enabled = true;
             s.weight = 1f;
             s.time = 0f;
+            s.m_Sent = 0;
+            if (s.clip?.events.Length > 0 && !s_WithEvents.Contains(this)) s_WithEvents.Add(this);
             return true;
         }
+
+        // The engine's animation update: the events whose time has passed, in the order of their times.
+        internal static void SendEvents()
+        {
+            s_WithEvents.RemoveAll(a => a.m_Destroyed);
+            foreach (var a in s_WithEvents.ToArray())
+                foreach (var s in a.m_States.ToArray())
+                {
+                    var events = s.clip != null ? s.clip.events : new AnimationEvent[0];
+                    System.Array.Sort(events, (x, y) => x.time.CompareTo(y.time));
+                    while (a.isActiveAndEnabled && s.enabled && s.m_Sent < events.Length && events[s.m_Sent].time <= s.time)
+                    {
+                        var e = events[s.m_Sent++];
+                        a.gameObject.SendMessage(e.functionName, e.intParameter);
+                    }
+                }
+        }
+
         public void CrossFade(string animation, float fadeLength) => Play(animation);
         public void Stop() { foreach (var s in m_States) { s.enabled = false; s.m_StartTime = -1f; } }
         public void Stop(string name) { var s = m_States.Find(x => x.name == name); if (s != null) { s.enabled = false; s.m_StartTime = -1f; } }

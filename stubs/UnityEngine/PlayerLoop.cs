@@ -1,5 +1,5 @@
 // Stand-in for the game engine's (UnityEngine) player loop: the public entry that host/ drives frame by frame.
-// A frame: advance Time, take the input, load queued scenes, Start, the physics step (triggers), Update, Invoke, coroutines, LateUpdate, the render (what the camera
+// A frame: advance Time, take the input, load queued scenes, Start, the physics step (triggers), Update, Invoke, coroutines, the animations' events, LateUpdate, the render (what the camera
 // sees: OnBecameVisible/OnBecameInvisible), end-of-frame coroutines, destroys.
 using System;
 using System.Collections;
@@ -55,6 +55,7 @@ namespace UnityEngine
             foreach (var mb in Snapshot()) if (Runs(mb)) mb.Call("Update");
             RunInvokes();
             StepRoutines(false);
+            Animation.SendEvents();
             foreach (var mb in Snapshot()) if (Runs(mb)) mb.Call("LateUpdate");
             Renderer.Render();
             s_EndOfFrame = true;

@@ -10,7 +10,8 @@
 // @<path>:<Script>.<Method> (an event delegate that calls the method of that script, e.g. a button's onClick; with
 // (@<path>, ...) after it, the objects it passes to the method (or plain values of the method's parameters), as a
 // delegate's parameters set in the engine's inspector),
-// {<member> = <value>, ...} (an object of a serializable class, e.g. an item of a list of socket sets),
+// {<member> = <value>, ...} (an object of a serializable class, e.g. an item of a list of socket sets, or an animation
+// clip with its events),
 // or a plain number, bool, enum name or text. A script that no assembly holds is reported missing and skipped.
 // Once every value is set, a script that is an ISerializationCallbackReceiver gets its OnAfterDeserialize, as the
 // engine's deserializer calls it (an indoor grid's cells are read from its serializedValues list there).
@@ -159,7 +160,9 @@ namespace UnityEngine
                 {
                     int eq = item.IndexOf('=');
                     var f = FindField(type, item.Substring(0, eq).Trim());
-                    f.SetValue(obj, Value(root, item.Substring(eq + 1).Trim(), f.FieldType));
+                    var p = f == null ? type.GetProperty(item.Substring(0, eq).Trim(), Members) : null;
+                    object v = Value(root, item.Substring(eq + 1).Trim(), f?.FieldType ?? p.PropertyType);
+                    if (f != null) f.SetValue(obj, v); else p.SetValue(obj, v);
                 }
                 return obj;
             }
