@@ -225,10 +225,8 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.Equal(2, boxes.uiGrid.transform.childCount);
         int coin = Me.Money.Coin;
 
-        // Open with no box put on the working place: nothing is sent.
-        JobTap.On(boxes, "Child/Working/Open");
-        Town.RunFrames(10);
-        Assert.Null(Me.RandomBox);
+        // No box put on the working place: its Open is off.
+        Assert.False(boxes.transform.Find("Child/Working/Open").GetComponent<UIButton>().isEnabled);
 
         // Each box, put on the working place and opened, takes its cool time; its skip, for the crystals of the time left (up
         // to 30 minutes: 5, up to 60: 10), makes it ready now; its reward is shown and taken.
@@ -328,11 +326,9 @@ public class ShopsTests : IClassFixture<LoginServer>
         var sign = Opened<TownNameWidget>("TownName Widget");
         Assert.Equal("Signy", sign.uiInput.value);
 
-        // An empty name is not sent.
+        // An empty name is not sent: the OK is off.
         sign.uiInput.value = "";
-        JobTap.On(sign, "Child/OK");
-        Town.RunFrames(10);
-        Assert.True(sign.IsExpanded());
+        Assert.False(sign.transform.Find("Child/OK").GetComponent<UIButton>().isEnabled);
 
         sign.uiInput.value = "Maple Hill";
         JobTap.On(sign, "Child/OK");
@@ -349,9 +345,7 @@ public class ShopsTests : IClassFixture<LoginServer>
         var widget = Opened<NamePlateWidget>("NamePlate Widget");
 
         widget.uiInput.value = "";
-        JobTap.On(widget, "Child/OK");
-        Town.RunFrames(10);
-        Assert.True(widget.IsExpanded());
+        Assert.False(widget.transform.Find("Child/OK").GetComponent<UIButton>().isEnabled);
 
         widget.uiInput.value = "Welcome";
         JobTap.On(widget, "Child/OK");
