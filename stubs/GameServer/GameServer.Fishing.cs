@@ -431,7 +431,7 @@ public partial class GameServer
             var aquarium = player.Town.Aquarium;
             if (aquarium == null || aquarium.State != AquariumState.Build)
                 return new AquariumCompleteNowAck { Result = (AquariumResult)4 };
-            int cost = SkipCost(aquarium.BuildAt, r => r.BuildTime);
+            int cost = SkipCost(player, QuavaRix.Blueprint.ConstantType.FreePlayFactoryCompleteNowLevel, aquarium.BuildAt, r => r.BuildTime);
             if (cost > player.Avatar.AvatarMoney.Crystal)
                 return new AquariumCompleteNowAck { Result = AquariumResult.UnderflowCrystal };
             aquarium.State = AquariumState.Normal;

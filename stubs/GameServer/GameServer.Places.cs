@@ -308,7 +308,7 @@ public partial class GameServer
             var building = player.Town.SlotBuildingList.FirstOrDefault(b => b.SlotBuildingNo == req.SlotBuildingNo);
             if (building == null || building.State != SlotBuildingState.WaitForBuild)
                 return new SlotBuildingCompleteNowAck { Result = SlotBuildingResult.BadBuildingState };
-            int cost = SkipCost(building.BuildAt, r => r.BuildTime);
+            int cost = SkipCost(player, BP.ConstantType.FreePlayFactoryCompleteNowLevel, building.BuildAt, r => r.BuildTime);
             if (cost > player.Avatar.AvatarMoney.Crystal)
                 return new SlotBuildingCompleteNowAck { Result = SlotBuildingResult.UnderflowCrystal };
             building.State = SlotBuildingState.Normal;
@@ -382,7 +382,7 @@ public partial class GameServer
             var ranch = player.Town.RanchList?.FirstOrDefault(r => r.RanchNo == req.RanchNo);
             if (ranch == null || ranch.State != RanchState.WaitForBuild)
                 return new RanchCompleteNowAck { Result = RanchResult.BadRanchState };
-            int cost = SkipCost(ranch.BuildAt, r => r.BuildTime);
+            int cost = SkipCost(player, BP.ConstantType.FreePlayFactoryCompleteNowLevel, ranch.BuildAt, r => r.BuildTime);
             if (cost > player.Avatar.AvatarMoney.Crystal)
                 return new RanchCompleteNowAck { Result = RanchResult.UnderflowCrystal };
             ranch.State = RanchState.Normal;
@@ -464,7 +464,7 @@ public partial class GameServer
             var lab = player.Town.Laboratory;
             if (lab == null || lab.State != LaboratoryState.WaitForBuild)
                 return new LaboratoryCompleteNowAck { Result = LaboratoryResult.BadBuildingState };
-            int cost = SkipCost(lab.BuildAt, r => r.BuildTime);
+            int cost = SkipCost(player, BP.ConstantType.FreePlayFactoryCompleteNowLevel, lab.BuildAt, r => r.BuildTime);
             if (cost > player.Avatar.AvatarMoney.Crystal)
                 return new LaboratoryCompleteNowAck { Result = LaboratoryResult.UnderflowCrystal };
             lab.State = LaboratoryState.Normal;

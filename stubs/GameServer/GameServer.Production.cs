@@ -255,7 +255,7 @@ public partial class GameServer
             var product = factory?.ProductList?.FirstOrDefault(x => x.ProductNo == req.ProductNo);
             if (product == null || product.FinishAt <= Now)
                 return new FactoryProductFinishNowAck { Result = FactoryResult.AlreadyFinishProduct };
-            int cost = SkipCost(product.FinishAt, r => r.ProductionTime);
+            int cost = SkipCost(player, Blueprint.ConstantType.FreePlayFactoryProductFinishNowLevel, product.FinishAt, r => r.ProductionTime);
             if (cost > player.Avatar.AvatarMoney.Crystal)
                 return new FactoryProductFinishNowAck { Result = FactoryResult.UnderflowCrystal };
             var delta = Now - product.FinishAt;
@@ -269,7 +269,7 @@ public partial class GameServer
             var livestock = Livestock(player, new List<RanchLiveStock> { new RanchLiveStock { RanchNo = req.RanchNo, LivestockNo = req.LivestockNo } }).FirstOrDefault();
             if (livestock == null || livestock.ProduceAt == DateTime.MinValue || livestock.ProduceAt <= Now)
                 return new LivestockProductFinishNowAck { Result = livestock == null ? LivestockResult.BadLivestockNo : LivestockResult.NotProducing };
-            int cost = SkipCost(livestock.ProduceAt, r => r.ProductionTime);
+            int cost = SkipCost(player, Blueprint.ConstantType.FreePlayLivestockProductFinishNowLevel, livestock.ProduceAt, r => r.ProductionTime);
             if (cost > player.Avatar.AvatarMoney.Crystal)
                 return new LivestockProductFinishNowAck { Result = LivestockResult.UnderflowCrystal };
             livestock.ProduceAt = Now;
@@ -428,6 +428,13 @@ public partial class GameServer
             last = minutes(row);
         }
         return 0;
+    }
+
+    /// <summary>SkipCost, but nothing for a player at or below the free-play level of the constant given, as the client
+    /// shows such a finish-now "Free".</summary>
+    int SkipCost(Player player, Blueprint.ConstantType freePlayLevel, DateTime endAt, Func<Blueprint.TimeCost, int> minutes)
+    {
+        return player.Avatar.AvatarLevel.Level <= Constant(freePlayLevel) ? 0 : SkipCost(endAt, minutes);
     }
 
     /// <summary>The silo or barn takes the grade asked for: its capacity, for its materials from the barn.</summary>
