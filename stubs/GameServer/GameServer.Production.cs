@@ -429,7 +429,7 @@ public partial class GameServer
     /// shows such a finish-now "Free".</summary>
     int SkipCost(Player player, Blueprint.ConstantType freePlayLevel, DateTime endAt, Func<Blueprint.TimeCost, int> minutes)
     {
-        return player.Avatar.AvatarLevel.Level <= Constant(freePlayLevel) ? 0 : SkipCost(endAt, minutes);
+        return player.Avatar.AvatarLevel.Level <= ConstantOf(freePlayLevel) ? 0 : SkipCost(endAt, minutes);
     }
 
     /// <summary>The silo or barn takes the grade asked for: its capacity, for its materials from the barn.</summary>
