@@ -395,6 +395,51 @@ public partial class GameServer
         // A store purchase's collect: the stand-in can't verify a store's receipt, so every one is refused as unverified
         // (the client keeps the purchase unconsumed and says the payment failed).
         On<SaleItemPaymentCollectReq>((p, req) => new SaleItemPaymentCollectAck { Result = SaleItemPaymentResult.VerificationError });
+
+        // The closet's cabinet: a piece of clothing put in from its bag, or taken back into its bag while the bag holds
+        // fewer pieces than its ClothBag row's capacity.
+        On<ClothCabinetItemAddReq>((p, req) =>
+        {
+            var bag = p.Avatar.ClothBagList.Find(b => b.ItemList != null && b.ItemList.Exists(i => i.EquipmentRef == req.EquipmentRef && i.ItemCount > 0));
+            if (bag == null)
+                return new ClothCabinetItemAddAck { Result = (ClothCabinetResult)1 };
+            return new ClothCabinetItemAddAck { Result = ClothCabinetResult.Success, ClothBagChangeList = new List<ClothBagChangeBase> { BagItem(bag, req.EquipmentRef, -1) },
+                ClothCabinetChangeList = new List<ClothCabinetChangeBase> { CabinetItem(p, req.EquipmentRef, 1) } };
+        });
+        On<ClothCabinetItemRemoveReq>((p, req) =>
+        {
+            var equipment = Tables.Equipment[req.EquipmentRef];
+            var bag = equipment == null ? null : p.Avatar.ClothBagList.Find(b => SocketOf(b.ClothBagType) == equipment.Socket);
+            bool kept = p.Avatar.ClothCabinetItemList?.Exists(i => i.EquipmentRef == req.EquipmentRef) ?? false;
+            if (bag == null || !kept || (bag.ItemList?.Sum(i => i.ItemCount) ?? 0) >= Tables.ClothBag[bag.ClothBagRef].Capacity)
+                return new ClothCabinetItemRemoveAck { Result = (ClothCabinetResult)1 };
+            return new ClothCabinetItemRemoveAck { Result = ClothCabinetResult.Success, ClothBagChangeList = new List<ClothBagChangeBase> { BagItem(bag, req.EquipmentRef, 1) },
+                ClothCabinetChangeList = new List<ClothCabinetChangeBase> { CabinetItem(p, req.EquipmentRef, -1) } };
+        });
+    }
+
+    static ClothBagChangeBase BagItem(ClothBag bag, int equipmentRef, int delta)
+    {
+        bag.ItemList ??= new List<ClothBagItem>();
+        var item = bag.ItemList.Find(i => i.EquipmentRef == equipmentRef);
+        if (item == null)
+            bag.ItemList.Add(item = new ClothBagItem { EquipmentRef = equipmentRef });
+        item.ItemCount = (short)(item.ItemCount + delta);
+        if (item.ItemCount == 0)
+            bag.ItemList.Remove(item);
+        return new ClothBagChangeBase { ClothBagChangeItemCount = new ClothBagChangeItemCount { ClothBagType = bag.ClothBagType, EquipmentRef = equipmentRef, NewItemCount = item.ItemCount } };
+    }
+
+    static ClothCabinetChangeBase CabinetItem(Player p, int equipmentRef, int delta)
+    {
+        var list = p.Avatar.ClothCabinetItemList ??= new List<ClothCabinetItem>();
+        var item = list.Find(i => i.EquipmentRef == equipmentRef);
+        if (item == null)
+            list.Add(item = new ClothCabinetItem { EquipmentRef = equipmentRef });
+        item.ItemCount = (short)(item.ItemCount + delta);
+        if (item.ItemCount == 0)
+            list.Remove(item);
+        return new ClothCabinetChangeBase { ClothCabinetChangeItemCount = new ClothCabinetChangeItemCount { EquipmentRef = equipmentRef, NewItemCount = item.ItemCount } };
     }
 
     static List<OutfitChangeBase> ReplaceOrigin(Player p, Blueprint.Gender gender, int hairRef, int faceRef, int hairColorRef, int skinColorRef)
