@@ -261,6 +261,11 @@ public static class Scenes
         pondTap.layer = LayerMask.NameToLayer("Touchable");
         pondTap.transform.position = pondWater.transform.position + new Vector3(0f, 0.6f, 0f);
         pondTap.GetComponent<BoxCollider>().size = new Vector3(Mathf.Abs(pondHigh.x - pondLow.x), 0.2f, Mathf.Abs(pondHigh.z - pondLow.z));
+        // Around the water, its shore (three cells wide), where a player in the pond's contest is told the pond is ready.
+        var pondShore = Node(pond, "Shore", "BoxCollider", "PondCharacterEnter");
+        pondShore.GetComponent<BoxCollider>().isTrigger = true;
+        pondShore.transform.position = pondWater.transform.position + new Vector3(0f, 1f, 0f);
+        pondShore.GetComponent<BoxCollider>().size = pondWater.GetComponent<BoxCollider>().size + new Vector3(6f, 1f, 6f);
         // The sea's water (the map's sea cells, y 90..99), a hair above the ground under it, that a tap on the sea hits.
         var sea = Node(ground, "Sea", "BoxCollider");
         sea.layer = LayerMask.NameToLayer("Water");
