@@ -391,7 +391,37 @@ public partial class GameServer
             return new LivestockBuyAck { Result = LivestockResult.Ok, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -row.Price1) },
                 LivestockChangeList = new List<LivestockChangeBase> { new LivestockChangeBase { LivestockChangeAdd = new LivestockChangeAdd { Livestock = livestock } } } };
         });
+
+        // A facility placed for its row's coins (below its row's most), waiting to be built; once its build time is up,
+        // built from its row's materials out of the barn, with the town's field points it gives.
+        On<FacilityAddReq>((player, req) =>
+        {
+            var row = Tables.Facility[req.FacilityRef];
+            if (row == null || player.Avatar.AvatarMoney.Coin < row.PriceCoin || player.Town.FacilityList.Count(f => f.FacilityRef == row.ID) >= row.MaxQty)
+                return new FacilityAddAck { Result = (FacilityResult)1 };
+            var facility = new Facility { FacilityNo = player.Town.FacilityList.Select(f => f.FacilityNo).DefaultIfEmpty().Max() + 1, FacilityRef = row.ID, Pos = req.Pos,
+                Direction = req.Direction, State = FacilityState.Wait_For_Build, BuildAt = Now.AddMinutes(FacilityBuildMinutes) };
+            player.Town.FacilityList.Add(facility);
+            return new FacilityAddAck { Result = FacilityResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Coin(player, -row.PriceCoin) },
+                FacilityChangeList = new List<FacilityChangeBase> { new FacilityChangeBase { FacilityChangeAdd = new FacilityChangeAdd { NewFacility = facility } } } };
+        });
+        On<FacilityCompleteReq>((player, req) =>
+        {
+            var facility = player.Town.FacilityList.FirstOrDefault(f => f.FacilityNo == req.FacilityNo);
+            var row = facility == null ? null : Tables.Facility[facility.FacilityRef];
+            var materials = row == null ? null : new[] { row.Material1, row.Material2, row.Material3 }.Where(m => m != null).ToList();
+            if (row == null || facility.State != FacilityState.Wait_For_Build || facility.BuildAt > Now
+                || materials.Any(m => (player.Avatar.Barn.BarnItemList.FirstOrDefault(i => i.BarnItemRef == m.ItemRef)?.BarnItemCount ?? 0) < m.Count))
+                return new FacilityCompleteAck { Result = (FacilityResult)1 };
+            facility.State = FacilityState.Normal;
+            return new FacilityCompleteAck { Result = FacilityResult.Success, BarnChangeList = materials.Select(m => Stuff(player, m.ItemRef, -m.Count)).ToList(),
+                FieldPointChangeList = TownFieldPoint(player, row.FieldPoint),
+                FacilityChangeList = new List<FacilityChangeBase> { new FacilityChangeBase { FacilityChangeState = new FacilityChangeState { FacilityNo = facility.FacilityNo, State = facility.State, BuildAt = facility.BuildAt } } } };
+        });
     }
+
+    /// <summary>The minutes a facility takes to build (the Facility table has no column for it).</summary>
+    const int FacilityBuildMinutes = 1;
 
     /// <summary>The minutes a fed animal takes to make its product (the Livestock table has no column for it).</summary>
     const int LivestockProduceMinutes = 5;
