@@ -26,8 +26,8 @@ public partial class GameServer
             Artifact(p, 30001, 2);
             Artifact(p, 30002, 1);
             p.Town.FieldDecoList = new List<FieldDeco>();
-            // Two pieces of furniture, a wall item and a wallpaper in storage.
-            foreach (int furniture in new[] { 40001, 40002, 40003, 40004 })
+            // Three pieces of furniture (a chair, a table, a closet), a wall item and a wallpaper in storage.
+            foreach (int furniture in new[] { 40001, 40002, 40003, 40004, 40005 })
                 Furniture(p, furniture, 1);
             // The broken dock on its field slot, and no site opened yet.
             p.Town.SlotBuildingList = new List<SlotBuilding> { new SlotBuilding { SlotBuildingNo = 201, SlotBuildingRef = 1, Pos = new GrPos { X = 40, Y = 60 }, Direction = BP.Direction.South,

@@ -15,10 +15,10 @@ static partial class Program
             t.L10N.Artifact.Records[a.Item1] = new L10N.Artifact { ExtName = a.Item3, Desc = a.Item3 };
         }
 
-        // Two pieces of furniture that stand on the floor and a wall item.
+        // Three pieces of furniture that stand on the floor (the closet's tap opens its cabinet) and a wall item.
         foreach (var f in new (int, string, string, FurnitureFillterType, short)[] {
             (40001, "Furniture_Chair", "Chair", FurnitureFillterType.Furniture, 1), (40002, "Furniture_Table", "Table", FurnitureFillterType.Furniture, 1),
-            (40003, "Furniture_Clock", "Wall clock", FurnitureFillterType.WallFurniture, 2) })
+            (40003, "Furniture_Clock", "Wall clock", FurnitureFillterType.WallFurniture, 2), (40005, "Furniture_closet", "Closet", FurnitureFillterType.Furniture, 1) })
         {
             t.Furniture.Records[f.Item1] = new Furniture { ID = f.Item1, Name = f.Item2, Type = FurnitureType.Furniture, Fillter = f.Item4, Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 },
                 PivotOffset = new QuavaRix.Vector2f(), Placement = f.Item5, LevLimit = 1, BoardShopCoin = 50, DisplayShopCoin = 50, InteriorPoint = 5, BundleNumber = -1 };
