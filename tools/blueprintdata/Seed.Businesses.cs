@@ -54,13 +54,14 @@ static partial class Program
             t.ShopSchedule.Records[slot] = new ShopSchedule { ID = slot, ShopID = 101, Display = 1 };
 
         // The equipment display shop: body accessories on its mannequins (shown spinning on their stands), two for
-        // either gender and one for men only.
+        // either gender and one for men only; each a piece of the collection (the talk tree's All Category Widget).
         t.Shop.Records[201] = new Shop { ID = 201, GroupID = 2, ShopType = ShopType.EquipmentShop, Grade = 1, LevLimit = 1, StandCount = 3, BundleNumber = -1,
             Exterior = "EquipmentShop_01", Interior = "EquipmentShop_01_Interior", BGM = "BGM_Shop", Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f() };
         t.L10N.Shop.Records[201] = new QuavaRix.Blueprint.L10N.Shop { ID = 201, ExtName = "Clothes shop", Desc = "Clothes on display" };
         foreach (var e in new (int, string, Gender, string)[] { (21101, "Acc_Bag01", Gender.Both, "Shoulder bag"), (21102, "Acc_Wing01", Gender.Both, "Paper wings"), (21103, "Acc_Cape01", Gender.Male, "Knight's cape") })
         {
-            t.Equipment.Records[e.Item1] = new Equipment { ID = e.Item1, Name = e.Item2, Socket = Socket.BodyAcc, Gender = e.Item3, Grade = EquipmentGrade.C, LevLimit = 1, DisplayShopCrystal = 5, DpRate = 1, BundleNumber = -1 };
+            t.Equipment.Records[e.Item1] = new Equipment { ID = e.Item1, Name = e.Item2, Socket = Socket.BodyAcc, Gender = e.Item3, Grade = EquipmentGrade.C, LevLimit = 1, DisplayShopCrystal = 5, DpRate = 1, BundleNumber = -1,
+                Collect = true, DecoOrder = e.Item1 - 21100 };
             t.L10N.Equipment.Records[e.Item1] = new QuavaRix.Blueprint.L10N.Equipment { ID = e.Item1, ExtName = e.Item4 };
         }
         t.L10N.UIString.Records["Alert_ItemForMan"] = new QuavaRix.Blueprint.L10N.UIString { Name = "Alert_ItemForMan", T = "This is for men only" };
