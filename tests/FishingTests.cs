@@ -288,12 +288,6 @@ public class FishingTests : IClassFixture<LoginServer>
         return widget.transform.Find("Child/Current/NonReward/" + path).gameObject.activeInHierarchy;
     }
 
-    /// <summary>A button of the Pond Fishing Widget tapped (a path under its Child).</summary>
-    static void Tap(PondFishingWidget widget, string path)
-    {
-        EventDelegate.Execute(widget.transform.Find("Child/" + path).GetComponent<UIButton>().onClick);
-    }
-
     /// <summary>A cast in the pond of the contest joined: the tap on the water walks the player to it and casts; the
     /// fish bites, and the player holds the reel while the fish does not resist and lets go while it does (or, hasty,
     /// holds it throughout), until the play ends (in frames of a tenth of a second, to keep the test short). Returns the
@@ -329,7 +323,7 @@ public class FishingTests : IClassFixture<LoginServer>
         Town.Enter(server, 19007, "Host");
         var widget = TapPond();
         Assert.True(Shown(widget, "ButtonOn"));
-        Tap(widget, "Current/NonReward/ButtonOn");
+        JobTap.On(widget, "Child/Current/NonReward/ButtonOn");
         var town = ManagerBase<DataManager>.Instance.GetTown();
         Assert.True(Town.RunFrames(() => town.IsPondFishingStarted() && town.IsJoinedPondFishing(19007)));
 
@@ -350,7 +344,7 @@ public class FishingTests : IClassFixture<LoginServer>
             Assert.Equal(tokens + "/5", widget.transform.Find("Child/Current/JoinCount/Count").GetComponent<UILabel>().text);
             if (tokens == 1)
             {
-                Tap(widget, "Current/NonReward/ButtonJoin");
+                JobTap.On(widget, "Child/Current/NonReward/ButtonJoin");
                 Assert.True(Town.RunFrames(() => town.IsJoinedPondFishing(avatarId) && ManagerBase<DataManager>.Instance.GetMyAvatar().PondFishing.TokenCount == 0));
                 Assert.Equal(TownData.PondFishingContestJoinState.Joined, town.FishingContestJoinState);
             }
@@ -362,7 +356,7 @@ public class FishingTests : IClassFixture<LoginServer>
                 int crystals = me.Money.Crystal;
                 Assert.True(Town.RunFrames(() => widget.transform.Find("Child/Current/JoinCount/Crystal").gameObject.activeInHierarchy));
                 Assert.Equal("2", widget.transform.Find("Child/Current/JoinCount/Crystal/Value").GetComponent<UILabel>().text);
-                Tap(widget, "Current/JoinCount/Crystal");
+                JobTap.On(widget, "Child/Current/JoinCount/Crystal");
                 Assert.True(Town.RunFrames(() => me.PondFishing.TokenCount == 1 && me.Money.Crystal == crystals - 2 && Shown(widget, "ButtonJoin")));
                 Assert.Equal(1, server.PlayerOf(avatarId).Avatar.AvatarPondFishing.TokenCount);
                 Assert.Equal(crystals - 2, server.PlayerOf(avatarId).Avatar.AvatarMoney.Crystal);
@@ -376,7 +370,7 @@ public class FishingTests : IClassFixture<LoginServer>
     {
         var host = EnterSeasoned(19010, "Angela");
         var widget = TapPond();
-        Tap(widget, "Current/NonReward/ButtonOn");
+        JobTap.On(widget, "Child/Current/NonReward/ButtonOn");
         var town = ManagerBase<DataManager>.Instance.GetTown();
         Assert.True(Town.RunFrames(() => town.IsPondFishingStarted() && town.IsJoinedPondFishing(19010)));
 
@@ -414,7 +408,7 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.Equal(1, town.FishingContestReward.Rank);
         Assert.Equal("50", widget.transform.Find("Child/Current/Reward/RewardFame/Count").GetComponent<UILabel>().text);
         Assert.Equal("300", widget.transform.Find("Child/Current/Reward/RewardExp/Count").GetComponent<UILabel>().text);
-        Tap(widget, "Current/Reward/Button");
+        JobTap.On(widget, "Child/Current/Reward/Button");
         var client = ManagerBase<DataManager>.Instance.GetMyAvatar();
         Assert.True(Town.RunFrames(() => client.AvatarFame.FamePoint == fame + 50 && town.FishingContestJoinState == TownData.PondFishingContestJoinState.NotJoined));
         Assert.Equal(fame + 50, me.AvatarFame.FamePoint);
