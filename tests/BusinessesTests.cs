@@ -19,10 +19,13 @@ public class BusinessesTests : IClassFixture<LoginServer>
         return ManagerBase<WidgetManager>.Instance.GetWidget<T>(name);
     }
 
-    /// <summary>The tap on the town's road shop: the RoadShop Widget of the town the player is in.</summary>
+    /// <summary>The tap on the town's road shop, walked up to (the camera on the player shows little of the town on the
+    /// screen's side): the RoadShop Widget of the town the player is in.</summary>
     static RoadShopWidget TapRoadShop()
     {
-        Finger.TapOn(GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject);
+        var shop = GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject;
+        Finger.WalkNear(shop.transform.position, 5f);
+        Finger.TapOn(shop);
         Assert.True(Town.RunFrames(() => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded()));
         return Widget<RoadShopWidget>("RoadShop Widget");
     }
@@ -217,38 +220,11 @@ public class BusinessesTests : IClassFixture<LoginServer>
             // The road shop shows the trades by the visitor's name. The camera stays on the visitor (a selection looks at its
             // object, and the trade leaves it there), close, the player's avatar at the screen's edge: the player drags the
             // town to bring the avatar back to the middle and walks towards the shop, the camera following again.
-            var shopAt = GameManager.Scene.Ground.GetComponent<Ground>().roadShop.transform.position;
-            DragToMiddle(ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().transform.position);
-            Finger.WalkNear(shopAt, 5f);
+            Finger.Pan(ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().transform.position);
             var widget = TapRoadShop();
             Assert.True(Slot(widget, 1).tradeView.activeSelf);
             Assert.Equal("Guest", Slot(widget, 1).tradeView.transform.Find("Label").GetComponent<UILabel>().text);
         }
-    }
-
-    /// <summary>The player drags the town until a point of it shows at the screen's middle: the finger put down beside the
-    /// point, moved and held still there until the camera comes to rest (a finger lifted on the move flings the town on).</summary>
-    static void DragToMiddle(UnityEngine.Vector3 world)
-    {
-        var middle = new UnityEngine.Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
-        for (int i = 0; i < 5; i++)
-        {
-            var at = Finger.At(world);
-            if (UnityEngine.Vector3.Distance(at, middle) < 100f)
-                return;
-            UnityEngine.Vector3 from = at + (middle - at) * 0.25f, to = middle + (middle - at) * 0.25f;
-            Input.Touch(from);
-            PlayerLoop.RunFrame();
-            for (int step = 1; step <= 10; step++)
-            {
-                Input.Touch(UnityEngine.Vector3.Lerp(from, to, step / 10f));
-                PlayerLoop.RunFrame();
-            }
-            Finger.Settle();
-            Input.Release();
-            PlayerLoop.RunFrame();
-        }
-        Assert.Fail("The town was not dragged to " + world);
     }
 
     static ActionState Offered(ITargetAction action, GameObject target)
