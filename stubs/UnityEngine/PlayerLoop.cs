@@ -30,13 +30,11 @@ namespace UnityEngine
         public static bool QuitRequested { get; internal set; }
         internal static float RealTime => (float)s_Clock.Elapsed.TotalSeconds;
 
-        /// <summary>Runs one frame lasting the real time elapsed since the previous one, but no less than a frame of the rate
-        /// the engine holds its frames to: Application.targetFrameRate, else the screen's refresh, 60 a second (or
-        /// FixedFrameSeconds when set).</summary>
+        /// <summary>Runs one frame lasting the real time elapsed since the previous one (or FixedFrameSeconds when set).</summary>
         public static void RunFrame()
         {
-            double now = s_Clock.Elapsed.TotalSeconds, least = 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
-            float dt = FixedFrameSeconds > 0f ? FixedFrameSeconds : (float)Math.Min(Math.Max(now - s_LastFrameClock, least), Time.maximumDeltaTime);
+            double now = s_Clock.Elapsed.TotalSeconds;
+            float dt = FixedFrameSeconds > 0f ? FixedFrameSeconds : (float)Math.Min(now - s_LastFrameClock, Time.maximumDeltaTime);
             RunFrame(dt);
         }
 
