@@ -19,13 +19,10 @@ public class BusinessesTests : IClassFixture<LoginServer>
         return ManagerBase<WidgetManager>.Instance.GetWidget<T>(name);
     }
 
-    /// <summary>The tap on the town's road shop, walked up to (the camera on the player shows little of the town on the
-    /// screen's side): the RoadShop Widget of the town the player is in.</summary>
+    /// <summary>The tap on the town's road shop: the RoadShop Widget of the town the player is in.</summary>
     static RoadShopWidget TapRoadShop()
     {
-        var shop = GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject;
-        Finger.WalkNear(shop.transform.position, 5f);
-        Finger.TapOn(shop);
+        Finger.TapOn(GameManager.Scene.Ground.GetComponent<Ground>().roadShop.gameObject);
         Assert.True(Town.RunFrames(() => Widget<RoadShopWidget>("RoadShop Widget") is RoadShopWidget w && w.IsExpanded()));
         return Widget<RoadShopWidget>("RoadShop Widget");
     }
@@ -220,7 +217,9 @@ public class BusinessesTests : IClassFixture<LoginServer>
             // The road shop shows the trades by the visitor's name. The camera stays on the visitor (a selection looks at its
             // object, and the trade leaves it there), close, the player's avatar at the screen's edge: the player drags the
             // town to bring the avatar back to the middle and walks towards the shop, the camera following again.
+            var shopAt = GameManager.Scene.Ground.GetComponent<Ground>().roadShop.transform.position;
             Finger.Pan(ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().transform.position);
+            Finger.WalkNear(shopAt, 5f);
             var widget = TapRoadShop();
             Assert.True(Slot(widget, 1).tradeView.activeSelf);
             Assert.Equal("Guest", Slot(widget, 1).tradeView.transform.Find("Label").GetComponent<UILabel>().text);

@@ -53,7 +53,7 @@ public static class Finger
     }
 
     /// <summary>The player walks up to a point of the town, tap by tap on the ground on the way (the camera following),
-    /// until it is within a few steps.</summary>
+    /// until it is within a few steps and on the screen.</summary>
     public static void WalkNear(Vector3 world, float near = 10f)
     {
         var player = AvatarManager.Instance.GetPlayerCharacter();
@@ -62,11 +62,13 @@ public static class Finger
         {
             Vector3 from = player.transform.position, to = new Vector3(world.x, 0f, world.z);
             float distance = Vector3.Distance(new Vector3(from.x, 0f, from.z), to);
-            if (distance <= near)
+            var shown = GameManager.Scene.MainCamera.WorldToScreenPoint(world);
+            if (distance <= near && shown.x >= 0 && shown.x <= Screen.width && shown.y >= 0 && shown.y <= Screen.height)
                 return;
-            // A step of up to 8 units, shorter where its point would be off the screen (a step towards the camera) or on a
-            // town object (whose tap would open its menu instead); a step of 4 to the side after a tap that opened one.
-            float step = aside ? 4f : Mathf.Min(8f, distance - near + 1f);
+            // A step of up to 8 units (2 towards a point near but off the screen), shorter where its point would be off the
+            // screen (a step towards the camera) or on a town object (whose tap would open its menu instead); a step of 4 to
+            // the side after a tap that opened one.
+            float step = aside ? 4f : distance > near ? Mathf.Min(8f, distance - near + 1f) : 2f;
             Vector3 way = (to - from).normalized;
             if (aside)
                 way = new Vector3(way.z, 0f, -way.x);
