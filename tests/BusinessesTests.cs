@@ -218,7 +218,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
             // object, and the trade leaves it there), close, the player's avatar at the screen's edge: the player drags the
             // town to bring the avatar back to the middle and walks towards the shop, the camera following again.
             var shopAt = GameManager.Scene.Ground.GetComponent<Ground>().roadShop.transform.position;
-            DragToMiddle(ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().transform.position);
+            Finger.Pan(ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().transform.position);
             Finger.WalkNear(shopAt, 5f);
             var widget = TapRoadShop();
             Assert.True(Slot(widget, 1).tradeView.activeSelf);
@@ -245,31 +245,6 @@ public class BusinessesTests : IClassFixture<LoginServer>
         int got = barn.FindItemByRefID(20220);
         JobTap.On(Slot(TapRoadShop(), 1), "Child/Frame");
         Assert.True(Town.RunFrames(() => barn.FindItemByRefID(20220) == got + 1 && !ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList.Any(i => i.SlotNo == 1)));
-    }
-
-    /// <summary>The player drags the town until a point of it shows at the screen's middle: the finger put down beside the
-    /// point, moved and held still there until the camera comes to rest (a finger lifted on the move flings the town on).</summary>
-    static void DragToMiddle(UnityEngine.Vector3 world)
-    {
-        var middle = new UnityEngine.Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
-        for (int i = 0; i < 5; i++)
-        {
-            var at = Finger.At(world);
-            if (UnityEngine.Vector3.Distance(at, middle) < 100f)
-                return;
-            UnityEngine.Vector3 from = at + (middle - at) * 0.25f, to = middle + (middle - at) * 0.25f;
-            Input.Touch(from);
-            PlayerLoop.RunFrame();
-            for (int step = 1; step <= 10; step++)
-            {
-                Input.Touch(UnityEngine.Vector3.Lerp(from, to, step / 10f));
-                PlayerLoop.RunFrame();
-            }
-            Finger.Settle();
-            Input.Release();
-            PlayerLoop.RunFrame();
-        }
-        Assert.Fail("The town was not dragged to " + world);
     }
 
     static ActionState Offered(ITargetAction action, GameObject target)
