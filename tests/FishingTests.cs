@@ -435,7 +435,7 @@ public class FishingTests : IClassFixture<LoginServer>
     public void AReelHeldWhileTheFishResistsBreaksTheLineAndNoCatchHasNoReward()
     {
         EnterSeasoned(19012, "Hasty");
-        Tap(TapPond(), "Current/NonReward/ButtonOn");
+        JobTap.On(TapPond(), "Child/Current/NonReward/ButtonOn");
         var town = ManagerBase<DataManager>.Instance.GetTown();
         Assert.True(Town.RunFrames(() => town.IsPondFishingStarted() && town.IsJoinedPondFishing(19012)));
 
