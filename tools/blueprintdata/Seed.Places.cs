@@ -24,6 +24,8 @@ static partial class Program
                 PivotOffset = new QuavaRix.Vector2f(), Placement = f.Item5, LevLimit = 1, BoardShopCoin = 50, DisplayShopCoin = 50, InteriorPoint = 5, BundleNumber = -1 };
             t.L10N.Furniture.Records[f.Item1] = new L10N.Furniture { ID = f.Item1, ExtName = f.Item3 };
         }
+        // The closet is sold on the board, not on the furniture shop's stands.
+        t.Furniture.Records[40005].DisplayShopCoin = 0;
         // A wallpaper, hung slot by slot on the house's walls (sold on the board, not on the furniture shop's stands).
         t.Furniture.Records[40004] = new Furniture { ID = 40004, Name = "Wallpaper_Stripe", Type = FurnitureType.Wallpaper, Fillter = FurnitureFillterType.Wallpaper,
             Area = new QuavaRix.Vector3f { X = 1, Y = 1, Z = 1 }, PivotOffset = new QuavaRix.Vector2f(), LevLimit = 1, BoardShopCoin = 50, InteriorPoint = 5, BundleNumber = -1 };
