@@ -48,13 +48,54 @@ public partial class GameServer
         visits.Add(Now);
     }
 
-    /// <summary>A player's score of a ranking's category since a time (the town's visits; the others none kept yet).</summary>
-    long RankingScore(QuavaRix.Blueprint.RankingCategory category, long avatarId, DateTime since)
+    /// <summary>A player's score of a ranking's category from a time until another (the town's visits; the others none kept yet).</summary>
+    long RankingScore(QuavaRix.Blueprint.RankingCategory category, long avatarId, DateTime since, DateTime until)
     {
         List<DateTime> visits;
         if (category == QuavaRix.Blueprint.RankingCategory.TownVisitor && townVisits.TryGetValue(avatarId, out visits))
-            return visits.Count(v => v >= since);
+            return visits.Count(v => v >= since && v < until);
         return 0;
+    }
+
+    /// <summary>Every player by its score of a category from a time until another, ranked.</summary>
+    List<RankingRecord> RankingRecords(QuavaRix.Blueprint.RankingCategory category, DateTime since, DateTime until)
+    {
+        var records = Players.Values.Select(p => new RankingRecord { AvatarId = p.AvatarId, Nickname = p.Nickname, LevelPoint = p.Avatar.AvatarLevel.Level,
+            Score = RankingScore(category, p.AvatarId, since, until) }).OrderByDescending(r => r.Score).ThenBy(r => r.AvatarId).ToList();
+        for (int i = 0; i < records.Count; i++)
+            records[i].Rank = i + 1;
+        return records;
+    }
+
+    /// <summary>The rewards of a ranking's turn by rank (no table has a column for them; the ranking's answer carries them
+    /// to the client's reward screen).</summary>
+    static readonly List<RankingReward> RankingRewards = new List<RankingReward> {
+        new RankingReward { RankMin = 1, RankMax = 1, Crystal = 10 }, new RankingReward { RankMin = 2, RankMax = 10, Coin = 100 } };
+
+    /// <summary>The start of a daily ranking's turn on the stand-in's clock, each turn the Constant row's minutes long.</summary>
+    DateTime RankingTurnStart(long turn)
+    {
+        return DateTime.MinValue.AddMinutes(turn * ConstantOf(ConstantType.RankingDailyTurnIntervalMinute));
+    }
+
+    /// <summary>The daily rankings' turn now.</summary>
+    long RankingTurn()
+    {
+        return (long)((Now - DateTime.MinValue).TotalMinutes / ConstantOf(ConstantType.RankingDailyTurnIntervalMinute));
+    }
+
+    /// <summary>The rewards of the rankings' turns collected, by player, category and turn.</summary>
+    readonly HashSet<(long, QuavaRix.Blueprint.RankingCategory, long)> rankingRewardsCollected = new HashSet<(long, QuavaRix.Blueprint.RankingCategory, long)>();
+
+    /// <summary>A player's result of a category's ended turn: its rank then and that rank's reward; none if it scored nothing in it.</summary>
+    RankingResultRecord RankingResultOf(Player player, QuavaRix.Blueprint.RankingCategory category, long turn)
+    {
+        var me = RankingRecords(category, RankingTurnStart(turn), RankingTurnStart(turn + 1)).First(r => r.AvatarId == player.AvatarId);
+        if (me.Score == 0 || turn >= RankingTurn())
+            return null;
+        return new RankingResultRecord { Period = QuavaRix.Blueprint.RankingPeriod.Daily, Category = category, TurnId = turn, Rank = me.Rank,
+            RankingReward = RankingRewards.FirstOrDefault(r => r.RankMin <= me.Rank && me.Rank <= r.RankMax),
+            RewardCollectState = rankingRewardsCollected.Contains((player.AvatarId, category, turn)) ? RankingRewardCollectState.Collected : RankingRewardCollectState.Pending };
     }
 
     /// <summary>The comments of each hall of fame, by its week and hall.</summary>
@@ -767,15 +808,13 @@ public partial class GameServer
         // player; the other categories' scores as their jobs keep them), of today's turn or of all time; the top ranker's look.
         On<RankingRecordReq>((player, req) =>
         {
-            var since = req.Period == QuavaRix.Blueprint.RankingPeriod.Daily ? Now.Date : DateTime.MinValue;
-            var records = Players.Values.Select(p => new RankingRecord { AvatarId = p.AvatarId, Nickname = p.Nickname, LevelPoint = p.Avatar.AvatarLevel.Level,
-                Score = RankingScore(req.Category, p.AvatarId, since) }).OrderByDescending(r => r.Score).ThenBy(r => r.AvatarId).ToList();
-            for (int i = 0; i < records.Count; i++)
-                records[i].Rank = i + 1;
+            long turn = RankingTurn();
+            var since = req.Period == QuavaRix.Blueprint.RankingPeriod.Daily ? RankingTurnStart(turn) : DateTime.MinValue;
+            var records = RankingRecords(req.Category, since, DateTime.MaxValue);
             var top = records.Count > 0 ? Players[records[0].AvatarId] : player;
-            return new RankingRecordAck { Result = RankingResult.Success, Ranking = new Ranking { TurnId = (long)(Now.Date - DateTime.MinValue).TotalDays,
-                TurnCloseAt = Now.Date.AddDays(1), ExpireAt = Now.AddMinutes(5), RecordList = records, MyRecord = records.First(r => r.AvatarId == player.AvatarId),
-                TopRanker = new RankingRanker { TownId = top.TownId, Gender = top.Gender, Outfit = top.Outfit }, RankingRewardList = new List<RankingReward>() } };
+            return new RankingRecordAck { Result = RankingResult.Success, Ranking = new Ranking { TurnId = turn,
+                TurnCloseAt = RankingTurnStart(turn + 1), ExpireAt = Now.AddMinutes(5), RecordList = records, MyRecord = records.First(r => r.AvatarId == player.AvatarId),
+                TopRanker = new RankingRanker { TownId = top.TownId, Gender = top.Gender, Outfit = top.Outfit }, RankingRewardList = RankingRewards } };
         });
         On<RankingRankerReq>((player, req) =>
         {
@@ -813,11 +852,21 @@ public partial class GameServer
             return new FameHallCommentAddAck { Result = FameHallResult.Success, Comment = comment };
         });
 
-        // No turn has ended yet (the results list none), so no reward waits to be collected.
-        On<RankingRewardCollectReq>((player, req) => new RankingRewardCollectAck { Result = RankingResult.BadRewardCollectState });
+        // An ended turn's reward, collected once: its money to the player, its result marked collected.
+        On<RankingRewardCollectReq>((player, req) =>
+        {
+            var result = RankingResultOf(player, req.Category, req.TurnId);
+            if (result == null || result.RankingReward == null || !rankingRewardsCollected.Add((player.AvatarId, req.Category, req.TurnId)))
+                return new RankingRewardCollectAck { Result = RankingResult.BadRewardCollectState };
+            return new RankingRewardCollectAck { Result = RankingResult.Success, MoneyChangeList = Money(player, result.RankingReward.Coin, result.RankingReward.Crystal, result.RankingReward.Heart),
+                RankingChangeList = new List<RankingChangeBase> { new RankingChangeBase { RankingChangeRewardCollectState = new RankingChangeRewardCollectState {
+                    Period = req.Period, Category = req.Category, TurnId = req.TurnId, RewardCollectState = RankingRewardCollectState.Collected } } } };
+        });
 
-        // The rankings' past turns: none ended yet, so no result waits for its reward.
-        On<RankingResultRecordReq>((player, req) => new RankingResultRecordAck { Result = RankingResult.Success, ResultRecordList = new List<RankingResultRecord>() });
+        // The rankings' past turns: the last ended turn of each category that the player scored in, its rank and reward.
+        On<RankingResultRecordReq>((player, req) => new RankingResultRecordAck { Result = RankingResult.Success,
+            ResultRecordList = Enum.GetValues(typeof(QuavaRix.Blueprint.RankingCategory)).Cast<QuavaRix.Blueprint.RankingCategory>()
+                .Where(c => c != QuavaRix.Blueprint.RankingCategory.Undefined).Select(c => RankingResultOf(player, c, RankingTurn() - 1)).Where(r => r != null).ToList() });
 
         // A level's reward: the level table's coin; the reward level moves on to it (the client moves its own on, and a
         // level change in the ack would start the collecting again).

@@ -20,6 +20,7 @@ static partial class Program
             (ConstantType.NpcTownRoadShopCoinCapacityDefault, "4"), (ConstantType.NpcTownRoadShopCrystalCapacityDefault, "2"),
             (ConstantType.OutfitOriginReplaceCostCrystal, "10"), (ConstantType.PackageCountMax, "10"),
             (ConstantType.PackageItemCountMax, "5"), (ConstantType.PosyCountMax, "10"), (ConstantType.PosySpecialCount, "3"),
+            (ConstantType.RankingDailyTurnIntervalMinute, "1440"),
             (ConstantType.PondFishingFishHealth, "100"), (ConstantType.PondFishingFishHealthDecrease, "10"),
             (ConstantType.PondFishingFishHealthIncrease, "5"), (ConstantType.PondFishingFishHealthFullTimeOut, "5"),
             (ConstantType.PondFishingFishNonResistTimeMin, "1"), (ConstantType.PondFishingFishNonResistTimeMax, "3"),
