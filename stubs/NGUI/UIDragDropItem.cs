@@ -1,5 +1,5 @@
 // Stands in for NGUI's UIDragDropItem: an item that is dragged (or a clone of it, cloneOnDrag, gone once dropped)
-// and dropped on a surface.
+// and dropped on a surface; its object's UIDragScrollView is off while it is dragged, so the drag leaves the list still.
 using UnityEngine;
 
 public class UIDragDropItem : MonoBehaviour
@@ -15,6 +15,7 @@ public class UIDragDropItem : MonoBehaviour
 	protected Transform mParent;
 	protected bool mDragging = false;
 	protected UIRoot mRoot;
+	protected UIDragScrollView mDragScrollView;
 
 	protected UICamera.MouseOrTouch mTouch;
 
@@ -74,6 +75,8 @@ public class UIDragDropItem : MonoBehaviour
 		if (mTrans == null) mTrans = transform;
 		mParent = mTrans.parent;
 		mRoot = NGUITools.FindInParents<UIRoot>(mParent);
+		mDragScrollView = GetComponent<UIDragScrollView>();
+		if (mDragScrollView != null) mDragScrollView.enabled = false;
 		if (UIDragDropRoot.root != null) mTrans.SetParent(UIDragDropRoot.root, true);
 	}
 
@@ -99,5 +102,6 @@ public class UIDragDropItem : MonoBehaviour
 		if (cloneOnDrag) { Object.Destroy(gameObject); return; }
 		if (mTrans == null) return;
 		if (mParent != null) mTrans.SetParent(mParent, true);
+		if (mDragScrollView != null) mDragScrollView.enabled = true;
 	}
 }

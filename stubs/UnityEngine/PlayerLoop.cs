@@ -1,5 +1,5 @@
 // Stand-in for the game engine's (UnityEngine) player loop: the public entry that host/ drives frame by frame.
-// A frame: advance Time, take the input, load queued scenes, Start, the physics step (triggers), Update, Invoke, coroutines, the animations' events, LateUpdate, the render (what the camera
+// A frame: advance Time (by no less than a frame of the engine's frame rate, the screen's 60 a second), take the input, load queued scenes, Start, the physics step (triggers), Update, Invoke, coroutines, the animations' events, LateUpdate, the render (what the camera
 // sees: OnBecameVisible/OnBecameInvisible), end-of-frame coroutines, destroys.
 using System;
 using System.Collections;
@@ -30,11 +30,13 @@ namespace UnityEngine
         public static bool QuitRequested { get; internal set; }
         internal static float RealTime => (float)s_Clock.Elapsed.TotalSeconds;
 
-        /// <summary>Runs one frame lasting the real time elapsed since the previous one (or FixedFrameSeconds when set).</summary>
+        /// <summary>Runs one frame lasting the real time elapsed since the previous one, but no less than a frame of the rate
+        /// the engine holds its frames to: Application.targetFrameRate, else the screen's refresh, 60 a second (or
+        /// FixedFrameSeconds when set).</summary>
         public static void RunFrame()
         {
-            double now = s_Clock.Elapsed.TotalSeconds;
-            float dt = FixedFrameSeconds > 0f ? FixedFrameSeconds : (float)Math.Min(now - s_LastFrameClock, Time.maximumDeltaTime);
+            double now = s_Clock.Elapsed.TotalSeconds, least = 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
+            float dt = FixedFrameSeconds > 0f ? FixedFrameSeconds : (float)Math.Min(Math.Max(now - s_LastFrameClock, least), Time.maximumDeltaTime);
             RunFrame(dt);
         }
 
