@@ -286,12 +286,17 @@ public static class Scenes
         var waterPath = Node(ground, "WaterPath", "BezierSplineComponent");
         Vector3 west = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-100, 95), 0f), east = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(100, 95), 0f);
         Set(waterPath, "BezierSplineComponent", new Dictionary<string, object> { { "points", new[] { west, Vector3.Lerp(west, east, 1 / 3f), Vector3.Lerp(west, east, 2 / 3f), east } } });
-        // The gacha machine (its identity's type set in the scene: no script of its own sets it), the bingo board and the
-        // town's name sign, each with a collider that a tap hits.
+        // The gacha machine (its identity's type set in the scene: no script of its own sets it), the roulette, the bingo
+        // board and the town's name sign, each with a collider that a tap hits.
         var gacha = Node(ground, "Gacha", "TraitTouchable", "Identity");
         gacha.transform.position = new Vector3(16f, 0f, -6f);
         gacha.GetComponent<Identity>().instanceID = new InstanceID { idType = IdentifierType.Gacha };
         TapCollider(gacha, new Vector3(2f, 3f, 2f));
+        // (The roulette south-west of the start, off the tests' walks.)
+        var roulette = Node(ground, "Roulette", "TraitTouchable", "Identity");
+        roulette.transform.position = new Vector3(-14f, 0f, -10f);
+        roulette.GetComponent<Identity>().instanceID = new InstanceID { idType = IdentifierType.Roulette };
+        TapCollider(roulette, new Vector3(2f, 3f, 2f));
         var bingo = BingoBoard(ground);
         var sign = Node(ground, "TownNameSign", "TraitTouchable", "Identity", "TownNameSign");
         sign.transform.position = new Vector3(-6f, 0f, -6f);

@@ -12,6 +12,9 @@ static partial class Program
         for (int pick = 1; pick <= 4; pick++)
             t.GachaCost.Records[pick] = new GachaCost { ID = pick, TicketCount = pick };
 
+        // The roulette opens at level 3.
+        t.ActionPermit.Records[(int)PermitActionType.Roulette] = new ActionPermit { No = (int)PermitActionType.Roulette, Action = PermitActionType.Roulette, Level = 3 };
+
         // Tickets: the gacha's, two random boxes (with their cool time) and the theme shop's.
         foreach (var (id, type, name) in new (int, TicketType, string)[] {
             (7301, TicketType.Gacha, "Gacha Ticket"), (7101, TicketType.RandomBox, "Wooden Box"),
