@@ -195,6 +195,27 @@ public class ShopsTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Bingo.LineList.Find(l => l.LineNo == 1).LineState == BingoBoxState.Rewarded && Me.Money.Coin == coin + 60 + 100));
     }
 
+    [Fact]
+    public void RouletteShowsItsLockBelowItsLevelAndOpensAtItUntilClosed()
+    {
+        // A level-1 player's tap on the town's roulette: the lock over it, with the level it opens at and its name.
+        Town.Enter(server, 5161, "Spinner");
+        var roulette = GameManager.Scene.Ground.transform.Find("Roulette").gameObject;
+        Finger.TapOn(roulette);
+        LevelLockWidget locked = null;
+        Assert.True(Town.RunFrames(() => (locked = Widget<LevelLockWidget>("LevelLock Widget")) != null && locked.gameObject.activeSelf));
+        Assert.Same(roulette.transform, locked.GetComponent<TFollowObject>().target);
+        Assert.Equal("Opens at level 3", locked.transform.Find("Child/Top/Text").GetComponent<UILabel>().text);
+        Assert.Equal("Roulette", locked.transform.Find("Child/Bottom/Name").GetComponent<UILabel>().text);
+
+        // A player at its level: the tap opens its screen, and its close goes back to the town.
+        Enter(5162, "Roller", p => p.Avatar.AvatarLevel.Level = 3);
+        Finger.TapOn(GameManager.Scene.Ground.transform.Find("Roulette").gameObject);
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.GUIView && WidgetManager.Instance.IsWidgetActive("Roulette Widget")));
+        JobTap.On(Widget<WidgetBase>("Roulette Widget"), "Child/Close");
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && !WidgetManager.Instance.IsWidgetActive("Roulette Widget")));
+    }
+
     /// <summary>A slot dragged upwards by the finger, as the UI camera tells of it: pressed, moved over frames (each move
     /// told to what is dragged), let go.</summary>
     static void DragUp(GameObject slot, float height)
