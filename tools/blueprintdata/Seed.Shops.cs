@@ -56,6 +56,10 @@ static partial class Program
             t.L10N.ChanceShop.Records[id] = new L10N.ChanceShop { ChanceShopID = id, Title = title, Desc = desc, ImageUrl = "" };
         }
         t.Payment.Records[8802] = new Payment { ID = 8802, GoogleProductCode = "chance_8802", AppleProductCode = "chance_8802", AdbrixPrice = 1.99 };
+        // The level chance shop's offer at level 3 (keyed by its level), through the store (its Payment row of the same ID).
+        t.LevelChanceShop.Records[3] = new LevelChanceShop { LevelChanceShopLv = 3 };
+        t.L10N.LevelChanceShop.Records[3] = new L10N.LevelChanceShop { LevelChanceShopLv = 3, Title = "Level 3 Pack", Desc = "An offer for reaching level 3", ImageUrl = "" };
+        t.Payment.Records[3] = new Payment { ID = 3, GoogleProductCode = "levelchance_3", AppleProductCode = "levelchance_3", AdbrixPrice = 2.99 };
 
         // The prop store's themes (named in Seed.Places.cs), each with its two picks for theme tickets (ThemeShopPick
         // 9611-9612); the first's exchange lists two props and a name plate, bought for coins.
