@@ -248,6 +248,9 @@ public partial class GameServer
         {
             level.Exp -= levels[level.Level].Exp;
             level.Level++;
+            // A level of the level chance shop's table opens its offer, for a day (the table has no time column).
+            if (Tables.LevelChanceShop[level.Level] != null)
+                player.Avatar.AvatarLevelChanceShop = new AvatarLevelChanceShop { SaleItemRef = level.Level, ExpireAt = Now.AddDays(1) };
         }
         var change = level.Level != oldLevel
             ? new AvatarLevelChangeBase { AvatarLevelChangeLevel = new AvatarLevelChangeLevel { NewLevel = level.Level, DeltaLevel = (short)(level.Level - oldLevel), NewExp = level.Exp, DeltaExp = exp } }
@@ -869,15 +872,18 @@ public partial class GameServer
                 .Where(c => c != QuavaRix.Blueprint.RankingCategory.Undefined).Select(c => RankingResultOf(player, c, RankingTurn() - 1)).Where(r => r != null).ToList() });
 
         // A level's reward: the level table's coin; the reward level moves on to it (the client moves its own on, and a
-        // level change in the ack would start the collecting again).
+        // level change in the ack would start the collecting again). The offer that the level opened comes with it.
         On<LevelRewardCollectReq>((player, req) =>
         {
             var row = Tables.UserLevel[req.Level];
+            var offer = player.Avatar.AvatarLevelChanceShop;
             player.Avatar.AvatarLevel.RewardLevel = req.Level;
             return new LevelRewardCollectAck
             {
                 Result = LevelRewardCollectResult.Success,
                 MoneyChangeList = Money(player, row != null ? row.Coin : 0),
+                LevelChanceShopChangeList = offer != null && offer.SaleItemRef == req.Level && offer.ExpireAt > Now
+                    ? new List<LevelChanceShopChangeBase> { new LevelChanceShopChangeBase { LevelChanceShopChangeAdd = new LevelChanceShopChangeAdd { SaleItemRef = offer.SaleItemRef, ExpireAt = offer.ExpireAt } } } : null,
             };
         });
 

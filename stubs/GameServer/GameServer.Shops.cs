@@ -42,6 +42,9 @@ public partial class GameServer
                 bool first = chance.ChanceShopID == Tables.ChanceShop.Records.Keys.Min();
                 p.Avatar.SaleItemList.Add(new SaleItem { ID = chance.ChanceShopID, Category = Blueprint.SaleItemCategory.ChanceShop, CostCrystal = first ? 5 : 0, Payment = first ? 0 : chance.ChanceShopID });
             }
+            // The level chance shop's offers (by their level), through the store.
+            foreach (var level in Tables.LevelChanceShop.Records.Keys)
+                p.Avatar.SaleItemList.Add(new SaleItem { ID = level, Category = Blueprint.SaleItemCategory.LevelChanceShop, Payment = level });
             // A name plate in the town (the first NamePlate artifact row).
             var plate = Tables.Artifact.Records.Values.Where(a => a.Type == Blueprint.ArtifactType.NamePlate).OrderBy(a => a.ID).FirstOrDefault();
             if (plate != null)
