@@ -95,10 +95,23 @@ public class OrdersTests : IClassFixture<LoginServer>
         int coin = Me.Money.Coin;
 
         // The first reward's exp takes the player from level 1 to 3: the rewards of levels 2 and 3 follow, one at a
-        // time, each with its screen.
+        // time, each with its screen. Level 3 opens its level chance shop's offer before its screen, priced in the store:
+        // its payment goes to the store, which refuses it unpaid (nothing given), and its close closes it.
         CollectAchievement("001");
         Assert.Equal(3, Me.Level);
-        LevelUpScreens(2, 3);
+        LevelUpScreens(2, 2);
+        var offer = Open<LevelChanceShopWidget>("LevelChanceShop Widget");
+        Assert.True(Town.RunFrames(() => offer.IsExpanded()));
+        Assert.Equal("Level 3 Pack", offer.transform.Find("Child/Title/Label").GetComponent<UILabel>().text);
+        Assert.Equal("$2.99", offer.transform.Find("Child/Button/Label").GetComponent<UILabel>().text);
+        int coinBefore = Me.Money.Coin, crystal = Me.Money.Crystal;
+        JobTap.On(offer, "Child/Button");
+        Assert.True(offer.iapWaitPanel.IsPlaying());
+        Assert.True(Town.RunFrames(() => !offer.iapWaitPanel.IsPlaying() && !CylarixHubMain.Instance.InProgressIAP()));
+        Assert.Equal((coinBefore, crystal), (Me.Money.Coin, Me.Money.Crystal));
+        JobTap.On(offer, "Child/Close");
+        LevelUpScreens(3, 3);
+        Assert.False(Shown("LevelChanceShop Widget"));
         Assert.Equal(3, Me.RewardLevel);
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 100 + 100 + 150));
 
