@@ -286,6 +286,17 @@ public class BusinessesTests : IClassFixture<LoginServer>
             a => Assert.True(menu.GetButton(a) is Transform b && b.gameObject.activeSelf && b.GetComponent<TButtonEnabler>().enableButton, a + " not on"));
         TBackNavigation.OnPressBackKey();
         Assert.True(Town.RunFrames(() => !menu.IsExpanded() && ManagerBase<UIManager>.Instance.GetSelectedTarget() == null));
+
+        // The broken furniture shop's next grade asks level 10: a player up to level 5 gets its level lock over the shop.
+        Finger.TapOn(BrokenShop(), () => Widget<LevelLockWidget>("LevelLock Widget") is LevelLockWidget w && w.IsExpanded());
+        var locked = Widget<LevelLockWidget>("LevelLock Widget").transform;
+        Assert.Equal("Opens at level 10", locked.Find("Child/Top/Text").GetComponent<UILabel>().text);
+        Assert.Equal("Grand furniture shop", locked.Find("Child/Bottom/Name").GetComponent<UILabel>().text);
+    }
+
+    static GameObject BrokenShop()
+    {
+        return ManagerBase<BuildingManager>.Instance.FindController(new InstanceID(IdentifierType.Shop, 3)).GetGameObject();
     }
 
     /// <summary>The tap on the hair designer in the beauty shop: the Beauty Shop Widget opens.</summary>
@@ -402,6 +413,17 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Town.Login(19301);
         Town.Ready();
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+
+        // The broken furniture shop's tap shows the terms of its next grade: level 10, not met, and the parcels' quest; its
+        // Close closes them.
+        Finger.TapOn(BrokenShop(), () => Widget<BuildingTermsWidget>("Building Terms Widget") is BuildingTermsWidget w && w.IsExpanded());
+        var terms = Widget<BuildingTermsWidget>("Building Terms Widget");
+        Assert.Equal("Grand furniture shop", terms.transform.Find("Child/Title/Label").GetComponent<UILabel>().text);
+        Assert.Equal("Level 10", terms.transform.Find("Child/Terms/1/Label").GetComponent<UILabel>().text);
+        Assert.False(terms.transform.Find("Child/Terms/1/Checked").gameObject.activeSelf);
+        Assert.Equal("Quest: Parcels for the mayor", terms.transform.Find("Child/Terms/2/Label").GetComponent<UILabel>().text);
+        JobTap.On(terms, "Child/Close");
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Building Terms Widget")));
 
         // The shop's door: the player walks in, and its interior shows the pieces on its stands.
         EnterShop(1, 4);

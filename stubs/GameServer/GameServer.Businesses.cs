@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: the businesses' answers (the road shop's trade, buying from another town's road
-// shop, adverts; the beauty shop, its upgrade and its makeover) and what a new player's town holds for them (a beauty shop).
+// shop, adverts; the beauty shop, its upgrade and its makeover) and what a new player's town holds for them (a beauty shop,
+// the display shops and a broken one).
 // The road shop's plain selling is answered in GameServer.Fishing.cs.
 using System;
 using System.Collections.Generic;
@@ -65,6 +66,10 @@ public partial class GameServer
             var worn = Tables.Equipment.Records.Values.Where(e => (e.DisplayShopCrystal > 0 || e.DisplayShopHeart > 0) && e.BeautyShop == 0).OrderBy(e => e.ID).Take(clothes.StandCount).ToList();
             p.Town.ShopList.Add(new Shop { ShopNo = 2, ShopRef = clothes.ID, Pos = new GrPos { X = 30, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = Now.AddDays(1),
                 ItemList = worn.Select((e, i) => new ShopItem { ShopNo = 2, SlotNo = i + 1, ItemRef = e.ID, State = ShopItemState.Selling }).ToList() });
+            // A broken display shop (the lowest Dummy row), nothing on display, that is opened into its next grade.
+            var broken = Tables.Shop.Records.Values.Where(s => s.Dummy).OrderBy(s => s.ID).FirstOrDefault();
+            if (broken != null)
+                p.Town.ShopList.Add(new Shop { ShopNo = 3, ShopRef = broken.ID, Pos = new GrPos { X = 20, Y = 76 }, Direction = QuavaRix.Blueprint.Direction.South, ItemExpireAt = Now.AddDays(1), ItemList = new List<ShopItem>() });
         });
 
         // A piece on display is bought: its price leaves the coins (or crystals), the piece goes to the storage and the

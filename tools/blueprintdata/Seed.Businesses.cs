@@ -1,5 +1,5 @@
 // Table records of the businesses: the advert paper of the road shops, the beauty shop, its grades, its hair designer and
-// her makeover's hairs, faces and hair colours, the furniture and equipment display shops.
+// her makeover's hairs, faces and hair colours, the furniture and equipment display shops, a broken furniture shop.
 using QuavaRix.Blueprint;
 
 static partial class Program
@@ -46,6 +46,15 @@ static partial class Program
         t.Shop.Records[101] = new Shop { ID = 101, GroupID = 1, ShopType = ShopType.FurnitureShop, Grade = 1, LevLimit = 1, StandCount = 4, BundleNumber = -1,
             Exterior = "FurnitureShop_01", Interior = "FurnitureShop_01_Interior", BGM = "BGM_Shop", Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f() };
         t.L10N.Shop.Records[101] = new QuavaRix.Blueprint.L10N.Shop { ID = 101, ExtName = "Furniture shop", Desc = "Furniture on display" };
+        // A broken furniture shop (Dummy) of the same group, opened into the second grade, that asks a higher level than a
+        // new player's and the main quest of the parcels done.
+        t.Shop.Records[102] = new Shop { ID = 102, GroupID = 1, ShopType = ShopType.FurnitureShop, Grade = 1, Dummy = true, LevLimit = 1, BundleNumber = -1,
+            Exterior = "FurnitureShop_Broken", BGM = "BGM_Shop", Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f() };
+        t.L10N.Shop.Records[102] = new QuavaRix.Blueprint.L10N.Shop { ID = 102, ExtName = "Furniture shop (broken)", Desc = "Furniture on display" };
+        t.Shop.Records[103] = new Shop { ID = 103, GroupID = 1, ShopType = ShopType.FurnitureShop, Grade = 2, LevLimit = 10, QuestLimit = 102, StandCount = 4, BundleNumber = -1,
+            Exterior = "FurnitureShop_01", Interior = "FurnitureShop_01_Interior", BGM = "BGM_Shop", Area = new QuavaRix.GrSize { Width = 4, Height = 4 }, PivotOffset = new QuavaRix.Vector2f() };
+        t.L10N.Shop.Records[103] = new QuavaRix.Blueprint.L10N.Shop { ID = 103, ExtName = "Grand furniture shop", Desc = "More furniture on display" };
+        t.L10N.UIString.Records["QuestLimit"] = new QuavaRix.Blueprint.L10N.UIString { Name = "QuestLimit", T = "Quest: {0}" };
         // A display piece above a new player's level (the others on display are the furniture rows of the places).
         t.Furniture.Records[40101] = new Furniture { ID = 40101, Name = "Furniture_Sofa", Type = FurnitureType.Furniture, Fillter = FurnitureFillterType.Furniture, Area = new QuavaRix.Vector3f { X = 2, Y = 1, Z = 1 },
             PivotOffset = new QuavaRix.Vector2f(), Placement = 1, LevLimit = 10, BoardShopCoin = 200, DisplayShopCoin = 200, InteriorPoint = 20, BundleNumber = -1 };
