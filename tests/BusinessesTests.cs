@@ -287,9 +287,12 @@ public class BusinessesTests : IClassFixture<LoginServer>
         TBackNavigation.OnPressBackKey();
         Assert.True(Town.RunFrames(() => !menu.IsExpanded() && ManagerBase<UIManager>.Instance.GetSelectedTarget() == null));
 
-        // The broken furniture shop's next grade asks level 10: a player up to level 5 gets its level lock over the shop.
+        // The broken furniture shop's next grade asks level 10: a player up to level 5 (the town dragged back to her, the
+        // view left on the beauty shop) gets its level lock over the shop.
+        Finger.Pan(ManagerBase<AvatarManager>.Instance.GetPlayerCharacter().transform.position);
         Finger.TapOn(BrokenShop(), () => Widget<LevelLockWidget>("LevelLock Widget") is LevelLockWidget w && w.IsExpanded());
         var locked = Widget<LevelLockWidget>("LevelLock Widget").transform;
+        Assert.Same(BrokenShop().transform, locked.GetComponent<TFollowObject>().target);
         Assert.Equal("Opens at level 10", locked.Find("Child/Top/Text").GetComponent<UILabel>().text);
         Assert.Equal("Grand furniture shop", locked.Find("Child/Bottom/Name").GetComponent<UILabel>().text);
     }
@@ -423,7 +426,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.False(terms.transform.Find("Child/Terms/1/Checked").gameObject.activeSelf);
         Assert.Equal("Quest: Parcels for the mayor", terms.transform.Find("Child/Terms/2/Label").GetComponent<UILabel>().text);
         JobTap.On(terms, "Child/Close");
-        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Building Terms Widget")));
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !terms.IsExpanded()));
 
         // The shop's door: the player walks in, and its interior shows the pieces on its stands.
         EnterShop(1, 4);
