@@ -75,7 +75,7 @@ public class FurnitureAndFieldDecoActionSelect : TargetActionBase
 				FacilityData fData = ManagerBase<DataManager>.Instance.GetFacility( (int)inputTarget.identity.instanceID.id );
 				if( fData != null )
 				{
-					if( fData.FacilityState == FacilityState.Building )
+					if( fData.FacilityState == FacilityState.Wait_For_Build )
 					{
 						// A facility still under construction returns early, so no context is
 						// stored.

@@ -450,8 +450,11 @@ public class ProductionTests : IClassFixture<LoginServer>
     [Fact]
     public void FacilitiesShowTheirNameAndFieldPointsWhenTapped()
     {
-        var player = Enter(5115, "Builder");
-        var facilities = player.Town.FacilityList.Select(f => ManagerBase<FacilityManager>.Instance.FindController(f.FacilityNo)).ToArray();
+        // Beside the two built, a well the player placed, waiting to be built: its build time up on the stand-in's clock.
+        var player = Enter(5115, "Builder", p => p.Town.FacilityList.Add(new QuavaRix.Facility { FacilityNo = 3, FacilityRef = p.Town.FacilityList[1].FacilityRef,
+            Pos = new QuavaRix.GrPos { X = (short)(p.Town.FacilityList[1].Pos.X + 3), Y = p.Town.FacilityList[1].Pos.Y }, Direction = Direction.South,
+            State = QuavaRix.FacilityState.Wait_For_Build, BuildAt = server.Now.AddSeconds(-1) }));
+        var facilities = player.Town.FacilityList.Take(2).Select(f => ManagerBase<FacilityManager>.Instance.FindController(f.FacilityNo)).ToArray();
         Assert.Equal(2, facilities.Length);
 
         // A tap on each: its tooltip over it, with its name, and its field points when it has any.
@@ -471,6 +474,18 @@ public class ProductionTests : IClassFixture<LoginServer>
             // It closes itself after a second.
             Assert.True(Town.RunFrames(() => !tip.transform.Find("Child").gameObject.activeSelf));
         }
+
+        // A tap on the well waiting to be built opens the Facility Widget; its materials in the barn, its button builds it.
+        var well = ManagerBase<FacilityManager>.Instance.FindController(3);
+        var materials = new[] { well.GetData().FacilityRef.Material1, well.GetData().FacilityRef.Material2 };
+        var held = materials.Select(m => Me.StuffStorage.FindItemByRefID(m.ItemRef)).ToArray();
+        FacilityWidget widget = null;
+        Finger.TapOn(well.GetGameObject(), () => (widget = ManagerBase<WidgetManager>.Instance.GetWidget<FacilityWidget>("Facility Widget")) != null && widget.IsExpanded());
+        Assert.Equal(held[1] + "/" + materials[1].Count, widget.transform.Find("Child/Needs/1/Qtys").GetComponent<UILabel>().text);
+        JobTap.On(widget, "Child/Button");
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetFacility(3).FacilityState == QuavaRix.FacilityState.Normal
+            && materials.Select((m, i) => Me.StuffStorage.FindItemByRefID(m.ItemRef) == held[i] - m.Count).All(b => b)));
+        Assert.Equal(QuavaRix.FacilityState.Normal, player.Town.FacilityList[2].State);
     }
 
     [Fact]
