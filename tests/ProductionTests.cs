@@ -146,7 +146,8 @@ public class ProductionTests : IClassFixture<LoginServer>
     [Fact]
     public void FactoryMakesTwoProductsAndCollectsThemIntoTheBarn()
     {
-        var player = Enter(5104, "Maker");
+        // The player keeps only the corn that the corn juice takes, none of it growing on the farm.
+        var player = Enter(5104, "Maker", p => server.Seed(p, 1102, -1));
         long factoryNo = player.Town.FactoryList[0].FactoryNo;
         var factory = ManagerBase<FactoryManager>.Instance.FindController(factoryNo).GetGameObject();
         var data = ManagerBase<DataManager>.Instance.GetFactory(factoryNo);
@@ -158,8 +159,24 @@ public class ProductionTests : IClassFixture<LoginServer>
         var widget = ManagerBase<WidgetManager>.Instance.GetWidget<FactoryWidget>("Factory Widget");
         Assert.True(Town.RunFrames(() => widget.recipesView.childCount == 2));
 
-        // Each recipe dropped on the products starts it; the materials leave the silo.
-        foreach (var slot in widget.recipesView.GetComponentsInChildren<FactoryRecipeSlot>().ToList())
+        // The corn juice would use up the last corn seeds: its drop asks first, listing the corn; the cancel makes
+        // nothing, the OK makes it.
+        var slots = widget.recipesView.GetComponentsInChildren<FactoryRecipeSlot>().ToList();
+        var juice = slots.Single(s => s.recipe.Material1.ItemRef == 1102);
+        foreach (var button in new[] { "Child/Cancel", "Child/Ok" })
+        {
+            Finger.DragOut(juice.gameObject, new Vector2(0f, -300f));
+            CropSeedConfirmWidget confirm = null;
+            Assert.True(Town.RunFrames(() => (confirm = ManagerBase<WidgetManager>.Instance.GetWidget<CropSeedConfirmWidget>("Crop Seed Confirm Widget")) != null
+                && confirm.IsExpanded() && confirm.items.SequenceEqual(new[] { 1102 })));
+            JobTap.On(confirm, button);
+            Town.RunFrames(10);
+            Assert.True(Town.RunFrames(() => !confirm.IsExpanded() && !data.IsLocked()
+                && ManagerBase<DataManager>.Instance.GetFactoryProduct(factoryNo).Products.Count == (button == "Child/Ok" ? 1 : 0)), button);
+        }
+
+        // Each other recipe dropped on the products starts it; the materials leave the silo.
+        foreach (var slot in slots.Where(s => s != juice))
         {
             Assert.True(Town.RunFrames(() => !data.IsLocked()));
             Finger.DragOut(slot.gameObject, new Vector2(0f, -300f));
