@@ -467,10 +467,10 @@ public class ProductionTests : IClassFixture<LoginServer>
     [Fact]
     public void FacilitiesShowTheirNameAndFieldPointsWhenTapped()
     {
-        // Beside the two built, a well the player placed, waiting to be built: its build time up on the stand-in's clock.
+        // Beside the two built, a well the player placed, waiting to be built for a minute.
         var player = Enter(5115, "Builder", p => p.Town.FacilityList.Add(new QuavaRix.Facility { FacilityNo = 3, FacilityRef = p.Town.FacilityList[1].FacilityRef,
             Pos = new QuavaRix.GrPos { X = (short)(p.Town.FacilityList[1].Pos.X + 3), Y = p.Town.FacilityList[1].Pos.Y }, Direction = Direction.South,
-            State = QuavaRix.FacilityState.Wait_For_Build, BuildAt = server.Now.AddSeconds(-1) }));
+            State = QuavaRix.FacilityState.Wait_For_Build, BuildAt = server.Now.AddMinutes(1) }));
         var facilities = player.Town.FacilityList.Take(2).Select(f => ManagerBase<FacilityManager>.Instance.FindController(f.FacilityNo)).ToArray();
         Assert.Equal(2, facilities.Length);
 
@@ -492,8 +492,17 @@ public class ProductionTests : IClassFixture<LoginServer>
             Assert.True(Town.RunFrames(() => !tip.transform.Find("Child").gameObject.activeSelf));
         }
 
-        // A tap on the well waiting to be built opens the Facility Widget; its materials in the barn, its button builds it.
+        // A tap on the well shows its time left; its finish-now (free at a new player's level) skips it.
         var well = ManagerBase<FacilityManager>.Instance.FindController(3);
+        UnderconstructionWidget building = null;
+        Finger.TapOn(well.GetGameObject(), () => (building = ManagerBase<WidgetManager>.Instance.GetWidget<UnderconstructionWidget>("UnderConstruction Widget")) != null && building.IsExpanded());
+        Assert.True(Town.RunFrames(() => building.transform.Find("Child/FinishNow/Free").gameObject.activeSelf));
+        int crystals = Me.Money.Crystal;
+        JobTap.On(building, "Child/FinishNow");
+        Assert.True(Town.RunFrames(() => well.GetData().IsWaitForBuildComplete() && player.Town.FacilityList[2].BuildAt <= server.Now && !well.GetData().IsLocked()));
+        Assert.Equal(crystals, Me.Money.Crystal);
+
+        // Its build time up, a tap opens the Facility Widget; its materials in the barn, its button builds it.
         var materials = new[] { well.GetData().FacilityRef.Material1, well.GetData().FacilityRef.Material2 };
         var held = materials.Select(m => Me.StuffStorage.FindItemByRefID(m.ItemRef)).ToArray();
         FacilityWidget widget = null;

@@ -418,6 +418,18 @@ public partial class GameServer
                 FieldPointChangeList = TownFieldPoint(player, row.FieldPoint),
                 FacilityChangeList = new List<FacilityChangeBase> { new FacilityChangeBase { FacilityChangeState = new FacilityChangeState { FacilityNo = facility.FacilityNo, State = facility.State, BuildAt = facility.BuildAt } } } };
         });
+        // Its build time skipped for the crystals of the time left (free at or below the free-play level): it waits, built
+        // from its materials as above.
+        On<FacilityTimeSkipReq>((player, req) =>
+        {
+            var facility = player.Town.FacilityList.FirstOrDefault(f => f.FacilityNo == req.FacilityNo);
+            int cost = facility == null ? 0 : SkipCost(player, Blueprint.ConstantType.FreePlayFactoryCompleteNowLevel, facility.BuildAt, r => r.BuildTime);
+            if (facility == null || facility.State != FacilityState.Wait_For_Build || cost > player.Avatar.AvatarMoney.Crystal)
+                return new FacilityTimeSkipAck { Result = (FacilityResult)1 };
+            facility.BuildAt = Now;
+            return new FacilityTimeSkipAck { Result = FacilityResult.Success, MoneyChangeList = new List<AvatarMoneyChangeBase> { Crystal(player, -cost) },
+                FacilityChangeList = new List<FacilityChangeBase> { new FacilityChangeBase { FacilityChangeState = new FacilityChangeState { FacilityNo = facility.FacilityNo, State = facility.State, BuildAt = facility.BuildAt } } } };
+        });
     }
 
     /// <summary>The minutes a facility takes to build (the Facility table has no column for it).</summary>
