@@ -205,9 +205,14 @@ public class ProductionTests : IClassFixture<LoginServer>
         var product = BlueprintStorage.Instance.Tables.Livestock[ranch.LivestockList[0].LivestockRef].Product;
         int before = Me.StuffStorage.FindItemByRefID(product.ItemRef);
 
-        // A tap on the ranch offers the gather; its button, dragged over both animals, takes their products.
+        // A tap on the ranch offers the gather; its button, dragged over both animals, takes their products (a cow that
+        // walked from under the finger, as below, is dragged over again).
         PastTheSites();
-        Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchGather).gameObject, Vector2.zero, animals.Select(a => Over(a.GetGameObject())).ToArray());
+        for (int i = 0; i < 6 && animals.Any(a => !a.GetData().IsHungry()); i++)
+        {
+            Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchGather).gameObject, Vector2.zero, animals.Where(a => !a.GetData().IsHungry()).Select(a => Over(a.GetGameObject())).ToArray());
+            Town.RunFrames(() => animals.All(a => !a.Locked) && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal);
+        }
         Assert.True(Town.RunFrames(() => animals.All(a => a.GetData().IsHungry() && !a.Locked)));
         Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(product.ItemRef) == before + 2 * product.Count));
 
@@ -215,7 +220,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         int feedRef = animals[0].GetData().LivestockRef.Feed;
         int feedBefore = Me.StuffStorage.FindItemByRefID(feedRef);
         // A cow that walked from under the finger is dragged over again.
-        for (int i = 0; i < 3 && animals.Any(a => a.GetData().IsHungry()); i++)
+        for (int i = 0; i < 6 && animals.Any(a => a.GetData().IsHungry()); i++)
         {
             Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchFeed).gameObject, Vector2.zero, animals.Where(a => a.GetData().IsHungry()).Select(a => Over(a.GetGameObject())).ToArray());
             Town.RunFrames(() => animals.All(a => !a.Locked) && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal);
