@@ -226,7 +226,7 @@ public class ProductionTests : IClassFixture<LoginServer>
             Town.RunFrames(() => animals.All(a => !a.Locked) && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal);
         }
         // Fed, they make their products (in their time, not at once).
-        Assert.True(Town.RunFrames(() => animals.All(a => !a.GetData().IsHungry() && !a.GetData().HasProduct() && !a.Locked)));
+        Assert.True(Town.RunFrames(() => animals.All(a => !a.GetData().IsHungry() && !a.GetData().HasProduct() && !a.Locked)), "hungry, product, locked, made at: " + string.Join("; ", animals.Select(a => a.GetData().IsHungry() + ", " + a.GetData().HasProduct() + ", " + a.Locked + ", " + a.GetData().ProduceAt.ToString("o"))) + "; now " + NetworkManager.Instance.Now.ToString("o") + ", the stand-in's " + server.Now.ToString("o") + ", UI " + ManagerBase<UIManager>.Instance.GetCurrentState());
         Assert.Equal(feedBefore - 2, Me.StuffStorage.FindItemByRefID(feedRef));
     }
 
