@@ -205,28 +205,19 @@ public class ProductionTests : IClassFixture<LoginServer>
         var product = BlueprintStorage.Instance.Tables.Livestock[ranch.LivestockList[0].LivestockRef].Product;
         int before = Me.StuffStorage.FindItemByRefID(product.ItemRef);
 
-        // A tap on the ranch offers the gather; its button, dragged over both animals, takes their products (a cow that
-        // walked from under the finger, as below, is dragged over again).
+        // A tap on the ranch offers the gather; its button, dragged down out of the list (the move that turns the list's
+        // drag into the button's own) and over both animals, takes their products.
         PastTheSites();
-        for (int i = 0; i < 6 && animals.Any(a => !a.GetData().IsHungry()); i++)
-        {
-            Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchGather).gameObject, Vector2.zero, animals.Where(a => !a.GetData().IsHungry()).Select(a => Over(a.GetGameObject())).ToArray());
-            Town.RunFrames(() => animals.All(a => !a.Locked) && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal);
-        }
+        Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchGather).gameObject, new Vector2(0f, -300f), animals.Select(a => Over(a.GetGameObject())).ToArray());
         Assert.True(Town.RunFrames(() => animals.All(a => a.GetData().IsHungry() && !a.Locked)));
         Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(product.ItemRef) == before + 2 * product.Count));
 
         // Hungry now: the feed action, dragged over both, feeds them from the barn's feed.
         int feedRef = animals[0].GetData().LivestockRef.Feed;
         int feedBefore = Me.StuffStorage.FindItemByRefID(feedRef);
-        // A cow that walked from under the finger is dragged over again.
-        for (int i = 0; i < 6 && animals.Any(a => a.GetData().IsHungry()); i++)
-        {
-            Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchFeed).gameObject, Vector2.zero, animals.Where(a => a.GetData().IsHungry()).Select(a => Over(a.GetGameObject())).ToArray());
-            Town.RunFrames(() => animals.All(a => !a.Locked) && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal);
-        }
+        Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchFeed).gameObject, new Vector2(0f, -300f), animals.Select(a => Over(a.GetGameObject())).ToArray());
         // Fed, they make their products (in their time, not at once).
-        Assert.True(Town.RunFrames(() => animals.All(a => !a.GetData().IsHungry() && !a.GetData().HasProduct() && !a.Locked)), "hungry, product, locked, made at: " + string.Join("; ", animals.Select(a => a.GetData().IsHungry() + ", " + a.GetData().HasProduct() + ", " + a.Locked + ", " + a.GetData().ProduceAt.ToString("o"))) + "; now " + NetworkManager.Instance.Now.ToString("o") + ", the stand-in's " + server.Now.ToString("o") + ", UI " + ManagerBase<UIManager>.Instance.GetCurrentState());
+        Assert.True(Town.RunFrames(() => animals.All(a => !a.GetData().IsHungry() && !a.GetData().HasProduct() && !a.Locked)));
         Assert.Equal(feedBefore - 2, Me.StuffStorage.FindItemByRefID(feedRef));
     }
 
