@@ -132,7 +132,11 @@ public class SocialTests : IClassFixture<LoginServer>
     [Fact]
     public void ChatSendsTownAndChannelMessagesButNoEmptyOne()
     {
-        Town.Enter(server, 7120, "Eve");
+        // Three megaphone tickets: two normal sends and a special one (its cost the constant's one ticket).
+        var player = server.AddPlayer(7120, "Eve");
+        server.Ticket(player, 3000, 3);
+        Town.Login(7120);
+        Town.Ready();
         JobTap.Hud("OnClickChatting");
         ChatWidget chat = null;
         Assert.True(Town.RunFrames(() => (chat = WidgetManager.Instance.GetWidget<ChatWidget>("Chat Widget")) != null && chat.IsExpanded()));
@@ -159,6 +163,29 @@ public class SocialTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => channel.buffer.GetCount() == channelBefore + 1));
         Assert.Equal("hello channel", channel.buffer.Peek(0).message);
         Assert.True(chat.transform.Find("Child/ChatInput/Lock").gameObject.activeSelf);
+
+        // The chat's megaphone opens afresh each time: a message sent for its price (one ticket) comes back to the channel's
+        // chat as a megaphone's and closes it, a second likewise; the special one's comes back with its sender's picture.
+        var me = DataManager.Instance.GetMyAvatar();
+        foreach (var (button, text, type) in new[] { ("Child/Button_normal", "megaphone one", ChatType.MEGAPHONE),
+            ("Child/Button_normal", "megaphone two", ChatType.MEGAPHONE), ("Child/Button_special", "special one", ChatType.SPECIALMEGAPHONE) })
+        {
+            int tickets = me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Megaphone), count = channel.buffer.GetCount();
+            JobTap.On(chat, "Child/Buttons/Megaphone");
+            MegaphoneWidget megaphone = null;
+            Assert.True(Town.RunFrames(() => (megaphone = WidgetManager.Instance.GetWidget<MegaphoneWidget>("Megaphone Widget")) != null && megaphone.IsExpanded()));
+            Assert.Equal("1", megaphone.transform.Find("Child/Button_normal/Icon/Label").GetComponent<UILabel>().text);
+            megaphone.uiInput.value = text;
+            JobTap.On(megaphone, button);
+            Assert.True(Town.RunFrames(() => channel.buffer.GetCount() == count + 1 && !WidgetManager.Instance.IsWidgetActive("Megaphone Widget")));
+            Assert.Equal(text, channel.buffer.Peek(0).message);
+            Assert.Equal(type, channel.buffer.Peek(0).chatType);
+            Assert.Equal(tickets - 1, me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.Megaphone));
+        }
+        Assert.NotNull(UIManager.Instance.specialMegaphoneAvatarRT);
+        Assert.Equal(new[] { "megaphone one", "megaphone two" }, server.Received<ChatMegaphoneSendReq>().Select(r => r.Message).TakeLast(2));
+        Assert.Equal("special one", server.Received<ChatSpecialMegaphoneSendReq>().Last().Message);
+        Assert.DoesNotContain(player.Avatar.TicketList, t => t.TicketRef == 3000);
     }
 
     [Fact]
