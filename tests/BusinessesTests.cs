@@ -409,7 +409,7 @@ public class BusinessesTests : IClassFixture<LoginServer>
     }
 
     [Fact]
-    public void TheFurnitureShopShowsTwoPiecesThatAreBoughtAndOneAboveTheLevelIsLocked()
+    public void TheFurnitureShopShowsThreePiecesThatAreBoughtAndOneAboveTheLevelIsLocked()
     {
         // A player above level 5, whose assets (the numbered bundles) hold the sold-out sign.
         server.AddPlayer(19301, "Furnisher").Avatar.AvatarLevel.Level = 6;
@@ -432,7 +432,8 @@ public class BusinessesTests : IClassFixture<LoginServer>
         EnterShop(1, 4);
         var shop = (ShopData)ManagerBase<DataManager>.Instance.GetBuilding(new InstanceID(IdentifierType.Shop, 1));
 
-        foreach (var (slotNo, furnitureRef) in new[] { (1, 40001), (2, 40002) })
+        // The chair, the table and the wall clock, each bought from its stand.
+        foreach (var (slotNo, furnitureRef) in new[] { (1, 40001), (2, 40002), (3, 40003) })
         {
             int coins = me.Money.Coin;
             var widget = TapDisplay(slotNo);
