@@ -31,6 +31,9 @@ public class TBackNavigation : MonoBehaviour
 				stack.RemoveAt(i);
 				continue;
 			}
+			// A closed tooltip keeps its root active (only its view hides): the key goes to the layer under it.
+			if (top.GetComponent<PopupBaseTooltip>() is PopupBaseTooltip tooltip && !tooltip.IsExpanded())
+				continue;
 			top.SendMessage("OnNavigateBack", SendMessageOptions.DontRequireReceiver);
 			return;
 		}

@@ -67,6 +67,19 @@ public class ShopsTests : IClassFixture<LoginServer>
         // The first box's coins fly to the HUD and land.
         Assert.True(Town.RunFrames(() => Me.Money.Coin == coin + 50));
 
+        // The guide's tooltip, opened and closed by the back key: the next press reaches the board and closes it; the
+        // machine's tap opens it again.
+        JobTap.On(gacha, "Panel/Left/Guide");
+        var tooltip = Opened<TooltipGacha>("Tooltip Gacha");
+        TBackNavigation.OnPressBackKey();
+        Assert.True(Town.RunFrames(() => !tooltip.IsExpanded()));
+        Assert.True(gacha.IsExpanded());
+        TBackNavigation.OnPressBackKey();
+        Assert.True(Town.RunFrames(() => !gacha.IsExpanded()));
+        Finger.TapOn(machine);
+        gacha = Opened<GachaWidget>("Gacha Widget");
+        Assert.True(Town.RunFrames(() => gacha.transform.Find("Panel/Left/BtnStart").gameObject.activeSelf));
+
         // No ticket for the third: the ticket shop opens instead of a spin.
         JobTap.On(gacha, "Panel/Left/BtnStart");
         Assert.True(Town.RunFrames(() => Widget<TicketShopWidget>("Ticket Shop Widget") is TicketShopWidget shop && shop.IsExpanded()));
