@@ -19,6 +19,7 @@ public class LongKeyTrigger : MonoBehaviour
 	Core.Action callback;
 
 	bool pressed = false;
+	bool repeated = false;
 	float pressedAt;
 	float nextStepAt;
 
@@ -68,15 +69,20 @@ public class LongKeyTrigger : MonoBehaviour
 		pressed = isPressed;
 		if (isPressed)
 		{
+			repeated = false;
 			pressedAt = RealTime.time;
 			nextStepAt = pressedAt + repeatDelay;
 		}
+		// A hold that stepped takes the release's click, so the button's onClick does not step again.
+		else if (repeated && UICamera.currentTouch != null)
+			UICamera.currentTouch.clickNotification = UICamera.ClickNotification.None;
 	}
 
 	void Update()
 	{
 		if (!pressed || RealTime.time < nextStepAt)
 			return;
+		repeated = true;
 		Step();
 		// Held for over two seconds, the steps come twice as fast.
 		float interval = RealTime.time - pressedAt > 2f ? repeatInterval / 2f : repeatInterval;

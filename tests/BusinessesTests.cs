@@ -75,7 +75,8 @@ public class BusinessesTests : IClassFixture<LoginServer>
     }
 
     /// <summary>The player puts up an item of the barn in a free slot of the own road shop: the slot's tap, the barn's tab,
-    /// the item's cell, the advert (ticked at first) unticked, and OK.</summary>
+    /// the item's cell, the price raised by a hold on its Plus (three steps; the release steps no more) and a tap (one
+    /// step), the advert (ticked at first) unticked, and OK.</summary>
     static void PutUp(RoadShopWidget widget, short slotNo, int stuffRef)
     {
         JobTap.On(Slot(widget, slotNo), "Child/Frame");
@@ -83,9 +84,16 @@ public class BusinessesTests : IClassFixture<LoginServer>
         var sell = Widget<RoadShopSellWidget>("RoadShopSell Widget");
         JobTap.On(sell.tabs.Find("1"));
         JobTap.On(sell.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == stuffRef).transform);
+        var price = sell.rightChildView.Find("Coin/Label").GetComponent<LongKeyTarget>();
+        int start = price.GetCurrentValue();
+        JobTap.Hold(sell.rightChildView.Find("Coin/Plus"), () => price.GetCurrentValue() == start + 3);
+        Assert.Equal(start + 3, price.GetCurrentValue());
+        JobTap.On(sell.rightChildView.Find("Coin/Plus"));
+        Assert.Equal(start + 4, price.GetCurrentValue());
         JobTap.On(sell.rightChildView.Find("AD"));
         JobTap.On(sell.rightChildView.Find("OK"));
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList.Any(i => i.SlotNo == slotNo) && !widget.isLock));
+        Assert.Equal(start + 4, ManagerBase<DataManager>.Instance.GetTown().RoadShop.RoadShopItemList.First(i => i.SlotNo == slotNo).Price);
     }
 
     [Fact]

@@ -48,6 +48,21 @@ public static class JobTap
         EventDelegate.Execute(trigger.onPress);
     }
 
+    /// <summary>The player's hold on a button: pressed (NGUI's touch on it) until the condition holds, then let go; the
+    /// release clicks it as a tap does, unless a press handler took the click (the touch's clickNotification None).</summary>
+    public static void Hold(Transform button, System.Func<bool> until)
+    {
+        Assert.True(button.gameObject.activeInHierarchy, button.name + " is hidden");
+        var touch = UICamera.currentTouch = new UICamera.MouseOrTouch { pressed = button.gameObject, current = button.gameObject };
+        button.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        bool reached = Town.RunFrames(until);
+        button.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        UICamera.currentTouch = null;
+        Assert.True(reached);
+        if (touch.clickNotification != UICamera.ClickNotification.None)
+            On(button);
+    }
+
     public static void On(Component screen, string path)
     {
         On(screen.transform.Find(path));

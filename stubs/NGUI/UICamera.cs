@@ -1,10 +1,13 @@
-// Stands in for NGUI's UICamera: the event camera, with the touch that an event handler reads. No input
-// arrives in the stand-in, so events only come from code.
+// Stands in for NGUI's UICamera: the event camera, with the touch that an event handler reads (a press handler
+// that sets its clickNotification to None keeps the release from clicking). No input arrives in the stand-in, so
+// events only come from code.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
+	public enum ClickNotification { None, Always, BasedOnDelta }
+
 	public class MouseOrTouch
 	{
 		public Vector2 pos;
@@ -16,6 +19,7 @@ public class UICamera : MonoBehaviour
 		public GameObject current;
 		public GameObject dragged;
 		public int clickCount;
+		public ClickNotification clickNotification = ClickNotification.Always;
 	}
 
 	public delegate void BoolDelegate(GameObject go, bool state);
