@@ -150,7 +150,7 @@ static partial class Program
             ("Title_Asset", "Assets"), ("Title_Barn", "Barn"),
             ("Title_Chatting", "Chat"), ("Title_Silo", "Silo"),
             ("Title_Upgrade", "Upgrade"), ("Tooptip_RoadShopAD", "Advertise your shop to other players"),
-            ("Trade_RegistSuccess", "Your goods are on sale for {0}"), ("Trade_Title", "{0}'s road shop"),
+            ("Trade_RegistSuccess", "Your goods are on sale for {0}"), ("Trade_Title", "Trade with {0}"),
             ("Unit_Kilogram", "{0} kg"), ("Visitor_DoChatMessage", "Visitors can chat here"),
             ("Visitor_DoNotChatMessage", "Visitors cannot chat here"), ("Visitor_JoinMessage", "A visitor has come to town"),
             ("Visitor_LeaveMessage", "A visitor has left town"), ("Visitor_NoRoadshopSlot", "This road shop has no free slot"),
