@@ -248,12 +248,13 @@ public static class Scenes
         });
         // The pond (where pond fishing starts), the fish guide book and the road shop, on the ground of Map13.
         var pond = Node(ground, "Pond", "TraitTouchable", "Pond");
-        pond.transform.position = new Vector3(-25.5f, 0f, 24.5f);
+        pond.transform.position = new Vector3(16.5f, 0f, -39.5f);
         Set(pond, "Pond", new Dictionary<string, object> { { "pondFishSpawnPoint", Node(pond, "FishSpawnPoint").transform } });
-        // Its water (the map's pond cells, x -30..-21, y 20..29), that a tap hits and the walk to it comes close to.
+        // Its water (the map's pond cells, x 12..21, y -44..-35, south of the spot by the pond that the contest's start walks
+        // to, logic (17, -32) within 1.5), that a tap hits and the walk to it comes close to.
         var pondWater = Node(pond, "TouchCollider", "BoxCollider");
         pondWater.layer = LayerMask.NameToLayer("Water");
-        Vector3 pondLow = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-30, 20), 0f), pondHigh = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-20, 30), 0f);
+        Vector3 pondLow = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(12, -44), 0f), pondHigh = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(22, -34), 0f);
         pondWater.transform.position = new Vector3((pondLow.x + pondHigh.x) / 2, -0.5f, (pondLow.z + pondHigh.z) / 2);
         pondWater.GetComponent<BoxCollider>().size = new Vector3(Mathf.Abs(pondHigh.x - pondLow.x), 1f, Mathf.Abs(pondHigh.z - pondLow.z));
         // Over the water, what a tap on the pond hits (on the touchable layer; the water's own is a fishing spot's).
@@ -261,11 +262,12 @@ public static class Scenes
         pondTap.layer = LayerMask.NameToLayer("Touchable");
         pondTap.transform.position = pondWater.transform.position + new Vector3(0f, 0.6f, 0f);
         pondTap.GetComponent<BoxCollider>().size = new Vector3(Mathf.Abs(pondHigh.x - pondLow.x), 0.2f, Mathf.Abs(pondHigh.z - pondLow.z));
-        // Around the water, its shore (three cells wide), where a player in the pond's contest is told the pond is ready.
+        // Around the water, its shore (four cells wide, holding that spot), where a player in the pond's contest is told the
+        // pond is ready.
         var pondShore = Node(pond, "Shore", "BoxCollider", "PondCharacterEnter");
         pondShore.GetComponent<BoxCollider>().isTrigger = true;
         pondShore.transform.position = pondWater.transform.position + new Vector3(0f, 1f, 0f);
-        pondShore.GetComponent<BoxCollider>().size = pondWater.GetComponent<BoxCollider>().size + new Vector3(6f, 1f, 6f);
+        pondShore.GetComponent<BoxCollider>().size = pondWater.GetComponent<BoxCollider>().size + new Vector3(8f, 1f, 8f);
         // The sea's water (the map's sea cells, y 90..99), a hair above the ground under it, that a tap on the sea hits.
         var sea = Node(ground, "Sea", "BoxCollider");
         sea.layer = LayerMask.NameToLayer("Water");

@@ -319,13 +319,22 @@ public class FishingTests : IClassFixture<LoginServer>
     [Fact]
     public void APondContestOpensFromThePondAndAVisitorJoinsItForATokenOrBuysOneForCrystals()
     {
-        // The owner opens the town's contest from the pond, and plays in it.
+        // The owner opens the town's contest from the HUD's pond button, away from the pond, and plays in it: its start
+        // walks her to the pond's shore, where she is told the pond is ready.
         Town.Enter(server, 19007, "Host");
-        var widget = TapPond();
+        var player = PlayerHelper.GetPlayer();
+        var shore = GameManager.Scene.Ground.GetComponent<Ground>().pond.transform.Find("Shore").GetComponent<BoxCollider>().bounds;
+        Func<bool> atShore = () => shore.Contains(new Vector3(player.transform.position.x, shore.center.y, player.transform.position.z));
+        Assert.False(atShore());
+        JobTap.Hud("OnClickPondFishing");
+        Assert.True(Town.RunFrames(() => Widget<PondFishingWidget>("Pond Fishing Widget") is PondFishingWidget w && w.IsExpanded()));
+        var widget = Widget<PondFishingWidget>("Pond Fishing Widget");
         Assert.True(Shown(widget, "ButtonOn"));
         JobTap.On(widget, "Child/Current/NonReward/ButtonOn");
         var town = ManagerBase<DataManager>.Instance.GetTown();
         Assert.True(Town.RunFrames(() => town.IsPondFishingStarted() && town.IsJoinedPondFishing(19007)));
+        Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE && atShore()), player.transform.position.ToString());
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Floating Pond Message")));
 
         // Visitors with one token and with none tap the owner's pond: the first joins for its token, the second
         // cannot join.
