@@ -238,6 +238,39 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Widgets.IsWidgetActive("CrystalPayment Widget")));
         Assert.Equal(sent, server.Received<TimeOrderSupplyReq>().Length);
         Assert.Equal(TimeOrderBoxState.Opened, order.BoxList[2].BoxState);
+
+        // The payment cancelled, the supply asks it again: the second lists only the one lacking good at its own price,
+        // and its OK buys that one good alone; the box is then supplied.
+        var payment = Widgets.GetWidget<CrystalPaymentWidget>("CrystalPayment Widget");
+        Assert.True(Town.RunFrames(() => payment.IsExpanded()));
+        string price = payment.crystalCountText.text;
+        Assert.Equal(1, payment.grid.transform.childCount);
+        JobTap.On(payment, "Child/Cancel");
+        Assert.True(Town.RunFrames(() => payment == null || !payment.transform.Find("Child").gameObject.activeSelf));
+        EventDelegate.Execute(supply.tooltip.Find("Supply").GetComponent<UIEventTrigger>().onClick);
+        payment = Open<CrystalPaymentWidget>("CrystalPayment Widget");
+        Assert.True(Town.RunFrames(() => payment.IsExpanded()));
+        Assert.Equal(1, payment.grid.transform.childCount);
+        Assert.Equal("3/4", payment.grid.transform.GetChild(0).Find("Value").GetComponent<UILabel>().text);
+        Assert.Equal(price, payment.crystalCountText.text);
+        int crystal = Me.Money.Crystal, bought = server.Received<BarnItemBuyNowReq>().Length;
+        JobTap.On(payment, "Child/Count");
+        JobTap.Confirm(payment.transform.Find("Child/Count"));
+        Assert.True(Town.RunFrames(() => server.Received<BarnItemBuyNowReq>().Length == bought + 1 && Me.Money.Crystal == crystal - int.Parse(price)));
+        var buy = server.Received<BarnItemBuyNowReq>().Last();
+        Assert.Equal(int.Parse(price), buy.CostCrystal);
+        Assert.Equal(new[] { (29101, 1) }, buy.ItemList.Select(i => (i.ItemRef, (int)i.Count)));
+        dialog = TalkUntil(d => d.transform.Find("Child/Buttons/0_Quest").gameObject.activeSelf);
+        JobTap.On(dialog, "Child/Buttons/0_Quest");
+        Assert.True(Town.RunFrames(() =>
+        {
+            if (UI.GetCurrentState() == UIState.Dialog)
+                JobTap.On(dialog, "Touch");
+            return Shown("Quest Reward Widget");
+        }), "box 3 reward");
+        JobTap.On(Widgets.GetWidget<QuestRewardWidget>("Quest Reward Widget"), "Child/Close");
+        Assert.True(Town.RunFrames(() => order.BoxList[2].BoxState == TimeOrderBoxState.Closed));
+        Assert.Equal(0, Me.StuffStorage.FindItemByRefID(29101));
     }
 
     /// <summary>The dwellers invited from the Dweller Widget (the HUD's dweller button): each one's slot opens its detail,
