@@ -187,6 +187,12 @@ public static class Finger
     /// in turn (the engine's finger there too once the item drags), and let go over the last.</summary>
     public static void DragOut(GameObject slot, Vector2 lead, params Vector3[] over)
     {
+        DragOut(slot, lead, Array.ConvertAll(over, world => (Func<Vector3>)(() => world)));
+    }
+
+    /// <summary>The same, over points read at each step (a walking animal, steered to where it is now).</summary>
+    public static void DragOut(GameObject slot, Vector2 lead, Func<Vector3>[] over)
+    {
         PlayerLoop.RunFrame();
         var ui = ManagerBase<WidgetManager>.Instance.GetCamera();
         Vector3 start = ui.WorldToScreenPoint(slot.transform.position);
@@ -213,7 +219,7 @@ public static class Finger
         foreach (var world in over)
             for (int i = 0; i < 10; i++)
             {
-                var point = GameManager.Scene.MainCamera.WorldToScreenPoint(world);
+                var point = GameManager.Scene.MainCamera.WorldToScreenPoint(world());
                 Vector2 at = UIManager.Instance.IsItemDragging() ? (Vector2)ui.WorldToScreenPoint(touch.dragged.transform.position) : touch.pos;
                 Move((new Vector2(point.x, point.y) - at) / Mathf.Max(1, 5 - i));
             }
