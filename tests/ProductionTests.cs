@@ -43,6 +43,23 @@ public class ProductionTests : IClassFixture<LoginServer>
     /// <summary>The point over an object where a finger's drag takes it.</summary>
     static Vector3 Over(GameObject target) { return target.transform.position + Vector3.up * 0.5f; }
 
+    /// <summary>The point of an animal that the camera sees (the game's ray meets it first): an animal standing in front
+    /// of another on the screen hides a part of it, where a drag takes only the one in front.</summary>
+    static Vector3 InSight(GameObject animal)
+    {
+        var camera = GameManager.Scene.MainCamera;
+        var bounds = animal.GetComponentInChildren<Collider>().bounds;
+        var steps = new[] { 0f, 0.2f, -0.2f, 0.4f, -0.4f };
+        foreach (var up in steps)
+            foreach (var side in steps)
+            {
+                var point = bounds.center + new Vector3(side * bounds.size.x, up * bounds.size.y, 0f);
+                if (InputManager.Instance.GetRaycastHitObject(camera.ScreenPointToRay(camera.WorldToScreenPoint(point)), 40f) == animal)
+                    return point;
+            }
+        return Over(animal);
+    }
+
     /// <summary>A tap on an empty plot opens the seed picker; its seed dragged over two plots plants both.</summary>
     static void Plant(GameObject[] plots, int seed)
     {
@@ -206,25 +223,17 @@ public class ProductionTests : IClassFixture<LoginServer>
         int before = Me.StuffStorage.FindItemByRefID(product.ItemRef);
 
         // A tap on the ranch offers the gather; its button, dragged down out of the list (the move that turns the list's
-        // drag into the button's own) and over both animals where they walk, takes their products (one missed is dragged over
-        // again; in full runs one was missed now and then, its cause not found).
+        // drag into the button's own) and over both animals where they walk and are seen, takes their products.
         PastTheSites();
-        for (int i = 0; i < 3 && animals.Any(a => !a.GetData().IsHungry()); i++)
-        {
-            Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchGather).gameObject, new Vector2(0f, -300f), animals.Where(a => !a.GetData().IsHungry()).Select(a => (Func<Vector3>)(() => Over(a.GetGameObject()))).ToArray());
-            Town.RunFrames(() => animals.All(a => !a.Locked) && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal);
-        }
+        var over = animals.Select(a => (Func<Vector3>)(() => InSight(a.GetGameObject()))).ToArray();
+        Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchGather).gameObject, new Vector2(0f, -300f), over);
         Assert.True(Town.RunFrames(() => animals.All(a => a.GetData().IsHungry() && !a.Locked)));
         Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(product.ItemRef) == before + 2 * product.Count));
 
         // Hungry now: the feed action, dragged over both, feeds them from the barn's feed.
         int feedRef = animals[0].GetData().LivestockRef.Feed;
         int feedBefore = Me.StuffStorage.FindItemByRefID(feedRef);
-        for (int i = 0; i < 3 && animals.Any(a => a.GetData().IsHungry()); i++)
-        {
-            Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchFeed).gameObject, new Vector2(0f, -300f), animals.Where(a => a.GetData().IsHungry()).Select(a => (Func<Vector3>)(() => Over(a.GetGameObject()))).ToArray());
-            Town.RunFrames(() => animals.All(a => !a.Locked) && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal);
-        }
+        Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchFeed).gameObject, new Vector2(0f, -300f), over);
         // Fed, they make their products (in their time, not at once).
         Assert.True(Town.RunFrames(() => animals.All(a => !a.GetData().IsHungry() && !a.GetData().HasProduct() && !a.Locked)));
         Assert.Equal(feedBefore - 2, Me.StuffStorage.FindItemByRefID(feedRef));
