@@ -190,7 +190,7 @@ public static class Finger
         DragOut(slot, lead, Array.ConvertAll(over, world => (Func<Vector3>)(() => world)));
     }
 
-    /// <summary>The same, over points read at each step (a walking animal, steered to where it is now).</summary>
+    /// <summary>The same, over points read again at each step (the part of an animal that is in sight now).</summary>
     public static void DragOut(GameObject slot, Vector2 lead, Func<Vector3>[] over)
     {
         PlayerLoop.RunFrame();

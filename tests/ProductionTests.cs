@@ -223,7 +223,7 @@ public class ProductionTests : IClassFixture<LoginServer>
         int before = Me.StuffStorage.FindItemByRefID(product.ItemRef);
 
         // A tap on the ranch offers the gather; its button, dragged down out of the list (the move that turns the list's
-        // drag into the button's own) and over both animals where they walk and are seen, takes their products.
+        // drag into the button's own) and over the part of each animal that the camera sees, takes their products.
         PastTheSites();
         var over = animals.Select(a => (Func<Vector3>)(() => InSight(a.GetGameObject()))).ToArray();
         Finger.DragOut(Finger.TapObject(ranchObject).GetButton(ActionButtonID.RanchGather).gameObject, new Vector2(0f, -300f), over);
