@@ -38,15 +38,34 @@ public static class Town
     public static void Login(long avatarId)
     {
         CylarixHubPlugin.SetShardId(avatarId.ToString());
-        ToTitle();
-        Assert.True(RunFrames(() =>
+        // What the game prints on the way is kept, and told with where the login stood if it never reaches the town.
+        var log = System.IO.TextWriter.Synchronized(new System.IO.StringWriter());
+        var output = System.Console.Out;
+        var errors = System.Console.Error;
+        System.Console.SetOut(log);
+        System.Console.SetError(log);
+        bool reached;
+        try
         {
-            var question = UnityEngine.Object.FindObjectOfType<QuestionWidget>();
-            var yes = question != null && question.result == QuestionResult.None ? question.transform.Find("Child/Buttons/Yes").GetComponent<UIButton>() : null;
-            if (yes != null && yes.gameObject.activeInHierarchy && yes.onClick.Count > 0)
-                EventDelegate.Execute(yes.onClick);
-            return GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId;
-        }));
+            ToTitle();
+            reached = RunFrames(() =>
+            {
+                var question = UnityEngine.Object.FindObjectOfType<QuestionWidget>();
+                var yes = question != null && question.result == QuestionResult.None ? question.transform.Find("Child/Buttons/Yes").GetComponent<UIButton>() : null;
+                if (yes != null && yes.gameObject.activeInHierarchy && yes.onClick.Count > 0)
+                    EventDelegate.Execute(yes.onClick);
+                return GameManager.IsTownConfigured() && GameManager.Account.UserID == avatarId;
+            });
+        }
+        finally
+        {
+            System.Console.SetOut(output);
+            System.Console.SetError(errors);
+        }
+        string printed = log.ToString();
+        Assert.True(reached, string.Format("login of {0} stopped in {1} (user {2}, TS {3}, UI {4}); the game printed last:\n{5}", avatarId,
+            SceneManager.GetActiveScene().name, GameManager.Account.UserID, NetworkManager.Instance.GetConnectionState(TSocketType.TS),
+            ManagerBase<UIManager>.Instance.GetCurrentState(), printed.Substring(Math.Max(0, printed.Length - 6000))));
     }
 
     /// <summary>A known player of the stand-in logs in from the title and reaches the town, ready to play.</summary>
