@@ -31,8 +31,8 @@ public class TBackNavigation : MonoBehaviour
 				stack.RemoveAt(i);
 				continue;
 			}
-			// A closed tooltip keeps its root active (only its view hides): the key goes to the layer under it.
-			if (top.GetComponent<PopupBaseTooltip>() is PopupBaseTooltip tooltip && !tooltip.IsExpanded())
+			// A closed popup keeps its root active (only its view hides): the key goes to the layer under it.
+			if (top.GetComponent<WidgetBaseEx>() is WidgetBaseEx popup && !popup.IsExpanded())
 				continue;
 			top.SendMessage("OnNavigateBack", SendMessageOptions.DontRequireReceiver);
 			return;
