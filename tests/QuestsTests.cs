@@ -58,10 +58,34 @@ public class QuestsTests : IClassFixture<LoginServer>
         var column = Open<QuestWidget>("Quest Widget");
         Assert.True(Town.RunFrames(() => column.view.transform.Find("Slots/301") != null));
 
-        // The mayor's tap hands him the jam: it leaves the barn and the quest's reward shows; closing it pays the jam's
-        // order coin, and the mayor, his quests done, runs off and is gone.
+        // Another NPC talks first: the town's time order (taken into the column when it is shown next, after the
+        // achievements), whose NPC's talk the player accepts; the supply widget that opens is closed.
+        Assert.True(Town.RunFrames(() => Quests.TimeOrderData != null));
+        JobTap.Hud("OnClickAchieve");
+        var achieve = Open<AchieveWidget>("Achieve Widget");
+        Assert.True(Town.RunFrames(() => achieve.IsExpanded()));
+        JobTap.On(achieve, "Child/Close");
+        column = Open<QuestWidget>("Quest Widget");
+        Assert.True(Town.RunFrames(() => column.view.transform.Find("Slots/" + QuestWidget.TimeOrderSlot) != null));
+        JobTap.On(column.view.transform.Find("Slots/" + QuestWidget.TimeOrderSlot + "/Icon"));
+        var menu = Open<TargetActionWidget>("Target Action Widget");
+        Assert.True(Town.RunFrames(() => menu.IsExpanded()));
+        Finger.TapAction(menu, ActionButtonID.TimeTalk);
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Dialog));
+        var talk = Widgets.GetWidget<DialogWidget>("Dialog Widget");
+        var take = talk.transform.Find("Child/Views/TimeOrder/Accept");
+        Assert.True(Town.RunFrames(() => { if (!take.gameObject.activeInHierarchy) JobTap.On(talk, "Touch"); return take.gameObject.activeInHierarchy; }));
+        JobTap.On(take);
+        var supply = Open<TimeOrderSupplyWidget>("TimeOrder Supply Widget");
+        Assert.True(Town.RunFrames(() => supply.IsExpanded()));
+        JobTap.On(supply, "Child/Close");
+        Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal));
+
+        // The mayor's talk after it is his own: his tap hands him the jam: it leaves the barn and the quest's reward shows;
+        // closing it pays the jam's order coin, and the mayor, his quests done, runs off and is gone.
         TapMayor();
         var hand = QuestButton();
+        Assert.Equal(Mayor.identity.GetUIName(), Widgets.GetWidget<DialogWidget>("Dialog Widget").transform.Find("Child/Speaker/Name").GetComponent<UILabel>().text);
         Assert.Equal("Hand over", hand.Find("Text").GetComponent<UILabel>().text);
         EventDelegate.Execute(hand.GetComponent<UIButton>().onClick);
         var reward = Open<QuestRewardWidget>("Quest Reward Widget");
