@@ -9,9 +9,11 @@ using UnityEngine;
 public class TBackNavigation : MonoBehaviour
 {
 	static List<TBackNavigation> stack = new List<TBackNavigation>();
+	int enabledFrame;
 
 	void OnEnable()
 	{
+		enabledFrame = Time.frameCount;
 		stack.Remove(this);
 		stack.Add(this);
 	}
@@ -31,8 +33,9 @@ public class TBackNavigation : MonoBehaviour
 				stack.RemoveAt(i);
 				continue;
 			}
-			// A closed popup keeps its root active (only its view hides): the key goes to the layer under it.
-			if (top.GetComponent<WidgetBaseEx>() is WidgetBaseEx popup && !popup.IsExpanded())
+			// A closed popup keeps its root active (only its view hides): the key goes to the layer under it. One
+			// enabled in this frame is opening, not closed (its Start, which sets up its view, has not run yet).
+			if (top.enabledFrame != Time.frameCount && top.GetComponent<WidgetBaseEx>() is WidgetBaseEx popup && !popup.IsExpanded())
 				continue;
 			top.SendMessage("OnNavigateBack", SendMessageOptions.DontRequireReceiver);
 			return;
