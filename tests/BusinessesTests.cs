@@ -127,6 +127,14 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.True(Slot(widget, 2).transform.Find("Child/SALE/Ad").gameObject.activeSelf);
         Assert.All(server.PlayerOf(19103).Town.RoadShop.RoadShopItemList, i => Assert.Equal(RoadShopItemAdvertState.Advert, i.AdvertState));
 
+        // The back key closes the item's widget and keeps the road shop under it; the next press passes the closed sell
+        // and item widgets (their roots stay) and closes the shop.
+        TBackNavigation.OnPressBackKey();
+        Assert.True(Town.RunFrames(() => !item.IsExpanded()));
+        Assert.True(widget.IsExpanded());
+        TBackNavigation.OnPressBackKey();
+        Assert.True(Town.RunFrames(() => !widget.IsExpanded()));
+
         // Another player's post box: the advert paper shows both items with their seller, whose town it visits.
         Town.Enter(server, 19106, "Reader");
         var box = GameManager.Scene.GroundDeco.GetComponent<GroundDeco>().postBox;
