@@ -435,6 +435,10 @@ public class BusinessesTests : IClassFixture<LoginServer>
         Assert.Equal("Quest: Parcels for the mayor", terms.transform.Find("Child/Terms/2/Label").GetComponent<UILabel>().text);
         JobTap.On(terms, "Child/Close");
         Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && !terms.IsExpanded()));
+        // Its tap again shows them again.
+        Finger.TapOn(BrokenShop(), () => Widget<BuildingTermsWidget>("Building Terms Widget") is BuildingTermsWidget w && w.IsExpanded());
+        JobTap.On(Widget<BuildingTermsWidget>("Building Terms Widget"), "Child/Close");
+        Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal && Widget<BuildingTermsWidget>("Building Terms Widget") == null));
 
         // The shop's door: the player walks in, and its interior shows the pieces on its stands.
         EnterShop(1, 4);

@@ -94,6 +94,19 @@ public class QuestsTests : IClassFixture<LoginServer>
         JobTap.On(info, "Child/Close");
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && column.view.transform.Find("Slots/302") != null));
 
+        // From the column, once the last one is gone, the side quest and then the order, each tapped, show their own title
+        // and close; the order again too.
+        foreach (var (slot, title) in new[] { (QuestWidget.SideQuestSlot, "A workshop"), ("302", "The mayor's second order"), ("302", "The mayor's second order") })
+        {
+            Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Quest Info Widget")));
+            EventDelegate.Execute(column.view.transform.Find("Slots/" + slot + "/Icon").GetComponent<UIEventTrigger>().onClick);
+            info = Open<QuestInfoWidget>("Quest Info Widget");
+            Assert.True(Town.RunFrames(() => info.IsExpanded()));
+            Assert.Equal(title, info.title.text);
+            JobTap.On(info, "Child/Close");
+            Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !info.IsExpanded()));
+        }
+
         // With one pot in the barn, the mayor's tap only asks again for the honey: nothing is handed over.
         TapMayor();
         var later = QuestButton();

@@ -463,6 +463,14 @@ public class SocialTests : IClassFixture<LoginServer>
         JobTap.On(tabs[1], "Off");
         Assert.True(Town.RunFrames(() => shown().SequenceEqual(new[] { "Crops", "Harvest" })));
         Assert.Equal("Tap a ripe crop to harvest it.", table.GetComponentsInChildren<FAQContentSlot>()[1].transform.Find("C/Label").GetComponent<UILabel>().text);
+
+        // Closed, the FAQ opens again from the settings, on its first tab.
+        JobTap.On(faq, "DRT/Close");
+        Assert.True(Town.RunFrames(() => UIManager.Instance.GetCurrentState() == UIState.Normal && !WidgetManager.Instance.IsWidgetActive("FAQ Widget")));
+        JobTap.On(JobTap.Settings(0), "View/Views/0/FAQ");
+        Assert.True(Town.RunFrames(() => (faq = WidgetManager.Instance.GetWidget<FAQWidget>("FAQ Widget")) != null && faq.IsExpanded()));
+        table = faq.transform.Find("DRT/Contents/Table");
+        Assert.True(Town.RunFrames(() => shown().SequenceEqual(new[] { "Adding a friend", "Letters" })));
     }
 
     [Fact]
