@@ -114,7 +114,12 @@ public abstract class QuestData
         }
         if (IsItemSupply(currentActionId))
         {
-            return isAction ? QuestTalkState.ItemSupplyClose : QuestTalkState.ItemSupplyNotEnough;
+            // The items at hand are counted as the quest manager counts them (the barn, else the seed storage):
+            // isAction is also the list's mark, which the quest's info clears once the player has looked at it.
+            var avatar = DataManager.Instance.GetMyAvatar();
+            int have = avatar.StuffStorage.FindItemByRefID(itemRef);
+            if (have == 0) have = avatar.SeedStorage.FindItemByRefID(itemRef);
+            return have >= count ? QuestTalkState.ItemSupplyClose : QuestTalkState.ItemSupplyNotEnough;
         }
         if (strAction == QuavaRix.Blueprint.MainQuestActionType.NpcTalk.ToString() && !isAction)
         {

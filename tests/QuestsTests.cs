@@ -58,6 +58,19 @@ public class QuestsTests : IClassFixture<LoginServer>
         var column = Open<QuestWidget>("Quest Widget");
         Assert.True(Town.RunFrames(() => column.view.transform.Find("Slots/301") != null));
 
+        // From the column, the mayor's order, the side quest and the order again, each tapped, show their own title and
+        // close; looking at the order does not keep the mayor from taking its jam.
+        foreach (var (slot, title) in new[] { ("301", "The mayor's order"), (QuestWidget.SideQuestSlot, "A workshop"), ("301", "The mayor's order") })
+        {
+            Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Quest Info Widget")));
+            EventDelegate.Execute(column.view.transform.Find("Slots/" + slot + "/Icon").GetComponent<UIEventTrigger>().onClick);
+            var shown = Open<QuestInfoWidget>("Quest Info Widget");
+            Assert.True(Town.RunFrames(() => shown.IsExpanded()));
+            Assert.Equal(title, shown.title.text);
+            JobTap.On(shown, "Child/Close");
+            Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !shown.IsExpanded()));
+        }
+
         // Another NPC talks first: the town's time order (taken into the column when it is shown next, after the
         // achievements), whose NPC's talk the player accepts; the supply widget that opens is closed.
         Assert.True(Town.RunFrames(() => Quests.TimeOrderData != null));
@@ -117,19 +130,6 @@ public class QuestsTests : IClassFixture<LoginServer>
         Assert.True(Quests.FindQuestById(302).IsOpened());
         JobTap.On(info, "Child/Close");
         Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && column.view.transform.Find("Slots/302") != null));
-
-        // From the column, once the last one is gone, the side quest and then the order, each tapped, show their own title
-        // and close; the order again too.
-        foreach (var (slot, title) in new[] { (QuestWidget.SideQuestSlot, "A workshop"), ("302", "The mayor's second order"), ("302", "The mayor's second order") })
-        {
-            Assert.True(Town.RunFrames(() => !Widgets.IsWidgetActive("Quest Info Widget")));
-            EventDelegate.Execute(column.view.transform.Find("Slots/" + slot + "/Icon").GetComponent<UIEventTrigger>().onClick);
-            info = Open<QuestInfoWidget>("Quest Info Widget");
-            Assert.True(Town.RunFrames(() => info.IsExpanded()));
-            Assert.Equal(title, info.title.text);
-            JobTap.On(info, "Child/Close");
-            Assert.True(Town.RunFrames(() => UI.GetCurrentState() == UIState.Normal && !info.IsExpanded()));
-        }
 
         // With one pot in the barn, the mayor's tap only asks again for the honey: nothing is handed over.
         TapMayor();
