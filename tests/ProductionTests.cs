@@ -163,8 +163,9 @@ public class ProductionTests : IClassFixture<LoginServer>
     [Fact]
     public void FactoryMakesTwoProductsAndCollectsThemIntoTheBarn()
     {
-        // The player keeps only the corn that the corn juice takes, none of it growing on the farm.
-        var player = Enter(5104, "Maker", p => server.Seed(p, 1102, -1));
+        // The player keeps only the corn that the corn juice takes, none of it growing on the farm, wheat for two wheat
+        // juices, and room in the barn for two products.
+        var player = Enter(5104, "Maker", p => { server.Seed(p, 1102, -1); server.Seed(p, 1101, 2); p.Avatar.Barn.BarnCapacity = (short)(p.Avatar.Barn.TypeCount + 2); });
         long factoryNo = player.Town.FactoryList[0].FactoryNo;
         var factory = ManagerBase<FactoryManager>.Instance.FindController(factoryNo).GetGameObject();
         var data = ManagerBase<DataManager>.Instance.GetFactory(factoryNo);
@@ -209,6 +210,25 @@ public class ProductionTests : IClassFixture<LoginServer>
         Finger.Drag(new Vector3(icons[0].x, icons[0].y), new Vector3(icons[1].x, icons[1].y));
         Assert.True(Town.RunFrames(() => Me.StuffStorage.FindItemByRefID(2101) == 1 && Me.StuffStorage.FindItemByRefID(2102) == 1));
         Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetFactoryProduct(factoryNo).Products.Count == 0));
+
+        // The next product, touched, does not fit the full barn: Storage Full shows; its Close closes it with the
+        // factory, and the same touch, the factory tapped again, shows it again.
+        Assert.True(Town.RunFrames(() => !data.IsLocked()));
+        Finger.DragOut(slots.Single(s => s != juice).gameObject, new Vector2(0f, -300f));
+        for (int shown = 0; shown < 2; shown++)
+        {
+            if (shown > 0)
+                Finger.TapOn(factory, () => (widget = ManagerBase<WidgetManager>.Instance.GetWidget<FactoryWidget>("Factory Widget")) != null && widget.IsExpanded());
+            Assert.True(Town.RunFrames(() => widget.completeGrid.GetComponentsInChildren<FactoryCompleteSlot>().Length == 1));
+            var icon = ui.WorldToScreenPoint(widget.completeGrid.GetComponentInChildren<FactoryCompleteSlot>().transform.Find("Icon").position);
+            Finger.Drag(icon, icon + Vector3.up * 10f);
+            StorageFullWidget full = null;
+            Assert.True(Town.RunFrames(() => (full = ManagerBase<WidgetManager>.Instance.GetWidget<StorageFullWidget>("Storage Full Widget")) != null && full.IsExpanded()), "shown " + shown);
+            JobTap.On(full, "Child/Close");
+            Assert.True(Town.RunFrames(() => ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal
+                && !ManagerBase<WidgetManager>.Instance.IsWidgetActive("Storage Full Widget")));
+        }
+        Assert.Single(ManagerBase<DataManager>.Instance.GetFactoryProduct(factoryNo).Products);
     }
 
     [Fact]
