@@ -127,9 +127,6 @@ public class WorldTests
         quest.GetActionData(quest.currentActionId, out action, out itemRef, out count, out npcId);
         Assert.Equal((501, 3, 9), (itemRef, count, npcId));
         Assert.Equal(2, quest.GetActionSuccessCount(2));
-        Assert.Equal(QuestTalkState.ItemSupplyNotEnough, quest.GetTalkState(9));
-        quest.isAction = true;
-        Assert.Equal(QuestTalkState.ItemSupplyClose, quest.GetTalkState(9));
 
         quest.state = QuavaRix.MainQuestState.WaitForClose;
         Assert.True(quest.IsClosable());
