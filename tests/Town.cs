@@ -39,7 +39,8 @@ public static class Town
     {
         CylarixHubPlugin.SetShardId(avatarId.ToString());
         // What the game prints on the way is kept, and told with where the login stood if it never reaches the town.
-        var log = System.IO.TextWriter.Synchronized(new System.IO.StringWriter());
+        var printedLines = new System.IO.StringWriter();
+        var log = System.IO.TextWriter.Synchronized(printedLines);
         var output = System.Console.Out;
         var errors = System.Console.Error;
         System.Console.SetOut(log);
@@ -62,7 +63,7 @@ public static class Town
             System.Console.SetOut(output);
             System.Console.SetError(errors);
         }
-        string printed = log.ToString();
+        string printed = printedLines.ToString();
         Assert.True(reached, string.Format("login of {0} stopped in {1} (user {2}, TS {3}, UI {4}); the game printed last:\n{5}", avatarId,
             SceneManager.GetActiveScene().name, GameManager.Account.UserID, NetworkManager.Instance.GetConnectionState(TSocketType.TS),
             ManagerBase<UIManager>.Instance.GetCurrentState(), printed.Substring(Math.Max(0, printed.Length - 6000))));
