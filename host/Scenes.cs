@@ -288,6 +288,12 @@ public static class Scenes
         var waterPath = Node(ground, "WaterPath", "BezierSplineComponent");
         Vector3 west = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(-100, 95), 0f), east = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(100, 95), 0f);
         Set(waterPath, "BezierSplineComponent", new Dictionary<string, object> { { "points", new[] { west, Vector3.Lerp(west, east, 1 / 3f), Vector3.Lerp(west, east, 2 / 3f), east } } });
+        // The wild fish's paths: the sea's is the water's; the river's runs over the river's water (the map's river cells,
+        // x 12..21, y -44..-35), west to east. The ground's offset places them.
+        var riverPath = Node(ground, "RiverPath", "BezierSplineComponent");
+        Vector3 riverWest = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(12, -40), 0f), riverEast = MathFunctions.GetWorldPhysicPosByGridPos(true, new GridPos(21, -40), 0f);
+        Set(riverPath, "BezierSplineComponent", new Dictionary<string, object> { { "points", new[] { riverWest, Vector3.Lerp(riverWest, riverEast, 1 / 3f), Vector3.Lerp(riverWest, riverEast, 2 / 3f), riverEast } } });
+        Node(ground, "offset");
         // The gacha machine (its identity's type set in the scene: no script of its own sets it), the roulette, the bingo
         // board and the town's name sign, each with a collider that a tap hits.
         var gacha = Node(ground, "Gacha", "TraitTouchable", "Identity");
@@ -307,6 +313,8 @@ public static class Scenes
         Set(ground, "Ground", new Dictionary<string, object>
         {
             { "waterPath", waterPath.GetComponent("BezierSplineComponent") },
+            { "riverPath", new[] { riverPath.GetComponent<BezierSplineComponent>() } },
+            { "seaPath", new[] { waterPath.GetComponent<BezierSplineComponent>() } },
             { "orderBoard", OrderBoard(Node(world, "GroundDeco", "GroundDeco")) },
             { "hotAirBalloon", Node(world, "GroundDeco/OrderBoard/BalloonDRT/Balloon").GetComponent("HotAirBalloon") },
             { "bingoBoard", bingo },

@@ -18,11 +18,11 @@ public class FishingTests : IClassFixture<LoginServer>
     }
 
     /// <summary>Into the town as a player above level 5 of this mixed build, whose login brings the numbered bundles
-    /// from the asset server (FX bundle 0 holds the fishing spot).</summary>
-    GameServer.Player EnterSeasoned(long avatarId, string nickname)
+    /// from the asset server (FX bundle 0 holds the fishing spot), or of a higher level.</summary>
+    GameServer.Player EnterSeasoned(long avatarId, string nickname, short level = 6)
     {
         var player = server.AddPlayer(avatarId, nickname);
-        player.Avatar.AvatarLevel.Level = 6;
+        player.Avatar.AvatarLevel.Level = level;
         Town.Login(avatarId);
         Town.Ready();
         Assert.True(ResourceHelper.IsFullAssetsLoaded());
@@ -120,7 +120,7 @@ public class FishingTests : IClassFixture<LoginServer>
     [Fact]
     public void SeaFishingCatchesAFishOfEachFloatAndFilletsIt()
     {
-        EnterSeasoned(19001, "Fisher");
+        EnterSeasoned(19001, "Fisher", 10);
         var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
 
         foreach (var (floatRef, fishRef) in new[] { (20219, 30101), (20220, 30102) })
@@ -136,6 +136,22 @@ public class FishingTests : IClassFixture<LoginServer>
             JobTap.On(result, "Child/Button/FilletButton");
             Assert.True(Town.RunFrames(() => me.Keepnet.Count == 0 && me.StuffStorage.FindItemByRefID(20301) == fillets + 1));
         }
+
+        // Above level 6, the check of every 10 s brings wild fish: a flock swims east along the sea, and comes from the west
+        // by the player on the shore (in frames of a tenth of a second). A tap on the sea by it scatters it: its fish dive
+        // and leave.
+        var player = PlayerHelper.GetPlayer().transform;
+        Func<WildFishObject[]> seaFish = () => GameManager.Scene.FishGroup.GetComponentsInChildren<WildFishObject>()
+            .Where(f => f.transform.position.z > 89f && f.transform.position.x < player.position.x - 5f).ToArray();
+        Assert.True(Town.RunFrames(() => seaFish().Length >= 3));
+        var flock = seaFish();
+        flock = flock.Where(f => f.flockID == flock[0].flockID).ToArray();
+        float x = flock[0].transform.position.x;
+        Assert.True(Town.RunFrames(() => flock[0].transform.position.x > x + 0.5f));
+        Assert.All(flock, f => Assert.InRange(f.transform.position.z, 93.5f, 96.5f));
+        Assert.True(PlayerLoop.RunUntil(() => flock[0].transform.position.x > player.position.x, 3000, 0.1f));
+        Finger.Tap(Finger.At(Vector3.Scale(flock[0].transform.position, new Vector3(1f, 0f, 1f))));
+        Assert.True(PlayerLoop.RunUntil(() => flock.All(f => f == null || !f.gameObject.activeInHierarchy), 150, 0.02f));
     }
 
     [Fact]
