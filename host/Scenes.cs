@@ -62,7 +62,9 @@ public static class Scenes
 
     static void FrontendMenu()
     {
-        var gameMain = Root("GameMain", "GameMain", "TBackNavigation");
+        // The main object (the managers, the back key) is kept across scene loads (TraitDontDestroy) and made once: the
+        // title loaded again (a login after a logout) finds it.
+        var gameMain = UnityEngine.Object.FindObjectOfType<GameMain>()?.gameObject ?? Root("GameMain", "GameMain", "TBackNavigation", "TraitDontDestroy");
         var tools = Root("InGameTools", "InGameTools");
         var toolsScript = tools.GetComponent("InGameTools");
         if (toolsScript != null)

@@ -9,7 +9,7 @@ public class UITests : IClassFixture<LoginServer>
 	public UITests(LoginServer fixture) { server = fixture.Server; }
 
 	[Fact]
-	public void BackKeyAtTheTitleOpensTheQuitPromptAndThenClosesIt()
+	public void BackKeyAtTheTitleAndInTheTownOpensTheQuitPromptAndThenClosesIt()
 	{
 		// The title: its main object (at the bottom of the back key's layers) and the widgets ready.
 		server.AddPlayer(7300, "Backy");
@@ -26,5 +26,21 @@ public class UITests : IClassFixture<LoginServer>
 		TBackNavigation.OnPressBackKey();
 		Assert.Equal(QuestionResult.No, question.result);
 		Assert.False(PlayerLoop.QuitRequested);
+
+		// In the town with nothing open the main object (kept from the title) takes the key and asks too; a login
+		// after the logout finds it kept, one of it, and it asks again.
+		for (int login = 0; login < 2; login++)
+		{
+			Town.Login(7300);
+			Town.Ready();
+			Assert.Single(Resources.FindObjectsOfTypeAll<GameMain>());
+			TBackNavigation.OnPressBackKey();
+			question = WidgetManager.Instance.GetWidget<QuestionWidget>("Question Widget");
+			Assert.True(Town.RunFrames(() => question.IsExpanded() && question.applicationQuit && question.result == QuestionResult.None));
+			TBackNavigation.OnPressBackKey();
+			Assert.True(Town.RunFrames(() => !question.IsExpanded()));
+			Assert.Equal(QuestionResult.No, question.result);
+			Assert.False(PlayerLoop.QuitRequested);
+		}
 	}
 }
