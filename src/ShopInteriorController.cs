@@ -469,6 +469,10 @@ public class ShopInteriorController : InteriorController
             {
                 spawnObj = GameObject.Instantiate(obj) as GameObject;
             }
+            if (spawnObj == null)
+            {
+                return;
+            }
 
             if (dpItem.BuyerId != 0)
             {

@@ -427,11 +427,25 @@ public class BusinessesTests : IClassFixture<LoginServer>
     [Fact]
     public void TheFurnitureShopShowsThreePiecesThatAreBoughtAndOneAboveTheLevelIsLocked()
     {
+        // A level-1 player buys the wall clock, then the table: each reaches her storage and coins, as the server has them.
+        // Her assets (the unnumbered bundles) have no sold-out sign, unless a player above level 5 logged in before in the run.
+        Town.Enter(server, 19304, "Newcomer");
+        EnterShop(1, 4);
+        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+        foreach (var (slotNo, furnitureRef) in new[] { (3, 40003), (2, 40002) })
+        {
+            int coins = me.Money.Coin, stock = me.FurnitureStorage.GetItem(furnitureRef).UnusedCount;
+            JobTap.On(TapDisplay(slotNo), "Child/Buy");
+            Assert.True(Town.RunFrames(() => me.FurnitureStorage.GetItem(furnitureRef).UnusedCount == stock + 1 && me.Money.Coin == coins - 50
+                && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+            Assert.Equal(server.PlayerOf(19304).Avatar.AvatarMoney.Coin, me.Money.Coin);
+        }
+
         // A player above level 5, whose assets (the numbered bundles) hold the sold-out sign.
         server.AddPlayer(19301, "Furnisher").Avatar.AvatarLevel.Level = 6;
         Town.Login(19301);
         Town.Ready();
-        var me = ManagerBase<DataManager>.Instance.GetMyAvatar();
+        me = ManagerBase<DataManager>.Instance.GetMyAvatar();
 
         // The broken furniture shop's tap shows the terms of its next grade: level 10, not met, and the parcels' quest; its
         // Close closes them.
