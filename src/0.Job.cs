@@ -121,7 +121,7 @@ public static partial class Jobs
                                                             serverAvatar.EventQuestList);
             var oldNick = GameManager.Account.Nickname;
 
-            if (!string.IsNullOrEmpty(oldNick) && string.IsNullOrEmpty(myAvatarData.Nickname))
+            if (!string.IsNullOrEmpty(oldNick) && !string.IsNullOrEmpty(myAvatarData.Nickname))
             {
                 if (oldNick != myAvatarData.Nickname)
                 {
