@@ -90,13 +90,13 @@ public class AchieveWidget : PopupBaseType1
 				}
 				transform.GetComponent<AchieveSlot>().UpdateSlot(achievement, component);
 			}
-			// Each achievement counts Step - 1 finished steps, and one less when it is Complete.
-			// For Step 4 that is 3, or 2 if Complete. The total shown beside it is the number of
+			// Each achievement counts Step - 1 finished steps, and one more when it is Complete.
+			// For Step 4 that is 3, or 4 if Complete. The total shown beside it is the number of
 			// blueprint records.
 			num += BlueprintStorage.Instance.Tables.Achievement[achievement.AchivementRef].Step - 1;
 			if (achievement.State == AchievementState.Complete)
 			{
-				num--;
+				num++;
 			}
 			if (this.canRewardSlot == null && achievement.State == AchievementState.Closed)
 			{

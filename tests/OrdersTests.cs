@@ -46,6 +46,9 @@ public class OrdersTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => Me.Money.Crystal == crystal + 5));
         foreach (var group in new[] { "001", "002" })
             Assert.True(widget.slotGrid.transform.Find(group + "/Child/Complete").gameObject.activeSelf);
+        // The progress beside them counts every step of a complete achievement: all of the table's steps are done.
+        int steps = BlueprintStorage.Instance.Tables.Achievement.Records.Count;
+        Assert.True(Town.RunFrames(() => widget.transform.Find("Child/Result/Text").GetComponent<UILabel>().text == steps + " / " + steps));
     }
 
     /// <summary>An achievement's reward collected from the Achieve widget; the widget is closed again.</summary>
