@@ -77,6 +77,8 @@ public class AdPaperWidget : PopupBaseType1
 
         (viewTransform.Find("WaitPanel").GetComponent<TWaitPanel>()).Stop();
 
+        adProdctInfoList.Clear();
+
         if ((adRoadShopData != null) && (adRoadShopData.ItemList != null))
         {
             foreach (var ai in adRoadShopData.ItemList)
