@@ -422,6 +422,10 @@ public class AgentManager : ManagerBase<AgentManager>, IUpdatable {
 				case AgentStateTasks.StopSequence:
 					if(stateChanged) break;
 					AgentStateTaskStopSequence tts = task as AgentStateTaskStopSequence;
+					if(tts.context.nt != null) {
+						if(tts.context.nt.ctrl != null) runner.StopCoroutine(tts.context.nt.ctrl);
+						tts.context.nt.Clear();
+					}
 					agentData.currentExec.currentSeqContexts.Remove(tts.context);
 					break;
 				case AgentStateTasks.StopAllSequences:
