@@ -91,10 +91,10 @@ public class AllCategoryWidget : PopupBaseType1 {
                             return obj1.DecoOrder - obj2.DecoOrder;
                         });
 
-                        // Owned count is the full size of the player's record, not only items that
-                        // passed the filter above, so the ratio can exceed 1 if the record holds
-                        // excluded items. With 30 owned of 40 listed the ratio is 0.75.
-                        haveCount = data.ClothRecord == null ? 0 : data.ClothRecord.ClothList.Count;
+                        // Owned count covers only items that passed the filter above, so excluded
+                        // items in the player's record are not counted. With 30 owned of 40 listed
+                        // the ratio is 0.75.
+                        haveCount = data.ClothRecord == null ? 0 : equipmentList.FindAll(e => data.ClothRecord.ClothList.Contains(e.ID)).Count;
                         // A zero total gives 0 instead of dividing by zero.
                         equipmentRecordValue = totalCount == 0 ? 0 : (float)haveCount / (float)totalCount;
                     }
@@ -113,7 +113,7 @@ public class AllCategoryWidget : PopupBaseType1 {
                             return obj1.DecoOrder - obj2.DecoOrder;
                         });
 
-                        haveCount = data.FurnitureRecord == null ? 0 : data.FurnitureRecord.FurnitureList.Count;
+                        haveCount = data.FurnitureRecord == null ? 0 : furnitureList.FindAll(f => data.FurnitureRecord.FurnitureList.Contains(f.ID)).Count;
                         furnitureRecordValue = totalCount == 0 ? 0 : (float)haveCount / (float)totalCount;
                     }
                     break;
@@ -135,7 +135,7 @@ public class AllCategoryWidget : PopupBaseType1 {
                             return obj1.DecoOrder - obj2.DecoOrder;
                         });
 
-                        haveCount = data.ArtifactRecord == null ? 0 : data.ArtifactRecord.ArtifactList.Count;
+                        haveCount = data.ArtifactRecord == null ? 0 : artifactList.FindAll(a => data.ArtifactRecord.ArtifactList.Contains(a.ID)).Count;
                         artifactRecordValue = totalCount == 0 ? 0 : (float)haveCount / (float)totalCount;
                     }
                     break;
