@@ -101,10 +101,14 @@ public class AnimalGroupController : ObjectController
             }
         }
 
-        // When no open site fits the level, used sites are handed out again in the order they were
-        // taken. With both queues empty, the result is InvalidID.
+        // When no open site fits the level, used sites are handed out again in turn, each going
+        // back to the tail of the used queue. With both queues empty, the result is InvalidID.
         if (usedSiteIDs.Count > 0)
-            return new InstanceID(IdentifierType.Site, usedSiteIDs.Dequeue());
+        {
+            int usedID = usedSiteIDs.Dequeue();
+            usedSiteIDs.Enqueue(usedID);
+            return new InstanceID(IdentifierType.Site, usedID);
+        }
 
         return InstanceID.InvalidID;
     }
