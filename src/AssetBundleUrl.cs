@@ -24,9 +24,9 @@ public class AssetBundleUrl
     public void SetAssetBundleUrls(List<string> assetUrls)
     {
         this.assetUrlList.Clear();
-        // The caller's list is used directly, not copied, and the old list is cleared first. The
+        // The caller's list is copied, and the old list is cleared first. The
         // index is not reset.
-        this.assetUrlList = assetUrls;
+        this.assetUrlList = new List<string>(assetUrls);
     }
 
     public void SelectAlternativeUrl()
