@@ -27,8 +27,8 @@ public class AvatarLookView : MonoBehaviour
 
 				if(ignoreReset)
 				{
-					// Rotate adds this rotation to the current one; it does not set it.
-					objChild.Rotate(savedRoate);
+					// Set the saved absolute rotation rather than adding it to the current one.
+					objChild.eulerAngles = savedRoate;
 				}
 				else
 				{
