@@ -100,9 +100,8 @@ public class AvatarMaker : MonoBehaviour
         pc.useGravity = false;
         // Parts load at once so the preview matches each choice without waiting on a load.
         pc.ImmediatePartsLoading = true;
-        // The gender parameter is passed here, not the field. For Undefined, the bones get
-        // Undefined while the field becomes Female.
-        pc.InitBones("human", gender);
+        // The field is passed here, so an undefined gender sets up the bones as Female too.
+        pc.InitBones("human", this.gender);
         pc.InitAnimation("human_select");
         pc.ForceUpdatePhysics();
 
