@@ -57,6 +57,7 @@ public class Backscreen : WidgetBase
 	protected override void OnShow()
 	{
 		base.OnShow();
+		backscreen.gameObject.SetActive(true);
 
 		if(tweenID != 0)
 		{
