@@ -55,7 +55,7 @@ public class BeautyShopController : BuildingController
         {
             OnFree();
             OnLoad();
-            uiState.ChangeCompleteTarget(buildingObject.transform);
+            uiState.ChangeCompleteTarget(buildingObject != null ? buildingObject.transform : buildingConstruction.transform);
         }
         else
         {
