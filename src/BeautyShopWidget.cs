@@ -284,11 +284,19 @@ public class BeautyShopWidget : PopupBaseSlideH
 
             var selected = color.transform.Find("Selected");
             selected.gameObject.SetActive(currentBrightnessIndex == i);
+            color.gameObject.SetActive(true);
 
             UIEventTrigger trigger = color.GetComponent<UIEventTrigger>();
             EventDelegate eventDelegate = new EventDelegate(this, "OnSelectHairBrightness");
             eventDelegate.parameters[0] = new EventDelegate.Parameter { obj = color.gameObject, field = "gameObject" };
             EventDelegate.Set(trigger.onClick, eventDelegate);
+        }
+        foreach (Transform child in grids)
+        {
+            if (int.Parse(child.name) >= currentHairColorPreset.Count)
+            {
+                child.gameObject.SetActive(false);
+            }
         }
         grids.GetComponent<UIGrid>().repositionNow = true;
     }
