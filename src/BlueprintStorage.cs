@@ -197,8 +197,8 @@ public class BlueprintStorage
 		{
 			QuavaRix.Blueprint.Constant constant = this.Tables.Constant[constantKey];
 			// Unlike the int lookup, a missing key or text that does not parse throws here instead
-			// of returning 0, and float.Parse follows the current culture.
-			value = float.Parse(constant.Value);
+			// of returning 0, and float.Parse uses the invariant culture.
+			value = float.Parse(constant.Value, System.Globalization.CultureInfo.InvariantCulture);
 			constantFloats.Add(constantKey, value);
 		}
 
