@@ -15,6 +15,7 @@ public class BuildingConstruction : FieldObject
 	private InstanceID ctrlId;
 	private bool isAnimating = false;
 	private int roofWorkerIndex = -1;
+	private GameObject fx;
 
     #region -------------------- PUBLIC FUNCTION --------------------
 	public void SetCtrlInfo(InstanceID ctrlId)
@@ -56,6 +57,15 @@ public class BuildingConstruction : FieldObject
 		}
 	}
 
+	private void OnDestroy()
+	{
+		// The unparented effect goes with the scene, also when it ends before the rise is done.
+		if (fx != null)
+		{
+			Object.Destroy(fx);
+		}
+	}
+
 	private void EndDirecting()
 	{
 		// Unset occupied
@@ -87,7 +97,7 @@ public class BuildingConstruction : FieldObject
 	{
 		// Special effect
 		string fxResourceName = string.Format("FX_UnderConstruct_{0}b{1}_Doing", buildingSize.Width, buildingSize.Height);
-		GameObject fx = ResourceHelper.SpawnPrefab(E_BUNDLE_TYPE.FX, fxResourceName, null);
+		fx = ResourceHelper.SpawnPrefab(E_BUNDLE_TYPE.FX, fxResourceName, null);
 		
 		isAnimating = true;
 		
