@@ -81,8 +81,8 @@ public class BuildingController : OutdoorGridObjectController
     {
         if (buildingConstruction != null)
         {
-            // Only the component is destroyed here, not its game object.
-            GameObject.Destroy(buildingConstruction);
+            // The construction scene's game object is destroyed along with the component.
+            GameObject.Destroy(buildingConstruction.gameObject);
             buildingConstruction = null;
         }
 
