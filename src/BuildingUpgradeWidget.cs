@@ -48,6 +48,13 @@ public class BuildingUpgradeWidget : PopupBaseType1 {
 			grid.transform.GetChild(i).gameObject.SetActive(false);
 		}
 
+		materials = new List<MaterialItem>();
+		nextShopRef = null;
+		nextHouseRef = null;
+		nextAquarium = null;
+		nextBeautyShop = null;
+		upgradeCoin = 0;
+
 		if (targetBuildingType == IdentifierType.Shop) {
 			ResetLayoutShop();
 		}
@@ -168,7 +175,7 @@ public class BuildingUpgradeWidget : PopupBaseType1 {
 		transform.Find("Child/Info/Before/Grade").GetComponent<UILabel>().text = currentRef.L10N().ExtName;
 		transform.Find("Child/Info/After/Grade").GetComponent<UILabel>().text = nextHouseRef.L10N().ExtName;
 
-		// Houses show no coin row and leave upgradeCoin untouched.
+		// Houses show no coin row and leave upgradeCoin at 0.
 		transform.Find("Child/Info/After/Coin").gameObject.SetActive(false);
 
 		sizeView.gameObject.SetActive(true);
