@@ -156,9 +156,9 @@ namespace CData
           oprot.WriteI32(Height);
           oprot.WriteFieldEnd();
         }
-        // A null or empty Data is left out of the output entirely, so a reader sees the field as
+        // A null Data is left out of the output entirely, so a reader sees the field as
         // absent and keeps its own Data unchanged, typically null.
-        if (Data != null && __isset.Data && Data.Count != 0) {
+        if (Data != null && __isset.Data) {
           field.Name = "Data";
           field.Type = TType.List;
           field.ID = 3;
