@@ -62,6 +62,7 @@ public class CameraSetting
 		this.flush = setting.flush;
 		this.turnOffCamera = setting.turnOffCamera;
 		this.zoomEnabled = setting.zoomEnabled;
+		this.rotateDisable = setting.rotateDisable;
 		this.defaultYaw = setting.defaultYaw;
 		this.defaultZoomRate = setting.defaultZoomRate;
 	}
