@@ -269,6 +269,7 @@ public abstract partial class CharacterBase : PhysicalObject, EventListener, IRe
 		
 		// Add the new clip
 		string addedClipName = GetActualAnimName(animSet, clip.name);
+		busyAnimClips.Remove(addedClipName);
 		humanAnim.AddClip(clip, addedClipName);
 		humanAnimClipNames[id] = addedClipName;
 		return new KeyValuePair<string,string>(id, addedClipName);
@@ -388,8 +389,8 @@ public abstract partial class CharacterBase : PhysicalObject, EventListener, IRe
 				var actualClipName = pair.Value;
 				if (humanAnim.IsPlaying(actualClipName))
 				{
-					// The key here is the full name, but the cleanup checks IsPlaying by that key.
-					busyAnimClips.Add(pair.Key, humanAnim.GetClip(actualClipName));
+					// The key is the actual clip name, which the cleanup checks with IsPlaying.
+					busyAnimClips.Add(actualClipName, humanAnim.GetClip(actualClipName));
 				}
 				else
 				{
@@ -1107,10 +1108,10 @@ public abstract partial class CharacterBase : PhysicalObject, EventListener, IRe
 		UpdateSpeedControl(lastHeight, currentHeight);
 
 		// A timed speed change is undone to 1.0 once whole minutes since startSpeedTime reach the
-		// limit. TimeSpan.Minutes is only the minutes field, not the total, so hours are ignored.
+		// limit. TimeSpan.TotalMinutes counts the whole span, hours included.
 		if (this.applyMoveSpeedMinute != 0)
 		{
-			if ((ManagerBase<NetworkManager>.Instance.Now - this.startSpeedTime).Minutes >= this.applyMoveSpeedMinute)
+			if ((ManagerBase<NetworkManager>.Instance.Now - this.startSpeedTime).TotalMinutes >= this.applyMoveSpeedMinute)
 			{
 				this.applyMoveSpeedMinute = 0;
 				moveSpeed = 1.0f;
@@ -2785,6 +2786,7 @@ public abstract partial class CharacterBase : PhysicalObject, EventListener, IRe
         }
         // Remove Queue
         DelayedSockets &= ~socket;
+        delayedResources.Remove(socket);
 
 		if (humanAnim != null)
 		{
