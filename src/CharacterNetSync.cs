@@ -112,9 +112,12 @@ public class CharacterNetSync : UnityEngine.MonoBehaviour, EventListener {
 				} else {
 					// クライアント担当であれば通常方式
 					if (character.DistanceToStop == 0.0f) {
-						if (UnityEngine.Mathf.Abs(UnityEngine.Mathf.DeltaAngle(character.targetAngle, targetAngle)) > 30.0f) {
+						if (UnityEngine.Mathf.Abs(UnityEngine.Mathf.DeltaAngle(character.targetAngle, targetAngle)) > 30.0f ||
+							UnityEngine.Vector2.SqrMagnitude(targetPosition - character.targetPosition) >= 0.0001f) {
 							dirtyFlag = DirtyFlags.Position;
 						}
+					} else {
+						dirtyFlag = DirtyFlags.Position;
 					}
 				}
 			}
