@@ -71,7 +71,8 @@ public class CharacterStateKickWildAnimal : CharacterState {
 		SiteController siteCtrl = SiteManager.Instance.FindController(animalCtrl.GetData().HabitatID);
 		// 킥이 성공했으면 해당 동물에 대한 강제회수룰 얻는다.
 		if (siteCtrl != null) {
-			NetworkHelper.SendAnimalKick(animalCtrl.GetData().InstanceID.id, animalCtrl.AnimalObject.transform.position);
+			if (character is PlayerCharacter)
+				NetworkHelper.SendAnimalKick(animalCtrl.GetData().InstanceID.id, animalCtrl.AnimalObject.transform.position);
 			AnimalManager.Instance.GetAnimalGroupController().KickSuccess(siteCtrl.ID, animalCtrl.ID);
 		}
 		else {
