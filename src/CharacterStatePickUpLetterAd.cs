@@ -24,6 +24,7 @@ public class CharacterStatePickUpLetterAd : CharacterState {
         }
         // Idle is requested before the advert check, and the code below still runs afterwards.
         manager.ChangeState(new CharacterStateIdle());
+        if (!(character is PlayerCharacter)) yield break;
 
 				if ( GameManager.Tools.ads.IsReadyLetterAd() )
         {
