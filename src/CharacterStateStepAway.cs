@@ -111,7 +111,10 @@ public class CharacterStateStepAway : CharacterStateMoveBase
     public override void Leave()
     {
         // Leave and Update read target, so the fixed-point constructor's null target needs care.
-        character.UpdateTargetAngle(target.currentPosition);
+        if (target != null)
+            character.UpdateTargetAngle(target.currentPosition);
+        else
+            character.UpdateTargetAngle(MathFunctions.GetLogicPosByPhysicPos(character.isOutdoor, staticTargetPos));
     }
 
     public override void Update()
@@ -120,7 +123,12 @@ public class CharacterStateStepAway : CharacterStateMoveBase
         if (character.DistanceToStop <= Mathf.Epsilon)
         {
             // 타겟 위치가 회피거리 내라면 회피 도착지점을 다시 정해준다.
-            if ((target.currentPosition - character.currentPosition).magnitude < minDistance - 0.1f)
+            Vector2 awayFromPos;
+            if (target != null)
+                awayFromPos = target.currentPosition;
+            else
+                awayFromPos = MathFunctions.GetLogicPosByPhysicPos(character.isOutdoor, staticTargetPos);
+            if ((awayFromPos - character.currentPosition).magnitude < minDistance - 0.1f)
             {
                 UpdateTargetPosition();
             }
