@@ -53,9 +53,9 @@ public partial class CharacterVariable : BlackboardVariableBase
             case "Level":
                 {
                     int lvl = 0;
-                    // Unlike ID and RefID, this dereferences identity without a null check, and
+                    // As with ID and RefID, a null identity reports 0, and
                     // only avatars report a level other than 0.
-                    if (identity.instanceID.idType == IdentifierType.Avatar)
+                    if (identity != null && identity.instanceID.idType == IdentifierType.Avatar)
                     {
                         AvatarData avatar = ManagerBase<AvatarManager>.Instance.GetAvatar(identity.instanceID.id);
                         lvl = avatar.Level;
