@@ -77,8 +77,10 @@ public class CoinShopWidget : PopupBaseType1 {
 
 				Transform tr = slots.FindChild(count.ToString());
 
-				if(tr == null) 
+				if(tr == null) {
+					count += 1;
 					continue;
+				}
 
 				tr.gameObject.SetActive(true);
 				// Icons are named by 1-based slot position, e.g. slot 0 uses "Coin01".

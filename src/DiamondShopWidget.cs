@@ -94,6 +94,7 @@ public class DiamondShopWidget : PopupBaseType1 {
                 crystalShopList.Add(dia, profile);
                 var slot = slots.FindChild(dia.ToString());
                 if (slot == null) {
+                    dia++;
                     continue;
                 }
 
