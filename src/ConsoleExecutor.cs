@@ -71,9 +71,11 @@ public class ConsoleExecutor
     public void Execute(string commandLine)
     {
         // The first token is the command name; the rest are rejoined with commas as one parameter
-        // string. An empty line would leave split with no first item.
+        // string. An empty line gives no first item and runs nothing.
         List<string> split = new List<string>(StringUtil.ParseText(commandLine, ", ", '\"'));
-        
+        if (split.Count == 0)
+            return;
+
         EventParam param = new EventParam(string.Join(",", split.ToArray(), 1, split.Count-1), blackboard);
 
         // Only the command name is matched; parameters pass through unchanged.
