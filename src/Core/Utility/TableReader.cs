@@ -145,7 +145,7 @@ namespace Core.Utility
                     info.SetValue(tables, table);
                     successCount++;
                 }
-                if (result != TableResult.UnknownError)
+                if (result != TableResult.OK)
                 {
                     failCount++;
                 }
@@ -164,7 +164,7 @@ namespace Core.Utility
                         info.SetValue(tables, table, null);
                         successCount++;
                     }
-                    if (result != TableResult.UnknownError)
+                    if (result != TableResult.OK)
                     {
                         failCount++;
                     }
