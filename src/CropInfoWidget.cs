@@ -37,8 +37,8 @@ public class CropInfoWidget : PopupBaseType0 {
 			tButtonEnabler.enableButton = !farmCtrl.Locked;
 		}
 
-		// A crop that has already grown closes the popup instead of starting the timer.
-		if(farmCtrl.GetData().GrowAt >= NetworkManager.Instance.Now) {
+		// A crop that has already grown, or a target with no farm, closes the popup instead of starting the timer.
+		if(farmCtrl != null && farmCtrl.GetData() != null && farmCtrl.GetData().GrowAt >= NetworkManager.Instance.Now) {
 
 			currentFarmID = farmCtrl.GetData().FarmID;
 			StartCoroutine(UpdateViewForEverySec(farmCtrl.GetData()));
