@@ -188,6 +188,7 @@ public class CropObject : OverlayObject
         }
         else if (growAt > ManagerBase<NetworkManager>.Instance.Now)
         {
+            growLevel = 1;
             traitTimeTrigger.Run(growAt, GOAction.New(gameObject).OnLive(delegate { EnqueueGrow(2); }));
         }
         else

@@ -94,6 +94,10 @@ public class ProductionTests : IClassFixture<LoginServer>
         Assert.False(plots.Any(p => Farm(p).GetData().CanHavest()));
         Finger.TapOn(plots[0], () => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Crop Info Widget"));
         Assert.False(ManagerBase<WidgetManager>.Instance.IsWidgetActive("Target Action Widget"));
+        // Back past the first half of the cool time (the watering), the crops show their middle stage until grown.
+        ComeBackAfter(player, TimeSpan.FromSeconds(BlueprintStorage.Instance.Tables.Crop[1101].CoolTime * 60 / 2 + 5));
+        plots = Plot(player);
+        Assert.True(Town.RunFrames(() => plots.All(p => Farm(p).GetCropObject().transform.Find("DRT/1") is Transform t && t.gameObject.activeSelf)));
         ComeBackAfter(player, TimeSpan.FromMinutes(BlueprintStorage.Instance.Tables.Crop[1101].CoolTime));
         plots = Plot(player);
         Assert.True(plots.All(p => Farm(p).GetData().CanHavest()));
