@@ -329,10 +329,10 @@ public class CutsceneManager : ManagerBase<CutsceneManager>
 
     private void AddToPlayList(int tutorialRefId)
     {
-        // Can be null if the ID has no script, and Next would then queue null.
+        // Can be null if the ID has no script, in which case nothing is queued.
         var current = GetTutorialCutscene(tutorialRefId);
         // Stops the same scene from being queued twice or queued again while it is playing.
-        if (current != this.current && !sceneQueue.Contains(current))
+        if (current != null && current != this.current && !sceneQueue.Contains(current))
         {
             Next(current);
         }
