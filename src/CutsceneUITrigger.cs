@@ -75,10 +75,12 @@ public class CutsceneUITrigger
             {
                 ArrowWidget arrowWidget = ManagerBase<WidgetManager>.Instance.GetWidget<ArrowWidget>("Touch Arrow Surface Widget");
                 TFollowTransform fo = arrowWidget.GetComponent<TFollowTransform>();
-                // The same target already has an arrow, so it returns early and the holdLock and
-                // onClick of this call are not applied.
+                // The same target already has an arrow, so it applies the holdLock and onClick of
+                // this call and returns early.
                 if (fo.target == obj.transform)
                 {
+                    touchHoldLock = holdLock;
+                    onClickTouchTarget = onClick;
                     return;
                 }
             }
