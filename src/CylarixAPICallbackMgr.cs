@@ -934,8 +934,8 @@ public class CylarixAPICallbackMgr : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The volume arrives as plain text, not JSON. float.Parse follows the current culture, so
-	/// "0.5" parses only where '.' is the decimal separator. Text that is not a number throws
+	/// The volume arrives as plain text, not JSON. float.Parse uses the invariant culture, so
+	/// "0.5" parses whatever the device locale. Text that is not a number throws
 	/// FormatException.
 	/// </summary>
 	public void onDeviceVolumeChanged(string volume)
@@ -944,7 +944,7 @@ public class CylarixAPICallbackMgr : MonoBehaviour {
 		CylarixHubPlugin.DeviceVolumeChangeDelegate onDeviceVolumeChangeFunction = CylarixHubPlugin.getDeviceVolumeChangeDelegate();
 		if(onDeviceVolumeChangeFunction != null)
 		{
-			onDeviceVolumeChangeFunction(float.Parse(volume));
+			onDeviceVolumeChangeFunction(float.Parse(volume, System.Globalization.CultureInfo.InvariantCulture));
 		}
 	}
 
