@@ -41,8 +41,8 @@ public class CylarixChattingHelper : MonoBehaviour
 	private static CylarixChattingHelper instance;
 	
 	/// <summary>
-	/// Init runs only when this getter creates the object; an instance already in the scene is
-	/// returned without its hash tables or native callback being set up.
+	/// Init runs the first time this getter finds or creates the object, so an instance already in
+	/// the scene also gets its hash tables and native callback set up.
 	/// </summary>
 	public static CylarixChattingHelper Instance {
 		get {
@@ -51,9 +51,9 @@ public class CylarixChattingHelper : MonoBehaviour
 				if(instance == null) {
 					GameObject go = new GameObject(CALLBACK_METHOD);
 					instance = go.AddComponent(typeof(CylarixChattingHelper)) as CylarixChattingHelper;
-
-					instance.init();
 				}
+
+				instance.init();
 			}
 			
 			return instance;
@@ -203,6 +203,7 @@ public class CylarixChattingHelper : MonoBehaviour
 
 		var dict = Json.Deserialize(msg) as Dictionary<string, object>;
 		string roomName = (string)dict["room_name"];
+		if (string.IsNullOrEmpty(roomName)) { roomName = PUBLIC_ROOM_KEY; }
 
 		if (mEnterRoomDelegateHash.ContainsKey (roomName)) {
 			EnterRoomDelegate erDelegate = (EnterRoomDelegate) mEnterRoomDelegateHash[roomName];
@@ -226,6 +227,7 @@ public class CylarixChattingHelper : MonoBehaviour
 
 		var dict = Json.Deserialize(msg) as Dictionary<string, object>;
 		string roomName = (string)dict["room_name"];
+		if (string.IsNullOrEmpty(roomName)) { roomName = PUBLIC_ROOM_KEY; }
 		// MiniJSON reads whole numbers as long, so the code is read as long and then narrowed to
 		// int.
 		long statusCode = (long)dict["statusCode"];
@@ -250,6 +252,7 @@ public class CylarixChattingHelper : MonoBehaviour
 	public void onDisconnectedRoom(string msg) {
 		var dict = Json.Deserialize(msg) as Dictionary<string, object>;
 		string roomName = (string)dict["room_name"];
+		if (string.IsNullOrEmpty(roomName)) { roomName = PUBLIC_ROOM_KEY; }
 
 		if (mDisconnectedRoomDelegateHash.ContainsKey (roomName)) {
 			DisconnectedRoomDelegate rdDelegate = (DisconnectedRoomDelegate) mDisconnectedRoomDelegateHash[roomName];
@@ -269,6 +272,7 @@ public class CylarixChattingHelper : MonoBehaviour
 	public void onReconnectedRoom(string msg) {
 		var dict = Json.Deserialize(msg) as Dictionary<string, object>;
 		string roomName = (string)dict["room_name"];
+		if (string.IsNullOrEmpty(roomName)) { roomName = PUBLIC_ROOM_KEY; }
 
 		if (mReconnectedRoomDelegateHash.ContainsKey (roomName)) {
 			ReconnectedRoomDelegate rrDelegate = (ReconnectedRoomDelegate) mReconnectedRoomDelegateHash[roomName];
@@ -288,6 +292,7 @@ public class CylarixChattingHelper : MonoBehaviour
 	public void onIncomingMessage(string msg) {
 		var dict = Json.Deserialize(msg) as Dictionary<string, object>;
 		string roomName = (string)dict["room_name"];
+		if (string.IsNullOrEmpty(roomName)) { roomName = PUBLIC_ROOM_KEY; }
 		// Every entry must hold "msg_time", "msg", "user_id" and "nickname"; a missing key or
 		// wrong type throws before any listener is called.
 		List<object> list = (List<object>)dict["message_list"];
@@ -328,6 +333,7 @@ public class CylarixChattingHelper : MonoBehaviour
 	public void onLeaveRoom(string msg) {
 		var dict = Json.Deserialize(msg) as Dictionary<string, object>;
 		string roomName = (string)dict["room_name"];
+		if (string.IsNullOrEmpty(roomName)) { roomName = PUBLIC_ROOM_KEY; }
 		
 		if (mLeaveRoomDelegateHash.ContainsKey (roomName)) {
 			LeaveRoomDelegate lrDelegate = (LeaveRoomDelegate) mLeaveRoomDelegateHash[roomName];
@@ -346,6 +352,7 @@ public class CylarixChattingHelper : MonoBehaviour
 	public void onNewMessage(string msg) {
 		var dict = Json.Deserialize(msg) as Dictionary<string, object>;
 		string roomName = (string)dict["room_name"];
+		if (string.IsNullOrEmpty(roomName)) { roomName = PUBLIC_ROOM_KEY; }
 
 		if (mNewMessageDelegateHash.ContainsKey (roomName)) {
 			NewMessageDelegate nmDelegate = (NewMessageDelegate) mNewMessageDelegateHash[roomName];
