@@ -677,7 +677,6 @@ public static class DataHelper
                             count = countChange.NewItemCount
                         });
                     }
-                    break;
                 }
             }
         }
