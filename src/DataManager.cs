@@ -245,6 +245,7 @@ public class DataManager : ManagerBase<DataManager>
         this.FieldSlots.Clear();
         this.Sites.Clear();
         this.Shellfishes.Clear();
+        this.Animals.Clear();
 
         ClearBuildings ();
         
