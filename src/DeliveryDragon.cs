@@ -176,7 +176,7 @@ public class DeliveryDragon : MonoBehaviour
         if (((ManagerBase<NetworkManager>.Instance.Now - departAt).TotalSeconds) < (readyTotalSec + startTotalSec / 2))
         {
             Debug.Log("Depart");
-            if (PlayReady())
+            if (PlayReady() || state == DragonState.Ready || state == DragonState.Start)
             {
                 GOHelper.GetComponent<TraitTimeTrigger>(this.gameObject)
                     .Run(arriveAt - TimeSpan.FromSeconds(endTotalSec),
