@@ -268,7 +268,7 @@ public class DevConsole : MonoBehaviour
 
     void UpFromHistory()
     {
-        if(commandHistory.GetCount() == 0 || historyIndex >= commandHistory.GetCount())
+        if(commandHistory.GetCount() == 0 || historyIndex >= commandHistory.GetCount() - 1)
             return;
 
         ++historyIndex;
@@ -278,7 +278,7 @@ public class DevConsole : MonoBehaviour
 
     void DownFromHistory()
     {
-        if(historyIndex == 0)
+        if(historyIndex <= 0)
             return;
 
         --historyIndex;
