@@ -33,14 +33,14 @@ public class DialogEventStorage
     }
 
     /// <summary>
-    /// ResetExcept and ResetRangeEvents clear the bit 1&lt;&lt;index for slot index, which differs
-    /// from GetIndex, where a flag bit is stored at log2(bit)+1.
+    /// ResetExcept and ResetRangeEvents clear the bit 1&lt;&lt;(index-1) for slot index, which matches
+    /// GetIndex, where a flag bit is stored at log2(bit)+1.
     /// </summary>
     public void ResetExcept(EventBits exceptEvents)
     {
         for (int index = 0; index < eventHistory.Length; ++index)
         {
-            uint bit = (uint)1 << index;
+            uint bit = index == 0 ? 0u : (uint)1 << (index - 1);
             if (((uint)exceptEvents & bit) != 0)
                 continue;
 
@@ -56,7 +56,7 @@ public class DialogEventStorage
     {
         for(int index =0; index < eventHistory.Length; ++index)
         {
-            uint bit = (uint)1 << index;
+            uint bit = index == 0 ? 0u : (uint)1 << (index - 1);
             switch (bit)
             {
                 case (uint)EventBits.Near:
