@@ -677,12 +677,15 @@ public partial class DialogTriggerChecker
                 InstanceID characterTalkID = (InstanceID)eventData.GetParam(0);
                 checkStatus = TestCharacterActionEventCondition(blackboard, targetTalk, CharacterActionType.Talk, waitNode, null, characterTalkID, out hasActorProperty,
                                         false, 0, null, false, string.Empty, null, false, InstanceID.InvalidID, true, (string)eventData.GetParam(1));
+                if (checkStatus && !hasActorProperty && !(targetTalk.identity.instanceID == characterTalkID)) {
+                    checkStatus = false;
+                }
                 break;
         }
         // If the node names no actor property, the event only counts when its character is this
-        // speaker's own object. For a Talk event, characterTalk is null here, so it would throw
-        // instead.
-        if (checkStatus && !hasActorProperty && characterTalk.gameObject != targetTalk.gameObject) {
+        // speaker's own object. For a Talk event, characterTalk is null here, so the instance IDs
+        // are compared in that case instead.
+        if (checkStatus && !hasActorProperty && characterTalk != null && characterTalk.gameObject != targetTalk.gameObject) {
             checkStatus = false;
         }
         return checkStatus;
