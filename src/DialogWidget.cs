@@ -297,10 +297,16 @@ public class DialogWidget : WidgetBase
 			};
 			if (shuffle)
 			{
-				// Shuffling changes only which button shows which label. The label-to-index
-				// pairing stays the same, because each button sends indexes[0] or indexes[1] by
-				// its own position.
+				// Shuffling changes which button shows which label. Each button sends indexes[0]
+				// or indexes[1] by its own position, so the two indexes are swapped when the
+				// labels are swapped, keeping each label paired with its index.
 				list.Shuffle<GameObject>();
+				if (list[0] == this.noButton)
+				{
+					int firstIndex = this.indexes[0];
+					this.indexes[0] = this.indexes[1];
+					this.indexes[1] = firstIndex;
+				}
 			}
 			list[0].SetActive(true);
 			list[0].GetComponentInChildren<UILabel>().text = labels[0];
@@ -452,74 +458,52 @@ public class DialogWidget : WidgetBase
 			int facialTag = -1;
 			int actionTag = -1;
 			int prefixLength = 0;
-			// Style tags "[:" are searched first, so any later "[E", "[F" or "[A" waits until the
-			// next pass. Each pass handles the earliest "[:" after position, even if an emotion,
-			// face or action tag comes before it.
+			// Each pass handles the earliest tag after position, whether it is a style tag "[:"
+			// or an emotion, face or action tag.
 			tagStart = (styleTag = this.unescapedText.IndexOf("[:", position));
 			prefixLength = 2;
 			bool listener = false;
-			if (tagStart == -1)
+			// The third character decides the target. ':' applies the tag to the talker
+			// and ';' applies it to the player character. Any other character drops the
+			// match for this letter and the next kind is tried.
+			emotionTag = this.unescapedText.IndexOf("[E", position);
+			if (emotionTag != -1 && (tagStart == -1 || emotionTag < tagStart) && (this.unescapedText[emotionTag + 2] == ':' || this.unescapedText[emotionTag + 2] == ';'))
 			{
-				tagStart = (emotionTag = this.unescapedText.IndexOf("[E", position));
+				tagStart = emotionTag;
 				prefixLength = 3;
-				if (tagStart != -1)
-				{
-					// The third character decides the target. ':' applies the tag to the talker
-					// and ';' applies it to the player character. Any other character drops the
-					// match for this letter and the next kind is tried.
-					switch (this.unescapedText[tagStart + prefixLength - 1])
-					{
-					case ':':
-						listener = false;
-						break;
-					case ';':
-						listener = true;
-						break;
-					default:
-						tagStart = -1;
-						break;
-					}
-				}
+				listener = (this.unescapedText[emotionTag + 2] == ';');
+				styleTag = -1;
 			}
-			if (tagStart == -1)
+			else
 			{
-				tagStart = (facialTag = this.unescapedText.IndexOf("[F", position));
-				prefixLength = 3;
-				if (tagStart != -1)
-				{
-					switch (this.unescapedText[tagStart + prefixLength - 1])
-					{
-					case ':':
-						listener = false;
-						break;
-					case ';':
-						listener = true;
-						break;
-					default:
-						tagStart = -1;
-						break;
-					}
-				}
+				emotionTag = -1;
 			}
-			if (tagStart == -1)
+			facialTag = this.unescapedText.IndexOf("[F", position);
+			if (facialTag != -1 && (tagStart == -1 || facialTag < tagStart) && (this.unescapedText[facialTag + 2] == ':' || this.unescapedText[facialTag + 2] == ';'))
 			{
-				tagStart = (actionTag = this.unescapedText.IndexOf("[A", position));
+				tagStart = facialTag;
 				prefixLength = 3;
-				if (tagStart != -1)
-				{
-					switch (this.unescapedText[tagStart + prefixLength - 1])
-					{
-					case ':':
-						listener = false;
-						break;
-					case ';':
-						listener = true;
-						break;
-					default:
-						tagStart = -1;
-						break;
-					}
-				}
+				listener = (this.unescapedText[facialTag + 2] == ';');
+				styleTag = -1;
+				emotionTag = -1;
+			}
+			else
+			{
+				facialTag = -1;
+			}
+			actionTag = this.unescapedText.IndexOf("[A", position);
+			if (actionTag != -1 && (tagStart == -1 || actionTag < tagStart) && (this.unescapedText[actionTag + 2] == ':' || this.unescapedText[actionTag + 2] == ';'))
+			{
+				tagStart = actionTag;
+				prefixLength = 3;
+				listener = (this.unescapedText[actionTag + 2] == ';');
+				styleTag = -1;
+				emotionTag = -1;
+				facialTag = -1;
+			}
+			else
+			{
+				actionTag = -1;
 			}
 			if (tagStart != -1)
 			{
