@@ -196,15 +196,15 @@ public class DisplayFurnitureWidget : PopupBaseSlideH {
 
 
             int price = 0; string currencyType = string.Empty;
-            // The coin price is sent first here, unlike the display, which prefers crystal, so the
-            // two disagree when both are set.
-            if (info.DisplayShopCoin > 0) {
-                currencyType = "coin";
-                price = info.DisplayShopCoin;
-            }
-            else if (info.DisplayShopCrystal > 0) {
+            // The crystal price is sent first here, matching the display, which prefers crystal
+            // when both are set.
+            if (info.DisplayShopCrystal > 0) {
                 currencyType = "dia";
                 price = info.DisplayShopCrystal;
+            }
+            else if (info.DisplayShopCoin > 0) {
+                currencyType = "coin";
+                price = info.DisplayShopCoin;
             }
 
 
