@@ -107,7 +107,6 @@ public class DownloadScreen : WidgetBase
     public void FadeOutBackground()
     {
         UITexture bg = transform.Find("Background/BG").GetComponent<UITexture>();
-        bg.gameObject.SetActive(false);
 
         LeanTween.value(gameObject, (float v) =>
         {
