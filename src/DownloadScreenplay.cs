@@ -71,7 +71,7 @@ public class DownloadScreenplay : MonoBehaviour
         yield return new  WaitForSeconds(0.5f);
         ds.LFigureChange(FigurePoses.HandUp, FigureFaces.None, FigureMouths.Smile);
         ds.LFigureTalk("S1_Wis_Reception_1_3");
-        yield return  new WaitUntil(() => ds.RDialogIsRead());
+        yield return  new WaitUntil(() => ds.LDialogIsRead());
         ds.LFigureChange(FigurePoses.Base, FigureFaces.Smile, FigureMouths.None);
         ds.LDialogDisappear();
         yield return new  WaitForSeconds(0.5f);
@@ -392,11 +392,11 @@ public class DownloadScreenplay : MonoBehaviour
         ds.RFigureChange(FigurePoses.Cheer, FigureFaces.None, FigureMouths.Embarrass);
         ds.RFigureFX(FigureFXs.Emphasize, 0f);
         ds.RFigureTalk("S1_Laura_Reception_4_7");
-        yield return  new WaitUntil(() => ds.LDialogIsRead() );
+        yield return  new WaitUntil(() => ds.RDialogIsRead() );
         ds.RFigureChange(FigurePoses.Sigh, FigureFaces.Embarrass, FigureMouths.Embarrass);
         ds.RFigureFX(FigureFXs.Sigh, 0f);
         ds.RFigureTalk("S1_Laura_Reception_4_8");
-        yield return  new WaitUntil(() => ds.LDialogIsRead() );
+        yield return  new WaitUntil(() => ds.RDialogIsRead() );
         ds.RFigureChange(FigurePoses.Sigh, FigureFaces.Boast, FigureMouths.Alarm);
         ds.RDialogDisappear();
         yield return new  WaitForSeconds(0.5f);
