@@ -36,7 +36,7 @@ public class DragDropCabinetSlot : TDragDropItem
 
         if (targetWidget != null)
         {
-            if (UICamera.currentTouch != null)
+            if (UICamera.currentTouch != null && UICamera.currentTouch.current != null)
             {
                 GameObject target = UICamera.currentTouch.current;
                 // The hovered object is read each move, so the highlight follows the pointer
