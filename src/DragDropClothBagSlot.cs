@@ -44,7 +44,7 @@ public class DragDropClothBagSlot : TDragDropItem
         if (targetWidget != null)
         {
 
-            if (UICamera.currentTouch != null)
+            if (UICamera.currentTouch != null && UICamera.currentTouch.current != null)
             {
                 GameObject target = UICamera.currentTouch.current;
                 AvatarCabinetSlot slot = target.GetComponent<AvatarCabinetSlot>();
