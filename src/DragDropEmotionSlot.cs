@@ -11,7 +11,7 @@ public class DragDropEmotionSlot : TDragDropItem
     protected override void OnClone(GameObject source)
     {
         cloneObject = source;
-        // The source slot stays hidden after the drag; release does not reactivate it.
+        // The source slot stays hidden during the drag; release reactivates it.
         cloneObject.SetActive(false);
         // The source object's name must be an integer emote index; int.Parse throws otherwise.
         index = int.Parse(source.name);
@@ -39,6 +39,9 @@ public class DragDropEmotionSlot : TDragDropItem
 
     protected override void OnDragDropRelease(GameObject surface)
     {
+        if (cloneObject != null)
+            cloneObject.SetActive(true);
+
         base.OnDragDropRelease(surface);
 
         ManagerBase<UIManager>.Instance.ItemDragRelease();
