@@ -560,6 +560,7 @@ public class DragonBoat : MonoBehaviour
         {
             //창고가 가득 찼습니다.
             UIManager.Instance.StorageFullOnGUI(StuffType.Barn);
+            this.transform.Find("Button-Reward").gameObject.SetActive(true);
             return;
         }
         ClearBoatBox();

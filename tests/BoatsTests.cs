@@ -101,6 +101,41 @@ public class BoatsTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void ABoatsRewardThatDoesNotFitTheBarnKeepsItsButton()
+    {
+        // The barn holds one place more than is left once the boat's goods (2 and 3) leave it: the boat's two rewards
+        // do not fit.
+        var player = server.AddPlayer(20103, "Crowded");
+        player.Avatar.Barn.BarnCapacity = (short)(player.Avatar.Barn.BarnItemList.Sum(i => i.BarnItemCount) - 5 + 1);
+        Town.Login(20103);
+        Town.Ready();
+        Assert.True(Town.RunFrames(() => Boats.Count == 1));
+        var widget = TapPot();
+        var first = widget.dragonBoatList[0].GetComponent<DragonBoat>();
+        Ship(widget, first, 1);
+        Assert.True(Town.RunFrames(() => Boats[1].BoxList[0].BoxState == BoatBoxState.Closed));
+        Ship(widget, first, 2);
+        Assert.True(Town.RunFrames(() => Boats[1].BoatState == BoatState.SupplyDone));
+        var skip = first.transform.Find("RemainTime/Button-Skip");
+        Assert.True(Town.RunFrames(() => skip.gameObject.activeInHierarchy));
+        EventDelegate.Execute(skip.GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => Boats[1].RewardAt <= NetworkManager.Instance.Now));
+        // Back at the pot, the boat waits with its rewards.
+        JobTap.On(widget, "Child/Close");
+        Assert.True(Town.RunFrames(() => !widget.IsExpanded() && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        widget = TapPot();
+        first = widget.dragonBoatList[0].GetComponent<DragonBoat>();
+        Assert.True(Town.RunFrames(() => first.transform.Find("Button-Reward").gameObject.activeSelf));
+
+        // Its reward tapped: Storage Full shows, nothing is collected, and the button stays for a later tap.
+        JobTap.On(first, "Button-Reward");
+        Assert.True(Town.RunFrames(() => Widgets.GetWidget<StorageFullWidget>("Storage Full Widget") is StorageFullWidget w && w.IsExpanded()));
+        Town.RunFrames(10);
+        Assert.Equal(BoatState.SupplyDone, Boats[1].BoatState);
+        Assert.True(first.transform.Find("Button-Reward").gameObject.activeSelf);
+    }
+
+    [Fact]
     public void BoatsComeBackWithTheLogin()
     {
         Town.Enter(server, 20102, "Harbour");
