@@ -111,7 +111,7 @@ public class DwellerActionWaitSlot : MonoBehaviour {
         transform.GetComponent<DragDropDwellerActionSlot>().enabled = false;
         startOffset = new Vector3(
             -scrollView.panel.finalClipRegion.x,
-            scrollView.transform.localRotation.y,
+            scrollView.transform.localPosition.y,
             0
         );
     }

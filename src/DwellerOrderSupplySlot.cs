@@ -44,7 +44,7 @@ public class DwellerOrderSupplySlot : MonoBehaviour
 
         this.transform.GetComponent<DragDropDwellerOrderSlot>().enabled = false;
         // Scroll position at press time, restored by a spring once the drag ends.
-        startOffset = new Vector3(-scrollView.panel.finalClipRegion.x, scrollView.transform.localRotation.y);
+        startOffset = new Vector3(-scrollView.panel.finalClipRegion.x, scrollView.transform.localPosition.y);
     }
 
     private IEnumerator WaitForTooltipOpen()

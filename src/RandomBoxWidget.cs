@@ -55,7 +55,7 @@ public class RandomBoxSlot : MonoBehaviour
             
         // Stores the panel's current clip position so the list can spring back to it after a slot
         // is dragged out.
-        startOffset = new Vector3(-scrollView.panel.finalClipRegion.x, scrollView.transform.localRotation.y, 0f);
+        startOffset = new Vector3(-scrollView.panel.finalClipRegion.x, scrollView.transform.localPosition.y, 0f);
 
         TooltipStorageItem tips = ManagerBase<WidgetManager>.Instance.ShowWidget("Tooltip Storage Item") as TooltipStorageItem;
         tips.UpdateView(ticketRef.ID, this.transform, StorageType.Ticket, true);
