@@ -42,11 +42,13 @@ public class DwellerMissionSlot : MonoBehaviour {
 		if(mission.EquipmentReward != 0) {
 			QuavaRix.Blueprint.Equipment reward = BlueprintStorage.Instance.Tables.Equipment[mission.EquipmentReward];
 			if(isClosed) {
+				off.FindChild("Reward").gameObject.SetActive(true);
 				off.FindChild("Reward").GetComponent<UITexture>().mainTexture = ResourceHelper.GetEquipmentIconTextureByName(reward.BundleNumber, reward.Name);
 				GUIUtil.SetEquipmentGrade(off.Find("Reward/Grade").GetComponent<UISprite>(), reward.Grade);
 			} else {
 				on.FindChild("Reward").GetComponent<UITexture>().mainTexture = ResourceHelper.GetEquipmentIconTextureByName(reward.BundleNumber, reward.Name);	
 				GUIUtil.SetEquipmentGrade(on.Find("Reward/Grade").GetComponent<UISprite>(), reward.Grade);
+				on.FindChild("Reward").gameObject.SetActive(true);
 			}
 		} else {
 			if(isClosed) {
