@@ -93,18 +93,20 @@ public class DwellerMissionWidget : PopupBaseType1 {
 	}
 
 	private void ResetMissionView() {
+		int slotCount = 0;
 		for(int n = 0; n < dwellerMissions.Count; n++) {
-			// Existing slots are reused only when the child count already equals the mission
-			// count; otherwise a new slot is added for each mission.
-			if(missionGrid.childCount == dwellerMissions.Count) {
+			// Existing slots are reused in order; a new slot is added only when no existing
+			// slot is left to reuse.
+			if(slotCount < missionGrid.childCount) {
 				QuavaRix.DwellerMission dwellerMission = DataManager.Instance.GetTown().DwellerMissions.Find(obj => { return obj.MissionRef == dwellerMissions[n].ID; });
 				// Missions with no saved record are skipped, so they get no slot.
 				if(dwellerMission == null) {
 					continue;
 				}
 
-				GameObject slot = missionGrid.GetChild(n).gameObject;
+				GameObject slot = missionGrid.GetChild(slotCount).gameObject;
 				slot.GetComponent<DwellerMissionSlot>().SetMissionSlot(myDweller != null ? myDweller.GroupID : 0, dwellerMissions[n], dwellerMission);
+				slotCount++;
 			} else {
 				QuavaRix.DwellerMission dwellerMission = DataManager.Instance.GetTown().DwellerMissions.Find(obj => { return obj.MissionRef == dwellerMissions[n].ID; });
 				if(dwellerMission == null) {
@@ -113,6 +115,7 @@ public class DwellerMissionWidget : PopupBaseType1 {
 
 				GameObject slot = NGUITools.AddChild(missionGrid.gameObject, missionSlotPrefab); 
 				slot.GetComponent<DwellerMissionSlot>().SetMissionSlot(myDweller != null ? myDweller.GroupID : 0, dwellerMissions[n], dwellerMission);
+				slotCount++;
 			}
 		}
 
