@@ -33,6 +33,8 @@ public class DwellerOrderSlot : UIReuseScrollViewCell
 
         SetNpcRef(dwellerRef);
 
+        StopAllCoroutines();
+        needCoroutine = false;
         if (dwellerData != null) UpdateOwnedView();
         else UpdateLockedView();
     }
