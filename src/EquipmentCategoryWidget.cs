@@ -377,12 +377,13 @@ public class EventBannerWidget : PopupBaseSlideH
         {
             if (slots.Count > i)
             {
+                // Children within the slot count are re-activated here; ResetSlot only fills
+                // their contents.
+                uiGrid.GetChild(i).gameObject.SetActive(true);
                 ResetSlot(uiGrid.GetChild(i), slots[i]);
             }
             else
             {
-                // Children within the slot count are not re-activated here; ResetSlot only fills
-                // their contents.
                 uiGrid.GetChild(i).gameObject.SetActive(false);
             }
         }
