@@ -234,7 +234,7 @@ public class EventData
             {
                 return false;
             }
-            return eventInfo.StepList.Exists(a => {
+            return !eventInfo.StepList.Exists(a => {
                     return a.StepNo > avatarEventInfo.RewardStepNo;
                 });
         }
