@@ -639,7 +639,7 @@ public class EventLogManager : ManagerBase<EventLogManager>
                 EventLog log = new EventLog(seqID, skillEvent);
                 log.AddData(EventKeys.Type, item.SkillChangeLevel.SkillType.ToString());
                 log.AddData(EventKeys.Exp, item.SkillChangeLevel.NewExp);
-                log.AddData(EventKeys.Level, item.SkillChangeLevel.NewExp);
+                log.AddData(EventKeys.Level, item.SkillChangeLevel.NewLevel);
                 Commit(log);
             }
             else if (item.SkillChangeExp != null)
