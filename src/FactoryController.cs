@@ -162,7 +162,7 @@ public class FactoryController : OutdoorGridObjectController
 
         if (factoryConstruction != null)
         {
-            UnityEngine.Object.Destroy(factoryConstruction);
+            UnityEngine.Object.Destroy(factoryConstruction.gameObject);
             factoryConstruction = null;
         }
 

@@ -154,9 +154,9 @@ public class RanchController : OutdoorGridObjectController
     {
         if (ranchConstruction != null)
         {
-            // Only the component is destroyed here, not the scaffold's GameObject, which
-            // EndDirecting hands back to ResourceHelper.
-            GameObject.Destroy(ranchConstruction);
+            // The scaffold's GameObject is destroyed along with the component, so a ranch freed
+            // before its rise ends leaves no scaffold behind.
+            GameObject.Destroy(ranchConstruction.gameObject);
             ranchConstruction = null;
         }
 
