@@ -73,6 +73,10 @@ public class FactoryObject : OverlayObject
 				ResourceHelper.DestroyScaffolding(modelID, modelObject);
 			else
 				ResourceHelper.DestroyFactory(modelID, modelObject);
+			modelObject = null;
+			processAnim = null;
+			vfxLight = null;
+			vfxGlow = null;
 		}
 
 		if (constructObject != null)
@@ -81,6 +85,7 @@ public class FactoryObject : OverlayObject
 			// scaffolding is returned for reuse.
 			constructObject.transform.Find("DRT").localPosition = Vector3.zero;
 			ResourceHelper.DestroyScaffolding(constructRefId, constructObject);
+			constructObject = null;
 		}
 
 		// Cancels a pending async load so its callback cannot set up a model on a freed object.
