@@ -163,7 +163,7 @@ public class FactoryRecipeSlot : MonoBehaviour
         transform.GetComponent<DragDropFactorySlot>().enabled = false;
         // The scroll offset is remembered at press time so the spring can return the list there
         // after a drag-out.
-        startOffset = new Vector3(-scrollView.panel.finalClipRegion.x, scrollView.transform.localRotation.y, 0);
+        startOffset = new Vector3(-scrollView.panel.finalClipRegion.x, scrollView.transform.localPosition.y, 0);
     }
 
     /// <summary>슬룻을 눌렀다가 땠을 때</summary>
