@@ -158,7 +158,12 @@ public class FameEffectWidget : PopupBaseType1
 
     private void UpdateRewardInfo()
     {
-        List<Transform> list = rewardTable.GetChildList();
+        // Every slot is taken, hidden ones too (GetChildList leaves out inactive children), so a
+        // slot hidden by an earlier expansion can be filled and shown again.
+        List<Transform> list = new List<Transform>();
+        for (int i = 0; i < rewardTable.transform.childCount; i++)
+            list.Add(rewardTable.transform.GetChild(i));
+        curRewardCount = 0;
 
         Blueprint.Fame fameData = BlueprintStorage.Instance.Tables.Fame[avatarData.AvatarFame.FameRef];
         rewardList = fameData.RewardTicket;
@@ -188,8 +193,9 @@ public class FameEffectWidget : PopupBaseType1
                     list[i].name = rewardItem.ItemRef.ToString();
                     list[i].GetComponent<UITexture>().mainTexture = ResourceHelper.GetTicketIconTextureByTicketRef(ticket);
                     list[i].Find("Label").GetComponent<UILabel>().text = rewardItem.Count.ToString();
+                    list[i].gameObject.SetActive(true);
                     // curRewardCount counts visible slots and sizes the background in ShowReward;
-                    // it is never reset, so a second expansion adds on top of the first.
+                    // it is reset at the start of each expansion.
                     curRewardCount++;
                 }
                 // Fill Payment
@@ -198,6 +204,7 @@ public class FameEffectWidget : PopupBaseType1
                     list[i].name = "Payment";
                     list[i].GetComponent<UITexture>().mainTexture = ResourceHelper.GetItemIconTextureByName("BuffIcon_CrystalBuy_N");                    
                     list[i].Find("Label").GetComponent<UILabel>().text = string.Format("{0}%", percent.Percent);
+                    list[i].gameObject.SetActive(true);
                     // Cleared so the bonus fills only one slot.
                     percent = null;
                     curRewardCount++;
