@@ -26,6 +26,7 @@ public class FameRewardInfoWidget : PopupBaseType1
     public UIGrid uiGrid;
     public GameObject rewardSlot;
     private List<Fame> fameList = new List<Fame>();
+    private List<GameObject> rewardObjList = new List<GameObject>();
 
     protected override void Start()
     {
@@ -54,14 +55,24 @@ public class FameRewardInfoWidget : PopupBaseType1
 
         UIScrollView scrollView = uiGrid.transform.parent.GetComponent<UIScrollView>();
         
+        for (int i = 0; i < rewardObjList.Count; i++)
+        {
+            if (rewardObjList[i] != null)
+            {
+                rewardObjList[i].transform.parent = null;
+                Destroy(rewardObjList[i]);
+            }
+        }
+        rewardObjList.Clear();
+
         if (fameList != null)
         {
             for (int i = 0; i < fameList.Count; i++)
             {
                 FamePaymentBonus percent = null;
-                // A new slot is added on every view update and earlier slots are never removed, so
-                // each refresh appends another full set.
+                // A new slot is added on every view update; slots from the previous update are removed above.
                 GameObject rewardObj = NGUITools.AddChild(uiGrid.gameObject, rewardSlot);
+                rewardObjList.Add(rewardObj);
                 rewardObj.name = i.ToString();
 
                 // Find percent Value
