@@ -186,6 +186,8 @@ public  class FingerWidget : MonoBehaviour
                     result.x = Mathf.Clamp(result.x , safeScreenArea.xMin, safeScreenArea.xMax);
                     result.y = Mathf.Clamp(result.y , safeScreenArea.yMin, safeScreenArea.yMax);
                 }
+
+                transform.localPosition = result;
             }
         }
     }
