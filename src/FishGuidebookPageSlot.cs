@@ -198,12 +198,12 @@ public class FishGuidebookPageSlot : MonoBehaviour
 			// Reward slot objects are named "1", "2" and "3", so the name doubles as the grade
 			// index.
 			short index = short.Parse(slot.name);
-			if (slot.transform.FindChild("On/Qty").gameObject.activeSelf)
+			if (slot.transform.FindChild("On/Qty/Value").gameObject.activeInHierarchy)
 			{
 				NetworkHelper.SendFishGuideBookRewardCollect(frontData.fishRef.ID, index, GUIUtil.UIWorldToUIScreenPoint(slot.transform.position));
+				slot.transform.Find("Off").gameObject.SetActive(true);
+				slot.transform.Find("On").gameObject.SetActive(false);
 			}
-			slot.transform.Find("Off").gameObject.SetActive(true);
-			slot.transform.Find("On").gameObject.SetActive(false);
 		}
 	}
 }

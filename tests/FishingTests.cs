@@ -218,10 +218,16 @@ public class FishingTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => widget.GetCurrentFrontPage().transform.Find("Front/Content/Reward/Grid/1/On/Qty/Check").gameObject.activeSelf));
         Assert.True(server.PlayerOf(19004).Town.FishBook.FishBookItemList[0].RewardGrade1);
 
-        // The second grade's tap is refused: the book closes, nothing is taken, and the player still fishes.
+        // The second grade's tap claims nothing: no claim is sent, so the book stays open. The first grade's tap, taken
+        // already, claims nothing either and it still shows as taken. Nothing more is taken, and the player still fishes.
         JobTap.On(rewards.Find("2"));
-        Assert.True(Town.RunFrames(() => !widget.IsExpanded()));
+        Assert.False(PlayerLoop.RunUntil(() => !widget.IsExpanded(), 30));
+        JobTap.On(rewards.Find("1"));
+        Assert.True(rewards.Find("1/On/Qty/Check").gameObject.activeInHierarchy);
+        Assert.False(PlayerLoop.RunUntil(() => !widget.IsExpanded(), 30));
         Assert.Equal(crystal + 5, avatar.Money.Crystal);
+        JobTap.On(widget, "Child/Close");
+        Assert.True(Town.RunFrames(() => !widget.IsExpanded()));
         Assert.Equal(30101, Catch(20219).FishRef);
     }
 
