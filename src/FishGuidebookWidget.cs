@@ -41,6 +41,7 @@ public class FishGuidebookWidget : PopupBaseType1
 
 	private void UpdateDataSource()
 	{
+		dataSource.Clear();
 		MyAvatarData myAvatar = ManagerBase<DataManager>.Instance.GetMyAvatar();
 		using (Dictionary<int, Fish>.Enumerator enumerator = BlueprintStorage.Instance.Tables.Fish.Records.GetEnumerator())
 		{
@@ -109,7 +110,13 @@ public class FishGuidebookWidget : PopupBaseType1
 
 	private void PrepagePages()
 	{
-		// Only the list is cleared; page objects made by an earlier call stay under "Pages".
+		// Page objects made by an earlier call are taken off "Pages" and destroyed before the list
+		// is cleared, so the organizer reads only the new ones.
+		foreach (FishGuidebookPageSlot page in pages)
+		{
+			page.transform.parent = null;
+			Destroy(page.gameObject);
+		}
 		pages.Clear();
 		Transform transform = viewTransform.Find("Pages");
 		for (int i = 0; i < totalPaperCount; i++)
