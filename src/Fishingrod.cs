@@ -269,7 +269,7 @@ public class Fishingrod : MonoBehaviour
 
                         default:
                             FishDisappear(targetFish);
-                            flockController.DismissFlock(targetFish);
+                            if (flockController != null) flockController.DismissFlock(targetFish);
                             PlayFxEffect(corkObject.transform.position);
                             break;
                     }
