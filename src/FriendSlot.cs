@@ -108,6 +108,7 @@ public class FriendSlot : UIReuseScrollViewCell
         }
         else
         {
+            fameIcons.gameObject.SetActive(true);
             // The sprite name is the fame icon name with "_30" appended, e.g. "Star" becomes
             // "Star_30".
             StringBuilder sb = new StringBuilder(fame.FameIcon);
