@@ -658,19 +658,22 @@ public class FrontendSceneMain : MonoBehaviour
     }
 
     /// <summary>
-    /// The comparison runs when this method is called, which is while Start builds the Concat,
-    /// before any step has run. It is not evaluated after the account checks.
+    /// The comparison is deferred until this step is subscribed, which is after the account
+    /// checks have run in the Concat.
     /// </summary>
     private IObservable<SystemResult> GetObservable_ConnectEntryServerIfAccountSwitched()
     {
-        if (GameManager.Account.UserID != startUserID)
+        return Observable.Defer(() =>
         {
-            return Observable.FromCoroutine<SystemResult>((observer, cancellationToken) => ConnectEntryServer(observer, cancellationToken));
-        }
-        else
-        {
-            return Observable.Empty<SystemResult>();
-        }
+            if (GameManager.Account.UserID != startUserID)
+            {
+                return Observable.FromCoroutine<SystemResult>((observer, cancellationToken) => ConnectEntryServer(observer, cancellationToken));
+            }
+            else
+            {
+                return Observable.Empty<SystemResult>();
+            }
+        });
     }
 
     private IObservable<SystemResult> GetObservable_WaitForPauseFlag()

@@ -1,4 +1,4 @@
-// Stands in for the UniRx library: the observables the game builds (Create, Empty, Concat, FromCoroutine).
+// Stands in for the UniRx library: the observables the game builds (Create, Empty, Defer, Concat, FromCoroutine).
 using System;
 using System.Collections;
 
@@ -19,6 +19,12 @@ namespace UniRx
                 observer.OnCompleted();
                 return Disposable.Empty;
             });
+        }
+
+        // Makes the observable only when it is subscribed to.
+        public static IObservable<T> Defer<T>(Func<IObservable<T>> observableFactory)
+        {
+            return Create<T>(observer => observableFactory().Subscribe(observer));
         }
 
         // Subscribes to each source once the one before it has completed; an error ends the whole.
