@@ -196,7 +196,7 @@ public class GachaWidget : PopupBaseType1
 
         // lastShow is -1 when lastNoti is null or has dropped out of the list, so the loop below
         // then rebuilds the whole feed.
-        int lastShow = fullNotis.FindIndex(obj => obj.Equals(lastNoti));
+        int lastShow = fullNotis.FindIndex(obj => obj != null && obj.Equals(lastNoti));
         // historyIndex counts down from 99 as rows are added; once too few names remain for the
         // new entries, the feed is cleared and rebuilt from the start.
         if (historyIndex < fullNotis.Count - lastShow)
