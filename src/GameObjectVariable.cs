@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using QuavaRix.Blueprint;
 using BehaviorTree;
@@ -45,9 +46,9 @@ public partial class GameObjectVariable : BlackboardVariableBase
             // conversion, so it stays right even when the mapping is not linear.
             Vector2 posF = MathFunctions.GetLogicPosByPhysicPos(ManagerBase<DataManager>.Instance.IsOutdoor(), posPy + obj.transform.forward);
             Vector2 forward = (posF - pos).normalized;
-            // Formatted as "x,y" with the current culture, so the decimal separator can change
-            // with locale.
-            return new StringValue(string.Format("{0},{1}", forward.x, forward.y));
+            // Formatted as "x,y" with the invariant culture, so the decimal separator does not
+            // change with locale.
+            return new StringValue(string.Format(CultureInfo.InvariantCulture, "{0},{1}", forward.x, forward.y));
         }
         return base.GetProperty(property);
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using BehaviorTree;
 using QuavaRix;
@@ -136,8 +137,8 @@ public partial class WorldSceneVariable : BlackboardVariableBase
             {
                 var randomMovePos = MathFunctions.GetLogicPosByPhysicPos(isOutdoor, charPos + dir * 1.5f);
                 // The result is returned as an "x,y" string of logic coordinates, using the
-                // current culture's number format.
-                returnVal = new StringValue(string.Format("{0},{1}", randomMovePos.x, randomMovePos.y));
+                // invariant culture's number format.
+                returnVal = new StringValue(string.Format(CultureInfo.InvariantCulture, "{0},{1}", randomMovePos.x, randomMovePos.y));
                 break;
             }
         }
@@ -184,7 +185,7 @@ public partial class WorldSceneVariable : BlackboardVariableBase
                 // surface; the cell counts only when that surface is water, not land covering it.
                 if (hitInfo.transform != null && hitInfo.transform.gameObject.layer == LayerDef.water)
                 {
-                    returnVal = new StringValue(string.Format("{0},{1}", logicPos.x, logicPos.y));
+                    returnVal = new StringValue(string.Format(CultureInfo.InvariantCulture, "{0},{1}", logicPos.x, logicPos.y));
                     break;
                 }
             }
