@@ -10,6 +10,7 @@ public class GoogleLoginButton : MonoBehaviour
 #region Properties & Data
 
     private bool isLogin = false;
+    private bool isApplied = false;
 
 #endregion
 
@@ -19,11 +20,13 @@ public class GoogleLoginButton : MonoBehaviour
     void Update()
     {
         var isChange = !CylarixHubMain.IsLoginBasicExternalAccount();
-        // isLogin is never assigned, so once the account is unlinked the sprite and label are set
-        // again every frame.
-        if (isLogin == isChange) {
+        // isLogin holds the last applied state, so the sprite and label are set only when it
+        // changes.
+        if (isApplied && isLogin == !isChange) {
             return;
         }
+        isApplied = true;
+        isLogin = !isChange;
 
         transform.GetComponent<UISprite>().spriteName = isChange ? "BtBgH69Red" : "BtBgH69Green";
         transform.Find("Label").GetComponent<UILabel>().text = StringUtil.GetUIString(isChange ? "Setting_GooglePlayDisconnected" : "Setting_GooglePlayConnected");
