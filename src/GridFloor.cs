@@ -168,9 +168,9 @@ public class GridFloor
         floorAttrList.Add(130, new GridFloorAttr() { selectedNo = 4, selectedDir = Direction.South });
         floorAttrList.Add(131, new GridFloorAttr() { selectedNo = 4, selectedDir = Direction.South });
         floorAttrList.Add(132, new GridFloorAttr() { selectedNo = 1, selectedDir = Direction.South });
-        floorAttrList.Add(133, new GridFloorAttr() { selectedNo = 4, selectedDir = Direction.South });
+        floorAttrList.Add(133, new GridFloorAttr() { selectedNo = 1, selectedDir = Direction.South });
         floorAttrList.Add(134, new GridFloorAttr() { selectedNo = 4, selectedDir = Direction.South });
-        floorAttrList.Add(135, new GridFloorAttr() { selectedNo = 1, selectedDir = Direction.South });
+        floorAttrList.Add(135, new GridFloorAttr() { selectedNo = 4, selectedDir = Direction.South });
         floorAttrList.Add(136, new GridFloorAttr() { selectedNo = 4, selectedDir = Direction.East });
         floorAttrList.Add(137, new GridFloorAttr() { selectedNo = 4, selectedDir = Direction.East });
         floorAttrList.Add(138, new GridFloorAttr() { selectedNo = 5, selectedDir = Direction.East });
