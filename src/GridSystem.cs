@@ -314,9 +314,9 @@ public class GridSystem : ManagerBase<GridSystem>
 
         // Global and local coordinates advance together. The local pair indexes the layer data,
         // and the global pair becomes the cell's position.
-        for (int globalY = (int)outdoorRect.yMin, localY = 0; globalY <= (int)outdoorRect.yMax; globalY++, localY++)
+        for (int globalY = (int)outdoorRect.yMin, localY = 0; localY < map.Height; globalY++, localY++)
         {
-            for (int globalX = (int)outdoorRect.xMin, localX = 0; globalX <= (int)outdoorRect.xMax; globalX++, localX++)
+            for (int globalX = (int)outdoorRect.xMin, localX = 0; localX < map.Width; globalX++, localX++)
             {
                 var attr = GridAttributes.None;
 
@@ -438,9 +438,9 @@ public class GridSystem : ManagerBase<GridSystem>
         // The offset is negated, so an offset of (3,2) puts the rect's minimum corner at (-3,-2).
         indoorRect = new Rect(-gridOffset.x, -gridOffset.y, gridSource.Width, gridSource.Height);
 
-        for (int globalY = (int)indoorRect.yMin, localY = 0; globalY <= (int)indoorRect.yMax; globalY++, localY++)
+        for (int globalY = (int)indoorRect.yMin, localY = 0; localY < gridSource.Height; globalY++, localY++)
         {
-            for (int globalX = (int)indoorRect.xMin, localX = 0; globalX <= (int)indoorRect.xMax; globalX++, localX++)
+            for (int globalX = (int)indoorRect.xMin, localX = 0; localX < gridSource.Width; globalX++, localX++)
             {
                 var attr = GridAttributes.None;
                 var value = gridSource.Get(localX, localY);
@@ -872,8 +872,8 @@ public class GridSystem : ManagerBase<GridSystem>
 
                     if (grid != null)
                     {
-                        // Clears the prop's own occupant value (PathObstacle), not the quarter
-                        // values set by SetOccupied.
+                        // Clears the prop's own occupant value (PathObstacle), which holds all four
+                        // quarter values set by SetOccupied.
                         grid.UnsetOccupant(propSubGrids.gridOccupant);
                     }
                 }
@@ -1188,16 +1188,16 @@ public class GridSystem : ManagerBase<GridSystem>
         {
             start = Mathf.Min(fromX, toX);
             end = Mathf.Max(fromX, toX);
-            baseOther = Mathf.Min(fromY, toY);
-            slope = (float)lengthY / (float)lengthX;
+            baseOther = (start == fromX) ? fromY : toY;
+            slope = (float)lengthY / (float)lengthX * ((fromX - toX) * (fromY - toY) < 0 ? -1.0f : 1.0f);
             alongX = true;
         }
         else
         {
             start = Mathf.Min(fromY, toY);
             end = Mathf.Max(fromY, toY);
-            baseOther = Mathf.Min(fromX, toX);
-            slope = (float)lengthX / (float)lengthY;
+            baseOther = (start == fromY) ? fromX : toX;
+            slope = (float)lengthX / (float)lengthY * ((fromX - toX) * (fromY - toY) < 0 ? -1.0f : 1.0f);
             alongX = false;
         }
 
