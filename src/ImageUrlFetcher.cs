@@ -126,6 +126,7 @@ public class ImageUrlFetcher : MonoBehaviour {
                         {
                                 // empty path. url is nonexistent
                                 AddUrl(key, string.Empty);
+                                CallFetchHandler(key, true, string.Empty);
                         }
 
                         ClearFetchHandler(key);
