@@ -168,8 +168,8 @@ public class InputTouch : InputBase
                 lastAngle = new_angle;
             }
 
-            // Crossing the ±180 boundary gives a jump of nearly 360 in one frame.
-            delta_angle = lastAngle - new_angle;
+            // The delta is wrapped, so crossing the ±180 boundary stays a small step.
+            delta_angle = Mathf.DeltaAngle(new_angle, lastAngle);
             lastAngle = new_angle;
 
             return true;
