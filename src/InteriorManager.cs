@@ -81,15 +81,20 @@ public class InteriorManager : ManagerBase<InteriorManager>
     }
 
     /// <summary>
-    /// The instanceId argument is not used: every controller is despawned and removed. Keys are
+    /// Only the controller registered under instanceId is despawned and removed. Keys are
     /// gathered first so the list is not changed during the loop.
     /// </summary>
     public void Remove(InstanceID instanceId)
     {
+        InteriorController target = FindController(instanceId);
         List<InstanceID> keys = new List<InstanceID>();
         for (int i = 0; i < interiors.Count; i++)
         {
             var kv = interiors[i];
+            if (target == null || kv.Value != target)
+            {
+                continue;
+            }
             kv.Value.Despawn();
             keys.Add(kv.Key);
         }
