@@ -690,9 +690,8 @@ public class AnimalStateKickSuccess : AnimalState
 		do
 		{
 			if (animal == null) yield break;
-			// startTime is clamped to 1, so if runaway01 reports a length over 1 this loop never
-			// ends.
-			startTime = Mathf.Clamp01(startTime + Time.deltaTime);
+			// startTime accumulates frame time until it reaches the runaway01 clip length.
+			startTime = startTime + Time.deltaTime;
 			animal.Move(animal.RunSpeed * 2F);
 			yield return null;
 		}
