@@ -140,7 +140,13 @@ public class JobManager : LockableManagerBase<JobManager>
                     continue;
                 }
 
-                IJob job = jobs.Dequeue();
+                IJob job;
+                lock (syncRoot)
+                {
+                    if (jobs.Count == 0)
+                        break;
+                    job = jobs.Dequeue();
+                }
                 IEnumerator routine = job.Do();
                 // A job runs fully before the next is dequeued, so a long-waiting job blocks
                 // everything behind it.
@@ -149,11 +155,14 @@ public class JobManager : LockableManagerBase<JobManager>
             }
 
             // Swap read/write pointer
-            int temp = updateQueue;
-            // The swap happens without syncRoot; jobs pushed from another thread around it may
-            // land in either queue.
-            updateQueue = writeQueue;
-            writeQueue = temp;
+            lock (syncRoot)
+            {
+                int temp = updateQueue;
+                // The swap happens under syncRoot, so a job pushed from another thread lands
+                // wholly before or after it.
+                updateQueue = writeQueue;
+                writeQueue = temp;
+            }
 
             // One idle frame after each swap, even when both queues are empty.
             yield return null;
