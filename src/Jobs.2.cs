@@ -610,8 +610,8 @@ public static partial class Jobs
             {
                 LaboratoryChangeState state = change.LaboratoryChangeState;
 
-                // The controller id is built from the laboratory ref, not from a building number.
-                InstanceID iid = new InstanceID(IdentifierType.Laboratory, state.LaboratoryRef);
+                // The controller id is built from the laboratory ref's GroupID, not from a building number.
+                InstanceID iid = new InstanceID(IdentifierType.Laboratory, BlueprintStorage.Instance.Tables.Laboratory[state.LaboratoryRef].GroupID);
 
                 LaboratoryData data = DataManager.Instance.GetBuilding<LaboratoryData>();
                 if (data != null)
