@@ -795,16 +795,16 @@ public static partial class Jobs
                 {
                     if (sideQuestData.state == SideQuestState.Opened)
                     {
-                        // Cond1 selects action 2. The goal check below, however, always reads
-                        // action 1.
-                        sideQuestData.SetCurrentAction(sideQuestChangeState.Cond1 ? 2 : 1,
+                        // Cond1 selects action 2. The goal check below reads the same action.
+                        int actionId = sideQuestChangeState.Cond1 ? 2 : 1;
+                        sideQuestData.SetCurrentAction(actionId,
                             sideQuestChangeState.Value1);
                         int goalCount = 0;
                         string questType;
                         int goalRefID;
                         int secondaryRefID = 0;
-                        sideQuestData.GetActionData(1, out questType, out goalRefID, out goalCount, out secondaryRefID);
-                        int current = sideQuestData.GetActionSuccessCount(1);
+                        sideQuestData.GetActionData(actionId, out questType, out goalRefID, out goalCount, out secondaryRefID);
+                        int current = sideQuestData.GetActionSuccessCount(actionId);
                         if (goalCount <= current)
                         {
                             sideQuestData.isAction = true;
