@@ -65,6 +65,12 @@ public class Lantern : MonoBehaviour
             return;
         }
 
+        if (character == null)
+        {
+            ResetPosition();
+            return;
+        }
+
         Vector3 targetPosition = character.transform.TransformPoint(offset);
         transform.position = Vector3.SmoothDamp(transform.position, targetPosition, ref currentVelocity, PositionSmoothTime);
         // Only yaw follows the character; pitch and roll stay zero.
@@ -83,6 +89,10 @@ public class Lantern : MonoBehaviour
         currentAngleVelocity = 0f;
 
         character = ManagerBase<AvatarManager>.Instance.GetPlayerCharacter();
+        if (character == null)
+        {
+            return;
+        }
         transform.position = character.transform.TransformPoint(offset);
         transform.eulerAngles = character.transform.eulerAngles;
     }
