@@ -22,7 +22,7 @@ public class LetterWidget : PopupBaseType1
 	#region Behaviours
 	protected override void Awake()
 	{
-		base.Start();
+		base.Awake();
 
 		// childView is cached here so SetReadMode and SetWriteMode can find their labels even when
 		// they are called before Start.
