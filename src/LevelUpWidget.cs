@@ -96,8 +96,8 @@ public class LevelUpWidget : PopupBaseType1
 	
 	void CollectPreviewData ()
 	{
-		// Appends to rewardItems without clearing it, so a second refresh in preview mode lists
-		// every table reward twice.
+		// Clears rewardItems first, so each refresh in preview mode lists the table rewards once.
+		rewardItems.Clear();
 		UserLevel userLevelData = BlueprintStorage.Instance.Tables.UserLevel[level];
 		
 		rewardCrystal = userLevelData.Crystal;
