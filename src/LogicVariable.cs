@@ -20,8 +20,11 @@ public class LogicVariable : BlackboardVariableBase
                 var valueBool = GetBool(parameters[0]); // Param1
                 // The parameter is converted to bool first, and the result is the inverse of that
                 // value.
-                returnVal = valueBool.Value ? Const.False : Const.True;
-                return MethodResult.OK;
+                if (valueBool != null)
+                {
+                    returnVal = valueBool.Value ? Const.False : Const.True;
+                    return MethodResult.OK;
+                }
             }
             returnVal = Const.Null;
             return MethodResult.ParamMiss;
@@ -33,7 +36,7 @@ public class LogicVariable : BlackboardVariableBase
                 var valueBool1 = GetBool(parameters[0]); // Param1
                 // This short-circuits: when the first operand is false, the second parameter is
                 // never converted.
-                if(!valueBool1.Value)
+                if(valueBool1 == null || !valueBool1.Value)
                 {
                     returnVal = Const.False;
                     return MethodResult.OK;
@@ -59,7 +62,7 @@ public class LogicVariable : BlackboardVariableBase
                 var valueBool1 = GetBool(parameters[0]); // Param1
                 // This short-circuits: when the first operand is true, the second parameter is
                 // never read.
-                if(valueBool1.Value)
+                if(valueBool1 != null && valueBool1.Value)
                 {
                     returnVal = Const.True;
                     return MethodResult.OK;
