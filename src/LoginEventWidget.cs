@@ -549,9 +549,9 @@ public class LoginEventWidget : PopupBaseType1
 			int refId = moneyAccumEvent.MoneyAccumulationEventRef;
 			short stepNo = step.StepNo;
 			emptySlot.GetComponent<MoneyAccumulationSlot>().UpdateSlot(
-				moneyAccumEvent, step, scrollview, ()=>OnClickMoneyAccumulation(emptySlot, refId, stepNo), listData.Value, 
-				(listData.RewardStepNo >= step.StepNo)
-					, (listData.RewardStepNo + 1 == step.StepNo)
+				moneyAccumEvent, step, scrollview, ()=>OnClickMoneyAccumulation(emptySlot, refId, stepNo), listData == null ? 0 : listData.Value, 
+				(listData == null ? false : listData.RewardStepNo >= step.StepNo)
+					, (listData == null ? false : (listData.RewardStepNo + 1 == step.StepNo))
 			);
 		}
 		grid.Reposition();
