@@ -139,8 +139,11 @@ public class MagnetEquipment : MonoBehaviour
             float posTweenedTime = MathFunctions.TweenCurve(this.accelCurveType, 0.0f, 1f, t);
             float scaleTweenedTime = MathFunctions.TweenCurve(LeanTweenType.easeInCubic, 0.0f, 1f, t);
 
-            // The bag position is read through the HUD each frame, so the HUD must survive until
-            // arrival.
+            // The bag position is read through the HUD each frame; if the HUD has gone the flight
+            // ends early and finalizes.
+            hud = WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+            if (hud == null)
+                break;
             Vector3 targetPos = MathFunctions.GetPointOnBezierCurve(startPosition, cp1, hud.GetSubMenu().GetClothBagTarget().position, posTweenedTime);
             transform.position = targetPos;
             iconTransform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, (scaleTweenedTime * rotationSpeed)));

@@ -102,6 +102,9 @@ public class MagnetFavor : MonoBehaviour
             float posTweenedTime = MathFunctions.TweenCurve(accelCurveType, 0f, 1f, t);
             float scaleTweenedTime = MathFunctions.TweenCurve(LeanTweenType.easeInCubic, 0f, 1f, t);
 
+            hud = WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+            if (hud == null)
+                break;
             // The target position is read every frame, so the curve follows the friend target if
             // it moves.
             Vector3 targetPos = MathFunctions.GetPointOnBezierCurve(startPosition, cp1, hud.GetSubMenu().GetFriendTarget().position, posTweenedTime);

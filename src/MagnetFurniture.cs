@@ -135,6 +135,9 @@ public class MagnetFurniture : MonoBehaviour
             float posTweenedTime = MathFunctions.TweenCurve(accelCurveType, 0f, 1f, t);
             float scaleTweenedTime = MathFunctions.TweenCurve(LeanTweenType.easeInCubic, 0f, 1f, t);
 
+            hud = WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+            if (hud == null)
+                break;
             // The storage target is looked up each frame, so a moving target is followed.
             Vector3 targetPos = MathFunctions.GetPointOnBezierCurve(startPosition, cp1, hud.GetSubMenu().GetStorageTarget().position, posTweenedTime);
             transform.position = targetPos;

@@ -175,6 +175,9 @@ public class MagnetItem : MonoBehaviour
 			float posTweenedTime = MathFunctions.TweenCurve(accelCurveType, 0f, 1f, t);
 			float scaleTweenedTime = MathFunctions.TweenCurve(LeanTweenType.easeInCubic, 0f, 1f, t);
 			
+			hud = WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+			if ( hud == null )
+				break;
 			// The storage target position is re-read each frame so the item tracks it if the HUD
 			// moves.
 			Vector3 targetPos = MathFunctions.GetPointOnBezierCurve(startPosition, cp1, hud.GetSubMenu().GetStorageTarget().position, posTweenedTime);

@@ -98,6 +98,9 @@ public class MagnetMailBox : MonoBehaviour
 			t = Mathf.Clamp01(t + (Time.deltaTime * speed));
 			float posTweenedTime = MathFunctions.TweenCurve(accelCurveType, 0f, 1f, t);
 			
+			hud = WidgetManager.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+			if ( hud == null )
+				break;
 			Vector3 targetPos = MathFunctions.GetPointOnBezierCurve(startPosition, cp1, hud.GetSubMenu().GetMailBoxTarget().position, posTweenedTime);
 			transform.position = targetPos;
 

@@ -153,6 +153,9 @@ public class MagnetTicket : MonoBehaviour
 			var posTweenedTime = MathFunctions.TweenCurve(accelCurveType, 0.0f, 1.0f, t);
 			var scaleTweenedTime = MathFunctions.TweenCurve(LeanTweenType.easeInCubic, 0.0f, 1.0f, t);
 
+			hud = ManagerBase<WidgetManager>.Instance.GetWidget<MainHUDWidget>("Main HUD Widget");
+			if (hud == null)
+				break;
 			Vector3 targetPos = Vector3.zero;
 
 			// The target is looked up again every frame, so the curve end follows the submenu if
