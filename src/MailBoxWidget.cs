@@ -114,10 +114,9 @@ public class MailBoxWidget : PopupBaseType1
                 {
                     for (int j = 0; j < mail.Equipment.Count; j++)
                     {
-                        isEnableItem = ManagerBase<DataManager>.Instance.GetMyAvatar().IsEnableAddClothBag(mail.Equipment[j].ItemRef, mail.Equipment[j].Count);
-                        // Stops at the first equipment that fails; a later mail can still set
-                        // isEnableItem back to true, so only the last mail with equipment decides
-                        // the result.
+                        isEnableItem = isEnableItem && ManagerBase<DataManager>.Instance.GetMyAvatar().IsEnableAddClothBag(mail.Equipment[j].ItemRef, mail.Equipment[j].Count);
+                        // Stops at the first equipment that fails; once false, isEnableItem stays
+                        // false for every later mail.
                         if(!isEnableItem)
                             break;
                     }
@@ -127,9 +126,9 @@ public class MailBoxWidget : PopupBaseType1
             }
         }
 
-        // An OR, so the button is enabled as long as either storage can take its smallest stack.
+        // An OR, so the button is enabled when no mail carries stuff or either storage can take its smallest stack.
         // Example: seed storage full but stuff storage has room, and the button is still enabled.
-        var isEnableStorage = this.seedStorage.CanInsertToStorage(minInsertableSeed) || this.stuffStorage.CanInsertToStorage(minInsertableStuff);
+        var isEnableStorage = (minInsertableSeed == int.MaxValue && minInsertableStuff == int.MaxValue) || this.seedStorage.CanInsertToStorage(minInsertableSeed) || this.stuffStorage.CanInsertToStorage(minInsertableStuff);
 
         transform.Find("Child/Button").gameObject.SetActive(true);
         transform.Find("Child/Button/BG").GetComponent<TButtonEnabler>().enableButton = isEnableStorage && canGetItem && isEnableItem;
