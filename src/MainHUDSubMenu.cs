@@ -590,8 +590,8 @@ public class MainHUDSubMenu : MonoBehaviour
 
     private bool IsFishKeepnetEnable()
     {
-        // Keepnet is dereferenced without a null check.
-        return this.avatarData.Level >= BlueprintStorage.Instance.GetActionPermitLevel(PermitActionType.Fishing) && this.avatarData.Keepnet.Count > 0;
+        // A missing keepnet list counts as empty.
+        return this.avatarData.Level >= BlueprintStorage.Instance.GetActionPermitLevel(PermitActionType.Fishing) && this.avatarData.Keepnet != null && this.avatarData.Keepnet.Count > 0;
     }
 
     private bool IsNewRandomBox()
