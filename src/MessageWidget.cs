@@ -96,6 +96,7 @@ public class MessageWidget : PopupBaseType1
 
 	protected override void OnBeginExpand()
 	{
+		callbackFired = false;
 		if(showBackscreen)
 			ManagerBase<WidgetManager>.Instance.ShowBackscreen(GetComponent<UIPanel>());
 	}
