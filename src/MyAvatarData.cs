@@ -612,6 +612,7 @@ public class MyAvatarData : AvatarData
         {
             LetterPaper.LetterPaperCount++;
             LetterPaper.LetterPaperLastUpdateAt = nextTime;
+            nextTime = nextTime + BlueprintStorage.Const.LetterCoolTime;
         }
         return LetterPaper;
     }
@@ -656,6 +657,7 @@ public class MyAvatarData : AvatarData
         {
             PondFishing.TokenCount++;
             PondFishing.TokenLastUpdateAt = nextTime;
+            nextTime = nextTime + BlueprintStorage.Const.PondFishingTokenCoolTime;
         }
         return PondFishing;
     }
@@ -671,6 +673,7 @@ public class MyAvatarData : AvatarData
         {
             MyHandInfo.HandCount++;
             MyHandInfo.LastUpdateAt = nextTime;
+            nextTime = nextTime + BlueprintStorage.Const.HandCoolTime;
         }
         return MyHandInfo;
     }

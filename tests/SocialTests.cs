@@ -255,6 +255,15 @@ public class SocialTests : IClassFixture<LoginServer>
         }
         Assert.Equal(3, DataManager.Instance.GetMyAvatar().LetterPaper.LetterPaperCount);
 
+        // An hour on (the paper's cool time) and back in Ivy's town, the HUD counts one paper more, not the most.
+        server.Advance(System.TimeSpan.FromMinutes(61));
+        Town.Login(7150);
+        Town.Ready();
+        Town.Visit(server, 7152);
+        Assert.True(Town.RunFrames(() => DataManager.Instance.GetWorldScene().TownID == 7152 && DataManager.Instance.townLoadFinished
+            && Object.FindObjectOfType<MainHUDLSideMenu>() is MainHUDLSideMenu side && side.GetLetterTarget().Find("Qty").GetComponent<UILabel>().text == "4/5"));
+        Assert.Equal(4, DataManager.Instance.GetMyAvatar().LetterPaper.LetterPaperCount);
+
         // The owner finds the letter in the town, picks it up and reads it.
         Town.Login(7151);
         Town.Ready();
