@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using UnityEngine;
 
@@ -271,11 +272,11 @@ public class NPCManager : ManagerBase<NPCManager>, EventListener
             List<Vector3> waypointData = new List<Vector3>();
             foreach (var jt in node.children)
             {
-                // float.Parse uses the current culture, so a decimal comma culture can read the
-                // file differently.
-                float x_ = float.Parse(jt.attributes["X"]);
-                float y_ = float.Parse(jt.attributes["Y"]);
-                float z_ = float.Parse(jt.attributes["Z"]);
+                // float.Parse uses the invariant culture, so the file reads the same in every
+                // culture.
+                float x_ = float.Parse(jt.attributes["X"], CultureInfo.InvariantCulture);
+                float y_ = float.Parse(jt.attributes["Y"], CultureInfo.InvariantCulture);
+                float z_ = float.Parse(jt.attributes["Z"], CultureInfo.InvariantCulture);
                 waypointData.Add(new Vector3(x_, y_, z_));
             }
 
