@@ -98,9 +98,9 @@ internal class NTAgentStateIndoorDweller_Active : INTAgentState
 			// Each axis is offset by up to one unit either way: (value - 0.5) * 2 lies in -1..1.
 			Vector2 nextPos = new Vector2(startPos.x + (UnityEngine.Random.value - 0.5f) * 2, startPos.y + (UnityEngine.Random.value - 0.5f) * 2);
 			GridPos nextGridPos = MathFunctions.GetGridPosByLogicPos(nextPos);
-			// The first argument is true here, since this branch is only reached when the
+			// The first argument is false here, since this branch is only reached when the
 			// character is indoors.
-			Grid nextGrid = ManagerBase<GridSystem>.Instance.GetGrid(agentData.character.isOutdoor == false, nextGridPos);
+			Grid nextGrid = ManagerBase<GridSystem>.Instance.GetGrid(agentData.character.isOutdoor, nextGridPos);
 			if (nextGrid.IsWalkable())
 			{
 				NTAgentHelper.MoveTo(agentData, false, false, new Reactive.TargetPos(nextPos.x, nextPos.y));
