@@ -289,6 +289,8 @@ public static partial class NetworkHelper {
                 JobHelper.Push(delegate {
                     ManagerBase<EventLogManager>.Instance.OnMoneyChanged(EventSources.FacilityCompleteNow, _.MoneyChangeList);
                 });
+            } else if (_.Result == QuavaRix.FacilityResult.UnderflowCrystal) {
+                JobHelper.Push(underflowCrystalHandler);
             } else {
                 JobHelper.Push(Jobs.WarningMessage(_.Result.ToString(), _));
             }

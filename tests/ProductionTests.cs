@@ -553,6 +553,30 @@ public class ProductionTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void FacilityFinishNowShortOfCrystalsOpensTheDiamondShop()
+    {
+        // A player above the free-play level with no crystals, a well of theirs waiting to be built for half an hour.
+        var player = server.AddPlayer(5121, "Skint");
+        player.Avatar.AvatarLevel.Level = 6;
+        player.Avatar.AvatarMoney.Crystal = 0;
+        player.Town.FacilityList.Add(new QuavaRix.Facility { FacilityNo = 3, FacilityRef = player.Town.FacilityList[1].FacilityRef,
+            Pos = new QuavaRix.GrPos { X = (short)(player.Town.FacilityList[1].Pos.X + 3), Y = player.Town.FacilityList[1].Pos.Y }, Direction = Direction.South,
+            State = QuavaRix.FacilityState.Wait_For_Build, BuildAt = server.Now.AddMinutes(30) });
+        Town.Login(5121);
+        Town.Ready();
+
+        // A tap on the well shows the crystals its finish-now takes; pressed, the crystal shop opens and the well waits on.
+        var well = ManagerBase<FacilityManager>.Instance.FindController(3);
+        UnderconstructionWidget building = null;
+        Finger.TapOn(well.GetGameObject(), () => (building = ManagerBase<WidgetManager>.Instance.GetWidget<UnderconstructionWidget>("UnderConstruction Widget")) != null && building.IsExpanded());
+        Assert.True(Town.RunFrames(() => building.crystalCount.text == "5" && !building.transform.Find("Child/FinishNow/Free").gameObject.activeSelf));
+        JobTap.On(building, "Child/FinishNow");
+        Assert.True(Town.RunFrames(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("Diamond Shop Widget")));
+        Assert.True(player.Town.FacilityList[2].BuildAt > server.Now);
+        Assert.False(well.GetData().IsWaitForBuildComplete());
+    }
+
+    [Fact]
     public void SkillShortOfTicketsTakesThemFromTheExchange()
     {
         // The farm skill at its second level, with the experience its next takes, and no skill ticket.

@@ -337,6 +337,7 @@ namespace QuavaRix
     public enum FacilityResult
     {
         Success = 0,
+        UnderflowCrystal = 1,
     }
 
     public enum FacilityState
