@@ -20,8 +20,9 @@ public class Notice2Widget : PopupBaseSlideV
     protected override void OnUpdateView()
     {
         ResetLayout();
-        // Each expand starts a new five-second timer, and earlier timers are not stopped.
-        StartCoroutine(CloseTimer());
+        // Each expand starts a new five-second timer, and an earlier timer is stopped first.
+        StopCoroutine("CloseTimer");
+        StartCoroutine("CloseTimer");
     }
 
     public void SetNoticeString(string noticeInfo)
