@@ -3,6 +3,7 @@ using UnityEngine;
 public class NoticeWidget : PopupBaseTooltip
 {
     QuavaRix.RealTimeNotice noticeInfo;
+    Coroutine closeTimer;
     protected override void Start()
     {
         base.Start();
@@ -12,7 +13,9 @@ public class NoticeWidget : PopupBaseTooltip
     protected override void OnUpdateView()
     {
         ResetLayout();
-        StartCoroutine(CloseTimer());
+        if (closeTimer != null)
+            StopCoroutine(closeTimer);
+        closeTimer = StartCoroutine(CloseTimer());
     }
 
     void ResetLayout()
