@@ -56,13 +56,13 @@ public class NpcActionDpRefresh : TargetActionBase
 			if (shopData == null)
 				return;
 			
-			// Time left until the display expires; for 2 h 30 min, Hours is 2, and whole days are
-			// not counted in Hours.
+			// Time left until the display expires; for 2 h 30 min, the whole hours passed are 2, and
+			// whole days are counted in them.
 			var expireSpan = shopData.DpExpireAt - ManagerBase<NetworkManager>.Instance.Now;
 			string text = StringUtil.GetUIString("Display_Item_Refresh", StringUtil.GetFullTimeSpanString(expireSpan));
 			
 			DialogWidget dialog = ManagerBase<WidgetManager>.Instance.GetWidget<DialogWidget>("Dialog Widget");
-			dialog.SetRefreshItemView(expireSpan.Hours);
+			dialog.SetRefreshItemView((int)expireSpan.TotalHours);
 			dialog.SetText(text);
 		});
 	}
