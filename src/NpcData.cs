@@ -408,10 +408,10 @@ public class NpcData
 
         if (targetObject != null)
         {
-            if (target.distance > 0.0f)
+            if (target.distance > 0.0f && this.npc != null)
             {
-                // The approach position is measured from this NPC's own GameObject, so npc must
-                // already be spawned here.
+                // The approach position is measured from this NPC's own GameObject; before the
+                // NPC is spawned, the target's own position is used instead.
                 physicPos = SceneHelper.GetApproachPos(this.npc.gameObject, targetObject, target.distance);
             }
             else
