@@ -69,9 +69,9 @@ public class PackageAdvertController : OutdoorGridObjectController
     }
 
     /// <summary>
-    /// Not an override, so the base class's unplace path does not reach it.
+    /// Hides the advert and releases its grid cell; called from the base class's unplace path.
     /// </summary>
-    private void Unplace()
+    protected override void OnUnplace()
     {
         if ( packageObject != null )
         {
