@@ -70,7 +70,7 @@ public class PackageWidget : PopupBaseType1
 
     protected override void Awake()
     {
-        base.Start();
+        base.Awake();
 
         childView = transform.Find("Child");
     }
@@ -262,7 +262,7 @@ public class PackageWidget : PopupBaseType1
     /// </summary>
     public void OnClickReceive()
     {
-        if(isLockDelete && !readMode)
+        if(isLockDelete)
         {
             return;
         }

@@ -570,8 +570,13 @@ public class SocialTests : IClassFixture<LoginServer>
         var read = Shown<PackageWidget>("Package Widget");
         Assert.Equal("Lou", read.transform.Find("Child/From/Who").GetComponent<UILabel>().text);
         Assert.Equal("for Kai", read.transform.Find("Child/Message/Text").GetComponent<UILabel>().text);
+        // A second tap before the answer asks nothing more.
+        int asked = server.Received<PackageItemCollectReq>().Length;
+        JobTap.On(read, "Child/ReceiveButton");
         JobTap.On(read, "Child/ReceiveButton");
         Assert.True(Town.RunFrames(() => DataManager.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(item) == before + 2));
+        Town.RunFrames(10);
+        Assert.Equal(asked + 1, server.Received<PackageItemCollectReq>().Length);
         Assert.Equal(QuavaRix.PackageItemState.Collected, DataManager.Instance.GetPackage((int)found.ID.id).ItemState);
     }
 
