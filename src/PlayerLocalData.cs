@@ -203,14 +203,14 @@ public class PlayerLocalData : LocalSavingProperty
     public void SetData(Key key, Vector3 value)
     {
         string username = key.ToString();
-        string strVec = value.x + "," + value.y + "," + value.z;
+        string strVec = value.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + value.y.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + value.z.ToString(System.Globalization.CultureInfo.InvariantCulture);
         PlayerPrefs.SetString(username, strVec);
     }
 
     public void SetData(Key key, Vector2 value)
     {
         string username = key.ToString();
-        string strVec = value.x + "," + value.y;
+        string strVec = value.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + value.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
         PlayerPrefs.SetString(username, strVec);
     }
 

@@ -191,9 +191,9 @@ namespace QuavaRix
 				string[] strArr = sourceStr.Split(',');
 				QuavaRix.Vector2f vector = new QuavaRix.Vector2f();
 				if (strArr.Length > 0)
-					vector.X = float.Parse(strArr[0]);
+					vector.X = float.Parse(strArr[0], System.Globalization.CultureInfo.InvariantCulture);
 				if (strArr.Length > 1)
-					vector.Y = float.Parse(strArr[1]);
+					vector.Y = float.Parse(strArr[1], System.Globalization.CultureInfo.InvariantCulture);
 				return vector;
 			}
 			else if( conversionType == typeof(QuavaRix.Vector3f) )
@@ -201,11 +201,11 @@ namespace QuavaRix
 				string[] strArr = sourceStr.Split(',');
 				QuavaRix.Vector3f vector = new QuavaRix.Vector3f();
 				if (strArr.Length > 0)
-					vector.X = float.Parse(strArr[0]);
+					vector.X = float.Parse(strArr[0], System.Globalization.CultureInfo.InvariantCulture);
 				if (strArr.Length > 1)
-					vector.Y = float.Parse(strArr[1]);
+					vector.Y = float.Parse(strArr[1], System.Globalization.CultureInfo.InvariantCulture);
 				if (strArr.Length > 2)
-					vector.Z = float.Parse(strArr[2]);
+					vector.Z = float.Parse(strArr[2], System.Globalization.CultureInfo.InvariantCulture);
 				return vector;
 			}
 			else if( conversionType == typeof(QuavaRix.Vector2) )
