@@ -87,14 +87,17 @@ public class PondFishing : MonoBehaviour, EventListener
         {
             E_WORLD_EVENT eventType = (E_WORLD_EVENT)msg.MsgType;
 
-            // Only a level-up refreshes this lock; town setup does not create it.
+            // A level-up or town setup refreshes this lock.
             if (eventType == E_WORLD_EVENT.PLAYER_LEVEL_UP)
             {
                 UpdateLevelLock();
             }
 
             else if (eventType == E_WORLD_EVENT.TOWN_CONFIGURED)
+            {
                 UpdateActionMark();
+                UpdateLevelLock();
+            }
         }
 
         return false;
