@@ -22,6 +22,7 @@ public class PondFishingRankBoardWidget : PopupBaseType0
     {
         // Returns every child row to the free pool before rebuilding, so the pool holds every row
         // once.
+        freeSlots.Clear();
         for (int i = 0; i < viewTransform.childCount; ++i)
         {
             var slot = viewTransform.GetChild(i);
