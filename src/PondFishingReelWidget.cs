@@ -67,6 +67,8 @@ public class PondFishingReelWidget : PopupBaseType1
 
         SetKobSprite(false);
 
+        if (bounceTweenID != 0)
+            LeanTween.cancel(bounceTweenID);
         bounceTweenID = LeanTween.moveLocal(viewTransform.gameObject, new Vector3(0f, 10f), 0.4f).setEase(LeanTweenType.easeOutQuad).setLoopPingPong().id;
     }
 
