@@ -58,6 +58,8 @@ public class PostEffect : MonoBehaviour {
 	        // Released only after the blit that samples it, since the material still references it
 	        // during the draw.
 	        RenderTexture.ReleaseTemporary(texture);
+        } else {
+            Graphics.Blit(source, destination);
         }
         #endregion - Draw for glow -
     }
