@@ -68,10 +68,9 @@ public class LetterAdvertController : OutdoorGridObjectController
     }
 
     /// <summary>
-    /// This is a private method, not an override of OnUnplace, so it runs only where this class
-    /// calls it.
+    /// Hides the letter and releases its grid cell; called from the base class's unplace path.
     /// </summary>
-    void Unplace()
+    protected override void OnUnplace()
     {
         if (letterObject != null)
         {

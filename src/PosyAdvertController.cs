@@ -74,6 +74,11 @@ public class PosyAdvertController : OutdoorGridObjectController
         }
     }
 
+    protected override void OnUnplace()
+    {
+        Unplace();
+    }
+
     #endregion
 
     private void Unplace()
