@@ -14,6 +14,7 @@ public class PropConstruction : FieldObject
     private long ctrlId;
     private bool isAnimating;
     private int roofWorkerIndex = -1;
+    private UnityEngine.Object riseFx;
 
     /// <summary>
     /// Set Controller Information 
@@ -50,6 +51,8 @@ public class PropConstruction : FieldObject
         // here instead of resuming.
         if (isAnimating)
         {
+            isAnimating = false;
+            Destroy(riseFx);
             EndDirecting();
         }
     }
@@ -83,6 +86,7 @@ public class PropConstruction : FieldObject
     {
         // spawn effect
         var fx = ResourceHelper.SpawnPrefab(E_BUNDLE_TYPE.FX, "FX_UnderConstruct_4b4_Doing");
+        riseFx = fx;
 
         isAnimating = true;
 
