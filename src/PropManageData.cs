@@ -297,13 +297,12 @@ public class PropManageData
 
 		if (deleteData != null)
 		{
-			// The same refId is checked against both unused artifact and specialty maker counts;
-			// either count reaching zero removes the row.
-			if (DataManager.Instance.GetMyAvatar().GetUnusedArtifactItemCount(deleteData.refId) == 0)
-			{
-				list.Remove(deleteData);
-			}
-			if (DataManager.Instance.GetMyAvatar().GetUnusedSpecialtyMakerCount(deleteData.refId) == 0)
+			// The refId is checked against the unused count of its own category;
+			// that count reaching zero removes the row.
+			int unusedCount = itemType == IdentifierType.SpecialtyMaker
+				? DataManager.Instance.GetMyAvatar().GetUnusedSpecialtyMakerCount(deleteData.refId)
+				: DataManager.Instance.GetMyAvatar().GetUnusedArtifactItemCount(deleteData.refId);
+			if (unusedCount == 0)
 			{
 				list.Remove(deleteData);
 			}
