@@ -61,6 +61,9 @@ public class PropSelectSlot : UIReuseScrollViewCell
         this.isFPLimit = false;
         this.isLevelLock = false;
         this.fieldPointLimit = 0;
+        this.priceCoin = 0;
+        this.priceCrystal = 0;
+        this.priceHeart = 0;
         this.propCount.gameObject.SetActive(false);
         this.levelLockView.SetActive(false);
         this.fieldPointView.SetActive(false);
