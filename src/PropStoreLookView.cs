@@ -13,6 +13,7 @@ public class PropStoreLookView : MonoBehaviour
         // Clears the previous preview's render target before any new preview starts, so a null
         // argument still leaves no stale preview.
         ManagerBase<UIManager>.Instance.propStoreViewRT = null;
+        blockDragMode = false;
         
         if (artifactRef != null)
         {
@@ -24,6 +25,7 @@ public class PropStoreLookView : MonoBehaviour
     public void ShowSpecialtyView(Blueprint.Specialty specialtyRef)
     {
         ManagerBase<UIManager>.Instance.propStoreViewRT = null;
+        blockDragMode = false;
 
         if (specialtyRef != null)
         {
@@ -37,7 +39,7 @@ public class PropStoreLookView : MonoBehaviour
         ManagerBase<UIManager>.Instance.propStoreViewRT = null;
 
         // Wallpaper and linoleum previews cannot be rotated; this flag also makes OnDrag and
-        // OnPress ignore input until the next ShowFurnitureView call.
+        // OnPress ignore input until another preview is shown.
         blockDragMode = furnitureRef != null && (furnitureRef.Type == Blueprint.FurnitureType.Wallpaper || furnitureRef.Type == Blueprint.FurnitureType.Linoleum);
         if (furnitureRef != null)
         {
