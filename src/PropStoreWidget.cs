@@ -224,6 +224,7 @@ public class PropStoreWidget : PopupBaseType1
             {
                 StoreItemData data = itemGrid.GetItem(selectedIndex) as StoreItemData;
                 StoreItemView(data.StoreItemType, data.ItemRefId);
+                viewTransform.Find("R/Buttons").gameObject.SetActive(true);
             }
             else
             {
@@ -357,7 +358,7 @@ public class PropStoreWidget : PopupBaseType1
     }
 
     /// <summary>
-    /// Hides the Buttons group, and nothing in this class turns it back on.
+    /// Hides the Buttons group. FetchDataToGrids shows it again when the grid has items.
     /// </summary>
     private void EmptySotreView()
     {
