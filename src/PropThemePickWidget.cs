@@ -300,13 +300,13 @@ public class PropThemePickWidget : WidgetBase
       ThemeShopPick pickInfo1 = BlueprintStorage.Instance.Tables.ThemeShopPick[themePick.Pick1];
       Transform button1 = transform.Find("Child/Buttons/1");
       button1.transform.Find("Count").GetComponent<UILabel>().text = pickInfo1.CostTicketQty.ToNumberString();
-      // Strictly greater, so a player holding exactly the cost does not see this button.
-      button1.gameObject.SetActive(currentTicketCount > pickInfo1.CostTicketQty);
+      // Shown when the player holds at least the cost.
+      button1.gameObject.SetActive(currentTicketCount >= pickInfo1.CostTicketQty);
 
       ThemeShopPick pickInfo2 = BlueprintStorage.Instance.Tables.ThemeShopPick[themePick.Pick2];
       Transform button2 = transform.Find("Child/Buttons/2");
       button2.transform.Find("Count").GetComponent<UILabel>().text = pickInfo2.CostTicketQty.ToNumberString();
-      button2.gameObject.SetActive(currentTicketCount > pickInfo2.CostTicketQty);
+      button2.gameObject.SetActive(currentTicketCount >= pickInfo2.CostTicketQty);
 
       // The exchange button shows only when at least one exchange of this theme shop already has
       // enough unused items.

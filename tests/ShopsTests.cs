@@ -612,6 +612,23 @@ public class ShopsTests : IClassFixture<LoginServer>
         JobTap.On(shop.slotGrid.transform.Find("2/Child/Button"));
         JobTap.Confirm(shop.slotGrid.transform.Find("2/Child/Button"));
         Assert.True(Town.RunFrames(() => Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.ThemeShop, null) == 4 && Me.Money.Crystal == crystal - 10));
+
+        // Back in the store, the one-ticket pick leaves three, just the second pick's cost: the reveal offers that pick.
+        JobTap.On(shop, "Child/Close");
+        JobTap.Hud("OnClickPropStore");
+        store = Opened<PropStoreWidget>("Prop Store Widget");
+        garden = store.pickSetGrid.ViewCells.Cast<PropPickSetSlot>().First(t => t.pickData.ThemeShop.ID == 1);
+        JobTap.On(garden, "SelectPick/1");
+        Assert.True(Town.RunFrames(() => Widget<PropThemePickWidget>("Prop Theme Pick Widget") is PropThemePickWidget w
+            && w.transform.Find("Child/All/00") is Transform s && s.Find("Label").GetComponent<UILabel>().text == "1"
+            && w.transform.Find("Child/Buttons").gameObject.activeSelf));
+        var reveal = Widget<PropThemePickWidget>("Prop Theme Pick Widget");
+        Assert.Equal(3, Me.Ticket.FindItemByRefType(QuavaRix.Blueprint.TicketType.ThemeShop, null));
+        Assert.True(reveal.transform.Find("Child/Buttons/2").gameObject.activeSelf);
+        float shown = Time.time;
+        Assert.True(Town.RunFrames(() => Time.time > shown + 1.1f));
+        EventDelegate.Execute(reveal.transform.Find("Child/Touch").GetComponent<UIButton>().onClick);
+        Assert.True(Town.RunFrames(() => !reveal.gameObject.activeSelf && UnityEngine.Object.FindObjectOfType<PropStoreThemePick>() == null));
     }
 
     [Fact]
