@@ -65,7 +65,7 @@ namespace QuavaRix.Blueprint
                                         _val19.Read(iprot);
                                         Records.Add(_key18, _val19);
                                     }
-                                    iprot.ReadSetEnd();
+                                    iprot.ReadMapEnd();
                                 }
                             } else { 
                                 TProtocolUtil.Skip(iprot, field.Type);

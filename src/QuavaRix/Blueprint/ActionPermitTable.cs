@@ -65,7 +65,7 @@ namespace QuavaRix.Blueprint
 										_val33.Read(iprot);
 										Records.Add(_key32, _val33);
 									}
-									iprot.ReadSetEnd();
+									iprot.ReadMapEnd();
 								}
 							} else { 
 								TProtocolUtil.Skip(iprot, field.Type);

@@ -65,7 +65,7 @@ namespace QuavaRix.Blueprint
 										_val13.Read(iprot);
 										Records.Add(_key12, _val13);
 									}
-									iprot.ReadSetEnd();
+									iprot.ReadMapEnd();
 								}
 							} else { 
 								TProtocolUtil.Skip(iprot, field.Type);

@@ -79,7 +79,7 @@ namespace QuavaRix.Blueprint
                                         // aborts the whole read.
                                         Records.Add(_key31, _val32);
                                     }
-                                    ip.ReadSetEnd();
+                                    ip.ReadMapEnd();
                                 }
                             } else { 
                                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
