@@ -82,7 +82,7 @@ namespace QuavaRix.Blueprint
                                         // duplicate fails the whole read.
                                         Records.Add(_key60, _val61);
                                     }
-                                    ip.ReadSetEnd();
+                                    ip.ReadMapEnd();
                                 }
                             } else { 
                                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
