@@ -82,7 +82,7 @@ namespace QuavaRix.Blueprint
                                         // ends the read.
                                         Records.Add(_key55, _val56);
                                     }
-                                    ip.ReadSetEnd();
+                                    ip.ReadMapEnd();
                                 }
                             } else { 
                                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
