@@ -81,7 +81,7 @@ namespace QuavaRix.Blueprint
                                         // failing the read.
                                         Records.Add(_key106, _val107);
                                     }
-                                    ip.ReadSetEnd();
+                                    ip.ReadMapEnd();
                                 }
                             } else { 
                                 // Field 1 arriving with a non-map type is skipped and Records
