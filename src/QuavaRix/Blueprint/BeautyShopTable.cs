@@ -79,7 +79,7 @@ namespace QuavaRix.Blueprint
                                         // stops the read.
                                         Records.Add(_key27, _val28);
                                     }
-                                    ip.ReadSetEnd();
+                                    ip.ReadMapEnd();
                                 }
                             } else { 
                                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
