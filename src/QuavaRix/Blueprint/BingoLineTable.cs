@@ -78,7 +78,7 @@ namespace QuavaRix.Blueprint
                                         // whole read.
                                         Records.Add(_key21, _val22);
                                     }
-                                    ip.ReadSetEnd();
+                                    ip.ReadMapEnd();
                                 }
                             } else { 
                                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
