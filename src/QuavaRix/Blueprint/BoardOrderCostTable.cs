@@ -79,7 +79,7 @@ namespace QuavaRix.Blueprint
                                         // stops the read.
                                         Records.Add(_key79, _val80);
                                     }
-                                    ip.ReadSetEnd();
+                                    ip.ReadMapEnd();
                                 }
                             } else { 
                                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
