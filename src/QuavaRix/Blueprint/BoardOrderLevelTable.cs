@@ -78,7 +78,7 @@ namespace QuavaRix.Blueprint
                                         // ending the read.
                                         Records.Add(_key84, _val85);
                                     }
-                                    ip.ReadSetEnd();
+                                    ip.ReadMapEnd();
                                 }
                             } else { 
                                 // A field 1 of another wire type is skipped, leaving Records
