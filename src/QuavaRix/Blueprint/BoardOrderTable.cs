@@ -80,7 +80,7 @@ namespace QuavaRix.Blueprint
                                         // fails the read.
                                         Records.Add(_key89, _val90);
                                     }
-                                    ip.ReadSetEnd();
+                                    ip.ReadMapEnd();
                                 }
                             } else { 
                                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
