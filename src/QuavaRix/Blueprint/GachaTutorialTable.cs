@@ -77,9 +77,8 @@ namespace QuavaRix.Blueprint
                     // the whole read.
                     Records.Add(_key24, _val25);
                   }
-                  // Closes the map with the set-end call. In compact and binary encodings both end
-                  // calls consume nothing, so this still pairs with ReadMapBegin.
-                  iprot.ReadSetEnd();
+                  // Closes the map with the map-end call, pairing with ReadMapBegin.
+                  iprot.ReadMapEnd();
                 }
               }
               else
