@@ -449,11 +449,9 @@ namespace QuavaRix.Blueprint
           op.WriteI32(Heart);
           op.WriteFieldEnd();
         }
-        // A reward list is written only when it is non-null, flagged and non-empty. An empty list
-        // therefore never reaches the reader, which then keeps its own value for that field.
-        // Before Write the list is null and its flag is false, whereas after Read it is an empty
-        // list with its flag set.
-        if (Stuff != null && __isset.Stuff && Stuff.Count != 0) {
+        // A reward list is written only when it is non-null and flagged. An empty list is still
+        // written, so the reader gets an empty list with its flag set.
+        if (Stuff != null && __isset.Stuff) {
           field.Name = "Stuff";
           field.Type = TType.List;
           field.ID = 8;
@@ -470,7 +468,7 @@ namespace QuavaRix.Blueprint
           }
           op.WriteFieldEnd();
         }
-        if (Equipment != null && __isset.Equipment && Equipment.Count != 0) {
+        if (Equipment != null && __isset.Equipment) {
           field.Name = "Equipment";
           field.Type = TType.List;
           field.ID = 9;
@@ -485,7 +483,7 @@ namespace QuavaRix.Blueprint
           }
           op.WriteFieldEnd();
         }
-        if (Furniture != null && __isset.Furniture && Furniture.Count != 0) {
+        if (Furniture != null && __isset.Furniture) {
           field.Name = "Furniture";
           field.Type = TType.List;
           field.ID = 10;
@@ -500,7 +498,7 @@ namespace QuavaRix.Blueprint
           }
           op.WriteFieldEnd();
         }
-        if (Artifact != null && __isset.Artifact && Artifact.Count != 0) {
+        if (Artifact != null && __isset.Artifact) {
           field.Name = "Artifact";
           field.Type = TType.List;
           field.ID = 11;
@@ -515,7 +513,7 @@ namespace QuavaRix.Blueprint
           }
           op.WriteFieldEnd();
         }
-        if (Ticket != null && __isset.Ticket && Ticket.Count != 0) {
+        if (Ticket != null && __isset.Ticket) {
           field.Name = "Ticket";
           field.Type = TType.List;
           field.ID = 12;
