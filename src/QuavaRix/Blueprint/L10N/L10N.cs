@@ -96,7 +96,7 @@ namespace QuavaRix.Blueprint.L10N
                                     // with a repeated key aborts the whole read.
                                     Records.Add(_key2, _val3);
                                 }
-                                ip.ReadSetEnd();
+                                ip.ReadMapEnd();
                             }
                             else
                             {
@@ -252,7 +252,7 @@ namespace QuavaRix.Blueprint.L10N
                                     // read.
                                     Records.Add(_key29, _val30);
                                 }
-                                ip.ReadSetEnd();
+                                ip.ReadMapEnd();
                             }
                             else
                             {
@@ -385,7 +385,7 @@ namespace QuavaRix.Blueprint.L10N
                                     // Duplicate ids throw ArgumentException from Dictionary.Add.
                                     Records.Add(_key38, _val39);
                                 }
-                                ip.ReadSetEnd();
+                                ip.ReadMapEnd();
                             }
                             else
                             {
@@ -516,7 +516,7 @@ namespace QuavaRix.Blueprint.L10N
                                     // exception.
                                     Records.Add(_key52, _val53);
                                 }
-                                ip.ReadSetEnd();
+                                ip.ReadMapEnd();
                             }
                             else
                             {
@@ -645,7 +645,7 @@ namespace QuavaRix.Blueprint.L10N
                                     // Keys must be unique in the input. Add throws otherwise.
                                     Records.Add(_key66, _val67);
                                 }
-                                ip.ReadSetEnd();
+                                ip.ReadMapEnd();
                             }
                             else
                             {
@@ -776,7 +776,7 @@ namespace QuavaRix.Blueprint.L10N
                                     // Duplicate keys throw and stop the whole read.
                                     Records.Add(_key80, _val81);
                                 }
-                                ip.ReadSetEnd();
+                                ip.ReadMapEnd();
                             }
                             else
                             {
@@ -905,7 +905,7 @@ namespace QuavaRix.Blueprint.L10N
                                     // Add rejects repeated ids with an exception.
                                     Records.Add(_key94, _val95);
                                 }
-                                ip.ReadSetEnd();
+                                ip.ReadMapEnd();
                             }
                             else
                             {
@@ -1034,7 +1034,7 @@ namespace QuavaRix.Blueprint.L10N
                                     // A duplicate id throws here.
                                     Records.Add(_key108, _val109);
                                 }
-                                ip.ReadSetEnd();
+                                ip.ReadMapEnd();
                             }
                             else
                             {
@@ -1163,7 +1163,7 @@ namespace QuavaRix.Blueprint.L10N
                                     // Repeated ids abort the read.
                                     Records.Add(_key122, _val123);
                                 }
-                                ip.ReadSetEnd();
+                                ip.ReadMapEnd();
                             }
                             else
                             {
@@ -1292,7 +1292,7 @@ namespace QuavaRix.Blueprint.L10N
                                     // Dictionary.Add throws on a repeated id.
                                     Records.Add(_key136, _val137);
                                 }
-                                ip.ReadSetEnd();
+                                ip.ReadMapEnd();
                             }
                             else
                             {
@@ -1421,7 +1421,7 @@ namespace QuavaRix.Blueprint.L10N
                                     // Input with a duplicate id fails here.
                                     Records.Add(_key150, _val151);
                                 }
-                                ip.ReadSetEnd();
+                                ip.ReadMapEnd();
                             }
                             else
                             {
