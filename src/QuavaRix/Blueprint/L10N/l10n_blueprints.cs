@@ -66,7 +66,7 @@ namespace QuavaRix.Blueprint.L10N {
                   // partway and Records keeps the entries added so far.
                   Records.Add(_key36, _val37);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
               }
@@ -180,7 +180,7 @@ namespace QuavaRix.Blueprint.L10N {
                   _val37.Read(ip);
                   Records.Add(_key36, _val37);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
               }
@@ -286,7 +286,7 @@ namespace QuavaRix.Blueprint.L10N {
                   // dictionary default, so keys that differ only in case are distinct.
                   Records.Add(_key48, _val49);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
               }
@@ -390,7 +390,7 @@ namespace QuavaRix.Blueprint.L10N {
                   _val37.Read(ip);
                   Records.Add(_key36, _val37);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
               }
@@ -492,7 +492,7 @@ namespace QuavaRix.Blueprint.L10N {
                   // A duplicate key in the stream throws from Add and stops the read.
                   Records.Add(_key36, _val37);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
               }
@@ -594,7 +594,7 @@ namespace QuavaRix.Blueprint.L10N {
                   _val37.Read(ip);
                   Records.Add(_key36, _val37);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
               }
@@ -695,7 +695,7 @@ namespace QuavaRix.Blueprint.L10N {
                   // Add rejects repeated keys, so each key may appear only once per stream.
                   Records.Add(_key36, _val37);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
               }
@@ -797,7 +797,7 @@ namespace QuavaRix.Blueprint.L10N {
                   // Keys must be unique within the stream, because Add throws on a repeat.
                   Records.Add(_key36, _val37);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
               }
