@@ -80,7 +80,7 @@ namespace QuavaRix.Blueprint
                                         // aborting the read.
                                         Records.Add(_key93, _val94);
                                     }
-                                    ip.ReadSetEnd();
+                                    ip.ReadMapEnd();
                                 }
                             } else { 
                                 Thrift.Protocol.TProtocolUtil.Skip(ip, field.Type);
