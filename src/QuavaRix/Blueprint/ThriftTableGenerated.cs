@@ -88,7 +88,7 @@ namespace QuavaRix.Blueprint
                   // finally block still restores the recursion depth.
                   Records.Add(_key17, _val18);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 // A field 1 with an unexpected wire type is skipped and leaves the current Records
                 // as it was, so a type mismatch does not fail the read.
@@ -232,7 +232,7 @@ namespace QuavaRix.Blueprint
                   _val23.Read(ip);
                   Records.Add(_key22, _val23);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 TProtocolUtil.Skip(ip, field.Type);
               }
@@ -359,7 +359,7 @@ namespace QuavaRix.Blueprint
                   // A duplicate id in the stream throws ArgumentException and ends the read.
                   Records.Add(_key27, _val28);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 TProtocolUtil.Skip(ip, field.Type);
               }
@@ -486,7 +486,7 @@ namespace QuavaRix.Blueprint
                   // A duplicate id in the stream throws ArgumentException and ends the read.
                   Records.Add(_key32, _val33);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 TProtocolUtil.Skip(ip, field.Type);
               }
@@ -613,7 +613,7 @@ namespace QuavaRix.Blueprint
                   // A duplicate id in the stream throws ArgumentException and ends the read.
                   Records.Add(_key37, _val38);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 TProtocolUtil.Skip(ip, field.Type);
               }
@@ -740,7 +740,7 @@ namespace QuavaRix.Blueprint
                   // A duplicate id in the stream throws ArgumentException and ends the read.
                   Records.Add(_key42, _val43);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 TProtocolUtil.Skip(ip, field.Type);
               }
@@ -867,7 +867,7 @@ namespace QuavaRix.Blueprint
                   // A duplicate id in the stream throws ArgumentException and ends the read.
                   Records.Add(_key47, _val48);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 TProtocolUtil.Skip(ip, field.Type);
               }
@@ -994,7 +994,7 @@ namespace QuavaRix.Blueprint
                   // A duplicate id in the stream throws ArgumentException and ends the read.
                   Records.Add(_key52, _val53);
                 }
-                ip.ReadSetEnd();
+                ip.ReadMapEnd();
               } else { 
                 TProtocolUtil.Skip(ip, field.Type);
               }
