@@ -375,7 +375,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         var id = new InstanceID(IdentifierType.SlotBuilding, 201);
         Assert.Equal(1, ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingRef.ID);
 
-        // A tap on the broken dock offers its repair for 300 coins; with 100, the crystal payment asks 21 crystals.
+        // A tap on the broken dock offers its repair for 300 coins; with 100, the crystal payment asks 20 crystals (the 200 lacking at 10 a crystal).
         Finger.TapAction(Finger.TapObject(BuildingManager.Instance.FindController(id).GetGameObject()), ActionButtonID.BuildingRepair);
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("Building Repair Widget")));
         var widget = WidgetManager.Instance.GetWidget<BuildingRepairWidget>("Building Repair Widget");
@@ -383,7 +383,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         JobTap.On(widget, "Msg/Repair");
         Assert.True(Town.RunFrames(() => WidgetManager.Instance.IsWidgetActive("CrystalPayment Widget")));
         var payment = WidgetManager.Instance.GetWidget<CrystalPaymentWidget>("CrystalPayment Widget");
-        Assert.Equal("21", payment.crystalCountText.text);
+        Assert.Equal("20", payment.crystalCountText.text);
         Assert.True(Town.RunFrames(() => payment.IsExpanded()));
         int crystals = DataManager.Instance.GetMyAvatar().Money.Crystal;
 
@@ -391,7 +391,7 @@ public class PlacesTests : IClassFixture<LoginServer>
         JobTap.On(payment, "Child/Count");
         JobTap.Confirm(payment.transform.Find("Child/Count"));
         Assert.True(Town.RunFrames(() => ((SlotBuildingData)DataManager.Instance.GetBuilding(id)).BuildingRef.ID == 2));
-        Assert.Equal(crystals - 21, DataManager.Instance.GetMyAvatar().Money.Crystal);
+        Assert.Equal(crystals - 20, DataManager.Instance.GetMyAvatar().Money.Crystal);
         Assert.Equal(0, DataManager.Instance.GetMyAvatar().Money.Coin);
 
         // Under construction until a tap once its time is up: the dock stands.

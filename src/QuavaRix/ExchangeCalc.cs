@@ -12,9 +12,9 @@ namespace QuavaRix
 			{
 				if (coin > coinPerCrystal)
 				{
-					// Always adds one, so exact multiples round up too: 250/100 gives 3, and
-					// 200/100 also gives 3.
-					return (coin / coinPerCrystal + 1);
+					// Adds one only when there is a remainder: 250/100 gives 3, and
+					// 200/100 gives 2.
+					return (coin / coinPerCrystal + ((coin % coinPerCrystal != 0) ? 1 : 0));
 				}
 				else
 				{
