@@ -131,9 +131,8 @@ namespace QuavaRix
         TStruct struc = new TStruct("FarmCropAddByCoinReq");
         op.WriteStructBegin(struc);
         TField field = new TField();
-        // An empty or null plot list is left out completely, so the receiver gets no field 1
-        // rather than an empty list.
-        if (FarmNoList != null && __isset.FarmNoList && FarmNoList.Count != 0) {
+        // An assigned plot list is sent even when empty, so a reader gets an empty list back.
+        if (FarmNoList != null && __isset.FarmNoList) {
           field.Name = "FarmNoList";
           field.Type = TType.List;
           field.ID = 1;

@@ -106,9 +106,8 @@ namespace QuavaRix
         TStruct struc = new TStruct("FarmCropAddReq");
         op.WriteStructBegin(struc);
         TField field = new TField();
-        // Sending a request with no plots leaves out field 1 entirely; only CropRef, if set, goes
-        // on the wire.
-        if (FarmNoList != null && __isset.FarmNoList && FarmNoList.Count != 0) {
+        // An assigned plot list is sent even when empty, so a reader gets an empty list back.
+        if (FarmNoList != null && __isset.FarmNoList) {
           field.Name = "FarmNoList";
           field.Type = TType.List;
           field.ID = 1;
