@@ -492,8 +492,8 @@ public static class PayloadJobDispatcher
     static void OnShopChangeItemUpdate(object payload, object userData)
     {
         ShopChangeItemUpdate po = (ShopChangeItemUpdate)payload;
-        // The guard checks ItemList, but ShopNo and ItemExpireAt are passed along with it. An
-        // empty or missing item list therefore also drops any expiry update.
+        // The guard checks ItemList, but ShopNo and ItemExpireAt are passed along with it. A
+        // missing item list therefore also drops any expiry update.
         JobHelper.PushTownIf(po.ItemList, Jobs.ApplyMarketDisplayItems(po.ShopNo, po.ItemList, po.ItemExpireAt));
     }
 

@@ -730,10 +730,9 @@ namespace QuavaRix
           op.WriteFieldEnd();
         }
         if (__isset.ItemList && ItemList != null) {
-          // An empty ItemList is never written. A receiver then sees ItemList as null with its
-          // isset flag false, not as an empty list. Code that reads this message must treat null
-          // and empty the same.
-          if (ItemList.Count > 0) {
+          // An empty ItemList is written as a list with no elements. A receiver then sees an empty
+          // ItemList with its isset flag true, which differs from a message that carries no list.
+          {
             TField field = new TField();
             field.Name = "ItemList";
             field.Type = TType.List;
