@@ -65,6 +65,8 @@ public class QuestInfoWidget : PopupBaseTooltip
             if (!string.IsNullOrEmpty(action) && action != MainQuestActionType.Undefined.ToString())
             {
                 actionView = v.Find("Actions/Grid/2");
+                actionView.gameObject.SetActive(true);
+                v.Find("Actions/Grid/1/Arrow").gameObject.SetActive(true);
                 SetAction(actionView, 2, quest.IconName2, quest.L10N().Desc2, refId, count, action);
                 frameHeight = frameHeights[1];
 
@@ -74,6 +76,8 @@ public class QuestInfoWidget : PopupBaseTooltip
                 if (!string.IsNullOrEmpty(action) && action != MainQuestActionType.Undefined.ToString())
                 {
                     actionView = v.Find("Actions/Grid/3");
+                    actionView.gameObject.SetActive(true);
+                    v.Find("Actions/Grid/2/Arrow").gameObject.SetActive(true);
                     SetAction(actionView, 3, quest.IconName3, quest.L10N().Desc3, refId, count, action);
                     frameHeight = frameHeights[2];
                 }
