@@ -791,7 +791,8 @@ public class QuestManager : ManagerBase<QuestManager>, IUpdatable
         EventQuestDataList.Remove(data);
 
         NPC npc = NPCManager.Instance.GetNPC(data.OpenNpcID);
-        AgentManager.Instance.ChangeState(npc.identity.instanceID, "OutdoorFixed_RunAndDisappear");
+        if (npc != null)
+            AgentManager.Instance.ChangeState(npc.identity.instanceID, "OutdoorFixed_RunAndDisappear");
 
         data.SetClose();
         UpdateQuestNotification(data);
