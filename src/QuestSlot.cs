@@ -17,6 +17,7 @@ public class QuestSlot : MonoBehaviour
         this.transform.FindChild("Dot").gameObject.SetActive(false);
         
         questData = data;
+        isTimeOrder = false;
 		var npc = BlueprintStorage.Instance.Tables.Npc[data.OpenNpcID];
 		if (npc != null)
 		{
@@ -171,6 +172,7 @@ public class QuestSlot : MonoBehaviour
 	
 	public void UpdateSpecialtyView(UIScrollView scrollView, EventDelegate onToggleExpansion)
 	{
+        isTimeOrder = false;
 		this.transform.FindChild("Icon").GetComponent<UITexture>().mainTexture = ResourceHelper.GetNpcIconTexture("DwellerOrder");
         this.transform.FindChild("BG").GetComponent<UISprite>().spriteName = "ActionIcon_NBg1QuestBg0";
         
