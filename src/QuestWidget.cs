@@ -171,7 +171,7 @@ public class QuestWidget : PopupBaseSlideH {
 			}
 		}
 
-		if (ManagerBase<QuestManager>.Instance.TimeOrderData != null) {
+		if (ManagerBase<QuestManager>.Instance.TimeOrderData != null && ManagerBase<QuestManager>.Instance.TimeOrderData.TimeOrder != null) {
 			if (ManagerBase<QuestManager>.Instance.TimeOrderData.TimeOrder.TimeOrderState != TimeOrderState.Closed) {
 				Transform timeOrderSlot = slots.FindChild(TimeOrderSlot);
 				if (timeOrderSlot == null) {
