@@ -45,6 +45,7 @@ public class RaftWaitWidget : PopupBaseType1
                 continue;
             }
 
+            child.gameObject.SetActive(true);
             RaftWaitBoxSlot slot = container.Find(i.ToString()).GetComponent<RaftWaitBoxSlot>();
             slot.UpdateSlot(raft.Columns[i]);
 
