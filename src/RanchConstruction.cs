@@ -85,6 +85,7 @@ public class RanchConstruction : FieldObject
         var fx = ResourceHelper.SpawnPrefab(E_BUNDLE_TYPE.FX, "FX_UnderConstruct_4b4_Doing");
 
         isAnimating = true;
+        roofWorkerIndex = -1;
 
         // apply height
         var drt = transform.Find("DRT");
