@@ -32,6 +32,8 @@ public class RanchObject : OverlayObject
 
     private GameObject constructObject;
 
+    private Coroutine constructCoroutine;
+
     private VFXLight vfxLight;
 
     private VFXGlow vfxGlow;
@@ -68,11 +70,19 @@ public class RanchObject : OverlayObject
             }
         }
 
+        if (constructCoroutine != null) {
+            StopCoroutine(constructCoroutine);
+            constructCoroutine = null;
+        }
+
         if (constructObject != null) {
             // Construction coroutines move DRT downward; it is reset to zero before the object is
             // returned so a reused scaffolding starts at rest.
+            constructObject.transform.Find("SRT").gameObject.SetActive(true);
             constructObject.transform.Find("DRT").localPosition = Vector3.zero;
             ResourceHelper.DestroyScaffolding(constructRefId, constructObject);
+            constructObject = null;
+            constructRefId = 0;
         }
     }
 
@@ -135,11 +145,11 @@ public class RanchObject : OverlayObject
                 // BuildState is reset to NONE after choosing the animation so a later reload does
                 // not replay it.
                 if (ctrl.GetData().BuildState == RanchBuildState.COMPLETECLICKED) {
-                    StartCoroutine(RemoveCompleteConstruct());
+                    constructCoroutine = StartCoroutine(RemoveCompleteConstruct());
                     ctrl.GetData().BuildState = RanchBuildState.NONE;
                 }
                 else {
-                    StartCoroutine(RemoveConstruct());
+                    constructCoroutine = StartCoroutine(RemoveConstruct());
                     ctrl.GetData().BuildState = RanchBuildState.NONE;
                 }
             }
