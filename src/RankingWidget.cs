@@ -198,6 +198,9 @@ public class RankingWidget : PopupBaseType1 {
         fameHallData = DataManager.Instance.GetRankingListData().GetFameHallData(currentFameHallIndex);
         if (fameHallData == null) {
             ChangeFameHallTab(0);
+            UpdateInnerTab();
+            WaitingEnd();
+            return;
         } else if (initFameHallTab || IsNeedUpdateFameHallTab()) {
             initFameHallTab = false;
             ChangeFameHallTab(fameHallData.FameRef);
@@ -908,11 +911,13 @@ public class RankingWidget : PopupBaseType1 {
     public void SetFameRankerInfo(long avatarId, FameRankingRanker rankerInfo, int rank) {
         // Caches even a null response, which later clicks treat as known with no look.
         cachedFameAvatrs[avatarId] = rankerInfo;
+        if (rankerInfo == null) return;
         SetRankerView(rankerInfo.Outfit, (Gender)rankerInfo.Gender, rank);
     }
 
     public void SetRankerInfo(long avatarId, RankingRanker rankerInfo, int rank) {
         cachedAvatrs[avatarId] = rankerInfo;
+        if (rankerInfo == null) return;
         SetRankerView(rankerInfo.Outfit, (Gender)rankerInfo.Gender, rank);
     }
 
