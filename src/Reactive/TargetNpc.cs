@@ -25,6 +25,7 @@ namespace Reactive
         public override void ExprToValue(Blackboard blackboard)
         {
             // Expects idExpr to give an IntValue.
+            if (idExpr == null) return;
             id = (blackboard.GetValueFromExpr(idExpr, 2) as IntValue).Value;
         }
 
@@ -34,10 +35,11 @@ namespace Reactive
         }
 
         /// <summary>
-        /// Copies only idExpr, so a target made from a fixed id does not keep that id in the copy.
+        /// Copies idExpr, or the fixed id of a target made from one.
         /// </summary>
         public override TargetBase Clone()
         {
+            if (idExpr == null) return new TargetNpc(id);
             return new TargetNpc(idExpr);
         }
     }
