@@ -115,6 +115,8 @@ namespace Reactive
 
 		public override void ExprToValue(BehaviorTree.Blackboard blackboard)
 		{
+			// A TargetPos built from numbers has no expression and keeps its x and y.
+			if (valueExpr == null) return;
 			string text = blackboard.GetStringFromExpr(valueExpr);
 			string[] data = text.Split(',');
 			// For "3.5,2" x is 3.5 and y is 2. float.Parse follows the current culture, so a comma
@@ -131,11 +133,11 @@ namespace Reactive
 		}
 
 		/// <summary>
-		/// Copies only the expression; a TargetPos built from numbers clones to one with a null
-		/// expression and x, y of 0.
+		/// Copies the expression, or the x and y of a TargetPos built from numbers.
 		/// </summary>
 		public override TargetBase Clone()
 		{
+			if (valueExpr == null) return new TargetPos(x, y);
 			return new TargetPos(valueExpr);
 		}
 	}

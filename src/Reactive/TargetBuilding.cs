@@ -34,11 +34,11 @@ namespace Reactive
         }
 
         /// <summary>
-        /// Copies only the expression, so a target made from a fixed id comes out with instanceID
-        /// 0.
+        /// Copies the expression, or the fixed id of a target made from one.
         /// </summary>
         public override TargetBase Clone()
         {
+            if (string.IsNullOrEmpty(instanceIDExpr)) return new TargetBuilding(instanceID);
             return new TargetBuilding(instanceIDExpr);
         }
     }

@@ -13,11 +13,13 @@ namespace Reactive
         public int id;
         private string groupExpr;
         private string idExpr;
+        private bool hasExpr;
 
         public TargetWaypoint(string groupExpr, string idExpr) : base(Targets.Waypoint)
         {
             this.groupExpr = groupExpr;
             this.idExpr = idExpr;
+            this.hasExpr = true;
         }
 
         public TargetWaypoint(string group, int id) : base(Targets.Waypoint)
@@ -28,6 +30,10 @@ namespace Reactive
 
         public override void ExprToValue(Blackboard blackboard)
         {
+            if (!hasExpr)
+            {
+                return;
+            }
             group = blackboard.GetStringFromExpr(groupExpr);
             if (!string.IsNullOrEmpty(idExpr))
             {
@@ -47,11 +53,15 @@ namespace Reactive
         }
 
         /// <summary>
-        /// Copies only the expressions, so the copy must run ExprToValue before its group and id
-        /// are used.
+        /// A waypoint built from expressions copies only the expressions, so the copy must run
+        /// ExprToValue before its group and id are used.
         /// </summary>
         public override TargetBase Clone()
         {
+            if (!hasExpr)
+            {
+                return new TargetWaypoint(group, id);
+            }
             return new TargetWaypoint(groupExpr, idExpr);
         }
     }
