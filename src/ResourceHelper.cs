@@ -29,12 +29,15 @@ public static class ResourceHelper
         }
 
         GameObject goObjectPool = GameObject.Find("Object Pool");
-        // If an "Object Pool" object already exists, objectPoolManager is not reassigned, so after
-        // a reload it may still be null.
+        // If an "Object Pool" object already exists, objectPoolManager is taken from it when unset.
         if (goObjectPool == null)
         {
             goObjectPool = new GameObject("Object Pool");
             objectPoolManager = goObjectPool.AddComponent<ObjectPoolManager>();
+        }
+        else if (objectPoolManager == null)
+        {
+            objectPoolManager = GOHelper.GetComponent<ObjectPoolManager>(goObjectPool);
         }
     }
 
@@ -44,6 +47,7 @@ public static class ResourceHelper
         // loader is kept alive.
         if (objectPoolManager != null)
         {
+            objectPoolManager.gameObject.SetActive(false);
             UnityEngine.Object.Destroy(objectPoolManager.gameObject);
             objectPoolManager = null;
         }
