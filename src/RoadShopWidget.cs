@@ -40,8 +40,8 @@ public class RoadShopWidget :PopupBaseType1
         {
             isNpcRoadShop = true;
             var shopItems = ManagerBase<DataManager>.Instance.GetTown().NpcRoadShopItems;
-            // The list's Capacity property is used as the slot count and cast down to short.
-            SetCapacity((short)shopItems.Capacity);
+            // The list's item count is used as the slot count and cast down to short.
+            SetCapacity((short)shopItems.Count);
             StartNpcRoadShopWidget(shopItems);
         }
         UpdateNotice();
