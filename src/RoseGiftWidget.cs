@@ -37,7 +37,7 @@ public class RoseGiftWidget : PopupBaseType1
 	private Ticket receivedItem;
 
 	/// <summary>
-	/// Set by visit, collect and gift sends and never cleared here, so one request per popup;
+	/// Set by visit, collect and gift sends; only a gift send that does not succeed clears it;
 	/// stepper and close handlers return early while it is set.
 	/// </summary>
 	private bool isLockReq;
@@ -425,8 +425,8 @@ public class RoseGiftWidget : PopupBaseType1
 		}
 
 		if(isLockReq) return;
-		// Only success returns to the basic state; on other results the lock stays set, so the
-		// popup blocks further requests.
+		// Only success returns to the basic state; on other results the lock is cleared so the
+		// popup accepts further requests.
 		isLockReq = true;
 
 		int ticketRef = isSelectRedRose ? redRoseBudTicketRef : pinkRoseTicketRef;
@@ -437,6 +437,10 @@ public class RoseGiftWidget : PopupBaseType1
 			if(result == PosyResult.Success)
 			{
 				ManagerBase<UIManager>.Instance.ChangeToBasicState();
+			}
+			else
+			{
+				isLockReq = false;
 			}
 		});
 	}
