@@ -117,6 +117,7 @@ public class RoseShopWidget : PopupBaseType1
 					}
 					else
 					{
+						isLockReq = false;
 						ManagerBase<UIManager>.Instance.ChangeToBasicState();
 					}                                
 				});
