@@ -201,15 +201,15 @@ public static class SceneHelper
 		switch (buildingID.idType)
 		{
 		case IdentifierType.Shop:
-			JobHelper.Push(new VisitBuildingJob(buildingID));
+			JobHelper.Push(new VisitBuildingJob(buildingID, false, warpCtx));
 			break;
 		case IdentifierType.Aquarium:
 			{
-				JobHelper.Push(new VisitBuildingJob(buildingID));
+				JobHelper.Push(new VisitBuildingJob(buildingID, false, warpCtx));
 			}
 			break;
 		case IdentifierType.BeautyShop:
-			JobHelper.Push(new VisitBuildingJob(buildingID));
+			JobHelper.Push(new VisitBuildingJob(buildingID, false, warpCtx));
 			break;
 		}
 
