@@ -459,6 +459,7 @@ public class SettingWidget : PopupBaseType1
         {
             // The chat proposal is a separate setting and is not tied to the master push switch.
             if(entry.Key == AvatarPreferenceType.OneToOneChatPropose) continue;
+            if(!BlueprintStorage.Instance.Tables.AvatarPreference[entry.Key].Push) continue;
             changedPreferences[entry.Key] = value;
         }
 

@@ -508,6 +508,13 @@ public class SocialTests : IClassFixture<LoginServer>
         Notice2Widget banner = null;
         Assert.True(Town.RunFrames(() => (banner = WidgetManager.Instance.GetWidget<Notice2Widget>("Notice2 Widget")) != null && banner.IsExpanded()));
         Assert.Equal("Notifications: All allowed", banner.transform.Find("Child/Info").GetComponent<UILabel>().text);
+
+        // Turning them off sends the push preferences on close and leaves the others (the raft help) as they were.
+        allow.value = false;
+        JobTap.On(settings, "View/Close");
+        var preferences = server.PlayerOf(7195).Avatar.AvatarPreferenceList;
+        Assert.True(Town.RunFrames(() => !preferences.First(p => p.Type == QuavaRix.Blueprint.AvatarPreferenceType.LetterAdd).Active));
+        Assert.True(preferences.First(p => p.Type == QuavaRix.Blueprint.AvatarPreferenceType.RaftHelp).Active);
     }
 
     /// <summary>A player above level 5 visits a town, ready to play there.</summary>
