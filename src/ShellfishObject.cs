@@ -65,7 +65,7 @@ public class ShellfishObject : FieldObject
 	{
 		if (GameConfig.IsSupportedAsyncLoading())
 		{
-			ResourceHelper.CreateWildObjectAsync(	bundleNumber,
+			asyncOpID = ResourceHelper.CreateWildObjectAsync(	bundleNumber,
 													resName,
 													transform,
 													GOAction<GameObject>.New(gameObject).OnLive((GameObject go) => SetupModelObject(go)) );
