@@ -28,7 +28,7 @@ public class ShopActionUpgrade : TargetActionBase
         {
             var shopData = ManagerBase<DataManager>.Instance.GetBuilding(inputTarget.identity.instanceID) as ShopData;
             // A locked shop, such as one being built, stays unavailable.
-            if (shopData != null && shopData.IsLocked())
+            if (shopData == null || shopData.IsLocked())
             {
                 return state;
             }
