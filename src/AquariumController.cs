@@ -72,7 +72,7 @@ public class AquariumController : BuildingController
 		{
 			OnFree();
 			OnLoad();
-			uiState.ChangeCompleteTarget(buildingObject.transform);
+			uiState.ChangeCompleteTarget(buildingObject != null ? buildingObject.transform : buildingConstruction.transform);
 		}
 		else
 		{

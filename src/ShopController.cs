@@ -71,9 +71,9 @@ public class ShopController : BuildingController
 		{
 			OnFree();
             OnLoad();
-            // buildingObject is assumed set here; the CONSTRUCTSTART branch of OnLoad only sets
-            // buildingConstruction.
-            state.ChangeCompleteTarget(buildingObject.transform);
+            // The CONSTRUCTSTART branch of OnLoad only sets buildingConstruction, so the UI is
+            // pointed at the scaffolding in that state.
+            state.ChangeCompleteTarget(lData.BuildState == BuildingBuildState.CONSTRUCTSTART ? buildingConstruction.transform : buildingObject.transform);
         }
 		else
 		{
