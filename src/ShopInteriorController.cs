@@ -90,6 +90,13 @@ public class ShopInteriorController : InteriorController
             }
         }
 
+        GameObject buyerSign;
+        if (buyerSignList.TryGetValue(slotNo, out buyerSign))
+        {
+            UnityEngine.Object.Destroy(buyerSign);
+            buyerSignList.Remove(slotNo);
+        }
+
         ShopData shopData = ManagerBase<DataManager>.Instance.GetBuilding(lData.BuildingId) as ShopData;
         if (shopData == null)
         {
