@@ -38,7 +38,8 @@ public class Silo : MonoBehaviour, EventListener
 
 	void OnEnable()
 	{
-		// Resolved once; a WareHouseRef of 0 leaves it null, and then no mark is shown.
+		// Resolved on enable and again in Update when the warehouse changes; a WareHouseRef of 0
+		// leaves it null, and then no mark is shown.
 		if (this.nextStorageRef == null)
 		{
 			int currRefId = ManagerBase<DataManager>.Instance.GetMyAvatar().SeedStorage.WareHouseRef;
@@ -67,6 +68,14 @@ public class Silo : MonoBehaviour, EventListener
 		if (ManagerBase<DataManager>.Instance.IsInMyTown() == true)
 		{
 			MyAvatarData avatar = ManagerBase<DataManager>.Instance.GetMyAvatar();
+			int currRefId = avatar.SeedStorage.WareHouseRef;
+			QuavaRix.Blueprint.WareHouse currStorage = (currRefId != 0) ? BlueprintStorage.Instance.Tables.WareHouse [currRefId] : null;
+			if (currStorage != this.curStorageRef)
+			{
+				this.curStorageRef = currStorage;
+				this.nextStorageRef = (currStorage != null) ? BlueprintStorage.Instance.GetNextWarehouse (true, currStorage.Grade) : null;
+				this.lastUpdate = new DateTime(0);
+			}
 			// Only re-evaluates after the stuff storage has changed since the last successful mark
 			// update.
 			if (avatar.StuffStorage.ChangedAt > this.lastUpdate)
