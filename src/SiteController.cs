@@ -67,6 +67,7 @@ public class SiteController : OutdoorGridObjectController
 	{
 		if (selfObject != null)
 		{
+			selfObject.gameObject.SetActive(true);
 			Vector2 logicPos = pData.GetLogicPos();
 			float height = MathFunctions.GetRaycastHeightByLogicPos(pData.IsOutdoor, logicPos, LayerDef.maskForGroundHeight);
 
