@@ -96,7 +96,7 @@ public class SlotBuildingActionSelect : TargetActionBase
         {
             // Visiting another town shows the no-dock notice before the touch effect.
             SlotBuildingData slotBuildingData = ManagerBase<DataManager>.Instance.GetBuilding(context.identity.instanceID) as SlotBuildingData;
-            if (slotBuildingData != null || BuildingStateType.BUILDPREPARE == slotBuildingData.BuildingState)
+            if (slotBuildingData != null && BuildingStateType.BUILDPREPARE == slotBuildingData.BuildingState)
             {
                 ManagerBase<WidgetManager>.Instance.Alert(AlertMessageType.Info, "Shipping_NoDock");
             }
