@@ -15,6 +15,8 @@ public class SoundManager : ManagerBase<SoundManager> {
 	private long bgmAsyncOpID;
 	private long ambienceAsyncOpID;
 	private string nextClip;
+	private Coroutine bgmCrossFade;
+	private Coroutine ambienceCrossFade;
 
 	public List<AudioSource> asPool;
 
@@ -179,6 +181,13 @@ public class SoundManager : ManagerBase<SoundManager> {
 		if (!String.IsNullOrEmpty(ambientFileName)) {
 			this.PlayAmbience(ambientBundleIndex, ambientFileName);
 		} else {
+			if(this.ambienceAsyncOpID != 0L) {
+				ManagerBase<ResourceManager>.Instance.CancelAsyncOperation(ref this.ambienceAsyncOpID);
+			}
+			if (this.ambienceCrossFade != null) {
+				this.manager.StopCoroutine(this.ambienceCrossFade);
+				this.ambienceCrossFade = null;
+			}
 			if (this.asAmbience.isPlaying) {
 				// BGMが鳴っていて、演出が発生した時は環境音を止める
 				this.manager.StartCoroutine(this.FadeOut(this.asAmbience, 1f));
@@ -317,7 +326,7 @@ public class SoundManager : ManagerBase<SoundManager> {
 	private void CrossFadeBackground(AudioClip clip, float volume) {
 		if (clip != null) {
 			// Background plays at the requested volume with a 1 s fade.
-			this.manager.StartCoroutine(this.CrossFade(this.asBackground, clip, volume * 1f, 1f));
+			this.bgmCrossFade = this.manager.StartCoroutine(this.CrossFade(this.asBackground, clip, volume * 1f, 1f));
 		}
 	}
 
@@ -325,12 +334,21 @@ public class SoundManager : ManagerBase<SoundManager> {
 		if(this.bgmAsyncOpID != 0L) {
 			ManagerBase<ResourceManager>.Instance.CancelAsyncOperation(ref this.bgmAsyncOpID);
 		}
+		if (this.bgmCrossFade != null) {
+			this.manager.StopCoroutine(this.bgmCrossFade);
+			this.bgmCrossFade = null;
+			this.nextClip = null;
+		}
 		this.asBackground.Stop();
 	}
 
 	public void StopAmbience() {
 		if(this.ambienceAsyncOpID != 0L) {
 			ManagerBase<ResourceManager>.Instance.CancelAsyncOperation(ref this.ambienceAsyncOpID);
+		}
+		if (this.ambienceCrossFade != null) {
+			this.manager.StopCoroutine(this.ambienceCrossFade);
+			this.ambienceCrossFade = null;
 		}
 		this.asAmbience.Stop();
 	}
@@ -398,7 +416,7 @@ public class SoundManager : ManagerBase<SoundManager> {
 	private void CrossFadeAmbience(AudioClip clip, float volume) {
 		if (clip != null) {
 			// Ambience is scaled to a tenth of the requested volume, e.g. 1 becomes 0.1.
-			this.manager.StartCoroutine(this.CrossFade(this.asAmbience, clip, volume * 0.1f, 1f));
+			this.ambienceCrossFade = this.manager.StartCoroutine(this.CrossFade(this.asAmbience, clip, volume * 0.1f, 1f));
 		}
 	}
 
