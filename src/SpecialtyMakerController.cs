@@ -217,8 +217,8 @@ public class SpecialtyMakerController : OutdoorGridObjectController
     public void ChangeProductState(){ 
         HideCompleteProduct();
         
-        if(specialtyMakerObject != null)
-            specialtyMakerObject.PlayProcessAnim(lData.FinishAt > ManagerBase<NetworkManager>.Instance.Now);
+        if(specialtyMakerObject == null) return;
+        specialtyMakerObject.PlayProcessAnim(lData.FinishAt > ManagerBase<NetworkManager>.Instance.Now);
 
         // MinValue means nothing is in production, so no completion is shown or scheduled.
         if(lData.FinishAt == DateTime.MinValue) return;
