@@ -193,8 +193,8 @@ public class StateManager
     }
     
     /// <summary>
-    /// Steps the coroutine only once any pending StateWaitForSeconds has completed; other yielded
-    /// values wait a single frame.
+    /// Steps the coroutine only once any pending StateWaitForSeconds or StateWaitForRealTimeSeconds
+    /// has completed; other yielded values wait a single frame.
     /// </summary>
     private void UpdateStateEx()
     {
@@ -202,6 +202,11 @@ public class StateManager
         {
             StateWaitForSeconds yieldInst = currentYield as StateWaitForSeconds;
             if (yieldInst != null && !yieldInst.IsCompleted())
+            {
+                return;
+            }
+            StateWaitForRealTimeSeconds realYieldInst = currentYield as StateWaitForRealTimeSeconds;
+            if (realYieldInst != null && !realYieldInst.IsCompleted())
             {
                 return;
             }
