@@ -192,7 +192,8 @@ public class StorageItemChooseButton : MonoBehaviour
     //버튼 클릭
     public void OnClick()
     {
-        if (GetComponent<DragDropStorageItemChooseItem>() != null)
+        // A draggable item is used by dragging it out of the list; a tap only shows its tooltip.
+        if (draggable)
         {
             return;
         }
