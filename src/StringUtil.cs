@@ -632,7 +632,7 @@ public static class StringUtil
 			DateTime dTTomorrow = DateTime.Today;
 			// Last day of the current month from the local date rather than the network time used
 			// above.
-			DateTime dTSetDate = dTTomorrow.AddMonths(1).AddDays(-dTTomorrow.Day);
+			DateTime dTSetDate = dTTomorrow.AddDays(1 - dTTomorrow.Day).AddMonths(1).AddDays(-1);
 		
 			return StringUtil.GetStringRemainTime(dTSetDate, false);
 		}
