@@ -125,7 +125,10 @@ public class SysJobManager : LockableManagerBase<SysJobManager> {
                 }
                 else
                 {
-                    IJob job = jobs.Dequeue();
+                    IJob job;
+                    lock (syncRoot) {
+                        job = jobs.Dequeue();
+                    }
 
                     IEnumerator routine = job.Do();
                     // Steps the job's enumerator inline, so each of its yields becomes a frame
@@ -139,9 +142,11 @@ public class SysJobManager : LockableManagerBase<SysJobManager> {
 
             // Swaps the queues only once the update queue is empty, then waits a frame before
             // draining the new one.
-            int temp = updateQueue;
-            updateQueue = writeQueue;
-            writeQueue = temp;
+            lock (syncRoot) {
+                int temp = updateQueue;
+                updateQueue = writeQueue;
+                writeQueue = temp;
+            }
 
             yield return null;
         }
