@@ -73,12 +73,12 @@ public class TDoubleClickButton : MonoBehaviour
     {
 		// Restores the original lists so a disabled component leaves the button behaving as a
 		// plain click.
-		if (targetOnClick != null && target != null)
+		if (targetOnClick != null && target != null && target.onClick == myOnClick)
 		{
 			target.onClick = targetOnClick;
 		}
 
-		if (targetOnClick != null && buttonTarget != null)
+		if (targetOnClick != null && buttonTarget != null && buttonTarget.onClick == myOnClick)
 		{
 			buttonTarget.onClick = targetOnClick;
 		}
