@@ -82,6 +82,10 @@ public class T_BuyBakery : TutorialBase, ICutscene {
         // and the player is not dragging or placing. Otherwise it is stopped.
         if(ManagerBase<UIManager>.Instance.IsItemDragging() || ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.PlaceOutdoor || !isShowProp || !isProp || !isExpanded) {
           StopAnim();
+          if(bakerySpot != null) {
+            GameObject.Destroy(bakerySpot);
+            bakerySpot = null;
+          }
         } else {
           StartAnim(PlayAnimation(viewPos, mainHud));
         }
@@ -184,7 +188,7 @@ public class T_BuyBakery : TutorialBase, ICutscene {
       if(bakerySpot == null) {
         bakerySpot = ResourceHelper.SpawnPrefab(E_BUNDLE_TYPE.FX, "FX_PlacementGrid", GameManager.Scene.FXGroup.transform);
         // The marker sits 2 units ahead on z from the recommended ground point. It is created once
-        // and reused until destroyed after the release.
+        // and reused until destroyed after the release, or by Play when the demo is stopped.
         bakerySpot.transform.position = pos + new Vector3(0, 0, 2);        
       }
       finger.target = bakerySpot.transform;
