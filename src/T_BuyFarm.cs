@@ -81,7 +81,8 @@ public class T_BuyFarm : TutorialBase, ICutscene	// farm tutorial scene
 
             // Reads farmCtrls[0], so at least one farm has to exist here. An empty list would
             // throw.
-            Vector2 farmPos = farmCtrls[0].GetObject().GetComponent<PhysicalObject>().currentPosition;
+            FarmController firstFarm = farmCtrls[0];
+            Vector2 farmPos = firstFarm.GetObject().GetComponent<PhysicalObject>().currentPosition;
             // The 2D position maps x to x and y to z. For example, a farm at (4, 6) gives nearPos
             // (4, 0, 8).
             nearPos = new Vector3(farmPos.x, 0, farmPos.y + 2);
@@ -134,7 +135,7 @@ public class T_BuyFarm : TutorialBase, ICutscene	// farm tutorial scene
                 if (ManagerBase<UIManager>.Instance.IsItemDragging() || ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.PlaceOutdoor || !bPropSelectEnabled || !bTabOn || !bIsExpanded)
                     StopAnim();
                 else
-                    StartAnim(PlayAnimation( farmCtrls[0], mainHud ));
+                    StartAnim(PlayAnimation( firstFarm, mainHud ));
 
                 // The list is re-queried with a FarmID > 0 filter, so only farms that have been
                 // placed count toward the seven.
