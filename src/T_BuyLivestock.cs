@@ -9,6 +9,12 @@ using Reactive;
 /// </summary>
 public class T_BuyLivestock : TutorialBase, ICutscene   // ranch tutorial scene
 {    
+    /// <summary>
+    /// Placement-grid effect that the hint animation spawns and keeps across passes; Play destroys
+    /// it when the scene ends.
+    /// </summary>
+    GameObject checkOrb;
+
     public IEnumerator Prepare()
 	{
         if (!ManagerBase<DataManager>.Instance.IsOutdoor())
@@ -102,9 +108,13 @@ public class T_BuyLivestock : TutorialBase, ICutscene   // ranch tutorial scene
             }, () => ranchCtrl.GetData().Livestocks.Count >= 3);
 
             CutsceneUITrigger.ClearExclusiveTouchTarget(true);
-            // Stopping the animation runs its finally block, which releases the finger before the
-            // widgets are hidden.
+            // Stopping the animation hides the finger, and its grid goes, before the widgets are hidden.
             StopAnim();
+            if (checkOrb != null)
+            {
+                UnityEngine.Object.Destroy(checkOrb);
+                checkOrb = null;
+            }
             HideWidgets();
             ManagerBase<UIManager>.Instance.ChangeToBasicState();
             ManagerBase<UIManager>.Instance.ClearExclusiveTouchTarget();
@@ -128,9 +138,6 @@ public class T_BuyLivestock : TutorialBase, ICutscene   // ranch tutorial scene
     /// </summary>
     public IEnumerator PlayAnimation( RanchController ranchCtrl, MainHUDWidget mainHud )
     {
-        // This grid effect is kept across passes and is never destroyed here.
-        GameObject checkOrb = null;
-
         yield return NTAgentHelper.WaitUntil(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("PropSelect Widget"));
 
         while (animIdx < 100)

@@ -8,6 +8,12 @@ using Reactive;
 /// </summary>
 public class T_BuyRanch : TutorialBase, ICutscene   // ranch tutorial scene
 {
+    /// <summary>
+    /// Spot that the hint animation spawns; Play destroys it if the hint was stopped before the
+    /// end of its pass.
+    /// </summary>
+    GameObject ranchSpot;
+
     public IEnumerator Prepare()
 	{     
         if (!ManagerBase<DataManager>.Instance.IsOutdoor())
@@ -82,6 +88,7 @@ public class T_BuyRanch : TutorialBase, ICutscene   // ranch tutorial scene
 
             CutsceneUITrigger.ClearExclusiveTouchTarget(true);
             StopAnim();
+            GameObject.Destroy(ranchSpot);
             HideWidgets();
             ManagerBase<UIManager>.Instance.ChangeToBasicState();
             ManagerBase<UIManager>.Instance.ClearExclusiveTouchTarget();
@@ -103,8 +110,6 @@ public class T_BuyRanch : TutorialBase, ICutscene   // ranch tutorial scene
 
     public IEnumerator PlayAnimation( MainHUDWidget mainHud )
     {
-        GameObject ranchSpot = null;
-
         yield return NTAgentHelper.WaitUntil(() => ManagerBase<WidgetManager>.Instance.IsWidgetActive("PropSelect Widget"));
 
         while (animIdx < 100)
