@@ -280,10 +280,11 @@ public class T_FieldDeco : TutorialBase, ICutscene
 		finally
 		{
 			// Destroying the target object also runs if the coroutine is stopped early through
-			// StopAnim. Here finger is used without the null check that follows.
+			// StopAnim. Here finger is checked for null, as it may not be shown yet.
 			if (cart != null)
 			{
-				finger.target = null;
+				if (finger != null)
+					finger.target = null;
 				UnityEngine.Object.Destroy(cart);
 			}
 			if (finger != null)
