@@ -53,10 +53,10 @@ public class T_Gacha : TutorialBase, ICutscene
         yield return new WaitForSeconds(1.0f);
         yield return NTAgentHelper.WaitUntil(() => wiz.character.IsArrived(false));
 
-        // Taken once here. The stages below read this same list after the invite, so they see the
-        // dweller added by the invite only if the list object is updated in place.
+        // Taken here and read again after the invite step, so the stages below see the dweller
+        // added by the invite.
         List<DwellerData> dwellers = ManagerBase<DataManager>.Instance.GetMyTown().Dwellers;
-        if (myData.Gacha.BoxList.Exists(a => { return a.ItemType == GachaItemType.Ticket && a.ItemRef == 2000; })
+        if (myData.Gacha != null && myData.Gacha.BoxList.Exists(a => { return a.ItemType == GachaItemType.Ticket && a.ItemRef == 2000; })
             && el.character == null)
         {
             if (dwellers == null || dwellers.Count == 0 || !dwellers.Exists(a => { return a.DwellerRef.ID == NpcRefID_El; }))
@@ -158,6 +158,7 @@ public class T_Gacha : TutorialBase, ICutscene
                 }
             }
 
+            dwellers = ManagerBase<DataManager>.Instance.GetMyTown().Dwellers;
             if (dwellers != null && dwellers.Count > 0)
             {
                 // Work assignment runs only when no dweller is working yet.
