@@ -65,7 +65,7 @@ public class T_OrderBoard : TutorialBase, ICutscene
     // 오더가 없으면 오픈 시킨다. 
     if(ManagerBase<DataManager>.Instance.GetMyAvatar().Orders == null || ManagerBase<DataManager>.Instance.GetMyAvatar().Orders.Count == 0)
     NetworkHelper.SendBoardOrderOpen();
-    yield return NTAgentHelper.WaitUntil(()=>ManagerBase<DataManager>.Instance.GetMyAvatar().Orders.Count > 0);
+    yield return NTAgentHelper.WaitUntil(()=>ManagerBase<DataManager>.Instance.GetMyAvatar().Orders != null && ManagerBase<DataManager>.Instance.GetMyAvatar().Orders.Count > 0);
     
     // Order
     BoardOrderItemData order = ManagerBase<DataManager>.Instance.GetMyAvatar().GetDeliverableOrder();
