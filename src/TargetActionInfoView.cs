@@ -217,6 +217,7 @@ public class TargetActionInfoView : MonoBehaviour
 			System.TimeSpan diff = treeData.FruitAt - ManagerBase<NetworkManager>.Instance.Now;
 			this.remainedTime.text = StringUtil.GetFullTimeSpanString (diff);
 			this.crystalCount.gameObject.SetActive (true);
+			this.crystalCount.transform.parent.Find ("Free").gameObject.SetActive (false);
 			this.crystalCount.text = DataHelper.CalcCrystalOnSkipProductionTime (treeData.FruitAt).ToString ();
 			this.crystalView.gameObject.SetActive (true);
 			break;
