@@ -106,9 +106,8 @@ public class ThriftSerializer : ISerializer
     {
         MemoryStream stream = new MemoryStream();
         this.Serialize(stream, obj);
-        // ASCII decoding turns bytes above 127 into '?', so a binary payload may not survive a
-        // string round trip.
-        return Encoding.ASCII.GetString(stream.GetBuffer(), 0, (int)stream.Length);
+        // ISO-8859-1 maps each byte to one char, so a binary payload survives a string round trip.
+        return Encoding.GetEncoding(28591).GetString(stream.GetBuffer(), 0, (int)stream.Length);
     }
 
     public byte[] ByteSerialize<T>(T obj)
@@ -118,7 +117,7 @@ public class ThriftSerializer : ISerializer
 
     public T Deserialize<T>(string data)
     {
-        MemoryStream stream = new MemoryStream(Encoding.ASCII.GetBytes(data));
+        MemoryStream stream = new MemoryStream(Encoding.GetEncoding(28591).GetBytes(data));
         return (T)this.Deserialize<T>(stream);
     }
 }
