@@ -7,6 +7,7 @@ public class TooltipActionButton : PopupBaseTooltip
 	private Transform target;
 	private	int refID;
 	private const float fixedHeight = 15f;
+	private bool cropOffsetApplied;
 
 	public void UpdateView(Transform target, int refId)
 	{
@@ -28,13 +29,19 @@ public class TooltipActionButton : PopupBaseTooltip
 			viewTransform.Find("Sub/Have").GetComponent<UILabel>().text = "x" + count.ToString();
 			var time = System.TimeSpan.FromMinutes(crop.CoolTime);
 			viewTransform.Find("Sub/Time").GetComponent<UILabel>().text = StringUtil.GetFullTimeSpanString(time);
+			viewTransform.Find("Sub/TimeText").gameObject.SetActive(true);
+			viewTransform.Find("Sub/Time").gameObject.SetActive(true);
 
-			// These offsets add to the current positions on every refresh instead of setting them.
-			viewTransform.Find("Sub/Time").localPosition += new Vector3(0f, fixedHeight, 0f);
-			viewTransform.Find("Sub/TimeText").localPosition += new Vector3(0f, fixedHeight, 0f);
+			// These offsets add to the current positions, so they are applied only once.
+			if (!cropOffsetApplied)
+			{
+				viewTransform.Find("Sub/Time").localPosition += new Vector3(0f, fixedHeight, 0f);
+				viewTransform.Find("Sub/TimeText").localPosition += new Vector3(0f, fixedHeight, 0f);
 
-			viewTransform.Find("Sub/Have").localPosition -= new Vector3(0f, fixedHeight, 0f);
-			viewTransform.Find("Sub/HaveText").localPosition -= new Vector3(0f, fixedHeight, 0f);
+				viewTransform.Find("Sub/Have").localPosition -= new Vector3(0f, fixedHeight, 0f);
+				viewTransform.Find("Sub/HaveText").localPosition -= new Vector3(0f, fixedHeight, 0f);
+				cropOffsetApplied = true;
+			}
 		}
 		else
 		{
