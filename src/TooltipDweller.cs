@@ -15,6 +15,7 @@ public class TooltipDweller : PopupBaseTooltip
     private Transform target ;
     private Vector3 targetPos;
     private float deltaTimer;
+    private Coroutine hideTimer;
     private const float calcTimer = 0.3f;
     
     public TooltipDweller()
@@ -69,18 +70,24 @@ public class TooltipDweller : PopupBaseTooltip
         // pixels.
         targetPos = ManagerBase<WidgetManager>.Instance.GetCamera().WorldToScreenPoint(target.position);
 
-        StartCoroutine(SetHideTimer());
+        // A timer still running from an earlier update is stopped, so only one counts.
+        if (hideTimer != null)
+        {
+            StopCoroutine(hideTimer);
+        }
+        hideTimer = StartCoroutine(SetHideTimer());
     }
 
     IEnumerator SetHideTimer()
     {
+        deltaTimer = 0;
         while (true)
         {
             // The counter is advanced by 0.3 before each wait, so the hide fires after seven steps
             // (2.1 counted) and six waits, roughly 1.8 seconds.
             deltaTimer += calcTimer;
-            // deltaTimer is never reset here, so a second UpdateView on the same instance hides
-            // sooner.
+            // deltaTimer is reset when the timer starts, so a second UpdateView on the same
+            // instance waits the full delay again.
             if (deltaTimer >= 2)
             {
                 this.Hide();
