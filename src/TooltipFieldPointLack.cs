@@ -38,9 +38,8 @@ public class TooltipFieldPointLack : PopupBaseTooltip
         viewTransform.Find("Frame/Inner/Button/Label").GetComponent<UILabel>().text = ManagerBase<DataManager>.Instance.GetTown().FieldPoint.ToNumberString();
 
         base.transform.position = target.position;
-        // Overrides localPosition to a fixed offset from the parent, replacing the world position
-        // just set.
-        base.transform.localPosition = new Vector3(0, TooltipFieldPointLack.TargetDistance, 0);
+        // Raises the tooltip by a fixed offset above the world position just set.
+        base.transform.localPosition += new Vector3(0, TooltipFieldPointLack.TargetDistance, 0);
     }
 
     public void OnClickFieldProp()
