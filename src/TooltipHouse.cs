@@ -24,6 +24,8 @@ public class TooltipHouse : PopupBaseTooltip
     public void UpdateView(int beforePoint)
     {
         this.beforePoint = beforePoint;
+        timer = 0.0f;
+        timeOut = 0.5f;
         SetupViewTransform(this.transform.Find("Child"));
         Expand();
     }

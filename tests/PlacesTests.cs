@@ -257,6 +257,8 @@ public class PlacesTests : IClassFixture<LoginServer>
         Assert.True(Town.RunFrames(() => player.Town.House.DecoItemList.Count == 2 && FurnitureManager.Instance.FindController(new InstanceID(IdentifierType.Furniture, 2)) != null));
         var clock = player.Town.House.DecoItemList[1].Pos;
         Assert.True(ManagerBase<GridSystem>.Instance.isEdgeGird(clock.X, clock.Y));
+        // The house tooltip, shown again for the clock, hides again once its points have counted up.
+        Assert.True(Town.RunFrames(() => WidgetManager.Instance.GetWidget<TooltipHouse>("Tooltip House") is TooltipHouse t && !t.IsExpanded()));
 
         // The menu's wallpaper tab lists the wallpaper alone; the wallpaper goes on the wall slot nearest the finger.
         Town.RunFrames(3);
