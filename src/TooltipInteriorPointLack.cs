@@ -38,7 +38,7 @@ public class TooltipInteriorPointLack : PopupBaseTooltip
         viewTransform.Find("Frame/Inner/Button/Label").GetComponent<UILabel>().text = ManagerBase<DataManager>.Instance.GetMyHouse().InteriorPoint.ToNumberString();
 
         base.transform.position = target.position;
-        base.transform.localPosition = new Vector3(0, TooltipInteriorPointLack.TargetDistance, 0);
+        base.transform.localPosition += new Vector3(0, TooltipInteriorPointLack.TargetDistance, 0);
     }
 
     public void OnClickInteriorProp()
