@@ -16,6 +16,7 @@ public class TooltipMessage : PopupBaseTooltip
     private float showTime;
     private float autoCloseInSec;
     private Func<string> updateHandler;
+    private Vector3? messageBasePos;
     
     public TooltipMessage()
         : base()
@@ -65,6 +66,8 @@ public class TooltipMessage : PopupBaseTooltip
     {
         this.text = text;
         this.target = target;
+        this.subMessage = null;
+        this.updateHandler = null;
         this.autoCloseInSec = autoCloseInSec;
         UpdateView();
     }
@@ -108,6 +111,10 @@ public class TooltipMessage : PopupBaseTooltip
 
         UIWidget widget = this.transform.Find("Child/Frame").GetComponent<UIWidget>();
         this.transform.Find("Child/Message").GetComponent<UILabel>().text = this.text;
+        if (messageBasePos == null)
+        {
+            messageBasePos = this.transform.Find("Child/Message").localPosition;
+        }
 
         this.transform.position = target.position;
         this.transform.localPosition = GetOptimalLocalPosition(widget.width, widget.height);
@@ -116,14 +123,14 @@ public class TooltipMessage : PopupBaseTooltip
         if (string.IsNullOrEmpty(subMessage))
         {
             subView.gameObject.SetActive(false);
+            this.transform.Find("Child/Message").localPosition = messageBasePos.Value;
         }
         else
         {
             subView.gameObject.SetActive(true);
             subView.GetComponent<UILabel>().text = subMessage;
-            // Every call with a sub-message shifts the message another 20 up, since the shift is
-            // added to the current position.
-            this.transform.Find("Child/Message").localPosition += Vector3.up * 20;
+            // With a sub-message the message sits 20 above its original position.
+            this.transform.Find("Child/Message").localPosition = messageBasePos.Value + Vector3.up * 20;
             this.transform.Find("Child/Frame").GetComponent<UISprite>().bottomAnchor.target = subView;
         }
     }
