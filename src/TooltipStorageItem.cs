@@ -17,6 +17,7 @@ public class TooltipStorageItem : PopupBaseTooltip
     private Transform target;
     private Vector3 targetPos;
     private float deltaTimer;
+    private Coroutine hideTimer;
     private const float calcTimer = 0.3f;
 
     /// <summary>
@@ -94,6 +95,8 @@ public class TooltipStorageItem : PopupBaseTooltip
         viewTransform.Find("Have").gameObject.SetActive(false);
 
         HideShortcut();
+        scType = ShortCutType.None;
+        fieldObj = null;
 
         // The earlier deactivation of Have is undone right away, so the owned count always shows
         // once a type branch runs.
@@ -197,8 +200,8 @@ public class TooltipStorageItem : PopupBaseTooltip
             frame.height -= 35;
         }
 
-        // scType is only ever set, never reset to None, so a shortcut found on an earlier showing
-        // still adds height here.
+        // scType is reset to None on every showing, so only a shortcut found on this showing adds
+        // height here.
         if(scType != ShortCutType.None)
         {
             frame.height += 35;
@@ -219,9 +222,14 @@ public class TooltipStorageItem : PopupBaseTooltip
         level = levelLimit.GetLevel();
         this.description = desc;
         targetPos = ManagerBase<WidgetManager>.Instance.GetCamera().WorldToScreenPoint(target.position);
-        // A new coroutine starts on every view update and deltaTimer is never reset here, so the
-        // hide deadline counts from the first showing.
-        StartCoroutine(SetHideTimer());
+        // Each view update restarts the hide timer, so the hide deadline counts from the latest
+        // showing.
+        deltaTimer = 0f;
+        if (hideTimer != null)
+        {
+            StopCoroutine(hideTimer);
+        }
+        hideTimer = StartCoroutine(SetHideTimer());
     }
 
     /// <summary>
