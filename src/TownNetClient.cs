@@ -118,11 +118,16 @@ public class TownNetClient : ProudNetClient
         }
         else if (payload is FieldDecoSitRoute)
         {
-            // Facility sit, lie, play and dice have receive handlers but no send branch here.
-            // Sending any of them falls through to the error log and returns false.
+            // Facility sit, lie, play and dice each have their own send branch as well.
             rmiCtx.uniqueID = 1005;
             rmiCtx.enableLoopback = false;
             ret = rmiProxy.FieldDecoSit((HostID)groupId, rmiCtx,  data);
+        }
+        else if (payload is FacilitySitRoute)
+        {
+            rmiCtx.uniqueID = 1006;
+            rmiCtx.enableLoopback = false;
+            ret = rmiProxy.FacilitySit((HostID)groupId, rmiCtx,  data);
         }
         else if (payload is UnsitRoute)
         {
@@ -142,6 +147,12 @@ public class TownNetClient : ProudNetClient
             rmiCtx.enableLoopback = false;
             ret = rmiProxy.FieldDecoLie((HostID)groupId, rmiCtx,  data);
         }
+        else if (payload is FacilityLieRoute)
+        {
+            rmiCtx.uniqueID = 1010;
+            rmiCtx.enableLoopback = false;
+            ret = rmiProxy.FacilityLie((HostID)groupId, rmiCtx,  data);
+        }
         else if (payload is UnlieRoute)
         {
             rmiCtx.uniqueID = 1011;
@@ -160,6 +171,12 @@ public class TownNetClient : ProudNetClient
             rmiCtx.enableLoopback = false;
             ret = rmiProxy.FieldDecoPlay((HostID)groupId, rmiCtx,  data);
         }
+        else if (payload is FacilityPlayRoute)
+        {
+            rmiCtx.uniqueID = 1014;
+            rmiCtx.enableLoopback = false;
+            ret = rmiProxy.FacilityPlay((HostID)groupId, rmiCtx,  data);
+        }
         else if (payload is UnplayRoute)
         {
             rmiCtx.uniqueID = 1015;
@@ -177,6 +194,12 @@ public class TownNetClient : ProudNetClient
             rmiCtx.uniqueID = 1017;
             rmiCtx.enableLoopback = false;
             ret = rmiProxy.FieldDecoDice((HostID)groupId, rmiCtx,  data);
+        }
+        else if (payload is FacilityDiceRoute)
+        {
+            rmiCtx.uniqueID = 1018;
+            rmiCtx.enableLoopback = false;
+            ret = rmiProxy.FacilityDice((HostID)groupId, rmiCtx,  data);
         }
         else if (payload is PondFishingRoute)
         {
