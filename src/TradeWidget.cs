@@ -16,6 +16,7 @@ public class TradeWidget : PopupBaseType1
 	private int selectedSellItemRef = 0;
 	private int selectedBuyItemRef = 0;
 	private int maxCount = 0;
+	private int sellMaxCount = 0;
 	private int sellCount = 0;
 	private int buyCount = 0;
 	private float constantMinRate = 0.0f;
@@ -191,6 +192,7 @@ public class TradeWidget : PopupBaseType1
 			// Sell count is capped by both the configured maximum and what the player holds, e.g.
 			// max 10 and 4 held gives 4.
 			maxCount = Mathf.Min(itemMax, myItemCount);
+			sellMaxCount = maxCount;
 
 			SetSellItem(slot);
 		}
@@ -229,6 +231,7 @@ public class TradeWidget : PopupBaseType1
 		if( isSetSellItem != state )
 		{
 			isSetSellItem = state ;
+			maxCount = state ? sellMaxCount : 10;
 			UpdateButtons ();
 			ResetLayout();
 		}

@@ -222,6 +222,12 @@ public class BusinessesTests : IClassFixture<LoginServer>
                 JobTap.On(trade.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == give).transform);
                 JobTap.On(trade.rightChildView.Find("Buy"));
                 JobTap.On(trade.uiGrid.GetComponentsInChildren<SellbyNpcSlot>().First(c => c.seletedRefId == take).transform);
+                // Back on the item given, its count stops at the stock held (not the item taken's 10), and comes back to 1.
+                JobTap.On(trade.rightChildView.Find("Sell"));
+                var sell = trade.rightChildView.Find("Sell/Item");
+                for (int i = 0; i <= stock; i++) JobTap.On(sell.Find("Plus"));
+                Assert.Equal(stock.ToString(), sell.Find("Count").GetComponent<UILabel>().text);
+                for (int i = 1; i < stock; i++) JobTap.On(sell.Find("Minus"));
                 JobTap.On(trade.rightChildView.Find("Ok"));
                 Assert.True(Town.RunFrames(() => visitor.Pump() && shop.RoadShopItemList.Any(i => i.SlotNo == slotNo)));
                 var item = shop.RoadShopItemList.First(i => i.SlotNo == slotNo);
