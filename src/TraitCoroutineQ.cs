@@ -85,6 +85,11 @@ public class TraitCoroutineQ: PoolableComponent {
 			// Proceed Remainder
 			while(current.MoveNext()){
 				yield return current.Current ;
+
+				if( paused){
+					active = false ;
+					yield break ;
+				}
 			}
 
 			if( paused){
