@@ -49,6 +49,10 @@ public class TraitPropFXAnimTouch : TraitPropFX
     float PlayTouch()
     {
         ConditionalAnimClip playClip = SelectAnimClip(touchClips);
+        if (playClip == null)
+        {
+            return 0f;
+        }
 
         AnimationState currentAnim = anim[playClip.clipName];
         TraitPropAnimEvents animEvents = anim.GetComponent<TraitPropAnimEvents>();
