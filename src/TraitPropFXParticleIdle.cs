@@ -90,6 +90,11 @@ public class TraitPropFXParticleIdle : TraitPropFX
         {
             pauseIdle = true;
         }
+
+        if (pauseIdle && activePs != null)
+        {
+            activePs.Pause();
+        }
     }
 
     void OnPropFXStop(object obj)

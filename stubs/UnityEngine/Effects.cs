@@ -15,6 +15,8 @@ namespace UnityEngine
         public void Play(bool withChildren) { isPaused = false; if (withChildren) ForChildren(p => p.Play(false)); }
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) { if (withChildren) ForChildren(p => p.Stop(false)); }
+        public void Pause() => Pause(true);
+        public void Pause(bool withChildren) { isPaused = true; if (withChildren) ForChildren(p => p.Pause(false)); }
         public void Clear() { }
         void ForChildren(System.Action<ParticleSystem> action)
         {
