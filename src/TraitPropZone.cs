@@ -73,4 +73,10 @@ public class TraitPropZone : MonoBehaviour
     public void Exit()
     {
     }
+
+    void OnDisable()
+    {
+        StopAllCoroutines();
+        tryCount = 0;
+    }
 }
