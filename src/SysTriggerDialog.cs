@@ -113,6 +113,7 @@ public class SysTriggerDialog : DialogBase
                     else
                     {
                         isRunning = false;
+                        Quit();
                     }
                     break;
 

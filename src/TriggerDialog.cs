@@ -111,6 +111,7 @@ public class TriggerDialog : DialogBase
                 else
                 {
                     isRunning = false;
+                    Quit();
                 }
                 break;
 
