@@ -194,8 +194,8 @@ public class TryOnWidget : PopupBaseSlideH
 		{
 			string needType = string.Empty;
 			int needAmount = 0;
-			// Heart price takes priority over crystal when both are set.
-			if (tryEquipment.DisplayShopHeart > 0)
+			// Heart price takes priority over crystal when both are set and hearts suffice.
+			if (tryEquipment.DisplayShopHeart > 0 && (tryEquipment.DisplayShopCrystal <= 0 || DataManager.Instance.GetMyAvatar().Money.Heart >= tryEquipment.DisplayShopHeart))
 			{
 				needType = "heart";
 				needAmount = tryEquipment.DisplayShopHeart;
@@ -230,7 +230,11 @@ public class TryOnWidget : PopupBaseSlideH
 				},
 				overflowHandler: () => {
 					// Restore on equipped
-					CharacterHelper.EquipItem(avatarData, oldEquipment, true);
+					if (oldEquipment == null) {
+						if (!existItem)
+							CharacterHelper.UnequipItem(avatarData, tryEquipment.ID, true);
+					} else
+						CharacterHelper.EquipItem(avatarData, oldEquipment, true);
 
 					if (this != null && IsExpanded()) {
 						UIManager.Instance.ChangeToBasicState();
