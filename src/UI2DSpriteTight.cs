@@ -41,7 +41,9 @@ public class UI2DSpriteTight : UI2DSprite {
 
 		if (this.FixedAspect) {
 			// The smaller scale keeps the whole sprite inside the widget.
-			scale.x = scale.y = Mathf.Min (scale.x, scale.y);
+			float minScale = Mathf.Min (Mathf.Abs (scale.x), Mathf.Abs (scale.y));
+			scale.x = minScale * spriteSize.x;
+			scale.y = minScale * spriteSize.y;
 		}
 
 		for (int i = 0; i < spriteTriangles.Length; ++i) {
