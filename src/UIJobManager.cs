@@ -116,7 +116,13 @@ public class UIJobManager : LockableManagerBase<UIJobManager>
 
                 // Jobs enqueued during a pass go into the write queue, so they run on the next
                 // pass after the swap.
-                var job = jobs.Dequeue();
+                IJob job;
+                lock (syncRoot)
+                {
+                    if (jobs.Count == 0)
+                        break;
+                    job = jobs.Dequeue();
+                }
                 var routine = job.Do();
 
                 while (routine.MoveNext())
@@ -129,9 +135,12 @@ public class UIJobManager : LockableManagerBase<UIJobManager>
 
             busy = false;
             // Swap edit & update queue
-            var temp = updateQueue;
-            updateQueue = writeQueue;
-            writeQueue = temp;
+            lock (syncRoot)
+            {
+                var temp = updateQueue;
+                updateQueue = writeQueue;
+                writeQueue = temp;
+            }
 
             yield return null;
         }
