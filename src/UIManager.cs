@@ -1972,6 +1972,12 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
             GameObject.Destroy(this.socialInfoCam);
             this.socialInfoCam = null;
         }
+        if (this.characterViewRT != null)
+        {
+            this.characterViewRT.Release();
+            GameObject.Destroy(this.characterViewRT);
+            this.characterViewRT = null;
+        }
     }
 
     // ランキングスクロール
@@ -2088,16 +2094,30 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
         }
         // The texture entry is removed even when no camera entry exists, so the two dictionaries
         // cannot drift apart for one index.
+        RenderTexture oldTexture;
+        if (this.fameHallRenderTexDic.TryGetValue(index, out oldTexture) && oldTexture != null)
+        {
+            oldTexture.Release();
+            GameObject.Destroy(oldTexture);
+        }
         this.fameHallRenderTexDic.Remove(index);
     }
 
     public void ClearAllFameHallLookView()
     {   
-        // The loop only destroys the objects. Both dictionaries are cleared after it, because
-        // changing a Dictionary while enumerating its Keys would throw.
+        // The loops only destroy the objects and textures. Both dictionaries are cleared after
+        // them, because changing a Dictionary while enumerating it would throw.
         foreach(int key in fameHallCamDic.Keys) 
         { 
             GameObject.Destroy(fameHallCamDic[key]); 
+        }
+        foreach(RenderTexture texture in fameHallRenderTexDic.Values)
+        {
+            if (texture != null)
+            {
+                texture.Release();
+                GameObject.Destroy(texture);
+            }
         }
         fameHallCamDic.Clear();
         fameHallRenderTexDic.Clear();
@@ -2290,6 +2310,12 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
             this.propStoreCam.transform.Find("Prop").GetComponent<PropDisplay>().DestoryProp();
             GameObject.Destroy(this.propStoreCam);
             this.propStoreCam = null;
+        }
+        if (this.propStoreViewRT != null)
+        {
+            this.propStoreViewRT.Release();
+            GameObject.Destroy(this.propStoreViewRT);
+            this.propStoreViewRT = null;
         }
     }
 
