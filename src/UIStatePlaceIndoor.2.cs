@@ -170,6 +170,9 @@ public class UIStatePlaceIndoor : UIStatePlaceBase
                 }
             }
 
+            if (float.IsPositiveInfinity(closestDistance))
+                return InputResult.Override;
+
             GridPos hitPos = MathFunctions.GetDragGridPos(posData.IsOutdoor, posData.GridPos, closestHit);
             if (isWallType)
             {

@@ -157,8 +157,13 @@ public class UIStatePlaceIndoorEtc : UIStatePlaceBase
 				}
 			}
 
-			// The grid tile is taken from the nearest hit; if every hit was excluded, placePos
-			// stays at the origin.
+			// The grid tile is taken from the nearest hit; if every hit was excluded, the piece
+			// stays where it was.
+			if( float.IsPositiveInfinity( closestDistance ) )
+			{
+				return InputResult.Override;
+			}
+
 			GridPos gridPos = MathFunctions.GetDragGridPos( posData.IsOutdoor, posData.GridPos, placePos );
 
 			posData.SetGridPos(gridPos);

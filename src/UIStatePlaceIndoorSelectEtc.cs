@@ -135,8 +135,8 @@ public class UIStatePlaceIndoorSelectEtc : UIStatePlaceBase
 		else
 		{
 			lastTargetDragPos = screenPos;
-			// The nearest hit that is not excluded is used. If every hit is excluded, hitPoint
-			// stays at the origin.
+			// The nearest hit that is not excluded is used. If every hit is excluded, the preview
+			// stays where it was.
 			RaycastHit[] hits = Physics.RaycastAll(ray.origin, ray.direction, 100.0f, LayerDef.maskForPlaceHang);
 			if (hits == null || hits.Length == 0)
 				return InputResult.Override;
@@ -156,6 +156,8 @@ public class UIStatePlaceIndoorSelectEtc : UIStatePlaceBase
 					hitPoint = hit.point;
 				}
 			}
+			if (float.IsPositiveInfinity(shortestDist))
+				return InputResult.Override;
 
 			GridPos gridPos = MathFunctions.GetDragGridPos(posData.IsOutdoor, posData.GridPos, hitPoint);
 			posData.SetGridPos(gridPos);

@@ -228,7 +228,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
         
         // Keeps the nearest ground hit but skips the placement grid and the dragged item,
         // including their children. Otherwise the ray would land on the item itself. If every hit
-        // is excluded, hitPoint stays at the world origin.
+        // is excluded, the item stays where it was.
         float dist = float.PositiveInfinity;
         UnityEngine.Vector3 hitPoint = UnityEngine.Vector3.zero;
         foreach (RaycastHit hit in hits)
@@ -246,6 +246,8 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
             dist = hit.distance;
             hitPoint = hit.point;
         }
+        if (float.IsPositiveInfinity(dist))
+            return InputResult.Override;
         GridPos gridPos = MathFunctions.GetDragGridPos(posData.IsOutdoor, posData.GridPos, hitPoint);
         posData.SetGridPos(gridPos);
 
