@@ -768,7 +768,17 @@ public class UIStatePlaceIndoorSelectEtc : UIStatePlaceBase
 	// 취소 버튼 클릭
 	public void CancelPlace()
 	{
-		SetPlaceProp();
+		touchExcludes.Clear();
+		if (targetObj != null)
+		{
+			placementCubeGrid.gameObject.SetActive(false);
+			HouseInteriorController houseInteriorController = ManagerBase<InteriorManager>.Instance.FindController<HouseInteriorController>();
+			if (targetInstance.idType == IdentifierType.Linoleum)
+				houseInteriorController.SetLinoleum(ManagerBase<DataManager>.Instance.GetInterior<HouseInteriorData>(ManagerBase<DataManager>.Instance.GetMyHouse().InteriorId).LinoleumList);
+			else if (targetInstance.idType == IdentifierType.WallPaper)
+				houseInteriorController.SetWallpaper(ManagerBase<DataManager>.Instance.GetInterior<HouseInteriorData>(ManagerBase<DataManager>.Instance.GetMyHouse().InteriorId).WallpaperList);
+			ResetPlaceProp();
+		}
 
 		if (placeButtonMode == false)
 		{
