@@ -137,6 +137,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
         ManagerBase<FactoryManager>.Instance.DestroyController(0); 
         ManagerBase<FarmManager>.Instance.DestroyController(0);
         ManagerBase<FieldDecoManager>.Instance.DestroyController(0);
+        ManagerBase<NamePlateManager>.Instance.DestroyController(0);
         ManagerBase<SpecialtyMakerManager>.Instance.DestroyController(0);
         ManagerBase<FloorTileManager>.Instance.DestroyController(0);
         ManagerBase<RanchManager>.Instance.DestroyController(0);
