@@ -701,6 +701,8 @@ public class UIStatePlaceOutdoorSelect : UIStatePlaceBase
 			this.placementGrid.gameObject.SetActive(false);
 		HideMoveSupport();
 		
+		targetCtrl = null;
+		ManagerBase<InputManager>.Instance.SetParams(null, GetMaxTouchDistance(), GetTouchLayerMask());
 		CancelPlace();
 	}
 
