@@ -285,6 +285,12 @@ public class UIStatePondFishing : UIStateBase
 				}
 			}
 		}
+		// No bite reached SHAKE, so no fish is hooked: the attempt ends as a miss.
+		if (fishingHPWidget == null)
+		{
+			ManagerBase<UIManager>.Instance.ChangeToBasicState();
+			yield break;
+		}
 		// Reused below as the idle timer for the reel phase.
 		this.fishHealthFullTime = 0;
 
@@ -316,8 +322,8 @@ public class UIStatePondFishing : UIStateBase
 			if (fish.GetCurrentPondFishState() == E_POND_FISH_STATE.RESIST)
 				isResist = true;
 
-			// fishingHPWidget is assigned only when a bite reaches SHAKE; this phase depends on
-			// that having happened.
+			// fishingHPWidget is assigned when a bite reaches SHAKE; this phase is not reached
+			// otherwise.
 			fishingHPWidget.SetFishResist(isResist == true);
 			{
 				if (reelWidget.state == PondFishingReelWidget.ReelState.Release)
