@@ -186,6 +186,11 @@ public class UIStateShellfishPick : WorkStateBase
 			else
 			{
 				CharacterHelper.ExpressEmotion(playerCharacter, "Frustrate");
+				controller.Locked = false;
+				RemoveFromMultiTargetSelection(ts);
+				workedCount++;
+				UpdateGauge();
+				playerIdle = true;
 			}
 			
 			// The reservation is cleared on both success and failure.
