@@ -151,6 +151,7 @@ public class UnderconstructionWidget : PopupBaseType0
             }
             else
             {
+                crystalCount.gameObject.SetActive(true);
                 crystalCount.text = crystal.ToNumberString();
                 crystalCount.transform.parent.Find("Free").gameObject.SetActive(false);
             }
