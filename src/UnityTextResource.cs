@@ -30,9 +30,8 @@ public class UnityTextResource : IResource
 			return null;
 		}
 
-		// Encoding.ASCII replaces every non-ASCII character with '?', so these bytes can differ
-		// from the asset's raw contents.
-		this.stream = new MemoryStream(Encoding.ASCII.GetBytes(tvar.text));
+		// The stream holds the asset's raw contents.
+		this.stream = new MemoryStream(tvar.bytes);
 		return this.stream;
 	}
 
