@@ -263,8 +263,7 @@ public class WaypointPool
     }
 
     /// <summary>
-    /// Only outdoor waypoints are checked; only the first, middle and last points are tested, and
-    /// paths longer than three points keep their old flag.
+    /// Only outdoor waypoints are checked; only the first, middle and last points are tested.
     /// </summary>
     public void CheckValidityAll(int interiorRefID)
     {
@@ -286,7 +285,7 @@ public class WaypointPool
             {
                 waypoint.Value.invalid = !(IsValidPoint(true, waypoint.Value.data[0]) && IsValidPoint(true, waypoint.Value.data[1]));
             }
-            else if (count == 3)
+            else
             {
                 waypoint.Value.invalid = !(IsValidPoint(true, waypoint.Value.data[0]) && IsValidPoint(true, waypoint.Value.data[count / 2]) && IsValidPoint(true, waypoint.Value.data[count - 1]));
             }
