@@ -131,21 +131,29 @@ public class WeatherFXController : MonoBehaviour
         // dereferenced and the quality option alone can switch everything off.
         bool enableWeatherEffect = (setting != null && GameManager.Scene.QualityController.currentSetting.enableWeatherEffect);
         if (fxDay != null)
-            fxDay.emit = enableWeatherEffect && setting.dayEnable;
+            SetEmit(fxDay, enableWeatherEffect && setting.dayEnable);
         if (fxNight != null)
-            fxNight.emit = enableWeatherEffect && setting.nightEnable;
+            SetEmit(fxNight, enableWeatherEffect && setting.nightEnable);
         if (fxRain != null)
         {
             ParticleSystem.EmissionModule weatherEmission = fxRain.emission;
             weatherEmission.enabled = enableWeatherEffect && setting.rainEnable;
+            fxRain.maxParticles = (int)MaxPSParticles;
         }
 
         if (fxSnow != null)
-            fxSnow.emit = enableWeatherEffect && setting.snowEnable;
+            SetEmit(fxSnow, enableWeatherEffect && setting.snowEnable);
         if (fxSakura != null)
-            fxSakura.emit = enableWeatherEffect && setting.sakuraEnable;
+            SetEmit(fxSakura, enableWeatherEffect && setting.sakuraEnable);
         // Cleared so Update does not reapply on every frame.
         updateNow = false;
+    }
+
+    private static void SetEmit(ParticleEmitter emitter, bool on)
+    {
+        emitter.emit = on;
+        emitter.minEmission = MinEmitterEmission;
+        emitter.maxEmission = MaxEmitterEmission;
     }
 
     /// <summary>
