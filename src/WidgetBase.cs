@@ -55,7 +55,12 @@ public class WidgetBase : Widget
         // Showing during a pending hide first finishes that hide with active kept true, and only
         // then queues the show.
         if (widgetAction == WidgetAction.PendingHide)
+        {
+            bool destructOnHide = autoDestruct;
+            autoDestruct = false;
             SetIdle(true);
+            autoDestruct = destructOnHide;
+        }
 		widgetAction = WidgetAction.Show;
         // An active widget is shown on the next Update; an inactive one is shown right away.
         if (!gameObject.activeSelf)
