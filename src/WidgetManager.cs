@@ -406,6 +406,8 @@ public class WidgetManager : ManagerBase<WidgetManager>, EventListener
 			return null;
 		
 		GameObject widgetObj = SpawnWidget(prefabName);
+		if (widgetObj == null)
+			return null;
 		widgetObj.SetActive(true);
 		
 		WidgetBase widget = widgetObj.GetComponent<WidgetBase>();
@@ -426,7 +428,7 @@ public class WidgetManager : ManagerBase<WidgetManager>, EventListener
 		GameObject widget;
 		for (int i = 0; i < roots.Length; ++i)
 		{
-			if (roots[i].widgets.TryGetValue(widgetID, out widget))
+			if (roots[i] != null && roots[i].widgets.TryGetValue(widgetID, out widget))
 			{
 				return widget != null && widget.activeSelf;
 			}
@@ -439,7 +441,7 @@ public class WidgetManager : ManagerBase<WidgetManager>, EventListener
 		GameObject widget;
 		for (int i = 0; i < roots.Length; ++i)
 		{
-			if (roots[i].widgets.TryGetValue(widgetID, out widget))
+			if (roots[i] != null && roots[i].widgets.TryGetValue(widgetID, out widget))
 			{
 				return widget;
 			}
@@ -550,7 +552,7 @@ public class WidgetManager : ManagerBase<WidgetManager>, EventListener
 		for (int i = 0; i < roots.Length; ++i)
 		{
 			UIRootData data = roots[i];
-			if (data.widgets.TryGetValue(widgetID, out widget))
+			if (data != null && data.widgets.TryGetValue(widgetID, out widget))
 			{
 				data.widgets.Remove(widgetID);
 				DestroyWidget(widget);
@@ -569,7 +571,7 @@ public class WidgetManager : ManagerBase<WidgetManager>, EventListener
 		{
 			UIRootData data = roots[i];
 			GameObject widget;
-			if (data.widgets.TryGetValue(widgetID, out widget))
+			if (data != null && data.widgets.TryGetValue(widgetID, out widget))
 			{
 				if (widget == obj)
 				{
