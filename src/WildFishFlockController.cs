@@ -92,7 +92,9 @@ public class WildFishFlockController : ObjectController
         if (Vector3.Distance (spot, position) < 10.0f) {
             for (int i = 0; i < fishes.Count; ++i) {
                 var controller = ManagerBase<WildFishManager>.Instance.FindController (fishes [i]);
-                controller.gameObject.GetComponent<WildFishObject> ().ChangeState (new WildFishStateDisappear (false));
+                if (controller != null && controller.gameObject != null) {
+                    controller.gameObject.GetComponent<WildFishObject> ().ChangeState (new WildFishStateDisappear (false));
+                }
             }
         }
     }
@@ -109,9 +111,10 @@ public class WildFishFlockController : ObjectController
     {
         for (int i = 0; i < fishes.Count; ++i) {
             var controller = ManagerBase<WildFishManager>.Instance.FindController (fishes [i]);
-            // This assumes every listed fish still exists; Deactivate checks for null and this
-            // does not.
-            controller.gameObject.SetActive (true);
+            // A listed fish may already be gone; such fish are skipped, as in Deactivate.
+            if (controller != null && controller.gameObject != null) {
+                controller.gameObject.SetActive (true);
+            }
         }
     }
 
@@ -119,7 +122,7 @@ public class WildFishFlockController : ObjectController
     {
         for (int i = 0; i < fishes.Count; ++i) {
             var controller = ManagerBase<WildFishManager>.Instance.FindController (fishes [i]);
-            if (controller != null) {
+            if (controller != null && controller.gameObject != null) {
                 controller.gameObject.SetActive (false);
             }
         }
