@@ -113,7 +113,7 @@ public class WildFishStateDisappear : WildFishState
     {
         if (stateTime > 0.6f) {
             // The fade starts from the water colour's alpha and not from full opacity.
-            wildFish.SetAlpha (1.0f - MathFunctions.TweenCurve (LeanTweenType.easeOutQuad, 0.0f, 1.0f, Mathf.Clamp01 (stateTime - 0.6f)) * GameConfig.FishColorInWater.a);
+            wildFish.SetAlpha ((1.0f - MathFunctions.TweenCurve (LeanTweenType.easeOutQuad, 0.0f, 1.0f, Mathf.Clamp01 (stateTime - 0.6f))) * GameConfig.FishColorInWater.a);
         }
 
         if (stateTime > 2.0f) {
