@@ -84,7 +84,7 @@ public class WindController : MonoBehaviour
             // When both range vectors point the same way the angle is 0 and the result is prev
             // normalized.
             float angle = Vector2.Angle(prev, next);
-            float rndAngle = 2 * Mathf.PI * UnityEngine.Random.Range(0, angle);
+            float rndAngle = Mathf.Deg2Rad * UnityEngine.Random.Range(0, angle);
 
             Vector2 dir = new Vector2(prev.x * Mathf.Cos(rndAngle) + prev.y * Mathf.Sin(rndAngle), prev.y * Mathf.Cos(rndAngle) - prev.x * Mathf.Sin(rndAngle));
             windDirection = dir.normalized;
@@ -126,7 +126,7 @@ public class WindController : MonoBehaviour
             Vector2 next = new Vector2(setting.windDirectionRange.z, setting.windDirectionRange.w);
 
             float angle = Vector2.Angle(prev, next);
-            float rndAngle = 2 * Mathf.PI * UnityEngine.Random.Range(0, angle);
+            float rndAngle = Mathf.Deg2Rad * UnityEngine.Random.Range(0, angle);
 
             Vector2 dir = new Vector2(prev.x * Mathf.Cos(rndAngle) + prev.y * Mathf.Sin(rndAngle), prev.y * Mathf.Cos(rndAngle) - prev.x * Mathf.Sin(rndAngle));
             blendTargetDir = dir.normalized;
