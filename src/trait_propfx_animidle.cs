@@ -79,6 +79,8 @@ public class TraitPropFXAnimIdle : TraitPropFX
             return 0;
 
         ConditionalAnimClip clip = SelectAnimClip(selectiveIdleClips);
+        if (clip == null)
+            return 0;
         var length = anim[clip.clipName].length;
         anim.Play(clip.clipName);
 
