@@ -65,10 +65,12 @@ public class TraitPropFXAnimSeqTouch : TraitPropFX
         // base.Play is still broadcast while already playing; only the sequence is not restarted.
         if (!playing)
         {
-            playing = true;
-
             ConditionalAnimSeq seq = SelectAnimSeq(touchSeqs);
-            GOHelper.GetComponent<TraitCoroutineQ>(gameObject).Enqueue(PlaySequence(seq));
+            if (seq != null)
+            {
+                playing = true;
+                GOHelper.GetComponent<TraitCoroutineQ>(gameObject).Enqueue(PlaySequence(seq));
+            }
         }
     }
 
