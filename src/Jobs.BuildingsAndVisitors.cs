@@ -48,7 +48,7 @@ public static partial class Jobs
                     house.SetHouseRefID(state.HouseRef);
                     // The house ref ID is passed for both arguments, so the interior follows the
                     // new house ref.
-                    house.InteriorData.Set((int)state.HouseRef, (int)state.HouseRef);
+                    house.InteriorData.Set(state.HouseRef, state.HouseRef);
                     BuildingManager.Instance.FindHouseController().ChangeBuildingObject();
                 }
 
@@ -666,8 +666,8 @@ public static partial class Jobs
             data.BuildState = BuildingBuildState.FIRSTPLACE;
 
             ShopInteriorData interior = new ShopInteriorData();
-            // The shop interior is keyed by ShopNo cast to int.
-            interior.Set((int)shop.ShopNo, data.ShopRef.ID);
+            // The shop interior is keyed by ShopNo.
+            interior.Set(shop.ShopNo, data.ShopRef.ID);
             data.SetInteriorData(interior);
 
             ShopController ctrl = BuildingManager.Instance.CreateController(data);
@@ -720,7 +720,7 @@ public static partial class Jobs
                 {
                     data.SetShopRefID(state.ShopRef);
                     // The interior is rekeyed to the new shop ref.
-                    data.InteriorData.Set(state.ShopNo, (int)data.ShopRef.ID);
+                    data.InteriorData.Set(state.ShopNo, data.ShopRef.ID);
                     BuildingController ctl = BuildingManager.Instance.FindController(iid);
 
                     // The grid footprint is cleared before resizing, so the old area does not stay
