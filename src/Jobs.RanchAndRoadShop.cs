@@ -73,8 +73,8 @@ public static partial class Jobs
         {
             Ranch ranch = ranchList[i];
 
-            RanchData ranchData = ManagerBase<DataManager>.Instance.AddRanch((int)ranch.RanchNo);
-            ranchData.Set((int)ranch.RanchNo, ranch.RanchRef);
+            RanchData ranchData = ManagerBase<DataManager>.Instance.AddRanch(ranch.RanchNo);
+            ranchData.Set(ranch.RanchNo, ranch.RanchRef);
             ranchData.SetPos(ranch.Pos, ranch.Direction);
             ranchData.SetState(ranch.State, ranch.BuildAt);
             // Ranches from the initial list are marked FIRSTPLACE, while ranches added by a change
@@ -99,7 +99,7 @@ public static partial class Jobs
             {
                 Livestock livestock = ranch.LivestockList[livestockIdx];
 
-                LivestockData livestockData = ManagerBase<DataManager>.Instance.AddLivestock((int)ranch.RanchNo, livestock.LivestockNo);
+                LivestockData livestockData = ManagerBase<DataManager>.Instance.AddLivestock(ranch.RanchNo, livestock.LivestockNo);
                 livestockData.Set(livestock.LivestockNo, livestock.LivestockRef, livestock.RanchNo, livestock.ProduceAt);
 
                 // Only livestock numbers are registered on the ranch here. Their controllers are
@@ -117,13 +117,13 @@ public static partial class Jobs
             Ranch ranch = ranchList[i];
             // Expects every ranch in the list to have been added by ApplyRanchList first. A
             // missing ranch gives a null here.
-            RanchData ranchData = ManagerBase<DataManager>.Instance.GetRanch((int)ranch.RanchNo);
+            RanchData ranchData = ManagerBase<DataManager>.Instance.GetRanch(ranch.RanchNo);
 
             if (ranchData.Livestocks != null)
             {
                 ranchData.Livestocks.ForEach(livestockID =>
                 {
-                    LivestockData livestockData = ManagerBase<DataManager>.Instance.GetLivestock((int)ranch.RanchNo, livestockID);
+                    LivestockData livestockData = ManagerBase<DataManager>.Instance.GetLivestock(ranch.RanchNo, livestockID);
                     ManagerBase<LivestockManager>.Instance.CreateController(IdentifierType.Livestock, livestockData);
                 });
             }
@@ -138,8 +138,8 @@ public static partial class Jobs
             if (ranchChange.RanchChangeAdd != null)
             {
                 RanchChangeAdd changeSet = ranchChange.RanchChangeAdd;
-                RanchData ranchData = ManagerBase<DataManager>.Instance.AddRanch((int)changeSet.RanchNo);
-                ranchData.Set((int)changeSet.RanchNo, changeSet.RanchRef);
+                RanchData ranchData = ManagerBase<DataManager>.Instance.AddRanch(changeSet.RanchNo);
+                ranchData.Set(changeSet.RanchNo, changeSet.RanchRef);
                 ranchData.SetPos(changeSet.Pos, changeSet.Direction);
                 ranchData.SetState(changeSet.State, changeSet.BuildAt);
                 ranchData.BuildState = RanchBuildState.CONSTRUCTSTART;
@@ -158,7 +158,7 @@ public static partial class Jobs
             else if (ranchChange.RanchChangeMove != null)
             {
                 RanchChangeMove changeSet = ranchChange.RanchChangeMove;
-                RanchData ranchData = ManagerBase<DataManager>.Instance.GetRanch((int)changeSet.RanchNo);
+                RanchData ranchData = ManagerBase<DataManager>.Instance.GetRanch(changeSet.RanchNo);
 
                 if (ranchData != null)
                 {
@@ -181,7 +181,7 @@ public static partial class Jobs
             else if (ranchChange.RanchChangeRemove != null)
             {
                 RanchChangeRemove changeSet = ranchChange.RanchChangeRemove;
-                RanchData ranchData = ManagerBase<DataManager>.Instance.GetRanch((int)changeSet.RanchNo);
+                RanchData ranchData = ManagerBase<DataManager>.Instance.GetRanch(changeSet.RanchNo);
 
                 if (ranchData != null)
                 {
@@ -199,9 +199,9 @@ public static partial class Jobs
                         ManagerBase<DataManager>.Instance.DelLivestock((int)ranchData.RanchID, (short)livestockID);
                         ManagerBase<LivestockManager>.Instance.DestroyController((int)ranchData.RanchID, (short)livestockID);
                     }
-                    ManagerBase<DataManager>.Instance.DelRanch((int)changeSet.RanchNo);
+                    ManagerBase<DataManager>.Instance.DelRanch(changeSet.RanchNo);
 
-                    ManagerBase<RanchManager>.Instance.DestroyController((int)changeSet.RanchNo);
+                    ManagerBase<RanchManager>.Instance.DestroyController(changeSet.RanchNo);
                     if(livestockRefId != 0)
                         ManagerBase<DataManager>.Instance.GetPropManage().RemoveLivestock(livestockRefId);
                     // ranchData is still the local reference here, so its RanchRef stays readable
@@ -212,7 +212,7 @@ public static partial class Jobs
             else if (ranchChange.RanchChangeState != null)
             {
                 RanchChangeState changeSet = ranchChange.RanchChangeState;
-                RanchData ranchData = ManagerBase<DataManager>.Instance.GetRanch((int)changeSet.RanchNo);
+                RanchData ranchData = ManagerBase<DataManager>.Instance.GetRanch(changeSet.RanchNo);
                 if (ranchData != null)
                 {
                     ranchData.SetState(changeSet.State, changeSet.BuildAt);
@@ -238,7 +238,7 @@ public static partial class Jobs
                 RanchController ranchCtrl = ManagerBase<RanchManager>.Instance.FindController(changeSet.Livestock.RanchNo);
                 Livestock livestock = changeSet.Livestock;
 
-                LivestockData livestockData = ManagerBase<DataManager>.Instance.AddLivestock((int)livestock.RanchNo, livestock.LivestockNo);
+                LivestockData livestockData = ManagerBase<DataManager>.Instance.AddLivestock(livestock.RanchNo, livestock.LivestockNo);
                 livestockData.Set(livestock.LivestockNo, livestock.LivestockRef, livestock.RanchNo, livestock.ProduceAt);
                 ranchCtrl.GetData().AddLivestock(livestock.LivestockNo);
 
@@ -846,8 +846,8 @@ public static partial class Jobs
     {
         foreach (SpecialtyMaker item in changes)
         {
-            SpecialtyMakerData data = ManagerBase<DataManager>.Instance.AddSpecialtyMaker((int)item.SpecialtyMakerNo);
-            data.Set((int)item.SpecialtyMakerNo, item.SpecialtyRef);
+            SpecialtyMakerData data = ManagerBase<DataManager>.Instance.AddSpecialtyMaker(item.SpecialtyMakerNo);
+            data.Set(item.SpecialtyMakerNo, item.SpecialtyRef);
             data.SetPos(item.Pos, item.Direction);
             data.SetFinishAt(item.FinishAt);
             data.SetHanderTarget(item.HanderTarget);
