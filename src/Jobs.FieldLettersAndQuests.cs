@@ -560,12 +560,12 @@ public static partial class Jobs
                     // The notice is shown one second later through TimerManager. The lambda
                     // captures changeInfo from this iteration.
                     ManagerBase<TimerManager>.Instance.RunAfter(1.0f,
-                        (Core.Action<ITimer>) ((_) =>
+                        (_) =>
                         {
                             ManagerBase<UIManager>.Instance.LineNotiPosy(changeInfo.SenderNickname,
                                 changeInfo.ReceiverNickname,
                                 changeInfo.TicketRef, changeInfo.TicketCount);
-                        }));
+                        });
                 }
 
                 if (change.PosyChangeInform != null)
