@@ -70,7 +70,6 @@ public static partial class Jobs
             }
             else if (houseChange.HouseChangeInteriorRemoveAll != null)
             {
-                HouseChangeInteriorRemoveAll remove = houseChange.HouseChangeInteriorRemoveAll;
                 HouseData house = DataManager.Instance.GetHouse();
                 // Unlike the other house branches, this one has no null check on the house before
                 // reading InteriorId.
