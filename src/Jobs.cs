@@ -444,7 +444,6 @@ public static partial class Jobs
 
         if (assetArgs.Skills != null)
         {
-            List<SkillChangeBase> skills = assetArgs.Skills;
             long exp = 0;
             if (assetArgs.AssetBasket != null)
             {
