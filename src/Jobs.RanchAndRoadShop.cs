@@ -802,7 +802,7 @@ public static partial class Jobs
         else
         {
             // WORKAROUND: call this to execute WidgetManager ctor
-            SceneChangeFXWidget fx = SceneHelper.GetSceneChangeFX();
+            SceneHelper.GetSceneChangeFX();
 
             yield return null; // wait for LoadingScreen Loading
             // Clearing here drops any jobs queued for the previous scene. Pause keeps new updates
