@@ -75,7 +75,7 @@ public static partial class NetworkHelper
 			else
 			{
 				// ctrl may be null; PushIf skips the grid cleanup in that case.
-				JobHelper.PushIf(ctrl, (Core.Action)delegate
+				JobHelper.PushIf(ctrl, delegate
 				{
 					ctrl.RemoveIndoorPlaceGrid();
 				});
