@@ -288,7 +288,7 @@ public partial class GameServer
                 return new PosyAddAck { Result = PosyResult.BadTicketRef };
             if (req.TicketCount <= 0 || (player.Avatar.TicketList.FirstOrDefault(t => t.TicketRef == req.TicketRef)?.Count ?? 0) < req.TicketCount)
                 return new PosyAddAck { Result = PosyResult.BadTicketCount };
-            var posy = new Posy { PosyNo = ++nextPosyNo, PosyRef = req.TicketRef == 7001 ? 1003 : 1000, Pos = req.Pos };
+            var posy = new Posy { PosyNo = ++nextPosyNo, PosyRef = req.TicketRef == RedRoseBud ? 1003 : 1000, Pos = req.Pos };
             posies[posy.PosyNo] = new PosyDetail { SenderId = player.AvatarId, Nickname = player.Nickname, TicketRef = req.TicketRef, TicketCount = req.TicketCount, TownId = player.TownId };
             owner.Town.PosyList.Add(posy);
             var add = new List<PosyChangeBase> { new PosyChangeBase { PosyChangeAdd = new PosyChangeAdd { PosyNo = posy.PosyNo, PosyRef = posy.PosyRef, Pos = posy.Pos } } };
