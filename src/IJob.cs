@@ -5,5 +5,8 @@ using System.Collections;
 /// </summary>
 public interface IJob
 {
+    /// <summary>
+    /// Do is an iterator, so the job only advances as it is stepped.
+    /// </summary>
     IEnumerator Do();
 }
