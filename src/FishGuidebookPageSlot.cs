@@ -37,90 +37,90 @@ public class FishGuidebookPageSlot : MonoBehaviour
 				fishRef = fishRef,
 				data = fishGuidebook
 			};
-			Transform transform2 = transform.Find("Content");
+			Transform content = transform.Find("Content");
 			// A null book record means the fish has not been caught yet, so all three reward slots
 			// are drawn unclaimed with a size of zero.
 			if (fishGuidebook == null)
 			{
-				transform2.Find("Active").gameObject.SetActive(false);
-				transform2.Find("Inactive").gameObject.SetActive(true);
-				Transform transform3 = transform2.Find("Reward/Grid");
-				UpdateRewardSlot(transform3.Find("1"), 0f, FindFishGrade(fishRef.ID, 1).CrystalReward, false);
-				UpdateRewardSlot(transform3.Find("2"), 0f, FindFishGrade(fishRef.ID, 2).CrystalReward, false);
-				UpdateRewardSlot(transform3.Find("3"), 0f, FindFishGrade(fishRef.ID, 3).CrystalReward, false);
+				content.Find("Active").gameObject.SetActive(false);
+				content.Find("Inactive").gameObject.SetActive(true);
+				Transform rewardGrid = content.Find("Reward/Grid");
+				UpdateRewardSlot(rewardGrid.Find("1"), 0f, FindFishGrade(fishRef.ID, 1).CrystalReward, false);
+				UpdateRewardSlot(rewardGrid.Find("2"), 0f, FindFishGrade(fishRef.ID, 2).CrystalReward, false);
+				UpdateRewardSlot(rewardGrid.Find("3"), 0f, FindFishGrade(fishRef.ID, 3).CrystalReward, false);
 			}
 			else
 			{
-				transform2.Find("Active").gameObject.SetActive(true);
-				transform2.Find("Inactive").gameObject.SetActive(false);
-				Transform transform4 = transform2.Find("Reward/Grid");
-				UpdateRewardSlot(transform4.Find("1"), fishGuidebook.SizeGrade1, FindFishGrade(fishRef.ID, 1).CrystalReward, fishGuidebook.RewardGrade1);
-				UpdateRewardSlot(transform4.Find("2"), fishGuidebook.SizeGrade2, FindFishGrade(fishRef.ID, 2).CrystalReward, fishGuidebook.RewardGrade2);
-				UpdateRewardSlot(transform4.Find("3"), fishGuidebook.SizeGrade3, FindFishGrade(fishRef.ID, 3).CrystalReward, fishGuidebook.RewardGrade3);
+				content.Find("Active").gameObject.SetActive(true);
+				content.Find("Inactive").gameObject.SetActive(false);
+				Transform rewardGrid = content.Find("Reward/Grid");
+				UpdateRewardSlot(rewardGrid.Find("1"), fishGuidebook.SizeGrade1, FindFishGrade(fishRef.ID, 1).CrystalReward, fishGuidebook.RewardGrade1);
+				UpdateRewardSlot(rewardGrid.Find("2"), fishGuidebook.SizeGrade2, FindFishGrade(fishRef.ID, 2).CrystalReward, fishGuidebook.RewardGrade2);
+				UpdateRewardSlot(rewardGrid.Find("3"), fishGuidebook.SizeGrade3, FindFishGrade(fishRef.ID, 3).CrystalReward, fishGuidebook.RewardGrade3);
 				// Sizes are stored in grams, so 2500 shows as 2.5 once divided by 1000; the record
 				// shown is the largest of the three grade sizes.
 				float f = Mathf.Max(fishGuidebook.SizeGrade1, Mathf.Max(fishGuidebook.SizeGrade2, fishGuidebook.SizeGrade3));
-				transform2.Find("Active/Record/Value").GetComponent<UILabel>().text = StringUtil.GetWeight(f / 1000f);
+				content.Find("Active/Record/Value").GetComponent<UILabel>().text = StringUtil.GetWeight(f / 1000f);
 				// Stars follow the highest grade with a non-zero size, so a grade 3 size lights
 				// all three stars whatever grades 1 and 2 hold.
 				if (fishGuidebook.SizeGrade3 != 0)
 				{
-					transform2.Find("Active/Record/Star/1").gameObject.SetActive(true);
-					transform2.Find("Active/Record/Star/2").gameObject.SetActive(true);
-					transform2.Find("Active/Record/Star/3").gameObject.SetActive(true);
+					content.Find("Active/Record/Star/1").gameObject.SetActive(true);
+					content.Find("Active/Record/Star/2").gameObject.SetActive(true);
+					content.Find("Active/Record/Star/3").gameObject.SetActive(true);
 				}
 				else if (fishGuidebook.SizeGrade2 != 0)
 				{
-					transform2.Find("Active/Record/Star/1").gameObject.SetActive(true);
-					transform2.Find("Active/Record/Star/2").gameObject.SetActive(true);
-					transform2.Find("Active/Record/Star/3").gameObject.SetActive(false);
+					content.Find("Active/Record/Star/1").gameObject.SetActive(true);
+					content.Find("Active/Record/Star/2").gameObject.SetActive(true);
+					content.Find("Active/Record/Star/3").gameObject.SetActive(false);
 				}
 				else
 				{
-					transform2.Find("Active/Record/Star/1").gameObject.SetActive(true);
-					transform2.Find("Active/Record/Star/2").gameObject.SetActive(false);
-					transform2.Find("Active/Record/Star/3").gameObject.SetActive(false);
+					content.Find("Active/Record/Star/1").gameObject.SetActive(true);
+					content.Find("Active/Record/Star/2").gameObject.SetActive(false);
+					content.Find("Active/Record/Star/3").gameObject.SetActive(false);
 				}
 				FishGrade fishGrade = FindFishGrade(fishRef.ID, 1);
 				// CoinPerTime is multiplied by 60 to give an hourly figure, so 0.5 shows as "30.0
 				// / hour"; a missing grade row shows 0.0.
-				transform2.Find("Active/Fee/Value1").GetComponent<UILabel>().text = string.Format("{0:0.0} / {1}", (fishGrade != null) ? (fishGrade.CoinPerTime * 60f) : 0f, StringUtil.GetUIString("Time_Hour"));
+				content.Find("Active/Fee/Value1").GetComponent<UILabel>().text = string.Format("{0:0.0} / {1}", (fishGrade != null) ? (fishGrade.CoinPerTime * 60f) : 0f, StringUtil.GetUIString("Time_Hour"));
 				fishGrade = FindFishGrade(fishRef.ID, 3);
-				transform2.Find("Active/Fee/Value2").GetComponent<UILabel>().text = string.Format("{0:0.0} / {1}", (fishGrade != null) ? (fishGrade.CoinPerTime * 60f) : 0f, StringUtil.GetUIString("Time_Hour"));
+				content.Find("Active/Fee/Value2").GetComponent<UILabel>().text = string.Format("{0:0.0} / {1}", (fishGrade != null) ? (fishGrade.CoinPerTime * 60f) : 0f, StringUtil.GetUIString("Time_Hour"));
 			}
 		}
 		else
 		{
 			backRef = fishRef.ID;
-			Transform transform5 = transform.Find("Content");
+			Transform content = transform.Find("Content");
 			if (fishGuidebook == null)
 			{
-				transform5.Find("Active").gameObject.SetActive(false);
-				transform5.Find("Inactive").gameObject.SetActive(true);
-				transform5.Find("Name").GetComponent<UILabel>().text = fishRef.L10N().ExtName;
+				content.Find("Active").gameObject.SetActive(false);
+				content.Find("Inactive").gameObject.SetActive(true);
+				content.Find("Name").GetComponent<UILabel>().text = fishRef.L10N().ExtName;
 			}
 			else
 			{
-				transform5.Find("Inactive").gameObject.SetActive(false);
-				transform5.Find("Active").gameObject.SetActive(true);
-				transform5.Find("Name").GetComponent<UILabel>().text = fishRef.L10N().ExtName;
-				transform5.Find("Active/Icon").GetComponent<UITexture>().mainTexture = ResourceHelper.GetFishIconTexture(fishRef.Name);
-				transform5.Find("Active/Rarity/Value").GetComponent<UILabel>().text = StringUtil.GetUIString("FGB_Rarity" + fishRef.FishRarity);
-				transform5.Find("Active/Habitat/Value").GetComponent<UILabel>().text = StringUtil.GetUIString("FGB_Habitat" + fishRef.Habitat);
+				content.Find("Inactive").gameObject.SetActive(false);
+				content.Find("Active").gameObject.SetActive(true);
+				content.Find("Name").GetComponent<UILabel>().text = fishRef.L10N().ExtName;
+				content.Find("Active/Icon").GetComponent<UITexture>().mainTexture = ResourceHelper.GetFishIconTexture(fishRef.Name);
+				content.Find("Active/Rarity/Value").GetComponent<UILabel>().text = StringUtil.GetUIString("FGB_Rarity" + fishRef.FishRarity);
+				content.Find("Active/Habitat/Value").GetComponent<UILabel>().text = StringUtil.GetUIString("FGB_Habitat" + fishRef.Habitat);
 			}
-			Transform transform6 = transform5.Find("Float");
+			Transform floats = content.Find("Float");
 			// This runs after fishRef has already been dereferenced above, so it never hides the
 			// floats for a fish page.
 			if (fishRef == null)
 			{
-				transform6.gameObject.SetActive(false);
+				floats.gameObject.SetActive(false);
 				return;
 			}
-			transform6.gameObject.SetActive(true);
-			UpdateFloatSlot(transform6.Find("Child"), 1, fishRef.FishingFloatIcon1);
-			UpdateFloatSlot(transform6.Find("Child"), 2, fishRef.FishingFloatIcon2);
-			UpdateFloatSlot(transform6.Find("Child"), 3, fishRef.FishingFloatIcon3);
-			transform6.Find("Child").GetComponent<UIGrid>().repositionNow = true;
+			floats.gameObject.SetActive(true);
+			UpdateFloatSlot(floats.Find("Child"), 1, fishRef.FishingFloatIcon1);
+			UpdateFloatSlot(floats.Find("Child"), 2, fishRef.FishingFloatIcon2);
+			UpdateFloatSlot(floats.Find("Child"), 3, fishRef.FishingFloatIcon3);
+			floats.Find("Child").GetComponent<UIGrid>().repositionNow = true;
 		}
 	}
 
@@ -142,30 +142,30 @@ public class FishGuidebookPageSlot : MonoBehaviour
 
 	private void UpdateRewardSlot(Transform slot, float fishSize, int rewardQty, bool rewardDone)
 	{
-		Transform transform;
-		Transform transform2;
+		Transform shown;
+		Transform hidden;
 		// A slot stays "Off" only when nothing was caught at that grade and it was never claimed;
 		// otherwise "On" shows either a check (claimed) or the crystal amount waiting to be
 		// collected.
 		if (fishSize == 0f && !rewardDone)
 		{
-			transform = slot.Find("Off");
-			transform2 = slot.Find("On");
+			shown = slot.Find("Off");
+			hidden = slot.Find("On");
 		}
 		else
 		{
-			transform = slot.Find("On");
-			transform2 = slot.Find("Off");
-			transform.Find("Qty/Check").gameObject.SetActive(rewardDone);
-			transform.Find("Qty/Value").gameObject.SetActive(!rewardDone);
-			transform.Find("Qty/Icon").gameObject.SetActive(!rewardDone);
-			transform.Find("Qty/Present").gameObject.SetActive(!rewardDone);
+			shown = slot.Find("On");
+			hidden = slot.Find("Off");
+			shown.Find("Qty/Check").gameObject.SetActive(rewardDone);
+			shown.Find("Qty/Value").gameObject.SetActive(!rewardDone);
+			shown.Find("Qty/Icon").gameObject.SetActive(!rewardDone);
+			shown.Find("Qty/Present").gameObject.SetActive(!rewardDone);
 		}
-		transform.gameObject.SetActive(true);
-		transform2.gameObject.SetActive(false);
+		shown.gameObject.SetActive(true);
+		hidden.gameObject.SetActive(false);
 		if (!rewardDone)
 		{
-			transform.Find("Qty/Value").GetComponent<UILabel>().text = rewardQty.ToString();
+			shown.Find("Qty/Value").GetComponent<UILabel>().text = rewardQty.ToString();
 		}
 	}
 
