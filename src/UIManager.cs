@@ -1952,7 +1952,7 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
         socialInfoCamera.rect = new Rect((1f-viewportSize)/2f,(1f-viewportSize)/2f, viewportSize,viewportSize);
 
         // A new 512x512 texture is created on every start and is not reused.
-        characterViewRT = new RenderTexture((int)512, (int)512, 16, RenderTextureFormat.ARGB32);
+        characterViewRT = new RenderTexture(512, 512, 16, RenderTextureFormat.ARGB32);
         characterViewRT.antiAliasing = 1;
         characterViewRT.anisoLevel = 0;
         characterViewRT.autoGenerateMips = false;
@@ -1997,7 +1997,7 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
         //撮影
         Camera dwellerCamera = dwellerCam.transform.Find("Camera").GetComponent<Camera>();
         dwellerCamera.orthographicSize = 1.05f;
-        dwellerViewRT = new RenderTexture((int)512, (int)512, 16, RenderTextureFormat.ARGB32);
+        dwellerViewRT = new RenderTexture(512, 512, 16, RenderTextureFormat.ARGB32);
         dwellerViewRT.antiAliasing = 1;
         dwellerViewRT.anisoLevel = 0;
         dwellerViewRT.autoGenerateMips = false;
@@ -2063,7 +2063,7 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
         Camera camera = cam.transform.Find("Camera").GetComponent<Camera>();
         camera.orthographicSize = 1.15f;
 
-        RenderTexture renderTexture = new RenderTexture((int)512, (int)512, 16, RenderTextureFormat.ARGB32);
+        RenderTexture renderTexture = new RenderTexture(512, 512, 16, RenderTextureFormat.ARGB32);
         renderTexture.antiAliasing = 1;
         renderTexture.anisoLevel = 0;
         renderTexture.autoGenerateMips = false;
@@ -2156,7 +2156,7 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
 
         rankerCamera.orthographicSize = 1.0f;
 
-        rankerViewRT = new RenderTexture((int)512, (int)512, 16, RenderTextureFormat.ARGB32);
+        rankerViewRT = new RenderTexture(512, 512, 16, RenderTextureFormat.ARGB32);
         rankerViewRT.antiAliasing = 1;
         rankerViewRT.anisoLevel = 0;
         rankerViewRT.autoGenerateMips = false;
@@ -2232,7 +2232,7 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
         propStoreCamera.orthographicSize = orthographicSize;
 
 
-        this.propStoreViewRT = new RenderTexture((int)512, (int)512, 16, RenderTextureFormat.ARGB32);
+        this.propStoreViewRT = new RenderTexture(512, 512, 16, RenderTextureFormat.ARGB32);
         this.propStoreViewRT.antiAliasing = 1;
         this.propStoreViewRT.anisoLevel = 0;
         this.propStoreViewRT.autoGenerateMips = false;
@@ -2260,7 +2260,7 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
         Camera propStoreCamera = this.propStoreCam.transform.Find("Camera").GetComponent<Camera>();
         propStoreCamera.orthographicSize = orthographicSize;
 
-        this.propStoreViewRT = new RenderTexture((int)512, (int)512, 16, RenderTextureFormat.ARGB32);
+        this.propStoreViewRT = new RenderTexture(512, 512, 16, RenderTextureFormat.ARGB32);
         this.propStoreViewRT.antiAliasing = 1;
         this.propStoreViewRT.anisoLevel = 0;
         this.propStoreViewRT.autoGenerateMips = false;
@@ -2283,7 +2283,7 @@ public class UIManager : ManagerBase<UIManager>, EventListener, InputListener, I
         Camera propStoreCamera = this.propStoreCam.transform.Find("Camera").GetComponent<Camera>();
         propStoreCamera.orthographicSize = orthographicSize;
 
-        this.propStoreViewRT = new RenderTexture((int)512, (int)512, 16, RenderTextureFormat.ARGB32);
+        this.propStoreViewRT = new RenderTexture(512, 512, 16, RenderTextureFormat.ARGB32);
         this.propStoreViewRT.antiAliasing = 1;
         this.propStoreViewRT.anisoLevel = 0;
         this.propStoreViewRT.autoGenerateMips = false;
