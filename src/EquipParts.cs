@@ -150,7 +150,7 @@ public class EquipParts : MonoBehaviour {
 	{
 		if (boneParent == null)
 		{
-			GameObject bones = (GameObject)Instantiate(prefabBone);
+			GameObject bones = Instantiate(prefabBone);
 			if ( partParent == null){
 				bones.transform.parent = this.transform;
 			} else{
@@ -289,7 +289,7 @@ public class EquipParts : MonoBehaviour {
 			return;
 		}
 		
-		GameObject newObject = (GameObject)Instantiate(partPrefab);
+		GameObject newObject = Instantiate(partPrefab);
 		
 		// The face is parented to the head bone instead of the part parent, so it moves with the
 		// head as well as being skinned.
@@ -338,7 +338,7 @@ public class EquipParts : MonoBehaviour {
 
 	void ChangeSocketItem(Socket socketType, GameObject socketItemPrefab)
 	{
-		GameObject newObject = (GameObject)Instantiate(socketItemPrefab);
+		GameObject newObject = Instantiate(socketItemPrefab);
 		
 		partChilds.Add(newObject.transform);
 		
@@ -402,13 +402,13 @@ public class EquipParts : MonoBehaviour {
 		switch( clothGrade )
 		{
 		case EquipmentGrade.S:
-			effectPrefab = UnityEngine.Object.Instantiate(ResourceHelper.LoadPrefab(E_BUNDLE_TYPE.FX, 0, "FX_BuffA01_S" )) as GameObject;
+			effectPrefab = UnityEngine.Object.Instantiate(ResourceHelper.LoadPrefab(E_BUNDLE_TYPE.FX, 0, "FX_BuffA01_S" ));
 			break;
 		case EquipmentGrade.A:
-			effectPrefab = UnityEngine.Object.Instantiate(ResourceHelper.LoadPrefab(E_BUNDLE_TYPE.FX, 0, "FX_BuffA01_A" )) as GameObject;
+			effectPrefab = UnityEngine.Object.Instantiate(ResourceHelper.LoadPrefab(E_BUNDLE_TYPE.FX, 0, "FX_BuffA01_A" ));
 			break;
 		case EquipmentGrade.B:
-			effectPrefab = UnityEngine.Object.Instantiate(ResourceHelper.LoadPrefab(E_BUNDLE_TYPE.FX, 0, "FX_BuffA01_B" )) as GameObject;
+			effectPrefab = UnityEngine.Object.Instantiate(ResourceHelper.LoadPrefab(E_BUNDLE_TYPE.FX, 0, "FX_BuffA01_B" ));
 			break;
 		}
 
