@@ -253,7 +253,7 @@ public class CropSeedWidget : PopupBaseType0
 		}
 		else
 		{
-			var obj = Instantiate( buttonPrefab ) as GameObject;
+			var obj = Instantiate( buttonPrefab );
 			obj.transform.parent = buttons;
 			button = obj.GetComponent<StorageItemChooseButton>();
 		}

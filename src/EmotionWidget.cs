@@ -107,7 +107,7 @@ public class EmotionWidget : PopupBaseSlideH
 
     private Transform GetButton()
     {
-        GameObject obj = Instantiate(emotionPrefab) as GameObject;
+        GameObject obj = Instantiate(emotionPrefab);
         obj.transform.parent = emotionGrid.transform;
         obj.transform.localScale = new Vector3(1, 1, 1);
         obj.transform.localPosition = Vector3.zero;

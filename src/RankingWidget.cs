@@ -1229,7 +1229,7 @@ public class RankingWidget : PopupBaseType1 {
     }
 
     private void FameHallAddComment(FameHallCommentItem comment) {
-        GameObject commentObj = UnityEngine.Object.Instantiate<GameObject>(commentSlot) as GameObject;
+        GameObject commentObj = UnityEngine.Object.Instantiate<GameObject>(commentSlot);
         commentObj.transform.parent = this.fameHallPanel.transform.Find("Panel").gameObject.transform;
         commentObj.transform.localPosition = Vector3.zero;
         commentObj.transform.localRotation = Quaternion.identity;

@@ -163,7 +163,7 @@ public class TargetActionWidget : PopupBaseType0
     private Transform GetButton(bool itemChoose)
     {
         GameObject buttonObj =
-            UnityEngine.Object.Instantiate(itemChoose ? itemChooseButtonPrefab : actionButtonPrefab) as GameObject;
+            UnityEngine.Object.Instantiate(itemChoose ? itemChooseButtonPrefab : actionButtonPrefab);
         buttonObj.transform.parent = buttons;
         buttonObj.transform.localScale = new Vector3(1, 1, 1);
         buttonObj.transform.localPosition = Vector3.zero;
