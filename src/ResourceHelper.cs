@@ -122,7 +122,7 @@ public static class ResourceHelper
             return null;
         else
         {
-            GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+            GameObject go = UnityEngine.Object.Instantiate(prefab);
             if (parent != null)
                 go.transform.parent = parent;
             // The local transform is reset after reparenting so the instance sits at the parent's
@@ -145,7 +145,7 @@ public static class ResourceHelper
             asyncOpID = ResourceManager.Instance.AddAsyncOperation(asyncOp,
                                                                    delegate (long opID, object prefab)
                                                                    {
-                                                                       GameObject go = UnityEngine.Object.Instantiate(prefab as GameObject) as GameObject;
+                                                                       GameObject go = UnityEngine.Object.Instantiate(prefab as GameObject);
                                                                        if (parent != null)
                                                                            go.transform.parent = parent;
                                                                        go.transform.ResetLocal();
@@ -157,7 +157,7 @@ public static class ResourceHelper
         {
             GameObject prefab = LoadPrefab(bundleType, bundleNumber, resourceName);
             // There is no null check on prefab here, unlike SpawnPrefab.
-            GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+            GameObject go = UnityEngine.Object.Instantiate(prefab);
             if (parent != null)
                 go.transform.parent = parent;
             go.transform.ResetLocal();
@@ -740,7 +740,7 @@ public static class ResourceHelper
 
                                                                            if (loadHandler.target != null)
                                                                            {
-                                                                               GameObject newGo = UnityEngine.Object.Instantiate(obj as GameObject) as GameObject;
+                                                                               GameObject newGo = UnityEngine.Object.Instantiate(obj as GameObject);
                                                                                newGo.name = resName;
                                                                                newGo.transform.parent = parent;
                                                                                newGo.transform.ResetLocal();
