@@ -372,7 +372,7 @@ public class Fishingrod : MonoBehaviour
 
     public void PlayFxEffect(Vector3 physic_pos)
     {
-        GameObject fx_obj = ResourceHelper.SpawnPrefab(E_BUNDLE_TYPE.FX, 0, "FX_fish_splash1", null) as GameObject;
+        GameObject fx_obj = ResourceHelper.SpawnPrefab(E_BUNDLE_TYPE.FX, 0, "FX_fish_splash1", null);
 
         fx_obj.transform.position = physic_pos;
     }

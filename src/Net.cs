@@ -32,7 +32,7 @@ public class Net : MonoBehaviour
             Destroy(effect0);
         }
 
-        effect0 = ResourceHelper.SpawnPrefab(E_BUNDLE_TYPE.FX, 0, "FX_butterflynetEffect0", null) as GameObject;
+        effect0 = ResourceHelper.SpawnPrefab(E_BUNDLE_TYPE.FX, 0, "FX_butterflynetEffect0", null);
         effect0.transform.position = transform.position;
         effect0.transform.eulerAngles = transform.eulerAngles;
     }

@@ -263,7 +263,7 @@ public class PondFishingrod : MonoBehaviour
 
     public void PlayFxEffect(Vector3 physic_pos)
     {
-        GameObject fx_obj = ResourceHelper.SpawnPrefab(E_BUNDLE_TYPE.FX, 0, "FX_fish_splash1", null) as GameObject;
+        GameObject fx_obj = ResourceHelper.SpawnPrefab(E_BUNDLE_TYPE.FX, 0, "FX_fish_splash1", null);
 
         fx_obj.transform.position = physic_pos;
         fx_obj.transform.up = Vector3.up;
