@@ -494,9 +494,8 @@ public class MainHUDWidget : WidgetBase , EventListener
     {
         hudTopMenu.UpdateNewIcons();
 
-        // HudMenuType.MenuBar is the 0 value that ToggleMenu and GetMenuState test as
-        // (int)menuType == 0. The submenu reports whether anything is new, and no count is passed,
-        // so the badge shows "N".
+        // The submenu reports whether anything is new, and no count is passed, so the badge shows
+        // "N".
         UpdateNewIconOnMenu(HudMenuType.MenuBar, hudSubMenu.UpdateNewIcons(), 0);
 
         dirtyNewIcon = false;
@@ -1317,8 +1316,7 @@ public class MainHUDWidget : WidgetBase , EventListener
 
     public void ToggleMenu(HudMenuType menuType)
     {
-        // MenuBar is matched by its underlying value 0.
-        if ((int)menuType == 0)
+        if (menuType == HudMenuType.MenuBar)
         {
             hudSubMenu.Toggle();
         }
@@ -1349,7 +1347,7 @@ public class MainHUDWidget : WidgetBase , EventListener
                 return WidgetBaseEx.WidgetState.Shrinked;
             }
         }
-        else if ((int)menuType == 0)
+        else if (menuType == HudMenuType.MenuBar)
         {
             if (hudSubMenu.IsActive())
             {
