@@ -143,34 +143,34 @@ public class DwellerOrderCellSlot : MonoBehaviour
 					Widget widget = ManagerBase<WidgetManager>.Instance.ShowWidget("Tooltip Prop Action");
 
 					TooltipPropAction tooltipPropAction = widget as TooltipPropAction;
-					tooltipPropAction.UpdateView((int)reward.RewardItemId, transform, IdentifierType.FieldDeco, true, 0f);
+					tooltipPropAction.UpdateView(reward.RewardItemId, transform, IdentifierType.FieldDeco, true, 0f);
 				} else if (reward.RewardItemType == QuavaRix.Blueprint.DwellerOrderRewardType.Furniture)
 				{
 					Widget widget = ManagerBase<WidgetManager>.Instance.ShowWidget("Tooltip Storage Item");
 					
 					TooltipStorageItem tooltipStorageItem = widget as TooltipStorageItem;
-					tooltipStorageItem.UpdateView((int)reward.RewardItemId, transform, StorageType.Furniture, false);
+					tooltipStorageItem.UpdateView(reward.RewardItemId, transform, StorageType.Furniture, false);
 				}
 				else if (reward.RewardItemType == QuavaRix.Blueprint.DwellerOrderRewardType.Stuff)
 				{
 					Widget widget = ManagerBase<WidgetManager>.Instance.ShowWidget("Tooltip Storage Item");
 					
 					TooltipStorageItem tooltipStorageItem = widget as TooltipStorageItem;
-					tooltipStorageItem.UpdateView((int)reward.RewardItemId, transform, StorageType.Stuff, false);
+					tooltipStorageItem.UpdateView(reward.RewardItemId, transform, StorageType.Stuff, false);
 				}
 				else if (reward.RewardItemType == QuavaRix.Blueprint.DwellerOrderRewardType.Ticket)
 				{
 					Widget widget = ManagerBase<WidgetManager>.Instance.ShowWidget("Tooltip Storage Item");
 					
 					TooltipStorageItem tooltipStorageItem = widget as TooltipStorageItem;
-					tooltipStorageItem.UpdateView((int)reward.RewardItemId, transform, StorageType.Ticket, false);
+					tooltipStorageItem.UpdateView(reward.RewardItemId, transform, StorageType.Ticket, false);
 				}
 				else if (reward.RewardItemType == QuavaRix.Blueprint.DwellerOrderRewardType.Equipment)
 				{
 					Widget widget = ManagerBase<WidgetManager>.Instance.ShowWidget("Tooltip Equipment");
 					
 					TooltipEquipment tooltipEquipment = widget as TooltipEquipment;
-					tooltipEquipment.UpdateView((int)reward.RewardItemId, transform, TooltipEquipment.ActionMode.None, false);
+					tooltipEquipment.UpdateView(reward.RewardItemId, transform, TooltipEquipment.ActionMode.None, false);
 				}
 			}
 			else
