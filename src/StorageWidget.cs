@@ -436,16 +436,16 @@ public class StorageWidget : PopupBaseType1 {
         if (data.UsedCount <= 0)
         {
 			if (data.TotalCount > this.packageItemMaxCount) {
-				label_UsedCount.text = ((int)this.packageItemMaxCount).ToNumberString();
+				label_UsedCount.text = this.packageItemMaxCount.ToNumberString();
 				this.packageSlotData.UsedCount = this.packageItemMaxCount;
 			} else {
-				label_UsedCount.text = ((int)data.TotalCount).ToNumberString();
+				label_UsedCount.text = data.TotalCount.ToNumberString();
 				this.packageSlotData.UsedCount = data.TotalCount;
 			}
         }
         else
         {
-            label_UsedCount.text = ((int)data.UsedCount).ToNumberString();
+            label_UsedCount.text = data.UsedCount.ToNumberString();
         }
 
         // The plus button starts disabled even when the amount is below both limits.
@@ -468,7 +468,7 @@ public class StorageWidget : PopupBaseType1 {
         if (packageSlotData.TotalCount > packageSlotData.UsedCount && packageItemMaxCount > packageSlotData.UsedCount)
         {
             packageSlotData.UsedCount++;
-            label_UsedCount.text = ((int)packageSlotData.UsedCount).ToNumberString();
+            label_UsedCount.text = packageSlotData.UsedCount.ToNumberString();
             button_minus.isEnabled = true;
         }
 
@@ -496,7 +496,7 @@ public class StorageWidget : PopupBaseType1 {
         if (packageSlotData.UsedCount > 0)
         {
             packageSlotData.UsedCount--;
-            label_UsedCount.text = ((int)packageSlotData.UsedCount).ToNumberString();
+            label_UsedCount.text = packageSlotData.UsedCount.ToNumberString();
             button_plus.isEnabled = true;
         }
         // Nothing can be sent at zero, so both select and minus are disabled.
