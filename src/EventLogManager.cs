@@ -731,7 +731,7 @@ public class EventLogManager : ManagerBase<EventLogManager>
         var log = NewEvent(seqID, source);
         log.AddData(EventKeys.TownID, townID);
         // Logs the farm water bucket count the client holds when this is called.
-        log.AddData(EventKeys.Count, (int)DataManager.Instance.GetMyAvatar().WaterBucket.FarmWaterBucketCount);
+        log.AddData(EventKeys.Count, DataManager.Instance.GetMyAvatar().WaterBucket.FarmWaterBucketCount);
         Commit(log);
 
         OnAssetChanged(seqID, source,  assetArgs);
@@ -1997,7 +1997,7 @@ public class EventLogManager : ManagerBase<EventLogManager>
 
         var log = NewEvent(seqID, EventSources.RaftClose);
         log.AddData(EventKeys.Auto, autoClose ? 1 : 0);
-        var boxes = (List<QuavaRix.RaftBox>)raftData.Boxes;
+        var boxes = raftData.Boxes;
         for (int i = 0; i < boxes.Count; ++i)
         {
             var box = boxes[i];
