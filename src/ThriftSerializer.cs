@@ -118,6 +118,6 @@ public class ThriftSerializer : ISerializer
     public T Deserialize<T>(string data)
     {
         MemoryStream stream = new MemoryStream(Encoding.GetEncoding(28591).GetBytes(data));
-        return (T)this.Deserialize<T>(stream);
+        return this.Deserialize<T>(stream);
     }
 }
