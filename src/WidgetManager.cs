@@ -673,8 +673,8 @@ public class WidgetManager : ManagerBase<WidgetManager>, EventListener
 		
 		// normalize offset
 		widget.transform.localPosition = new Vector3(
-			AnchorArrangement.x != 0 ? Mathf.Abs(offset.x) * (float)AnchorArrangement.x : offset.x , 
-			AnchorArrangement.y != 0 ? Mathf.Abs(offset.y) * (float)AnchorArrangement.y : offset.y, 0);
+			AnchorArrangement.x != 0 ? Mathf.Abs(offset.x) * AnchorArrangement.x : offset.x , 
+			AnchorArrangement.y != 0 ? Mathf.Abs(offset.y) * AnchorArrangement.y : offset.y, 0);
 		
 		// 부모의 스케일이 (1,1,1)이 아닐 경우의 문제를 피하기 위해서 로컬 스케일을 (1,1,1)으로 초기화.
 		widget.transform.localScale = Vector3.one;
