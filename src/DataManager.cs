@@ -1010,7 +1010,7 @@ public class DataManager : ManagerBase<DataManager>
             ShopData shoptData = data.Value as ShopData;
             if (shoptData != null)
             {
-                Blueprint.ShopType shopType = (Blueprint.ShopType)shoptData.ShopRef.ShopType;
+                Blueprint.ShopType shopType = shoptData.ShopRef.ShopType;
                 if (shopType == Blueprint.ShopType.EquipmentShop)
                 {
                     return shoptData.DpExpireAt;
