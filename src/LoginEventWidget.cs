@@ -107,7 +107,7 @@ public class LoginEventWidget : PopupBaseType1
 		// Extra attendance days cannot exceed today's day of the month. Example:
 		// CanExtraAttendDayNo 20, day 15, LastAttendDayNo 12 gives 3 days that can still be
 		// filled.
-		int canExtra = Mathf.Min((int)data.CanExtraAttendDayNo, ManagerBase<NetworkManager>.Instance.Now.Day) - data.LastAttendDayNo;
+		int canExtra = Mathf.Min(data.CanExtraAttendDayNo, ManagerBase<NetworkManager>.Instance.Now.Day) - data.LastAttendDayNo;
 		if(canExtra > 0)
 		{
 			fillAttendView.Find("UnCheckDay").gameObject.SetActive(true);
