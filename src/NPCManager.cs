@@ -346,13 +346,13 @@ public class NPCManager : ManagerBase<NPCManager>, EventListener
             npc = resource.AddComponent<NPC>();
 
             Identity identity = GOHelper.GetComponent<Identity>(resource);
-            identity.instanceID = new InstanceID(IdentifierType.Npc, (int)refID);
-            identity.refID = (int)refID;
+            identity.instanceID = new InstanceID(IdentifierType.Npc, refID);
+            identity.refID = refID;
 
             GOHelper.GetComponent<Talk>(resource);
 
             // Cache in advance
-            npc.InitBones(npcRef.BoneName, (QuavaRix.Blueprint.Gender)npcRef.Gender);
+            npc.InitBones(npcRef.BoneName, npcRef.Gender);
             npc.InitAnimation(npcRef.AnimSets.ToArray());
             // A speed of zero or less in the table falls back to 2 for walking and 4.5 for
             // running.
