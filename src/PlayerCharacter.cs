@@ -313,12 +313,12 @@ public class PlayerCharacter : CharacterBase, InputListener
                 RaycastHit lookAtHit;
                 RaycastHit hit;
                 // Anything that is not water, ground or touchable within 40 units is ignored.
-                if (!Physics.Raycast(touchRay, out hit, 40, LayerDef.maskForWater | LayerDef.maskForGroundHeight | (1 << (int)LayerDef.touchable)))
+                if (!Physics.Raycast(touchRay, out hit, 40, LayerDef.maskForWater | LayerDef.maskForGroundHeight | (1 << LayerDef.touchable)))
                 {
                     return InputResult.Fallback;
                 }
 
-                if (hit.transform != null && hit.transform.gameObject.layer == (int)LayerDef.water)
+                if (hit.transform != null && hit.transform.gameObject.layer == LayerDef.water)
                 {
                     DoFishing(cameraController, hit.point);
                 }
