@@ -795,11 +795,11 @@ public class RankingWidget : PopupBaseType1 {
         MyAvatarData mydata = DataManager.Instance.GetMyAvatar();
         if (startTabIndex == UIRankingTab.Fame) {
             if (fameRankingData != null)
-                SetRankerView(mydata.Appearence.GetAvatarOutfit(), (Gender)mydata.Appearence.Gender,
+                SetRankerView(mydata.Appearence.GetAvatarOutfit(), mydata.Appearence.Gender,
                 fameRankingData.MyRecord != null ? fameRankingData.MyRecord.Rank : 0);
         } else {
             if (rankingData != null)
-                SetRankerView(mydata.Appearence.GetAvatarOutfit(), (Gender)mydata.Appearence.Gender,
+                SetRankerView(mydata.Appearence.GetAvatarOutfit(), mydata.Appearence.Gender,
                     rankingData.MyRecord != null ? rankingData.MyRecord.Rank : 0);
         }
     }
@@ -815,7 +815,7 @@ public class RankingWidget : PopupBaseType1 {
             if (cachedFameAvatrs.ContainsKey(avatarId)) {
                 if (cachedFameAvatrs[avatarId] != null) {
                     SetRankerView(cachedFameAvatrs[avatarId].Outfit,
-                        (Gender)cachedFameAvatrs[avatarId].Gender,
+                        cachedFameAvatrs[avatarId].Gender,
                         slot.GetComponent<RankingSlot>().data.FameRanking.Rank);
                 }
             } else {
@@ -834,7 +834,7 @@ public class RankingWidget : PopupBaseType1 {
             if (cachedAvatrs.ContainsKey(avatarId)) {
                 if (cachedAvatrs[avatarId] != null) {
                     SetRankerView(cachedAvatrs[avatarId].Outfit,
-                        (Gender)cachedAvatrs[avatarId].Gender,
+                        cachedAvatrs[avatarId].Gender,
                         slot.GetComponent<RankingSlot>().data.Ranking.Rank);
                 }
             } else {
@@ -912,13 +912,13 @@ public class RankingWidget : PopupBaseType1 {
         // Caches even a null response, which later clicks treat as known with no look.
         cachedFameAvatrs[avatarId] = rankerInfo;
         if (rankerInfo == null) return;
-        SetRankerView(rankerInfo.Outfit, (Gender)rankerInfo.Gender, rank);
+        SetRankerView(rankerInfo.Outfit, rankerInfo.Gender, rank);
     }
 
     public void SetRankerInfo(long avatarId, RankingRanker rankerInfo, int rank) {
         cachedAvatrs[avatarId] = rankerInfo;
         if (rankerInfo == null) return;
-        SetRankerView(rankerInfo.Outfit, (Gender)rankerInfo.Gender, rank);
+        SetRankerView(rankerInfo.Outfit, rankerInfo.Gender, rank);
     }
 
     public void OnClickReward() {
