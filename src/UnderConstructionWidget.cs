@@ -200,7 +200,7 @@ public class UnderconstructionWidget : PopupBaseType0
 
         // Factory, Ranch and Facility look up their lockable again when the reply comes; the
         // building types reuse the one cached in OnUpdateView.
-        switch ((IdentifierType)identity.instanceID.idType)
+        switch (identity.instanceID.idType)
         {
             case IdentifierType.Factory:
                 {
