@@ -315,7 +315,7 @@ public class BuildingUpgradeWidget : PopupBaseType1 {
 
 		// The requirement view is activated before its widget is filled and expanded.
 		requirementView.SetActive(true);
-		BuildingUpgradeReqWidget requirementWidget = requirementView.GetComponent<BuildingUpgradeReqWidget>() as BuildingUpgradeReqWidget;
+		BuildingUpgradeReqWidget requirementWidget = requirementView.GetComponent<BuildingUpgradeReqWidget>();
 		if (requirementWidget != null) {
 			requirementWidget.SetTargetInfo(targetBuildingType, buildingId, nextBuildingRefId, materials, upgradeCoin, currentName, nextName);
 			requirementView.transform.FindChild("BackGround").gameObject.SetActive(true);

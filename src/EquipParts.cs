@@ -277,7 +277,7 @@ public class EquipParts : MonoBehaviour {
 		}
 		
 		// BasedOnRenderers stops the animation while the part renderers are off screen.
-		Animation ani = boneParent.GetComponent<Animation>() as Animation;
+		Animation ani = boneParent.GetComponent<Animation>();
 		if( ani != null ) {
 			ani.cullingType = AnimationCullingType.BasedOnRenderers;
 		}

@@ -199,7 +199,7 @@ public class SpecialtyMakerController : OutdoorGridObjectController
 
         handerWidget = ResourceHelper.SpawnPrefab(E_BUNDLE_TYPE.FX, -1, "ICON_3D_Profile", GameManager.Scene.FXGroup.transform);
 
-        var pps = handerWidget.GetComponent<UIPropProfile>() as UIPropProfile;
+        var pps = handerWidget.GetComponent<UIPropProfile>();
         // The last two arguments are opposite states of HanderAccept, showing the helper as
         // pending or accepted.
         pps.SetData(lData.HanderId,specialtyPoint.transform,0f,true,0, !lData.HanderAccept, lData.HanderAccept);
