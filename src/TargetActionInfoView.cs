@@ -98,7 +98,7 @@ public class TargetActionInfoView : MonoBehaviour
 			// and an empty title.
 			if (identity.refID != 0)
 			{
-				var building = BlueprintStorage.Instance.Tables.SlotBuilding[identity.refID] as QuavaRix.Blueprint.SlotBuilding;
+				var building = BlueprintStorage.Instance.Tables.SlotBuilding[identity.refID];
 				this.title.text = building.L10N().ExtName;
 				this.gameObject.SetActive(true);
 			}
@@ -107,7 +107,7 @@ public class TargetActionInfoView : MonoBehaviour
 		{
 			if (identity.refID != 0)
 			{
-				var aquarium = BlueprintStorage.Instance.Tables.Aquarium[identity.refID] as QuavaRix.Blueprint.Aquarium;
+				var aquarium = BlueprintStorage.Instance.Tables.Aquarium[identity.refID];
 				this.title.text = aquarium.L10N().ExtName;
 				this.gameObject.SetActive(true);
 			}
@@ -116,7 +116,7 @@ public class TargetActionInfoView : MonoBehaviour
 		{
 			if (identity.refID != 0)
 			{
-				var laboratory = BlueprintStorage.Instance.Tables.Laboratory[identity.refID] as QuavaRix.Blueprint.Laboratory;
+				var laboratory = BlueprintStorage.Instance.Tables.Laboratory[identity.refID];
 				this.title.text = laboratory.L10N().ExtName;
 				this.gameObject.SetActive(true);
 			}
@@ -125,7 +125,7 @@ public class TargetActionInfoView : MonoBehaviour
 		{
 			if (identity.refID != 0)
 			{
-				var shop = BlueprintStorage.Instance.Tables.Shop[identity.refID] as QuavaRix.Blueprint.Shop;
+				var shop = BlueprintStorage.Instance.Tables.Shop[identity.refID];
 				this.title.text = shop.L10N().ExtName;
 				this.gameObject.SetActive(true);
 			}
@@ -134,7 +134,7 @@ public class TargetActionInfoView : MonoBehaviour
 		{
 			if (identity.refID != 0)
 			{
-				var beautyShop = BlueprintStorage.Instance.Tables.BeautyShop[identity.refID] as QuavaRix.Blueprint.BeautyShop;
+				var beautyShop = BlueprintStorage.Instance.Tables.BeautyShop[identity.refID];
 				this.title.text = beautyShop.L10N().ExtName;
 				this.gameObject.SetActive(true);
 			}
@@ -143,7 +143,7 @@ public class TargetActionInfoView : MonoBehaviour
 		{
 			if (identity.refID != 0)
 			{
-				var wareHouse = BlueprintStorage.Instance.Tables.WareHouse[identity.refID] as QuavaRix.Blueprint.WareHouse;
+				var wareHouse = BlueprintStorage.Instance.Tables.WareHouse[identity.refID];
 				this.title.text = wareHouse.L10N().ExtName;
 				this.gameObject.SetActive(true);
 			}
