@@ -426,7 +426,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
             newData.SetPos(grPos, QuavaRix.Blueprint.Direction.South);
             newData.SetState(FactoryState.Normal, ManagerBase<NetworkManager>.Instance.Now);
 
-            FactoryController ctrl = ManagerBase<FactoryManager>.Instance.CreateController(newData) as FactoryController;
+            FactoryController ctrl = ManagerBase<FactoryManager>.Instance.CreateController(newData);
             ctrl.Spawn();
             targetCtrl = ctrl;
             targetInstance = ctrl.ID;
@@ -439,7 +439,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
             newData.SetPos(grPos, QuavaRix.Blueprint.Direction.South);
             newData.SetState(RanchState.Normal, ManagerBase<NetworkManager>.Instance.Now);
 
-            RanchController ctrl = ManagerBase<RanchManager>.Instance.CreateController(newData) as RanchController;
+            RanchController ctrl = ManagerBase<RanchManager>.Instance.CreateController(newData);
             ctrl.Spawn();
             targetCtrl = ctrl;
             targetInstance = ctrl.ID;
@@ -451,7 +451,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
             newData.Set(0, targetRefId);
             newData.SetPos(grPos, QuavaRix.Blueprint.Direction.South);
             newData.SetCrop(0, System.DateTime.MinValue);
-            FarmController ctrl = ManagerBase<FarmManager>.Instance.CreateController(newData) as FarmController;
+            FarmController ctrl = ManagerBase<FarmManager>.Instance.CreateController(newData);
             ctrl.Spawn();
             targetCtrl = ctrl;
             targetInstance = ctrl.ID;
@@ -468,7 +468,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
                 newData.ArtifactRef.Type == ArtifactType.Fence ||
                 newData.ArtifactRef.Type == ArtifactType.Waterway)
             {
-                FloorTileController ctrl = ManagerBase<FloorTileManager>.Instance.CreateController(newData) as FloorTileController;
+                FloorTileController ctrl = ManagerBase<FloorTileManager>.Instance.CreateController(newData);
                 targetCtrl = ctrl;
                 targetInstance = ctrl.ID;
                 targetObj = ctrl.GetGameObject();
@@ -477,7 +477,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
             }
             else
             {
-                FieldDecoController ctrl = ManagerBase<FieldDecoManager>.Instance.CreateController(newData) as FieldDecoController;
+                FieldDecoController ctrl = ManagerBase<FieldDecoManager>.Instance.CreateController(newData);
                 targetCtrl = ctrl;
                 targetInstance = ctrl.ID;
                 targetObj = ctrl.GetGameObject();   
@@ -498,7 +498,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
             newData.SetPos(new GrPos { X = grPos.X, Y = grPos.Y }, QuavaRix.Blueprint.Direction.South);
             newData.SetNamePlateDesc(string.Empty);
 
-            NamePlateController ctrl = ManagerBase<NamePlateManager>.Instance.CreateController(newData) as NamePlateController;
+            NamePlateController ctrl = ManagerBase<NamePlateManager>.Instance.CreateController(newData);
             targetCtrl = ctrl;
             targetInstance = ctrl.ID;
             targetObj = ctrl.GetGameObject();
@@ -515,7 +515,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
             SpecialtyMakerData newData = new SpecialtyMakerData();
             newData.Set(0, targetRefId);
             newData.SetPos(grPos, QuavaRix.Blueprint.Direction.South);
-            SpecialtyMakerController ctrl = ManagerBase<SpecialtyMakerManager>.Instance.CreateController(newData) as SpecialtyMakerController;
+            SpecialtyMakerController ctrl = ManagerBase<SpecialtyMakerManager>.Instance.CreateController(newData);
             targetCtrl = ctrl;
             targetInstance = ctrl.ID;
             targetObj = ctrl.GetGameObject();
@@ -533,7 +533,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
             newData.Set(0, targetRefId);
             newData.SetGridPos(grPos);
             newData.SetTreeState(TreeState.Growing, System.DateTime.MaxValue, 0);
-            TreeController ctrl = ManagerBase<TreeManager>.Instance.CreateController(newData) as TreeController;
+            TreeController ctrl = ManagerBase<TreeManager>.Instance.CreateController(newData);
             ctrl.Spawn();
             targetCtrl = ctrl;
             targetInstance = ctrl.ID;
@@ -545,7 +545,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
             newData.Set(0, targetRefId, 0, System.DateTime.MaxValue);
             newData.SetPos(grPos);
             livestockType = newData.LivestockRef.Type;
-            LivestockController ctrl = ManagerBase<LivestockManager>.Instance.CreateController(IdentifierType.Livestock, newData) as LivestockController;
+            LivestockController ctrl = ManagerBase<LivestockManager>.Instance.CreateController(IdentifierType.Livestock, newData);
             targetCtrl = ctrl;
             targetInstance = ctrl.ID;
             targetObj = ctrl.GetGameObject();
@@ -559,7 +559,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
         {
             ShopData newData = new ShopData();
             newData.Set(0, targetRefId, grPos, QuavaRix.Blueprint.Direction.South);
-            ShopController ctrl = ManagerBase<BuildingManager>.Instance.CreateController(newData) as ShopController;
+            ShopController ctrl = ManagerBase<BuildingManager>.Instance.CreateController(newData);
             ctrl.Spawn();
             targetCtrl = ctrl;
             targetInstance = ctrl.ID;
@@ -570,7 +570,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
             AquariumData newData = new AquariumData();
             newData.Set(0, targetRefId, grPos, QuavaRix.Blueprint.Direction.South);
             newData.SetBuildingState(ManagerBase<NetworkManager>.Instance.Now, AquariumState.Normal);
-            AquariumController ctrl = ManagerBase<BuildingManager>.Instance.CreateController(newData) as AquariumController;
+            AquariumController ctrl = ManagerBase<BuildingManager>.Instance.CreateController(newData);
             // Spawn runs only on the first creation, while targetCtrl is still null. On a chained
             // re-creation the controller is not spawned again.
             if (targetCtrl == null)
@@ -587,7 +587,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
             LaboratoryData newData = new LaboratoryData();
             newData.Set(0, targetRefId, grPos, QuavaRix.Blueprint.Direction.South);
             newData.SetBuildingState(ManagerBase<NetworkManager>.Instance.Now, LaboratoryState.Normal);
-            LaboratoryController ctrl = ManagerBase<BuildingManager>.Instance.CreateController(newData) as LaboratoryController;
+            LaboratoryController ctrl = ManagerBase<BuildingManager>.Instance.CreateController(newData);
             if (targetCtrl == null)
             {
                 ctrl.Spawn();
@@ -604,7 +604,7 @@ public class UIStatePlaceOutdoor : UIStatePlaceBase
             newData.SetPos(grPos, QuavaRix.Blueprint.Direction.South);
             newData.SetState(FacilityState.Normal, ManagerBase<NetworkManager>.Instance.Now);
 
-            FacilityController ctrl = ManagerBase<FacilityManager>.Instance.CreateController(newData) as FacilityController;
+            FacilityController ctrl = ManagerBase<FacilityManager>.Instance.CreateController(newData);
             if (targetCtrl == null)
             {
                 ctrl.Spawn();
