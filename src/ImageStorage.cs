@@ -99,8 +99,7 @@ public class ImageStorage : MonoBehaviour {
 		if(File.Exists(filename) == false) {
 			return UpdateTimestamp(filename);
 		}
-        var obj = new FileInfo(filename);
-		return obj;
+		return new FileInfo(filename);
 	}
 
 	FileInfo UpdateTimestamp(string filename) {
@@ -114,8 +113,7 @@ public class ImageStorage : MonoBehaviour {
             return null;
         }
 
-        var obj = new FileInfo(filename);
-		return obj;
+		return new FileInfo(filename);
 	}
 
 	void Sort() {
