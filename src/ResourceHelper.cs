@@ -211,8 +211,7 @@ public static class ResourceHelper
         if (refID == 0)
             return null;
 
-        GameObject go = objectPoolManager.Load(poolType, (uint)refID);
-        return go;
+        return objectPoolManager.Load(poolType, (uint)refID);
     }
 
     /// <summary>
@@ -221,8 +220,7 @@ public static class ResourceHelper
     /// </summary>
     static public GameObject LoadPool(E_POOL_TYPE poolType, string resName)
     {
-        GameObject go = objectPoolManager.Load(poolType, GetResourceHash(resName));
-        return go;
+        return objectPoolManager.Load(poolType, GetResourceHash(resName));
     }
 
     /// <summary>
