@@ -237,8 +237,7 @@ public class PlayerLocalData : LocalSavingProperty
         long ticks = 0;
         if (long.TryParse(strValue, out ticks))
         {
-            DateTime retDateTime = new DateTime(ticks);
-            return retDateTime;
+            return new DateTime(ticks);
         }
 
         // failed to get data. remove wrong key.
