@@ -18,8 +18,7 @@ public class UnityTextResource : IResource
 			path = path.Remove(pos);
 		}
 		path = path.Replace("\\", "/");
-		TextAsset tvar = Resources.Load(path) as TextAsset;
-		return tvar;
+		return Resources.Load(path) as TextAsset;
 	}
 
 	public Stream Open(string path)
