@@ -537,8 +537,7 @@ public class AgentManager : ManagerBase<AgentManager>, IUpdatable {
 		// A numeric actor string is read as an NPC ID. Anything else, including null or empty,
 		// means the source agent itself. The lookup returns null for an unknown ID.
 		if (!string.IsNullOrEmpty(actor) && int.TryParse(actor, out id)) {
-			AgentData newAgentData = GetAgent(new InstanceID(IdentifierType.Npc, int.Parse(actor)));
-			return newAgentData;
+			return GetAgent(new InstanceID(IdentifierType.Npc, int.Parse(actor)));
 		} else {
 			return agentData;
 		}
