@@ -129,8 +129,7 @@ public abstract class WorkStateBase : UIStateBase
 		{
 			// The first target stays in the queue until its work finishes or fails; calling this
 			// again returns the same entry.
-			TargetSelection result = multiTargets[0];
-			return result;
+			return multiTargets[0];
 		}
 		return null;
 	}
