@@ -823,8 +823,7 @@ public class FactoryWidget : PopupBaseType1 {
 				// Uses the same "D2" name that SetSlotPosition gave the slot at this index in
 				// recipeList.
 				tutorialRecipeSlotName = i.ToString("D2");
-				Transform t = recipesView.Find(tutorialRecipeSlotName);
-				return t;
+				return recipesView.Find(tutorialRecipeSlotName);
 			}
 		}
 		return null;

@@ -147,7 +147,6 @@ public class PondFishingRankBoardWidget : PopupBaseType0
 
     private Transform GetNewSlot()
     {
-        var slot = freeSlots.Dequeue();
-        return slot;
+        return freeSlots.Dequeue();
     }
 }

@@ -186,8 +186,7 @@ public class TargetActionWidget : PopupBaseType0
         {
             if (info.buttonID == refId)
             {
-                Transform targetTransform = buttons.Find(info.buttonID.ToString());
-                return targetTransform;
+                return buttons.Find(info.buttonID.ToString());
             }
         }
 
