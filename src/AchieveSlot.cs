@@ -77,38 +77,38 @@ public class AchieveSlot : MonoBehaviour
 			{
 				transform.Find("Item").gameObject.SetActive(false);
 			}
-			Transform transform2 = transform.FindChild("Reward");
-			transform2.FindChild("Coin").gameObject.SetActive(this.achieveRef.Coin > 0);
-			transform2.FindChild("Crystal").gameObject.SetActive(this.achieveRef.Crystal > 0);
-			transform2.FindChild("Exp").gameObject.SetActive(this.achieveRef.Exp > 0);
-			transform2.FindChild("Heart").gameObject.SetActive(this.achieveRef.Heart > 0);
+			Transform reward = transform.FindChild("Reward");
+			reward.FindChild("Coin").gameObject.SetActive(this.achieveRef.Coin > 0);
+			reward.FindChild("Crystal").gameObject.SetActive(this.achieveRef.Crystal > 0);
+			reward.FindChild("Exp").gameObject.SetActive(this.achieveRef.Exp > 0);
+			reward.FindChild("Heart").gameObject.SetActive(this.achieveRef.Heart > 0);
 			if (this.achieveRef.Coin > 0)
 			{
-				transform2.FindChild("Coin/Text").GetComponent<UILabel>().text = this.achieveRef.Coin.ToNumberString();
+				reward.FindChild("Coin/Text").GetComponent<UILabel>().text = this.achieveRef.Coin.ToNumberString();
 			}
 			if (this.achieveRef.Crystal > 0)
 			{
-				transform2.FindChild("Crystal/Text").GetComponent<UILabel>().text = this.achieveRef.Crystal.ToNumberString();
+				reward.FindChild("Crystal/Text").GetComponent<UILabel>().text = this.achieveRef.Crystal.ToNumberString();
 			}
 			if (this.achieveRef.Exp > 0)
 			{
-				transform2.FindChild("Exp/Text").GetComponent<UILabel>().text = this.achieveRef.Exp.ToNumberString();
+				reward.FindChild("Exp/Text").GetComponent<UILabel>().text = this.achieveRef.Exp.ToNumberString();
 			}
 			if (this.achieveRef.Heart > 0)
 			{
-				transform2.FindChild("Heart/Text").GetComponent<UILabel>().text = this.achieveRef.Heart.ToNumberString();
+				reward.FindChild("Heart/Text").GetComponent<UILabel>().text = this.achieveRef.Heart.ToNumberString();
 			}
 			// Reposition after toggling, so that the hidden currency entries leave no gaps.
-			transform2.GetComponent<UITable>().Reposition();
+			reward.GetComponent<UITable>().Reposition();
 			// Collect is enabled only in the Closed state.
 			transform.Find("Collect/BG").GetComponent<TButtonEnabler>().enableButton = (this.achievement.State == AchievementState.Closed);
 		}
-		foreach (Transform transform3 in base.transform.FindChild("Child/Stars"))
+		foreach (Transform star in base.transform.FindChild("Child/Stars"))
 		{
 			// Star objects are named by index. With Step 3, stars "0" and "1" light up; a
 			// completed achievement lights every star.
-			bool flag = int.Parse(transform3.gameObject.name) < this.achieveRef.Step || this.achievement.State == AchievementState.Complete;
-			transform3.GetComponent<UISprite>().spriteName = ((!flag) ? "Achie_Star01Off" : "Achie_Star01");
+			bool lit = int.Parse(star.gameObject.name) < this.achieveRef.Step || this.achievement.State == AchievementState.Complete;
+			star.GetComponent<UISprite>().spriteName = ((!lit) ? "Achie_Star01Off" : "Achie_Star01");
 		}
 		base.transform.Find("Child/Complete").gameObject.SetActive(this.achievement.State == AchievementState.Complete);
 		base.transform.Find("Child/Title").GetComponent<UILabel>().text = this.achieveRef.L10N().Title;
