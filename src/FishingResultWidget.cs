@@ -72,10 +72,10 @@ public class FishingResultWidget : PopupBaseType1
 			transform.GetComponent<UIGrid>().Reposition();
 			// The fillet count is the size of the grade's StuffReward list, and 0 when no grade
 			// row exists.
-			short num = (fishGrade != null) ? fishGrade.StuffReward.Count : (short)0;
-			Transform transform2 = viewTransform.Find("Button/FilletButton/Label");
-			transform2.GetComponent<UILabel>().text = StringUtil.GetUIString("BTN_FishFillet") + " " + num;
-			Transform transform3 = viewTransform.Find("Button/AquariumButton");
+			short filletCount = (fishGrade != null) ? fishGrade.StuffReward.Count : (short)0;
+			Transform filletLabel = viewTransform.Find("Button/FilletButton/Label");
+			filletLabel.GetComponent<UILabel>().text = StringUtil.GetUIString("BTN_FishFillet") + " " + filletCount;
+			Transform aquariumButton = viewTransform.Find("Button/AquariumButton");
 			AquariumController aquariumController = ManagerBase<BuildingManager>.Instance.FindAquariumController();
 			// The aquarium button appears only when an aquarium exists and is in its Normal state;
 			// otherwise it is hidden, and a level badge is shown if the player is below the first
@@ -83,29 +83,29 @@ public class FishingResultWidget : PopupBaseType1
 			if (aquariumController != null && aquariumController.GetData().BuildingState == AquariumState.Normal)
 			{
 				viewTransform.Find("Button/AquariumButton/LV").gameObject.SetActive(false);
-				transform3.gameObject.SetActive(true);
-				transform3.Find("Icon/River").gameObject.SetActive(fish.Habitat == FishHabitat.River);
-				transform3.Find("Icon/Ocean").gameObject.SetActive(fish.Habitat == FishHabitat.Sea);
+				aquariumButton.gameObject.SetActive(true);
+				aquariumButton.Find("Icon/River").gameObject.SetActive(fish.Habitat == FishHabitat.River);
+				aquariumButton.Find("Icon/Ocean").gameObject.SetActive(fish.Habitat == FishHabitat.Sea);
 			}
 			else
 			{
-				int num3 = 0;
+				int aquariumLevelLimit = 0;
 				// Only the first row read from the Aquarium table supplies the level limit.
 				foreach (KeyValuePair<int, Aquarium> record in BlueprintStorage.Instance.Tables.Aquarium.Records)
 				{
-					num3 = record.Value.LevLimit;
+					aquariumLevelLimit = record.Value.LevLimit;
 					break;
 				}
-				if (ManagerBase<DataManager>.Instance.GetMyAvatar().Level < num3)
+				if (ManagerBase<DataManager>.Instance.GetMyAvatar().Level < aquariumLevelLimit)
 				{
 					viewTransform.Find("Button/AquariumButton/LV").gameObject.SetActive(true);
-					viewTransform.Find("Button/AquariumButton/LV/Value").GetComponent<UILabel>().text = num3.ToString();
+					viewTransform.Find("Button/AquariumButton/LV/Value").GetComponent<UILabel>().text = aquariumLevelLimit.ToString();
 				}
 				else
 				{
 					viewTransform.Find("Button/AquariumButton/LV").gameObject.SetActive(false);
 				}
-				transform3.gameObject.SetActive(false);
+				aquariumButton.gameObject.SetActive(false);
 			}
 		}
 		else
@@ -125,21 +125,21 @@ public class FishingResultWidget : PopupBaseType1
 		FishingGrade fishingGrade = BlueprintStorage.Instance.Tables.FishingGrade[myAvatar.GetFishingGrade()];
 		// The level bar is hidden at the top fishing grade, found by checking that no table row
 		// exists for grade + 1.
-		bool flag2 = !BlueprintStorage.Instance.Tables.FishingGrade.Records.ContainsKey(fishingGrade.Grade + 1);
-		viewTransform.Find("FishInfo/FishingLevel").gameObject.SetActive(!flag2);
-		if (!flag2)
+		bool isTopGrade = !BlueprintStorage.Instance.Tables.FishingGrade.Records.ContainsKey(fishingGrade.Grade + 1);
+		viewTransform.Find("FishInfo/FishingLevel").gameObject.SetActive(!isTopGrade);
+		if (!isTopGrade)
 		{
 			viewTransform.Find("FishInfo/FishingLevel/Label").GetComponent<UILabel>().text = StringUtil.GetUIString("PondFishing_Grade", myAvatar.GetFishingGrade().ToString());
-			int num4 = 0;
+			int gradeProgress = 0;
 			if (myAvatar.FishingGrade != null)
 			{
-				num4 = myAvatar.FishingGrade.Size;
+				gradeProgress = myAvatar.FishingGrade.Size;
 			}
 			int goalValue = fishingGrade.GoalValue;
 			// Progress and goal are in grams, so a progress of 1500 against a goal of 3000 fills
 			// half the bar and reads "1.5 / 3".
-			viewTransform.Find("FishInfo/FishingLevel/LevelBar").GetComponent<UIProgressBar>().value = (float)num4 / (float)goalValue;
-			viewTransform.Find("FishInfo/FishingLevel/LevelBar/Label").GetComponent<UILabel>().text = string.Format("{0:0.###} / {1}", num4 * 0.001f, StringUtil.GetWeight((float)goalValue * 0.001f));
+			viewTransform.Find("FishInfo/FishingLevel/LevelBar").GetComponent<UIProgressBar>().value = (float)gradeProgress / (float)goalValue;
+			viewTransform.Find("FishInfo/FishingLevel/LevelBar/Label").GetComponent<UILabel>().text = string.Format("{0:0.###} / {1}", gradeProgress * 0.001f, StringUtil.GetWeight((float)goalValue * 0.001f));
 		}
 	}
 
@@ -199,17 +199,17 @@ public class FishingResultWidget : PopupBaseType1
 		if (IsExpanded())
 		{
 			FishGrade fishGrade = FindFishGrade(fishRefID, this.fishGrade);
-			short num = (fishGrade != null) ? fishGrade.StuffReward.Count : (short)0;
+			short filletCount = (fishGrade != null) ? fishGrade.StuffReward.Count : (short)0;
 			StorageStuffData stuffStorage = ManagerBase<DataManager>.Instance.GetMyAvatar().StuffStorage;
 			// Filleting is refused when the free barn space (capacity minus the stored total) is
 			// smaller than the number of rewards; it is allowed when the space is exactly equal.
-			if (stuffStorage.Capacity - stuffStorage.TotalCount < num)
+			if (stuffStorage.Capacity - stuffStorage.TotalCount < filletCount)
 			{
 				ManagerBase<UIManager>.Instance.StorageFull(StuffType.Barn);
 			}
 			else
 			{
-				NetworkHelper.SendFishFillet(fishRefID, this.fishGrade, fishSize, num);
+				NetworkHelper.SendFishFillet(fishRefID, this.fishGrade, fishSize, filletCount);
 				ManagerBase<UIManager>.Instance.ChangeToBasicState();
 			}
 		}
