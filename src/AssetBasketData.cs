@@ -160,17 +160,17 @@ public class AssetBasketData
 			// change is emitted; with a delta of +4, 4 is consumed and nothing is emitted.
 			if (change.BarnItemChangeCount.DeltaItemCount > 0 && dictionary.ContainsKey(barnItemRef) && dictionary[barnItemRef] > 0)
 			{
-				int num = dictionary[barnItemRef];
-				int num2 = Mathf.Min(num, change.BarnItemChangeCount.DeltaItemCount);
-				dictionary[barnItemRef] -= num2;
-				if (num2 < change.BarnItemChangeCount.DeltaItemCount)
+				int held = dictionary[barnItemRef];
+				int consumed = Mathf.Min(held, change.BarnItemChangeCount.DeltaItemCount);
+				dictionary[barnItemRef] -= consumed;
+				if (consumed < change.BarnItemChangeCount.DeltaItemCount)
 				{
 					list.Add(new BarnChangeBase
 					{
 						BarnItemChangeCount = new BarnItemChangeCount
 						{
 							BarnItemRef = change.BarnItemChangeCount.BarnItemRef,
-							DeltaItemCount = (short)(change.BarnItemChangeCount.DeltaItemCount - num2)
+							DeltaItemCount = (short)(change.BarnItemChangeCount.DeltaItemCount - consumed)
 						}
 					});
 				}
@@ -180,17 +180,17 @@ public class AssetBasketData
 			// -3 change.
 			if (change.BarnItemChangeCount.DeltaItemCount < 0 && dictionary.ContainsKey(barnItemRef) && dictionary[barnItemRef] < 0)
 			{
-				int num3 = dictionary[barnItemRef];
-				int num4 = Mathf.Max(num3, change.BarnItemChangeCount.DeltaItemCount);
-				dictionary[barnItemRef] -= num4;
-				if (num4 > change.BarnItemChangeCount.DeltaItemCount)
+				int held = dictionary[barnItemRef];
+				int consumed = Mathf.Max(held, change.BarnItemChangeCount.DeltaItemCount);
+				dictionary[barnItemRef] -= consumed;
+				if (consumed > change.BarnItemChangeCount.DeltaItemCount)
 				{
 					list.Add(new BarnChangeBase
 					{
 						BarnItemChangeCount = new BarnItemChangeCount
 						{
 							BarnItemRef = change.BarnItemChangeCount.BarnItemRef,
-							DeltaItemCount = (short)(change.BarnItemChangeCount.DeltaItemCount - num4)
+							DeltaItemCount = (short)(change.BarnItemChangeCount.DeltaItemCount - consumed)
 						}
 					});
 				}
