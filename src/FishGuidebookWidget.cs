@@ -162,32 +162,32 @@ public class FishGuidebookWidget : PopupBaseType1
 	/// </summary>
 	private int GetOpenPageIndex()
 	{
-		int num = 1;
+		int pageIndex = 1;
 		if (startFishRefID != 0)
 		{
-			int num2 = dataSource.FindIndex((GuidebookRecord obj) => obj.data != null && obj.data.FishRef == startFishRefID);
-			if (num2 != -1)
+			int recordIndex = dataSource.FindIndex((GuidebookRecord obj) => obj.data != null && obj.data.FishRef == startFishRefID);
+			if (recordIndex != -1)
 			{
-				num = DataSourceIndexToPageIndex(num2);
+				pageIndex = DataSourceIndexToPageIndex(recordIndex);
 			}
 		}
 		else
 		{
-			int num3 = dataSource.FindIndex((GuidebookRecord obj) => obj.data != null && ((obj.data.SizeGrade1 > 0 && !obj.data.RewardGrade1) || (obj.data.SizeGrade2 > 0 && !obj.data.RewardGrade2) || (obj.data.SizeGrade3 > 0 && !obj.data.RewardGrade3)));
-			if (num3 != -1)
+			int recordIndex = dataSource.FindIndex((GuidebookRecord obj) => obj.data != null && ((obj.data.SizeGrade1 > 0 && !obj.data.RewardGrade1) || (obj.data.SizeGrade2 > 0 && !obj.data.RewardGrade2) || (obj.data.SizeGrade3 > 0 && !obj.data.RewardGrade3)));
+			if (recordIndex != -1)
 			{
-				num = DataSourceIndexToPageIndex(num3);
+				pageIndex = DataSourceIndexToPageIndex(recordIndex);
 			}
 			else
 			{
-				num3 = dataSource.FindIndex((GuidebookRecord obj) => obj.data != null);
-				if (num3 != -1)
+				recordIndex = dataSource.FindIndex((GuidebookRecord obj) => obj.data != null);
+				if (recordIndex != -1)
 				{
-					num = DataSourceIndexToPageIndex(num3);
+					pageIndex = DataSourceIndexToPageIndex(recordIndex);
 				}
 			}
 		}
-		return num;
+		return pageIndex;
 	}
 
 	private int DataSourceIndexToPageIndex(int index)
