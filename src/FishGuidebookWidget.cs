@@ -192,8 +192,7 @@ public class FishGuidebookWidget : PopupBaseType1
 
 	private int DataSourceIndexToPageIndex(int index)
 	{
-		int num = index;
-		return num + 1;
+		return index + 1;
 	}
 
 	public void OnClickClose()
