@@ -46,12 +46,12 @@ public class UIPropProfile : TouchableFX
 		}));
 		// DRT is offset from the badge root by width on x and height on y.
 		this.drt.localPosition = new Vector3(width, height, 0f);
-		Transform transform = this.drt.FindChild("m/mm_Done");
-		Transform transform2 = this.drt.FindChild("m/mm_Ing");
+		Transform doneMarker = this.drt.FindChild("m/mm_Done");
+		Transform doingMarker = this.drt.FindChild("m/mm_Ing");
 		// Done marker follows isWait and the in-progress marker follows isDoing, and both can be
 		// shown together.
-		transform.gameObject.SetActive(isWait);
-		transform2.gameObject.SetActive(isDoing);
+		doneMarker.gameObject.SetActive(isWait);
+		doingMarker.gameObject.SetActive(isDoing);
 	}
 
 	private void LateUpdate()
