@@ -888,7 +888,7 @@ public class ShortCutHelper
 				if (facilityRefID > 0 && facilityData.FacilityRef.ID != facilityRefID)
 					continue;
 				// 건설 대기중인 것이 있으면 리턴
-				if (facilityData.FacilityState == 0)
+				if (facilityData.FacilityState == QuavaRix.FacilityState.Wait_For_Build)
 				{
 					FacilityController fc = ManagerBase<FacilityManager>.Instance.FindController(facilityData.FacilityID);
 					if(fc != null)
