@@ -74,7 +74,7 @@ public class CharacterStateFollow : CharacterStateMoveBase
     public override void Leave()
     {
         // Leave and Update read target, so the fixed-point constructor's null target needs care.
-        character.UpdateTargetAngle(target != null ? target.currentPosition : (Vector2)MathFunctions.GetLogicPosByPhysicPos(character.isOutdoor, staticTargetPos));
+        character.UpdateTargetAngle(target != null ? target.currentPosition : MathFunctions.GetLogicPosByPhysicPos(character.isOutdoor, staticTargetPos));
     }
 
     public override void Update()
@@ -82,7 +82,7 @@ public class CharacterStateFollow : CharacterStateMoveBase
         if(character.DistanceToStop <= Mathf.Epsilon)
         {
             // Once stopped, a target closer than minDistance less 0.1 re-aims instead of ending.
-            Vector2 goalPos = target != null ? target.currentPosition : (Vector2)MathFunctions.GetLogicPosByPhysicPos(character.isOutdoor, staticTargetPos);
+            Vector2 goalPos = target != null ? target.currentPosition : MathFunctions.GetLogicPosByPhysicPos(character.isOutdoor, staticTargetPos);
             if((goalPos - character.currentPosition).magnitude < minDistance - 0.1f)
             {
                 UpdateTargetPosition();
