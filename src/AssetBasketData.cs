@@ -244,17 +244,17 @@ public class AssetBasketData
 			int siloItemRef = change.SiloItemChangeCount.SiloItemRef;
 			if (change.SiloItemChangeCount.DeltaItemCount > 0 && dictionary.ContainsKey(siloItemRef) && dictionary[siloItemRef] > 0)
 			{
-				int num = dictionary[siloItemRef];
-				int num2 = Mathf.Min(num, change.SiloItemChangeCount.DeltaItemCount);
-				dictionary[siloItemRef] -= num2;
-				if (num2 < change.SiloItemChangeCount.DeltaItemCount)
+				int held = dictionary[siloItemRef];
+				int consumed = Mathf.Min(held, change.SiloItemChangeCount.DeltaItemCount);
+				dictionary[siloItemRef] -= consumed;
+				if (consumed < change.SiloItemChangeCount.DeltaItemCount)
 				{
 					list.Add(new SiloChangeBase
 					{
 						SiloItemChangeCount = new SiloItemChangeCount
 						{
 							SiloItemRef = change.SiloItemChangeCount.SiloItemRef,
-							DeltaItemCount = (short)(change.SiloItemChangeCount.DeltaItemCount - num2)
+							DeltaItemCount = (short)(change.SiloItemChangeCount.DeltaItemCount - consumed)
 						}
 					});
 				}
@@ -262,17 +262,17 @@ public class AssetBasketData
 			}
 			if (change.SiloItemChangeCount.DeltaItemCount < 0 && dictionary.ContainsKey(siloItemRef) && dictionary[siloItemRef] < 0)
 			{
-				int num3 = dictionary[siloItemRef];
-				int num4 = Mathf.Max(num3, change.SiloItemChangeCount.DeltaItemCount);
-				dictionary[siloItemRef] -= num4;
-				if (num4 > change.SiloItemChangeCount.DeltaItemCount)
+				int held = dictionary[siloItemRef];
+				int consumed = Mathf.Max(held, change.SiloItemChangeCount.DeltaItemCount);
+				dictionary[siloItemRef] -= consumed;
+				if (consumed > change.SiloItemChangeCount.DeltaItemCount)
 				{
 					list.Add(new SiloChangeBase
 					{
 						SiloItemChangeCount = new SiloItemChangeCount
 						{
 							SiloItemRef = change.SiloItemChangeCount.SiloItemRef,
-							DeltaItemCount = (short)(change.SiloItemChangeCount.DeltaItemCount - num4)
+							DeltaItemCount = (short)(change.SiloItemChangeCount.DeltaItemCount - consumed)
 						}
 					});
 				}
