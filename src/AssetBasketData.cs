@@ -48,22 +48,22 @@ public class AssetBasketData
 	/// </summary>
 	public int AddExp(int stuffRefID, int qty, int boostRatio = 0)
 	{
-		int num = 0;
+		int exp = 0;
 		// Zero or negative quantities add nothing and return 0, so removals never lower the
 		// accumulated exp.
 		if (qty > 0)
 		{
-			num = Mathf.CeilToInt((float)BlueprintStorage.Instance.Tables.Stuff[stuffRefID].Exp * (1f + (float)boostRatio / 1000f)) * qty;
+			exp = Mathf.CeilToInt((float)BlueprintStorage.Instance.Tables.Stuff[stuffRefID].Exp * (1f + (float)boostRatio / 1000f)) * qty;
 			if (itemExps.ContainsKey(stuffRefID))
 			{
-				itemExps[stuffRefID] += num;
+				itemExps[stuffRefID] += exp;
 			}
 			else
 			{
-				itemExps.Add(stuffRefID, num);
+				itemExps.Add(stuffRefID, exp);
 			}
 		}
-		return num;
+		return exp;
 	}
 
 	/// <summary>
@@ -71,20 +71,20 @@ public class AssetBasketData
 	/// </summary>
 	public int AddSkillExp(int stuffRefID, int qty)
 	{
-		int num = 0;
+		int exp = 0;
 		if (qty > 0)
 		{
-			num = BlueprintStorage.Instance.Tables.Stuff[stuffRefID].Exp * qty;
+			exp = BlueprintStorage.Instance.Tables.Stuff[stuffRefID].Exp * qty;
 			if (skillExps.ContainsKey(stuffRefID))
 			{
-				skillExps[stuffRefID] += num;
+				skillExps[stuffRefID] += exp;
 			}
 			else
 			{
-				skillExps.Add(stuffRefID, num);
+				skillExps.Add(stuffRefID, exp);
 			}
 		}
-		return num;
+		return exp;
 	}
 
 	/// <summary>
@@ -123,22 +123,22 @@ public class AssetBasketData
 
 	public int GetSiloItemCount()
 	{
-		int num = 0;
+		int count = 0;
 		foreach (KeyValuePair<int, int> siloItem in siloItems)
 		{
-			num += siloItem.Value;
+			count += siloItem.Value;
 		}
-		return num;
+		return count;
 	}
 
 	public int GetBarnItemCount()
 	{
-		int num = 0;
+		int count = 0;
 		foreach (KeyValuePair<int, int> barnItem in barnItems)
 		{
-			num += barnItem.Value;
+			count += barnItem.Value;
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -203,29 +203,29 @@ public class AssetBasketData
 
 	public int GetItemCount(int itemRefId)
 	{
-		int num = 0;
-		num += ((!barnItems.ContainsKey(itemRefId)) ? 0 : barnItems[itemRefId]);
-		return num + ((!siloItems.ContainsKey(itemRefId)) ? 0 : siloItems[itemRefId]);
+		int count = 0;
+		count += ((!barnItems.ContainsKey(itemRefId)) ? 0 : barnItems[itemRefId]);
+		return count + ((!siloItems.ContainsKey(itemRefId)) ? 0 : siloItems[itemRefId]);
 	}
 
 	public int GetExp()
 	{
-		int num = 0;
+		int exp = 0;
 		foreach (KeyValuePair<int, int> itemExp in itemExps)
 		{
-			num += itemExp.Value;
+			exp += itemExp.Value;
 		}
-		return num;
+		return exp;
 	}
 
 	public int GetSkillExp()
 	{
-		int num = 0;
+		int exp = 0;
 		foreach (KeyValuePair<int, int> skillExp in skillExps)
 		{
-			num += skillExp.Value;
+			exp += skillExp.Value;
 		}
-		return num;
+		return exp;
 	}
 
 	/// <summary>
