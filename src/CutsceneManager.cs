@@ -293,16 +293,16 @@ public class CutsceneManager : ManagerBase<CutsceneManager>
         
         Tutorial data = ManagerBase<DataManager>.Instance.GetMyAvatar().Tutorial;
 
-        bool flag = false;
+        bool resumeSaved = false;
         if (data != null)
         {
             QuavaRix.Blueprint.Tutorial tutorialRec = BlueprintStorage.Instance.Tables.Tutorial[data.TutorialRef];
-            flag = tutorialRec != null && tutorialRec.Activation;
+            resumeSaved = tutorialRec != null && tutorialRec.Activation;
             // Resumes the saved tutorial only when it is active and was neither closed nor
             // undefined.
-            flag = flag && (data.State != TutorialState.Closed && data.State != TutorialState.Undefined);
+            resumeSaved = resumeSaved && (data.State != TutorialState.Closed && data.State != TutorialState.Undefined);
         }
-        if (flag)
+        if (resumeSaved)
         {
             AddToPlayList(data.TutorialRef);
         }
