@@ -44,10 +44,10 @@ public class VFXLight : MonoBehaviour
 	{
 		// Intensity is scaled by the clamped ratio: intensity 2 at ratio 0.25 gives 0.5, and
 		// ratios above 1 give the full 2.
-		float num = Mathf.Clamp01(this.ratio);
+		float clampedRatio = Mathf.Clamp01(this.ratio);
 		if (this.light != null)
 		{
-			this.light.intensity = this.intensity * num;
+			this.light.intensity = this.intensity * clampedRatio;
 			// Disabling tests the raw ratio, so a negative ratio clamps to zero intensity but
 			// keeps the light enabled.
 			if (this.ratio == 0f)
@@ -67,7 +67,7 @@ public class VFXLight : MonoBehaviour
 				VFXLight.VFXLightSetting vFXLightSetting = this.lights[i];
 				if (!(vFXLightSetting.light == null))
 				{
-					vFXLightSetting.light.intensity = vFXLightSetting.intensity * num;
+					vFXLightSetting.light.intensity = vFXLightSetting.intensity * clampedRatio;
 					if (this.ratio == 0f)
 					{
 						vFXLightSetting.light.enabled = false;
