@@ -127,11 +127,11 @@ public class FloatingMessage : MonoBehaviour
 
         while (t <= (float)maxTime)
         {
-            float num = this.scaleCurve.Evaluate(t);
+            float scale = this.scaleCurve.Evaluate(t);
             float y = this.yCurve.Evaluate(t);
             float alpha = this.alphaCurve.Evaluate(t);
 
-            base.transform.localScale = new Vector3(num, num, num);
+            base.transform.localScale = new Vector3(scale, scale, scale);
             translationT.localPosition = new Vector3(translationT.localPosition.x, y, translationT.localPosition.z);
             messageLabel.alpha = alpha;
 
