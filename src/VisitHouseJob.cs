@@ -101,9 +101,9 @@ public class VisitHouseJob : IJob {
         controllerList.AddRange(ManagerBase<FurnitureManager>.Instance.FindControllersWith<TraitPropActionPointSit>());
         if (controllerList.Count > 0)
         {
-            int num = UnityEngine.Random.Range(0, controllerList.Count);
+            int index = UnityEngine.Random.Range(0, controllerList.Count);
             PlayerCharacter playerCharacter = ManagerBase<AvatarManager>.Instance.GetPlayerCharacter();
-            TraitPropActionPoint traitPropActionPoint = controllerList[num].GetObject().GetTraitPropActionPoint();
+            TraitPropActionPoint traitPropActionPoint = controllerList[index].GetObject().GetTraitPropActionPoint();
             CharacterHelper.SetPropAttached(playerCharacter, traitPropActionPoint, null);
         }
     }
