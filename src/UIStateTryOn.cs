@@ -50,12 +50,12 @@ public class UIStateTryOn : UIStateBase
 
 	public override InputResult OnTouchMove(Ray ray, Vector3 screenPos)
 	{
-		float num = screenPos.x - lastTouchPos.x;
+		float deltaX = screenPos.x - lastTouchPos.x;
 		PlayerCharacter playerCharacter = ManagerBase<AvatarManager>.Instance.GetPlayerCharacter();
 		if (playerCharacter != null)
 		{
 			// Each 3 pixels of drag turn the player 1 unit; dragging right lowers the angle.
-			playerCharacter.targetAngle -= num / 3f;
+			playerCharacter.targetAngle -= deltaX / 3f;
 		}
 		lastTouchPos = screenPos;
 		return InputResult.Fallback;
