@@ -83,10 +83,10 @@ public abstract class WorkStateBase : UIStateBase
 	public bool MultiTargetEnoughStorage(GameObject target)
 	{
 		StuffType storageType;
-		bool flag = OnCheckStorage(target, out storageType);
+		bool enoughStorage = OnCheckStorage(target, out storageType);
 		// The full-storage prompt is shown once per target, so dragging over the same object does
 		// not repeat it.
-		if (!flag && lastTarget != target)
+		if (!enoughStorage && lastTarget != target)
 		{
 			JobHelper.PushUI(false, delegate
 			{
@@ -94,7 +94,7 @@ public abstract class WorkStateBase : UIStateBase
 			});
 			lastTarget = target;
 		}
-		return flag;
+		return enoughStorage;
 	}
 
 	public void AddToMultiTargetSelection(GameObject target)
