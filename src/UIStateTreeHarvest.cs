@@ -70,15 +70,15 @@ public class UIStateTreeHarvest : WorkStateBase
 		StorageStuffData seedStorage = ManagerBase<DataManager>.Instance.GetMyAvatar().SeedStorage;
 		// Checks stored items, plus items already reserved this session, plus this tree's yield.
 		// Example: capacity 50, total 40, reserved 6, yield 5 gives 51, which is over capacity.
-		bool flag = seedStorage.Capacity >= seedStorage.TotalCount + GetAssetBasket().GetSiloItemCount() + treeController.GetData().TreeRef.Quantity;
-		if (!flag)
+		bool enoughStorage = seedStorage.Capacity >= seedStorage.TotalCount + GetAssetBasket().GetSiloItemCount() + treeController.GetData().TreeRef.Quantity;
+		if (!enoughStorage)
 		{
 			// When the silo would overflow, the trees chosen so far are sent at once and selection
 			// is locked.
 			TryAllTargets();
 			isSelectLock = true;
 		}
-		return flag;
+		return enoughStorage;
 	}
 
 	protected override void OnAddTarget(WorkStateBase.TargetSelection ts)
