@@ -228,10 +228,10 @@ public class QuestInfoWidget : PopupBaseTooltip
 
             // An item count of 0 in stuff storage falls through to seed storage, so an item held
             // in both is counted only from stuff storage.
-            var num = ManagerBase<DataManager>.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(param);
-            if (num == 0)
-                num = ManagerBase<DataManager>.Instance.GetMyAvatar().SeedStorage.FindItemByRefID(param);
-            iconText = string.Format("{0}/{1}", num, count);
+            var current = ManagerBase<DataManager>.Instance.GetMyAvatar().StuffStorage.FindItemByRefID(param);
+            if (current == 0)
+                current = ManagerBase<DataManager>.Instance.GetMyAvatar().SeedStorage.FindItemByRefID(param);
+            iconText = string.Format("{0}/{1}", current, count);
         }
         else if (strAction.Equals(MainQuestActionType.NpcTalk.ToString()))
         {
@@ -245,31 +245,31 @@ public class QuestInfoWidget : PopupBaseTooltip
         }
         else if (strAction.Equals(MainQuestActionType.FarmPossess.ToString()))
         {
-            var num = ManagerBase<DataManager>.Instance.GetFarmCount();
-            iconText = string.Format("{0}/{1}", num, count);
+            var current = ManagerBase<DataManager>.Instance.GetFarmCount();
+            iconText = string.Format("{0}/{1}", current, count);
             type = GuideIconType.Farm;
         }
         else if (strAction.Equals(MainQuestActionType.RanchCompletePossess.ToString()))
         {
-            var num = ManagerBase<DataManager>.Instance.GetRanchCount(param, RanchState.Normal);
-            iconText = string.Format("{0}/{1}", num, count);
+            var current = ManagerBase<DataManager>.Instance.GetRanchCount(param, RanchState.Normal);
+            iconText = string.Format("{0}/{1}", current, count);
             type = GuideIconType.Ranch;
         }
         else if (strAction.Equals(MainQuestActionType.LivestockPossess.ToString()))
         {
-            var num = ManagerBase<DataManager>.Instance.GetLiveStockCount(param);
-            iconText = string.Format("{0}/{1}", num, count);
+            var current = ManagerBase<DataManager>.Instance.GetLiveStockCount(param);
+            iconText = string.Format("{0}/{1}", current, count);
             type = GuideIconType.Livestock;
         }
         else if (strAction.Equals(MainQuestActionType.FriendPossess.ToString()))
         {
-            var num = ManagerBase<DataManager>.Instance.GetMyAvatar().GameFriendCount;
-            iconText = string.Format("{0}/{1}", num, count);
+            var current = ManagerBase<DataManager>.Instance.GetMyAvatar().GameFriendCount;
+            iconText = string.Format("{0}/{1}", current, count);
         }
         else if (strAction.Equals(MainQuestActionType.FactoryCompletePossess.ToString()))
         {
-            var num = ManagerBase<DataManager>.Instance.GetFactoryCount(param, FactoryState.Normal);
-            iconText = string.Format("{0}/{1}", num, count);
+            var current = ManagerBase<DataManager>.Instance.GetFactoryCount(param, FactoryState.Normal);
+            iconText = string.Format("{0}/{1}", current, count);
             type = GuideIconType.Factory;
         }
         else if (strAction.Equals(MainQuestActionType.InteriorPointPossess.ToString()))
