@@ -40,11 +40,11 @@ public class AdItemSlot : MonoBehaviour
 		UnityEngine.Debug.Log("AdProductInfo State : " + this.adProductInfo.adProduct.State);
 		// Only two of the four help icons reflect the seller's state flags; 1 and 4 are always
 		// hidden.
-		bool flag = (this.adProductInfo.adProduct.State & FriendState.RaftHelp) != FriendState.None;
-		bool flag2 = (this.adProductInfo.adProduct.State & FriendState.SpecialtyMakerHand) != FriendState.None;
+		bool raftHelp = (this.adProductInfo.adProduct.State & FriendState.RaftHelp) != FriendState.None;
+		bool specialtyMakerHand = (this.adProductInfo.adProduct.State & FriendState.SpecialtyMakerHand) != FriendState.None;
 		SellerView.transform.Find("Help/1").gameObject.SetActive(false);
-		SellerView.transform.Find("Help/2").gameObject.SetActive(flag);
-		SellerView.transform.Find("Help/3").gameObject.SetActive(flag2);
+		SellerView.transform.Find("Help/2").gameObject.SetActive(raftHelp);
+		SellerView.transform.Find("Help/3").gameObject.SetActive(specialtyMakerHand);
 		SellerView.transform.Find("Help/4").gameObject.SetActive(false);
 		SellerView.transform.Find("Help").GetComponent<UIGrid>().repositionNow = true;
 		SellerView.Find("Texture").GetComponent<UITexture>().mainTexture = ResourceHelper.GetMiscTexture("BlankProfile");
