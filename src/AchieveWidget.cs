@@ -75,7 +75,7 @@ public class AchieveWidget : PopupBaseType1
 		}
 		UIScrollView component = this.slotGrid.transform.parent.GetComponent<UIScrollView>();
 		int count = BlueprintStorage.Instance.Tables.Achievement.Records.Count;
-		int num = 0;
+		int finishedSteps = 0;
 		this.canRewardSlot = null;
 		foreach (Achievement achievement in achievements)
 		{
@@ -93,10 +93,10 @@ public class AchieveWidget : PopupBaseType1
 			// Each achievement counts Step - 1 finished steps, and one more when it is Complete.
 			// For Step 4 that is 3, or 4 if Complete. The total shown beside it is the number of
 			// blueprint records.
-			num += BlueprintStorage.Instance.Tables.Achievement[achievement.AchivementRef].Step - 1;
+			finishedSteps += BlueprintStorage.Instance.Tables.Achievement[achievement.AchivementRef].Step - 1;
 			if (achievement.State == AchievementState.Complete)
 			{
-				num++;
+				finishedSteps++;
 			}
 			if (this.canRewardSlot == null && achievement.State == AchievementState.Closed)
 			{
@@ -104,7 +104,7 @@ public class AchieveWidget : PopupBaseType1
 			}
 		}
 		this.slotGrid.Reposition();
-		base.transform.FindChild("Child/Result/Text").GetComponent<UILabel>().text = string.Format("{0} / {1}", num, count);
+		base.transform.FindChild("Child/Result/Text").GetComponent<UILabel>().text = string.Format("{0} / {1}", finishedSteps, count);
 	}
 
 	public void OnClickClose()
