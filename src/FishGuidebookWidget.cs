@@ -82,14 +82,14 @@ public class FishGuidebookWidget : PopupBaseType1
 		{
 			// Only fish that already have a book record can be found here, because the match goes
 			// through data.FishRef.
-			int num = dataSource.FindIndex((GuidebookRecord obj) => obj.data != null && obj.data.FishRef == fishRef);
-			if (num != -1)
+			int recordIndex = dataSource.FindIndex((GuidebookRecord obj) => obj.data != null && obj.data.FishRef == fishRef);
+			if (recordIndex != -1)
 			{
 				// Fish at index n sits on the front of paper n+1, whose front page number is
 				// 2(n+1).
-				int number = (num + 1) * 2;
-				GuidebookRecord rec = dataSource[num];
-				pages[num + 1].GetComponent<FishGuidebookPageSlot>().UpdatePage(TPageView.PageSides.Front, number, rec.fishRef, rec.data);
+				int number = (recordIndex + 1) * 2;
+				GuidebookRecord rec = dataSource[recordIndex];
+				pages[recordIndex + 1].GetComponent<FishGuidebookPageSlot>().UpdatePage(TPageView.PageSides.Front, number, rec.fishRef, rec.data);
 			}
 		}
 	}
