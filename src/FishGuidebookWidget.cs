@@ -125,25 +125,25 @@ public class FishGuidebookWidget : PopupBaseType1
 			obj.gameObject.SetActive(false);
 			obj.name = (i + 1).ToString();
 			FishGuidebookPageSlot component = obj.GetComponent<FishGuidebookPageSlot>();
-			int num = i * 2;
+			int frontPageNumber = i * 2;
 			if (i < dataSource.Count)
 			{
 				GuidebookRecord rec = dataSource[i];
-				component.UpdatePage(TPageView.PageSides.Back, num + 1, rec.fishRef, rec.data);
+				component.UpdatePage(TPageView.PageSides.Back, frontPageNumber + 1, rec.fishRef, rec.data);
 			}
 			else
 			{
-				component.UpdatePage(TPageView.PageSides.Back, num + 1, null, null);
+				component.UpdatePage(TPageView.PageSides.Back, frontPageNumber + 1, null, null);
 			}
 			// Paper 0 has no fish before it, so its front is blank.
 			if (i > 0 && i - 1 < dataSource.Count)
 			{
 				GuidebookRecord rec2 = dataSource[i - 1];
-				component.UpdatePage(TPageView.PageSides.Front, num, rec2.fishRef, rec2.data);
+				component.UpdatePage(TPageView.PageSides.Front, frontPageNumber, rec2.fishRef, rec2.data);
 			}
 			else
 			{
-				component.UpdatePage(TPageView.PageSides.Front, num, null, null);
+				component.UpdatePage(TPageView.PageSides.Front, frontPageNumber, null, null);
 			}
 			// The first paper and any paper from the last fish onward cannot be turned.
 			if (i == 0 || i >= dataSource.Count)
