@@ -114,7 +114,6 @@ public class FishingRodWidget : PopupBaseType0
         this.ReleaseButtons();
         MyAvatarData myAvatarData = ManagerBase<DataManager>.Instance.GetMyAvatar();
         this.buttonEnablers.Clear();
-        int num = 0;
         int startAt = currentPage * MaxSlotPerPage;
         // The end index is clamped to the list size, so the last page may hold fewer than six
         // buttons.
@@ -144,8 +143,6 @@ public class FishingRodWidget : PopupBaseType0
             EventDelegate.Set(trigger_Click.onClick, ed_TChooseButton_Click);
 
             TDoubleClickButton.CheckUpdate(trigger_Click.gameObject);
-
-            num++;
         }
 
         //是分頁的按鈕
