@@ -65,18 +65,18 @@ public class UIStateTreeCut : WorkStateBase
 			return;
 		}
 		isSelectLock = false;
-		List<int> list = new List<int>();
-		List<int> list2 = new List<int>();
+		List<int> treeNoList = new List<int>();
+		List<int> treeRefList = new List<int>();
 		foreach (WorkStateBase.TargetSelection multiTarget in multiTargets)
 		{
 			Identity component = multiTarget.gameObject.GetComponent<Identity>();
 			TreeController treeController = ManagerBase<TreeManager>.Instance.FindController(component.instanceID);
 			// The two lists are filled in the same order, so index i in each refers to the same
 			// tree.
-			list.Add((int)treeController.ID.id);
-			list2.Add(treeController.GetData().TreeRef.ID);
+			treeNoList.Add((int)treeController.ID.id);
+			treeRefList.Add(treeController.GetData().TreeRef.ID);
 		}
-		NetworkHelper.SendTreeRemove(list, list2, delegate(TreeRemoveAck a)
+		NetworkHelper.SendTreeRemove(treeNoList, treeRefList, delegate(TreeRemoveAck a)
 		{
 			po = a;
 			if (a.Result == 0)
