@@ -34,14 +34,14 @@ public class AttachAsChild : MonoBehaviour
 
 	void Update()
 	{
-		if (target == null)
-		{
-			return;
-		}
-
 		if (time != 0 && Time.time - startTime >= time)
 		{
 			Destroy(this.gameObject);
+			return;
+		}
+
+		if (target == null)
+		{
 			return;
 		}
 
