@@ -540,8 +540,8 @@ public class CharacterNetSyncPlayback : MonoBehaviour
 							character.ChangeState(new CharacterStateLieStart(traitActionPoint, actionPoint, continueAction, continueAction), continueAction);
 						}
 						else {
-							DequeueAndPlayback();
 							character.UnoccupyProp();
+							DequeueAndPlayback();
 						}
 					}
 				), new Action(
