@@ -547,8 +547,8 @@ public class CharacterNetSyncPlayback : MonoBehaviour
 				), new Action(
 					delegate ()
 					{
-						DequeueAndPlayback();
 						character.UnoccupyProp();
+						DequeueAndPlayback();
 					}
 				));
 			}
