@@ -627,15 +627,15 @@ public class CharacterNetSyncPlayback : MonoBehaviour
 								character.ChangeState(new CharacterStatePlayStart(actorPlay, actionPoint, continueAction, continueAction), continueAction);
 							}
 							else {
-								DequeueAndPlayback();
 								character.UnoccupyProp();
+								DequeueAndPlayback();
 							}
 						}
 					), new Action(
 						delegate ()
 						{
-							DequeueAndPlayback();
 							character.UnoccupyProp();
+							DequeueAndPlayback();
 						}
 					));
 					return;
