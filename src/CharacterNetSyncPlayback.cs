@@ -658,15 +658,15 @@ public class CharacterNetSyncPlayback : MonoBehaviour
 									character.ChangeState(new CharacterStateNPlayReady(actorNPlay, continueAction, continueAction), continueAction);
 								}
 								else {
-									DequeueAndPlayback();
 									character.UnoccupyProp();
+									DequeueAndPlayback();
 								}
 							}
 						), new Action(
 							delegate ()
 							{
-								DequeueAndPlayback();
 								character.UnoccupyProp();
+								DequeueAndPlayback();
 							}
 						));
 						return;
