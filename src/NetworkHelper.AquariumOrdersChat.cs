@@ -366,8 +366,7 @@ public static partial class NetworkHelper
 	{
 		var myAvatar = ManagerBase<DataManager>.Instance.GetMyAvatar();
 		// DeliveringOrder is set before the request goes out, so the delivery animation can start
-		// without waiting for the reply. Only the generic failure branch clears it again; on
-		// UnderflowCrystal it stays set.
+		// without waiting for the reply. Both failure branches clear it again.
 		myAvatar.DeliveringOrder = order;		// 이 시점에 네트워크가 아닌 비동기 연출이기 때문에...
 
         NetworkManager.Instance.SendToTS(
@@ -417,6 +416,7 @@ public static partial class NetworkHelper
 			}
 			else if (_.Result == BoardOrderResult.UnderflowCrystal)
 			{
+				JobHelper.Push(() => ManagerBase<DataManager>.Instance.GetMyAvatar().DeliveringOrder = null);
 				JobHelper.Push(underflowCrystalHandler);
 			}
 			else
