@@ -223,7 +223,7 @@ public class GridFloor
         floorAttrList.Add(185, new GridFloorAttr() { selectedNo = 2, selectedDir = Direction.East });
         floorAttrList.Add(186, new GridFloorAttr() { selectedNo = 12, selectedDir = Direction.West });
         floorAttrList.Add(187, new GridFloorAttr() { selectedNo = 6, selectedDir = Direction.West });
-        floorAttrList.Add(188, new GridFloorAttr() { selectedNo = 2, selectedDir = Direction.West });
+        floorAttrList.Add(188, new GridFloorAttr() { selectedNo = 2, selectedDir = Direction.East });
         floorAttrList.Add(189, new GridFloorAttr() { selectedNo = 2, selectedDir = Direction.East });
         floorAttrList.Add(190, new GridFloorAttr() { selectedNo = 8, selectedDir = Direction.West });
         floorAttrList.Add(191, new GridFloorAttr() { selectedNo = 7, selectedDir = Direction.West });
