@@ -518,6 +518,7 @@ public static partial class Jobs
 
                 ManagerBase<SoundManager>.Instance.PlayGameObject(-1, "3D-Construction-Select", 0.8f, false,
                     facilityCtrl.GetGameObject());
+                DataManager.Instance.GetPropManage().AddFactory(factoryData.FactoryRef);
             }
             else if (changeBase.FactoryChangeMove != null)
             {
