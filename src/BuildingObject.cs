@@ -55,6 +55,7 @@ public class BuildingObject : OverlayObject
             {
                 ResourceHelper.DestroyBuilding(this.modelName, this.modelObject);
             }
+            this.modelObject = null;
         }
         if (this.constructObject != null)
         {
