@@ -106,10 +106,10 @@ public class TimerManager : ManagerBase<TimerManager>, IUpdatable {
 			ITimer timer = this.timerQueue.Peek();
 			// Every due timer in the queue runs within a single Update.
 			while (timer.EndTime <= ManagerBase<NetworkManager>.Instance.Now) {
-				// The timer runs before it is dequeued; if it re-adds itself with an earlier end
-				// time, it becomes the head and the old entry is removed instead.
-				timer.Run(timer);
+				// The timer is dequeued before it runs, so a timer its handler adds, even an
+				// earlier one, stays queued.
 				this.timerQueue.Dequeue();
+				timer.Run(timer);
 
 				if (this.timerQueue.IsEmpty()) {
 					break;
