@@ -61,10 +61,12 @@ internal class AssetBundleRefSA : IAssetBundleRef
         progressHandler(bundleName, 0.0f);
         // Waits one frame so the 0% progress shows before the blocking load.
         yield return null;
-        // LoadFromFile can return null; IsDone is still set to true afterwards.
+        // LoadFromFile returns null for a missing or unreadable file; that fails the load and
+        // leaves IsDone false, as AssetBundleRef does.
         this.assetBundle = AssetBundle.LoadFromFile(reqUrl);
+        this.result = this.assetBundle != null ? SystemResult.Success : new SystemResultWithMessage(SystemResultCode.AssetBundle_FileNotFound, reqUrl);
         progressHandler(bundleName, 1.0f);
-        this.isDone = true;
+        this.isDone = this.assetBundle != null;
     }
 
     public void Unload(bool includeLoadedObjects)
