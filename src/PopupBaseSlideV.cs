@@ -21,8 +21,8 @@ public class PopupBaseSlideV : WidgetBaseEx
         expandCurve = (Resources.Load("AnimCurves/PopupExpandSlideV", typeof(TAnimationCurve)) as TAnimationCurve).curve;
         shrinkCurve = (Resources.Load("AnimCurves/PopupShrinkSlideV", typeof(TAnimationCurve)) as TAnimationCurve).curve;
 
-        // The travel distance is the widget manager's width, assigned to heightRange.
-        heightRange = ManagerBase<WidgetManager>.Instance.GetWidth();
+        // The travel distance is the widget manager's height, one full screen.
+        heightRange = ManagerBase<WidgetManager>.Instance.GetHeight();
         // The curve value at 0 sets the start offset. A start value of 0 puts the view one full
         // range below, and 1 puts it in place.
         viewTransform.localPosition = new Vector3(0f, heightRange * (expandCurve.Evaluate(0f)-1f), 0f);
