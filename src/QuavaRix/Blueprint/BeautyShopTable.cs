@@ -107,9 +107,9 @@ namespace QuavaRix.Blueprint
                 Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("BeautyShopTable");
                 op.WriteStructBegin(struc);
                 Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-                // A null, unset or empty map writes no field, so a reader sees null instead of an
-                // empty map.
-                if (Records != null && __isset.Records && Records.Count != 0) {
+                // A null or unset map writes no field; an empty one is written, so a reader gets
+                // an empty map back.
+                if (Records != null && __isset.Records) {
                     field.Name = "Records";
                     field.Type = Thrift.Protocol.TType.Map;
                     field.ID = 1;
