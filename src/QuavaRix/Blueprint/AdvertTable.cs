@@ -92,7 +92,7 @@ namespace QuavaRix.Blueprint
 				TStruct struc = new TStruct("AdvertTable");
 				oprot.WriteStructBegin(struc);
 				TField field = new TField();
-				if (__isset.Records && Records != null && Records.Count != 0)
+				if (__isset.Records && Records != null)
 				{
 					field.Name = "Records";
 					field.Type = TType.Map;

@@ -39,8 +39,7 @@ namespace QuavaRix.Blueprint
             }
             set
             {
-                // The set flag turns on even for null; Write still requires a non-null, non-empty
-                // map.
+                // The set flag turns on even for null; Write still requires a non-null map.
                 this.__isset.Records = true;
                 this._Records = value;
             }
@@ -111,8 +110,9 @@ namespace QuavaRix.Blueprint
                 Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("BannerEventTable");
                 op.WriteStructBegin(struc);
                 Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-                // Nothing is written for an empty map, so a reader ends up with null Records.
-                if (Records != null && __isset.Records && Records.Count != 0) {
+                // A null or unset map writes no field; an empty one is written, so a reader gets
+                // an empty map back.
+                if (Records != null && __isset.Records) {
                     field.Name = "Records";
                     field.Type = Thrift.Protocol.TType.Map;
                     field.ID = 1;

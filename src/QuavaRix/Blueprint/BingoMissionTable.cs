@@ -108,8 +108,9 @@ namespace QuavaRix.Blueprint
                 Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("BingoMissionTable");
                 op.WriteStructBegin(struc);
                 Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-                // No field is written for an empty map, so after a round trip Records is null.
-                if (Records != null && __isset.Records && Records.Count != 0) {
+                // A null or unset map writes no field; an empty one is written, so a reader gets
+                // an empty map back.
+                if (Records != null && __isset.Records) {
                     field.Name = "Records";
                     field.Type = Thrift.Protocol.TType.Map;
                     field.ID = 1;

@@ -38,7 +38,7 @@ namespace QuavaRix.Blueprint
             }
             set
             {
-                // The set flag is raised even for null; Write still checks for null and empty.
+                // The set flag is raised even for null; Write still checks for null.
                 this.__isset.Records = true;
                 this._Records = value;
             }
@@ -109,8 +109,9 @@ namespace QuavaRix.Blueprint
                 Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("BoardOrderCostTable");
                 op.WriteStructBegin(struc);
                 Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-                // An empty map is omitted, so a round trip leaves Records null.
-                if (Records != null && __isset.Records && Records.Count != 0) {
+                // A null or unset map writes no field; an empty one is written, so a reader gets
+                // an empty map back.
+                if (Records != null && __isset.Records) {
                     field.Name = "Records";
                     field.Type = Thrift.Protocol.TType.Map;
                     field.ID = 1;

@@ -108,8 +108,9 @@ namespace QuavaRix.Blueprint
                 Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("BoardOrderTable");
                 op.WriteStructBegin(struc);
                 Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-                // Null, unset or empty Records writes no field; reading back then gives null.
-                if (Records != null && __isset.Records && Records.Count != 0) {
+                // A null or unset map writes no field; an empty one is written, so a reader gets
+                // an empty map back.
+                if (Records != null && __isset.Records) {
                     field.Name = "Records";
                     field.Type = Thrift.Protocol.TType.Map;
                     field.ID = 1;

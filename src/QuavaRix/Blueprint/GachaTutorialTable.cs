@@ -9,8 +9,8 @@ using Thrift.Transport;
 namespace QuavaRix.Blueprint
 {
   /// <summary>
-  /// Tutorial records keyed by int. Write sends the map only when it is flagged, non-null and
-  /// non-empty, so an empty table reads back with Records unset.
+  /// Tutorial records keyed by int. Write sends the map only when it is flagged and non-null. An
+  /// empty map is sent too, so an empty table reads back as an empty map.
   /// </summary>
   public class GachaTutorialTable : TBase, TAbstractBase
   {
@@ -110,24 +110,22 @@ namespace QuavaRix.Blueprint
         // A null map is treated like an unset one even when the flag is raised, so setting Records
         // to null omits the field instead of throwing.
         if (__isset.Records && Records != null) {
-          if (Records.Count > 0) {
-            field.Name = "Records";
-            field.Type = Thrift.Protocol.TType.Map;
-            field.ID = 1;
-            oprot.WriteFieldBegin(field);
+          field.Name = "Records";
+          field.Type = Thrift.Protocol.TType.Map;
+          field.ID = 1;
+          oprot.WriteFieldBegin(field);
+          {
+            oprot.WriteMapBegin(new TMap(TType.I32, Thrift.Protocol.TType.Struct, Records.Count));
+            // Entries go out in dictionary enumeration order; the reader keys by value, so the
+            // order does not matter.
+            foreach (int _iter26 in Records.Keys)
             {
-              oprot.WriteMapBegin(new TMap(TType.I32, Thrift.Protocol.TType.Struct, Records.Count));
-              // Entries go out in dictionary enumeration order; the reader keys by value, so the
-              // order does not matter.
-              foreach (int _iter26 in Records.Keys)
-              {
-                oprot.WriteI32(_iter26);
-                Records[_iter26].Write(oprot);
-              }
-              oprot.WriteMapEnd();
+              oprot.WriteI32(_iter26);
+              Records[_iter26].Write(oprot);
             }
-            oprot.WriteFieldEnd();
+            oprot.WriteMapEnd();
           }
+          oprot.WriteFieldEnd();
         }
         oprot.WriteFieldStop();
         oprot.WriteStructEnd();

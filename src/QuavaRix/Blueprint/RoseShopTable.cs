@@ -38,7 +38,7 @@ namespace QuavaRix.Blueprint
             }
             set
             {
-                // The flag is set even when value is null; Write still skips a null or empty map.
+                // The flag is set even when value is null; Write still skips a null map.
                 this.__isset.Records = true;
                 this._Records = value;
             }
@@ -107,9 +107,9 @@ namespace QuavaRix.Blueprint
                 Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("RoseShopTable");
                 op.WriteStructBegin(struc);
                 Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-                // An empty map writes no field, so reading it back leaves Records null rather than
-                // empty.
-                if (Records != null && __isset.Records && Records.Count != 0) {
+                // A null or unset map writes no field; an empty one is written, so a reader gets
+                // an empty map back.
+                if (Records != null && __isset.Records) {
                     field.Name = "Records";
                     field.Type = Thrift.Protocol.TType.Map;
                     field.ID = 1;

@@ -839,9 +839,9 @@ namespace QuavaRix.Blueprint {
       try
       {
         op.WriteStructBegin(new TStruct("SurveyTable"));
-        // An unset, null or empty table writes no field at all. A reader then leaves Records null
-        // rather than empty, so callers must handle null after a round trip.
-        if (__isset.Records && Records != null && Records.Count != 0)
+        // An unset or null table writes no field at all; an empty one is written, so a reader gets
+        // an empty map back.
+        if (__isset.Records && Records != null)
         {
           op.WriteFieldBegin(new TField("Records", TType.Map, 1));
           // The map header fixes the entry count before the loop runs, so Records must not change

@@ -28,8 +28,8 @@ namespace QuavaRix.Blueprint
       }
       set
       {
-        // Assigning marks the field as set even for null. Write still checks for null and empty,
-        // so assigning null only suppresses output.
+        // Assigning marks the field as set even for null. Write still checks for null, so
+        // assigning null only suppresses output.
         __isset.Records = true;
         this._Records = value;
       }
@@ -119,10 +119,10 @@ namespace QuavaRix.Blueprint
         TStruct struc = new TStruct("ClothBagTable");
         op.WriteStructBegin(struc);
         TField field = new TField();
-        // The field is left out entirely when it was never set, is null, or is empty. So an empty
-        // table written and read back comes out with Records null, not an empty dictionary, and
-        // the indexer on it then throws.
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        // The field is left out entirely when it was never set or is null. An empty map is written,
+        // so an empty table written and read back comes out with an empty dictionary, not null, and
+        // the indexer on it returns null rather than throwing.
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = TType.Map;
           field.ID = 1;
@@ -258,8 +258,9 @@ namespace QuavaRix.Blueprint
         TStruct struc = new TStruct("ThemeShopTable");
         op.WriteStructBegin(struc);
         TField field = new TField();
-        // An empty or null Records writes no field, and reading that back leaves Records null.
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        // A null or unset map writes no field; an empty one is written, so a reader gets
+        // an empty map back.
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = TType.Map;
           field.ID = 1;
@@ -385,8 +386,9 @@ namespace QuavaRix.Blueprint
         TStruct struc = new TStruct("ThemeShopPickTable");
         op.WriteStructBegin(struc);
         TField field = new TField();
-        // An empty or null Records is omitted from the output.
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        // A null or unset map writes no field; an empty one is written, so a reader gets
+        // an empty map back.
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = TType.Map;
           field.ID = 1;
@@ -512,8 +514,9 @@ namespace QuavaRix.Blueprint
         TStruct struc = new TStruct("ThemeShopPickSetTable");
         op.WriteStructBegin(struc);
         TField field = new TField();
-        // An empty or null Records is omitted from the output.
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        // A null or unset map writes no field; an empty one is written, so a reader gets
+        // an empty map back.
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = TType.Map;
           field.ID = 1;
@@ -639,8 +642,9 @@ namespace QuavaRix.Blueprint
         TStruct struc = new TStruct("ThemeShopExchangeTable");
         op.WriteStructBegin(struc);
         TField field = new TField();
-        // An empty or null Records is omitted from the output.
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        // A null or unset map writes no field; an empty one is written, so a reader gets
+        // an empty map back.
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = TType.Map;
           field.ID = 1;
@@ -766,8 +770,9 @@ namespace QuavaRix.Blueprint
         TStruct struc = new TStruct("WeatherTable");
         op.WriteStructBegin(struc);
         TField field = new TField();
-        // An empty or null Records is omitted from the output.
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        // A null or unset map writes no field; an empty one is written, so a reader gets
+        // an empty map back.
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = TType.Map;
           field.ID = 1;
@@ -893,8 +898,9 @@ namespace QuavaRix.Blueprint
         TStruct struc = new TStruct("FurnitureCollectionTable");
         op.WriteStructBegin(struc);
         TField field = new TField();
-        // An empty or null Records is omitted from the output.
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        // A null or unset map writes no field; an empty one is written, so a reader gets
+        // an empty map back.
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = TType.Map;
           field.ID = 1;
@@ -1020,8 +1026,9 @@ namespace QuavaRix.Blueprint
         TStruct struc = new TStruct("SideQuestTable");
         op.WriteStructBegin(struc);
         TField field = new TField();
-        // An empty or null Records is omitted from the output.
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        // A null or unset map writes no field; an empty one is written, so a reader gets
+        // an empty map back.
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = TType.Map;
           field.ID = 1;

@@ -92,7 +92,7 @@ namespace QuavaRix.Blueprint.L10N
                 TStruct struc = new TStruct("MainQuestStringTable");
                 oprot.WriteStructBegin(struc);
                 TField field = new TField();
-                if (__isset.Records && Records != null && Records.Count != 0)
+                if (__isset.Records && Records != null)
                 {
                     field.Name = "Records";
                     field.Type = TType.Map;

@@ -23,7 +23,7 @@ namespace QuavaRix.Blueprint.L10N {
         return _Records;
       }
       // Assigning through the setter marks the field as set even when the value is null. Write
-      // also checks for null and for an empty map, so a null assignment writes nothing.
+      // also checks for null, so a null assignment writes nothing.
       set {
         __isset.Records = true;
         _Records = value;
@@ -85,8 +85,8 @@ namespace QuavaRix.Blueprint.L10N {
 
     /// <summary>
     /// Writes a struct with at most one field, id 1 with a map of int key to struct. Nothing is
-    /// written for an unset, null or empty map, so reading that output back leaves Records null
-    /// rather than empty.
+    /// written for an unset or null map; an empty one is written, so reading that output back
+    /// gives an empty map.
     /// </summary>
     public void Write(Thrift.Protocol.TProtocol op) {
       op.IncrementRecursionDepth();
@@ -94,7 +94,7 @@ namespace QuavaRix.Blueprint.L10N {
         Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("AchievementTable");
         op.WriteStructBegin(struc);
         Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = Thrift.Protocol.TType.Map;
           field.ID = 1;
@@ -112,7 +112,7 @@ namespace QuavaRix.Blueprint.L10N {
           }
           op.WriteFieldEnd();
         }
-        // The Stop marker is written even when field 1 was skipped. An empty table serializes as a
+        // The Stop marker is written even when field 1 was skipped. An unset table serializes as a
         // bare struct.
         op.WriteFieldStop();
         op.WriteStructEnd();
@@ -130,7 +130,7 @@ namespace QuavaRix.Blueprint.L10N {
   }
   /// <summary>
   /// Animal table with the same layout and rules as the Achievement table. The key is int, the map
-  /// is field 1, and an empty or unset map is not written.
+  /// is field 1, and a null or unset map is not written.
   /// </summary>
   public class AnimalTable : Thrift.Protocol.TBase, Thrift.Protocol.TAbstractBase {
     private System.Collections.Generic.Dictionary<int, Animal> _Records;
@@ -203,8 +203,8 @@ namespace QuavaRix.Blueprint.L10N {
         Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("AnimalTable");
         op.WriteStructBegin(struc);
         Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-        // The field is omitted unless it was set, is non-null and holds at least one entry.
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        // The field is omitted unless it was set and is non-null; an empty map is still written.
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = Thrift.Protocol.TType.Map;
           field.ID = 1;
@@ -309,7 +309,7 @@ namespace QuavaRix.Blueprint.L10N {
         Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("AppUIStringTable");
         op.WriteStructBegin(struc);
         Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = Thrift.Protocol.TType.Map;
           field.ID = 1;
@@ -339,7 +339,7 @@ namespace QuavaRix.Blueprint.L10N {
     }
   }
   /// <summary>
-  /// Aquarium table with the same int-keyed map in field 1 and the same null or empty handling on
+  /// Aquarium table with the same int-keyed map in field 1 and the same null handling on
   /// write.
   /// </summary>
   public class AquariumTable : Thrift.Protocol.TBase, Thrift.Protocol.TAbstractBase {
@@ -413,9 +413,9 @@ namespace QuavaRix.Blueprint.L10N {
         Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("AquariumTable");
         op.WriteStructBegin(struc);
         Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-        // An unset, null or empty map means no field is written. A round trip then leaves Records
-        // null.
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        // A null or unset map writes no field; an empty one is written, so a reader gets
+        // an empty map back.
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = Thrift.Protocol.TType.Map;
           field.ID = 1;
@@ -515,8 +515,8 @@ namespace QuavaRix.Blueprint.L10N {
         Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ArtifactTable");
         op.WriteStructBegin(struc);
         Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-        // The same three conditions decide whether field 1 is written at all.
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        // The same two conditions decide whether field 1 is written at all.
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = Thrift.Protocol.TType.Map;
           field.ID = 1;
@@ -617,7 +617,7 @@ namespace QuavaRix.Blueprint.L10N {
         Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("RandomSetTable");
         op.WriteStructBegin(struc);
         Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = Thrift.Protocol.TType.Map;
           field.ID = 1;
@@ -718,8 +718,8 @@ namespace QuavaRix.Blueprint.L10N {
         Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("BeautyShopTable");
         op.WriteStructBegin(struc);
         Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-        // Field 1 is skipped unless set, non-null and non-empty.
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        // Field 1 is skipped unless set and non-null.
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = Thrift.Protocol.TType.Map;
           field.ID = 1;
@@ -820,7 +820,7 @@ namespace QuavaRix.Blueprint.L10N {
         Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("BingoMissionTable");
         op.WriteStructBegin(struc);
         Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-        if (__isset.Records && Records != null && Records.Count != 0) {
+        if (__isset.Records && Records != null) {
           field.Name = "Records";
           field.Type = Thrift.Protocol.TType.Map;
           field.ID = 1;
