@@ -315,7 +315,7 @@ public class PondFishingWidget : PopupBaseType1 {
                 // A box shows as received only while the reward grade is still the current grade
                 // and its position is at or below RewardSize; once the grade advances, every
                 // marker shows a box again.
-                bool received = (avatarData.GetFishingGrade() == avatarData.FishingGrade.RewardGrade && pos <= avatarData.FishingGrade.RewardSize);
+                bool received = (avatarData.FishingGrade != null && avatarData.GetFishingGrade() == avatarData.FishingGrade.RewardGrade && pos <= avatarData.FishingGrade.RewardSize);
                 stepT.Find("Box").gameObject.SetActive(!received);
                 stepT.Find("Check").gameObject.SetActive(received);
             }
@@ -323,7 +323,7 @@ public class PondFishingWidget : PopupBaseType1 {
 
 
 
-        int randomCount = GetRandomBoxCount(avatarData.FishingGrade);
+        int randomCount = avatarData.FishingGrade == null ? 0 : GetRandomBoxCount(avatarData.FishingGrade);
         gradeT.Find("RandomBox/Count").GetComponent<UILabel>().text = randomCount.ToString();
         gradeT.Find("RandomBox").GetComponent<TButtonEnabler>().enableButton = randomCount > 0;
     }

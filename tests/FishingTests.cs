@@ -463,6 +463,20 @@ public class FishingTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void TheGradeTabOfAPlayerWithNoFishingGradeYetShowsNoBox()
+    {
+        server.AddPlayer(19016, "Novice").Avatar.AvatarFishingGrade = null;
+        Town.Login(19016);
+        Town.Ready();
+        JobTap.Hud("OnClickPondFishing");
+        Assert.True(Town.RunFrames(() => Widget<PondFishingWidget>("Pond Fishing Widget") is PondFishingWidget w && w.IsExpanded()));
+        var widget = Widget<PondFishingWidget>("Pond Fishing Widget");
+        JobTap.On(widget, "Child/Tabs/2");
+        Assert.Equal("0", widget.transform.Find("Child/Grade/RandomBox/Count").GetComponent<UILabel>().text);
+        Assert.True(widget.transform.Find("Child/Grade/Level/Gauge/Step/1/Box").gameObject.activeInHierarchy);
+    }
+
+    [Fact]
     public void AReelHeldWhileTheFishResistsBreaksTheLineAndNoCatchHasNoReward()
     {
         EnterSeasoned(19012, "Hasty");
