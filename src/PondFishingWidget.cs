@@ -510,11 +510,12 @@ public class PondFishingWidget : PopupBaseType1 {
         if(dt > 0) {
             yield return new WaitForSecondsRealtime((float)dt);
         }
-        // After closing, a player who never joined is sent to the other-towns tab; anyone else
-        // returns to the current tab, where a reward may now be waiting.
+        // After closing, a player who never joined is sent to the other-towns tab in the player's own
+        // town (elsewhere that tab is hidden, so the current tab stays); anyone else returns to the
+        // current tab, where a reward may now be waiting.
         switch(ManagerBase<DataManager>.Instance.GetTown().FishingContestJoinState) {
             case TownData.PondFishingContestJoinState.NotJoined:
-            startTab = 1;
+            startTab = ManagerBase<DataManager>.Instance.IsInMyTown() ? 1 : 0;
             OnUpdateView();
             yield break;
             default:

@@ -463,6 +463,26 @@ public class FishingTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void AVisitorWhoDidNotJoinStaysOnTheTownsTabWhenItsContestCloses()
+    {
+        Town.Enter(server, 19014, "Opener");
+        JobTap.On(TapPond(), "Child/Current/NonReward/ButtonOn");
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetTown().IsPondFishingStarted()));
+        Town.Enter(server, 19015, "Onlooker");
+        // The contest closes some seconds after the visitor looks at it, without joining.
+        server.PlayerOf(19014).Town.PondFishingContest.WillCloseAt = server.Now.AddSeconds(20);
+        Town.Visit(server, 19014);
+        Assert.True(Town.RunFrames(() => ManagerBase<DataManager>.Instance.GetWorldScene().TownID == 19014 && ManagerBase<DataManager>.Instance.townLoadFinished
+            && ManagerBase<UIManager>.Instance.GetCurrentState() == UIState.Normal));
+        var widget = TapPond();
+        Assert.True(Shown(widget, "ButtonJoin"));
+        Assert.True(Town.RunFrames(() => !ManagerBase<DataManager>.Instance.GetTown().IsPondFishingStarted()));
+        Town.RunFrames(5);
+        Assert.True(Shown(widget, "ButtonJoinOff"));
+        Assert.False(widget.transform.Find("Child/Others").gameObject.activeSelf);
+    }
+
+    [Fact]
     public void TheGradeTabOfAPlayerWithNoFishingGradeYetShowsNoBox()
     {
         server.AddPlayer(19016, "Novice").Avatar.AvatarFishingGrade = null;
