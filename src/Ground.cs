@@ -111,7 +111,7 @@ public class Ground : MonoBehaviour
 		int segIdx = -1;
 		
 		//Measure distance between target & closestPoint in line
-		for(int i=0; i<spline.GetSegmentCount()-1; i++)
+		for(int i=0; i<spline.GetSegmentCount(); i++)
 		{
 			iterator.SetSegmentIndex(i);
 			Vector3 a = iterator.GetPosition();

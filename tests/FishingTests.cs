@@ -155,6 +155,18 @@ public class FishingTests : IClassFixture<LoginServer>
     }
 
     [Fact]
+    public void ASeaFishComesToTheCorkFromUpTheWater()
+    {
+        // The fish appears a few units up the water's path from the cork, and swims to it.
+        EnterSeasoned(19013, "Watcher");
+        Cast(TapSea(20219));
+        FishObject fish = null;
+        Assert.True(Town.RunFrames(() => (fish = GameManager.Scene.FishGroup.GetComponentsInChildren<FishObject>().FirstOrDefault(f => f.fx_move != null)) != null));
+        var apart = fish.transform.position - fish.corkObject.position;
+        Assert.InRange(new Vector3(apart.x, 0f, apart.z).magnitude, 1.5f, 6f);
+    }
+
+    [Fact]
     public void AFloatAboveTheLevelIsLockedAndNoFloatAsksForCrystals()
     {
         // The player has used up the first float.
