@@ -35,17 +35,17 @@ public class DoddleWidget : PopupBaseType1 {
     }
 
     public void OnClickDoddleChange() {
-        // Single use: isOpened is set before the empty-input check and never reset, so after an
-        // empty submit later clicks do nothing.
+        // Single use: isOpened is set once a non-empty comment is submitted and never reset, so
+        // later clicks do nothing.
         if (isOpened) {
             return;
         }
 
-        isOpened = true;
         string input = inputDoddle.value;
         if (string.IsNullOrEmpty(input)) {
             return;
         }
+        isOpened = true;
 
         string output = DataHelper.ApplyFilter(input, chatFilter);
 

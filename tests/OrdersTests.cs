@@ -635,6 +635,8 @@ public class OrdersTests : IClassFixture<LoginServer>
         JobTap.On(ranking.fameHallPanel.transform, "Button");
         var doddle = Open<DoddleWidget>("Doddle Widget");
         Assert.True(Town.RunFrames(() => doddle.IsExpanded()));
+        // The write button with nothing typed yet writes nothing and leaves the input open.
+        JobTap.On(doddle, "Child/Write");
         doddle.inputDoddle.value = "Well done";
         JobTap.On(doddle, "Child/Write");
         Assert.True(Town.RunFrames(() => ranking.fameHallPanel.transform.Find("Panel").GetComponentsInChildren<CommentSlot>().Any(c => c.strComment == "Well done")));
