@@ -110,22 +110,24 @@ namespace QuavaRix.Blueprint
         // A null map is treated like an unset one even when the flag is raised, so setting Records
         // to null omits the field instead of throwing.
         if (__isset.Records && Records != null) {
-          field.Name = "Records";
-          field.Type = Thrift.Protocol.TType.Map;
-          field.ID = 1;
-          oprot.WriteFieldBegin(field);
           {
-            oprot.WriteMapBegin(new TMap(TType.I32, Thrift.Protocol.TType.Struct, Records.Count));
-            // Entries go out in dictionary enumeration order; the reader keys by value, so the
-            // order does not matter.
-            foreach (int _iter26 in Records.Keys)
+            field.Name = "Records";
+            field.Type = Thrift.Protocol.TType.Map;
+            field.ID = 1;
+            oprot.WriteFieldBegin(field);
             {
-              oprot.WriteI32(_iter26);
-              Records[_iter26].Write(oprot);
+              oprot.WriteMapBegin(new TMap(TType.I32, Thrift.Protocol.TType.Struct, Records.Count));
+              // Entries go out in dictionary enumeration order; the reader keys by value, so the
+              // order does not matter.
+              foreach (int _iter26 in Records.Keys)
+              {
+                oprot.WriteI32(_iter26);
+                Records[_iter26].Write(oprot);
+              }
+              oprot.WriteMapEnd();
             }
-            oprot.WriteMapEnd();
+            oprot.WriteFieldEnd();
           }
-          oprot.WriteFieldEnd();
         }
         oprot.WriteFieldStop();
         oprot.WriteStructEnd();

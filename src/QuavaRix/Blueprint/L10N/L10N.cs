@@ -134,26 +134,27 @@ namespace QuavaRix.Blueprint.L10N
                 op.WriteStructBegin(struc);
                 if (__isset.Records && (Records != null))
                 {
-                    // An empty map is written too, so a reader gets an empty map back.
-                    TField field = new TField();
-                    field.Name = "Records";
-                    field.Type = TType.Map;
-                    field.ID = 1;
-                    op.WriteFieldBegin(field);
-                    // The header declares i32 keys and struct values with the current count.
-                    // The loop below must write exactly that many pairs.
-                    op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
-                    // Entries are written in the dictionary's enumeration order, so byte
-                    // output for equal contents can differ between instances.
-                    foreach (int _iter4 in Records.Keys)
                     {
-                        op.WriteI32(_iter4);
-                        // Each value is written right after its key. A null record here would
-                        // throw and leave the output partial.
-                        Records[_iter4].Write(op);
+                        TField field = new TField();
+                        field.Name = "Records";
+                        field.Type = TType.Map;
+                        field.ID = 1;
+                        op.WriteFieldBegin(field);
+                        // The header declares i32 keys and struct values with the current count.
+                        // The loop below must write exactly that many pairs.
+                        op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
+                        // Entries are written in the dictionary's enumeration order, so byte
+                        // output for equal contents can differ between instances.
+                        foreach (int _iter4 in Records.Keys)
+                        {
+                            op.WriteI32(_iter4);
+                            // Each value is written right after its key. A null record here would
+                            // throw and leave the output partial.
+                            Records[_iter4].Write(op);
+                        }
+                        op.WriteMapEnd();
+                        op.WriteFieldEnd();
                     }
-                    op.WriteMapEnd();
-                    op.WriteFieldEnd();
                 }
                 // The Stop field is what ends the field loop in Read. Omitting it would make
                 // readers run past the struct.
@@ -280,23 +281,25 @@ namespace QuavaRix.Blueprint.L10N
                 // written, so a reader gets an empty map back.
                 if (__isset.Records && (Records != null))
                 {
-                    TField field = new TField();
-                    field.Name = "Records";
-                    field.Type = TType.Map;
-                    field.ID = 1;
-                    op.WriteFieldBegin(field);
-                    // The key type is declared as I32, not an enum type, because the wire
-                    // format has no enum type.
-                    op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
-                    foreach (PushStringType _iter33 in Records.Keys)
                     {
-                        // The enum is written as its underlying int, so renumbering
-                        // PushStringType members changes which stored record each type finds.
-                        op.WriteI32((int)_iter33);
-                        Records[_iter33].Write(op);
+                        TField field = new TField();
+                        field.Name = "Records";
+                        field.Type = TType.Map;
+                        field.ID = 1;
+                        op.WriteFieldBegin(field);
+                        // The key type is declared as I32, not an enum type, because the wire
+                        // format has no enum type.
+                        op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
+                        foreach (PushStringType _iter33 in Records.Keys)
+                        {
+                            // The enum is written as its underlying int, so renumbering
+                            // PushStringType members changes which stored record each type finds.
+                            op.WriteI32((int)_iter33);
+                            Records[_iter33].Write(op);
+                        }
+                        op.WriteMapEnd();
+                        op.WriteFieldEnd();
                     }
-                    op.WriteMapEnd();
-                    op.WriteFieldEnd();
                 }
                 op.WriteFieldStop();
                 op.WriteStructEnd();
@@ -411,19 +414,21 @@ namespace QuavaRix.Blueprint.L10N
                 // emitted. An empty one is written, so a reader gets an empty map back.
                 if (__isset.Records && (Records != null))
                 {
-                    TField field = new TField();
-                    field.Name = "Records";
-                    field.Type = TType.Map;
-                    field.ID = 1;
-                    op.WriteFieldBegin(field);
-                    op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
-                    foreach (int _iter42 in Records.Keys)
                     {
-                        op.WriteI32(_iter42);
-                        Records[_iter42].Write(op);
+                        TField field = new TField();
+                        field.Name = "Records";
+                        field.Type = TType.Map;
+                        field.ID = 1;
+                        op.WriteFieldBegin(field);
+                        op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
+                        foreach (int _iter42 in Records.Keys)
+                        {
+                            op.WriteI32(_iter42);
+                            Records[_iter42].Write(op);
+                        }
+                        op.WriteMapEnd();
+                        op.WriteFieldEnd();
                     }
-                    op.WriteMapEnd();
-                    op.WriteFieldEnd();
                 }
                 op.WriteFieldStop();
                 op.WriteStructEnd();
@@ -537,20 +542,21 @@ namespace QuavaRix.Blueprint.L10N
                 op.WriteStructBegin(struc);
                 if (__isset.Records && (Records != null))
                 {
-                    // An empty table is written too, so it reloads as an empty map.
-                    TField field = new TField();
-                    field.Name = "Records";
-                    field.Type = TType.Map;
-                    field.ID = 1;
-                    op.WriteFieldBegin(field);
-                    op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
-                    foreach (int _iter56 in Records.Keys)
                     {
-                        op.WriteI32(_iter56);
-                        Records[_iter56].Write(op);
+                        TField field = new TField();
+                        field.Name = "Records";
+                        field.Type = TType.Map;
+                        field.ID = 1;
+                        op.WriteFieldBegin(field);
+                        op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
+                        foreach (int _iter56 in Records.Keys)
+                        {
+                            op.WriteI32(_iter56);
+                            Records[_iter56].Write(op);
+                        }
+                        op.WriteMapEnd();
+                        op.WriteFieldEnd();
                     }
-                    op.WriteMapEnd();
-                    op.WriteFieldEnd();
                 }
                 op.WriteFieldStop();
                 op.WriteStructEnd();
@@ -663,21 +669,21 @@ namespace QuavaRix.Blueprint.L10N
                 op.WriteStructBegin(struc);
                 if (__isset.Records && (Records != null))
                 {
-                    // With zero records the field is still written, so a reader gets an empty map
-                    // back.
-                    TField field = new TField();
-                    field.Name = "Records";
-                    field.Type = TType.Map;
-                    field.ID = 1;
-                    op.WriteFieldBegin(field);
-                    op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
-                    foreach (int _iter70 in Records.Keys)
                     {
-                        op.WriteI32(_iter70);
-                        Records[_iter70].Write(op);
+                        TField field = new TField();
+                        field.Name = "Records";
+                        field.Type = TType.Map;
+                        field.ID = 1;
+                        op.WriteFieldBegin(field);
+                        op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
+                        foreach (int _iter70 in Records.Keys)
+                        {
+                            op.WriteI32(_iter70);
+                            Records[_iter70].Write(op);
+                        }
+                        op.WriteMapEnd();
+                        op.WriteFieldEnd();
                     }
-                    op.WriteMapEnd();
-                    op.WriteFieldEnd();
                 }
                 op.WriteFieldStop();
                 op.WriteStructEnd();
@@ -791,20 +797,21 @@ namespace QuavaRix.Blueprint.L10N
                 op.WriteStructBegin(struc);
                 if (__isset.Records && (Records != null))
                 {
-                    // Field 1 is written even when the map is empty.
-                    TField field = new TField();
-                    field.Name = "Records";
-                    field.Type = TType.Map;
-                    field.ID = 1;
-                    op.WriteFieldBegin(field);
-                    op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
-                    foreach (int _iter84 in Records.Keys)
                     {
-                        op.WriteI32(_iter84);
-                        Records[_iter84].Write(op);
+                        TField field = new TField();
+                        field.Name = "Records";
+                        field.Type = TType.Map;
+                        field.ID = 1;
+                        op.WriteFieldBegin(field);
+                        op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
+                        foreach (int _iter84 in Records.Keys)
+                        {
+                            op.WriteI32(_iter84);
+                            Records[_iter84].Write(op);
+                        }
+                        op.WriteMapEnd();
+                        op.WriteFieldEnd();
                     }
-                    op.WriteMapEnd();
-                    op.WriteFieldEnd();
                 }
                 op.WriteFieldStop();
                 op.WriteStructEnd();
@@ -917,20 +924,21 @@ namespace QuavaRix.Blueprint.L10N
                 op.WriteStructBegin(struc);
                 if (__isset.Records && (Records != null))
                 {
-                    // An empty map still produces the field, so a reader gets an empty map back.
-                    TField field = new TField();
-                    field.Name = "Records";
-                    field.Type = TType.Map;
-                    field.ID = 1;
-                    op.WriteFieldBegin(field);
-                    op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
-                    foreach (int _iter98 in Records.Keys)
                     {
-                        op.WriteI32(_iter98);
-                        Records[_iter98].Write(op);
+                        TField field = new TField();
+                        field.Name = "Records";
+                        field.Type = TType.Map;
+                        field.ID = 1;
+                        op.WriteFieldBegin(field);
+                        op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
+                        foreach (int _iter98 in Records.Keys)
+                        {
+                            op.WriteI32(_iter98);
+                            Records[_iter98].Write(op);
+                        }
+                        op.WriteMapEnd();
+                        op.WriteFieldEnd();
                     }
-                    op.WriteMapEnd();
-                    op.WriteFieldEnd();
                 }
                 op.WriteFieldStop();
                 op.WriteStructEnd();
@@ -1043,20 +1051,21 @@ namespace QuavaRix.Blueprint.L10N
                 op.WriteStructBegin(struc);
                 if (__isset.Records && (Records != null))
                 {
-                    // An empty table is serialized too, so it reads back as an empty map.
-                    TField field = new TField();
-                    field.Name = "Records";
-                    field.Type = TType.Map;
-                    field.ID = 1;
-                    op.WriteFieldBegin(field);
-                    op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
-                    foreach (int _iter112 in Records.Keys)
                     {
-                        op.WriteI32(_iter112);
-                        Records[_iter112].Write(op);
+                        TField field = new TField();
+                        field.Name = "Records";
+                        field.Type = TType.Map;
+                        field.ID = 1;
+                        op.WriteFieldBegin(field);
+                        op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
+                        foreach (int _iter112 in Records.Keys)
+                        {
+                            op.WriteI32(_iter112);
+                            Records[_iter112].Write(op);
+                        }
+                        op.WriteMapEnd();
+                        op.WriteFieldEnd();
                     }
-                    op.WriteMapEnd();
-                    op.WriteFieldEnd();
                 }
                 op.WriteFieldStop();
                 op.WriteStructEnd();
@@ -1169,20 +1178,21 @@ namespace QuavaRix.Blueprint.L10N
                 op.WriteStructBegin(struc);
                 if (__isset.Records && (Records != null))
                 {
-                    // The field is written even for zero records.
-                    TField field = new TField();
-                    field.Name = "Records";
-                    field.Type = TType.Map;
-                    field.ID = 1;
-                    op.WriteFieldBegin(field);
-                    op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
-                    foreach (int _iter126 in Records.Keys)
                     {
-                        op.WriteI32(_iter126);
-                        Records[_iter126].Write(op);
+                        TField field = new TField();
+                        field.Name = "Records";
+                        field.Type = TType.Map;
+                        field.ID = 1;
+                        op.WriteFieldBegin(field);
+                        op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
+                        foreach (int _iter126 in Records.Keys)
+                        {
+                            op.WriteI32(_iter126);
+                            Records[_iter126].Write(op);
+                        }
+                        op.WriteMapEnd();
+                        op.WriteFieldEnd();
                     }
-                    op.WriteMapEnd();
-                    op.WriteFieldEnd();
                 }
                 op.WriteFieldStop();
                 op.WriteStructEnd();
@@ -1295,20 +1305,21 @@ namespace QuavaRix.Blueprint.L10N
                 op.WriteStructBegin(struc);
                 if (__isset.Records && (Records != null))
                 {
-                    // An empty map still writes field 1, with a count of zero.
-                    TField field = new TField();
-                    field.Name = "Records";
-                    field.Type = TType.Map;
-                    field.ID = 1;
-                    op.WriteFieldBegin(field);
-                    op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
-                    foreach (int _iter140 in Records.Keys)
                     {
-                        op.WriteI32(_iter140);
-                        Records[_iter140].Write(op);
+                        TField field = new TField();
+                        field.Name = "Records";
+                        field.Type = TType.Map;
+                        field.ID = 1;
+                        op.WriteFieldBegin(field);
+                        op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
+                        foreach (int _iter140 in Records.Keys)
+                        {
+                            op.WriteI32(_iter140);
+                            Records[_iter140].Write(op);
+                        }
+                        op.WriteMapEnd();
+                        op.WriteFieldEnd();
                     }
-                    op.WriteMapEnd();
-                    op.WriteFieldEnd();
                 }
                 op.WriteFieldStop();
                 op.WriteStructEnd();
@@ -1421,20 +1432,21 @@ namespace QuavaRix.Blueprint.L10N
                 op.WriteStructBegin(struc);
                 if (__isset.Records && (Records != null))
                 {
-                    // Zero records still writes field 1, and Records reloads as an empty map.
-                    TField field = new TField();
-                    field.Name = "Records";
-                    field.Type = TType.Map;
-                    field.ID = 1;
-                    op.WriteFieldBegin(field);
-                    op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
-                    foreach (int _iter154 in Records.Keys)
                     {
-                        op.WriteI32(_iter154);
-                        Records[_iter154].Write(op);
+                        TField field = new TField();
+                        field.Name = "Records";
+                        field.Type = TType.Map;
+                        field.ID = 1;
+                        op.WriteFieldBegin(field);
+                        op.WriteMapBegin(new TMap(TType.I32, TType.Struct, Records.Count));
+                        foreach (int _iter154 in Records.Keys)
+                        {
+                            op.WriteI32(_iter154);
+                            Records[_iter154].Write(op);
+                        }
+                        op.WriteMapEnd();
+                        op.WriteFieldEnd();
                     }
-                    op.WriteMapEnd();
-                    op.WriteFieldEnd();
                 }
                 op.WriteFieldStop();
                 op.WriteStructEnd();
