@@ -534,10 +534,9 @@ public class PondFishingWidget : PopupBaseType1 {
         if(dt > 0) {
             yield return new WaitForSecondsRealtime((float)dt);
         }
-        // Redraws only the current tab once the contest opens, without the tab-visibility steps of
-        // OnUpdateView.
-        ActivateTab(0);
-        UpdateCurrentPondView();
+        // Redraws the tab on show once the contest opens, so the grade or other-towns tab stays as
+        // it is.
+        OnUpdateView();
     }
 
     private void ActivateTab(int tabIndex) {

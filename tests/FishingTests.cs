@@ -497,7 +497,11 @@ public class FishingTests : IClassFixture<LoginServer>
     [Fact]
     public void TheGradeTabOfAPlayerWithNoFishingGradeYetShowsNoBox()
     {
-        server.AddPlayer(19016, "Novice").Avatar.AvatarFishingGrade = null;
+        // Her town's last contest has closed, and the next may open some seconds after she looks at the grade tab.
+        var novice = server.AddPlayer(19016, "Novice");
+        novice.Avatar.AvatarFishingGrade = null;
+        var openAt = server.Now.AddSeconds(20);
+        novice.Town.PondFishingContest = new PondFishingContest { WillCloseAt = server.Now.AddMinutes(-1), WillNextOpenAt = openAt, PlayerList = new System.Collections.Generic.List<PondFishingPlayer>() };
         Town.Login(19016);
         Town.Ready();
         JobTap.Hud("OnClickPondFishing");
@@ -506,6 +510,10 @@ public class FishingTests : IClassFixture<LoginServer>
         JobTap.On(widget, "Child/Tabs/2");
         Assert.Equal("0", widget.transform.Find("Child/Grade/RandomBox/Count").GetComponent<UILabel>().text);
         Assert.True(widget.transform.Find("Child/Grade/Level/Gauge/Step/1/Box").gameObject.activeInHierarchy);
+        // The opening time passes: the grade tab stays as it is.
+        Assert.True(Town.RunFrames(() => ManagerBase<NetworkManager>.Instance.Now > openAt.AddSeconds(2)));
+        Assert.True(widget.transform.Find("Child/Grade").gameObject.activeSelf);
+        Assert.False(widget.transform.Find("Child/Current").gameObject.activeSelf);
     }
 
     [Fact]
