@@ -56,13 +56,18 @@ public class BuildingObject : OverlayObject
                 ResourceHelper.DestroyBuilding(this.modelName, this.modelObject);
             }
             this.modelObject = null;
+            this.vfxLight = null;
+            this.vfxGlow = null;
         }
         if (this.constructObject != null)
         {
             // RemoveConstruct moves DRT down. Resetting it here means a scaffold released
-            // mid-animation is not reused with that offset.
+            // mid-animation is not reused with that offset; the removal coroutine stops first, so
+            // it neither moves nor releases the scaffold again.
+            StopAllCoroutines();
             this.constructObject.transform.Find("DRT").localPosition = Vector3.zero;
             ResourceHelper.DestroyScaffolding(0, this.constructObject);
+            this.constructObject = null;
         }
 
         // A non-zero ID means an async create is still in flight. Cancelling it stops its callback

@@ -96,9 +96,12 @@ public class FacilityObject : OverlayObject
         if (constructObject != null)
         {
             // The DRT child is put back to its rest position before the scaffolding is released,
-            // because RemoveConstruct may have left it lowered.
+            // because RemoveConstruct may have left it lowered; that coroutine stops first, so it
+            // neither moves nor releases the scaffold again.
+            StopAllCoroutines();
             constructObject.transform.Find("DRT").localPosition = Vector3.zero;
             ResourceHelper.DestroyScaffolding(constructRefId, constructObject);
+            constructObject = null;
         }
 
         // A pending async load is cancelled so its callback cannot set up a model on an object

@@ -82,7 +82,8 @@ public class FactoryObject : OverlayObject
 		if (constructObject != null)
 		{
 			// DRT may have been lowered by RemoveConstruct; it is reset to zero before the
-			// scaffolding is returned for reuse.
+			// scaffolding is returned for reuse, once that coroutine is stopped from moving it again.
+			StopAllCoroutines();
 			constructObject.transform.Find("DRT").localPosition = Vector3.zero;
 			ResourceHelper.DestroyScaffolding(constructRefId, constructObject);
 			constructObject = null;
