@@ -83,11 +83,19 @@ public static class Finger
             PlayerLoop.RunUntil(() => player.GetCurrentCharacterState() != E_CHARACTER_STATE.IDLE, 30);
             Assert.True(Town.RunFrames(() => player.GetCurrentCharacterState() == E_CHARACTER_STATE.IDLE));
             // The tap came on a town object (one that walked under the finger, or one over every point of the step) and
-            // opened it: its view is closed by its own close button (its menu, by the next step's tap beside it), and the
-            // player steps aside.
-            aside = UIManager.Instance.GetCurrentState() == UIState.GUIView || UIManager.Instance.GetSelectedTarget() != null;
+            // opened it: its view is closed by its own close button (its menu, by the next step's tap beside it; an NPC's
+            // talk, by taps through it to its No), and the player steps aside.
+            aside = UIManager.Instance.GetCurrentState() == UIState.GUIView || UIManager.Instance.GetCurrentState() == UIState.Dialog
+                || UIManager.Instance.GetSelectedTarget() != null;
             Assert.True(Town.RunFrames(() =>
             {
+                if (UIManager.Instance.GetCurrentState() == UIState.Dialog)
+                {
+                    var talk = WidgetManager.Instance.GetWidget<DialogWidget>("Dialog Widget").transform;
+                    var no = talk.Find("Child/Buttons/1_No");
+                    JobTap.On(no.gameObject.activeInHierarchy ? no : talk.Find("Touch"));
+                    return false;
+                }
                 if (UIManager.Instance.GetCurrentState() != UIState.GUIView)
                     return true;
                 foreach (var button in WidgetManager.Instance.GetUIRoot().GetComponentsInChildren<UIButton>())
